@@ -1,0 +1,52 @@
+using System.Windows;
+using System.Windows.Controls;
+using Editor.Application.CustomControls.CustomDataGrid;
+using Editor.Application.CustomControls.CustomExceptionControl;
+using Editor.Application.Dialogs;
+using Editor.Application.Interface;
+using Editor.Application.Services;
+using Editor.Application.UserLog.OperateUserLog;
+using Editor.Domain;
+using Editor.Domain.BingReport;
+using Editor.Domain.Idea;
+using Editor.Domain.Tracking;
+using Pro.ExControls.Controls;
+using Pro.ExControls.UserControls.Filter;
+using Editor.Application.Operate.EditPanel;
+using System.Windows.Controls.Primitives;
+using Editor.Application.Operate.ActionPanel;
+using System.Windows.Threading;
+using Editor.Application.CustomControls.MelviRix;
+using Editor.Domain.SystemState;
+using Editor.Application.UserCenter;
+using Editor.Domain.Operate;
+using System.ComponentModel;
+using System.Windows.Media.Animation;
+using Editor.Application.Menu;
+using System.Windows.Shell;
+using Editor.Application.Center.BindLog;
+using Editor.Application.Rule;
+using Editor.Application.Subscribe;
+using Editor.Domain.Report.Data;
+
+namespace Editor.Application.Center
+{
+    /// <summary>
+    /// CenterIdea.xaml 的交互逻辑
+    /// </summary>
+    public partial class CenterIdea : UserControl
+    {
+        /// <summary>
+        /// Code-behind for the creative-ad list view. Every named element in the XAML, such as the
+        /// grid, context menu, bindings and busy sign, becomes a field only after
+        /// InitializeComponent runs.
+        /// </summary>
+        public CenterIdea()
+        {
+            // Keep this call first in the constructor. Any code that touches a named element
+            // before it would see null.
+            InitializeComponent();
+        }
+
+    }
+}

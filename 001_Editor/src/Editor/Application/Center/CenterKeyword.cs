@@ -1,0 +1,58 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Media.Animation;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Automation;
+using System.Xaml;
+using Editor.Application.CustomControls.MelviRix;
+using ExtensionMethods;
+using log4net;
+using System.Windows.Threading;
+using Editor.Domain.Complex;
+using Editor.BLL;
+using Editor.Domain;
+using Editor.Application.Shipping;
+using System.Collections.Concurrent;
+using Editor.Application.SearchLists;
+using Editor.Application.Workbench;
+using Editor.Application.FilterComponent.Models;
+using Editor.Domain.Complex.OperateLog;
+using Editor.Business.Tool.OperateLog;
+using Editor.Infrastructure;
+using Editor.Domain.resultData;
+using Privonex.MainSDK.Members;
+using Pro.Common;
+using Privonex.MainSDK.Reports;
+using Privonex.Tracking;
+using Editor.Domain.InputParameters.CenterKeywordManager;
+using Privonex.shenmaapi;
+using Editor.Domain.Common;
+using LiveCharts;
+using LiveCharts.Wpf;
+using Editor.Application.Charts;
+using Microsoft.Win32;
+using Editor.Application.SearchLists.Channel;
+using Editor.DalInterface.CenterKeywordRecommend;
+using CsvHelper;
+
+namespace Editor.Application.Center
+{
+    /// <summary>
+    /// 左边：关键词列表的操作面板和右边-中间的交互功能实现
+    /// </summary>
+    public partial class CenterKeyword : UserControl
+    {
+        /// <summary>
+        /// Code-behind for the keyword panel; the grid, filter, context menu, command and key
+        /// bindings, scrollbar, busy sign, edit panel and search box are all declared in the XAML
+        /// file.
+        /// </summary>
+        public CenterKeyword()
+        {
+            // Must run first: the named elements from the XAML are only assigned here, so any code
+            // touching them must come after this call.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Windows;
+using System.Windows.Controls;
+using Editor.Application.CustomControls.CustomDataGrid;
+using Editor.Application.CustomControls.MelviRix;
+using Editor.Application.Helper;
+using Editor.Application.Operate.ActionPanel;
+using Editor.Application.Operate.EditPanel;
+using Editor.Application.Operate.Filter;
+using Editor.Application.ViewModels.QueryConditions;
+using Pro.Common;
+using Pro.Common.Enums;
+using Pro.Framework.CustomTableControlId;
+using Pro.Framework.DataHandler;
+using Pro.ExControls.Controls;
+using Pro.ExControls.Delegates;
+using Pro.ExControls.Models.Filter;
+using Pro.ExControls.MsgControls;
+
+namespace Editor.Application.Center
+{
+    /// <summary>
+    /// CenterSeniorAndroidMulti.xaml 的互動邏輯
+    /// </summary>
+    public partial class CenterSeniorAndroidMulti : UserControl
+    {
+        /// <summary>
+        /// Only loads the XAML layout; the grid's command and key bindings declare no handlers
+        /// here, so copy, paste, delete and the other menu actions do nothing until handlers are
+        /// attached.
+        /// </summary>
+        public CenterSeniorAndroidMulti()
+        {
+            InitializeComponent();
+        }
+    }
+}

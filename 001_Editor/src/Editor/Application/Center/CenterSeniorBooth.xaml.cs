@@ -1,0 +1,48 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using Editor.Application.CustomControls.CustomDataGrid;
+using Editor.Application.CustomControls.EditPanel;
+using Editor.Application.CustomControls.MelviRix;
+using Editor.Application.CustomControls.Loading;
+using Editor.Application.Manager;
+using Editor.Application.Operate;
+using Editor.Application.Operate.ActionPanel;
+using Editor.Application.Operate.EditPanel;
+using Editor.Application.Setting.Print;
+using Editor.Domain.BasePo;
+using Editor.Domain.ClassPo;
+using Editor.Application.Common.Config;
+using Editor.Application.Common.Logger;
+using Editor.Domain.Config;
+using Pro.ExControls;
+using Pro.ExControls.Controls;
+using Pro.ExControls.Themes;
+using Privonex.Tracking;
+using BLL=Editor.BLL;
+using Privonex.MainSDK.Sdk;
+using System.ComponentModel;
+using Privonex.Shenma;
+using Editor.Domain.BaseDic;
+using Editor.Domain.Tools;
+
+namespace Editor.Application.Center
+{
+    /// <summary>
+    /// CenterSeniorBooth.xaml 的交互逻辑
+    /// </summary>
+    public partial class CenterSeniorBooth : UserControl
+    {
+        /// <summary>
+        /// Code-behind for the advanced booth ad grid screen. The constructor only builds the
+        /// visual tree; grid, action bar, filter, edit panel and context menu behaviour are not
+        /// wired here.
+        /// </summary>
+        public CenterSeniorBooth()
+        {
+            // Must run first in the constructor, since named XAML elements are null until it
+            // returns.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using Editor.Application.Messages;
+using Editor.Application.Models;
+using Editor.Domain.Lingxing.Models;
+using Editor.Application.Operate.Base;
+using Editor.Application.Operate.Center;
+using Editor.Application.Operate.EditPanel;
+using Editor.Application.Utils;
+using Editor.BLL;
+using Editor.BLL.Entity;
+using Editor.DalInterface;
+using Editor.Domain;
+using Editor.Domain.Common;
+using Editor.Domain.Google;
+using Editor.Domain.Interface;
+using Editor.Domain.Tencent;
+using Editor.Domain.Tencent.Values;
+using Editor.Domain.Unit;
+using Editor.IBLL;
+using Editor.Domain.Tencent.Models;
+using Pro.Common;
+using Editor.Application.CustomControls.CustomDataGrid;
+using Pro.ExControls;
+using Editor.Application.TView.Center.Temp;
+using Editor.Application.TView.Center;
+using Editor.Application.TView.Center.Module;
+using Editor.Application.TView.Center.Module.Data;
+using Editor.Application.TView.Center.Module.DBData;
+
+namespace Editor.Application.Center
+{
+    /// <summary>
+    /// CenterSeniorHunter.xaml 的交互逻辑
+    /// </summary>
+    public partial class CenterSeniorHunter : UserControl
+    {
+        /// <summary>
+        /// Unlike CenterSeniorGolden, this constructor does not assign
+        /// AppHelper.BindingContextMeny, so creating this screen leaves that shared menu reference
+        /// pointing at whatever was assigned last.
+        /// </summary>
+        public CenterSeniorHunter()
+        {
+            // Loads the XAML and creates its named elements. No named element exists until this
+            // call returns, so any setup that touches them must come after it.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using Editor.Application.Manager;
+using Editor.Application.Manager.Tree;
+using Editor.Application.Page;
+using Editor.Application.Page.Normal;
+using Editor.Application.Page.ShenMaPages;
+using Editor.Application.Skins;
+using Editor.Domain.Action;
+using Editor.Domain.Common;
+using Editor.Domain.Data;
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using Editor.Domain.Config;
+using Editor.Domain.Defines;
+
+namespace Editor.Application.MainWindow
+{
+    /// <summary>
+    /// NavigateTree.xaml 的交互逻辑
+    /// </summary>
+    public partial class NavigateTree : UserControl
+    {
+        /// <summary>
+        /// Hosts the searchable campaign tree; the busy sign and tree panel share row 1, so the
+        /// panel is drawn over the sign.
+        /// </summary>
+        public NavigateTree()
+        {
+            try
+            {
+                // Failure to load the markup is logged, leaving an empty control rather than
+                // stopping the window.
+                InitializeComponent();
+            }
+            catch (Exception ex)
+            {
+                EditorLogServiceClass.GetInstance().Print.Error("发生异常-NavigateTree", ex);
+            }
+        }
+    }
+}

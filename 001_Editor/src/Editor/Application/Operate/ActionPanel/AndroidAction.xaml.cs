@@ -1,0 +1,34 @@
+using Editor.BLL.T_Platform;
+using Editor.BLL.T_Platform_Android;
+using Editor.BLL;
+using Editor.DalInterface;
+using Pro.Common;
+using System.Windows;
+using System.Windows.Controls;
+using Pro.ExControls.MessageBox;
+using Editor.Domain;
+using Editor.BLL.General;
+using Editor.Application.Common;
+using Editor.Application.Operate.ToolBarPanel;
+using Pro.ExControls.UserControls;
+using System.Windows.Threading;
+using Editor.Domain.Responses;
+using Editor.Application.BuildTaskScheduler;
+using System.Diagnostics.CodeAnalysis;
+using Editor.Domain.Params.BaiduPlatform;
+
+namespace Editor.Application.Operate.ActionPanel
+{
+    /// <summary>
+    /// AndroidAction.xaml 的交互逻辑 用户控件Uc主操作
+    /// </summary>
+    public partial class AndroidAction : UserControl
+    {
+        public AndroidAction()
+        {
+            // InitializeComponent loads the XAML and sets the named buttons, comboBox_Search and
+            // RecordCount fields; they stay null until it returns, so touch none before it.
+            InitializeComponent();
+        }
+    }
+}

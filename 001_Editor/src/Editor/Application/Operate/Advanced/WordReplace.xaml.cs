@@ -1,0 +1,184 @@
+using Editor.Domain;
+using Editor.Domain.Common;
+using Editor.Domain.CommEnum;
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+
+namespace Editor.Application.Operate.Advanced {
+    /// <summary>
+    /// WordReplace.xaml 的交互逻辑
+    /// </summary>
+    public partial class WordReplace : System.Windows.Controls.UserControl {
+        public WordReplace() {
+            InitializeComponent();
+            InitWordReplace();
+        }
+
+        /// <summary>
+        /// 获取处理列表
+        /// </summary>
+        /// <returns></returns>
+        public WordReplaceEditModel GetDataModel() {
+            // Builds the edit settings from the current control state. Any exception is logged and
+            // the partly filled model is still returned, never null.
+            WordReplaceEditModel aModel = new WordReplaceEditModel();
+            try {
+                CommonControlItem aItem = null;
+                List<string> aRange = null;
+
+                // Coloums stays null when nothing is selected or the item's Value is not a
+                // List<string>, e.g. before SetComboBoxRange has bound a source.
+                aItem = this.ComboBox_Range.SelectedItem as CommonControlItem;
+                if (aItem != null) {
+                    aRange = aItem.Value as List<string>;
+                }
+                aModel.Coloums = aRange;
+
+                // The find text becomes a regex pattern. Everything is escaped so it matches
+                // literally, then each escaped '?' is turned into '.', a single-character
+                // wildcard. Example: "a?c" becomes "a\?c", then "a.c", which matches "abc" and "a
+                // c". FindString therefore holds a pattern, not the typed text, and empty input
+                // yields an empty pattern.
+                string aString = Regex.Escape(this.TextBox_Find.Text.Trim());
+                aString = Regex.Replace(aString, @"\\\?", ".");
+                aModel.FindString = aString;
+
+                // The replacement is trimmed but, unlike the find text, not escaped.
+                aModel.ReplaceString = this.TextBox_Replace.Text.Trim();
+
+                if (this.CheckBox_Backup.IsChecked == true) {
+                    aModel.NeedBackup = true;
+                }
+                else {
+                    aModel.NeedBackup = false;
+                }
+
+                // Two check boxes map onto four options: both checked gives CaseMatch, case only
+                // gives Case, whole word only gives Match, neither gives Normal.
+                if (this.CheckBox_Case.IsChecked == true) {
+                    if (this.CheckBox_MatchWord.IsChecked == true) {
+                        aModel.ROpt = EWordReplaceOpt.CaseMatch;
+                    }
+                    else {
+                        aModel.ROpt = EWordReplaceOpt.Case;
+                    }
+                }
+                else {
+                    if (this.CheckBox_MatchWord.IsChecked == true) {
+                        aModel.ROpt = EWordReplaceOpt.Match;
+                    }
+                    else {
+                        aModel.ROpt = EWordReplaceOpt.Normal;
+                    }
+                }
+            }
+            catch (Exception e) {
+                LogMgr.Instance.Print.Error(e);
+            }
+            return aModel;
+        }
+
+        /// <summary>
+        /// 初始化
+        /// </summary>
+        private void InitWordReplace() {
+            try {
+                // Key is displayed and Value holds the column list read by GetDataModel. Index 0
+                // does nothing until a source is bound. Unlike WordInsert, there is no default
+                // option to set here.
+                this.ComboBox_Range.SelectedValuePath = "Value";
+                this.ComboBox_Range.DisplayMemberPath = "Key";
+                this.ComboBox_Range.SelectedIndex = 0;
+            }
+            catch (Exception e) {
+                LogMgr.Instance.Print.Error(e);
+            }
+        }
+
+        public void SetComboBoxRange(EDataType aDataType) {
+            // WPF controls may only be touched on their owning thread, so the update goes through
+            // InvokeHelper at Normal priority.
+            InvokeHelper.Invoke(this, () => {
+                // A data type not listed here keeps the previous source, yet the selection below
+                // is still reset.
+                switch (aDataType) {
+                    case EDataType.PLANWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.PlanWordEditSource;
+                        break;
+                    case EDataType.GROUPWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.GroupWordEditSource;
+                        break;
+                    case EDataType.IDEAWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.IdeaWordEditSource;
+                        break;
+                    case EDataType.KEYWORDWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.KeywordWordEditSource;
+                        break;
+                    case EDataType.ANDROIDWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.AndroidWordEditSource;
+                        break;
+                    case EDataType.IOSWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.IosWordEditSource;
+                        break;
+                    case EDataType.SUBLINKWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SublinkWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVECSSWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorCssWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVEANDROIDWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVEIMGLINKWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorImgLinkWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVEGOLDENKEYWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorGoldenWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVEANDROIDCOMPATIBLEWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidMultiWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVEUCBOOTHINFOWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorBoothWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVEUCBANNERINFOWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorBannerWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVEAPPBOOKINGWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorBookingWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVEAPPINFOWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorDetailWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVEIOSWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorIosWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVECOMPATIBLEWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorIosMultiWordEditSource;
+                        break;
+                    case EDataType.SENIORCREATIVEHUNTERWORD:
+                        this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorHunterWordEditSource;
+                        break;
+                }
+
+                // Reselect the first range after every source change so a range is selected
+                // whenever the new source has items.
+                this.ComboBox_Range.SelectedIndex = 0;
+
+                // The tip row is shown only for keyword data and hidden again for every other
+                // type.
+                if (aDataType == EDataType.KEYWORDWORD) {
+                    this.Label_Tip.Visibility = Visibility.Visible;
+                }
+                else {
+                    this.Label_Tip.Visibility = Visibility.Collapsed;
+                }
+            }, System.Windows.Threading.DispatcherPriority.Normal);
+        }
+    }
+}

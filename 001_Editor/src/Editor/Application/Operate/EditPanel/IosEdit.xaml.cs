@@ -1,0 +1,34 @@
+using Editor.Application.CustomControls.JwImageItem;
+using Editor.Application.CustomControls.SyteNor;
+using Editor.BLL.FileTaskBLL;
+using Editor.BLL.JwExport;
+using Editor.BLL.JwTaskManager;
+using Editor.Domain.JwModel;
+using Editor.Domain.JwObject;
+using Editor.Domain.JwResult;
+using Editor.Domain.JwTaskRecord;
+using Loger;
+using Pro.Common.Configuration;
+using Pro.ExControls.UserControls; 
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Editor.Application.Operate.EditPanel
+{ 
+    /// <summary>
+    /// IosEdit.xaml 的交互逻辑
+    /// </summary>
+    public partial class IosEdit : UserControl
+    {
+        /// <summary>
+        /// Holds no logic of its own; field values are set and read through the named controls
+        /// declared in the XAML.
+        /// </summary>
+        public IosEdit()
+        {
+            // Must run first, since it creates the named controls such as TextBox_AppnameH1 and
+            // ComboBox_Pause.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using Pro.IControls;
+
+namespace Editor.Application.Operate.EditPanel
+{
+    /// <summary>
+    /// PhoneEdit.xaml 的交互逻辑
+    /// </summary>
+    public partial class PhoneEdit : UserControl
+    {
+        /// <summary>
+        /// Behaviour lives in the XAML; this class only builds the control tree.
+        /// </summary>
+        public PhoneEdit()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using Editor.Domain.Common;
+using Editor.Domain.EditorDB;
+using Editor.Application.Properties;
+using Editor.Domain.DB;
+using Editor.BLL;
+using Editor.Application.Operate.TemplateControls.Common;
+using EditorStore = Jwsem.MainSDK;
+using Jwsem.shenmaapi.Model;
+
+namespace Editor.Application.Operate.TemplateControls
+{
+    /// <summary>
+    /// AndroidAdd_User.xaml 的交互逻辑
+    /// </summary>
+    public partial class AndroidAdd : UserControl
+    {
+        public AndroidAdd()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 初始化控件
+        /// </summary>
+        /// <param name="aKey">商户主键</param>
+        /// <param name="aOwner">父窗口</param>
+        public void InitControl(DBKey aKey, Window aOwner)
+        {
+            AndroidManual1.InitControl(aKey, aOwner);
+            AndroidAuto1.InitControl(aKey);
+        }
+
+        /// <summary>
+        /// 获取数据
+        /// </summary>
+        /// <returns>数据</returns>
+        public MAndroid GetDataModel()
+        {
+            // Any exception while reading the tabs is logged and turns into a null result, so
+            // callers must treat null as a failed read, unlike an empty model.
+            try
+            {
+                MAndroid aModel = new MAndroid();
+
+                //手动
+                if (TabItemManual.IsSelected)
+                {
+                    MAndroidManual aManualModel = AndroidManual1.GetDataModel();
+                    if (aManualModel != null)
+                    {//组资料
+
+                        aModel.AppnameH1 = aManualModel.AppName;
+                        aModel.AndroiddetailUrl = aManualModel.DetailUrl;
+                        aModel.AndroiddownloadUrl = aManualModel.DownloadUrl;
+                        aModel.PicImg = aManualModel.ImagePath;
+                    }
+                }
+
+                //自动
+                if (TabItemAuto.IsSelected)
+                {
+                    MAndroidAuto aAutoModel = AndroidAuto1.GetDataModel();
+                    // Both the app and its channel must be picked. The name and logo come from the
+                    // app, and the detail and download links come from the channel.
+                    if (aAutoModel.AppVersion != null && aAutoModel.ChannelVersion != null)
+                    {
+
+                        aModel.AppnameH1 = aAutoModel.AppVersion.appName;
+                        aModel.AndroiddetailUrl = aAutoModel.ChannelVersion.channelDetail;
+                        aModel.AndroiddownloadUrl = aAutoModel.ChannelVersion.channelDownUrl;
+                        aModel.PicImg = aAutoModel.AppVersion.appLogo;
+
+                        // A single relation with index 1 ties the material to the library app and
+                        // channel. The manual path leaves AppLibRelations unset.
+                        AppLibRelation relation = new AppLibRelation()
+                        {
+                            appId = aAutoModel.AppVersion.appId,
+                            appSourceId = aAutoModel.ChannelVersion.channelId,
+                            index = 1
+                        };
+                        List<AppLibRelation> aList = new List<AppLibRelation>() { relation };
+                        aModel.AppLibRelations = JsonHelper.SerializeObject(aList);
+                    }
+                }
+
+                return aModel;
+            }
+            catch (Exception ex)
+            {
+                Log.GetInstance().Print.Error("AndroidAdd.GetDataModel()", ex);
+                return null;
+            }
+        }
+    }
+}

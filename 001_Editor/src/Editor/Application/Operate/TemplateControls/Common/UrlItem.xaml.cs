@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using Editor.Domain.Common;
+
+namespace Editor.Application.Operate.TemplateControls.Common
+{
+    /// <summary>
+    /// UrlItem.xaml 的交互逻辑
+    /// </summary>
+    public partial class UrlItem : UserControl
+    {
+        public DBKey mKey;
+        public Window mOwner;
+
+        public UrlItem()
+        {
+            mKey = new Domain.Common.DBKey();
+            InitializeComponent();
+        }
+
+        public void InitControl(DBKey aKey, Window aOwner)
+        {
+            try
+            {
+                mKey = aKey;
+                mOwner = aOwner;
+                TextBox_Url.GetDBKey = GetDBKey;
+                TextBox_Url.GetOwner = GetOwner;
+            }
+            catch (Exception ex)
+            {
+                Editor.Domain.Log4net.GetLogger().Print.Error("初始化QQGroupNumberItem控件异常", ex);
+            }
+           
+        }
+
+        Window GetOwner()
+        {
+            return mOwner;
+        }
+
+        DBKey GetDBKey()
+        {
+            return mKey;
+        }
+
+        private void SafeCheck(ref string aUrl)
+        {
+            try
+            {
+                if (!string.IsNullOrEmpty(aUrl))
+                {
+                    if (aUrl.StartsWith("https://"))
+                    {
+                        aUrl = aUrl.Remove(0, 8);
+                    }
+                    if (aUrl.StartsWith("http://"))
+                    {
+                        aUrl = aUrl.Remove(0, 7);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Editor.Domain.Log4net.GetLogger().Print.Error(ex);
+            }
+        }
+
+        /// <summary>
+        /// Text is read on the box's dispatcher through InvokeHelper; the value is trimmed and
+        /// defaults to "".
+        /// </summary>
+        public string GetUrl()
+        {
+            string url = "";
+            InvokeHelper.Invoke(TextBox_Url, () =>
+            {
+                url = TextBox_Url.GetTextTrim();
+            }, DispatcherPriority.Normal);
+            return url;
+        }
+
+        /// <summary>
+        /// Only non-empty input is written, so passing null or "" keeps the old text; the written
+        /// value has no web prefix.
+        /// </summary>
+        public void SetUrl(string aUrl)
+        {
+            string _Url = aUrl;
+            if (!string.IsNullOrEmpty(_Url))
+            {
+                SafeCheck(ref _Url);
+                InvokeHelper.Invoke(TextBox_Url, () =>
+                {
+                    TextBox_Url.Text = _Url;
+                }, DispatcherPriority.Normal);
+            }
+        }
+    }
+}
