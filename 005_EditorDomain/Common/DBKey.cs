@@ -1,0 +1,29 @@
+using Editor.Domain.CommEnum;
+
+namespace Editor.Domain.Common
+{
+    /// <summary>
+    /// Names one local database: its kind and the key (an account id, a window id…) within that kind.
+    /// </summary>
+    public class DBKey
+    {
+        public string Key { get; set; }
+
+        public EDBType DBType { get; set; }
+
+        public override bool Equals(object obj)
+        {
+            return obj is DBKey other && other.Key == Key && other.DBType == DBType;
+        }
+
+        public override int GetHashCode()
+        {
+            return ((Key ?? "").GetHashCode() * 397) ^ (int)DBType;
+        }
+
+        public override string ToString()
+        {
+            return DBType + "_" + Key;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Editor.Domain.EditorUser
+{
+    /// <summary> Row of table JW_DBInfo. </summary>
+    public class JW_DBInfo
+    {
+    }
+}

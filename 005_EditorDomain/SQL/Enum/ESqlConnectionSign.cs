@@ -1,0 +1,9 @@
+namespace Editor.Domain.SQL.Enum
+{
+    /// <summary> How a condition joins the one before it. </summary>
+    public enum ESqlConnectionSign
+    {
+        And,
+        Or
+    }
+}

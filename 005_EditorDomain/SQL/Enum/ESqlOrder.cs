@@ -1,0 +1,9 @@
+namespace Editor.Domain.SQL.Enum
+{
+    /// <summary> Sort direction. </summary>
+    public enum ESqlOrder
+    {
+        Asc,
+        Desc
+    }
+}

@@ -1,0 +1,20 @@
+namespace Editor.Domain.SQL.Enum
+{
+    /// <summary> The comparison of a condition. </summary>
+    public enum ESqlSearchSign
+    {
+        Equal,
+        NotEqual,
+        Greater,
+        Less,
+        GreaterContains,
+        LessContains,
+        Like,
+        NotLike,
+        In,
+        NotIn,
+        Between,
+        IsNull,
+        IsNotNull
+    }
+}

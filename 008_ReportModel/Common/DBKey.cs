@@ -1,0 +1,7 @@
+namespace Report.Model.Common
+{
+    /// <summary> Names one report database. </summary>
+    public class DBKey
+    {
+    }
+}

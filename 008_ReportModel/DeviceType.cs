@@ -1,0 +1,7 @@
+namespace Report.Model
+{
+    /// <summary> The device a report covers. </summary>
+    public enum DeviceType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Report.Model
+{
+    /// <summary> The kind of a report file. </summary>
+    public enum ReportCatagory
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Report.Model.ReportDB
+{
+    /// <summary> Row of the report database (AccountRpt). </summary>
+    public class MAccountRpt
+    {
+    }
+}

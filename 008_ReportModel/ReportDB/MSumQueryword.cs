@@ -1,0 +1,7 @@
+namespace Report.Model.ReportDB
+{
+    /// <summary> Row of the report database (SumQueryword). </summary>
+    public class MSumQueryword
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Report.Model.SQL.Enum
+{
+    /// <summary> How a condition joins the one before it. </summary>
+    public enum ESqlConnectionSign
+    {
+        And,
+        Or
+    }
+}

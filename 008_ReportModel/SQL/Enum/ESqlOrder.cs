@@ -1,0 +1,9 @@
+namespace Report.Model.SQL.Enum
+{
+    /// <summary> Sort direction. </summary>
+    public enum ESqlOrder
+    {
+        Asc,
+        Desc
+    }
+}

@@ -1,0 +1,7 @@
+namespace Report.Model.SQL.Model
+{
+    /// <summary> One part of a report query (Column). </summary>
+    public class SqlColumn
+    {
+    }
+}
