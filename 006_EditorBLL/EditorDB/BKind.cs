@@ -1,0 +1,360 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Linq;
+using System.Reflection;
+using Editor.BLL.Factory;
+using Editor.Domain.Common;
+using Editor.Domain.SQL.Enum;
+using Editor.Domain.SQL.Model;
+
+namespace Editor.BLL.EditorDB
+{
+    /// <summary> Hands a reader to the caller while the command that made it is open. </summary>
+    public delegate void IDbDataReaderCallBack(DbDataReader aReader);
+
+    /// <summary>
+    /// Reading one table through its accessor (an I* of Editor.DalInterface), rows mapped to the
+    /// model by column name.
+    /// </summary>
+    public abstract partial class BTable<TModel, TKind>
+        where TModel : class, new()
+        where TKind : BTable<TModel, TKind>, new()
+    {
+        protected static readonly TKind K = new TKind();
+
+        /// <summary> The table's accessor. </summary>
+        protected abstract object Dal { get; }
+
+        /// <summary> The accessor, bound late: the I* interfaces share their members but no base. </summary>
+        protected static dynamic D => K.Dal;
+
+        #region 读
+
+        public static void GetDataReader(DbConnection aConn, List<SqlWhere> aWheres, List<SqlSort> aSorts, List<SqlGroup> aGroups, IDbDataReaderCallBack aCallBack, params SqlColumn[] aColumns)
+        {
+            using (DbCommand tComm = D.GetSelectCommand(aConn, aWheres, aSorts, aGroups, aColumns))
+            using (DbDataReader tReader = tComm.ExecuteReader())
+            {
+                aCallBack(tReader);
+            }
+        }
+
+        public static void GetDataReader(DBKey aKey, List<SqlWhere> aWheres, List<SqlSort> aSorts, List<SqlGroup> aGroups, IDbDataReaderCallBack aCallBack, params SqlColumn[] aColumns)
+        {
+            Read(aKey, tConn => { GetDataReader(tConn, aWheres, aSorts, aGroups, aCallBack, aColumns); return true; });
+        }
+
+        public static List<TModel> GetList(DbConnection aConn, List<SqlWhere> aWheres, List<SqlSort> aSorts = null, List<SqlGroup> aGroups = null, params SqlColumn[] aColumns)
+        {
+            List<TModel> tList = new List<TModel>();
+            GetDataReader(aConn, aWheres, aSorts, aGroups, r => { while (r.Read()) tList.Add(Map<TModel>(r)); }, aColumns);
+            return tList;
+        }
+
+        public static List<TModel> GetList(DBKey aKey, List<long> aUuids, params SqlColumn[] aColumns)
+        {
+            return Read(aKey, c => GetList(c, UuidWheres(aUuids), null, null, aColumns));
+        }
+
+        protected static List<SqlWhere> UuidWheres(List<long> aUuids)
+        {
+            List<SqlWhere> tWheres = new List<SqlWhere>();
+            if (aUuids != null) tWheres.Add(D.GetWhereContain(ESqlConnectionSign.And, "UUID", aUuids));
+            return tWheres;
+        }
+
+        protected static T Read<T>(DBKey aKey, Func<DbConnection, T> aWork)
+        {
+            DalFactory.DBManager.DBLock.AcquireReader(aKey);
+            try
+            {
+                return aWork(DalFactory.DBManager.DBConn.GetConn(aKey));
+            }
+            finally
+            {
+                DalFactory.DBManager.DBLock.ReleaseReader(aKey);
+            }
+        }
+
+        #endregion
+
+        #region 映射
+
+        private static readonly Dictionary<Type, Dictionary<string, PropertyInfo>> sProps = new Dictionary<Type, Dictionary<string, PropertyInfo>>();
+
+        protected static Dictionary<string, PropertyInfo> Props(Type aType)
+        {
+            lock (sProps)
+            {
+                if (!sProps.TryGetValue(aType, out var d))
+                {
+                    d = new Dictionary<string, PropertyInfo>(StringComparer.OrdinalIgnoreCase);
+                    foreach (PropertyInfo p in aType.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+                        if (p.GetIndexParameters().Length == 0 && !d.ContainsKey(p.Name)) d[p.Name] = p;
+                    sProps[aType] = d;
+                }
+                return d;
+            }
+        }
+
+        /// <summary> Sets the property named like the column, converting the value to its type. </summary>
+        protected static void Set(object aTarget, string aName, object aValue)
+        {
+            if (aName == null || !Props(aTarget.GetType()).TryGetValue(aName, out PropertyInfo p) || !p.CanWrite) return;
+            Type t = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
+            object v = aValue == null || aValue is DBNull ? null
+                : t.IsInstanceOfType(aValue) ? aValue
+                : t.IsEnum ? Enum.ToObject(t, Convert.ToInt64(aValue))
+                : Convert.ChangeType(aValue, t);
+            if (v == null && p.PropertyType.IsValueType && Nullable.GetUnderlyingType(p.PropertyType) == null) return;
+            p.SetValue(aTarget, v);
+        }
+
+        protected static object Get(object aSource, string aName)
+        {
+            return Props(aSource.GetType()).TryGetValue(aName, out PropertyInfo p) ? p.GetValue(aSource) : null;
+        }
+
+        protected static T Map<T>(DbDataReader aReader) where T : new()
+        {
+            T t = new T();
+            for (int i = 0; i < aReader.FieldCount; i++) Set(t, aReader.GetName(i), aReader.GetValue(i));
+            return t;
+        }
+
+        /// <summary> A T with every same-named property of aSource. </summary>
+        protected static T Copy<T>(object aSource) where T : new()
+        {
+            if (aSource is T same) return same;
+            T t = new T();
+            foreach (PropertyInfo p in Props(aSource.GetType()).Values)
+                if (p.CanRead) Set(t, p.Name, p.GetValue(aSource));
+            return t;
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// The body every B* class of a table shares: reads through the table's accessor, and writes
+    /// through its commands in one transaction under the database's write lock. A B* class names
+    /// its model, its row type, its accessor and how deep it sits (plan 0, group 1, below a group 2).
+    /// </summary>
+    public abstract partial class BKind<TModel, TEntity, TKind> : BTable<TModel, TKind>
+        where TModel : class, new()
+        where TEntity : class, new()
+        where TKind : BKind<TModel, TEntity, TKind>, new()
+    {
+        protected virtual int Level => 2;
+
+        #region 表格
+
+        public static TModel GetByIndex(DBKey aKey, long aUuid)
+        {
+            return GetList(aKey, new List<long> { aUuid }).FirstOrDefault();
+        }
+
+        /// <summary> Rows of the grid for the given uuids, as models. </summary>
+        public static List<object> GridLoadData(DBKey aKey, List<long> aUUIDs, object aReportFilter, params SqlColumn[] aColumns)
+        {
+            return GetList(aKey, aUUIDs, aColumns).Cast<object>().ToList();
+        }
+
+        /// <summary> The command that selects the grid's uuids under the filters and sorts. </summary>
+        public static DbCommand GridSelectIndexCommand(DBKey aKey, object aReportFilter, List<SqlWhere> aWheres, List<SqlSort> aSorts, SqlColumn aColumn)
+        {
+            return D.GetSelectCommand(DalFactory.DBManager.DBConn.GetConn(aKey), aWheres, aSorts, null, new[] { aColumn });
+        }
+
+        /// <summary> The uuids among aUuids whose rows exist. </summary>
+        public static List<long> GetIndex(DBKey aKey, List<long> aUuids)
+        {
+            return GetList(aKey, aUuids, (SqlColumn[])D.GetColumns("UUID")).Select(m => Convert.ToInt64(Get(m, "UUID"))).ToList();
+        }
+
+        #endregion
+
+        #region 写
+
+        /// <summary>
+        /// Runs aWork in one transaction under the write lock; any fault rolls it all back, is
+        /// logged and gives false.
+        /// </summary>
+        protected static bool Write(DBKey aKey, Action<DbConnection, DbTransaction> aWork)
+        {
+            DalFactory.DBManager.DBLock.AcquireWriter(aKey);
+            try
+            {
+                DbConnection tConn = DalFactory.DBManager.DBConn.GetConn(aKey);
+                using (DbTransaction tTran = tConn.BeginTransaction())
+                {
+                    aWork(tConn, tTran);
+                    tTran.Commit();
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LogFactory.GetLogger().Print.Error(ex);
+                return false;
+            }
+            finally
+            {
+                DalFactory.DBManager.DBLock.ReleaseWriter(aKey);
+            }
+        }
+
+        protected static int Exec(DbCommand aComm, DbTransaction aTran)
+        {
+            using (aComm)
+            {
+                aComm.Transaction = aTran;
+                return aComm.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary> Runs aEach for every uuid, reporting progress and stopping on cancel. </summary>
+        protected static bool ForEach(TaskCommand aTask, DBKey aKey, List<long> aUuids, Action<DbConnection, DbTransaction, long> aEach)
+        {
+            if (aUuids == null) return false;
+            return Write(aKey, (c, t) =>
+            {
+                for (int i = 0; i < aUuids.Count; i++)
+                {
+                    if (aTask != null && aTask.IsCancel) throw new OperationCanceledException();
+                    aEach(c, t, aUuids[i]);
+                    aTask?.ReportValue(i + 1, aUuids.Count);
+                }
+            });
+        }
+
+        protected static long NewUuid(DbConnection aConn)
+        {
+            return (long)D.GetMax(aConn, "UUID") + 1;
+        }
+
+        /// <summary> The row aUuid of this table as column → value. </summary>
+        protected static Dictionary<string, object> Row(DbConnection aConn, dynamic aDal, long aUuid)
+        {
+            List<SqlWhere> tWheres = new List<SqlWhere> { aDal.GetWhereEqual(ESqlConnectionSign.And, "UUID", aUuid) };
+            using (DbCommand tComm = aDal.GetSelectCommand(aConn, tWheres, null, null, new SqlColumn[0]))
+            using (DbDataReader r = tComm.ExecuteReader())
+            {
+                if (!r.Read()) return null;
+                Dictionary<string, object> tRow = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                for (int i = 0; i < r.FieldCount; i++) tRow[r.GetName(i)] = r.IsDBNull(i) ? null : r.GetValue(i);
+                return tRow;
+            }
+        }
+
+        /// <summary> The parent's plan and group ids a new or copied row takes: plan uuid/id, group uuid/id. </summary>
+        protected static long[] ParentIds(DbConnection aConn, long aParentUuid)
+        {
+            if (K.Level == 0) return new long[4];
+            dynamic tDal = K.Level == 1 ? (object)DalFactory.EditorDB.Plan : DalFactory.EditorDB.Group;
+            Dictionary<string, object> p = Row(aConn, tDal, aParentUuid) ?? throw new InvalidOperationException("no parent " + aParentUuid);
+            return K.Level == 1
+                ? new[] { aParentUuid, L(p, "ID"), 0L, 0L }
+                : new[] { L(p, "PlanUUID"), L(p, "PlanID"), aParentUuid, L(p, "ID") };
+        }
+
+        /// <summary> Copies row aSUuid under the parent ids to a new uuid; the copy or the re-add. </summary>
+        protected static void CopyRow(DbConnection aConn, DbTransaction aTran, long aSUuid, long[] aIds, bool aReAdd)
+        {
+            long tNew = NewUuid(aConn);
+            DbCommand tComm;
+            if (K.Level == 0)
+                tComm = aReAdd ? D.GetDeleteReAddCommand(aConn, aSUuid, tNew) : D.GetCopyCommand(aConn, aSUuid, tNew);
+            else if (K.Level == 1)
+                tComm = aReAdd ? D.GetDeleteReAddCommand(aConn, aSUuid, aIds[0], aIds[1], tNew) : D.GetCopyCommand(aConn, aSUuid, aIds[0], aIds[1], tNew);
+            else
+                tComm = aReAdd ? D.GetDeleteReAddCommand(aConn, aSUuid, aIds[0], aIds[1], aIds[2], aIds[3], tNew) : D.GetCopyCommand(aConn, aSUuid, aIds[0], aIds[1], aIds[2], aIds[3], tNew);
+            Exec(tComm, aTran);
+        }
+
+        private static long L(Dictionary<string, object> aRow, string aColumn)
+        {
+            return aRow.TryGetValue(aColumn, out object v) && v != null ? Convert.ToInt64(v) : 0;
+        }
+
+        /// <summary> Inserts aModel under each parent (none for a plan); the model takes the new uuid. </summary>
+        protected static bool AddRows(TaskCommand aTask, DBKey aKey, List<long> aParents, IEnumerable<TModel> aModels)
+        {
+            List<TModel> tModels = aModels.ToList();
+            return ForEach(aTask, aKey, aParents ?? new List<long> { 0 }, (c, t, p) =>
+            {
+                long[] tIds = ParentIds(c, p);
+                foreach (TModel m in tModels)
+                {
+                    long tUuid = NewUuid(c);
+                    Set(m, "UUID", tUuid);
+                    if (K.Level > 0) { Set(m, "PlanUUID", tIds[0]); Set(m, "PlanID", tIds[1]); }
+                    if (K.Level > 1) { Set(m, "GroupUUID", tIds[2]); Set(m, "GroupID", tIds[3]); }
+                    DbCommand tComm = D.GetInsertCommand(c);
+                    D.SetParameter(tComm, Copy<TEntity>(m));
+                    Exec(tComm, t);
+                }
+            });
+        }
+
+        public static bool Delete(TaskCommand aTask, DBKey aKey, List<long> aUuids)
+        {
+            return ForEach(aTask, aKey, aUuids, (c, t, u) => Exec(D.GetDeleteCommand(c, u), t));
+        }
+
+        /// <summary> Deletes each row and adds it again as a new one under the same parent. </summary>
+        public static bool DeleteReAdd(TaskCommand aTask, DBKey aKey, List<long> aUuids)
+        {
+            return ForEach(aTask, aKey, aUuids, (c, t, u) =>
+            {
+                Dictionary<string, object> r = Row(c, D, u);
+                long[] tIds = K.Level == 0 ? new long[4] : new[] { L(r, "PlanUUID"), L(r, "PlanID"), L(r, "GroupUUID"), L(r, "GroupID") };
+                CopyRow(c, t, u, tIds, true);
+                Exec(D.GetDeleteCommand(c, u), t);
+            });
+        }
+
+        /// <summary> Restores the given rows, or every row when aUuids is null. </summary>
+        public static bool Restore(TaskCommand aTask, DBKey aKey, List<long> aUuids)
+        {
+            if (aUuids == null) return Write(aKey, (c, t) => Exec(D.GetRestoreCommand(c, new List<SqlWhere>()), t));
+            return ForEach(aTask, aKey, aUuids, (c, t, u) => Exec(D.GetRestoreCommand(c, u), t));
+        }
+
+        /// <summary> Sets one column to aValue on every selected row. </summary>
+        public static bool EditDefault(TaskCommand aTask, DBKey aKey, List<long> aUuids, object aValue, string aColumn)
+        {
+            TEntity tEntity = new TEntity();
+            Set(tEntity, aColumn, aValue);
+            return ForEach(aTask, aKey, aUuids, (c, t, u) =>
+            {
+                DbCommand tComm = D.GetUpdateCommand(c, u, aColumn);
+                D.SetParameter(tComm, tEntity, aColumn);
+                Exec(tComm, t);
+            });
+        }
+
+        /// <summary>
+        /// Rewrites each selected row whose model aChange changed, in the given columns; the
+        /// result counts the rows written.
+        /// </summary>
+        protected static AdvEditResult EditRows(TaskCommand aTask, DBKey aKey, List<long> aUuids, Func<TModel, bool> aChange, params string[] aColumns)
+        {
+            int tCount = 0;
+            bool tOk = ForEach(aTask, aKey, aUuids, (c, t, u) =>
+            {
+                TModel m = GetList(c, UuidWheres(new List<long> { u })).FirstOrDefault();
+                if (m == null || !aChange(m)) return;
+                DbCommand tComm = D.GetUpdateCommand(c, u, aColumns);
+                D.SetParameter(tComm, Copy<TEntity>(m), aColumns);
+                Exec(tComm, t);
+                tCount++;
+            });
+            return new AdvEditResult { Result = tOk, SuccessCount = tOk ? tCount : 0 };
+        }
+
+        #endregion
+
+    }
+}
