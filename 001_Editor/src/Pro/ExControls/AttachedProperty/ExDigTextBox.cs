@@ -1,5 +1,6 @@
 using Pro.Common;
 using System;
+using Pro.ExControls.Log;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -66,7 +67,7 @@ namespace Pro.ExControls.AttachedProperty
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                ExLog.Log.Print.Error(ex);
             }
 
         }
@@ -99,7 +100,7 @@ namespace Pro.ExControls.AttachedProperty
                 }
                 catch (Exception ex)
                 {
-                    LogManager.GetLogger().Print.Error(ex);
+                    ExLog.Log.Print.Error(ex);
                 }
             }
         }
@@ -157,7 +158,7 @@ namespace Pro.ExControls.AttachedProperty
                 }
                 catch (Exception ex)
                 {
-                    LogManager.GetLogger().Print.Error(ex);
+                    ExLog.Log.Print.Error(ex);
                 }
             }
         }
@@ -212,7 +213,7 @@ namespace Pro.ExControls.AttachedProperty
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                ExLog.Log.Print.Error(ex);
             }
         }
 
@@ -246,7 +247,7 @@ namespace Pro.ExControls.AttachedProperty
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                ExLog.Log.Print.Error(ex);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using Pro.ExControls.Log;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -128,7 +129,7 @@ namespace Pro.ExControls.Controls
             }
             catch (Exception ex)
             {
-                LogHelper.GetLogger().Print.Error(ex);
+                ExLog.Log.Print.Error(ex);
             }
         }
 

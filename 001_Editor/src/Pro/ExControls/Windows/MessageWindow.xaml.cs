@@ -2,7 +2,6 @@ using Pro.Common;
 using Pro.Common.ExAttachedProperty;
 using System;
 using System.Windows;
-using Microsoft.Windows.Shell;
 
 namespace Pro.ExControls.Windows
 {

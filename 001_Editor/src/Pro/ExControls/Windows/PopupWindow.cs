@@ -1,4 +1,3 @@
-using Microsoft.Windows.Shell;
 using Pro.Common.ExAttachedProperty;
 using System;
 using System.Windows;

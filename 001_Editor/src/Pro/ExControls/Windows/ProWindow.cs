@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Pro.Common.ExControls.Windows;
-using Microsoft.Windows.Shell;
 using Pro.ExControls.Log;
 
 namespace Pro.ExControls.Windows

@@ -1,4 +1,5 @@
 using System;
+using Pro.ExControls.Log;
 using System.Globalization;
 using System.Windows.Data;
 
@@ -26,7 +27,7 @@ namespace Pro.ExControls.UserControls.Filter
                 return val;
             } catch (Exception err) {
                 // A failing ToString is logged and shown as null instead of breaking the binding.
-                LogerManager.Instance.Print.Error("数据格式转换出现异常", err);
+                ExLog.Log.Print.Error("数据格式转换出现异常", err);
                 return null;
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using Pro.ExControls.Log;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -439,7 +440,7 @@ namespace Pro.ExControls.UserControls.Filter
                 }
                 catch (Exception ex)
                 {
-                    Log.Print.Error("转换数据格式出错",ex);
+                    ExLog.Log.Print.Error("转换数据格式出错",ex);
                 }
             }
         }
@@ -542,7 +543,7 @@ namespace Pro.ExControls.UserControls.Filter
             }
             catch (Exception ex)
             {
-                Log.Print.Error("按键检查异常",ex);
+                ExLog.Log.Print.Error("按键检查异常",ex);
             }
 
         }
