@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 
 namespace Editor.BLL.EditorDB
@@ -106,8 +107,7 @@ namespace Editor.BLL.EditorDB
                     long[] tIds = ParentIds(c, p);
                     foreach (long s in aModel.Indexs) CopyRow(c, t, s, tIds, false);
                 }
-                if (tCut) foreach (long s in aModel.Indexs) Exec(D.GetDeleteCommand(c, s), t);
-            });
+            }) && (!tCut || Delete(null, aKey, aModel.Indexs));
         }
 
         public static bool Paste(TaskCommand aTask, DBKey aKey, CopyCutPasteModel aModel)

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Editor.BLL.Factory;
 using Editor.Domain.Common;
+using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
 
@@ -291,19 +292,22 @@ namespace Editor.BLL.EditorDB
                     Set(m, "UUID", tUuid);
                     if (K.Level > 0) { Set(m, "PlanUUID", tIds[0]); Set(m, "PlanID", tIds[1]); }
                     if (K.Level > 1) { Set(m, "GroupUUID", tIds[2]); Set(m, "GroupID", tIds[3]); }
+                    TEntity e = Copy<TEntity>(m);
+                    Set(e, "LocalStatus", EditLocalStatus.Added);
                     DbCommand tComm = D.GetInsertCommand(c);
-                    D.SetParameter(tComm, Copy<TEntity>(m));
+                    D.SetParameter(tComm, e);
                     Exec(tComm, t);
                 }
             });
         }
 
+        /// <summary> Marks the rows deleted (Restore brings them back; upload deletes them online). </summary>
         public static bool Delete(TaskCommand aTask, DBKey aKey, List<long> aUuids)
         {
-            return ForEach(aTask, aKey, aUuids, (c, t, u) => Exec(D.GetDeleteCommand(c, u), t));
+            return EditRows(aTask, aKey, aUuids, EditLocalStatus.Deleted, m => true).Result;
         }
 
-        /// <summary> Deletes each row and adds it again as a new one under the same parent. </summary>
+        /// <summary> Moves each row to a new one under the same parent, the old one gone. </summary>
         public static bool DeleteReAdd(TaskCommand aTask, DBKey aKey, List<long> aUuids)
         {
             return ForEach(aTask, aKey, aUuids, (c, t, u) =>
@@ -311,7 +315,6 @@ namespace Editor.BLL.EditorDB
                 Dictionary<string, object> r = Row(c, D, u);
                 long[] tIds = K.Level == 0 ? new long[4] : new[] { L(r, "PlanUUID"), L(r, "PlanID"), L(r, "GroupUUID"), L(r, "GroupID") };
                 CopyRow(c, t, u, tIds, true);
-                Exec(D.GetDeleteCommand(c, u), t);
             });
         }
 
@@ -325,29 +328,38 @@ namespace Editor.BLL.EditorDB
         /// <summary> Sets one column to aValue on every selected row. </summary>
         public static bool EditDefault(TaskCommand aTask, DBKey aKey, List<long> aUuids, object aValue, string aColumn)
         {
-            TEntity tEntity = new TEntity();
-            Set(tEntity, aColumn, aValue);
-            return ForEach(aTask, aKey, aUuids, (c, t, u) =>
-            {
-                DbCommand tComm = D.GetUpdateCommand(c, u, aColumn);
-                D.SetParameter(tComm, tEntity, aColumn);
-                Exec(tComm, t);
-            });
+            return EditRows(aTask, aKey, aUuids, m => { Set(m, aColumn, aValue); return true; }, aColumn).Result;
         }
 
         /// <summary>
-        /// Rewrites each selected row whose model aChange changed, in the given columns; the
-        /// result counts the rows written.
+        /// Rewrites each selected row whose model aChange changed, in the given columns, and marks
+        /// it modified (a row added here stays added); the result counts the rows written.
         /// </summary>
         protected static AdvEditResult EditRows(TaskCommand aTask, DBKey aKey, List<long> aUuids, Func<TModel, bool> aChange, params string[] aColumns)
+        {
+            return EditRows(aTask, aKey, aUuids, EditLocalStatus.Modified, aChange, aColumns);
+        }
+
+        protected static AdvEditResult EditRows(TaskCommand aTask, DBKey aKey, List<long> aUuids, EditLocalStatus aStatus, Func<TModel, bool> aChange, params string[] aColumns)
         {
             int tCount = 0;
             bool tOk = ForEach(aTask, aKey, aUuids, (c, t, u) =>
             {
-                TModel m = GetList(c, UuidWheres(new List<long> { u })).FirstOrDefault();
-                if (m == null || !aChange(m)) return;
-                DbCommand tComm = D.GetUpdateCommand(c, u, aColumns);
-                D.SetParameter(tComm, Copy<TEntity>(m), aColumns);
+                Dictionary<string, object> r = Row(c, D, u);
+                if (r == null) return;
+                TModel m = new TModel();
+                foreach (var v in r) Set(m, v.Key, v.Value);
+                if (!aChange(m)) return;
+                TEntity e = Copy<TEntity>(m);
+                string[] tColumns = aColumns;
+                if (Props(typeof(TEntity)).ContainsKey("LocalStatus"))
+                {
+                    bool tAdded = r.TryGetValue("LocalStatus", out object s) && s != null && Convert.ToInt32(s) == (int)EditLocalStatus.Added;
+                    Set(e, "LocalStatus", tAdded && aStatus == EditLocalStatus.Modified ? EditLocalStatus.Added : aStatus);
+                    tColumns = aColumns.Concat(new[] { "LocalStatus" }).ToArray();
+                }
+                DbCommand tComm = D.GetUpdateCommand(c, u, tColumns);
+                D.SetParameter(tComm, e, tColumns);
                 Exec(tComm, t);
                 tCount++;
             });
