@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Editor.DalInterface.EditorDB;
 using Editor.DalInterface.Manager;
 using Editor.DalSQLite.EditorDB;
@@ -51,7 +53,8 @@ namespace Editor.BLL.Factory
 
         public static class DBManager
         {
-            public static readonly IDBConnManager DBConn = new DBConnManager();
+            /// <summary> One SQLite file per database key, in the Data folder beside the program. </summary>
+            public static readonly IDBConnManager DBConn = new DBConnManager(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"));
             public static readonly IDBLockManager DBLock = new DBLockManager();
         }
     }

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Linq;
+using Editor.Domain.Common;
+using Editor.Domain.EditorDB;
+
+namespace Editor.BLL.EditorDB
+{
+    public abstract partial class BKind<TModel, TEntity, TKind>
+    {
+        /// <summary> A new row's defaults: added locally, text fields empty rather than null. </summary>
+        public static void SetAddDefault(DBKey aKey, TModel aModel)
+        {
+            Set(aModel, "LocalStatus", EditLocalStatus.Added);
+            foreach (var p in Props(typeof(TModel)).Values)
+                if (p.PropertyType == typeof(string) && p.CanWrite && p.GetValue(aModel) == null) p.SetValue(aModel, "");
+        }
+
+        /// <summary> The column a row is known by: its name, word or title. </summary>
+        private static string MainColumn => new[] { "Name", "Word", "Title" }.FirstOrDefault(c => Props(typeof(TModel)).ContainsKey(c));
+
+        /// <summary> Repeat holds what makes two rows under one parent the same: the row's main text. </summary>
+        public static void UpdateRepeat(TModel aModel)
+        {
+            if (MainColumn != null) Set(aModel, "Repeat", Get(aModel, MainColumn));
+        }
+
+        /// <summary> Each backed-up field's Bak twin takes the field's value. </summary>
+        public static void UpdateBak(TModel aModel)
+        {
+            foreach (var p in Props(typeof(TModel)).Values.ToList())
+                if (Props(typeof(TModel)).ContainsKey(p.Name + "Bak")) Set(aModel, p.Name + "Bak", p.GetValue(aModel));
+        }
+
+        /// <summary>
+        /// The rules aModel breaks, but those named in aExclude: "RealTy{Kind}:IsEmpty" (no main
+        /// text) and "RealTy{Kind}:IsExist" (a row of the same text under the same parent).
+        /// </summary>
+        public static List<ValidResult> ToValid(DBKey aKey, TModel aModel, List<string> aExclude, bool aIsEdit)
+        {
+            List<ValidResult> tErrors = new List<ValidResult>();
+            string tRule = "RealTy" + typeof(TKind).Name.Substring(1) + ":";
+            string tText = MainColumn == null ? null : Convert.ToString(Get(aModel, MainColumn));
+            bool Check(string aRule) => aExclude == null || !aExclude.Contains(tRule + aRule);
+            if (Check("IsEmpty") && MainColumn != null && string.IsNullOrWhiteSpace(tText))
+                tErrors.Add(new ValidResult { IsError = true, Message = "名称不能为空" });
+            else if (Check("IsExist") && MainColumn != null && Exists(aKey, aModel, tText))
+                tErrors.Add(new ValidResult { IsError = true, Message = "名称“" + tText + "”已存在" });
+            return tErrors;
+        }
+
+        private static bool Exists(DBKey aKey, TModel aModel, string aText)
+        {
+            long tParent = Convert.ToInt64(Get(aModel, K.Level == 1 ? "PlanUUID" : "GroupUUID") ?? 0L);
+            long tUuid = Convert.ToInt64(Get(aModel, "UUID") ?? 0L);
+            return Read(aKey, c =>
+            {
+                using (DbCommand tComm = D.GetRepeatValidCommand(c, tParent))
+                {
+                    D.SetParameter(tComm, "Name", aText);
+                    D.SetParameter(tComm, "UUID", tUuid);
+                    using (DbDataReader r = tComm.ExecuteReader()) return r.Read();
+                }
+            });
+        }
+
+        /// <summary> The first rule the row breaks, or a result without error. </summary>
+        internal static ValidResult Validate(DBKey aKey, TModel aModel)
+        {
+            return ToValid(aKey, aModel, null, false).FirstOrDefault() ?? new ValidResult();
+        }
+    }
+}
