@@ -62,9 +62,9 @@ namespace Editor.DalSQLite.EditorDB
 
                 aSb.Append(" FROM " + JW_Android.TableName + " WHERE 1 = 1 ");
 
-                AddWhereParameters(aSb, aWhere, aParams);
-                AddSortParameters(aSb, aSorts);
-                AddGroupParameters(aSb, aGroups);
+                Basic.SqlWhereHelper.AppendWhere(aSb, aWhere, aParams);
+                Basic.SqlWhereHelper.AppendSort(aSb, aSorts);
+                Basic.SqlWhereHelper.AppendGroup(aSb, aGroups);
                 aSb.Append("LIMIT 10000");
 
                 DbCommand aCmd = new SQLiteCommand();
@@ -100,7 +100,7 @@ namespace Editor.DalSQLite.EditorDB
                 }
                 aSb.Remove(aSb.Length - 1, 1);
 
-                AddWhereParameters(aSb, aWhere, aParams);
+                Basic.SqlWhereHelper.AppendWhere(aSb, aWhere, aParams);
 
                 aSb.Append(" LIMIT 1");
 

@@ -1,4 +1,3 @@
-using Editor.Domain.Basic;
 using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Model;
 using Editor.DalInterface.Basic;
@@ -19,7 +18,7 @@ namespace Editor.DalSQLite.EditorDB {
     /// Builds UPDATE commands that restore rows of the JW_Android table and report the PId of each
     /// affected row.
     /// </summary>
-    public class DAndroid : DBasic, IAndroid {
+    public partial class DAndroid : DBasic, IAndroid {
         /// <summary>
         /// 还原时的描述语句
         /// </summary>
@@ -51,7 +50,7 @@ namespace Editor.DalSQLite.EditorDB {
             lsbCommandText.Remove(lsbCommandText.Length - 1, 1);
             // The condition clause from aWhere has to be appended here, between SET and RETURNING,
             // because SQLite requires RETURNING to be the last clause of the UPDATE.
-            lsbCommandText.GenerateCommand(aWhere, lsbParameters);
+            Basic.SqlWhereHelper.AppendWhere(lsbCommandText, aWhere, lsbParameters);
             // RETURNING gives back one PId per updated row, so callers read the result as rows
             // rather than as an affected-row count. SQLite supports it only from version 3.35.
             lsbCommandText.Append(" RETURNING " + PId);   // 返回字段

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Pro.Common;
-using Pro.Common.DB;
-using Pro.Common.DB.Interface;
 using Editor.DalSQLite.Basic;
 using Editor.DalInterface.EditorDB;
 using Editor.Domain.EditorDB;
@@ -14,7 +12,7 @@ using System.Data.SQLite;
 namespace Editor.DalSQLite.EditorDB
 {
     //Table:JW_Android
-    public class DAndroid : DBasic, IAndroid
+    public partial class DAndroid : DBasic, IAndroid
     {
         /// <summary>
         /// Builds one command that inserts a fresh element row and then marks the earlier rows for

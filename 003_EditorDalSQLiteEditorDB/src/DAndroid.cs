@@ -7,7 +7,6 @@ using Editor.DalInterface.Basic;
 using Editor.DalInterface.EditorDB;
 using Editor.DalSQLite.Basic;
 using Editor.Domain.EditorDB;
-using Editor.Domain.JiHeConst;
 using Editor.Domain.SQL.Model;
 
 namespace Editor.DalSQLite.EditorDB
@@ -32,7 +31,7 @@ namespace Editor.DalSQLite.EditorDB
 
             // FillWhere appends the condition text to sql and the matching parameters to aParam,
             // so both must be passed before the command is built.
-            ToolDbCommand.FillWhere(sql, aWhere, aParam);
+            Basic.SqlWhereHelper.AppendWhere(sql, aWhere, aParam);
 
             sql.Append(@" ");
 

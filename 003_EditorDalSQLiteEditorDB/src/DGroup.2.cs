@@ -171,7 +171,7 @@ namespace Editor.DalSQLite.EditorDB
 
             // Filter values are collected into aSQLParams as parameters rather than written into
             // the text, and they are attached to the command at the end.
-            SqlTool.fvSQLWhere(aCmdText, aWhere, aSQLParams);
+            Basic.SqlWhereHelper.AppendWhere(aCmdText, aWhere, aSQLParams);
 
             #endregion
 
@@ -179,13 +179,13 @@ namespace Editor.DalSQLite.EditorDB
 
             // The sort clause is appended before the group clause, so the finished text follows
             // this order.
-            SqlTool.fvSQLSort(aCmdText, aSorts);
+            Basic.SqlWhereHelper.AppendSort(aCmdText, aSorts);
 
             #endregion
 
             #region 拼写 GROUP
 
-            SqlTool.fvSQLGroup(aCmdText, aGroups);
+            Basic.SqlWhereHelper.AppendGroup(aCmdText, aGroups);
 
             #endregion
 
@@ -234,7 +234,7 @@ namespace Editor.DalSQLite.EditorDB
 
             // Only the WHERE parameters are added here, so a filter parameter and a SET column
             // with the same name would share one parameter name.
-            SqlTool.fvSQLWhere(aCmdText, aWhere, aSQLParams);
+            Basic.SqlWhereHelper.AppendWhere(aCmdText, aWhere, aSQLParams);
 
             #region 拼写 WHERE
 

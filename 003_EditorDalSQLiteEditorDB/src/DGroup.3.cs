@@ -12,7 +12,7 @@ namespace Editor.DalSQLite.EditorDB
     /// <summary>
     /// 图纸管理
     /// </summary>
-    public class DGroup : Basic.DBasic, IGroup
+    public partial class DGroup : Basic.DBasic, IGroup
     {
         /// <summary>
         /// 获取图纸管理表命令
@@ -123,7 +123,7 @@ namespace Editor.DalSQLite.EditorDB
             //去掉末尾字符
             table.Remove(table.Length - 1, 1);
             //添加过滤条件，并添加SQL语句和参数
-            SQL.DSqlNonQuery.AddWhere(table, aWhere, param);
+            Basic.SqlWhereHelper.AppendWhere(table, aWhere, param);
             //添加结尾
             table.Append(" ");
             //添加参数

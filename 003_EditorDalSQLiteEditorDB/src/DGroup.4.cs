@@ -6,7 +6,6 @@ using System.Data.Common;
 using System.Data.SQLite;
 
 using Editor.Domain;
-using Editor.Domain.Basic;
 using Editor.Domain.CommEnum;
 using Editor.Domain.EditorDB;
 
@@ -17,7 +16,6 @@ using Editor.DalInterface.Basic;
 using Editor.DalInterface.EditorDB;
 
 using Pro.Common;
-using Editor.Domain.Heist;
 using System.Runtime.CompilerServices;
 
 namespace Editor.DalSQLite.EditorDB

@@ -16,7 +16,7 @@ namespace Editor.DalSQLite.EditorDB
     /// Maps JW_Group fields to command parameters and builds the duplicate-name check query and the
     /// group-with-plan-name query for the SQLite store.
     /// </summary>
-    public class DGroup : DBasic, IGroup
+    public partial class DGroup : DBasic, IGroup
     {
         /// <summary>
         /// 从对象模型中设置值到指定命令
@@ -291,9 +291,9 @@ namespace Editor.DalSQLite.EditorDB
 
             // SetWhere fills xParameterList while it appends conditions, so it has to run before
             // the parameters are copied onto the command below.
-            this.SetWhere(sql, aWhere, xParameterList);
-            this.SetSort(sql, aSorts);
-            this.SetGroup(sql, aGroups);
+            Basic.SqlWhereHelper.AppendWhere(sql, aWhere, xParameterList);
+            Basic.SqlWhereHelper.AppendSort(sql, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(sql, aGroups);
 
             sql.Append(";");
 

@@ -6,7 +6,6 @@ using System.Data.SQLite;
 
 
 using Editor.DalSQLite.Basic;
-using Editor.DalSQLite.Helper;
 using Editor.DalInterface.EditorDB;
 using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Model;
@@ -174,11 +173,11 @@ namespace Editor.DalSQLite.EditorDB
             aCmdText.Append(" from " + JW_SeniorAndroid.TableName + " ");
             // The WHERE helper fills aCmdParams with the filter values; they are attached to the
             // command further down.
-            SqlCommandHelper.AppendWhere(aCmdText, aWhere, aCmdParams);   //Where
-            SqlCommandHelper.AppendSort(aCmdText, aSorts);                //Sort
+            Basic.SqlWhereHelper.AppendWhere(aCmdText, aWhere, aCmdParams);   //Where
+            Basic.SqlWhereHelper.AppendSort(aCmdText, aSorts);                //Sort
             // The helpers append in the order WHERE, ORDER BY, GROUP BY, and the resulting SQL
             // keeps that order.
-            SqlCommandHelper.AppendGroup(aCmdText, aGroups);              //Group
+            Basic.SqlWhereHelper.AppendGroup(aCmdText, aGroups);              //Group
 
             aCmdText.Append(";");
 
@@ -230,7 +229,7 @@ namespace Editor.DalSQLite.EditorDB
 
             // A null or empty filter list may produce no WHERE clause, which would update every
             // row in the table.
-            SqlCommandHelper.AppendWhere(aCmdText, aWhere, aCmdParams);       //Where
+            Basic.SqlWhereHelper.AppendWhere(aCmdText, aWhere, aCmdParams);       //Where
             aCmdText.Append(";");
 
             DbCommand aCmd = new SQLiteCommand();

@@ -41,7 +41,7 @@ namespace Editor.DalSQLite.EditorDB
             parms.Add(new SQLiteParameter() { ParameterName = "@aSuitCode", Value = 0 });
             parms.Add(new SQLiteParameter() { ParameterName = "@aBDeleted", Value = 0 });
             // Every copy starts Online with SuitCode 0, whatever the source row held.
-            parms.Add(new SQLiteParameter() { ParameterName = "@aOnlineStatus", Value = Domain.CommEnum.EOnlineStatus.Online });
+            parms.Add(new SQLiteParameter() { ParameterName = "@aOnlineStatus", Value = Domain.CommEnum.EOnlineStatus.OnlineAdd });
             parms.Add(new SQLiteParameter() { ParameterName = "@aBEnabled", Value = 1 });
             parms.Add(new SQLiteParameter() { ParameterName = "@aBAdded", Value = 1 });
             // The timestamp is taken when the command is built, not when it runs.

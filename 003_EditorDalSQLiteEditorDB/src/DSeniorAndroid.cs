@@ -30,7 +30,7 @@ namespace Editor.DalSQLite.EditorDB
             // PubFunc.AddWhereAndValue appends the WHERE text to builder and fills paraList at the
             // same time, so the clause and its parameters stay in step; how an empty or null
             // aWhere is handled depends entirely on that helper.
-            PubFunc.AddWhereAndValue(builder, aWhere, paraList);
+            Basic.SqlWhereHelper.AppendWhere(builder, aWhere, paraList);
             builder.Append(";");
             DbCommand cmd = new SQLiteCommand();
             cmd.Connection = aConn;

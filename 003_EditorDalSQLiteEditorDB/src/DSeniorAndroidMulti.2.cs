@@ -4,24 +4,11 @@ using System.Data.SQLite;
 using System.Text;
 using System.Runtime.CompilerServices;
 using Editor.Domain;
-using Editor.Domain.Enum;
 using Editor.DalInterface;
-using Editor.Domain.StaticUtil;
 using Pro.Common;
-using Editor.Domain.Simple;
-using Editor.Domain.Param;
 using Editor.Domain.EditorDB;
-using Editor.Domain.GPSDB;
 using Editor.DalInterface.EditorDB;
-using Editor.DalInterface.GPSDB;
 using Editor.DalSQLite.Basic;
-using Editor.DalSQLite.Simple;
-using Editor.Domain.UIData;
-using Editor.Domain.Tools;
-using Pro.Common.CacheWarm;
-using Editor.DalInterface.UIData;
-using Editor.DalInterface.Simple;
-using Editor.DalSQLite.UIData;
 
 namespace Editor.DalSQLite.EditorDB
 {
@@ -41,12 +28,12 @@ namespace Editor.DalSQLite.EditorDB
             sb = new StringBuilder();
             aParamList = new List<SQLiteParameter>();
             sb.Append("UPDATE " + JW_SeniorAndroidMulti.TableName + " SET ");
-            sb.Append(JW_SeniorAndroidMulti.UUID + "=@" + JW_SeniorAndroidMulti.UUID + " ,");
+            sb.Append(nameof(JW_SeniorAndroidMulti.UUID) + "=@" + nameof(JW_SeniorAndroidMulti.UUID) + " ,");
             sb.Append(JW_SeniorAndroidMulti.IsSoftDelete + "=@" + JW_SeniorAndroidMulti.IsSoftDelete + " ,");
             sb.Append(JW_SeniorAndroidMulti.M_PlanUUID + "=@" + JW_SeniorAndroidMulti.M_PlanUUID + " ,");
             sb.Append(JW_SeniorAndroidMulti.M_PlanID + "=@" + JW_SeniorAndroidMulti.M_PlanID + " ,");
-            sb.Append(JW_SeniorAndroidMulti.GroupUUID + "=@" + JW_SeniorAndroidMulti.GroupUUID + " ,");
-            sb.Append(JW_SeniorAndroidMulti.GroupID + "=@" + JW_SeniorAndroidMulti.GroupID + " ,");
+            sb.Append(nameof(JW_SeniorAndroidMulti.GroupUUID) + "=@" + nameof(JW_SeniorAndroidMulti.GroupUUID) + " ,");
+            sb.Append(nameof(JW_SeniorAndroidMulti.GroupID) + "=@" + nameof(JW_SeniorAndroidMulti.GroupID) + " ,");
             // REV is incremented, not overwritten: with the parameter at 1, a row at revision 4
             // becomes 5.
             sb.Append(JW_SeniorAndroidMulti.REV + "=" + JW_SeniorAndroidMulti.REV + "+@" + JW_SeniorAndroidMulti.REV + " ,");
@@ -55,17 +42,17 @@ namespace Editor.DalSQLite.EditorDB
             // The NOT EXISTS guard skips the move when a row already holds aUUID, so two rows
             // never end up sharing the key; in that case the UPDATE changes nothing and the INSERT
             // below is ignored too.
-            sb.Append("WHERE " + JW_SeniorAndroidMulti.UUID + "=" + aSUUID + " AND NOT EXISTS " +
-                "(SELECT " + JW_SeniorAndroidMulti.UUID + " FROM " + JW_SeniorAndroidMulti.TableName +
-                " WHERE " + JW_SeniorAndroidMulti.UUID + "=@" + JW_SeniorAndroidMulti.UUID +")");
+            sb.Append("WHERE " + nameof(JW_SeniorAndroidMulti.UUID) + "=" + aSUUID + " AND NOT EXISTS " +
+                "(SELECT " + nameof(JW_SeniorAndroidMulti.UUID) + " FROM " + JW_SeniorAndroidMulti.TableName +
+                " WHERE " + nameof(JW_SeniorAndroidMulti.UUID) + "=@" + nameof(JW_SeniorAndroidMulti.UUID) +")");
           
-            aParamList.Add(new SQLiteParameter() { ParameterName = JW_SeniorAndroidMulti.UUID, Value = aUUID });
+            aParamList.Add(new SQLiteParameter() { ParameterName = nameof(JW_SeniorAndroidMulti.UUID), Value = aUUID });
             // Zero clears the soft-delete flag, which brings the removed entry back.
             aParamList.Add(new SQLiteParameter() { ParameterName = JW_SeniorAndroidMulti.IsSoftDelete, Value = 0L });
             aParamList.Add(new SQLiteParameter() { ParameterName = JW_SeniorAndroidMulti.M_PlanUUID, Value = aPlanUUID });
             aParamList.Add(new SQLiteParameter() { ParameterName = JW_SeniorAndroidMulti.M_PlanID, Value = aPlanID });
-            aParamList.Add(new SQLiteParameter() { ParameterName = JW_SeniorAndroidMulti.GroupUUID, Value = aGroupUUID });
-            aParamList.Add(new SQLiteParameter() { ParameterName = JW_SeniorAndroidMulti.GroupID, Value = aGroupID });
+            aParamList.Add(new SQLiteParameter() { ParameterName = nameof(JW_SeniorAndroidMulti.GroupUUID), Value = aGroupUUID });
+            aParamList.Add(new SQLiteParameter() { ParameterName = nameof(JW_SeniorAndroidMulti.GroupID), Value = aGroupID });
             // The single value of 1 serves both statements: it is the increment for the UPDATE and
             // the starting revision for the INSERT.
             aParamList.Add(new SQLiteParameter() { ParameterName = JW_SeniorAndroidMulti.REV, Value = 1 });
@@ -77,23 +64,23 @@ namespace Editor.DalSQLite.EditorDB
             sb.Append("INSERT OR IGNORE INTO ");
             sb.Append(JW_SeniorAndroidMulti.TableName);
             sb.Append(" ( ");
-            sb.Append(JW_SeniorAndroidMulti.UUID + ",");
+            sb.Append(nameof(JW_SeniorAndroidMulti.UUID) + ",");
             sb.Append(JW_SeniorAndroidMulti.IsSoftDelete + ",");
             sb.Append(JW_SeniorAndroidMulti.M_PlanUUID + ",");
             sb.Append(JW_SeniorAndroidMulti.M_PlanID + ",");
-            sb.Append(JW_SeniorAndroidMulti.GroupUUID + ",");
-            sb.Append(JW_SeniorAndroidMulti.GroupID + ",");
+            sb.Append(nameof(JW_SeniorAndroidMulti.GroupUUID) + ",");
+            sb.Append(nameof(JW_SeniorAndroidMulti.GroupID) + ",");
             sb.Append(JW_SeniorAndroidMulti.REV + ",");
             sb.Append(JW_SeniorAndroidMulti.IsUpdated + ",");
             sb.Append(JW_SeniorAndroidMulti.UpdateTime + " ");
             sb.Append(") ");
             sb.Append(" VALUES( ");
-            sb.Append("@" + JW_SeniorAndroidMulti.UUID + ",");
+            sb.Append("@" + nameof(JW_SeniorAndroidMulti.UUID) + ",");
             sb.Append("@" + JW_SeniorAndroidMulti.IsSoftDelete + ",");
             sb.Append("@" + JW_SeniorAndroidMulti.M_PlanUUID + ",");
             sb.Append("@" + JW_SeniorAndroidMulti.M_PlanID + ",");
-            sb.Append("@" + JW_SeniorAndroidMulti.GroupUUID + ",");
-            sb.Append("@" + JW_SeniorAndroidMulti.GroupID + ",");
+            sb.Append("@" + nameof(JW_SeniorAndroidMulti.GroupUUID) + ",");
+            sb.Append("@" + nameof(JW_SeniorAndroidMulti.GroupID) + ",");
             sb.Append("@" + JW_SeniorAndroidMulti.REV + ",");
             sb.Append("@" + JW_SeniorAndroidMulti.IsUpdated + ",");
             sb.Append("@" + JW_SeniorAndroidMulti.UpdateTime);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using System.Data.SqlClient;
 using System.Data.Common;
 using System.Data.SQLite;
 
@@ -76,9 +75,9 @@ namespace Editor.DalSQLite.EditorDB
 
             // The where clause is written before order by and group by. The helpers append in this
             // call order, so moving these calls changes the SQL text.
-            OtherHelper.AppendWhere(strSQL, aWhere, ls);
-            OtherHelper.AppendOrderBy(strSQL, aSorts);
-            OtherHelper.AppendGroupBy(strSQL, aGroups);
+            Basic.SqlWhereHelper.AppendWhere(strSQL, aWhere, ls);
+            Basic.SqlWhereHelper.AppendSort(strSQL, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(strSQL, aGroups);
 
             strSQL.Append(";");
 
@@ -138,8 +137,8 @@ namespace Editor.DalSQLite.EditorDB
             sGroup.ColumnName = MyTools.CtrDate;
             sGroup.TableName = JW_SeniorAndroidMultiRpt.TableName;
             ls_extraGroupBy.Add(sGroup);
-            OtherHelper.AppendWhere(strTempWhereFront, ls_extraWhere, ls);
-            OtherHelper.AppendGroupBy(strTempWhereFront, ls_extraGroupBy);
+            Basic.SqlWhereHelper.AppendWhere(strTempWhereFront, ls_extraWhere, ls);
+            Basic.SqlWhereHelper.AppendGroup(strTempWhereFront, ls_extraGroupBy);
 
             strTempWhereBack = new StringBuilder();
             strTempWhereBack.Append(" select ");
@@ -170,9 +169,9 @@ namespace Editor.DalSQLite.EditorDB
             strTempWhereBack.Append(" on " + JW_SeniorAndroidMulti.TableName + ".[遇号].[" + MyTools.CtrDate + "] = a.[" + MyTools.CtrDate + "] "
                 + " and " + JW_SeniorAndroidMulti.TableName + ".[遇号].[" + MyTools.Station_YTCF + "] = a.[" + MyTools.Station_YTCF + "] ");
 
-            OtherHelper.AppendWhere(strTempWhereBack, aWhere, ls);
-            OtherHelper.AppendOrderBy(strTempWhereBack, aSorts);
-            OtherHelper.AppendGroupBy(strTempWhereBack, aGroups);
+            Basic.SqlWhereHelper.AppendWhere(strTempWhereBack, aWhere, ls);
+            Basic.SqlWhereHelper.AppendSort(strTempWhereBack, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(strTempWhereBack, aGroups);
 
             strTempWhereBack.Append(";");
 

@@ -8,8 +8,6 @@ using Editor.DalInterface.EditorDB;
 using Editor.DalSQLite.Basic;
 using Editor.Domain.EditorDB;
 using Editor.Domain.SQL;
-using Editor.Domain.SQL.SQLiteHelper.Attribute;
-using Editor.Domain.SQL.SQLiteHelper.Extend;
 using Editor.Domain.SQL.Model;
 using Pro.Common;
 namespace Editor.DalSQLite.EditorDB
@@ -26,7 +24,7 @@ namespace Editor.DalSQLite.EditorDB
             // ToParameter writes the WHERE conditions into sb and collects their values into list,
             // so the SQL text and parameters must come from the same call; an empty aWhere leaves
             // a dangling WHERE.
-            sb.ToParameter(aWhere, list);
+            Basic.SqlWhereHelper.AppendWhere(sb, aWhere, list);
             sb.Append(";");
             DbCommand comm = new SQLiteCommand(); ;
             comm.Connection = aConn;

@@ -131,11 +131,11 @@ namespace Editor.DalSQLite.EditorDB
 				sCommandText.Remove(sCommandText.Length - 1, 1);
 			}
 			sCommandText.Append(" from " + JW_SeniorBanner.TableName + " ");
-			AppendWhere(sCommandText, aWhere, sParams);
+			Basic.SqlWhereHelper.AppendWhere(sCommandText, aWhere, sParams);
 			// Sorting is appended before grouping, so passing both sorts and groups yields ORDER
 			// BY ahead of GROUP BY.
-			AppendOrder(sCommandText, aSorts);
-			AppendGroup(sCommandText, aGroups);
+			Basic.SqlWhereHelper.AppendSort(sCommandText, aSorts);
+			Basic.SqlWhereHelper.AppendGroup(sCommandText, aGroups);
 			sCommandText.Append(";");
 			// #endregion
 			DbCommand rCommand = new SQLiteCommand();

@@ -50,7 +50,7 @@ namespace Editor.DalSQLite.EditorDB
 
             // Adds the condition text and its parameters to lstPms; it must run before v_Version
             // is appended so that suffix follows the condition.
-            DalFuncs.AppendWhere(sSql, aWhere, lstPms);
+            Basic.SqlWhereHelper.AppendWhere(sSql, aWhere, lstPms);
 
             sSql.Append(ConstSQL.v_Version);
 
@@ -129,7 +129,7 @@ namespace Editor.DalSQLite.EditorDB
             // Removes the comma after updatetime, the last assignment.
             sSql.Remove(sSql.Length - 1, 1);
 
-            DalFuncs.AppendWhere(sSql, aWhere, lstPms);
+            Basic.SqlWhereHelper.AppendWhere(sSql, aWhere, lstPms);
 
             sSql.Append(ConstSQL.v_Version);
 

@@ -1,6 +1,5 @@
 using Editor.Domain;
 using Editor.Domain.EditorDB;
-using Editor.Domain.SYS;
 using Editor.Domain.CommEnum;
 using Editor.DalInterface.EditorDB;
 using System;
@@ -9,9 +8,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Text;
 using Pro.Common;
-using Editor.Domain.Tables;
 using Editor.DalInterface;
-using Editor.Domain.Tables.ComboSelect;
 using System.Data.Common;
 using Editor.DalSQLite.Basic;
 namespace Editor.DalSQLite.EditorDB
@@ -35,10 +32,10 @@ namespace Editor.DalSQLite.EditorDB
             // The first target column is filled from @UUID, so the copy gets the caller's new
             // identifier rather than the source row's.
             strSql.Append(JW_SeniorBanner.SUUID + ",");
-            strSql.Append(JW_SeniorBanner.PlanUUID + ",");
-            strSql.Append(JW_SeniorBanner.PlanID + ",");
-            strSql.Append(JW_SeniorBanner.GroupUUID + ",");
-            strSql.Append(JW_SeniorBanner.GroupID + ",");
+            strSql.Append(nameof(JW_SeniorBanner.PlanUUID) + ",");
+            strSql.Append(nameof(JW_SeniorBanner.PlanID) + ",");
+            strSql.Append(nameof(JW_SeniorBanner.GroupUUID) + ",");
+            strSql.Append(nameof(JW_SeniorBanner.GroupID) + ",");
             strSql.Append(JW_SeniorBanner.DefaultValue + ",");
             strSql.Append(JW_SeniorBanner.DictionaryEntry + ",");
             strSql.Append(JW_SeniorBanner.Alias + ",");
@@ -62,7 +59,7 @@ namespace Editor.DalSQLite.EditorDB
             strSql.Append(JW_SeniorBanner.EndX + ",");
             strSql.Append(JW_SeniorBanner.EndY + ",");
             strSql.Append(JW_SeniorBanner.TextEntry + ",");
-            strSql.Append(JW_SeniorBanner.Title + ",");
+            strSql.Append(nameof(JW_SeniorBanner.Title) + ",");
             strSql.Append(JW_SeniorBanner.SubTitle + ",");
             strSql.Append(JW_SeniorBanner.Expatiation + ",");
             strSql.Append(JW_SeniorBanner.AttachUUID + ",");
@@ -127,7 +124,7 @@ namespace Editor.DalSQLite.EditorDB
             strSql.Append(JW_SeniorBanner.EndX + ",");
             strSql.Append(JW_SeniorBanner.EndY + ",");
             strSql.Append(JW_SeniorBanner.TextEntry + ",");
-            strSql.Append(JW_SeniorBanner.Title + ",");
+            strSql.Append(nameof(JW_SeniorBanner.Title) + ",");
             strSql.Append(JW_SeniorBanner.SubTitle + ",");
             strSql.Append(JW_SeniorBanner.Expatiation + ",");
             strSql.Append(JW_SeniorBanner.AttachUUID + ",");

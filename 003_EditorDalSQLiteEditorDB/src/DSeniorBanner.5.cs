@@ -14,7 +14,7 @@ namespace Editor.DalSQLite.EditorDB
 	/// <summary>
 	/// Builds SQLite commands for advanced banner rows through ISeniorBanner.
 	/// </summary>
-	public class DSeniorBanner : DBasic, ISeniorBanner
+	public partial class DSeniorBanner : DBasic, ISeniorBanner
 	{
 		/// <summary>
 		/// 获取删除重新添加行数据事务命令，通过事务同时执行多条语句

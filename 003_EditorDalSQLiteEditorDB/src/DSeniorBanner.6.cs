@@ -3,9 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Data.Common;
 using System.Data.SQLite;
-using BELRABEXMicro.Common.LogHelp;
 using Editor.DalSQLite.Basic;
-using Editor.Domain.SQL.Utils;
 using Editor.Domain.SQL.Model;
 using Editor.Domain.EditorDB;
 using Editor.DalInterface.EditorDB;
@@ -265,12 +263,12 @@ namespace Editor.DalSQLite.EditorDB
 
             // The WHERE text and its parameters are produced together. lWheres collects the
             // parameters that the SQL text refers to.
-            PWTDB.SetWhereSQL(lWhereStr, aWhere, lWheres);
+            Basic.SqlWhereHelper.AppendWhere(lWhereStr, aWhere, lWheres);
 
             // The sort and group clauses are appended in this order. The resulting clause order
             // comes entirely from these two calls.
-            PWTDB.SetSortSQL(lWhereStr, aSorts);
-            PWTDB.SetGroupSQL(lWhereStr, aGroups);
+            Basic.SqlWhereHelper.AppendSort(lWhereStr, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(lWhereStr, aGroups);
 
             lWhereStr.Append(@" ");
 

@@ -30,7 +30,7 @@ namespace Editor.DalSQLite.EditorDB
             // GetWhereSqlParm appends the condition text to tStrSql and fills tParms, so the
             // placeholder names it writes and the parameters it adds stay paired; it must run
             // before the closing semicolon is appended.
-            this.GetWhereSqlParm(tStrSql, aWhere, tParms);
+            Basic.SqlWhereHelper.AppendWhere(tStrSql, aWhere, tParms);
             tStrSql.Append(";");
 
             // The command is tied to aConn but not opened, executed or disposed here; the caller

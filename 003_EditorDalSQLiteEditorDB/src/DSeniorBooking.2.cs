@@ -2,7 +2,6 @@ using System.Data.Common;
 using System.Text;
 using Editor.DalInterface.EditorDB;
 using Editor.Domain.EditorDB;
-using Pro.Common.DB;
 using Editor.DalSQLite.Basic;
 using System.Data.SQLite;
 using Pro.Common;

@@ -14,7 +14,7 @@ namespace Editor.DalSQLite.EditorDB
     /// <summary>
     ///  推演表 SQlite访问数据库公共类
     /// </summary>
-    public class DSeniorBooking : DBasic, ISeniorBooking
+    public partial class DSeniorBooking : DBasic, ISeniorBooking
     {
         /// <summary>
         /// 得到一个用于查询的command
@@ -45,13 +45,13 @@ namespace Editor.DalSQLite.EditorDB
             SqlSb.Append(" FROM " + JW_SeniorBooking.TableName + " WHERE 1=1 ");
 
             //条件拼接
-            SqlHelper.AppendWhere(SqlSb, aWhere, ParamList);
+            Basic.SqlWhereHelper.AppendWhere(SqlSb, aWhere, ParamList);
 
             //排序拼接
-            SqlHelper.AppendSort(SqlSb, aSorts);
+            Basic.SqlWhereHelper.AppendSort(SqlSb, aSorts);
 
             //分组拼接
-            SqlHelper.AppendGroup(SqlSb, aGroups);
+            Basic.SqlWhereHelper.AppendGroup(SqlSb, aGroups);
 
             //最后 增加一个空格
             SqlSb.Append("");
@@ -87,7 +87,7 @@ namespace Editor.DalSQLite.EditorDB
 
 
             //条件拼接
-            SqlHelper.AppendWhere(SqlSb, aWhere, ParamList);
+            Basic.SqlWhereHelper.AppendWhere(SqlSb, aWhere, ParamList);
 
             //最后 增加一个空格
             SqlSb.Append("");
@@ -159,7 +159,7 @@ namespace Editor.DalSQLite.EditorDB
             SqlSb.Remove(SqlSb.Length - 1, 1);
 
             //条件拼接
-            SqlHelper.AppendWhere(SqlSb, aWhere, ParamList);
+            Basic.SqlWhereHelper.AppendWhere(SqlSb, aWhere, ParamList);
 
             SqlSb.Append(" ");
 

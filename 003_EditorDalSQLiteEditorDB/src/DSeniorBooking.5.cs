@@ -13,7 +13,7 @@ namespace Editor.DalSQLite.EditorDB {
     /// <summary>
     /// Builds the SQLite commands for the advanced-booking table.
     /// </summary>
-    public class DSeniorBooking : DBasic, ISeniorBooking {
+    public partial class DSeniorBooking : DBasic, ISeniorBooking {
 
         #region 生成返回Command的方法
         /// <summary>
@@ -105,7 +105,7 @@ SELECT SUUID ");
             // entries.
             tempParamList.Add(new SQLiteParameter() {
                 ParameterName = "@JW_OnlineStatus",
-                Value = EOnlineStatus.復製中
+                Value = EOnlineStatus.OnlineAdd
             });
             tempParamList.Add(new SQLiteParameter() {
                 ParameterName = "@JW_OriginalOnlineStatus",

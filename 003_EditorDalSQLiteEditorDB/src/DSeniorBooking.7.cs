@@ -93,9 +93,9 @@ namespace Editor.DalSQLite.EditorDB
 
             // Caller filters, sorting and grouping are compiled inside the parenthesis, before it
             // is closed, so they apply to the inner plan query.
-            PRIDENO.Pro.Windows.First.Extend.XhMultiValue.WhereComplie(sql, aWhere, parameters);
-            PRIDENO.Pro.Windows.First.Extend.XhMultiValue.SortComplie(sql, aSorts);
-            PRIDENO.Pro.Windows.First.Extend.XhMultiValue.GroupComplie(sql, aGroups);
+            Basic.SqlWhereHelper.AppendWhere(sql, aWhere, parameters);
+            Basic.SqlWhereHelper.AppendSort(sql, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(sql, aGroups);
             sql.Append(")");
 
             DbCommand aCommand = new SQLiteCommand();
@@ -176,9 +176,9 @@ namespace Editor.DalSQLite.EditorDB
 
             // This date-range filter adds its parameters to the same list the outer query uses
             // later, so they end up on the one returned command.
-            PRIDENO.Pro.Windows.First.Extend.XhMultiValue.WhereComplie(sql, where, parameters);
+            Basic.SqlWhereHelper.AppendWhere(sql, where, parameters);
             // Grouping by fAutoKey yields one aggregate row per report key.
-            PRIDENO.Pro.Windows.First.Extend.XhMultiValue.GroupComplie(sql, groups);
+            Basic.SqlWhereHelper.AppendGroup(sql, groups);
 
             StringBuilder sql2 = new StringBuilder();
             sql2.Append("Select ");
@@ -234,9 +234,9 @@ namespace Editor.DalSQLite.EditorDB
 
             // Caller filters are compiled after the fixed conditions. Their parameters are added
             // after the date-range ones.
-            PRIDENO.Pro.Windows.First.Extend.XhMultiValue.WhereComplie(sql2, aWhere, parameters);
-            PRIDENO.Pro.Windows.First.Extend.XhMultiValue.SortComplie(sql2 ,aSorts);
-            PRIDENO.Pro.Windows.First.Extend.XhMultiValue.GroupComplie(sql2,aGroups);
+            Basic.SqlWhereHelper.AppendWhere(sql2, aWhere, parameters);
+            Basic.SqlWhereHelper.AppendSort(sql2,aSorts);
+            Basic.SqlWhereHelper.AppendGroup(sql2,aGroups);
             sql2.Append("  ");
 
             DbCommand aCommand = new SQLiteCommand();

@@ -18,7 +18,7 @@ namespace Editor.DalSQLite.EditorDB {
 			StringBuilder sql = new StringBuilder();
 			sql.Append(@"DELETE FROM " + Editor.Domain.EditorDB.JW_SeniorBooking.TableName + @" ");
 			List<SQLiteParameter> parameters = new List<SQLiteParameter>();
-			SqlWhereBuilder.AppendWhere(sql, aWhere, parameters);
+			Basic.SqlWhereHelper.AppendWhere(sql, aWhere, parameters);
 			// The trailing spaces keep any text appended later from fusing with the last
 			// condition.
 			sql.Append("     ");

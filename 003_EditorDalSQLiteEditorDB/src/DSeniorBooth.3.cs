@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 
 namespace Editor.DalSQLite.EditorDB
 {
-    public class DSeniorBooth : DBasic, ISeniorBooth
+    public partial class DSeniorBooth : DBasic, ISeniorBooth
     {
         #region ISeniorBooth 成员
 

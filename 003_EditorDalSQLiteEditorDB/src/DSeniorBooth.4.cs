@@ -23,7 +23,7 @@ namespace Editor.DalSQLite.EditorDB
         /// that order.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override DbCommand GetSelectCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns)
+        public DbCommand GetSelectCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns)
         {
             StringBuilder vSql = new StringBuilder();
             List<SQLiteParameter> vParams = new List<SQLiteParameter>();
@@ -51,9 +51,9 @@ namespace Editor.DalSQLite.EditorDB
             vSql.Append(" FROM " + JW_SeniorBooth.TableName + " ");
             // WHERE values go into vParams as parameters, so filter values never appear in the SQL
             // text.
-            CreateSqlWhere(vSql, aWhere, vParams);
-            CreateSqlSort(vSql, aSorts);
-            CreateSqlGroup(vSql, aGroups);
+            Basic.SqlWhereHelper.AppendWhere(vSql, aWhere, vParams);
+            Basic.SqlWhereHelper.AppendSort(vSql, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(vSql, aGroups);
             vSql.Append(";");
 
             DbCommand aCmd = new SQLiteCommand();
@@ -65,7 +65,7 @@ namespace Editor.DalSQLite.EditorDB
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override DbCommand GetUpdateCommand(DbConnection aConn, List<SqlWhere> aWhere, params string[] aColumns)
+        public DbCommand GetUpdateCommand(DbConnection aConn, List<SqlWhere> aWhere, params string[] aColumns)
         {
             // With no columns there is nothing to set, so this returns a command with empty text.
             // Callers must check for that before executing it.
@@ -87,7 +87,7 @@ namespace Editor.DalSQLite.EditorDB
             }
             // Drops the comma after the last "col=@col" pair.
             vSql.Remove(vSql.Length - 1, 1);
-            CreateSqlWhere(vSql, aWhere, vParams);
+            Basic.SqlWhereHelper.AppendWhere(vSql, aWhere, vParams);
             vSql.Append(";");
 
             DbCommand aCmd = new SQLiteCommand();
@@ -103,7 +103,7 @@ namespace Editor.DalSQLite.EditorDB
         /// one value per column name.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override DbCommand GetUpdateCommand(DbConnection aConn, long aUuid, params string[] aColumns)
+        public DbCommand GetUpdateCommand(DbConnection aConn, long aUuid, params string[] aColumns)
         {
             if (aColumns == null || aColumns.Length == 0)
                 return new SQLiteCommand()
@@ -145,7 +145,7 @@ namespace Editor.DalSQLite.EditorDB
         /// and stamps cmodifytime with the current time.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override DbCommand GetRestoreCommand(DbConnection aConn, List<SqlWhere> aWhere)
+        public DbCommand GetRestoreCommand(DbConnection aConn, List<SqlWhere> aWhere)
         {
             StringBuilder vSql = new StringBuilder();
             List<SQLiteParameter> vParams = new List<SQLiteParameter>();
@@ -158,7 +158,7 @@ namespace Editor.DalSQLite.EditorDB
             // Removes the trailing space after "cmodifytime=@cmodifytime", so the SET list ends
             // directly before the WHERE text.
             vSql.Remove(vSql.Length - 1, 1);
-            CreateSqlWhere(vSql, aWhere, vParams);
+            Basic.SqlWhereHelper.AppendWhere(vSql, aWhere, vParams);
             vSql.Append(";");
 
             // These values are fixed, so they are added after the WHERE parameters. Parameters are
@@ -197,7 +197,7 @@ namespace Editor.DalSQLite.EditorDB
         /// Same restore as above, applied to the single row whose iuuid equals aUuid.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override DbCommand GetRestoreCommand(DbConnection aConn, long aUuid)
+        public DbCommand GetRestoreCommand(DbConnection aConn, long aUuid)
         {
             StringBuilder vSql = new StringBuilder();
             List<SQLiteParameter> vParams = new List<SQLiteParameter>();

@@ -112,7 +112,7 @@ namespace Editor.DalSQLite.EditorDB
             lsParameters.Add(new SQLiteParameter() { ParameterName = JW_SeniorBooth.__SBTYPE, Value = 0 });
             // The copy is marked as newly added whatever the source's status was, so it is treated
             // as a new record rather than one already saved.
-            lsParameters.Add(new SQLiteParameter() { ParameterName = JW_SeniorBooth.__ONLINESTATUS, Value = EOnlineStatus.ADDED});
+            lsParameters.Add(new SQLiteParameter() { ParameterName = JW_SeniorBooth.__ONLINESTATUS, Value = EOnlineStatus.OnlineAdd});
             lsParameters.Add(new SQLiteParameter() { ParameterName = JW_SeniorBooth.__ORDERDIR, Value = 1 });
             lsParameters.Add(new SQLiteParameter() { ParameterName = JW_SeniorBooth.__IPID, Value = 1 });
             // The creation time is taken when the command is built, not when it runs, so a command

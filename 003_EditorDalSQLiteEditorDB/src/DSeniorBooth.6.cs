@@ -3,11 +3,8 @@ using Editor.Domain.EditorDB;
 using System.Data.Common;
 using System.Data.SQLite;
 using System.Runtime.CompilerServices;
-using Pro.Common.Extend;
 using Pro.Common;
 using Editor.DalSQLite.Basic;
-using Editor.Domain.Basic;
-using Pro.Common.Validata;
 
 namespace Editor.DalSQLite.EditorDB
 {

@@ -78,12 +78,12 @@ namespace Editor.DalSQLite.EditorDB
 
             // Caller filters are added as parameters, not as literal text, and their values go
             // into vSqlParamList.
-            WhereCombiner.AddWhereSqlAndParam(vSb, aWhere, vSqlParamList);
+            Basic.SqlWhereHelper.AppendWhere(vSb, aWhere, vSqlParamList);
 
             //添加排序条件
-            WhereCombiner.AddSortSql(vSb, aSorts);
+            Basic.SqlWhereHelper.AppendSort(vSb, aSorts);
             //添加分组条件
-            WhereCombiner.AddGroupSql(vSb, aGroups);
+            Basic.SqlWhereHelper.AppendGroup(vSb, aGroups);
             //添加截止符
             vSb.Append(";");
 
@@ -154,10 +154,10 @@ namespace Editor.DalSQLite.EditorDB
             // The date filter goes inside the subquery, so only the totals are limited to the
             // range. Its parameters enter the shared list before the caller's filters, which are
             // added later.
-            WhereCombiner.AddWhereSqlAndParam(vSb, sqlWhereList2, vSqlParamList);
+            Basic.SqlWhereHelper.AppendWhere(vSb, sqlWhereList2, vSqlParamList);
             // Grouping by PlanSeqId gives one totals row per booth, so the outer join cannot
             // multiply booth rows.
-            WhereCombiner.AddGroupSql(vSb, sqlGroupList);
+            Basic.SqlWhereHelper.AppendGroup(vSb, sqlGroupList);
             StringBuilder vB = new StringBuilder();
             vB.Append("SELECT ");
             if (aColumns == null || aColumns.Length == 0)
@@ -210,12 +210,12 @@ namespace Editor.DalSQLite.EditorDB
             // joins the plan.
             vSqls.Append("[" + JW_SeniorBooth.TableName + "].SequenceID=A.PlanSeqId ");
 
-            WhereCombiner.AddWhereSqlAndParam(vSqls, aWhere, vSqlParamList);
+            Basic.SqlWhereHelper.AppendWhere(vSqls, aWhere, vSqlParamList);
 
             //添加排序条件
-            WhereCombiner.AddSortSql(vSqls, aSorts);
+            Basic.SqlWhereHelper.AppendSort(vSqls, aSorts);
             //添加分组条件
-            WhereCombiner.AddGroupSql(vSqls, aGroups);
+            Basic.SqlWhereHelper.AppendGroup(vSqls, aGroups);
             //添加截止符
             vSqls.Append(";");
 

@@ -5,9 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Data.Common;
 using Editor.DalInterface.Basic;
 using Editor.DalSQLite.Basic;
-using Pro.Common.Func;
 using Editor.DalInterface.EditorDB;
-using Editor.Domain.Basic;
 using Editor.Domain.SQL.Model;
 using Editor.Domain.EditorDB;
 //------------
@@ -29,7 +27,7 @@ namespace Editor.DalSQLite.EditorDB
             // ShareMsg.WhereSQL appends the filter clause to the builder and adds the values it
             // binds to this list. With no conditions the statement may remove every row in the
             // table.
-            ShareMsg.WhereSQL(tS_SQL, aWhere, tSQLiteParameters);
+            Basic.SqlWhereHelper.AppendWhere(tS_SQL, aWhere, tSQLiteParameters);
             tS_SQL.Append(" ;");
 
             // The caller owns the returned command and must execute and dispose it, since it is

@@ -129,9 +129,9 @@ namespace Editor.DalSQLite.EditorDB {
 			}
 			lSB.Append(" from " + JW_SeniorCss.TableName + " ");
 			//构建SQL语句
-			this.Build_SQL_WHERE_AddParameters(lSB, aWhere, lParams);
-			this.Build_Sql_Sort(lSB, aSorts);
-			this.Build_Sql_Group(lSB, aGroups);
+			Basic.SqlWhereHelper.AppendWhere(lSB, aWhere, lParams);
+			Basic.SqlWhereHelper.AppendSort(lSB, aSorts);
+			Basic.SqlWhereHelper.AppendGroup(lSB, aGroups);
 			lSB.Append(";");
 
 			DbCommand lResult = new SQLiteCommand() {
@@ -212,7 +212,7 @@ namespace Editor.DalSQLite.EditorDB {
 			lSB.Remove(lSB.Length - 1, 1);//去掉最后","
 			// Filter values are collected into lParams while the where text is appended. Both must
 			// be built together so the placeholders and parameters stay matched.
-			this.Build_SQL_WHERE_AddParameters(lSB, aWhere, lParams);
+			Basic.SqlWhereHelper.AppendWhere(lSB, aWhere, lParams);
 			lSB.Append(";");
 			DbCommand lResult = new SQLiteCommand();
 			lResult.Connection = aConn;

@@ -14,7 +14,7 @@ namespace Editor.DalSQLite.EditorDB
     /// Builds restore commands for the advanced style rule table; callers own the connection and
     /// run the returned command.
     /// </summary>
-    public class DSeniorCss : DBasic, ISeniorCss
+    public partial class DSeniorCss : DBasic, ISeniorCss
     {
         /// <summary>
         ///     创建还原命令
@@ -36,7 +36,7 @@ namespace Editor.DalSQLite.EditorDB
             builder.Remove(builder.Length - 1, 1);
             // The WHERE clause and any of its parameters come from the shared helper; an empty
             // condition list may leave the update unrestricted.
-            GetWhereSqlString(builder, aWhere, list);
+            Basic.SqlWhereHelper.AppendWhere(builder, aWhere, list);
             builder.Append("; ");
             // Restoring sets IsDeleted to 0 and IsActive to 0, so a restored rule comes back
             // inactive rather than live.

@@ -7,7 +7,6 @@ using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Model;
 using Editor.DalInterface.EditorDB;
 using Editor.DalSQLite.Basic;
-using Pro.Common.ExtensionMethod;
 
 namespace Editor.DalSQLite.EditorDB
 {
@@ -35,12 +34,12 @@ namespace Editor.DalSQLite.EditorDB
             // This fills tPars with the parameters for the placeholders it writes into tSql. It
             // must run before AddRange below, or the command text would reference parameters that
             // were never added.
-            tSql.AppendSqlWhere(aWhere, tPars);
+            Basic.SqlWhereHelper.AppendWhere(tSql, aWhere, tPars);
             tSql.Append(";");
             // The command is returned undisposed and bound to the caller's connection. The caller
             // owns it and decides when to execute and dispose it.
             SQLiteCommand tCmd = new SQLiteCommand();
-            tCmd.Connection = aConn;
+            tCmd.Connection = (SQLiteConnection)aConn;
             tCmd.CommandText = tSql.ToString();
             tCmd.Parameters.AddRange(tPars.ToArray());
             return tCmd;
@@ -60,7 +59,7 @@ namespace Editor.DalSQLite.EditorDB
             // leaves the placeholder unbound.
             tPars.Add(new SQLiteParameter { ParameterName = "@Uuid", Value = aUuid });
             SQLiteCommand tCmd = new SQLiteCommand();
-            tCmd.Connection = aConn;
+            tCmd.Connection = (SQLiteConnection)aConn;
             tCmd.CommandText = tSql.ToString();
             tCmd.Parameters.AddRange(tPars.ToArray());
             return tCmd;
@@ -121,7 +120,7 @@ namespace Editor.DalSQLite.EditorDB
             tSql.Append(",@SmallStyle20  ");
             tSql.Append(")");
             SQLiteCommand tCmd = new SQLiteCommand();
-            tCmd.Connection = aConn;
+            tCmd.Connection = (SQLiteConnection)aConn;
             // No parameters are attached here. Before executing, the caller must add 21
             // parameters, @Uuid and @SmallStyle01 to @SmallStyle20, with names that match this
             // text.

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Text;
 using Editor.DalInterface.EditorDB;
 using Editor.DalSQLite.Basic;
-using Editor.DalSQLite.Helper;
 
 namespace Editor.DalSQLite.EditorDB
 {
@@ -17,7 +16,7 @@ namespace Editor.DalSQLite.EditorDB
     /// Data access for the senior detail table, using SQLite commands built over the caller's
     /// connection.
     /// </summary>
-    public class DSeniorDetail:DBasic,ISeniorDetail
+    public partial class DSeniorDetail:DBasic,ISeniorDetail
     {/// <summary>
         /// 获取复制命令
         /// </summary>
@@ -151,15 +150,15 @@ namespace Editor.DalSQLite.EditorDB
             // The parameters are matched to the "@name" placeholders by name, so each
             // ParameterName must spell the same name as its placeholder. A placeholder with no
             // matching parameter is bound as null.
-            colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.UUID, Value = aUUID });
+            colParsSQLite.Add(new SQLiteParameter() { ParameterName = nameof(JW_SeniorDetail.UUID), Value = aUUID });
             colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.ConfirmCount, Value = 0L });
-            colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.PlanUUID, Value = aPlanUUID });
-            colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.PlanID, Value = aPlanID });
-            colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.GroupUUID, Value = aGroupUUID });
-            colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.GroupID, Value = aGroupID });
+            colParsSQLite.Add(new SQLiteParameter() { ParameterName = nameof(JW_SeniorDetail.PlanUUID), Value = aPlanUUID });
+            colParsSQLite.Add(new SQLiteParameter() { ParameterName = nameof(JW_SeniorDetail.PlanID), Value = aPlanID });
+            colParsSQLite.Add(new SQLiteParameter() { ParameterName = nameof(JW_SeniorDetail.GroupUUID), Value = aGroupUUID });
+            colParsSQLite.Add(new SQLiteParameter() { ParameterName = nameof(JW_SeniorDetail.GroupID), Value = aGroupID });
             colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.ClosingClothingUUID, Value = 0 });
             colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.ClosingUnitID, Value = 0 });
-            colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.ShoeState, Value = EOnlineStatus.Offline });
+            colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.ShoeState, Value = EOnlineStatus.OnlineAdd });
             colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.TypeID, Value = 1 });
             // Every copy is marked as first batch, whatever the source row holds.
             colParsSQLite.Add(new SQLiteParameter() { ParameterName = JW_SeniorDetail.FirstBatch, Value = 1 });

@@ -11,8 +11,6 @@ using Editor.Domain.SQL.Model;
 
 using Pro.Common;
 using Editor.DalSQLite.Basic;
-using Editor.Domain.Basic;
-using Editor.Domain.SQLColumn;
 
 namespace Editor.DalSQLite.EditorDB
 {
@@ -74,13 +72,13 @@ namespace Editor.DalSQLite.EditorDB
             sb.Append(" on " + JW_SeniorDetail.TableName + ".GroupID=" + JW_Group.TableName + ".ID  ");
 
             //添加查询条件
-            AddSqlWhere(sb, aWhere, pars);
+            Basic.SqlWhereHelper.AppendWhere(sb, aWhere, pars);
 
             //添加排序规则
-            AddSqlSort(sb, aSorts);
+            Basic.SqlWhereHelper.AppendSort(sb, aSorts);
 
             //添加分组规则
-            AddSqlGroup(sb, aGroups);
+            Basic.SqlWhereHelper.AppendGroup(sb, aGroups);
             sb.Append(" ");
 
             //添加参数
@@ -133,9 +131,9 @@ namespace Editor.DalSQLite.EditorDB
             groupFill.Add(groupFills);
             // Where is appended before group by, as the SQL syntax requires; the helpers write
             // into sb in call order.
-            AddSqlWhere(sb, whereFill, pars);
+            Basic.SqlWhereHelper.AppendWhere(sb, whereFill, pars);
 
-            AddSqlGroup(sb, groupFill);
+            Basic.SqlWhereHelper.AppendGroup(sb, groupFill);
 
             string sSeniorDetail = sb.ToString();
 
@@ -192,13 +190,13 @@ namespace Editor.DalSQLite.EditorDB
             sb.Append(" ,(" + sSeniorDetail + ") ");
             sb.Append("" + JW_SeniorDetail.TableName + " ");
             //添加查询条件
-            AddSqlWhere(sb, aWhere, pars);
+            Basic.SqlWhereHelper.AppendWhere(sb, aWhere, pars);
 
             //添加排序规则
-            AddSqlSort(sb, aSorts);
+            Basic.SqlWhereHelper.AppendSort(sb, aSorts);
 
             //添加分组规则
-            AddSqlGroup(sb, aGroups);
+            Basic.SqlWhereHelper.AppendGroup(sb, aGroups);
             sb.Append(" ");
 
             //添加参数

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SQLite;
-using System.Data.OleDb;
 using System.Text;
 using Editor.Domain.EditorDB;
 using Editor.DalInterface.EditorDB;
@@ -34,7 +33,7 @@ namespace Editor.DalSQLite.EditorDB
 			List<SQLiteParameter> parameters = new List<SQLiteParameter>();
 			// Any where clause and its parameters come only from DynamicManti; with an empty
 			// condition list the statement may carry no filter and remove every row.
-			DynamicManti.AppendWhere(stringBuilder, aWhere, parameters);
+			Basic.SqlWhereHelper.AppendWhere(stringBuilder, aWhere, parameters);
 			stringBuilder.Append("");
 
 			DbCommand aCmd = new SQLiteCommand();

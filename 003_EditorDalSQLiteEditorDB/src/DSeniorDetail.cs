@@ -14,7 +14,7 @@ namespace Editor.DalSQLite.EditorDB
     /// Data-access class for the SeniorDetail table. This file only builds the replace command.
     /// Reading, binding values and running the command are left to the caller.
     /// </summary>
-    public class DSeniorDetail : DBasic, ISeniorDetail
+    public partial class DSeniorDetail : DBasic, ISeniorDetail
     {
         /// <summary>
         /// NoInlining stops the JIT from inlining this method into its callers, so it always runs

@@ -14,7 +14,7 @@ using Pro.Common;
 
 namespace Editor.DalSQLite.EditorDB
 {
-    public class DSeniorGolden : DBasic, ISeniorGolden
+    public partial class DSeniorGolden : DBasic, ISeniorGolden
     {
         #region 拷贝
         /// <summary>
@@ -87,7 +87,7 @@ namespace Editor.DalSQLite.EditorDB
             Pars.Add(new SQLiteParameter { ParameterName = "GroupID", Value = aGroupID });
             Pars.Add(new SQLiteParameter { ParameterName = "DeleteStatus", Value = 0 });
             Pars.Add(new SQLiteParameter { ParameterName = "LockStatus", Value = 0 });
-            Pars.Add(new SQLiteParameter { ParameterName = "OnlineStatus", Value = EOnlineStatus.NewCreate });
+            Pars.Add(new SQLiteParameter { ParameterName = "OnlineStatus", Value = EOnlineStatus.OnlineAdd });
             Pars.Add(new SQLiteParameter { ParameterName = "ClientVersion", Value = 1 });
             Pars.Add(new SQLiteParameter { ParameterName = "ServerVersion", Value = 1 });
             Pars.Add(new SQLiteParameter { ParameterName = "MDateTime", Value = MyTools.CurrentDateTime() });

@@ -13,7 +13,7 @@ namespace Editor.DalSQLite.EditorDB
     /// Data access for the SeniorGolden table over SQLite; it builds commands but does not run
     /// them.
     /// </summary>
-    public class DSeniorGolden : DBasic, ISeniorGolden
+    public partial class DSeniorGolden : DBasic, ISeniorGolden
     {
         #region ISeniorGolden 成员
 

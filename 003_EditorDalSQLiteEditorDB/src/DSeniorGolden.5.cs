@@ -83,9 +83,9 @@ namespace Editor.DalSQLite.EditorDB
 
             // Parameters produced by the condition are collected in vParams and attached to the
             // command below.
-            WhereJoin(vCmd, aWhere, vParams);
-            OrderByJoin(vCmd, aSorts);
-            GroupByJoin(vCmd, aGroups);
+            Basic.SqlWhereHelper.AppendWhere(vCmd, aWhere, vParams);
+            Basic.SqlWhereHelper.AppendSort(vCmd, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(vCmd, aGroups);
             vCmd.Append(";");
             var vResult = new SQLiteCommand();
             // The cast requires the connection to be a SQLiteConnection.
@@ -136,8 +136,8 @@ namespace Editor.DalSQLite.EditorDB
             // Grouping by UUID gives one totals row per record, so the join below cannot multiply
             // records.
             vGroups.Add(new SqlGroup { ColumnName = "UUID", TableName = JW_SeniorGoldenRpt.TableName });
-            WhereJoin(vCmdWhere, vWheres, vParams);
-            GroupByJoin(vCmdWhere, vGroups);
+            Basic.SqlWhereHelper.AppendWhere(vCmdWhere, vWheres, vParams);
+            Basic.SqlWhereHelper.AppendGroup(vCmdWhere, vGroups);
             #endregion
             var vCmd = new StringBuilder();
             vCmd.Append(" SELECT ");
@@ -182,9 +182,9 @@ namespace Editor.DalSQLite.EditorDB
             vCmd.Append(" LEFT JOIN ( " + vCmdWhere.ToString() + " ) AS R ");
             vCmd.Append(" ON " + JW_SeniorGolden.TableName + ".UUID = R.UUID ");
 
-            WhereJoin(vCmd, aWhere, vParams);
-            OrderByJoin(vCmd, aSorts);
-            GroupByJoin(vCmd, aGroups);
+            Basic.SqlWhereHelper.AppendWhere(vCmd, aWhere, vParams);
+            Basic.SqlWhereHelper.AppendSort(vCmd, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(vCmd, aGroups);
             vCmd.Append(";");
             var vResult = new SQLiteCommand();
             vResult.Connection = (SQLiteConnection)aConn;

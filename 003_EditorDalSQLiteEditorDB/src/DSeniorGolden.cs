@@ -5,7 +5,6 @@ using Editor.DalInterface;
 using Editor.DalInterface.EditorDB;
 using Editor.DalInterface.Basic;
 using Editor.Domain.EditorDB;
-using Editor.Domain.BasicDB;
 using Editor.DalSQLite.Basic;
 using System.Data.Common;
 namespace Editor.DalSQLite.EditorDB
@@ -14,7 +13,7 @@ namespace Editor.DalSQLite.EditorDB
     /// SQLite data-access class for the person table. It only builds the insert command; executing
     /// it and binding the values are left to the caller.
     /// </summary>
-    public class DSeniorGolden : DBasic, ISeniorGolden
+    public partial class DSeniorGolden : DBasic, ISeniorGolden
     {
         //组合SQL语句Insert 执行命令
         public DbCommand GetInsertCommand(DbConnection aConn)

@@ -11,7 +11,7 @@ using Editor.Domain.SQL.Model;
 
 namespace Editor.DalSQLite.EditorDB
 {
-	public class DSeniorImgLink : DBasic, ISeniorImgLink
+	public partial class DSeniorImgLink : DBasic, ISeniorImgLink
 	{
 		#region 创建替换命令
 		/// <summary>
@@ -74,10 +74,10 @@ namespace Editor.DalSQLite.EditorDB
 				sql.Remove(sql.Length - 1, 1);
 			}
 			sql.Append(" FROM " + JW_SeniorImgLink.TableName + " ");
-			SqlHelper.AppendWhere(sql, aWhere, parameters);
+			Basic.SqlWhereHelper.AppendWhere(sql, aWhere, parameters);
 			// The sort is appended before the grouping, so any GROUP BY text lands after ORDER BY.
-			SqlHelper.AppendSort(sql, aSorts);
-            SqlHelper.AppendGroup(sql, aGroups);
+			Basic.SqlWhereHelper.AppendSort(sql, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(sql, aGroups);
 			sql.Append(";");
 			DbCommand cmd = new SQLiteCommand();
 			cmd.Connection = aConn;
@@ -115,7 +115,7 @@ namespace Editor.DalSQLite.EditorDB
 				sql.Append(column + "=@" + column + ",");
 			}
 			sql.Remove(sql.Length - 1, 1);
-			SqlHelper.AppendWhere(sql, aWhere, parameters);
+			Basic.SqlWhereHelper.AppendWhere(sql, aWhere, parameters);
 			sql.Append(";");
 			DbCommand cmd = new SQLiteCommand();
 			cmd.Connection = aConn;

@@ -76,7 +76,7 @@ from " + JW_SeniorImgLink.TableArchiveName +
                 strBuilder.Remove(strBuilder.Length - 1, 1);
                 // The caller's conditions are appended after "and", and their values are added to
                 // paramList.
-                Pro.Common.DSqlWhere.ConvertToStatement(strBuilder, aWhere, paramList);
+                Basic.SqlWhereHelper.AppendWhere(strBuilder, aWhere, paramList);
                 strBuilder.Append(@"
 	)");
                 // These values are bound under the names of the copied columns. The timestamp is

@@ -15,7 +15,7 @@ namespace Editor.DalSQLite.EditorDB
     /// <summary>
     /// Data access for the SeniorImgLink table in the editor database.
     /// </summary>
-    public class DSeniorImgLink : DBasic, ISeniorImgLink
+    public partial class DSeniorImgLink : DBasic, ISeniorImgLink
     {
 
         #region "COPY"
@@ -69,7 +69,7 @@ namespace Editor.DalSQLite.EditorDB
             parameters.Add(new SQLiteParameter() { ParameterName = "iGroupID", Value = aGroupID });  
             parameters.Add(new SQLiteParameter() { ParameterName = "iStatus", Value = 0 });
             parameters.Add(new SQLiteParameter() { ParameterName = "iUserState", Value = 0 });
-            parameters.Add(new SQLiteParameter() { ParameterName = "iOnlineStatus", Value = EOnlineStatus.kLocal });
+            parameters.Add(new SQLiteParameter() { ParameterName = "iOnlineStatus", Value = EOnlineStatus.OnlineAdd });
             parameters.Add(new SQLiteParameter() { ParameterName = "iDeletedType", Value = 1 });
             parameters.Add(new SQLiteParameter() { ParameterName = "iIsCopy", Value = 1 });
             parameters.Add(new SQLiteParameter() { ParameterName = "iDate", Value = MyTools.CurrentDateTime() });

@@ -77,9 +77,9 @@ namespace Editor.DalSQLite.EditorDB
             
             // WHERE, then ORDER BY, then GROUP BY clauses are appended in that order; ps collects
             // the parameters that ManageWhere produces.
-            ManageWhere(s, aWhere, ps);
-            ManageSorts(s, aSorts);
-            ManageGroups(s, aGroups);
+            Basic.SqlWhereHelper.AppendWhere(s, aWhere, ps);
+            Basic.SqlWhereHelper.AppendSort(s, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(s, aGroups);
             
             // 加分号
             // 关联语句自动加 ; 
@@ -149,8 +149,8 @@ namespace Editor.DalSQLite.EditorDB
             rptGroups.Add(rptGroup);
             // The report parameters go into ps before the outer query adds its own, so parameter
             // order in ps follows their order in the text.
-            ManageWhere(sRpt, rptWhere, ps);
-            ManageGroups(sRpt, rptGroups);
+            Basic.SqlWhereHelper.AppendWhere(sRpt, rptWhere, ps);
+            Basic.SqlWhereHelper.AppendGroup(sRpt, rptGroups);
 
             StringBuilder s = new StringBuilder();
             s.Append("SELECT ");
@@ -199,9 +199,9 @@ namespace Editor.DalSQLite.EditorDB
 
             // Caller conditions apply to the outer query and cannot reach PLAN_DT inside the
             // subquery, so the time range should come only from aStartDate and aEndDate.
-            ManageWhere(s, aWhere, ps);
-            ManageSorts(s, aSorts);
-            ManageGroups(s, aGroups);
+            Basic.SqlWhereHelper.AppendWhere(s, aWhere, ps);
+            Basic.SqlWhereHelper.AppendSort(s, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(s, aGroups);
 
             s.Append(" ; ");
 

@@ -3,7 +3,6 @@ using System.Data.Common;
 using System.Data.SQLite;
 using System.Text;
 using Editor.DalSQLite.Basic;
-using Editor.DalSQLite.Helper;
 using Editor.DalInterface.EditorDB;
 using Editor.Domain.EditorDB;
 using Editor.Domain.SQL;
@@ -36,7 +35,7 @@ namespace Editor.DalSQLite.EditorDB
 			List<SQLiteParameter> tParams = new List<SQLiteParameter>();
 			// The helper writes the condition text into sb and fills tParams; the parameter names
 			// it writes into the text must match the ones it adds to the list.
-			SqlOperateHelper.BuildDeleteByWhereExpress(sb , aWhere , tParams);
+			Basic.SqlWhereHelper.AppendWhere(sb, aWhere , tParams);
 			sb.Append(";");
 			DbCommand tCmd = new SQLiteCommand();
 			tCmd.Connection = aConn;

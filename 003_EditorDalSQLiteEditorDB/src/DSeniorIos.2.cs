@@ -4,7 +4,6 @@ using System.Data.SQLite;
 using System.Runtime.CompilerServices;
 using System.Text;
 using Editor.Domain.EditorDB;
-using Editor.Domain.SQL.Interface;
 using Editor.Domain.SQL.Model;
 using Editor.DalInterface.EditorDB;
 using Editor.DalSQLite.Basic;
@@ -16,7 +15,7 @@ namespace Editor.DalSQLite.EditorDB
     /// Builds restore commands for the JW_SeniorIos table; each command is returned unexecuted for
     /// the caller to run.
     /// </summary>
-    public class DSeniorIos : DBasic, ISeniorIos
+    public partial class DSeniorIos : DBasic, ISeniorIos
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DbCommand GetRestoreCommand(DbConnection aConn, List<SqlWhere> aWhere)
@@ -48,7 +47,7 @@ namespace Editor.DalSQLite.EditorDB
             // The helper writes the aWhere conditions and adds their parameters to lParameters, so
             // names it generates must not clash with @IsDelete, @OldIsdelete, @Remark or
             // @modifytime.
-            SqlWhereHelper.BuildWhere(lBuilder, aWhere, lParameters);
+            Basic.SqlWhereHelper.AppendWhere(lBuilder, aWhere, lParameters);
             // The subquery is closed only after the filter, which keeps every condition inside the
             // parentheses.
             lBuilder.Append(" ) ");

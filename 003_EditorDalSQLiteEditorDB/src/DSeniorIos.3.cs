@@ -88,7 +88,7 @@ namespace Editor.DalSQLite.EditorDB
             _op.Add(new SQLiteParameter() { ParameterName = "GroupID", Value = aGroupID });
             _op.Add(new SQLiteParameter() { ParameterName = "IsDeleted", Value = 0 });
             _op.Add(new SQLiteParameter() { ParameterName = "Version", Value = 0 });
-            _op.Add(new SQLiteParameter() { ParameterName = "OnlineStatus", Value = EOnlineStatus.Success });
+            _op.Add(new SQLiteParameter() { ParameterName = "OnlineStatus", Value = EOnlineStatus.OnlineAdd });
             _op.Add(new SQLiteParameter() { ParameterName = "OperateState", Value = 1 });
             _op.Add(new SQLiteParameter() { ParameterName = "LateUpdateTime", Value = 1 });
             _op.Add(new SQLiteParameter() { ParameterName = "LateUpdateUTCTime", Value = MyTools.CurrentDateTime() });
@@ -97,7 +97,7 @@ namespace Editor.DalSQLite.EditorDB
             #region 
 
             var _comm = new SQLiteCommand();
-            _comm.Connection = aConn;
+            _comm.Connection = (SQLiteConnection)aConn;
             _comm.CommandText = _sb.ToString();
             _comm.Parameters.AddRange(_op.ToArray());
              #endregion

@@ -12,7 +12,7 @@ namespace Editor.DalSQLite.EditorDB
     /// Builds SQLite commands for the JW_SeniorIos table. Callers open, execute and dispose of the
     /// returned commands.
     /// </summary>
-    public class DSeniorIos : Basic.DBasic, ISeniorIos
+    public partial class DSeniorIos : Basic.DBasic, ISeniorIos
     {
         /// <summary>
         /// 根据计划重建设备U单元命令

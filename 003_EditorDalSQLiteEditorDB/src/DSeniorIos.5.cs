@@ -2,7 +2,6 @@ using System.Data.Common;
 using System.Runtime.CompilerServices;
 
 using Editor.Domain;
-using Editor.Domain.Basic;
 using Editor.DalInterface;
 using Editor.DalSQLite.Basic;
 using Editor.Domain.EditorDB;

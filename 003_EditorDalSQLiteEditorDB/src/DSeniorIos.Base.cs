@@ -32,7 +32,7 @@ namespace Editor.DalSQLite.EditorDB
             List<SQLiteParameter> listPara = new List<SQLiteParameter>();
 
             // 生成条件拼接(下一行)
-            GetSqlWhereStr(sql, aWhere, listPara);
+            Basic.SqlWhereHelper.AppendWhere(sql, aWhere, listPara);
             // The trailing semicolon closes the statement after all conditions have been appended.
             sql.Append(";");
 

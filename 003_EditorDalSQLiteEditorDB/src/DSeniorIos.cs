@@ -17,7 +17,7 @@ namespace Editor.DalSQLite.EditorDB
 	/// Builds SQLite commands for the JW_SeniorIos table; each method returns a new command on the
 	/// given connection and does not execute it.
 	/// </summary>
-	public class DSeniorIos:Basic.DBasic,ISeniorIos
+	public partial class DSeniorIos:Basic.DBasic,ISeniorIos
 	{
 
 		 		#region GetReplaceCommand
@@ -98,9 +98,9 @@ namespace Editor.DalSQLite.EditorDB
 				Sql.Append(" FROM "+Domain.EditorDB.JW_SeniorIos.TableName+" ");
 
 				// Filter values go into Plist as parameters and are attached to the command below.
-				WhereToCommand(Sql, aWhere,Plist);
-				SortToCommand(Sql, aSorts);
-				GroupToCommand(Sql, aGroups);
+				Basic.SqlWhereHelper.AppendWhere(Sql, aWhere,Plist);
+				Basic.SqlWhereHelper.AppendSort(Sql, aSorts);
+				Basic.SqlWhereHelper.AppendGroup(Sql, aGroups);
 
 				Sql.Append(";");
 
@@ -152,7 +152,7 @@ namespace Editor.DalSQLite.EditorDB
 				{ Sql.Append(aColumn+"=@"+aColumn+","); }
 				Sql.Remove(Sql.Length-1, 1);
 
-				WhereToCommand(Sql, aWhere, Plist);
+				Basic.SqlWhereHelper.AppendWhere(Sql, aWhere, Plist);
 
 				Sql.Append(";");
 

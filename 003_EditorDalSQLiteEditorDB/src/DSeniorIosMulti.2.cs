@@ -49,11 +49,11 @@ namespace Editor.DalSQLite.EditorDB
                 lBuilder.Remove(lBuilder.Length - 1, 1);
             }
             lBuilder.Append(" FROM " + JW_SeniorIosMulti.TableName + " ");
-            Common.AppendWhere(lBuilder, aWhere, lDatas);
+            Basic.SqlWhereHelper.AppendWhere(lBuilder, aWhere, lDatas);
             // Sort is appended before group, so ORDER BY precedes GROUP BY in the text; SQLite
             // rejects that order, so non-empty sorts and groups must not both be passed.
-            Common.AppendSort(lBuilder, aSorts);
-            Common.AppendGroup(lBuilder, aGroups);
+            Basic.SqlWhereHelper.AppendSort(lBuilder, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(lBuilder, aGroups);
             lBuilder.Append(" ;");
 
             // The command is typed as the provider-neutral DbCommand; aConn must be a
@@ -97,7 +97,7 @@ namespace Editor.DalSQLite.EditorDB
             // WHERE. The @col parameters are not added here; the caller must add one per name in
             // aColumns before executing, or SQLite has no value to bind.
             lBuilder.Remove(lBuilder.Length - 1, 1);
-            Common.AppendWhere(lBuilder, aWhere, lDatas);
+            Basic.SqlWhereHelper.AppendWhere(lBuilder, aWhere, lDatas);
             lBuilder.Append(" ;");
 
             var lCmd = (DbCommand)new SQLiteCommand();
@@ -182,7 +182,7 @@ namespace Editor.DalSQLite.EditorDB
             // removes the comma after the SDelTimeIos assignment.
             lBuilder.Remove(lBuilder.Length - 1, 1);
             //where    
-            Common.AppendWhere(lBuilder, aWhere, lDatas);
+            Basic.SqlWhereHelper.AppendWhere(lBuilder, aWhere, lDatas);
             lBuilder.Append(" ;");
 
             //SOnSync

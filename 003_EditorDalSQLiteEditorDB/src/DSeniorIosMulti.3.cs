@@ -163,7 +163,7 @@ namespace Editor.DalSQLite.EditorDB
                 oSQLiteParameterP_STATUS.ParameterName = "@P_STATUS";
                 // Status is reset to NonRelease, so the copy starts unreleased even when the
                 // source was released.
-                oSQLiteParameterP_STATUS.Value = Editor.Domain.CommEnum.EOnlineStatus.NonRelease;
+                oSQLiteParameterP_STATUS.Value = Editor.Domain.CommEnum.EOnlineStatus.OnlineAdd;
                 parameters.Add(oSQLiteParameterP_STATUS);
 
                 SQLiteParameter oSQLiteParameterP_SEQNO = new SQLiteParameter();

@@ -67,9 +67,9 @@ namespace Editor.DalSQLite.EditorDB
             lSqb.Append("LEFT JOIN " + JW_Plan.TableName + " ON 1用ZX44用半1===1X3班BX3 ");
             lSqb.Append("LEFT JOIN " + JW_Group.TableName + " ON 1用YX45用半1===1X4班BY1 ");
 
-            CommOPDB.AppendWhere(lSqb, aWhere, lParams);
-            CommOPDB.AppendOrderBy(lSqb, aSorts);
-            CommOPDB.AppendGroupBy(lSqb, aGroups);
+            Basic.SqlWhereHelper.AppendWhere(lSqb, aWhere, lParams);
+            Basic.SqlWhereHelper.AppendSort(lSqb, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(lSqb, aGroups);
             lSqb.Append(";");
 
             // The command is returned unopened and unexecuted. The caller runs and disposes it.
@@ -137,8 +137,8 @@ namespace Editor.DalSQLite.EditorDB
 
             // The date-range parameters go into the same list as the outer filters. The subquery
             // text is built first, so its parameters are added before the caller's.
-            CommOPDB.AppendWhere(lSqbIn, lWhereIn, lParams);
-            CommOPDB.AppendGroupBy(lSqbIn, lGroupIn);
+            Basic.SqlWhereHelper.AppendWhere(lSqbIn, lWhereIn, lParams);
+            Basic.SqlWhereHelper.AppendGroup(lSqbIn, lGroupIn);
 
             lSqb = new StringBuilder();
             lSqb.Append("SELECT ");
@@ -171,9 +171,9 @@ namespace Editor.DalSQLite.EditorDB
             lSqb.Append(lSqbIn.ToString());
             lSqb.Append(")");
 
-            CommOPDB.AppendWhere(lSqb, aWhere, lParams);
-            CommOPDB.AppendOrderBy(lSqb, aSorts);
-            CommOPDB.AppendGroupBy(lSqb, aGroups);
+            Basic.SqlWhereHelper.AppendWhere(lSqb, aWhere, lParams);
+            Basic.SqlWhereHelper.AppendSort(lSqb, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(lSqb, aGroups);
             lSqb.Append(";");
 
             DbCommand lCmd = new SQLiteCommand();

@@ -23,7 +23,7 @@ namespace Editor.DalSQLite.EditorDB
 			// The base class appends the WHERE text for the filter list and adds its parameters to
 			// pa. The parameters are bound only after this, so pa must be complete before it is
 			// copied into the command.
-			base.AddWhere(sql, aWhere, pa);
+			Basic.SqlWhereHelper.AppendWhere(sql, aWhere, pa);
 			// Keeps a space after the filter text so the statement still ends cleanly whatever
 			// AddWhere wrote last.
 			sql.Append(@" ");

@@ -1,9 +1,7 @@
 using Editor.DalInterface.EditorDB;
 using Editor.Domain;
-using Editor.Domain.FilterP;
 using Pro.Common;
 using System.Data.Common;
-using System.Data.SqlClient;
 using System.Text;
 using System.Runtime.CompilerServices;
 using System.Data.SQLite;

@@ -13,7 +13,7 @@ using Editor.Domain;
 
 namespace Editor.DalSQLite.EditorDB
 {
-	public class DSublink : DBasic, ISublink
+	public partial class DSublink : DBasic, ISublink
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DbCommand GetReplaceCommand(DbConnection aConn)
@@ -227,11 +227,11 @@ foreach (var c in aColumns)
 builder.Remove(builder.Length-1,1);
 }
 builder.Append(" FROM "+JW_Sublink.TableName+" ");
-SqlHelper.GenerateWhere(builder, aWhere, param);
+Basic.SqlWhereHelper.AppendWhere(builder, aWhere, param);
 // The ORDER BY text is appended before the GROUP BY text, so combining sorts with groups yields
 // clauses in that order.
-SqlHelper.GenerateSort(builder, aSorts);
-SqlHelper.GenerateGroup(builder, aGroups);
+Basic.SqlWhereHelper.AppendSort(builder, aSorts);
+Basic.SqlWhereHelper.AppendGroup(builder, aGroups);
 builder.Append(";");
 DbCommand command=new SQLiteCommand();
 command.Connection=aConn;
@@ -274,7 +274,7 @@ string name = column;builder.Append(name + "=@" + name + ",");
 // clause.
 builder.Remove(builder.Length-1,1);
 // If the conditions add nothing, the UPDATE applies to every row of the table.
-SqlHelper.GenerateWhere(builder, aWhere, param);
+Basic.SqlWhereHelper.AppendWhere(builder, aWhere, param);
 builder.Append(";");
 DbCommand command = new SQLiteCommand();
 command.Connection = aConn;

@@ -13,7 +13,7 @@ using System.Linq;
 
 namespace Editor.DalSQLite.EditorDB
 {
-    public class DSublink : DBasic, ISublink
+    public partial class DSublink : DBasic, ISublink
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DbCommand GetUpdateCommand(DbConnection aConn, long aUuid, params string[] aColumns)
@@ -74,7 +74,7 @@ namespace Editor.DalSQLite.EditorDB
 
             // The filter may match many rows, so every matching record is restored in one
             // statement.
-            GetWhere(sql, aWhere, cmdPara);
+            Basic.SqlWhereHelper.AppendWhere(sql, aWhere, cmdPara);
 
             sql.Append(";");
             // Restoring clears the removed and sync flags to 0 and the lock to an empty string,

@@ -15,7 +15,7 @@ namespace Editor.DalSQLite.EditorDB
     /// Builds the SQLite commands for the sublink table; each method returns an unexecuted command
     /// bound to the caller's connection.
     /// </summary>
-    public class DSublink : DBasic, ISublink
+    public partial class DSublink : DBasic, ISublink
     {
         /// <summary>
         /// 获取命令：删除再新增
@@ -31,9 +31,9 @@ namespace Editor.DalSQLite.EditorDB
             sqlStr.Append("UUID,");
             sqlStr.Append("ID,");
             sqlStr.Append(JW_Sublink._PlanUUID + ",");
-            sqlStr.Append(JW_Sublink.PlanID + ",");
+            sqlStr.Append(nameof(JW_Sublink.PlanID) + ",");
             sqlStr.Append(JW_Sublink._GroupUUID + ",");
-            sqlStr.Append(JW_Sublink.GroupID + ",");
+            sqlStr.Append(nameof(JW_Sublink.GroupID) + ",");
             sqlStr.Append(JW_Sublink.SeqNo + ",");
             sqlStr.Append(JW_Sublink.YesProbability + ",");
             sqlStr.Append(JW_Sublink.NoProbability + ",");
@@ -96,22 +96,22 @@ namespace Editor.DalSQLite.EditorDB
             DbCommand command = new SQLiteCommand();
             // First, every row whose default marker is 2 is set back to 0, before the marks are
             // handed out again.
-            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + JW_Sublink.IsDefault + "=" + 0 + " WHERE ");
-            sqlStr.Append(JW_Sublink.IsDefault + "=" + 2 + ";");
+            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + nameof(JW_Sublink.IsDefault) + "=" + 0 + " WHERE ");
+            sqlStr.Append(nameof(JW_Sublink.IsDefault) + "=" + 2 + ";");
             // In each POST plan not in the excluded list, this takes the sublink with the lowest
             // id whose marker is still No and marks it Req1. The outer IsDefault=No check makes
             // sure only rows still unmarked are touched.
-            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req1 + " WHERE uuid IN(SELECT uuid FROM " + JW_Sublink.TableName + " WHERE id IN(SELECT min(id) FROM " + JW_Sublink.TableName + " WHERE " + JW_Sublink.IsDefault + " = " + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND plan_id IN(SELECT * FROM (SELECT plan.id FROM jw_plan plan WHERE " + JW_Plan.Type + " = " + DrcHelper.DrcTypes.PlanType.POST + " AND  plan.id NOT IN(@AmPlanID)) a) GROUP BY plan_id) AND " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + ");");
+            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req1 + " WHERE uuid IN(SELECT uuid FROM " + JW_Sublink.TableName + " WHERE id IN(SELECT min(id) FROM " + JW_Sublink.TableName + " WHERE " + nameof(JW_Sublink.IsDefault) + " = " + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND plan_id IN(SELECT * FROM (SELECT plan.id FROM jw_plan plan WHERE " + JW_Plan.Type + " = " + DrcHelper.DrcTypes.PlanType.POST + " AND  plan.id NOT IN(@AmPlanID)) a) GROUP BY plan_id) AND " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + ");");
             // Req1 rows are no longer No, so min(id) now finds the next one. For a plan whose No
             // sublinks have ids 5, 8 and 9, the steps give 5 Req1, 8 Req2 and 9 Req3. Req4 and
             // Req5 then find nothing in that plan and change no rows.
-            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req2 + " WHERE uuid IN(SELECT uuid FROM " + JW_Sublink.TableName + " WHERE id IN(SELECT min(id) FROM " + JW_Sublink.TableName + " WHERE " + JW_Sublink.IsDefault + " = " + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND plan_id IN(SELECT * FROM (SELECT plan.id FROM jw_plan plan WHERE " + JW_Plan.Type + " = " + DrcHelper.DrcTypes.PlanType.POST + " AND  plan.id NOT IN(@AmPlanID)) a) GROUP BY plan_id) AND " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + ");");
-            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req3 + " WHERE uuid IN(SELECT uuid FROM " + JW_Sublink.TableName + " WHERE id IN(SELECT min(id) FROM " + JW_Sublink.TableName + " WHERE " + JW_Sublink.IsDefault + " = " + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND plan_id IN(SELECT * FROM (SELECT plan.id FROM jw_plan plan WHERE " + JW_Plan.Type + " = " + DrcHelper.DrcTypes.PlanType.POST + " AND  plan.id NOT IN(@AmPlanID)) a) GROUP BY plan_id) AND " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + ");");
-            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req4 + " WHERE uuid IN(SELECT uuid FROM " + JW_Sublink.TableName + " WHERE id IN(SELECT min(id) FROM " + JW_Sublink.TableName + " WHERE " + JW_Sublink.IsDefault + " = " + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND plan_id IN(SELECT * FROM (SELECT plan.id FROM jw_plan plan WHERE " + JW_Plan.Type + " = " + DrcHelper.DrcTypes.PlanType.POST + " AND  plan.id NOT IN(@AmPlanID)) a) GROUP BY plan_id) AND " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + ");");
-            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req5 + " WHERE uuid IN(SELECT uuid FROM " + JW_Sublink.TableName + " WHERE id IN(SELECT min(id) FROM " + JW_Sublink.TableName + " WHERE " + JW_Sublink.IsDefault + " = " + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND plan_id IN(SELECT * FROM (SELECT plan.id FROM jw_plan plan WHERE " + JW_Plan.Type + " = " + DrcHelper.DrcTypes.PlanType.POST + " AND  plan.id NOT IN(@AmPlanID)) a) GROUP BY plan_id) AND " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + ");");
+            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req2 + " WHERE uuid IN(SELECT uuid FROM " + JW_Sublink.TableName + " WHERE id IN(SELECT min(id) FROM " + JW_Sublink.TableName + " WHERE " + nameof(JW_Sublink.IsDefault) + " = " + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND plan_id IN(SELECT * FROM (SELECT plan.id FROM jw_plan plan WHERE " + JW_Plan.Type + " = " + DrcHelper.DrcTypes.PlanType.POST + " AND  plan.id NOT IN(@AmPlanID)) a) GROUP BY plan_id) AND " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + ");");
+            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req3 + " WHERE uuid IN(SELECT uuid FROM " + JW_Sublink.TableName + " WHERE id IN(SELECT min(id) FROM " + JW_Sublink.TableName + " WHERE " + nameof(JW_Sublink.IsDefault) + " = " + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND plan_id IN(SELECT * FROM (SELECT plan.id FROM jw_plan plan WHERE " + JW_Plan.Type + " = " + DrcHelper.DrcTypes.PlanType.POST + " AND  plan.id NOT IN(@AmPlanID)) a) GROUP BY plan_id) AND " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + ");");
+            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req4 + " WHERE uuid IN(SELECT uuid FROM " + JW_Sublink.TableName + " WHERE id IN(SELECT min(id) FROM " + JW_Sublink.TableName + " WHERE " + nameof(JW_Sublink.IsDefault) + " = " + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND plan_id IN(SELECT * FROM (SELECT plan.id FROM jw_plan plan WHERE " + JW_Plan.Type + " = " + DrcHelper.DrcTypes.PlanType.POST + " AND  plan.id NOT IN(@AmPlanID)) a) GROUP BY plan_id) AND " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + ");");
+            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req5 + " WHERE uuid IN(SELECT uuid FROM " + JW_Sublink.TableName + " WHERE id IN(SELECT min(id) FROM " + JW_Sublink.TableName + " WHERE " + nameof(JW_Sublink.IsDefault) + " = " + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND plan_id IN(SELECT * FROM (SELECT plan.id FROM jw_plan plan WHERE " + JW_Plan.Type + " = " + DrcHelper.DrcTypes.PlanType.POST + " AND  plan.id NOT IN(@AmPlanID)) a) GROUP BY plan_id) AND " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + ");");
             // This step takes one remaining No row per plan_id through a bare GROUP BY, with no
             // min(). SQLite does not say which row of the group that will be.
-            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req6 + " WHERE uuid IN(SELECT uuid FROM (SELECT * FROM jw_sublink WHERE " + JW_Sublink.IsDefault + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND id NOT IN(@AmPlanID)) a GROUP BY plan_id);");
+            sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req6 + " WHERE uuid IN(SELECT uuid FROM (SELECT * FROM jw_sublink WHERE " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND id NOT IN(@AmPlanID)) a GROUP BY plan_id);");
             // The excluded ids are joined into one comma-separated string, so [3, 7] becomes
             // "3,7". An empty list gives an empty string.
             paramList.Add(new SQLiteParameter() { ParameterName = "@AmPlanID", Value = String.Join(",", aIndexs) });

@@ -36,7 +36,7 @@ namespace Editor.DalSQLite.EditorDB
 
             // Writes the filter conditions into sb and collects the matching parameters in parms,
             // so the text and the parameter list stay in step.
-            GetWhereString(sb, aWhere, parms);
+            Basic.SqlWhereHelper.AppendWhere(sb, aWhere, parms);
 
             // Return command text and parameters
             sb.Append(";");
@@ -146,7 +146,7 @@ namespace Editor.DalSQLite.EditorDB
             sb.Append("@p_PeakUuid);");
             var aComm1 = new SQLiteCommand();
 
-            aComm1.Connection = aConn;
+            aComm1.Connection = (SQLiteConnection)aConn;
             aComm1.CommandText = sb.ToString();
 
             return aComm1;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using Editor.Domain.IndexDB;
 using Editor.DalInterface.Basic;
 using Editor.DalInterface.EditorDB;
 using Editor.Domain.SQL.Model;
@@ -30,7 +29,7 @@ namespace Editor.DalSQLite.EditorDB
             List<System.Data.SQLite.SQLiteParameter> zParams = new List<System.Data.SQLite.SQLiteParameter>();
             // AppendWhere adds the WHERE text and fills zParams in step, so SQL placeholders and
             // parameters stay matched; how an empty or null list behaves is decided there.
-            SQLHelper.AppendWhere(zSql, aWhere, zParams);
+            Basic.SqlWhereHelper.AppendWhere(zSql, aWhere, zParams);
             zSql.Append(@" ");
 
             // The command is built here but never executed or disposed; the caller owns it and

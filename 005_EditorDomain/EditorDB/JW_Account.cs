@@ -1,7 +1,27 @@
+using System;
+using Editor.Domain.CommEnum;
+
 namespace Editor.Domain.EditorDB
 {
-    /// <summary> Row of table JW_Account. </summary>
+    /// <summary> Row of table JW_Account; SqlGet* give each column's stored value. </summary>
     public class JW_Account
     {
+        public const string TableName = "JW_Account";
+
+        public long ID { get; set; }
+        public DateTime LastUpdateTime { get; set; }
+        public EditLocalStatus LocalStatus { get; set; }
+        public string Name { get; set; }
+        public EOnlineStatus OnlineStatus { get; set; }
+        public string Tag { get; set; }
+        public long UUID { get; set; }
+
+        public object SqlGetID() => ID;
+        public object SqlGetLastUpdateTime() => LastUpdateTime;
+        public object SqlGetLocalStatus() => LocalStatus;
+        public object SqlGetName() => Name;
+        public object SqlGetOnlineStatus() => OnlineStatus;
+        public object SqlGetTag() => Tag;
+        public object SqlGetUUID() => UUID;
     }
 }

@@ -1,7 +1,39 @@
+using System;
+using Editor.Domain.CommEnum;
+
 namespace Editor.Domain.EditorDB
 {
-    /// <summary> Row of table JW_Highlight. </summary>
+    /// <summary> Row of table JW_Highlight; SqlGet* give each column's stored value. </summary>
     public class JW_Highlight
     {
+        public const string TableName = "JW_Highlight";
+
+        public long GroupID { get; set; }
+        public long GroupUUID { get; set; }
+        public long ID { get; set; }
+        public long IsDefault { get; set; }
+        public DateTime LastUpdateTime { get; set; }
+        public EditLocalStatus LocalStatus { get; set; }
+        public string Name { get; set; }
+        public EOnlineStatus OnlineStatus { get; set; }
+        public long PlanID { get; set; }
+        public long PlanUUID { get; set; }
+        public string Tag { get; set; }
+        public long UUID { get; set; }
+        public long highlight_state { get; set; }
+
+        public object SqlGetGroupID() => GroupID;
+        public object SqlGetGroupUUID() => GroupUUID;
+        public object SqlGetID() => ID;
+        public object SqlGetIsDefault() => IsDefault;
+        public object SqlGetLastUpdateTime() => LastUpdateTime;
+        public object SqlGetLocalStatus() => LocalStatus;
+        public object SqlGetName() => Name;
+        public object SqlGetOnlineStatus() => OnlineStatus;
+        public object SqlGetPlanID() => PlanID;
+        public object SqlGetPlanUUID() => PlanUUID;
+        public object SqlGetTag() => Tag;
+        public object SqlGetUUID() => UUID;
+        public object SqlGethighlight_state() => highlight_state;
     }
 }

@@ -1,7 +1,12 @@
+using System;
+using Editor.Domain.CommEnum;
+
 namespace Editor.Domain.EditorDB
 {
-    /// <summary> Row of table JW_LogRpt. </summary>
+    /// <summary> Row of table JW_LogRpt; SqlGet* give each column's stored value. </summary>
     public class JW_LogRpt
     {
+        public const string TableName = "JW_LogRpt";
+
     }
 }

@@ -1,7 +1,54 @@
+using System;
+using Editor.Domain.CommEnum;
+
 namespace Editor.Domain.EditorDB
 {
-    /// <summary> Row of table JW_SeniorAndroidMulti. </summary>
+    /// <summary> Row of table JW_SeniorAndroidMulti; SqlGet* give each column's stored value. </summary>
     public class JW_SeniorAndroidMulti
     {
+        public const string TableName = "JW_SeniorAndroidMulti";
+
+        public string FieldHorizontal { get; set; }
+        public long GroupID { get; set; }
+        public long GroupUUID { get; set; }
+        public long ID { get; set; }
+        public string Image { get; set; }
+        public string Image2 { get; set; }
+        public long IsDefault { get; set; }
+        public DateTime LastUpdateTime { get; set; }
+        public EditLocalStatus LocalStatus { get; set; }
+        public EOnlineStatus OnlineStatus { get; set; }
+        public long PlanID { get; set; }
+        public long PlanUUID { get; set; }
+        public string Tag { get; set; }
+        public string Title { get; set; }
+        public long UUID { get; set; }
+        public long seniorandroidmulti_state { get; set; }
+
+        public object SqlGetFieldHorizontal() => FieldHorizontal;
+        public object SqlGetGroupID() => GroupID;
+        public object SqlGetGroupUUID() => GroupUUID;
+        public object SqlGetID() => ID;
+        public object SqlGetImage() => Image;
+        public object SqlGetImage2() => Image2;
+        public object SqlGetIsDefault() => IsDefault;
+        public object SqlGetLastUpdateTime() => LastUpdateTime;
+        public object SqlGetLocalStatus() => LocalStatus;
+        public object SqlGetOnlineStatus() => OnlineStatus;
+        public object SqlGetPlanID() => PlanID;
+        public object SqlGetPlanUUID() => PlanUUID;
+        public object SqlGetTag() => Tag;
+        public object SqlGetTitle() => Title;
+        public object SqlGetUUID() => UUID;
+        public object SqlGetseniorandroidmulti_state() => seniorandroidmulti_state;
+
+        // Column names the given commands name.
+        public const string IsSoftDelete = "IsSoftDelete";
+        public const string IsUpdated = "IsUpdated";
+        public const string Key_RefPlanUUID = "Key_RefPlanUUID";
+        public const string M_PlanID = "M_PlanID";
+        public const string M_PlanUUID = "M_PlanUUID";
+        public const string REV = "REV";
+        public const string UpdateTime = "UpdateTime";
     }
 }

@@ -1,7 +1,45 @@
+using System;
+using Editor.Domain.CommEnum;
+
 namespace Editor.Domain.EditorDB
 {
-    /// <summary> Row of table JW_SeniorCss. </summary>
+    /// <summary> Row of table JW_SeniorCss; SqlGet* give each column's stored value. </summary>
     public class JW_SeniorCss
     {
+        public const string TableName = "JW_SeniorCss";
+
+        public long GroupID { get; set; }
+        public long GroupUUID { get; set; }
+        public long ID { get; set; }
+        public long IsDefault { get; set; }
+        public DateTime LastUpdateTime { get; set; }
+        public EditLocalStatus LocalStatus { get; set; }
+        public EOnlineStatus OnlineStatus { get; set; }
+        public long PlanID { get; set; }
+        public long PlanUUID { get; set; }
+        public string SectionA { get; set; }
+        public string SectionB { get; set; }
+        public string SectionC { get; set; }
+        public string SectionD { get; set; }
+        public string Tag { get; set; }
+        public long UUID { get; set; }
+        public long seniorcss_state { get; set; }
+
+        public object SqlGetGroupID() => GroupID;
+        public object SqlGetGroupUUID() => GroupUUID;
+        public object SqlGetID() => ID;
+        public object SqlGetIsDefault() => IsDefault;
+        public object SqlGetLastUpdateTime() => LastUpdateTime;
+        public object SqlGetLocalStatus() => LocalStatus;
+        public object SqlGetOnlineStatus() => OnlineStatus;
+        public object SqlGetPlanID() => PlanID;
+        public object SqlGetPlanUUID() => PlanUUID;
+        public object SqlGetSectionA() => SectionA;
+        public object SqlGetSectionB() => SectionB;
+        public object SqlGetSectionC() => SectionC;
+        public object SqlGetSectionD() => SectionD;
+        public object SqlGetTag() => Tag;
+        public object SqlGetUUID() => UUID;
+        public object SqlGetseniorcss_state() => seniorcss_state;
     }
 }

@@ -1,7 +1,46 @@
+using System;
+using Editor.Domain.CommEnum;
+
 namespace Editor.Domain.EditorDB
 {
-    /// <summary> Row of table JW_SeniorImgLink. </summary>
+    /// <summary> Row of table JW_SeniorImgLink; SqlGet* give each column's stored value. </summary>
     public class JW_SeniorImgLink
     {
+        public const string TableName = "JW_SeniorImgLink";
+
+        public long GroupID { get; set; }
+        public long GroupUUID { get; set; }
+        public long ID { get; set; }
+        public string Image { get; set; }
+        public long IsDefault { get; set; }
+        public DateTime LastUpdateTime { get; set; }
+        public string Link { get; set; }
+        public EditLocalStatus LocalStatus { get; set; }
+        public EOnlineStatus OnlineStatus { get; set; }
+        public long PlanID { get; set; }
+        public long PlanUUID { get; set; }
+        public string Tag { get; set; }
+        public long UUID { get; set; }
+        public long seniorimglink_state { get; set; }
+
+        public object SqlGetGroupID() => GroupID;
+        public object SqlGetGroupUUID() => GroupUUID;
+        public object SqlGetID() => ID;
+        public object SqlGetImage() => Image;
+        public object SqlGetIsDefault() => IsDefault;
+        public object SqlGetLastUpdateTime() => LastUpdateTime;
+        public object SqlGetLink() => Link;
+        public object SqlGetLocalStatus() => LocalStatus;
+        public object SqlGetOnlineStatus() => OnlineStatus;
+        public object SqlGetPlanID() => PlanID;
+        public object SqlGetPlanUUID() => PlanUUID;
+        public object SqlGetTag() => Tag;
+        public object SqlGetUUID() => UUID;
+        public object SqlGetseniorimglink_state() => seniorimglink_state;
+
+        // Column names the given commands name.
+        public const string TableArchiveName = "TableArchiveName";
+        public const string _remarkColumnName = "_remarkColumnName";
+        public const string _uuidColumnName = "_uuidColumnName";
     }
 }

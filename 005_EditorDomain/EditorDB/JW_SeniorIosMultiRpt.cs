@@ -1,7 +1,23 @@
+using System;
+using Editor.Domain.CommEnum;
+
 namespace Editor.Domain.EditorDB
 {
-    /// <summary> Row of table JW_SeniorIosMultiRpt. </summary>
+    /// <summary> Row of table JW_SeniorIosMultiRpt; SqlGet* give each column's stored value. </summary>
     public class JW_SeniorIosMultiRpt
     {
+        public const string TableName = "JW_SeniorIosMultiRpt";
+
+        public long Click { get; set; }
+        public double Cost { get; set; }
+        public DateTime Date { get; set; }
+        public long Impression { get; set; }
+        public long UUID { get; set; }
+
+        public object SqlGetClick() => Click;
+        public object SqlGetCost() => Cost;
+        public object SqlGetDate() => Date;
+        public object SqlGetImpression() => Impression;
+        public object SqlGetUUID() => UUID;
     }
 }

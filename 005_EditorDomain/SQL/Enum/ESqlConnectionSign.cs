@@ -4,6 +4,8 @@ namespace Editor.Domain.SQL.Enum
     public enum ESqlConnectionSign
     {
         And,
-        Or
+        Or,
+        AND = And,
+        OR = Or
     }
 }

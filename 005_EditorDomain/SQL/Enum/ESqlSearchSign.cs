@@ -15,6 +15,8 @@ namespace Editor.Domain.SQL.Enum
         NotIn,
         Between,
         IsNull,
-        IsNotNull
+        IsNotNull,
+        NotExists,
+        Custom
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Editor.Domain.SQL.Enum;
 
 namespace Editor.Domain.SQL.Model
@@ -13,7 +14,7 @@ namespace Editor.Domain.SQL.Model
 
         public ESqlConnectionSign Connection { get; set; }
 
-        public ESqlSearchSign SearchSign { get; set; }
+        public ESqlSearchSign Search { get; set; }
 
         public object Value { get; set; }
 
@@ -21,5 +22,8 @@ namespace Editor.Domain.SQL.Model
         public bool ValueIsColumn { get; set; }
 
         public string Tag { get; set; } = "";
+
+        /// <summary> A bracketed group of conditions standing in place of this one's column and value. </summary>
+        public List<SqlWhere> Wheres { get; set; }
     }
 }

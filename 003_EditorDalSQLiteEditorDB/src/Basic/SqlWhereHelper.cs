@@ -1,0 +1,123 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Data.SQLite;
+using System.Linq;
+using System.Text;
+using Editor.Domain.SQL.Enum;
+using Editor.Domain.SQL.Model;
+
+namespace Editor.DalSQLite.Basic
+{
+    /// <summary>
+    /// Writes the where, order by and group by clauses of a command from the SQL model; every value
+    /// goes in as a parameter (@w0, @w1…) added to the caller's list.
+    /// </summary>
+    public static class SqlWhereHelper
+    {
+        /// <summary>
+        /// Appends the conditions: after " WHERE " when the last FROM of the text has no WHERE yet,
+        /// else each joined by its connection sign. Nothing is written for a null or empty list.
+        /// </summary>
+        public static void AppendWhere<T>(StringBuilder aSql, List<SqlWhere> aWhere, List<T> aParameters) where T : DbParameter
+        {
+            if (aWhere == null || aWhere.Count == 0) return;
+            string text = aSql.ToString().ToUpperInvariant();
+            int from = text.LastIndexOf(" FROM ");
+            bool hasWhere = text.IndexOf("WHERE ", from < 0 ? 0 : from) >= 0;
+            aSql.Append(hasWhere ? " " + Sign(aWhere[0].Connection) + " (" : " WHERE (");
+            aSql.Append(Conditions(aWhere, aParameters)).Append(") ");
+        }
+
+        public static void AppendSort(StringBuilder aSql, List<SqlSort> aSorts)
+        {
+            if (aSorts == null || aSorts.Count == 0) return;
+            aSql.Append(" ORDER BY " + string.Join(",", aSorts.Select(s => Column(s.TableName, s.ColumnName) + (s.Order == ESqlOrder.Desc ? " DESC" : " ASC"))) + " ");
+        }
+
+        public static void AppendGroup(StringBuilder aSql, List<SqlGroup> aGroups)
+        {
+            if (aGroups == null || aGroups.Count == 0) return;
+            aSql.Append(" GROUP BY " + string.Join(",", aGroups.Select(g => Column(g.TableName, g.ColumnName))) + " ");
+        }
+
+        private static string Sign(ESqlConnectionSign aSign)
+        {
+            return aSign == ESqlConnectionSign.Or ? "OR" : "AND";
+        }
+
+        private static string Column(string aTable, string aColumn)
+        {
+            return string.IsNullOrEmpty(aTable) ? aColumn : aTable + "." + aColumn;
+        }
+
+        private static string Conditions<T>(List<SqlWhere> aWhere, List<T> aParameters) where T : DbParameter
+        {
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < aWhere.Count; i++)
+            {
+                if (i > 0) sb.Append(" " + Sign(aWhere[i].Connection) + " ");
+                sb.Append(Condition(aWhere[i], aParameters));
+            }
+            return sb.ToString();
+        }
+
+        private static string Condition<T>(SqlWhere aWhere, List<T> aParameters) where T : DbParameter
+        {
+            if (aWhere.Wheres != null && aWhere.Wheres.Count > 0) return "(" + Conditions(aWhere.Wheres, aParameters) + ")";
+            string col = Column(aWhere.TableName, aWhere.ColumnName);
+            switch (aWhere.Search)
+            {
+                case ESqlSearchSign.Custom: return aWhere.Tag;
+                case ESqlSearchSign.NotExists: return "NOT EXISTS (" + aWhere.Tag + ")";
+                case ESqlSearchSign.IsNull: return col + " IS NULL";
+                case ESqlSearchSign.IsNotNull: return col + " IS NOT NULL";
+                case ESqlSearchSign.Like: return col + " LIKE " + Value(aWhere, Wild(aWhere.Value), aParameters);
+                case ESqlSearchSign.NotLike: return col + " NOT LIKE " + Value(aWhere, Wild(aWhere.Value), aParameters);
+                case ESqlSearchSign.Between:
+                    object[] range = (object[])aWhere.Value;
+                    return col + " BETWEEN " + Add(range[0], aParameters) + " AND " + Add(range[1], aParameters);
+                case ESqlSearchSign.In:
+                case ESqlSearchSign.NotIn:
+                    string not = aWhere.Search == ESqlSearchSign.NotIn ? " NOT" : "";
+                    if (!(aWhere.Value is IEnumerable values) || aWhere.Value is string) return col + not + " IN (" + aWhere.Tag + ")";
+                    List<string> names = values.Cast<object>().Select(v => Add(v, aParameters)).ToList();
+                    // An empty list matches nothing (IN) or everything (NOT IN).
+                    if (names.Count == 0) return not.Length == 0 ? "1 = 0" : "1 = 1";
+                    return col + not + " IN (" + string.Join(",", names) + ")";
+                default: return col + " " + Operator(aWhere.Search) + " " + Value(aWhere, aWhere.Value, aParameters);
+            }
+        }
+
+        private static string Operator(ESqlSearchSign aSign)
+        {
+            switch (aSign)
+            {
+                case ESqlSearchSign.NotEqual: return "<>";
+                case ESqlSearchSign.Greater: return ">";
+                case ESqlSearchSign.Less: return "<";
+                case ESqlSearchSign.GreaterContains: return ">=";
+                case ESqlSearchSign.LessContains: return "<=";
+                default: return "=";
+            }
+        }
+
+        private static object Wild(object aValue)
+        {
+            string text = aValue as string ?? "";
+            return text.Contains("%") ? text : "%" + text + "%";
+        }
+
+        private static string Value<T>(SqlWhere aWhere, object aValue, List<T> aParameters) where T : DbParameter
+        {
+            return aWhere.ValueIsColumn ? aValue.ToString() : Add(aValue, aParameters);
+        }
+
+        private static string Add<T>(object aValue, List<T> aParameters) where T : DbParameter
+        {
+            string name = "@w" + aParameters.Count;
+            aParameters.Add((T)(DbParameter)new SQLiteParameter(name, DBasic.ToDbValue(aValue)));
+            return name;
+        }
+    }
+}
