@@ -15,13 +15,5 @@ namespace Editor.Domain.EditorDB
         public EOnlineStatus OnlineStatus { get; set; }
         public string Tag { get; set; }
         public long UUID { get; set; }
-
-        public object SqlGetID() => ID;
-        public object SqlGetLastUpdateTime() => LastUpdateTime;
-        public object SqlGetLocalStatus() => LocalStatus;
-        public object SqlGetName() => Name;
-        public object SqlGetOnlineStatus() => OnlineStatus;
-        public object SqlGetTag() => Tag;
-        public object SqlGetUUID() => UUID;
     }
 }

@@ -62,9 +62,7 @@ namespace Editor.Domain.EditorDB
         public object SqlGetID() => ID;
         public object SqlGetImageLibRelations() => ImageLibRelations;
         public object SqlGetImageLibRelationsBak() => ImageLibRelationsBak;
-        public object SqlGetIsDefault() => IsDefault;
         public object SqlGetLastUpdateTime() => LastUpdateTime;
-        public object SqlGetLinkUrl() => LinkUrl;
         public object SqlGetLocalStatus() => LocalStatus;
         public object SqlGetOnlineStatus() => OnlineStatus;
         public object SqlGetPackageNameH1() => PackageNameH1;
@@ -86,6 +84,5 @@ namespace Editor.Domain.EditorDB
         public object SqlGetTag() => Tag;
         public object SqlGetTagBak() => TagBak;
         public object SqlGetUUID() => UUID;
-        public object SqlGetandroid_state() => android_state;
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Editor.Domain.CommEnum;
 
 namespace Editor.Domain.EditorDB
 {
@@ -8,5 +7,7 @@ namespace Editor.Domain.EditorDB
     {
         public const string TableName = "JW_DBInfo";
 
+        public string Name { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -8,7 +8,6 @@ namespace Editor.Domain.EditorDB
     {
         public const string TableName = "JW_Drawing_Component_List";
 
-
         // Column names the given commands name.
         public const string bit_component_uuid = "bit_component_uuid";
         public const string bit_status = "bit_status";

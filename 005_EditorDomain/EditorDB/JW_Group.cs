@@ -78,10 +78,9 @@ namespace Editor.Domain.EditorDB
         public object SqlGetTag() => Tag;
         public object SqlGetTagBak() => TagBak;
         public object SqlGetUUID() => UUID;
-        public object SqlGetgroup_state() => group_state;
 
         // Column names the given commands name.
-        public const string Key_UUID = "Key_UUID";
+        public const string Key_UUID = "UUID";
 
         public static class AL
         {

@@ -13,11 +13,5 @@ namespace Editor.Domain.EditorDB
         public DateTime Date { get; set; }
         public long Impression { get; set; }
         public long UUID { get; set; }
-
-        public object SqlGetClick() => Click;
-        public object SqlGetCost() => Cost;
-        public object SqlGetDate() => Date;
-        public object SqlGetImpression() => Impression;
-        public object SqlGetUUID() => UUID;
     }
 }

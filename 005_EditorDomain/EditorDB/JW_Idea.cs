@@ -22,20 +22,5 @@ namespace Editor.Domain.EditorDB
         public string Title { get; set; }
         public long UUID { get; set; }
         public long idea_state { get; set; }
-
-        public object SqlGetDescription() => Description;
-        public object SqlGetGroupID() => GroupID;
-        public object SqlGetGroupUUID() => GroupUUID;
-        public object SqlGetID() => ID;
-        public object SqlGetIsDefault() => IsDefault;
-        public object SqlGetLastUpdateTime() => LastUpdateTime;
-        public object SqlGetLocalStatus() => LocalStatus;
-        public object SqlGetOnlineStatus() => OnlineStatus;
-        public object SqlGetPlanID() => PlanID;
-        public object SqlGetPlanUUID() => PlanUUID;
-        public object SqlGetTag() => Tag;
-        public object SqlGetTitle() => Title;
-        public object SqlGetUUID() => UUID;
-        public object SqlGetidea_state() => idea_state;
     }
 }

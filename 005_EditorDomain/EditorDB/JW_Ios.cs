@@ -21,19 +21,5 @@ namespace Editor.Domain.EditorDB
         public string Tag { get; set; }
         public long UUID { get; set; }
         public long ios_state { get; set; }
-
-        public object SqlGetGroupID() => GroupID;
-        public object SqlGetGroupUUID() => GroupUUID;
-        public object SqlGetID() => ID;
-        public object SqlGetIsDefault() => IsDefault;
-        public object SqlGetLastUpdateTime() => LastUpdateTime;
-        public object SqlGetLinkUrl() => LinkUrl;
-        public object SqlGetLocalStatus() => LocalStatus;
-        public object SqlGetOnlineStatus() => OnlineStatus;
-        public object SqlGetPlanID() => PlanID;
-        public object SqlGetPlanUUID() => PlanUUID;
-        public object SqlGetTag() => Tag;
-        public object SqlGetUUID() => UUID;
-        public object SqlGetios_state() => ios_state;
     }
 }

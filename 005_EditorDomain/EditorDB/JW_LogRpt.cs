@@ -1,5 +1,4 @@
 using System;
-using Editor.Domain.CommEnum;
 
 namespace Editor.Domain.EditorDB
 {
@@ -8,5 +7,8 @@ namespace Editor.Domain.EditorDB
     {
         public const string TableName = "JW_LogRpt";
 
+        public DateTime Date { get; set; }
+        public long Type { get; set; }
+        public long Status { get; set; }
     }
 }

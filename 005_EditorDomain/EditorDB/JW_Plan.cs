@@ -17,18 +17,9 @@ namespace Editor.Domain.EditorDB
         public long UUID { get; set; }
         public long plan_state { get; set; }
 
-        public object SqlGetID() => ID;
-        public object SqlGetLastUpdateTime() => LastUpdateTime;
-        public object SqlGetLocalStatus() => LocalStatus;
-        public object SqlGetName() => Name;
-        public object SqlGetOnlineStatus() => OnlineStatus;
-        public object SqlGetTag() => Tag;
-        public object SqlGetUUID() => UUID;
-        public object SqlGetplan_state() => plan_state;
-
         // Column names the given commands name.
-        public const string Key_RefGroupUUID = "Key_RefGroupUUID";
-        public const string Key_UUID = "Key_UUID";
+        public const string Key_RefGroupUUID = "RefGroupUUID";
+        public const string Key_UUID = "UUID";
         public const string Type = "Type";
 
         public static class AL

@@ -24,33 +24,17 @@ namespace Editor.Domain.EditorDB
         public long UUID { get; set; }
         public long seniorandroid_state { get; set; }
 
-        public object SqlGetField() => Field;
-        public object SqlGetGroupID() => GroupID;
-        public object SqlGetGroupUUID() => GroupUUID;
-        public object SqlGetID() => ID;
-        public object SqlGetImage() => Image;
-        public object SqlGetIsDefault() => IsDefault;
-        public object SqlGetLastUpdateTime() => LastUpdateTime;
-        public object SqlGetLocalStatus() => LocalStatus;
-        public object SqlGetOnlineStatus() => OnlineStatus;
-        public object SqlGetPlanID() => PlanID;
-        public object SqlGetPlanUUID() => PlanUUID;
-        public object SqlGetTag() => Tag;
-        public object SqlGetTitle() => Title;
-        public object SqlGetUUID() => UUID;
-        public object SqlGetseniorandroid_state() => seniorandroid_state;
-
         // Column names the given commands name.
-        public const string Field_CreateTime = "Field_CreateTime";
-        public const string Field_Flag = "Field_Flag";
-        public const string Field_GroupID = "Field_GroupID";
-        public const string Field_GroupUUID = "Field_GroupUUID";
-        public const string Field_InUse = "Field_InUse";
-        public const string Field_IsLocal = "Field_IsLocal";
-        public const string Field_PlanID = "Field_PlanID";
-        public const string Field_PlanUUID = "Field_PlanUUID";
-        public const string Field_SUUID = "Field_SUUID";
-        public const string Field_UUID = "Field_UUID";
+        public const string Field_CreateTime = "CreateTime";
+        public const string Field_Flag = "Flag";
+        public const string Field_GroupID = "GroupID";
+        public const string Field_GroupUUID = "GroupUUID";
+        public const string Field_InUse = "InUse";
+        public const string Field_IsLocal = "IsLocal";
+        public const string Field_PlanID = "PlanID";
+        public const string Field_PlanUUID = "PlanUUID";
+        public const string Field_SUUID = "SUUID";
+        public const string Field_UUID = "UUID";
         public const string uuid = "uuid";
     }
 }

@@ -25,27 +25,10 @@ namespace Editor.Domain.EditorDB
         public long UUID { get; set; }
         public long seniorandroidmulti_state { get; set; }
 
-        public object SqlGetFieldHorizontal() => FieldHorizontal;
-        public object SqlGetGroupID() => GroupID;
-        public object SqlGetGroupUUID() => GroupUUID;
-        public object SqlGetID() => ID;
-        public object SqlGetImage() => Image;
-        public object SqlGetImage2() => Image2;
-        public object SqlGetIsDefault() => IsDefault;
-        public object SqlGetLastUpdateTime() => LastUpdateTime;
-        public object SqlGetLocalStatus() => LocalStatus;
-        public object SqlGetOnlineStatus() => OnlineStatus;
-        public object SqlGetPlanID() => PlanID;
-        public object SqlGetPlanUUID() => PlanUUID;
-        public object SqlGetTag() => Tag;
-        public object SqlGetTitle() => Title;
-        public object SqlGetUUID() => UUID;
-        public object SqlGetseniorandroidmulti_state() => seniorandroidmulti_state;
-
         // Column names the given commands name.
         public const string IsSoftDelete = "IsSoftDelete";
         public const string IsUpdated = "IsUpdated";
-        public const string Key_RefPlanUUID = "Key_RefPlanUUID";
+        public const string Key_RefPlanUUID = "RefPlanUUID";
         public const string M_PlanID = "M_PlanID";
         public const string M_PlanUUID = "M_PlanUUID";
         public const string REV = "REV";

@@ -66,10 +66,8 @@ namespace Editor.Domain.EditorDB
         public object SqlGetGroupID() => GroupID;
         public object SqlGetGroupUUID() => GroupUUID;
         public object SqlGetID() => ID;
-        public object SqlGetImage() => Image;
         public object SqlGetImageLibRelations() => ImageLibRelations;
         public object SqlGetImageLibRelationsBak() => ImageLibRelationsBak;
-        public object SqlGetIsDefault() => IsDefault;
         public object SqlGetLastUpdateTime() => LastUpdateTime;
         public object SqlGetLocalStatus() => LocalStatus;
         public object SqlGetOnlineStatus() => OnlineStatus;
@@ -106,7 +104,6 @@ namespace Editor.Domain.EditorDB
         public object SqlGetTitle() => Title;
         public object SqlGetTitleBak() => TitleBak;
         public object SqlGetUUID() => UUID;
-        public object SqlGetseniorbanner_state() => seniorbanner_state;
 
         // Column names the given commands name.
         public const string Alias = "Alias";
@@ -123,15 +120,15 @@ namespace Editor.Domain.EditorDB
         public const string BoundAssembly = "BoundAssembly";
         public const string CheckSum = "CheckSum";
         public const string ClassName = "ClassName";
-        public const string Column_DataValidity = "Column_DataValidity";
-        public const string Column_GroupID = "Column_GroupID";
-        public const string Column_GroupUUID = "Column_GroupUUID";
-        public const string Column_OperationFinishTime = "Column_OperationFinishTime";
-        public const string Column_PlanID = "Column_PlanID";
-        public const string Column_PlanUUID = "Column_PlanUUID";
-        public const string Column_SUUID = "Column_SUUID";
-        public const string Column_State = "Column_State";
-        public const string Column_UUID = "Column_UUID";
+        public const string Column_DataValidity = "DataValidity";
+        public const string Column_GroupID = "GroupID";
+        public const string Column_GroupUUID = "GroupUUID";
+        public const string Column_OperationFinishTime = "OperationFinishTime";
+        public const string Column_PlanID = "PlanID";
+        public const string Column_PlanUUID = "PlanUUID";
+        public const string Column_SUUID = "SUUID";
+        public const string Column_State = "State";
+        public const string Column_UUID = "UUID";
         public const string Created = "Created";
         public const string DataSource = "DataSource";
         public const string DefaultValue = "DefaultValue";

@@ -23,21 +23,6 @@ namespace Editor.Domain.EditorDB
         public long UUID { get; set; }
         public long seniorbooking_state { get; set; }
 
-        public object SqlGetGroupID() => GroupID;
-        public object SqlGetGroupUUID() => GroupUUID;
-        public object SqlGetID() => ID;
-        public object SqlGetImage() => Image;
-        public object SqlGetIsDefault() => IsDefault;
-        public object SqlGetLastUpdateTime() => LastUpdateTime;
-        public object SqlGetLocalStatus() => LocalStatus;
-        public object SqlGetOnlineStatus() => OnlineStatus;
-        public object SqlGetPlanID() => PlanID;
-        public object SqlGetPlanUUID() => PlanUUID;
-        public object SqlGetTag() => Tag;
-        public object SqlGetTitle() => Title;
-        public object SqlGetUUID() => UUID;
-        public object SqlGetseniorbooking_state() => seniorbooking_state;
-
         // Column names the given commands name.
         public const string AuditTime = "AuditTime";
         public const string AuthorityColumn = "AuthorityColumn";

@@ -68,14 +68,12 @@ namespace Editor.Domain.EditorDB
 
         public object SqlGetAppLibRelations() => AppLibRelations;
         public object SqlGetAppLibRelationsBak() => AppLibRelationsBak;
-        public object SqlGetAppid() => Appid;
         public object SqlGetConflictsStatus() => ConflictsStatus;
         public object SqlGetGroupID() => GroupID;
         public object SqlGetGroupUUID() => GroupUUID;
         public object SqlGetID() => ID;
         public object SqlGetImageLibRelations() => ImageLibRelations;
         public object SqlGetImageLibRelationsBak() => ImageLibRelationsBak;
-        public object SqlGetIsDefault() => IsDefault;
         public object SqlGetLastUpdateTime() => LastUpdateTime;
         public object SqlGetLocalStatus() => LocalStatus;
         public object SqlGetOnlineStatus() => OnlineStatus;
@@ -122,7 +120,6 @@ namespace Editor.Domain.EditorDB
         public object SqlGetTitle() => Title;
         public object SqlGetTitleBak() => TitleBak;
         public object SqlGetUUID() => UUID;
-        public object SqlGetseniorbooth_state() => seniorbooth_state;
 
         // Column names the given commands name.
         public const string IBOOTHCODE = "IBOOTHCODE";

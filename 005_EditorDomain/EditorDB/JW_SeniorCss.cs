@@ -24,22 +24,5 @@ namespace Editor.Domain.EditorDB
         public string Tag { get; set; }
         public long UUID { get; set; }
         public long seniorcss_state { get; set; }
-
-        public object SqlGetGroupID() => GroupID;
-        public object SqlGetGroupUUID() => GroupUUID;
-        public object SqlGetID() => ID;
-        public object SqlGetIsDefault() => IsDefault;
-        public object SqlGetLastUpdateTime() => LastUpdateTime;
-        public object SqlGetLocalStatus() => LocalStatus;
-        public object SqlGetOnlineStatus() => OnlineStatus;
-        public object SqlGetPlanID() => PlanID;
-        public object SqlGetPlanUUID() => PlanUUID;
-        public object SqlGetSectionA() => SectionA;
-        public object SqlGetSectionB() => SectionB;
-        public object SqlGetSectionC() => SectionC;
-        public object SqlGetSectionD() => SectionD;
-        public object SqlGetTag() => Tag;
-        public object SqlGetUUID() => UUID;
-        public object SqlGetseniorcss_state() => seniorcss_state;
     }
 }

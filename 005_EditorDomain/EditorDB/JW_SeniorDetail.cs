@@ -63,7 +63,6 @@ namespace Editor.Domain.EditorDB
 
         public object SqlGetAppLibRelations() => AppLibRelations;
         public object SqlGetAppLibRelationsBak() => AppLibRelationsBak;
-        public object SqlGetAppid() => Appid;
         public object SqlGetConflictsStatus() => ConflictsStatus;
         public object SqlGetDescText() => DescText;
         public object SqlGetDescTextBak() => DescTextBak;
@@ -72,10 +71,8 @@ namespace Editor.Domain.EditorDB
         public object SqlGetID() => ID;
         public object SqlGetImageLibRelations() => ImageLibRelations;
         public object SqlGetImageLibRelationsBak() => ImageLibRelationsBak;
-        public object SqlGetIsDefault() => IsDefault;
         public object SqlGetLastUpdateTime() => LastUpdateTime;
         public object SqlGetLocalStatus() => LocalStatus;
-        public object SqlGetName() => Name;
         public object SqlGetOnlineStatus() => OnlineStatus;
         public object SqlGetPause() => Pause;
         public object SqlGetPauseBak() => PauseBak;
@@ -112,7 +109,6 @@ namespace Editor.Domain.EditorDB
         public object SqlGetTitle() => Title;
         public object SqlGetTitleBak() => TitleBak;
         public object SqlGetUUID() => UUID;
-        public object SqlGetseniordetail_state() => seniordetail_state;
 
         // Column names the given commands name.
         public const string ClosingClothingUUID = "ClosingClothingUUID";

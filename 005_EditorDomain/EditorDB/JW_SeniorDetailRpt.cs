@@ -14,12 +14,6 @@ namespace Editor.Domain.EditorDB
         public long Impression { get; set; }
         public long UUID { get; set; }
 
-        public object SqlGetClick() => Click;
-        public object SqlGetCost() => Cost;
-        public object SqlGetDate() => Date;
-        public object SqlGetImpression() => Impression;
-        public object SqlGetUUID() => UUID;
-
         // Column names the given commands name.
         public const string vAA01 = "vAA01";
         public const string vID = "vID";

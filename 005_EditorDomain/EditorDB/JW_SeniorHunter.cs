@@ -22,20 +22,5 @@ namespace Editor.Domain.EditorDB
         public string Tag { get; set; }
         public long UUID { get; set; }
         public long seniorhunter_state { get; set; }
-
-        public object SqlGetArticleTitle() => ArticleTitle;
-        public object SqlGetGroupID() => GroupID;
-        public object SqlGetGroupUUID() => GroupUUID;
-        public object SqlGetID() => ID;
-        public object SqlGetIsDefault() => IsDefault;
-        public object SqlGetLastUpdateTime() => LastUpdateTime;
-        public object SqlGetLocalStatus() => LocalStatus;
-        public object SqlGetName() => Name;
-        public object SqlGetOnlineStatus() => OnlineStatus;
-        public object SqlGetPlanID() => PlanID;
-        public object SqlGetPlanUUID() => PlanUUID;
-        public object SqlGetTag() => Tag;
-        public object SqlGetUUID() => UUID;
-        public object SqlGetseniorhunter_state() => seniorhunter_state;
     }
 }

@@ -23,21 +23,6 @@ namespace Editor.Domain.EditorDB
         public long UUID { get; set; }
         public long seniorimglink_state { get; set; }
 
-        public object SqlGetGroupID() => GroupID;
-        public object SqlGetGroupUUID() => GroupUUID;
-        public object SqlGetID() => ID;
-        public object SqlGetImage() => Image;
-        public object SqlGetIsDefault() => IsDefault;
-        public object SqlGetLastUpdateTime() => LastUpdateTime;
-        public object SqlGetLink() => Link;
-        public object SqlGetLocalStatus() => LocalStatus;
-        public object SqlGetOnlineStatus() => OnlineStatus;
-        public object SqlGetPlanID() => PlanID;
-        public object SqlGetPlanUUID() => PlanUUID;
-        public object SqlGetTag() => Tag;
-        public object SqlGetUUID() => UUID;
-        public object SqlGetseniorimglink_state() => seniorimglink_state;
-
         // Column names the given commands name.
         public const string TableArchiveName = "TableArchiveName";
         public const string _remarkColumnName = "_remarkColumnName";

@@ -63,7 +63,6 @@ namespace Editor.Domain.EditorDB
         public object SqlGetImageLibRelationsBak() => ImageLibRelationsBak;
         public object SqlGetIosdownloadUrl() => IosdownloadUrl;
         public object SqlGetIosdownloadUrlBak() => IosdownloadUrlBak;
-        public object SqlGetIsDefault() => IsDefault;
         public object SqlGetLastUpdateTime() => LastUpdateTime;
         public object SqlGetLocalStatus() => LocalStatus;
         public object SqlGetOnlineStatus() => OnlineStatus;
@@ -88,7 +87,6 @@ namespace Editor.Domain.EditorDB
         public object SqlGetTitle() => Title;
         public object SqlGetTitleBak() => TitleBak;
         public object SqlGetUUID() => UUID;
-        public object SqlGetseniorios_state() => seniorios_state;
 
         // Column names the given commands name.
         public const string Uuid = "Uuid";

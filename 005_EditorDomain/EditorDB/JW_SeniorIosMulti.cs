@@ -79,7 +79,6 @@ namespace Editor.Domain.EditorDB
         public object SqlGetIosdownloadUrl2Bak() => IosdownloadUrl2Bak;
         public object SqlGetIosdownloadUrl3() => IosdownloadUrl3;
         public object SqlGetIosdownloadUrl3Bak() => IosdownloadUrl3Bak;
-        public object SqlGetIsDefault() => IsDefault;
         public object SqlGetLastUpdateTime() => LastUpdateTime;
         public object SqlGetLocalStatus() => LocalStatus;
         public object SqlGetOnlineStatus() => OnlineStatus;
@@ -108,6 +107,5 @@ namespace Editor.Domain.EditorDB
         public object SqlGetTitle() => Title;
         public object SqlGetTitleBak() => TitleBak;
         public object SqlGetUUID() => UUID;
-        public object SqlGetsenioriosmulti_state() => senioriosmulti_state;
     }
 }

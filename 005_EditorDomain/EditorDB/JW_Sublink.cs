@@ -57,14 +57,12 @@ namespace Editor.Domain.EditorDB
 
         public object SqlGetAppLibRelations() => AppLibRelations;
         public object SqlGetAppLibRelationsBak() => AppLibRelationsBak;
-        public object SqlGetAppMid() => AppMid;
         public object SqlGetConflictsStatus() => ConflictsStatus;
         public object SqlGetGroupID() => GroupID;
         public object SqlGetGroupUUID() => GroupUUID;
         public object SqlGetID() => ID;
         public object SqlGetImageLibRelations() => ImageLibRelations;
         public object SqlGetImageLibRelationsBak() => ImageLibRelationsBak;
-        public object SqlGetIsDefault() => IsDefault;
         public object SqlGetLastUpdateTime() => LastUpdateTime;
         public object SqlGetLocalStatus() => LocalStatus;
         public object SqlGetOnlineStatus() => OnlineStatus;
@@ -78,9 +76,6 @@ namespace Editor.Domain.EditorDB
         public object SqlGetRepeat() => Repeat;
         public object SqlGetRepeatBak() => RepeatBak;
         public object SqlGetRepeatStatus() => RepeatStatus;
-        public object SqlGetSublinkLarge() => SublinkLarge;
-        public object SqlGetSublinkMedium() => SublinkMedium;
-        public object SqlGetSublinkSmall() => SublinkSmall;
         public object SqlGetSubpathText1() => SubpathText1;
         public object SqlGetSubpathText1Bak() => SubpathText1Bak;
         public object SqlGetSubpathText2() => SubpathText2;
@@ -100,14 +95,13 @@ namespace Editor.Domain.EditorDB
         public object SqlGetTag() => Tag;
         public object SqlGetTagBak() => TagBak;
         public object SqlGetUUID() => UUID;
-        public object SqlGetsublink_state() => sublink_state;
 
         // Column names the given commands name.
-        public const string C_DLock = "C_DLock";
-        public const string C_DRemove = "C_DRemove";
-        public const string C_DSynch = "C_DSynch";
-        public const string C_LastUpdateTime = "C_LastUpdateTime";
-        public const string C_UuID = "C_UuID";
+        public const string C_DLock = "DLock";
+        public const string C_DRemove = "DRemove";
+        public const string C_DSynch = "DSynch";
+        public const string C_LastUpdateTime = "LastUpdateTime";
+        public const string C_UuID = "UuID";
         public const string Flag = "Flag";
         public const string NoProbability = "NoProbability";
         public const string SeqNo = "SeqNo";

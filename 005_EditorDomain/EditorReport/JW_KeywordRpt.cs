@@ -1,7 +1,16 @@
+using System;
+
 namespace Editor.Domain.EditorReport
 {
-    /// <summary> Row of table JW_KeywordRpt. </summary>
+    /// <summary> Row of table JW_KeywordRpt; SqlGet* give each column's stored value. </summary>
     public class JW_KeywordRpt
     {
+        public const string TableName = "JW_KeywordRpt";
+
+        public long UUID { get; set; }
+        public DateTime Date { get; set; }
+        public long Impression { get; set; }
+        public long Click { get; set; }
+        public double Cost { get; set; }
     }
 }

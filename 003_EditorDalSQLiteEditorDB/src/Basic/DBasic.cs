@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Editor.DalInterface.Basic;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
@@ -82,14 +83,29 @@ namespace Editor.DalSQLite.Basic
             return set;
         }
 
-        /// <summary> Sets the value of @aName ("UUID", "@UUID"), adding the parameter when the command has none of that name. </summary>
+        /// <summary>
+        /// Sets the value of @aName ("UUID", "@UUID"), adding the parameter when the command has none
+        /// of that name. Every other name the command's text holds gets a parameter too, NULL until set.
+        /// </summary>
         public void SetParameter(DbCommand aComm, string aName, object aValue)
         {
-            string name = "@" + aName.TrimStart('@', ':', '$');
-            int index = aComm.Parameters.IndexOf(name);
-            if (index < 0) index = aComm.Parameters.IndexOf(name.Substring(1));
+            foreach (Match m in Regex.Matches(aComm.CommandText, @"(?<![\w@:$])[@:$]([A-Za-z_]\w*)"))
+            {
+                if (IndexOf(aComm, m.Groups[1].Value) < 0) aComm.Parameters.Add(new SQLiteParameter(m.Value, DBNull.Value));
+            }
+            string name = aName.TrimStart('@', ':', '$');
+            int index = IndexOf(aComm, name);
             if (index >= 0) aComm.Parameters[index].Value = ToDbValue(aValue);
-            else aComm.Parameters.Add(new SQLiteParameter(name, ToDbValue(aValue)));
+            else aComm.Parameters.Add(new SQLiteParameter("@" + name, ToDbValue(aValue)));
+        }
+
+        private static int IndexOf(DbCommand aComm, string aName)
+        {
+            for (int i = 0; i < aComm.Parameters.Count; i++)
+            {
+                if (string.Equals(aComm.Parameters[i].ParameterName.TrimStart('@', ':', '$'), aName, StringComparison.OrdinalIgnoreCase)) return i;
+            }
+            return -1;
         }
 
         /// <summary> The stored form of a value: enums as their number, null as DBNull. </summary>
