@@ -160,23 +160,30 @@ namespace Editor.DalSQLite.Basic
                 "Parent", aParentUUID, "Deleted", EditLocalStatus.Deleted);
         }
 
-        /// <summary> The rows with the names of their plan (PlanName) and group (GroupName). </summary>
+        /// <summary> The rows with the names of their plan (PlanName) and group (GroupName) where they have them. </summary>
         protected DbCommand UnionCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, SqlColumn[] aColumns)
         {
-            return SelectCommand(aConn, Columns(Table, aColumns) + "," + JW_Plan.TableName + ".Name AS PlanName," + JW_Group.TableName + ".Name AS GroupName", Joined(), aWhere, aSorts, aGroups);
+            return SelectCommand(aConn, Columns(Table, aColumns) + Names(), Joined(), aWhere, aSorts, aGroups);
+        }
+
+        private bool InGroup => Table != JW_Plan.TableName && Table != JW_Group.TableName && Table != JW_Account.TableName;
+
+        private string Names()
+        {
+            return (Table == JW_Group.TableName || InGroup ? "," + JW_Plan.TableName + ".Name AS PlanName" : "") + (InGroup ? "," + JW_Group.TableName + ".Name AS GroupName" : "");
         }
 
         private string Joined()
         {
-            return Table + " LEFT JOIN " + JW_Plan.TableName + " ON " + Table + ".PlanUUID=" + JW_Plan.TableName + ".UUID LEFT JOIN "
-                + JW_Group.TableName + " ON " + Table + ".GroupUUID=" + JW_Group.TableName + ".UUID";
+            return Table + (Table == JW_Group.TableName || InGroup ? " LEFT JOIN " + JW_Plan.TableName + " ON " + Table + ".PlanUUID=" + JW_Plan.TableName + ".UUID" : "")
+                + (InGroup ? " LEFT JOIN " + JW_Group.TableName + " ON " + Table + ".GroupUUID=" + JW_Group.TableName + ".UUID" : "");
         }
 
         /// <summary> The union rows with their report sums (impressions, clicks, cost) between two dates. </summary>
         protected DbCommand FullCommand(DbConnection aConn, DateTime aStartDate, DateTime aEndDate, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, SqlColumn[] aColumns)
         {
             string report = "(SELECT UUID,SUM(Impression) AS Impression,SUM(Click) AS Click,SUM(Cost) AS Cost FROM " + Table + "Rpt WHERE Date BETWEEN @Start AND @End GROUP BY UUID) R";
-            DbCommand comm = SelectCommand(aConn, Columns(Table, aColumns) + "," + JW_Plan.TableName + ".Name AS PlanName," + JW_Group.TableName + ".Name AS GroupName,"
+            DbCommand comm = SelectCommand(aConn, Columns(Table, aColumns) + Names() + ","
                 + "IFNULL(R.Impression,0) AS Impression,IFNULL(R.Click,0) AS Click,IFNULL(R.Cost,0) AS Cost", Joined() + " LEFT JOIN " + report + " ON " + Table + ".UUID=R.UUID", aWhere, aSorts, aGroups);
             SetParameter(comm, "Start", aStartDate.Date);
             SetParameter(comm, "End", aEndDate.Date);

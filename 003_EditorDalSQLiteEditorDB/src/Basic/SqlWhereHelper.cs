@@ -17,15 +17,15 @@ namespace Editor.DalSQLite.Basic
     {
         /// <summary>
         /// Appends the conditions: after " WHERE " when the last FROM of the text has no WHERE yet,
-        /// else each joined by its connection sign. Nothing is written for a null or empty list.
+        /// straight on when the text ends in WHERE, else joined by the first one's connection sign. Nothing is written for a null or empty list.
         /// </summary>
         public static void AppendWhere<T>(StringBuilder aSql, List<SqlWhere> aWhere, List<T> aParameters) where T : DbParameter
         {
             if (aWhere == null || aWhere.Count == 0) return;
-            string text = aSql.ToString().ToUpperInvariant();
+            string text = aSql.ToString().ToUpperInvariant().TrimEnd();
             int from = text.LastIndexOf(" FROM ");
             bool hasWhere = text.IndexOf("WHERE ", from < 0 ? 0 : from) >= 0;
-            aSql.Append(hasWhere ? " " + Sign(aWhere[0].Connection) + " (" : " WHERE (");
+            aSql.Append(text.EndsWith("WHERE") ? " (" : hasWhere ? " " + Sign(aWhere[0].Connection) + " (" : " WHERE (");
             aSql.Append(Conditions(aWhere, aParameters)).Append(") ");
         }
 
