@@ -192,12 +192,14 @@ namespace Editor.DalSQLite.Basic
 
         /// <summary>
         /// Fills the named columns from the model's properties of the same name; with none named, every
-        /// parameter the command's text names (a name the model lacks gets NULL).
+        /// parameter the command's text names and the command does not hold yet (a name the model
+        /// lacks gets NULL).
         /// </summary>
         protected void SetModel(DbCommand aComm, object aModel, params string[] aColumns)
         {
             IEnumerable<string> names = aColumns != null && aColumns.Length > 0 ? aColumns
-                : Regex.Matches(aComm.CommandText, @"[@:$](\w+)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct();
+                : Regex.Matches(aComm.CommandText, @"[@:$](\w+)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct()
+                    .Where(n => !aComm.Parameters.Cast<DbParameter>().Any(p => string.Equals(p.ParameterName.TrimStart('@', ':', '$'), n, StringComparison.OrdinalIgnoreCase))).ToList();
             foreach (string name in names)
             {
                 PropertyInfo property = aModel.GetType().GetProperty(name.TrimStart('@'), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using Editor.DalSQLite.EditorDB;
+using Editor.DalSQLite.Manager;
+using Editor.Domain.CommEnum;
+using Editor.Domain.Common;
+using Editor.Domain.EditorDB;
+using Editor.Domain.SQL.Enum;
+using Editor.Domain.SQL.Model;
+using Xunit;
+using Rpt = Editor.DalSQLite.EditorReport;
+using User = Editor.DalSQLite.EditorUser;
+
+namespace Editor.Tests.Dal
+{
+    /// <summary> Each kind of row through its D* class on a real SQLite file made by the connection manager. </summary>
+    public class DalTableTests : IDisposable
+    {
+        private readonly string mFolder = Path.Combine(Path.GetTempPath(), "dal-" + Guid.NewGuid().ToString("N"));
+        private readonly DBConnManager mManager;
+
+        public DalTableTests()
+        {
+            mManager = new DBConnManager(mFolder);
+        }
+
+        public void Dispose()
+        {
+            foreach (EDBType type in Enum.GetValues(typeof(EDBType))) mManager.DeleteDatabase(new DBKey { Key = "1", DBType = type });
+            Directory.Delete(mFolder, true);
+        }
+
+        /// <summary> The D* class, its write command, the key column, a column to change, whether its restore undoes a local delete. </summary>
+        public static TheoryData<Type, string, string, string, bool> Kinds => new TheoryData<Type, string, string, string, bool>
+        {
+            { typeof(DAccount), "Replace", "UUID", "Name", true },
+            { typeof(DPlan), "Replace", "UUID", "Name", true },
+            { typeof(DKeyword), "Replace", "UUID", "Name", true },
+            { typeof(DIdea), "Replace", "UUID", "Title", true },
+            { typeof(DIos), "Replace", "UUID", "LinkUrl", true },
+            { typeof(DPhone), "Replace", "UUID", "LinkUrl", true },
+            { typeof(DHighlight), "Replace", "UUID", "Name", true },
+            { typeof(DNegativeWord), "Insert", "UUID", "Name", true },
+            { typeof(DSeniorHunter), "Replace", "UUID", "ArticleTitle", true },
+            { typeof(DSeniorAndroid), "Insert", "UUID", "Title", false },
+            { typeof(DSeniorAndroidMulti), "Insert", "UUID", "Title", true },
+            { typeof(DSeniorBanner), "Insert", "ID", "Title", false },
+            { typeof(DSeniorBooking), "Insert", "ID", "Title", false },
+            { typeof(DSeniorCss), "Insert", "UUID", "SectionA", false },
+            { typeof(DSeniorGolden), "Replace", "ID", "Tag", false },
+            { typeof(DSeniorIos), "Insert", "UUID", "Title", false },
+            { typeof(DKeywordRpt), "Replace", "UUID", "Click", false },
+            { typeof(DSeniorIosMultiRpt), "Insert", "UUID", "Cost", false },
+            { typeof(Editor.DalSQLite.EditorDB.DLogRpt), "Insert", "Type", "Status", false },
+            { typeof(Editor.DalSQLite.EditorDB.DDBInfo), "Replace", "Name", "Value", false },
+            { typeof(Rpt.DAccountDailyRpt), "Replace", "UUID", "Click", false },
+            { typeof(Rpt.DQuerywordRpt), "Insert", "UUID", "Queryword", false },
+            { typeof(Rpt.DRegionRpt), "Replace", "UUID", "Region", false },
+            { typeof(Rpt.DDBInfo), "Insert", "Name", "Value", false },
+            { typeof(User.DUser), "Replace", "UUID", "Name", true },
+            { typeof(User.DDBInfo), "Replace", "Name", "Value", false }
+        };
+
+        [Theory]
+        [MemberData(nameof(Kinds))]
+        public void RowIsWrittenReadBackUpdatedRestoredAndDeleted(Type aDal, string aWrite, string aKey, string aChanged, bool aRestores)
+        {
+            dynamic dal = Activator.CreateInstance(aDal);
+            Type entity = aDal.GetMethods().First(m => m.Name == "SetParameter" && m.GetParameters().Length == 2).GetParameters()[1].ParameterType;
+            EDBType dbType = aDal.Namespace.EndsWith("EditorDB") ? EDBType.AccountDB : aDal.Namespace.EndsWith("EditorReport") ? EDBType.Report : EDBType.CSQL;
+            DbConnection conn = mManager.GetConn(new DBKey { Key = "1", DBType = dbType });
+            bool longKey = entity.GetProperty(aKey).PropertyType == typeof(long);
+            object Key(int n) => longKey ? (object)(long)n : "k" + n;
+
+            foreach (int n in new[] { 41, 42 })
+            {
+                dynamic model = Activator.CreateInstance(entity);
+                entity.GetProperty(aKey).SetValue(model, Key(n));
+                entity.GetProperty("LocalStatus")?.SetValue(model, EditLocalStatus.Deleted);
+                DbCommand write = aWrite == "Replace" ? dal.GetReplaceCommand(conn) : dal.GetInsertCommand(conn);
+                dal.SetParameter(write, model);
+                Assert.Equal(1, write.ExecuteNonQuery());
+            }
+
+            List<SqlWhere> both = new List<SqlWhere> { dal.GetWhereEqual(ESqlConnectionSign.And, aKey, Key(41)), dal.GetWhereEqual(ESqlConnectionSign.Or, aKey, Key(42)) };
+            List<SqlWhere> one = new List<SqlWhere> { dal.GetWhereEqual(ESqlConnectionSign.And, aKey, Key(42)) };
+            List<object> Read(List<SqlWhere> aWhere, string aColumn) =>
+                Rows(dal.GetSelectCommand(conn, aWhere, new List<SqlSort> { dal.GetSort(aKey, ESqlOrder.Desc) }, null, new SqlColumn[0]), aColumn);
+            Assert.Equal(new[] { Key(42), Key(41) }, Read(both, aKey));
+
+            object changed = entity.GetProperty(aChanged).PropertyType == typeof(string) ? (object)"changed" : Convert.ChangeType(7, entity.GetProperty(aChanged).PropertyType);
+            dynamic update = Activator.CreateInstance(entity);
+            entity.GetProperty(aChanged).SetValue(update, changed);
+            DbCommand updateCommand = dal.GetUpdateCommand(conn, one, aChanged);
+            dal.SetParameter(updateCommand, update, aChanged);
+            Assert.Equal(1, updateCommand.ExecuteNonQuery());
+            Assert.Equal(changed.ToString(), Read(one, aChanged).Single().ToString());
+
+            if (aDal.GetMethod("GetRestoreCommand", new[] { typeof(DbConnection), typeof(List<SqlWhere>) }) != null)
+            {
+                DbCommand restore = dal.GetRestoreCommand(conn, one);
+                dal.SetParameter(restore, update);
+                restore.ExecuteNonQuery();
+                if (aRestores)
+                {
+                    Assert.Equal(new object[] { (long)EditLocalStatus.Modified, (long)EditLocalStatus.Deleted }, Read(both, "LocalStatus"));
+                }
+            }
+
+            Assert.Equal(1, ((DbCommand)dal.GetDeleteCommand(conn, one)).ExecuteNonQuery());
+            Assert.Equal(new[] { Key(41) }, Read(both, aKey));
+        }
+
+        private static List<object> Rows(DbCommand aCommand, string aColumn)
+        {
+            List<object> values = new List<object>();
+            using (DbDataReader reader = aCommand.ExecuteReader())
+            {
+                while (reader.Read()) values.Add(reader[aColumn]);
+            }
+            return values;
+        }
+    }
+}
