@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Editor.DalSQLite.EditorDB;
+using Editor.DalSQLite.Manager;
+using Editor.Domain.CommEnum;
+using Editor.Domain.Common;
+using Editor.Domain.EditorDB;
+using Editor.Domain.SQL.Enum;
+using Editor.Domain.SQL.Model;
+using Xunit;
+
+namespace Editor.Tests.Dal
+{
+    /// <summary> The where builders, the checks the commands make, and the connection and lock managers. </summary>
+    public class DalQueryTests : IDisposable
+    {
+        private static readonly DBKey sKey = new DBKey { Key = "7", DBType = EDBType.AccountDB };
+        private readonly string mFolder = Path.Combine(Path.GetTempPath(), "dal-" + Guid.NewGuid().ToString("N"));
+        private readonly DBConnManager mManager;
+        private readonly DKeyword mKeyword = new DKeyword();
+
+        public DalQueryTests()
+        {
+            mManager = new DBConnManager(mFolder);
+        }
+
+        public void Dispose()
+        {
+            mManager.DeleteDatabase(sKey);
+            if (Directory.Exists(mFolder)) Directory.Delete(mFolder, true);
+        }
+
+        /// <summary> Keywords 1..5 named k1..k5, priced 1.5..5.5. </summary>
+        private DbConnection Keywords()
+        {
+            DbConnection conn = mManager.GetConn(sKey);
+            for (int i = 1; i <= 5; i++)
+            {
+                DbCommand write = mKeyword.GetReplaceCommand(conn);
+                mKeyword.SetParameter(write, new JW_Keyword { UUID = i, Name = "k" + i, GroupUUID = i % 2 });
+                write.ExecuteNonQuery();
+            }
+            return conn;
+        }
+
+        public static TheoryData<string, long[]> Wheres => new TheoryData<string, long[]>
+        {
+            { "NotEqual", new long[] { 1, 2, 4, 5 } },
+            { "Contain", new long[] { 2, 4 } },
+            { "ContainNone", new long[0] },
+            { "NotContain", new long[] { 1, 3, 5 } },
+            { "Like", new long[] { 3 } },
+            { "NotLike", new long[] { 1, 2, 4, 5 } },
+            { "Between", new long[] { 2, 3, 4 } },
+            { "Custom", new long[] { 1, 3, 5 } },
+            { "NotExists", new long[] { 1, 2, 3, 4, 5 } },
+            { "OrGroup", new long[] { 1, 5 } }
+        };
+
+        [Theory]
+        [MemberData(nameof(Wheres))]
+        public void WhereBuildersSelectTheirRowsWithParameters(string aWhere, long[] aUuids)
+        {
+            DbConnection conn = Keywords();
+            SqlWhere where;
+            switch (aWhere)
+            {
+                case "NotEqual": where = mKeyword.GetWhereNotEqual(ESqlConnectionSign.And, "UUID", 3L); break;
+                case "Contain": where = mKeyword.GetWhereContain(ESqlConnectionSign.And, "UUID", new List<long> { 2, 4, 9 }); break;
+                case "ContainNone": where = mKeyword.GetWhereContain(ESqlConnectionSign.And, "UUID", new List<int>()); break;
+                case "NotContain": where = mKeyword.GetWhereNotContain(ESqlConnectionSign.And, "Name", new List<string> { "k2", "k4" }); break;
+                case "Like": where = mKeyword.GetWhereLike(ESqlConnectionSign.And, "Name", "3"); break;
+                case "NotLike": where = mKeyword.GetWhereNotLike(ESqlConnectionSign.And, "Name", "k3"); break;
+                case "Between": where = mKeyword.GetWhereBetweenAnd(ESqlConnectionSign.And, "UUID", 2, 4); break;
+                case "Custom": where = mKeyword.GetWhereCustom(ESqlConnectionSign.And, "GroupUUID = 1"); break;
+                case "NotExists": where = mKeyword.GetWhereNotExists(ESqlConnectionSign.And, "UUID", "SELECT 1 FROM JW_Plan"); break;
+                default:
+                    where = new SqlWhere { Wheres = new List<SqlWhere> { mKeyword.GetWhereEqual(ESqlConnectionSign.And, "UUID", 1L), mKeyword.GetWhereEqual(ESqlConnectionSign.Or, "Name", "k5") } };
+                    break;
+            }
+            DbCommand select = mKeyword.GetSelectCommand(conn, new List<SqlWhere> { where }, new List<SqlSort> { mKeyword.GetSort("UUID", ESqlOrder.Asc) }, null, mKeyword.GetColumns("UUID"));
+
+            Assert.DoesNotContain("k3", select.CommandText);
+            Assert.Equal(aUuids, mKeyword.GetDataTable(select).Rows.Cast<System.Data.DataRow>().Select(r => (long)r["UUID"]));
+        }
+
+        [Fact]
+        public void GroupedSelectCountsPerGroupAndMaxIsZeroOnAnEmptyTable()
+        {
+            DbConnection conn = Keywords();
+            DbCommand select = mKeyword.GetSelectCommand(conn, null, new List<SqlSort> { mKeyword.GetSort("GroupUUID", ESqlOrder.Desc) },
+                new List<SqlGroup> { mKeyword.GetGroup("GroupUUID") }, new SqlColumn { ColumnName = "COUNT(*) AS N" });
+
+            Assert.Equal(new object[] { 3L, 2L }, mKeyword.GetDataTable(select).Rows.Cast<System.Data.DataRow>().Select(r => r["N"]));
+            Assert.Equal(5, mKeyword.GetMax(conn, "UUID"));
+            Assert.Equal(0, new DPlan().GetMax(conn, "UUID"));
+        }
+
+        [Fact]
+        public void UpdateNamingNoColumnsChangesNothing()
+        {
+            DbConnection conn = Keywords();
+            DbCommand update = new DGroup().GetUpdateCommand(conn, 1L);
+
+            Assert.Equal(" ", update.CommandText);
+        }
+
+        [Fact]
+        public void DatabaseIsMadeWithItsTablesOnFirstOpenAndClearedOrDeleted()
+        {
+            DbConnection shared = mManager.GetConn(sKey);
+            Assert.Same(shared, mManager.GetConn(sKey));
+            using (DbConnection once = mManager.GetConnOnce(sKey)) Assert.NotSame(shared, once);
+            Keywords();
+
+            Assert.True(mManager.ClearDatabase(sKey));
+            Assert.Equal(0L, mKeyword.ExecuteScalar(shared, "SELECT COUNT(*) FROM " + JW_Keyword.TableName));
+            Assert.True(mManager.DeleteDatabase(sKey));
+            Assert.False(File.Exists(mManager.GetPath(sKey)));
+            Assert.False(mManager.DeleteDatabase(sKey));
+        }
+
+        [Fact]
+        public void WriterWaitsForReadersOfItsKeyOnly()
+        {
+            DBLockManager locks = new DBLockManager();
+            DBKey other = new DBKey { Key = "8", DBType = EDBType.AccountDB };
+            locks.AcquireReader(sKey);
+
+            Assert.False(OnOtherThread(() => locks.AcquireWriter(sKey, 50)));
+            Assert.True(OnOtherThread(() => { bool got = locks.AcquireReader(sKey, 50); locks.ReleaseReader(sKey); return got; }));
+            Assert.True(OnOtherThread(() => { bool got = locks.AcquireWriter(other, 50); locks.ReleaseWriter(other); return got; }));
+            locks.ReleaseReader(sKey);
+        }
+
+        private static bool OnOtherThread(Func<bool> aAction)
+        {
+            bool result = false;
+            Thread thread = new Thread(() => result = aAction());
+            thread.Start();
+            thread.Join();
+            return result;
+        }
+    }
+}
