@@ -8,6 +8,7 @@ using Editor.Domain.SQL.Model;
 
 namespace Editor.DalSQLite.EditorDB
 {
+    // The members of the given D* classes that no given file holds, over the commands DBasic shares.
     public partial class DAndroid
     {
         public DbCommand GetCopyCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => CopyCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);

@@ -114,6 +114,44 @@ namespace Editor.Tests.Dal
             Assert.Equal(new[] { Key(41) }, Read(both, aKey));
         }
 
+        /// <summary> Kinds whose given write commands fill none of the model's columns: the row goes in by hand. Whether the restore runs. </summary>
+        public static TheoryData<Type, string, bool> HandWritten => new TheoryData<Type, string, bool>
+        {
+            { typeof(DSeniorBooth), "Title", true },
+            { typeof(DSeniorImgLink), "Link", false },
+            { typeof(DSeniorIosMulti), "Title", true },
+            { typeof(DSublink), "SubpathText1", true }
+        };
+
+        [Theory]
+        [MemberData(nameof(HandWritten))]
+        public void RowWrittenByHandIsReadBackUpdatedRestoredAndDeleted(Type aDal, string aChanged, bool aRestore)
+        {
+            dynamic dal = Activator.CreateInstance(aDal);
+            Type entity = aDal.GetMethods().First(m => m.Name == "SetParameter" && m.GetParameters().Length == 2).GetParameters()[1].ParameterType;
+            DbConnection conn = mManager.GetConn(new DBKey { Key = "1", DBType = EDBType.AccountDB });
+            dal.ExecuteNonQuery(conn, "INSERT INTO " + entity.GetField("TableName").GetValue(null) + "(UUID) VALUES(41),(42)");
+            List<SqlWhere> one = new List<SqlWhere> { dal.GetWhereEqual(ESqlConnectionSign.And, "UUID", 42L) };
+            List<object> Read(string aColumn) => Rows(dal.GetSelectCommand(conn, null, new List<SqlSort> { dal.GetSort("UUID", ESqlOrder.Desc) }, null, new SqlColumn[0]), aColumn);
+            Assert.Equal(new object[] { 42L, 41L }, Read("UUID"));
+
+            dynamic update = Activator.CreateInstance(entity);
+            entity.GetProperty(aChanged).SetValue(update, "changed");
+            DbCommand updateCommand = dal.GetUpdateCommand(conn, one, aChanged);
+            dal.SetParameter(updateCommand, update, aChanged);
+            Assert.Equal(1, updateCommand.ExecuteNonQuery());
+            Assert.Equal("changed", Read(aChanged)[0]);
+
+            if (aRestore)
+            {
+                DbCommand restore = dal.GetRestoreCommand(conn, one);
+                dal.SetParameter(restore, update);
+                restore.ExecuteNonQuery();
+            }
+            Assert.Equal(1, ((DbCommand)dal.GetDeleteCommand(conn, one)).ExecuteNonQuery());
+            Assert.Equal(new object[] { 41L }, Read("UUID"));
+        }
+
         private static List<object> Rows(DbCommand aCommand, string aColumn)
         {
             List<object> values = new List<object>();
