@@ -101,6 +101,26 @@ namespace Editor.Tests.Dal
         }
 
         [Fact]
+        public void CopiedKeywordIsANewLocalRowUnderItsNewGroupAndUploadGivesItsIds()
+        {
+            DbConnection conn = Keywords();
+            DPlan plan = new DPlan();
+            DbCommand write = plan.GetReplaceCommand(conn);
+            plan.SetParameter(write, new JW_Plan { UUID = 20, Name = "plan" });
+            write.ExecuteNonQuery();
+            mKeyword.ExecuteNonQuery(conn, "INSERT INTO JW_Group(UUID, PlanUUID, Name) VALUES(30, 20, 'group')");
+
+            mKeyword.GetCopyCommand(conn, 3, 20, 200, 30, 300, 9).ExecuteNonQuery();
+            mKeyword.GetUploadAddCommand(conn, 4, 400, 200, 300).ExecuteNonQuery();
+            mKeyword.GetDefaultTagCommand(conn, 9).ExecuteNonQuery();
+            DbCommand union = mKeyword.GetSelectUnionCommand(conn, new List<SqlWhere> { mKeyword.GetWhereContain(ESqlConnectionSign.And, "UUID", new List<long> { 3, 4, 9 }) },
+                new List<SqlSort> { mKeyword.GetSort("UUID", ESqlOrder.Asc) }, null, mKeyword.GetColumns("UUID", "Name", "ID", "GroupID", "LocalStatus", "IsDefault"));
+
+            Assert.Equal(new[] { "3 k3 0 0 0 0  ", "4 k4 400 300 0 0  ", "9 k3 0 300 1 1 plan group" },
+                mKeyword.GetDataTable(union).Rows.Cast<System.Data.DataRow>().Select(r => string.Join(" ", r.ItemArray)));
+        }
+
+        [Fact]
         public void UpdateNamingNoColumnsChangesNothing()
         {
             DbConnection conn = Keywords();
