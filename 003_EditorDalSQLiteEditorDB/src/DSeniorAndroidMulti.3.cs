@@ -128,7 +128,7 @@ namespace Editor.DalSQLite.EditorDB
             // parameters go into ls ahead of the caller's parameters. The derived table is spliced
             // into the outer text before the outer where clause, so this order is also the order
             // of the placeholders.
-            SqlWhere sWhere = ((ISeniorAndroidMultiRpt)rptDal).GetWhereBetweenAnd(Editor.Domain.SQL.Enum.ESqlConnectionSign.AND, MyTools.CtrDate, aStartDate, aEndDate);
+            SqlWhere sWhere = ((ISeniorAndroidMultiRpt)rptDal).GetWhereBetweenAnd(Editor.Domain.SQL.Enum.ESqlConnectionSign.And, MyTools.CtrDate, aStartDate, aEndDate);
             ls_extraWhere.Add(sWhere);
             List<SqlGroup> ls_extraGroupBy = new List<SqlGroup>();
             SqlGroup sGroup = new SqlGroup();

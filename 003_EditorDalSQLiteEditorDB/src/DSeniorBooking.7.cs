@@ -162,7 +162,7 @@ namespace Editor.DalSQLite.EditorDB
             // The report rows are limited to those whose fStartDate lies between aStartDate and
             // aEndDate. The caller's aWhere is not applied to this aggregate.
             SqlWhere resultWhere = rpt.GetWhereBetweenAnd(
-                ESqlConnectionSign.AND,
+                ESqlConnectionSign.And,
                 "fStartDate",
                 aStartDate,
                 aEndDate);

@@ -131,7 +131,7 @@ namespace Editor.DalSQLite.EditorDB
             var vWheres = new List<SqlWhere>();
             // The date range is the only filter on the report rows. Its parameters go into the
             // same vParams as the outer conditions, since both texts end up in one command.
-            vWheres.Add(((ISeniorGoldenRpt)vDalRpt).GetWhereBetweenAnd(ESqlConnectionSign.AND, "F_DateTime", aStartDate, aEndDate));
+            vWheres.Add(((ISeniorGoldenRpt)vDalRpt).GetWhereBetweenAnd(ESqlConnectionSign.And, "F_DateTime", aStartDate, aEndDate));
             List<SqlGroup> vGroups = new List<SqlGroup>();
             // Grouping by UUID gives one totals row per record, so the join below cannot multiply
             // records.

@@ -4,8 +4,6 @@ namespace Editor.Domain.SQL.Enum
     public enum ESqlConnectionSign
     {
         And,
-        Or,
-        AND = And,
-        OR = Or
+        Or
     }
 }
