@@ -1,7 +1,36 @@
+using System;
+using Editor.Domain.CommEnum;
+
 namespace Editor.Domain.EditorDB
 {
-    /// <summary> Row of table JW_Plan. </summary>
+    /// <summary> Row of table JW_Plan; SqlGet* give each column's stored value. </summary>
     public class JW_Plan
     {
+        public const string TableName = "JW_Plan";
+
+        public long ID { get; set; }
+        public DateTime LastUpdateTime { get; set; }
+        public EditLocalStatus LocalStatus { get; set; }
+        public string Name { get; set; }
+        public EOnlineStatus OnlineStatus { get; set; }
+        public string Tag { get; set; }
+        public long UUID { get; set; }
+        public long plan_state { get; set; }
+
+        // Column names the given commands name.
+        public const string Key_RefGroupUUID = "RefGroupUUID";
+        public const string Key_UUID = "UUID";
+        public const string Type = "Type";
+
+        public static class AL
+        {
+            public const string Name = "Name";
+            public const string UUID = "UUID";
+        }
+
+        public static class C
+        {
+            public const string Planthing = "Planthing";
+        }
     }
 }
