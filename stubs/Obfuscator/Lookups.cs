@@ -1,0 +1,52 @@
+// Stand-in for the obfuscator's runtime lookups: it decodes nothing. A string lookup answers an
+// empty string and a bool check answers false, the value under which the guarded code runs as
+// written; the logger lookup hands on to the project's logger.
+using Pro.Common.Log;
+
+namespace qUirGUKFYBLL0lwdRZ
+{
+    /// <summary> String and bool lookups of the editor module. </summary>
+    public static class aib9kWEU9k7TIgyaqy
+    {
+        public static string jsp4OmhFN81(int aIndex)
+        {
+            return string.Empty;
+        }
+
+        public static bool Qhe4OfkU9eH(int aIndex)
+        {
+            return false;
+        }
+    }
+}
+
+namespace XwGqFOVL9xU3m9rhZg
+{
+    /// <summary> String and bool lookups of the data access. </summary>
+    public static class aiTfsCelQ8f9M6A2xy
+    {
+        public static string q2cB9EyZC6(int aIndex)
+        {
+            return string.Empty;
+        }
+
+        public static bool RypBSrl6gN(int aIndex)
+        {
+            return false;
+        }
+    }
+}
+
+namespace XJO0OQw5rDQIbMqHPW
+{
+    /// <summary> The logger lookup (as LogUtils.Logger): the editor's log, "Editor" in log4net. </summary>
+    public static class Et0iqHgfqwNYjkvw1S
+    {
+        private static MyLogParent logger;
+
+        public static MyLogParent YGhmNnOpp()
+        {
+            return logger ?? (logger = new MyLogParent(MyLogParent.DefaultLogLevel, "Editor"));
+        }
+    }
+}
