@@ -6,12 +6,12 @@ namespace Privonex.Tracking
 {
     public enum EDepth
     {
-        默认 = 0,
-        无 = 0,
-        Normal = 0,
-        one = 1,
-        First = 1,
-        CLICK = 2
+        默认,
+        无,
+        Normal,
+        one,
+        First,
+        CLICK
     }
 
     public enum EBuryPointCode
@@ -25,7 +25,7 @@ namespace Privonex.Tracking
         {
         }
 
-        public static void Show(model.EModuleCode aModule, long aCode, string aDesc, EDepth aDepth = default(EDepth), string aData = "")
+        public static void Show(model.EModuleCode aModule, long aCode, string aDesc, EDepth aDepth = default(EDepth))
         {
         }
     }
