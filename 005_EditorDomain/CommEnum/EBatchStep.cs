@@ -1,0 +1,10 @@
+namespace Editor.Domain.CommEnum
+{
+    /// <summary> 批量编辑步骤 </summary>
+    public enum EBatchStep
+    {
+        Select,
+        Check,
+        Edit
+    }
+}

@@ -1,0 +1,10 @@
+namespace Editor.Domain.CommEnum
+{
+    /// <summary> 下载结果 </summary>
+    public enum EDownloadResult
+    {
+        Success,
+        Cancel,
+        SeriousError
+    }
+}

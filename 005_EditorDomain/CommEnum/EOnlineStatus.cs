@@ -1,0 +1,11 @@
+namespace Editor.Domain.CommEnum
+{
+    /// <summary> 线上状态 </summary>
+    public enum EOnlineStatus
+    {
+        Unknow,
+        _空,
+        __获取失败,
+        Effective
+    }
+}

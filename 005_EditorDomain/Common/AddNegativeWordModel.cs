@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Editor.Domain.Common
+{
+    /// <summary> 添加否定关键词 </summary>
+    public class AddNegativeWordModel
+    {
+        public List<string> Negative { get; set; }
+
+        public List<string> ExactNegative { get; set; }
+    }
+}

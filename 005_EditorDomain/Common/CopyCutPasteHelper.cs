@@ -1,0 +1,6 @@
+namespace Editor.Domain.Common
+{
+    public static class CopyCutPasteHelper
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Editor.Domain.CommEnum;
+
+namespace Editor.Domain.Common.Download
+{
+    /// <summary> 下载报告的一行 </summary>
+    public class DownloadReportDetailItemModel
+    {
+        public string Title { get; set; }
+
+        public string Content { get; set; }
+
+        public string Desc { get; set; }
+
+        public object TextColor { get; set; }
+    }
+}

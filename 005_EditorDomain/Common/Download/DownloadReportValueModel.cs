@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Editor.Domain.CommEnum;
+
+namespace Editor.Domain.Common.Download
+{
+    /// <summary> 下载进度: the step and its progress </summary>
+    public class DownloadReportValueModel
+    {
+        public DownloadReportValueStep Step { get; set; }
+
+        public double StepCurrentValue { get; set; }
+
+        public double StepMaxValue { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using Editor.Domain.CommEnum;
+
+namespace Editor.Domain.Common.Download
+{
+    /// <summary> 下载方式 </summary>
+    public enum DownloadType
+    {
+        Account,
+        SelectDownload,
+        TemplateDownload,
+        Quality
+    }
+}

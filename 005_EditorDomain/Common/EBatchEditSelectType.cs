@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Editor.Domain.Common
+{
+    /// <summary> 批量编辑选择 </summary>
+    public enum EBatchEditSelectType
+    {
+        All,
+        Copy
+    }
+}

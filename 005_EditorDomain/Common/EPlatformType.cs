@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace Editor.Domain.Common
+{
+    /// <summary> 平台 </summary>
+    public enum EPlatformType
+    {
+        Baidu,
+        Sogou,
+        Shenma,
+        QH360,
+        BingPC,
+        BingMobile
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace Editor.Domain.Common
+{
+    /// <summary> URL编辑方式 </summary>
+    public enum EURLEditOpt
+    {
+        URLChange,
+        ParameterChange,
+        Append,
+        Delete
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Editor.Domain.Common
+{
+    /// <summary> 插入位置 </summary>
+    public enum EWordInsertPost
+    {
+        Start,
+        End,
+        Both
+    }
+}

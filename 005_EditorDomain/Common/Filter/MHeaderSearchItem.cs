@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using Editor.Domain.CommEnum;
+
+namespace Editor.Domain.Common.Filter
+{
+    /// <summary> 表头筛选的一个条件 </summary>
+    public class MHeaderSearchItem
+    {
+        public EDataType SearchType { get; set; }
+
+        public string TableName { get; set; }
+
+        public string SearchName { get; set; }
+
+        public object SearchSign { get; set; }
+
+        public List<string> ValueList { get; set; }
+
+        public List<string> TextList { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Editor.Domain.CommEnum;
+
+namespace Editor.Domain.Common.Filter
+{
+    /// <summary> 模板搜索 </summary>
+    public class MTemplateSearch
+    {
+        public ETemplateSearch SearchType { get; set; }
+
+        public string TemplateName { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Editor.Domain.CommEnum;
+
+namespace Editor.Domain.Common.Filter
+{
+    /// <summary> 文本搜索 </summary>
+    public class MTextSearch
+    {
+        public List<string> SearchText { get; set; }
+
+        public string SearchTextString { get; set; }
+
+        public bool SearchIsAccurate { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using Editor.Domain.CommEnum;
+
+namespace Editor.Domain.Common.Import
+{
+    /// <summary> 导入错误的一行 </summary>
+    public class ImportErrorModel
+    {
+        public int Line { get; set; }
+
+        public string Column { get; set; }
+
+        public string Data { get; set; }
+
+        public string Desc { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace Editor.Domain.Common
+{
+    /// <summary> 出价系数 </summary>
+    public class PriceRatioEditModel
+    {
+        public double ExactRatio { get; set; }
+
+        public double PhraseRatio { get; set; }
+
+        public double BroadRatio { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Editor.Domain.Common.StringCache
+{
+    public class StringReference
+    {
+    }
+}

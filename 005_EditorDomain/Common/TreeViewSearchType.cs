@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace Editor.Domain.Common
+{
+    /// <summary> 树筛选条件 </summary>
+    public enum TreeViewSearchType
+    {
+        Text,
+        Name,
+        Pause,
+        OnlineStatus,
+        Exist
+    }
+}

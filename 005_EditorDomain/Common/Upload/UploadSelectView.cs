@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Editor.Domain.CommEnum;
+
+namespace Editor.Domain.Common.Upload
+{
+    /// <summary> 上传选择页的一行 </summary>
+    public class UploadSelectView : Editor.Domain.Common.SelectableModel
+    {
+        public EDataType DataType { get; set; }
+
+        public string VDataType { get; set; }
+
+        public string Name { get; set; }
+
+        public long Uuid { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Editor.Domain.Error
+{
+    public static class ErrorManager
+    {
+    }
+}

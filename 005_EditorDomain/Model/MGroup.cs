@@ -1,0 +1,6 @@
+namespace Editor.Domain.EditorDB
+{
+    public class MGroup
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Editor.Domain.CommEnum;
+
+namespace Editor.Domain.Setting
+{
+    /// <summary> 搜索范围 </summary>
+    public enum SelectAccountItemType
+    {
+        Account,
+        AgentName,
+        Remark
+    }
+}
