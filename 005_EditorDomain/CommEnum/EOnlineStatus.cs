@@ -6,6 +6,9 @@ namespace Editor.Domain.CommEnum
         Unknow,
         _空,
         __获取失败,
-        Effective
+        Effective,
+        Normal,
+        /// <summary> A copy made locally, not yet uploaded. </summary>
+        OnlineAdd
     }
 }
