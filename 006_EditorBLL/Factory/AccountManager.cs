@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Privonex.MainSDK;
+using Privonex.MainSDK.Models;
+
+namespace Editor.BLL.Factory
+{
+    /// <summary>
+    /// The signed-in user's accounts and permissions, from the platform's account service. The
+    /// host program sets the windows it opens for the editor (payment, account management, a
+    /// reload of its account list); a hook it has not set is null.
+    /// </summary>
+    public static class AccountManager
+    {
+        public static Func<string, bool> ShowPaymentWindow;
+
+        public static Action GotoAccountManage;
+
+        public static Action ReloadAccountList;
+
+        public static ResPermissions GetPermission()
+        {
+            return AccountService.GetPermissions();
+        }
+
+        public static List<ResGetAccList> GetAccountList()
+        {
+            return AccountService.GetAccList();
+        }
+
+        public static ResGetAccList GetAccountByID(long aAccountId)
+        {
+            return GetAccountList().FirstOrDefault(a => a.AccID == aAccountId);
+        }
+    }
+}
