@@ -276,7 +276,7 @@ namespace Editor.BLL.EditorDB
 
         private static long L(Dictionary<string, object> aRow, string aColumn)
         {
-            return aRow.TryGetValue(aColumn, out object v) && v != null ? Convert.ToInt64(v) : 0;
+            return aRow != null && aRow.TryGetValue(aColumn, out object v) && v != null ? Convert.ToInt64(v) : 0;
         }
 
         /// <summary> Inserts aModel under each parent (none for a plan); the model takes the new uuid. </summary>

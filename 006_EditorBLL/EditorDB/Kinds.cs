@@ -17,6 +17,7 @@ namespace Editor.BLL.EditorDB
         List<object> Rows(DBKey aKey, string aColumn, List<long> aValues);
         bool AddUnder(TaskCommand aTask, DBKey aKey, long aParent, List<object> aModels);
         bool Update(TaskCommand aTask, DBKey aKey, long aUuid, object aModel, string[] aColumns);
+        ValidResult Valid(DBKey aKey, object aModel);
     }
 
     public abstract partial class BKind<TModel, TEntity, TKind> : IKind
@@ -36,6 +37,8 @@ namespace Editor.BLL.EditorDB
         {
             return AddRows(aTask, aKey, Level == 0 ? null : new List<long> { aParent }, aModels.Cast<TModel>());
         }
+
+        ValidResult IKind.Valid(DBKey aKey, object aModel) => Validate(aKey, (TModel)aModel);
 
         bool IKind.Update(TaskCommand aTask, DBKey aKey, long aUuid, object aModel, string[] aColumns)
         {

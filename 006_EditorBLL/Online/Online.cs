@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Editor.BLL.EditorDB;
+using Editor.BLL.Factory;
+using Editor.Domain.CommEnum;
+using Editor.Domain.Common;
+using Editor.Domain.Common.Download;
+using Editor.Domain.Common.StringCache;
+using Editor.Domain.Common.Upload;
+using Editor.Domain.EditorDB;
+using Privonex.shenmaapi;
+
+namespace Editor.BLL.Online.Download.DownloadData
+{
+    /// <summary>
+    /// Brings the account (or the chosen plans) down from the platform: plans, then groups, then
+    /// what is under them, each step reported to the task.
+    /// </summary>
+    public class DownloadData
+    {
+        private readonly TaskCommand mTask;
+        private readonly DownloadSelectInfo mSelect;
+
+        public DownloadData(TaskCommand aTask, DownloadSelectInfo aSelect)
+        {
+            mTask = aTask;
+            mSelect = aSelect;
+        }
+
+        public EDownloadResult Download()
+        {
+            try
+            {
+                ShenmaApi tApi = Platform.Api(mTask.Key);
+                List<long> tPlans = mSelect.IsAllAccount ? null : mSelect.PlanIDs;
+                for (int i = 0; i < Kinds.All.Length; i++)
+                {
+                    if (mTask.IsCancel) return EDownloadResult.Cancel;
+                    ((IOnlineKind)Kinds.All[i]).Download(mTask.Key, tApi, tPlans, mSelect.ClearOther);
+                    mTask.ReportValue(i + 1, Kinds.All.Length);
+                }
+                return EDownloadResult.Success;
+            }
+            catch (Exception ex)
+            {
+                LogFactory.GetLogger().Print.Error(ex);
+                return EDownloadResult.SeriousError;
+            }
+        }
+    }
+}
+
+namespace Editor.BLL.Online.Download.DownloadQuality
+{
+    /// <summary> Brings down only the online status (quality) of the account's rows. </summary>
+    public class DownloadQuality
+    {
+        private readonly TaskCommand mTask;
+
+        public DownloadQuality(TaskCommand aTask, DownloadSelectInfo aSelect)
+        {
+            mTask = aTask;
+        }
+
+        public EDownloadResult Download()
+        {
+            try
+            {
+                ShenmaApi tApi = Platform.Api(mTask.Key);
+                for (int i = 0; i < Kinds.All.Length; i++)
+                {
+                    if (mTask.IsCancel) return EDownloadResult.Cancel;
+                    ((IOnlineKind)Kinds.All[i]).DownloadStatus(mTask.Key, tApi);
+                    mTask.ReportValue(i + 1, Kinds.All.Length);
+                }
+                return EDownloadResult.Success;
+            }
+            catch (Exception ex)
+            {
+                LogFactory.GetLogger().Print.Error(ex);
+                return EDownloadResult.SeriousError;
+            }
+        }
+    }
+}
+
+namespace Editor.BLL.Online.Upload
+{
+    /// <summary> What an upload changed, for the tree: plans and groups deleted or changed, and the changed rows below them by kind (uuid → plan uuid). </summary>
+    public class UploadTreeModify
+    {
+        public List<long> PlanDelete = new List<long>();
+        public List<long> PlanModify = new List<long>();
+        public List<long> GroupDelete = new List<long>();
+        public List<long> GroupModify = new List<long>();
+        public Dictionary<EDataType, Dictionary<long, long>> ChildModify = new Dictionary<EDataType, Dictionary<long, long>>();
+    }
+
+    /// <summary>
+    /// Finds what the chosen plans hold that changed locally and checks it: rows that break a
+    /// rule of their kind are reported and left out. The result holds, by kind, the rows to send
+    /// under each plan.
+    /// </summary>
+    public class UploadCheckData
+    {
+        private readonly TaskCommand mTask;
+        private readonly UploadSelectResult mSelect;
+
+        public UploadCheckData(TaskCommand aTask, StringReference aSameString, UploadSelectResult aSelect)
+        {
+            mTask = aTask;
+            mSelect = aSelect;
+        }
+
+        public UploadCheckResult Check()
+        {
+            UploadCheckResult tResult = new UploadCheckResult();
+            List<long> tPlans = mSelect?.UuidList;
+            foreach (IKind k in Kinds.All)
+            {
+                EUploadDataType tType = (EUploadDataType)Enum.Parse(typeof(EUploadDataType), k.DataType.ToString());
+                List<object> tRows = k.Rows(mTask.Key, k.Level == 0 ? "UUID" : "PlanUUID", tPlans)
+                    .Where(m => Convert.ToInt32(m.GetType().GetProperty("LocalStatus").GetValue(m)) != (int)EditLocalStatus.Normal).ToList();
+                for (int i = 0; i < tRows.Count; i++)
+                {
+                    if (mTask.IsCancel) return tResult;
+                    object m = tRows[i];
+                    ValidResult tError = Convert.ToInt32(m.GetType().GetProperty("LocalStatus").GetValue(m)) == (int)EditLocalStatus.Deleted ? null : k.Valid(mTask.Key, m);
+                    if (tError == null || !tError.IsError)
+                    {
+                        long tPlan = Convert.ToInt64(m.GetType().GetProperty(k.Level == 0 ? "UUID" : "PlanUUID").GetValue(m));
+                        if (!tResult.Result.ContainsKey(tType)) tResult.Result[tType] = new Dictionary<long, List<long>>();
+                        if (!tResult.Result[tType].ContainsKey(tPlan)) tResult.Result[tType][tPlan] = new List<long>();
+                        tResult.Result[tType][tPlan].Add(Convert.ToInt64(m.GetType().GetProperty("UUID").GetValue(m)));
+                    }
+                    mTask.ReportValue(i + 1, tRows.Count, new UploadCheckProgressItem
+                    {
+                        DataType = tType,
+                        isError = tError != null && tError.IsError,
+                        ErrorData = tError != null && tError.IsError ? new UploadCheckErrorItem { DataType = tType.ToString(), Name = m.GetType().GetProperty("Name")?.GetValue(m) as string, Desc = tError.Message } : null
+                    });
+                }
+            }
+            return tResult;
+        }
+    }
+
+    /// <summary>
+    /// Sends the checked rows to the platform, plans first so groups and rows below take their
+    /// platform ids; each row's outcome is reported to the task.
+    /// </summary>
+    public class UploadWorkHelper
+    {
+        private readonly TaskCommand mTask;
+        private readonly DBKey mKey;
+        private readonly UploadCheckResult mCheck;
+
+        public UploadTreeModify mTreeModify = new UploadTreeModify();
+
+        public UploadWorkHelper(TaskCommand aTask, DBKey aKey, UploadCheckResult aCheck, StringReference aStrRef)
+        {
+            mTask = aTask;
+            mKey = aKey;
+            mCheck = aCheck;
+        }
+
+        /// <summary> True when every row went up, false when some failed, null when cancelled. </summary>
+        public bool? Upload()
+        {
+            ShenmaApi tApi = Platform.Api(mKey);
+            bool tAllOk = true;
+            foreach (IKind k in Kinds.All)
+            {
+                EUploadDataType tType = (EUploadDataType)Enum.Parse(typeof(EUploadDataType), k.DataType.ToString());
+                if (!mCheck.Result.TryGetValue(tType, out Dictionary<long, List<long>> tByPlan)) continue;
+                foreach (var p in tByPlan)
+                    foreach (long u in p.Value)
+                    {
+                        if (mTask.IsCancel) return null;
+                        UploadWorkProgressItem tItem = new UploadWorkProgressItem { DataType = tType, isError = false };
+                        try
+                        {
+                            Note(k, p.Key, u, ((IOnlineKind)k).Upload(mKey, tApi, u));
+                        }
+                        catch (Exception ex)
+                        {
+                            tAllOk = false;
+                            tItem.isError = true;
+                            tItem.ErrorData = new UploadWorkErrorItem { DataType = tType.ToString(), Desc = ex.Message };
+                        }
+                        mTask.ReportValue(0, 0, tItem);
+                    }
+            }
+            return tAllOk;
+        }
+
+        private void Note(IKind aKind, long aPlan, long aUuid, EditLocalStatus aStatus)
+        {
+            bool tDeleted = aStatus == EditLocalStatus.Deleted;
+            if (aKind.DataType == EDataType.Plan) (tDeleted ? mTreeModify.PlanDelete : mTreeModify.PlanModify).Add(aUuid);
+            else if (aKind.DataType == EDataType.Group) (tDeleted ? mTreeModify.GroupDelete : mTreeModify.GroupModify).Add(aUuid);
+            else
+            {
+                if (!mTreeModify.ChildModify.ContainsKey(aKind.DataType)) mTreeModify.ChildModify[aKind.DataType] = new Dictionary<long, long>();
+                mTreeModify.ChildModify[aKind.DataType][aUuid] = aPlan;
+            }
+        }
+    }
+}
