@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Editor.BLL.EditorDB;
+using Editor.BLL.EditorReport;
+using Editor.BLL.Factory;
+using Editor.BLL.ImportExport.Batch;
+using Editor.BLL.ImportExport.Export;
+using Editor.BLL.ImportExport.Import;
+using Editor.BLL.Online.Download.DownloadData;
+using Editor.BLL.Online.Upload;
+using Editor.Domain.CommEnum;
+using Editor.Domain.Common;
+using Editor.Domain.Common.Download;
+using Editor.Domain.Common.Export;
+using Editor.Domain.Common.Import;
+using Editor.Domain.Common.Upload;
+using Editor.Domain.EditorDB;
+using Editor.Domain.EditorReport;
+using Editor.Domain.SQL.Enum;
+using Editor.Domain.SQL.Model;
+using Privonex.shenmaapi;
+using Xunit;
+
+namespace Editor.Tests.Bll
+{
+    /// <summary> One account database (and platform store) per test, through the B* classes. </summary>
+    public abstract class BllTestBase : IDisposable
+    {
+        protected static readonly Random sRandom = new Random();
+        protected readonly string mFolder = Path.Combine(Path.GetTempPath(), "bll-" + Guid.NewGuid().ToString("N"));
+        protected readonly List<DBKey> mKeys = new List<DBKey>();
+        protected readonly DBKey mKey;
+
+        protected BllTestBase()
+        {
+            ApiStore.Folder = Path.Combine(mFolder, "store");
+            mKey = NewKey();
+        }
+
+        protected DBKey NewKey(EDBType aType = EDBType.AccountDB)
+        {
+            DBKey tKey = new DBKey { DBType = aType, Key = sRandom.Next(1000000, int.MaxValue).ToString() };
+            mKeys.Add(tKey);
+            return tKey;
+        }
+
+        protected static TaskCommand Task(DBKey aKey)
+        {
+            return new TaskCommand(aKey, "test", null, default(ETaskType), true);
+        }
+
+        public void Dispose()
+        {
+            foreach (DBKey k in mKeys) DalFactory.DBManager.DBConn.DeleteDatabase(k);
+            if (Directory.Exists(mFolder)) Directory.Delete(mFolder, true);
+        }
+
+        /// <summary> A plan "P" with a group "G", and their uuids. </summary>
+        protected (long plan, long group) PlanAndGroup(DBKey aKey, string aPlan = "P", string aGroup = "G")
+        {
+            MPlan tPlan = new MPlan { Name = aPlan };
+            Assert.True(BPlan.Add(Task(aKey), aKey, tPlan));
+            MGroup tGroup = new MGroup { Name = aGroup };
+            Assert.True(BGroup.Add(Task(aKey), aKey, new List<long> { tPlan.UUID }, tGroup));
+            return (tPlan.UUID, tGroup.UUID);
+        }
+
+        protected static List<MKeyword> Keywords(DBKey aKey, long aGroup)
+        {
+            return BKeyword.GetList(DalFactory.DBManager.DBConn.GetConn(aKey),
+                new List<SqlWhere> { DalFactory.EditorDB.Keyword.GetWhereEqual(ESqlConnectionSign.And, "GroupUUID", aGroup) });
+        }
+    }
+
+    public class BllJobTests : BllTestBase
+    {
+        [Fact]
+        public void Add_PutsTheRowsUnderTheirParentsAsAdded()
+        {
+            var (tPlan, tGroup) = PlanAndGroup(mKey);
+            Assert.True(BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "a", "b" }, new MKeyword()));
+
+            MGroup tRow = BGroup.GetByIndex(mKey, tGroup);
+            Assert.Equal(tPlan, tRow.PlanUUID);
+            Assert.Equal(EditLocalStatus.Added, tRow.LocalStatus);
+            Assert.Equal(new[] { "a", "b" }, Keywords(mKey, tGroup).Select(k => k.Name).OrderBy(n => n));
+            Assert.All(Keywords(mKey, tGroup), k => Assert.Equal(tPlan, k.PlanUUID));
+        }
+
+        [Fact]
+        public void Edit_ChangesTheColumnOfEachSelectedRow()
+        {
+            var (tPlan, _) = PlanAndGroup(mKey);
+            Assert.True(BPlan.EditName(Task(mKey), mKey, new List<long> { tPlan }, "Q"));
+            Assert.Equal("Q", BPlan.GetByIndex(mKey, tPlan).Name);
+        }
+
+        [Fact]
+        public void DeleteAndRestore_MarkTheRowAndBringItBack()
+        {
+            var (_, tGroup) = PlanAndGroup(mKey);
+            Assert.True(BGroup.Delete(Task(mKey), mKey, new List<long> { tGroup }));
+            Assert.Equal(EditLocalStatus.Deleted, BGroup.GetByIndex(mKey, tGroup).LocalStatus);
+            Assert.True(BGroup.Restore(Task(mKey), mKey, new List<long> { tGroup }));
+            Assert.NotEqual(EditLocalStatus.Deleted, BGroup.GetByIndex(mKey, tGroup).LocalStatus);
+        }
+
+        [Fact]
+        public void CopyPaste_AddsACopyUnderTheTargetGroup()
+        {
+            var (_, tFrom) = PlanAndGroup(mKey);
+            var (tPlan2, tTo) = PlanAndGroup(mKey, "P2", "G2");
+            BKeyword.Add(Task(mKey), mKey, new List<long> { tFrom }, new List<string> { "k" }, new MKeyword());
+            long tSource = Keywords(mKey, tFrom).Single().UUID;
+
+            CopyCutPasteModel tClip = new CopyCutPasteModel { EditType = CopyCutPasteType.Copy, Key = mKey, Indexs = new List<long> { tSource } };
+            Assert.True(BKeyword.Paste(Task(mKey), mKey, new List<long> { tTo }, tClip));
+
+            MKeyword tCopy = Keywords(mKey, tTo).Single();
+            Assert.Equal("k", tCopy.Name);
+            Assert.Equal(tPlan2, tCopy.PlanUUID);
+            Assert.NotEqual(tSource, tCopy.UUID);
+        }
+
+        [Fact]
+        public void ExportThenImport_BringsThePlanTreeIntoAnotherAccount()
+        {
+            var (tPlan, tGroup) = PlanAndGroup(mKey);
+            BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "k" }, new MKeyword());
+            string tFile = Path.Combine(mFolder, "plan.csv");
+            Directory.CreateDirectory(mFolder);
+            Assert.True(new PlanExportCsv(Task(mKey), mKey, new List<long> { tPlan }, new ExportSelectModel { FilePath = tFile, NeedChild = true }).ToPlanExport());
+
+            DBKey tOther = NewKey();
+            ImportResult tResult = new CsvImportShenma(Task(tOther), new ImportSelectResult { CsvPath = tFile }).Import();
+
+            Assert.True(tResult.Result, tResult.Message);
+            MPlan tPlanCopy = BPlan.GetList(tOther, null).Single();
+            Assert.Equal("P", tPlanCopy.Name);
+            MGroup tGroupCopy = BGroup.GetList(tOther, null).Single();
+            Assert.Equal(tPlanCopy.UUID, tGroupCopy.PlanUUID);
+            Assert.Equal("k", Keywords(tOther, tGroupCopy.UUID).Single().Name);
+        }
+
+        [Fact]
+        public void Batch_RewritesTheRowsItsTextNames()
+        {
+            var (_, tGroup) = PlanAndGroup(mKey);
+            BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "old" }, new MKeyword());
+            long tUuid = Keywords(mKey, tGroup).Single().UUID;
+            string tText = "";
+            Assert.True(new KeywordExportBatch(Task(mKey), mKey, new List<long> { tUuid }, EBatchEditSelectType.All).ExportToBatch(ref tText));
+
+            string tFile = Path.Combine(mFolder, "batch.csv");
+            Directory.CreateDirectory(mFolder);
+            File.WriteAllText(tFile, tText.Replace(",old,", ",new,"));
+            StringBuilder tErrors = new StringBuilder();
+            Assert.True(new BatchImportHelper().Import(Task(mKey), tFile, ref tErrors).Result, tErrors.ToString());
+
+            Assert.Equal("new", BKeyword.GetByIndex(mKey, tUuid).Name);
+        }
+
+        [Fact]
+        public void UploadThenDownload_TheAccountComesBackFromThePlatform()
+        {
+            var (tPlan, tGroup) = PlanAndGroup(mKey);
+            UploadCheckResult tCheck = new UploadCheckData(Task(mKey), null, new UploadSelectResult()).Check();
+            UploadWorkHelper tWork = new UploadWorkHelper(Task(mKey), mKey, tCheck, null);
+            Assert.True(tWork.Upload());
+            MGroup tUploaded = BGroup.GetByIndex(mKey, tGroup);
+            Assert.Equal(EditLocalStatus.Normal, tUploaded.LocalStatus);
+            Assert.NotEqual(0, tUploaded.PlanID);
+
+            DalFactory.DBManager.DBConn.ClearDatabase(mKey);
+            Assert.Equal(EDownloadResult.Success, new DownloadData(Task(mKey), new DownloadSelectInfo { IsAllAccount = true }).Download());
+
+            MGroup tBack = BGroup.GetList(mKey, null).Single();
+            Assert.Equal("G", tBack.Name);
+            Assert.Equal(BPlan.GetList(mKey, null).Single().UUID, tBack.PlanUUID);
+        }
+
+        [Fact]
+        public void Report_ReadsTheDaysAskedFor()
+        {
+            DBKey tReport = NewKey(EDBType.Report);
+            var tConn = DalFactory.DBManager.DBConn.GetConn(tReport);
+            for (int d = 1; d <= 3; d++)
+            {
+                var tComm = DalFactory.EditorReport.AccountDailyRpt.GetInsertCommand(tConn);
+                DalFactory.EditorReport.AccountDailyRpt.SetParameter(tComm, new JW_AccountDailyRpt { UUID = d, Date = new DateTime(2026, 1, d), Click = d });
+                tComm.ExecuteNonQuery();
+            }
+            SqlWhere tDays = DalFactory.EditorReport.AccountDailyRpt.GetWhereBetweenAnd(ESqlConnectionSign.And, "Date", new DateTime(2026, 1, 2), new DateTime(2026, 1, 3));
+
+            List<MAccountDailyRpt> tRows = BAccountDailyRpt.GetList(tConn, new List<SqlWhere> { tDays });
+
+            Assert.Equal(new long[] { 2, 3 }, tRows.Select(r => r.Click).OrderBy(c => c));
+        }
+    }
+}
