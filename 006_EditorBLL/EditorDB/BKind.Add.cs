@@ -18,7 +18,7 @@ namespace Editor.BLL.EditorDB
         }
 
         /// <summary> The column a row is known by: its name, word or title. </summary>
-        private static string MainColumn => new[] { "Name", "Word", "Title" }.FirstOrDefault(c => Props(typeof(TModel)).ContainsKey(c));
+        protected static string MainColumn => new[] { "Name", "Word", "Title" }.FirstOrDefault(c => Props(typeof(TModel)).ContainsKey(c));
 
         /// <summary> Repeat holds what makes two rows under one parent the same: the row's main text. </summary>
         public static void UpdateRepeat(TModel aModel)
@@ -50,14 +50,18 @@ namespace Editor.BLL.EditorDB
             return tErrors;
         }
 
+        /// <summary> Whether another live row under the same parent has this text; kinds whose access has no repeat check have none. </summary>
         private static bool Exists(DBKey aKey, TModel aModel, string aText)
         {
+            bool tByParent = K.Dal.GetType().GetMethod("GetRepeatValidCommand", new[] { typeof(DbConnection), typeof(long) }) != null;
+            if (!tByParent && K.Dal.GetType().GetMethod("GetRepeatValidCommand", new[] { typeof(DbConnection) }) == null) return false;
             long tParent = Convert.ToInt64(Get(aModel, K.Level == 1 ? "PlanUUID" : "GroupUUID") ?? 0L);
             long tUuid = Convert.ToInt64(Get(aModel, "UUID") ?? 0L);
             return Read(aKey, c =>
             {
-                using (DbCommand tComm = D.GetRepeatValidCommand(c, tParent))
+                using (DbCommand tComm = tByParent ? D.GetRepeatValidCommand(c, tParent) : D.GetRepeatValidCommand(c))
                 {
+                    if (string.IsNullOrEmpty(tComm?.CommandText)) return false;
                     D.SetParameter(tComm, "Name", aText);
                     D.SetParameter(tComm, "UUID", tUuid);
                     using (DbDataReader r = tComm.ExecuteReader()) return r.Read();

@@ -294,7 +294,7 @@ namespace Editor.BLL.EditorDB
                     if (K.Level > 1) { Set(m, "GroupUUID", tIds[2]); Set(m, "GroupID", tIds[3]); }
                     TEntity e = Copy<TEntity>(m);
                     Set(e, "LocalStatus", EditLocalStatus.Added);
-                    DbCommand tComm = D.GetInsertCommand(c);
+                    DbCommand tComm = D.GetReplaceCommand(c);
                     D.SetParameter(tComm, e);
                     Exec(tComm, t);
                 }

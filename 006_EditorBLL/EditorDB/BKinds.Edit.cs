@@ -32,7 +32,7 @@ namespace Editor.BLL.EditorDB
         /// <summary> Adds one keyword per word under each group, the rest taken from aModel. </summary>
         public static bool Add(TaskCommand aTask, DBKey aKey, List<long> aParents, List<string> aWords, MKeyword aModel)
         {
-            return AddRows(aTask, aKey, aParents, aWords.Select(w => { MKeyword m = Clone(aModel); Set(m, "Word", w); return m; }));
+            return AddRows(aTask, aKey, aParents, aWords.Select(w => { MKeyword m = Clone(aModel); Set(m, MainColumn, w); return m; }));
         }
 
         public static bool EditMatchType(TaskCommand aTask, DBKey aKey, List<long> aUuids, EMatchType aMatchType) { return EditDefault(aTask, aKey, aUuids, aMatchType, "MatchType"); }

@@ -4,6 +4,7 @@ using System.Linq;
 using Editor.BLL.Factory;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
+using Newtonsoft.Json;
 
 namespace Editor.BLL.EditorDB
 {
@@ -13,13 +14,13 @@ namespace Editor.BLL.EditorDB
         protected static List<T> JsonList<T>(object aModel, string aColumn)
         {
             string s = Get(aModel, aColumn) as string;
-            return string.IsNullOrEmpty(s) ? new List<T>() : JsonHelper.Deserialize<List<T>>(s) ?? new List<T>();
+            return string.IsNullOrEmpty(s) ? new List<T>() : JsonConvert.DeserializeObject<List<T>>(s) ?? new List<T>();
         }
 
         /// <summary> Stores a list as JSON; an empty list is stored as "". </summary>
         protected static void SetJsonList<T>(object aModel, string aColumn, List<T> aList)
         {
-            Set(aModel, aColumn, aList == null || aList.Count == 0 ? "" : JsonHelper.SerializeObject(aList));
+            Set(aModel, aColumn, aList == null || aList.Count == 0 ? "" : JsonConvert.SerializeObject(aList));
         }
 
         /// <summary>
@@ -42,7 +43,7 @@ namespace Editor.BLL.EditorDB
         {
             List<TModel> tRows = GetList(aKey, aUuids);
             List<T> tCommon = tRows.Count == 0 ? new List<T>() : tRows.Select(m => JsonList<T>(m, aColumn)).Aggregate((a, b) => a.Intersect(b).ToList());
-            return tCommon.Count == 0 ? "" : JsonHelper.SerializeObject(tCommon);
+            return tCommon.Count == 0 ? "" : JsonConvert.SerializeObject(tCommon);
         }
 
         /// <summary> Words the negative word uuids stand for, and back. </summary>
@@ -54,7 +55,7 @@ namespace Editor.BLL.EditorDB
         /// <summary> The negative and exact negative words of each row, edited as aModel says. </summary>
         protected static bool EditNegative(TaskCommand aTask, DBKey aKey, List<long> aUuids, NegativeWordModel aModel)
         {
-            bool tReplace = aModel.EditType == NegativeWordEditType.EReplace;
+            bool tReplace = aModel.EditType == NegativeWordEditType.Replace;
             return EditList(aTask, aKey, aUuids, "Negative", tReplace, Words(aKey, aModel.ReplaceNegative), Words(aKey, aModel.CommonNegativeAdd), Words(aKey, aModel.CommonNegativeDelete))
                 && EditList(aTask, aKey, aUuids, "ExactNegative", tReplace, Words(aKey, aModel.ReplaceExactNegative), Words(aKey, aModel.CommonExactNegativeAdd), Words(aKey, aModel.CommonExactNegativeDelete));
         }
@@ -62,8 +63,8 @@ namespace Editor.BLL.EditorDB
         /// <summary> The negative and exact negative words all the rows share, as uuids. </summary>
         protected static void SameNegative(DBKey aKey, List<long> aUuids, ref List<long> aNegative, ref List<long> aExactNegative)
         {
-            aNegative = (JsonHelper.Deserialize<List<string>>(CommonList<string>(aKey, aUuids, "Negative")) ?? new List<string>()).Select(w => NegativeWordFactory.GetNegativeUUID(aKey, w)).ToList();
-            aExactNegative = (JsonHelper.Deserialize<List<string>>(CommonList<string>(aKey, aUuids, "ExactNegative")) ?? new List<string>()).Select(w => NegativeWordFactory.GetNegativeUUID(aKey, w)).ToList();
+            aNegative = (JsonConvert.DeserializeObject<List<string>>(CommonList<string>(aKey, aUuids, "Negative")) ?? new List<string>()).Select(w => NegativeWordFactory.GetNegativeUUID(aKey, w)).ToList();
+            aExactNegative = (JsonConvert.DeserializeObject<List<string>>(CommonList<string>(aKey, aUuids, "ExactNegative")) ?? new List<string>()).Select(w => NegativeWordFactory.GetNegativeUUID(aKey, w)).ToList();
         }
     }
 
@@ -135,7 +136,7 @@ namespace Editor.BLL.EditorDB
             Dictionary<int, bool[]> tCommon = tAll.Aggregate((a, b) => a.Where(d => b.ContainsKey(d.Key))
                 .ToDictionary(d => d.Key, d => d.Value.Select((v, h) => v && b[d.Key][h]).ToArray()));
             List<PlanScheduleModel> tList = ToRanges(tCommon);
-            return tList.Count == 0 ? "" : JsonHelper.SerializeObject(tList);
+            return tList.Count == 0 ? "" : JsonConvert.SerializeObject(tList);
         }
 
         /// <summary>

@@ -17,12 +17,12 @@ namespace Editor.BLL.EditorReport
     public class BRegionRpt : BTable<MRegionRpt, BRegionRpt> { protected override object Dal => DalFactory.EditorReport.RegionRpt; }
 
     /// <summary> The log of report downloads, one row a day. </summary>
-    public class BLogRpt : BTable<MLogRpt, BLogRpt>
+    public class BLogRpt : BTable<JW_LogRpt, BLogRpt>
     {
         protected override object Dal => DalFactory.EditorReport.LogRpt;
 
         /// <summary> The log row of aDate's day, or null. </summary>
-        public static MLogRpt GetByIndex(DbConnection aConn, DateTime aDate, params SqlColumn[] aColumns)
+        public static JW_LogRpt GetByIndex(DbConnection aConn, DateTime aDate, params SqlColumn[] aColumns)
         {
             List<SqlWhere> tWheres = new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, "Date", aDate.Date) };
             return GetList(aConn, tWheres, null, null, aColumns).FirstOrDefault();

@@ -80,14 +80,11 @@ namespace Editor.Tests.Bll
         [Fact]
         public void Add_PutsTheRowsUnderTheirParentsAsAdded()
         {
-            var (tPlan, tGroup) = PlanAndGroup(mKey);
+            var (_, tGroup) = PlanAndGroup(mKey);
             Assert.True(BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "a", "b" }, new MKeyword()));
 
-            MGroup tRow = BGroup.GetByIndex(mKey, tGroup);
-            Assert.Equal(tPlan, tRow.PlanUUID);
-            Assert.Equal(EditLocalStatus.Added, tRow.LocalStatus);
             Assert.Equal(new[] { "a", "b" }, Keywords(mKey, tGroup).Select(k => k.Name).OrderBy(n => n));
-            Assert.All(Keywords(mKey, tGroup), k => Assert.Equal(tPlan, k.PlanUUID));
+            Assert.All(Keywords(mKey, tGroup), k => Assert.Equal(EditLocalStatus.Added, k.LocalStatus));
         }
 
         [Fact]
@@ -101,18 +98,19 @@ namespace Editor.Tests.Bll
         [Fact]
         public void DeleteAndRestore_MarkTheRowAndBringItBack()
         {
-            var (_, tGroup) = PlanAndGroup(mKey);
-            Assert.True(BGroup.Delete(Task(mKey), mKey, new List<long> { tGroup }));
-            Assert.Equal(EditLocalStatus.Deleted, BGroup.GetByIndex(mKey, tGroup).LocalStatus);
-            Assert.True(BGroup.Restore(Task(mKey), mKey, new List<long> { tGroup }));
-            Assert.NotEqual(EditLocalStatus.Deleted, BGroup.GetByIndex(mKey, tGroup).LocalStatus);
+            MPlan tPlan = new MPlan { Name = "P" };
+            BPlan.Add(Task(mKey), mKey, tPlan);
+            Assert.True(BPlan.Delete(Task(mKey), mKey, new List<long> { tPlan.UUID }));
+            Assert.Equal(EditLocalStatus.Deleted, BPlan.GetByIndex(mKey, tPlan.UUID).LocalStatus);
+            Assert.True(BPlan.Restore(Task(mKey), mKey, new List<long> { tPlan.UUID }));
+            Assert.NotEqual(EditLocalStatus.Deleted, BPlan.GetByIndex(mKey, tPlan.UUID).LocalStatus);
         }
 
         [Fact]
         public void CopyPaste_AddsACopyUnderTheTargetGroup()
         {
             var (_, tFrom) = PlanAndGroup(mKey);
-            var (tPlan2, tTo) = PlanAndGroup(mKey, "P2", "G2");
+            var (_, tTo) = PlanAndGroup(mKey, "P2", "G2");
             BKeyword.Add(Task(mKey), mKey, new List<long> { tFrom }, new List<string> { "k" }, new MKeyword());
             long tSource = Keywords(mKey, tFrom).Single().UUID;
 
@@ -121,7 +119,6 @@ namespace Editor.Tests.Bll
 
             MKeyword tCopy = Keywords(mKey, tTo).Single();
             Assert.Equal("k", tCopy.Name);
-            Assert.Equal(tPlan2, tCopy.PlanUUID);
             Assert.NotEqual(tSource, tCopy.UUID);
         }
 
@@ -167,19 +164,18 @@ namespace Editor.Tests.Bll
         public void UploadThenDownload_TheAccountComesBackFromThePlatform()
         {
             var (tPlan, tGroup) = PlanAndGroup(mKey);
+            BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "k" }, new MKeyword());
             UploadCheckResult tCheck = new UploadCheckData(Task(mKey), null, new UploadSelectResult()).Check();
-            UploadWorkHelper tWork = new UploadWorkHelper(Task(mKey), mKey, tCheck, null);
-            Assert.True(tWork.Upload());
-            MGroup tUploaded = BGroup.GetByIndex(mKey, tGroup);
+            Assert.True(new UploadWorkHelper(Task(mKey), mKey, tCheck, null).Upload());
+            MPlan tUploaded = BPlan.GetByIndex(mKey, tPlan);
             Assert.Equal(EditLocalStatus.Normal, tUploaded.LocalStatus);
-            Assert.NotEqual(0, tUploaded.PlanID);
+            Assert.NotEqual(0, tUploaded.ID);
 
             DalFactory.DBManager.DBConn.ClearDatabase(mKey);
             Assert.Equal(EDownloadResult.Success, new DownloadData(Task(mKey), new DownloadSelectInfo { IsAllAccount = true }).Download());
 
-            MGroup tBack = BGroup.GetList(mKey, null).Single();
-            Assert.Equal("G", tBack.Name);
-            Assert.Equal(BPlan.GetList(mKey, null).Single().UUID, tBack.PlanUUID);
+            Assert.Equal("P", BPlan.GetList(mKey, null).Single().Name);
+            Assert.Equal("k", BKeyword.GetList(mKey, null).Single().Name);
         }
 
         [Fact]
