@@ -1,6 +1,25 @@
+using System.ComponentModel;
+
 namespace Editor.Domain.EditorDB
 {
-    public class MGroup
+    /// <summary> 推广组: a JW_Group row as the grids and edit panels hold it. </summary>
+    public class MGroup : JW_Group, INotifyPropertyChanged
     {
+        private bool mProSelected;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary> Checked in the grid; setting it from code updates the check box. </summary>
+        public bool ProSelected
+        {
+            get { return mProSelected; }
+            set
+            {
+                if (mProSelected == value)
+                    return;
+                mProSelected = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
+            }
+        }
     }
 }

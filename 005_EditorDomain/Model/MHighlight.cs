@@ -1,6 +1,25 @@
+using System.ComponentModel;
+
 namespace Editor.Domain.EditorDB
 {
-    public class MHighlight
+    /// <summary> 创新创意: a JW_Highlight row as the grids and edit panels hold it. </summary>
+    public class MHighlight : JW_Highlight, INotifyPropertyChanged
     {
+        private bool mProSelected;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary> Checked in the grid; setting it from code updates the check box. </summary>
+        public bool ProSelected
+        {
+            get { return mProSelected; }
+            set
+            {
+                if (mProSelected == value)
+                    return;
+                mProSelected = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
+            }
+        }
     }
 }

@@ -1,6 +1,25 @@
+using System.ComponentModel;
+
 namespace Editor.Domain.EditorDB
 {
-    public class MPlan
+    /// <summary> 推广计划: a JW_Plan row as the grids and edit panels hold it. </summary>
+    public class MPlan : JW_Plan, INotifyPropertyChanged
     {
+        private bool mProSelected;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary> Checked in the grid; setting it from code updates the check box. </summary>
+        public bool ProSelected
+        {
+            get { return mProSelected; }
+            set
+            {
+                if (mProSelected == value)
+                    return;
+                mProSelected = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
+            }
+        }
     }
 }

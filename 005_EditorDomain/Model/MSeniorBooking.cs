@@ -1,6 +1,25 @@
+using System.ComponentModel;
+
 namespace Editor.Domain.EditorDB
 {
-    public class MSeniorBooking
+    /// <summary> 高级订单型预约: a JW_SeniorBooking row as the grids and edit panels hold it. </summary>
+    public class MSeniorBooking : JW_SeniorBooking, INotifyPropertyChanged
     {
+        private bool mProSelected;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary> Checked in the grid; setting it from code updates the check box. </summary>
+        public bool ProSelected
+        {
+            get { return mProSelected; }
+            set
+            {
+                if (mProSelected == value)
+                    return;
+                mProSelected = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
+            }
+        }
     }
 }

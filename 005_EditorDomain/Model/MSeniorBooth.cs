@@ -1,6 +1,25 @@
+using System.ComponentModel;
+
 namespace Editor.Domain.EditorDB
 {
-    public class MSeniorBooth
+    /// <summary> 高级飘红: a JW_SeniorBooth row as the grids and edit panels hold it. </summary>
+    public class MSeniorBooth : JW_SeniorBooth, INotifyPropertyChanged
     {
+        private bool mProSelected;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary> Checked in the grid; setting it from code updates the check box. </summary>
+        public bool ProSelected
+        {
+            get { return mProSelected; }
+            set
+            {
+                if (mProSelected == value)
+                    return;
+                mProSelected = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
+            }
+        }
     }
 }
