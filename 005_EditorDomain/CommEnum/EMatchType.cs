@@ -3,6 +3,8 @@ namespace Editor.Domain.CommEnum
     /// <summary> 匹配方式 </summary>
     public enum EMatchType
     {
-        Exact
+        Exact,
+        Phrase,
+        Broad
     }
 }

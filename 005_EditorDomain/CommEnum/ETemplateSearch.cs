@@ -8,6 +8,7 @@ namespace Editor.Domain.CommEnum
         Custom,
         重复关键词,
         AddSearch,
-        Close
+        Close,
+        TemplateSearchTemplate
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Editor.Domain.CommEnum;
+using Editor.Domain.SQL.Enum;
 
 namespace Editor.Domain.Common.Filter
 {
@@ -12,7 +13,7 @@ namespace Editor.Domain.Common.Filter
 
         public string SearchName { get; set; }
 
-        public object SearchSign { get; set; }
+        public ESqlSearchSign SearchSign { get; set; }
 
         public List<string> ValueList { get; set; }
 

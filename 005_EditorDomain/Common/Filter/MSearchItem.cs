@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Editor.Domain.CommEnum;
+using Editor.Domain.SQL.Enum;
 
 namespace Editor.Domain.Common.Filter
 {
@@ -14,7 +15,7 @@ namespace Editor.Domain.Common.Filter
 
         public SearchColumnValueType ValueType { get; set; }
 
-        public object Sign { get; set; }
+        public ESqlSearchSign Sign { get; set; }
 
         public List<string> ValueList { get; set; }
 

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using Editor.Domain.CommEnum;
+using Editor.Domain.Common;
+
+namespace Editor.Domain.Lang
+{
+    /// <summary> 界面文字: the text of a key. The editor has one language, the same for every account. </summary>
+    public static class LangModelHelper
+    {
+        private static readonly Dictionary<LangKey, string> mTexts = new Dictionary<LangKey, string>
+        {
+            { LangKey.Generic_CancelTheOperation, "操作已取消" },
+            { LangKey.Generic_CopyData, "复制数据" },
+            { LangKey.Generic_CopySuccess, "复制成功" },
+            { LangKey.Generic_CopyFaild, "复制失败" },
+            { LangKey.Generic_CutData, "剪切数据" },
+            { LangKey.Generic_CutSuccess, "剪切成功" },
+            { LangKey.Generic_CutFaild, "剪切失败" },
+            { LangKey.Generic_PasteData, "粘贴数据" },
+            { LangKey.Generic_PasteSuccess, "粘贴成功" },
+            { LangKey.Generic_PasteFaild, "粘贴失败" }
+        };
+
+        public static string GetUiLangByKey(LangKey aKey)
+        {
+            return mTexts[aKey];
+        }
+
+        /// <summary> The text for the account of aDBKey. </summary>
+        public static string GetUiLangByKey(DBKey aDBKey, LangKey aKey)
+        {
+            return GetUiLangByKey(aKey);
+        }
+    }
+}
