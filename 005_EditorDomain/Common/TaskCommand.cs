@@ -26,6 +26,7 @@ namespace Editor.Domain.Common
         public event ReportValueEventHandler ReportValueEvent;
 
         private readonly WorkEventHandler mWorkFun;
+        private readonly object mLock = new object();
 
         public TaskCommand(DBKey aKey, string aTaskName, WorkEventHandler aWorkFun, ETaskType aTaskType, bool? aIsAutoClose)
         {
@@ -58,20 +59,38 @@ namespace Editor.Domain.Common
         /// <summary> Starts the work function on a pool thread; a task runs once. </summary>
         public void AsynExcute(params object[] aArgs)
         {
-            if (IsExcute)
-                return;
-            IsExcute = true;
-            ThreadPool.QueueUserWorkItem(o =>
+            if (Start())
+                ThreadPool.QueueUserWorkItem(o => Run(aArgs));
+        }
+
+        /// <summary> Runs the work function on the caller's thread, with no progress window. </summary>
+        public void Excute(params object[] aArgs)
+        {
+            if (Start())
+                Run(aArgs);
+        }
+
+        private bool Start()
+        {
+            lock (mLock)
             {
-                try
-                {
-                    mWorkFun?.Invoke(this, aArgs);
-                }
-                catch (Exception ex)
-                {
-                    Complate(false, null, ex.Message);
-                }
-            });
+                if (IsExcute)
+                    return false;
+                IsExcute = true;
+                return true;
+            }
+        }
+
+        private void Run(object[] aArgs)
+        {
+            try
+            {
+                mWorkFun?.Invoke(this, aArgs);
+            }
+            catch (Exception ex)
+            {
+                Complate(false, null, ex.Message);
+            }
         }
 
         /// <summary>

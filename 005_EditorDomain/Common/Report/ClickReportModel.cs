@@ -6,5 +6,12 @@ namespace Editor.Domain.Common.Report
     public class ClickReportModel
     {
         public DateTime ReportDate { get; set; }
+
+        public long Impression { get; set; }
+
+        public long Click { get; set; }
+
+        /// <summary> 点击率 in percent. </summary>
+        public double Ctr { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace Editor.Domain.Common.Report
     public class CostReportModel
     {
         public DateTime ReportDate { get; set; }
+
+        public double Cost { get; set; }
     }
 }
