@@ -5,6 +5,7 @@ namespace Editor.Domain.CommEnum
     {
         Select,
         Check,
-        Edit
+        Edit,
+        Work
     }
 }

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Editor.Domain.Common
 {
     /// <summary> 高级编辑的结果 </summary>

@@ -185,6 +185,8 @@ namespace Editor.Domain.Common
         public static ObservableCollection<CommonControlItem> SeniorDetailURLEditSource = Columns("ShowUrl", "TargetUrl", "SubpathUrl");
         public static ObservableCollection<CommonControlItem> SeniorBookingURLEditSource = Columns(Join("ShowUrl", "TargetUrl", Numbered("SubpathUrl{0}", 3)));
 
+        public static ObservableCollection<CommonControlItem> PhonePhoneEditSource = Columns("TelPhone");
+
         public static ObservableCollection<CommonControlItem> HighlightLogoEditSource = Columns("LogoImg");
         public static ObservableCollection<CommonControlItem> AndroidImageEditSource = Columns("PicImg");
         public static ObservableCollection<CommonControlItem> IosImageEditSource = Columns("PicImg");

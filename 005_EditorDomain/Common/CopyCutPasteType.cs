@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Editor.Domain.Common
 {
     /// <summary> 剪贴板操作 </summary>

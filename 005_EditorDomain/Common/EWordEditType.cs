@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Editor.Domain.Common
 {
     /// <summary> 词编辑方式 </summary>

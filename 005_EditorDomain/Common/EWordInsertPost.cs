@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Editor.Domain.Common
 {
     /// <summary> 插入位置 </summary>

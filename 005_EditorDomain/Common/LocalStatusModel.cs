@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Editor.Domain.Common
 {
     /// <summary> 本地校验状态 (stored as JSON in LocalStatus) </summary>

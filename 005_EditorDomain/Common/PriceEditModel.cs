@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Editor.Domain.Common
 {
     /// <summary> 出价编辑: raise or lower by a value or a percent within a limit </summary>

@@ -1,27 +1,17 @@
-using System.ComponentModel;
-
 namespace Editor.Domain.Common
 {
     /// <summary>
     /// A row the grids show with a check box: ProSelected tells the grid when code (select all,
     /// select from the tree) checks or unchecks it.
     /// </summary>
-    public class SelectableModel : INotifyPropertyChanged
+    public class SelectableModel : NotifyModel
     {
         private bool mProSelected;
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public bool ProSelected
         {
             get { return mProSelected; }
-            set
-            {
-                if (mProSelected == value)
-                    return;
-                mProSelected = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
-            }
+            set { Set(ref mProSelected, value); }
         }
     }
 }

@@ -1,5 +1,3 @@
-using Editor.Domain.CommEnum;
-
 namespace Editor.Domain.Setting
 {
     /// <summary> 下载选择的设置 </summary>

@@ -1,5 +1,3 @@
-using Editor.Domain.CommEnum;
-
 namespace Editor.Domain.Setting
 {
     /// <summary> 账户备注 </summary>

@@ -1,5 +1,3 @@
-using Editor.Domain.CommEnum;
-
 namespace Editor.Domain.Setting
 {
     /// <summary> 选择账户窗口的搜索 </summary>

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using Editor.Domain.CommEnum;
-
 namespace Editor.Domain.Common.Batch
 {
     /// <summary> 检查出的一行 </summary>

@@ -1,10 +1,9 @@
-using System.Collections.Generic;
 using Editor.Domain.CommEnum;
 
 namespace Editor.Domain.Common.Download
 {
     /// <summary> 下载选择页的一行 (一个线上计划) </summary>
-    public class DownloadViewModel : Editor.Domain.Common.SelectableModel
+    public class DownloadViewModel : SelectableModel
     {
         public long ID { get; set; }
 

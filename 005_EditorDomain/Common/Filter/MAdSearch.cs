@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Editor.Domain.CommEnum;
 
 namespace Editor.Domain.Common.Filter
 {

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Collections.Concurrent;
-using Editor.Domain.CommEnum;
 
 namespace Editor.Domain.Common.Import
 {

@@ -1,18 +1,29 @@
-using System.Collections.Generic;
 using System.Collections.Concurrent;
 using Editor.Domain.CommEnum;
 
 namespace Editor.Domain.Common.Import
 {
     /// <summary> 导入页的一行 </summary>
-    public class ImportViewModel
+    public class ImportViewModel : NotifyModel
     {
         public EDataType DataType { get; set; }
 
         public string Name { get; set; }
 
-        public long SuccessCount { get; set; }
+        private long mSuccessCount;
 
-        public long FailCount { get; set; }
+        public long SuccessCount
+        {
+            get { return mSuccessCount; }
+            set { Set(ref mSuccessCount, value); }
+        }
+
+        private long mFailCount;
+
+        public long FailCount
+        {
+            get { return mFailCount; }
+            set { Set(ref mFailCount, value); }
+        }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-
 namespace Editor.Domain.Common.Report
 {
     /// <summary> 关键词报表的一行 </summary>

@@ -1,5 +1,3 @@
-using System;
-
 namespace Editor.Domain.Common.Report
 {
     /// <summary> 汇总 </summary>

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using Editor.Domain.CommEnum;
-
 namespace Editor.Domain.Common.Upload
 {
     /// <summary> 检查出的一个错误 </summary>

@@ -4,17 +4,35 @@ using Editor.Domain.CommEnum;
 namespace Editor.Domain.Common.Upload
 {
     /// <summary> 检查页的一行 </summary>
-    public class UploadCheckView
+    public class UploadCheckView : NotifyModel
     {
         public EUploadDataType DataType { get; set; }
 
         public string DataTypeName { get; set; }
 
-        public long SuccessCount { get; set; }
+        private long mSuccessCount;
 
-        public long FailCount { get; set; }
+        public long SuccessCount
+        {
+            get { return mSuccessCount; }
+            set { Set(ref mSuccessCount, value); }
+        }
 
-        public long IgnoreCount { get; set; }
+        private long mFailCount;
+
+        public long FailCount
+        {
+            get { return mFailCount; }
+            set { Set(ref mFailCount, value); }
+        }
+
+        private long mIgnoreCount;
+
+        public long IgnoreCount
+        {
+            get { return mIgnoreCount; }
+            set { Set(ref mIgnoreCount, value); }
+        }
 
         public List<UploadCheckErrorItem> Errors { get; set; }
     }

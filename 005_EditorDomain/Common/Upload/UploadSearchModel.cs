@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using Editor.Domain.CommEnum;
-
 namespace Editor.Domain.Common.Upload
 {
     /// <summary> 上传选择页的搜索 </summary>

@@ -1,10 +1,9 @@
-using System.Collections.Generic;
 using Editor.Domain.CommEnum;
 
 namespace Editor.Domain.Common.Upload
 {
     /// <summary> 上传选择页的一行 </summary>
-    public class UploadSelectView : Editor.Domain.Common.SelectableModel
+    public class UploadSelectView : SelectableModel
     {
         public EDataType DataType { get; set; }
 

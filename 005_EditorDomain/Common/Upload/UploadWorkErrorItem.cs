@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using Editor.Domain.CommEnum;
-
 namespace Editor.Domain.Common.Upload
 {
     /// <summary> 上传失败的一项 </summary>

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Editor.Domain.CommEnum;
 
 namespace Editor.Domain.Common.Upload
