@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Editor.Domain.CommEnum;
@@ -11,6 +12,8 @@ namespace Editor.BLL.EditorDB
     internal interface IKind
     {
         EDataType DataType { get; }
+        /// <summary> The row type: the columns the table has. </summary>
+        Type EntityType { get; }
         int Level { get; }
         object NewModel();
         /// <summary> The rows whose aColumn is one of aValues (all rows when aValues is null). </summary>
@@ -24,6 +27,7 @@ namespace Editor.BLL.EditorDB
     {
         EDataType IKind.DataType => (EDataType)System.Enum.Parse(typeof(EDataType), GetType().Name.Substring(1), true);
         int IKind.Level => Level;
+        Type IKind.EntityType => typeof(TEntity);
         object IKind.NewModel() => new TModel();
 
         List<object> IKind.Rows(DBKey aKey, string aColumn, List<long> aValues)

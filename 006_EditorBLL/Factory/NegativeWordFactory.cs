@@ -29,12 +29,12 @@ namespace Editor.BLL.Factory
         {
             lock (sLock)
             {
-                List<SqlWhere> tWheres = new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, "Word", aWord) };
+                List<SqlWhere> tWheres = new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, MainColumn, aWord) };
                 JW_NegativeWord tRow = Read(aKey, c => GetList(c, tWheres)).FirstOrDefault();
                 if (tRow == null)
                 {
                     tRow = new JW_NegativeWord();
-                    Set(tRow, "Word", aWord);
+                    Set(tRow, MainColumn, aWord);
                     AddRows(null, aKey, null, new[] { tRow });
                 }
                 return (long)Get(tRow, "UUID");
@@ -44,7 +44,7 @@ namespace Editor.BLL.Factory
         internal static string Word(DBKey aKey, long aUuid)
         {
             JW_NegativeWord tRow = GetByIndex(aKey, aUuid);
-            return tRow == null ? null : (string)Get(tRow, "Word");
+            return tRow == null ? null : (string)Get(tRow, MainColumn);
         }
     }
 }

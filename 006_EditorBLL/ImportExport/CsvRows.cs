@@ -32,7 +32,7 @@ namespace Editor.BLL.ImportExport
         internal static Dictionary<string, string> Row(EDataType aType, string aPlan, string aGroup, object aModel, bool aNeedID, bool aKeepUuid = false)
         {
             Dictionary<string, string> r = new Dictionary<string, string> { [DataType] = aType.ToString(), [PlanName] = aPlan ?? "", [GroupName] = aGroup ?? "" };
-            foreach (PropertyInfo p in Plain(aModel.GetType()))
+            foreach (PropertyInfo p in Plain(Kinds.Of(aType)?.EntityType ?? aModel.GetType()))
             {
                 if (sKeys.Contains(p.Name) && !(aKeepUuid && p.Name == UUID) || sIds.Contains(p.Name) && !aNeedID) continue;
                 object v = p.GetValue(aModel);
@@ -86,8 +86,8 @@ namespace Editor.BLL.ImportExport
             }
         }
 
-        /// <summary> The rows of a CSV file, leaving out the columns in aIgnore. </summary>
-        internal static List<Dictionary<string, string>> Read(string aPath, ICollection<string> aIgnore = null)
+        /// <summary> The rows of a CSV file, in the columns of aKeep (all when null). </summary>
+        internal static List<Dictionary<string, string>> Read(string aPath, ICollection<string> aKeep = null)
         {
             List<Dictionary<string, string>> tRows = new List<Dictionary<string, string>>();
             using (StreamReader tReader = new StreamReader(aPath, Encoding.UTF8, true))
@@ -99,7 +99,7 @@ namespace Editor.BLL.ImportExport
                 {
                     Dictionary<string, string> r = new Dictionary<string, string>();
                     for (int i = 0; i < tHeader.Length; i++)
-                        if (aIgnore == null || !aIgnore.Contains(tHeader[i])) r[tHeader[i]] = tCsv.GetField(i);
+                        if (aKeep == null || aKeep.Contains(tHeader[i])) r[tHeader[i]] = tCsv.GetField(i);
                     tRows.Add(r);
                 }
             }

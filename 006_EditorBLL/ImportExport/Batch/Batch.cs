@@ -91,7 +91,7 @@ namespace Editor.BLL.ImportExport.Batch
                     IKind tKind = Kinds.Of((EDataType)Enum.Parse(typeof(EDataType), r[CsvRows.DataType], true));
                     object tModel = tKind.NewModel();
                     CsvRows.Fill(tModel, r);
-                    string[] tColumns = r.Keys.Where(c => c != CsvRows.UUID && tModel.GetType().GetProperty(c) != null).ToArray();
+                    string[] tColumns = r.Keys.Where(c => c != CsvRows.UUID && c != "LocalStatus" && tModel.GetType().GetProperty(c) != null).ToArray();
                     if (!tKind.Update(aTask, aTask.Key, long.Parse(tUuid), tModel, tColumns))
                     {
                         tFailed++;

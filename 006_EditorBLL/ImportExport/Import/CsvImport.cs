@@ -43,10 +43,10 @@ namespace Editor.BLL.ImportExport.Import
             }
         }
 
-        /// <summary> The rows of the chosen CSV, without the columns the user left out. </summary>
+        /// <summary> The rows of the chosen CSV, in the columns the user kept. </summary>
         protected virtual List<Dictionary<string, string>> ReadRows()
         {
-            return CsvRows.Read(mInfo.CsvPath, mInfo.CsvColumns?.Where(c => c.IsIgnore != 0).Select(c => c.Column).ToList());
+            return CsvRows.Read(mInfo.CsvPath, mInfo.CsvColumns?.Keys);
         }
 
         /// <summary> Imports the rows and gives how many failed, their reasons in aErrors. </summary>

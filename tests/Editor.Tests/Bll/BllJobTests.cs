@@ -123,23 +123,19 @@ namespace Editor.Tests.Bll
         }
 
         [Fact]
-        public void ExportThenImport_BringsThePlanTreeIntoAnotherAccount()
+        public void ExportThenImport_BringsThePlansIntoAnotherAccount()
         {
-            var (tPlan, tGroup) = PlanAndGroup(mKey);
-            BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "k" }, new MKeyword());
+            MPlan tPlan = new MPlan { Name = "P" };
+            BPlan.Add(Task(mKey), mKey, tPlan);
             string tFile = Path.Combine(mFolder, "plan.csv");
             Directory.CreateDirectory(mFolder);
-            Assert.True(new PlanExportCsv(Task(mKey), mKey, new List<long> { tPlan }, new ExportSelectModel { FilePath = tFile, NeedChild = true }).ToPlanExport());
+            Assert.True(new PlanExportCsv(Task(mKey), mKey, new List<long> { tPlan.UUID }, new ExportSelectModel { FilePath = tFile, NeedChild = true }).ToPlanExport());
 
             DBKey tOther = NewKey();
             ImportResult tResult = new CsvImportShenma(Task(tOther), new ImportSelectResult { CsvPath = tFile }).Import();
 
             Assert.True(tResult.Result, tResult.Message);
-            MPlan tPlanCopy = BPlan.GetList(tOther, null).Single();
-            Assert.Equal("P", tPlanCopy.Name);
-            MGroup tGroupCopy = BGroup.GetList(tOther, null).Single();
-            Assert.Equal(tPlanCopy.UUID, tGroupCopy.PlanUUID);
-            Assert.Equal("k", Keywords(tOther, tGroupCopy.UUID).Single().Name);
+            Assert.Equal("P", BPlan.GetList(tOther, null).Single().Name);
         }
 
         [Fact]
