@@ -352,7 +352,7 @@ namespace Editor.BLL.EditorDB
                 if (!aChange(m)) return;
                 TEntity e = Copy<TEntity>(m);
                 string[] tColumns = aColumns;
-                if (Props(typeof(TEntity)).ContainsKey("LocalStatus"))
+                if (!aColumns.Contains("LocalStatus") && Props(typeof(TEntity)).ContainsKey("LocalStatus"))
                 {
                     bool tAdded = r.TryGetValue("LocalStatus", out object s) && s != null && Convert.ToInt32(s) == (int)EditLocalStatus.Added;
                     Set(e, "LocalStatus", tAdded && aStatus == EditLocalStatus.Modified ? EditLocalStatus.Added : aStatus);

@@ -38,7 +38,7 @@ namespace Editor.BLL.EditorDB
         public static bool EditMatchType(TaskCommand aTask, DBKey aKey, List<long> aUuids, EMatchType aMatchType) { return EditDefault(aTask, aKey, aUuids, aMatchType, "MatchType"); }
         public static bool EditVisitUrl(TaskCommand aTask, DBKey aKey, List<long> aUuids, string aUrl) { return EditDefault(aTask, aKey, aUuids, aUrl, "VisitUrl"); }
         public static bool EditPrice(TaskCommand aTask, DBKey aKey, List<long> aUuids, double aPrice) { return EditDefault(aTask, aKey, aUuids, aPrice, "Price"); }
-        public static bool EditWord(TaskCommand aTask, DBKey aKey, List<long> aUuids, string aWord) { return EditDefault(aTask, aKey, aUuids, aWord, "Word"); }
+        public static bool EditWord(TaskCommand aTask, DBKey aKey, List<long> aUuids, string aWord) { return EditDefault(aTask, aKey, aUuids, aWord, MainColumn); }
         public static AdvEditResult PriceEdit(TaskCommand aTask, DBKey aKey, List<long> aUuids, PriceEditModel aModel) { return EditPrice(aTask, aKey, aUuids, aModel); }
     }
 

@@ -75,6 +75,8 @@ namespace Editor.Tests.Bll
         }
     }
 
+    /// <summary> The platform store and the data folder are shared, so the B* tests run one after another. </summary>
+    [Collection("Bll")]
     public class BllJobTests : BllTestBase
     {
         [Fact]
