@@ -11,6 +11,7 @@ using Editor.BLL.ImportExport.Export;
 using Editor.BLL.ImportExport.Import;
 using Editor.BLL.Online.Download.DownloadData;
 using Editor.BLL.Online.Upload;
+using Editor.BLL.Report;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Download;
@@ -177,19 +178,15 @@ namespace Editor.Tests.Bll
         }
 
         [Fact]
-        public void Report_ReadsTheDaysAskedFor()
+        public void Report_DownloadsTheDaysAndReadsThemBack()
         {
-            DBKey tReport = NewKey(EDBType.Report);
-            var tConn = DalFactory.DBManager.DBConn.GetConn(tReport);
-            for (int d = 1; d <= 3; d++)
-            {
-                var tComm = DalFactory.EditorReport.AccountDailyRpt.GetInsertCommand(tConn);
-                DalFactory.EditorReport.AccountDailyRpt.SetParameter(tComm, new JW_AccountDailyRpt { UUID = d, Date = new DateTime(2026, 1, d), Click = d });
-                tComm.ExecuteNonQuery();
-            }
-            SqlWhere tDays = DalFactory.EditorReport.AccountDailyRpt.GetWhereBetweenAnd(ESqlConnectionSign.And, "Date", new DateTime(2026, 1, 2), new DateTime(2026, 1, 3));
+            var tDays = Enumerable.Range(1, 3).ToDictionary(d => (long)d, d => new JW_AccountDailyRpt { UUID = d, Date = new DateTime(2026, 1, d), Click = d });
+            ApiStore.Write(long.Parse(mKey.Key), "accountDailyRpt", tDays);
+            new BAccountReport(Task(mKey)).Download(new DateTime(2026, 1, 2), new DateTime(2026, 1, 3));
 
-            List<MAccountDailyRpt> tRows = BAccountDailyRpt.GetList(tConn, new List<SqlWhere> { tDays });
+            DBKey tReport = new DBKey { DBType = EDBType.Report, Key = mKey.Key };
+            mKeys.Add(tReport);
+            List<MAccountDailyRpt> tRows = BAccountDailyRpt.GetList(DalFactory.DBManager.DBConn.GetConn(tReport), new List<SqlWhere>());
 
             Assert.Equal(new long[] { 2, 3 }, tRows.Select(r => r.Click).OrderBy(c => c));
         }
