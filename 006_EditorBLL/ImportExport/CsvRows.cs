@@ -28,6 +28,12 @@ namespace Editor.BLL.ImportExport
                 && (p.PropertyType.IsPrimitive || p.PropertyType.IsEnum || p.PropertyType == typeof(string) || p.PropertyType == typeof(DateTime) || p.PropertyType == typeof(decimal)));
         }
 
+        /// <summary> The columns the rows of a kind take (with its uuid when aKeepUuid). </summary>
+        internal static List<string> Columns(EDataType aType, bool aKeepUuid)
+        {
+            return Row(aType, null, null, Activator.CreateInstance(Kinds.Of(aType).EntityType), false, aKeepUuid).Keys.ToList();
+        }
+
         /// <summary> A row of aModel; with aNeedID the platform ids go along, with aKeepUuid its uuid. </summary>
         internal static Dictionary<string, string> Row(EDataType aType, string aPlan, string aGroup, object aModel, bool aNeedID, bool aKeepUuid = false)
         {

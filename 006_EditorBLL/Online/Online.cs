@@ -87,13 +87,13 @@ namespace Editor.BLL.Online.Download.DownloadQuality
 
 namespace Editor.BLL.Online.Upload
 {
-    /// <summary> What an upload changed, for the tree: plans and groups deleted or changed, and the changed rows below them by kind (uuid → plan uuid). </summary>
+    /// <summary> What an upload changed, for the tree: plans deleted or changed, and groups and the rows below them by kind (uuid → plan uuid). </summary>
     public class UploadTreeModify
     {
         public List<long> PlanDelete = new List<long>();
         public List<long> PlanModify = new List<long>();
-        public List<long> GroupDelete = new List<long>();
-        public List<long> GroupModify = new List<long>();
+        public Dictionary<long, long> GroupDelete = new Dictionary<long, long>();
+        public Dictionary<long, long> GroupModify = new Dictionary<long, long>();
         public Dictionary<EDataType, Dictionary<long, long>> ChildModify = new Dictionary<EDataType, Dictionary<long, long>>();
     }
 
@@ -199,7 +199,7 @@ namespace Editor.BLL.Online.Upload
         {
             bool tDeleted = aStatus == EditLocalStatus.Deleted;
             if (aKind.DataType == EDataType.Plan) (tDeleted ? mTreeModify.PlanDelete : mTreeModify.PlanModify).Add(aUuid);
-            else if (aKind.DataType == EDataType.Group) (tDeleted ? mTreeModify.GroupDelete : mTreeModify.GroupModify).Add(aUuid);
+            else if (aKind.DataType == EDataType.Group) (tDeleted ? mTreeModify.GroupDelete : mTreeModify.GroupModify)[aUuid] = aPlan;
             else
             {
                 if (!mTreeModify.ChildModify.ContainsKey(aKind.DataType)) mTreeModify.ChildModify[aKind.DataType] = new Dictionary<long, long>();
