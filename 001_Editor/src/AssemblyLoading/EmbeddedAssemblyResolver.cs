@@ -60,7 +60,7 @@ namespace AssemblyLoading
                     // Resource name is a fixed prefix plus the Base64 MD5 hash of the short name
                     // encoded as UTF-16, so each library maps to one stable key.
                     resourceName = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(156386) + Convert.ToBase64String(md5.ComputeHash(nameBytes));
-                    stream = Type.GetTypeFromHandle(ahKwkT1oIV78h4dyr9.X85R7W2eDWaqiLObVC.iEoNUdf68ygyH(33555355)).Assembly.GetManifestResourceStream(resourceName);
+                    stream = Type.GetTypeFromHandle(Metadata.Handles.HandleResolver.GetTypeHandle(33555355)).Assembly.GetManifestResourceStream(resourceName);
                     if(stream != null)
                     {
                         try

@@ -1,9 +1,6 @@
-using Editor.Application.Base.Interface;
 using Editor.Application.CustomControls.CustomDataGrid;
-using Editor.Application.CustomControls.MenuItems;
 using Editor.Application.Operate.ActionPanel;
 using Editor.Application.Operate.EditPanel;
-using Editor.Application.UserControls;
 using Editor.BLL.EditorDB;
 using Editor.BLL.System;
 using Editor.Domain.Common;
@@ -30,10 +27,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Editor.Application.UserControls.MenuItems;
 using Editor.Application.Manager;
 using Editor.Application.Center.Convert;
-using Editor.Application.UserControls.ActionsPanel;
 using Editor.Application.AppSystem;
 using System.Linq;
 

@@ -1,11 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Editor.Application.CustomControls.CustomDataGrid;
-using Editor.Application.CustomControls.CustomExceptionControl;
-using Editor.Application.Dialogs;
-using Editor.Application.Interface;
-using Editor.Application.Services;
-using Editor.Application.UserLog.OperateUserLog;
 using Editor.Domain;
 using Editor.Domain.BingReport;
 using Editor.Domain.Idea;
@@ -18,15 +13,10 @@ using Editor.Application.Operate.ActionPanel;
 using System.Windows.Threading;
 using Editor.Application.CustomControls.MelviRix;
 using Editor.Domain.SystemState;
-using Editor.Application.UserCenter;
 using Editor.Domain.Operate;
 using System.ComponentModel;
 using System.Windows.Media.Animation;
-using Editor.Application.Menu;
 using System.Windows.Shell;
-using Editor.Application.Center.BindLog;
-using Editor.Application.Rule;
-using Editor.Application.Subscribe;
 using Editor.Domain.Report.Data;
 
 namespace Editor.Application.Center

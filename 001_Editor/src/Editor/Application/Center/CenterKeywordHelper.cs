@@ -3,7 +3,6 @@ using Editor.Application.Command;
 using Editor.Application.Center.Convert;
 using Editor.Application.CustomControls.CustomDataGrid;
 using Editor.Application.ExControls.UserControls.Filter;
-using Editor.Application.ExControls.UserControls.LeftTree;
 using Editor.Application.Manager;
 using Editor.Application.Operate.ActionPanel;
 using Editor.Application.Operate.EditPanel;

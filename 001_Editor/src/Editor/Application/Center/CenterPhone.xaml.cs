@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Editor.Application.WebSocket;
 using Editor.BLL;
 using Editor.BLL.CommonManagement;
 using Editor.BLL.PhoneManagement.PhoneBll;
@@ -16,7 +15,6 @@ using Pro.Common;
 using Editor.Application.CustomControls.MelviRix;
 using Editor.Application.CustomControls.CustomDataGrid;
 using Editor.BLL.PhoneManagement;
-using Editor.Application.ClassOverWrite;
 
 namespace Editor.Application.Center
 {

@@ -1,5 +1,4 @@
 using Editor.Application.CustomControls.CustomDataGrid;
-using Editor.Application.Manage;
 using Editor.Application.Operate.ActionPanel;
 using Editor.Application.Operate.EditPanel;
 using Pro.Base.Model;

@@ -1,4 +1,3 @@
-using Editor.Application.AdsEditor;
 using Editor.Application.AppSystem;
 using Editor.Application.Center.Convert;
 using Editor.Application.CustomControls.CustomDataGrid;

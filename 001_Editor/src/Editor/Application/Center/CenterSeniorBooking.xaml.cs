@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using Editor.Application.BLL;
 using Editor.Application.CustomControls.CustomDataGrid;
 using Editor.Application.CustomControls.MelviRix;
-using Editor.Application.CustomControls.MyCalendar;
-using EnumHelper=Editor.Application.BLL.EnumHelper;
 
 
 namespace Editor.Application.Center

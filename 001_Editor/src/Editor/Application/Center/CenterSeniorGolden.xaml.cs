@@ -1,14 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Editor.Application.Messages;
-using Editor.Application.Models;
-using Editor.Application.Operate.Center;
 using Editor.Application.Operate.EditPanel;
-using Editor.Application.TView.Center.Temp;
-using Editor.Application.TView.Center.Module;
-using Editor.Application.TView.Center.Module.Data;
-using Editor.Application.Utils;
 using Editor.BLL;
 using Editor.BLL.Entity;
 using Editor.DalInterface;

@@ -2,13 +2,8 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Editor.Application.Messages;
-using Editor.Application.Models;
 using Editor.Domain.Lingxing.Models;
-using Editor.Application.Operate.Base;
-using Editor.Application.Operate.Center;
 using Editor.Application.Operate.EditPanel;
-using Editor.Application.Utils;
 using Editor.BLL;
 using Editor.BLL.Entity;
 using Editor.DalInterface;
@@ -24,11 +19,6 @@ using Editor.Domain.Tencent.Models;
 using Pro.Common;
 using Editor.Application.CustomControls.CustomDataGrid;
 using Pro.ExControls;
-using Editor.Application.TView.Center.Temp;
-using Editor.Application.TView.Center;
-using Editor.Application.TView.Center.Module;
-using Editor.Application.TView.Center.Module.Data;
-using Editor.Application.TView.Center.Module.DBData;
 
 namespace Editor.Application.Center
 {

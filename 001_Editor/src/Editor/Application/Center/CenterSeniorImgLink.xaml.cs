@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Editor.Application.CustomControls.CustomDataGrid;
-using Editor.Application.Filters;
-using Editor.Application.Filters.FilterControl;
 using Editor.BLL.Services;
 using Editor.BLL.ShareMethods;
 using Editor.BLL.TransferServices;

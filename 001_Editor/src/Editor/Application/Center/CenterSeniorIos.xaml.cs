@@ -1,10 +1,3 @@
-using Editor.Application.CenterCol;
-using Editor.Application.CustomControls.Search;
-using Editor.Application.Events;
-using Editor.Application.ExternalSupport.UserData;
-using Editor.Application.Interface;
-using Editor.Application.Operate.Meta;
-using Editor.Application.Support.Comparer;
 using Editor.Domain;
 using Editor.Domain.META_MODEL;
 using Editor.Domain.Meta;

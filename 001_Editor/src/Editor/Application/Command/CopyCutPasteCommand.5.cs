@@ -7,7 +7,6 @@ using Editor.Domain.ModelTransform;
 using Editor.Domain.ModelTransform.ModelInterface;
 using Editor.Application.Manager;
 using Editor.Application.CustomControls.CustomProgressBar;
-using Editor.Application.Texts;
 using Editor.Domain.Common.Export;
 using Editor.Domain.CommEnum;
 

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Editor.Application.Commands;
 using Editor.Application.Manager;
 using Editor.Domain.Common;
 using Editor.Domain.CommEnum;
 using System.Windows.Threading;
-using Editor.Application.MainForm;
-using Editor.Application.Commands.Page.TreeEdit;
 using Editor.Application.CustomControls;
 using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.BLL.EditorDB;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Editor.Domain.Common;
 using Editor.Application.Manager;
-using Editor.Application.UserControls.Task;
 using Editor.BLL.EditorDB;
 using Editor.Application.CustomControls.CustomProgressBar;
 using Pro.Common;

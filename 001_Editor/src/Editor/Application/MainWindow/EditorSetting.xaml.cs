@@ -1,7 +1,6 @@
 using Editor.Api.Common;
 using Editor.Api.Dal.OBJ;
 using Editor.Application.Manager;
-using Editor.Application.UI;
 using Editor.Domain.Config;
 using Pro.Common;
 using System;

@@ -5,7 +5,6 @@ using Editor.Application.BackTaskBar;
 using Editor.Application.Manager;
 using Editor.BaseData;
 using Editor.Api.Common;
-using Editor.Application.UI;
 using Editor.Api.Dal.OBJ;
 using Editor.BLL;
 using Editor.Application.Operate.ActionPanel;

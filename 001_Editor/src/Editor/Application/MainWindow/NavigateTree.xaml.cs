@@ -1,9 +1,4 @@
 using Editor.Application.Manager;
-using Editor.Application.Manager.Tree;
-using Editor.Application.Page;
-using Editor.Application.Page.Normal;
-using Editor.Application.Page.ShenMaPages;
-using Editor.Application.Skins;
 using Editor.Domain.Action;
 using Editor.Domain.Common;
 using Editor.Domain.Data;

@@ -1,4 +1,3 @@
-using Editor.Application.Search.SearchCommon;
 using Editor.BLL;
 using Editor.Domain.COM;
 using Editor.Domain.Common.Filter;

@@ -9,7 +9,6 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Collections.Concurrent;
 using Editor.Domain.AdTemplate.ImageAd;
-using Editor.Application.DialogBox;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Windows.Data;

@@ -1,4 +1,3 @@
-using Editor.Application.Common;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.CommEnum;

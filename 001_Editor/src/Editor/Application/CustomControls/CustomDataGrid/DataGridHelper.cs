@@ -15,7 +15,6 @@ using Editor.Domain.TDS;
 using Editor.Application.CustomControls.JwDataGrid;
 using Editor.Application.CustomControls.MelviRix;
 using System.ComponentModel;
-using Editor.Application.CustomControls.Editor;
 using Editor.Domain.GData;
 using Editor.Domain.Config;
 using System.Collections.Concurrent;

@@ -14,7 +14,6 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using System.Windows;
 using Editor.Domain.CommonEnum;
-using Editor.Application.Enums;
 
 namespace Editor.Application.CustomControls.CustomDataGrid
 {

@@ -3,8 +3,6 @@ using Editor.Domain.CommEnum;
 using Editor.DomainBIZ;
 using System.Windows.Controls;
 using System.Windows;
-using Editor.Application.Controls;
-using Editor.Application.Helper;
 
 namespace Editor.Application.CustomControls.CustomTreeView
 {

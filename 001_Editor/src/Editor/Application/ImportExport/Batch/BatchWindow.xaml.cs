@@ -20,7 +20,6 @@ using Editor.Domain.Project;
 using Editor.Domain.Setting.Property.Check;
 using Editor.Domain.Common.DataAccess.Helper;
 using Editor.Domain.Issue;
-using Editor.Application.Issue.IssueList.CheckWin;
 using Editor.Domain.Common.DataAccess.ExtHelper;
 using Editor.BLL.OcrReader;
 using Editor.DalInterface;
@@ -30,7 +29,6 @@ using Editor.Domain.Common.FileOp.API;
 using Editor.Domain.Common.DataAccess;
 using Editor.Domain.Common.FileOp.API.User;
 using Editor.Domain.Common.Helper;
-using Editor.Application.Term.GlossEdit;
 using Pro.ExControls.Windows;
 namespace Editor.Application.ImportExport.Batch
 {

@@ -7,7 +7,6 @@ namespace Editor.Application.ImportExport.Import {
     using System.Windows.Controls;
     using System.Windows.Input;
     using Editor.Application.CustomControls.CustomDataGrid;
-    using Editor.Application.Import;
     using Editor.Application.Manager;
     using Editor.BLL.EditorDB;
     using Editor.BLL.Factory;

@@ -1,4 +1,3 @@
-using Editor.Application.Logging;
 using Editor.Domain;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;

@@ -1,4 +1,3 @@
-using Editor.Application.Logging;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Import;
 using System;

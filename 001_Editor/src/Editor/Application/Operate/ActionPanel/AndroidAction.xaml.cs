@@ -8,12 +8,9 @@ using System.Windows.Controls;
 using Pro.ExControls.MessageBox;
 using Editor.Domain;
 using Editor.BLL.General;
-using Editor.Application.Common;
-using Editor.Application.Operate.ToolBarPanel;
 using Pro.ExControls.UserControls;
 using System.Windows.Threading;
 using Editor.Domain.Responses;
-using Editor.Application.BuildTaskScheduler;
 using System.Diagnostics.CodeAnalysis;
 using Editor.Domain.Params.BaiduPlatform;
 

@@ -3,10 +3,7 @@ namespace Editor.Application.Operate.ActionPanel
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Threading;
-    using Editor.Application.Uploads;
-    using Editor.Application.Prompts;
     using MainSolution.Utils;
-    using Editor.Application.InputTool;
 
     public partial class GroupAction : UserControl
     {

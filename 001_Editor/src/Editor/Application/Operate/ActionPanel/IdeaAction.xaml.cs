@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Editor.Application.BaseClass;
 using DicParser;
 using Editor.Domain;
 using Editor.Domain.Plat;
@@ -11,11 +10,9 @@ using Editor.Domain.Shenma;
 using Editor.BLL.Plat;
 using Editor.DalInterface.EntityTools;
 using Editor.Domain.Word;
-using Editor.Application.Common.EditorHelper;
 using Editor.Domain.Words.DicParser;
 using Editor.Domain.Words.DicParser.Idea;
 using Privonex.MainSDK.Common.Editor;
-using Editor.Application.Analyzer.Idea;
 using Pro.PlatformShenma.BLL;
 
 namespace Editor.Application.Operate.ActionPanel

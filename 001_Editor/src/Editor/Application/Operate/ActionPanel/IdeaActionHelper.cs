@@ -10,7 +10,6 @@ using Editor.Domain.Common.Take;
 using Editor.Domain.PlanLog;
 using Editor.Application.Operate.Advanced;
 using Editor.Application.Search;
-using Editor.Application.Utils;
 using Editor.Domain.Common.Tree;
 using Editor.Domain.Statistics;
 using Microsoft.Win32;

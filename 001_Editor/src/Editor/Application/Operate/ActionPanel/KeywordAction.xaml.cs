@@ -2,10 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Editor.Domain;
 using Editor.Domain.Websites;
-using Editor.Application.Resource;
-using Editor.Application.SettingsXml;
 using Pro.Common;
-using Editor.Application.Common;
 
 namespace Editor.Application.Operate.ActionPanel
 {

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Windows.Threading;
-using Editor.Application.View.Controls;
 using Pro.Common;
 
 namespace Editor.Application.Operate.ActionPanel

@@ -9,7 +9,6 @@ using Pro.Common;
 using Pro.ExControls.Windows;
 using Editor.Domain.CommEnum;
 using Editor.Application.Search;
-using Editor.Application.DataQuery;
 using Editor.Application.Manager;
 using Editor.Application.Command;
 using Editor.Application.Selector;

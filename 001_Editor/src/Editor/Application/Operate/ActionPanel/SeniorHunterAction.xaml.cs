@@ -4,7 +4,6 @@ using Pro.Common;
 using Editor.Domain;
 using ICSharpCode.AvalonEdit;
 using Pro.ExControls.EXViewer;
-using Editor.Application.Operate.Main;
 using Editor.BLL.Senior;
 using Editor.BLL.ETC;
 using Editor.DalInterface.Senior;

@@ -4,7 +4,6 @@ using System.Windows.Threading;
 using Editor.BLL;
 using Editor.Domain;
 using Pro.Extensions;
-using Editor.Application.Operate.Util;
 using Privonex.SmartBLL;
 using Editor.Application.Operate;
 

@@ -1,5 +1,4 @@
 using Editor.Application.Command;
-using Editor.Application.DataFace;
 using Editor.Application.Manager;
 using Editor.Application.Operate.Advanced;
 using Editor.Domain.CommEnum;

@@ -5,7 +5,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Editor.Domain.Common;
-using Editor.Application.LogAndMessage;
 using Pro.Common;
 using Editor.Application.Manager;
 

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using Editor.Domain.Setting;
 using Editor.Application.Manager;
 using Editor.Domain.Common;
-using Editor.Application.LogAndMessage;
 using Pro.Common;
 using Editor.Domain.Cache;
 

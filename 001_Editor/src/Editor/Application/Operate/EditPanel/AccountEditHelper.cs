@@ -1,6 +1,5 @@
 using Editor.Application.Command;
 using Editor.Application.Converter;
-using Editor.Application.CustomControls.SelectorControl;
 using Editor.Application.Manager;
 using Editor.Application.Operate.Advanced;
 using Editor.Application.Selector;

@@ -1,9 +1,5 @@
 using Editor.Application.Command;
-using Editor.Application.CustomControls.SelectorControl;
-using Editor.Application.CustomControls.UserControls;
-using Editor.Application.EditPanelHelper;
 using Editor.Application.Manager;
-using Editor.Application.Operate.BanWord;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Common;
 using Editor.Domain.CommEnum;

@@ -1,4 +1,3 @@
-using Editor.Application.Common;
 using Editor.Domain;
 using Pro.Extension.TreeViewExtend;
 using Pro.ExControls;

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using ICSharpCode.AvalonEdit;
 using Editor.DataLibrary.Model;
 using Editor.Log;
-using Editor.Application.CustomUI.Quest;
 using Editor.Domain;
 
 namespace Editor.Application.Operate.EditPanel

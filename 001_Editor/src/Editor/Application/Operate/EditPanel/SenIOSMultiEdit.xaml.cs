@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
-using Editor.Application.CustomControls.Dialog;
 using Editor.Application.CustomControls.SyteNor;
-using Editor.Application.CustomControls.LsTextInputDialog;
 
 using FontAwesome.WPF;
 using Editor.Application.CustomControls.JwImageItem;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Editor.Domain;
-using Editor.Application.Operate.EditPanelHelper;
 using Editor.BLL;
 using Editor.Domain.CreatorCodeInfo;
 

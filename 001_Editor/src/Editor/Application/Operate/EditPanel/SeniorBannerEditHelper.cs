@@ -1,5 +1,4 @@
 using Editor.Application.Command;
-using Editor.Application.UserControlExtend.Base;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.TaskQueue;
@@ -20,7 +19,6 @@ using Editor.Domain.Error;
 using Pro.Common;
 using Editor.Application;
 using Editor.Domain.SQL.Model;
-using Editor.Application.UserControlExtend.EditPanel;
 using Editor.Domain.Common.UnitTypeConverter;
 using Editor.Domain.SQL;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Editor.Application.Controls;
 using Editor.Domain;
 using Editor.Domain.Common;
 using Editor.Domain.Common.TaskQueue;

@@ -1,4 +1,3 @@
-using Editor.Application.Operate.MyImage;
 using Pro.Extension.StringExtension;
 using System.Windows;
 using System.Windows.Controls;

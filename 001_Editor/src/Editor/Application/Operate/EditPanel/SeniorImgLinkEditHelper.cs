@@ -1,6 +1,4 @@
 using Editor.Application.Command;
-using Editor.Application.Command.System;
-using Editor.Application.Panel;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Base;
 using Editor.Domain.Common;

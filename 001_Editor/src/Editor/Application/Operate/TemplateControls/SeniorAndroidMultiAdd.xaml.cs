@@ -1,7 +1,4 @@
-using Editor.Application.Common;
 using Editor.Application.Operate.TemplateControls.Common;
-using Editor.Application.State;
-using Editor.Application.Tools;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
 using Privonex.shenmaapi.Model;

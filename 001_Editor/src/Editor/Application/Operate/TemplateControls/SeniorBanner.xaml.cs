@@ -1,19 +1,14 @@
 using Editor.Application.CustomControls.JwImageItem;
 using Editor.Application.Operate.TemplateControls.Common;
-using Editor.Application.State;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
 using Editor.Domain.State;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Editor.Application.Tools;
 using Privonex.MainSDK.ImportTool;
-using Editor.Application.Common;
 using Editor.Application.CustomControls.SyteNor;
-using Editor.Application.ViewModels;
 using Editor.BLL.System;
-using Editor.Application.ViewModels.CustomList;
 
 namespace Editor.Application.Operate.TemplateControls
 {

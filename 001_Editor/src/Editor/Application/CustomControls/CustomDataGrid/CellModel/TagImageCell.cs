@@ -1,5 +1,4 @@
 using CustomDataGridImpl;
-using Editor.Application.Enums;
 
 namespace Editor.Application.CustomControls.CustomDataGrid.CellModel
 {

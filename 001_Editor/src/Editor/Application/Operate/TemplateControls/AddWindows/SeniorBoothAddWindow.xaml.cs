@@ -9,7 +9,6 @@ using Pro.Common.Config;
 using Pro.ExControls.Windows;
 using Editor.Application.MainWindow;
 using Editor.Domain.Config;
-using Editor.Application.Common;
 using Editor.Domain.CommEnum;
 using Editor.BLL.User;
 using Editor.BLL.EditorDB;

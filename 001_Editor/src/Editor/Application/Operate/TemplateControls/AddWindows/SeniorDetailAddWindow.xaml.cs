@@ -36,8 +36,6 @@ using Editor.Bll.Validate.Template;
 using Editor.BLL.Common;
 using Editor.BLL.EditorDB;
 using Editor.Application.Command;
-using Editor.Application.Util;
-using Editor.Application.Script;
 
 namespace Editor.Application.Operate.TemplateControls.AddWindows
 {

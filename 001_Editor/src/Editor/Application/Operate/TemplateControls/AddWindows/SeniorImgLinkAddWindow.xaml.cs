@@ -1,5 +1,4 @@
 using Editor.Application.MainWindow;
-using Editor.Application.Operate.TemplateControls.Import.SeniorImgLink;
 using Editor.BLL.EditorDB;
 using Editor.Bll.Validate.Template;
 using Editor.Application.Command;
