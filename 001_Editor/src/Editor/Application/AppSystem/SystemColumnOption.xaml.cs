@@ -84,7 +84,7 @@ namespace Editor.Application.AppSystem
             }
             catch(Exception ex)
             {
-                EditorLogHelper.Handler.Print.Error("columnsOption Item mouse Release error :",ex);
+                LogHelper.Log.Print.Error("columnsOption Item mouse Release error :",ex);
             }
         }
 
@@ -131,7 +131,7 @@ namespace Editor.Application.AppSystem
             }
             catch(Exception ex)
             {
-                EditorLogHelper.Handler.Print.Error("columnsOption drop over error :",ex);
+                LogHelper.Log.Print.Error("columnsOption drop over error :",ex);
             }
         }
 
@@ -172,7 +172,7 @@ namespace Editor.Application.AppSystem
             }
             catch(Exception ex)
             {
-                EditorLogHelper.Handler.Print.Error("columnsOption mouse move error :",ex);
+                LogHelper.Log.Print.Error("columnsOption mouse move error :",ex);
             }
         }
 

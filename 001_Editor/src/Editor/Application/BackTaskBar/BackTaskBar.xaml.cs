@@ -58,7 +58,7 @@ namespace Editor.Application.BackTaskBar
             }
             catch (Exception ex)
             {
-                MainSystem.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -107,7 +107,7 @@ namespace Editor.Application.BackTaskBar
             }
             catch (Exception ex)
             {
-                MainSystem.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -136,7 +136,7 @@ namespace Editor.Application.BackTaskBar
             }
             catch (Exception ex)
             {
-                MainSystem.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -160,7 +160,7 @@ namespace Editor.Application.BackTaskBar
             }
             catch (Exception ex)
             {
-                MainSystem.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -200,7 +200,7 @@ namespace Editor.Application.BackTaskBar
             }
             catch (Exception ex)
             {
-                MainSystem.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

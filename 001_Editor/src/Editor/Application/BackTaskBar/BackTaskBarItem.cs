@@ -89,7 +89,7 @@ namespace Editor.Application.BackTaskBar
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Handler.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -112,7 +112,7 @@ namespace Editor.Application.BackTaskBar
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Handler.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -150,7 +150,7 @@ namespace Editor.Application.BackTaskBar
             }
             catch (Exception e)
             {
-                EditorLogHelper.Handler.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         private void CreateTip()
@@ -193,7 +193,7 @@ namespace Editor.Application.BackTaskBar
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Handler.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -210,7 +210,7 @@ namespace Editor.Application.BackTaskBar
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Handler.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -237,7 +237,7 @@ namespace Editor.Application.BackTaskBar
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Handler.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

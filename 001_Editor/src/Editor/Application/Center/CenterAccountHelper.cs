@@ -56,7 +56,7 @@ namespace Editor.Application.Center
             }
             catch (Exception _e)
             {
-                LogHelper.GetInstance().Print.Error(_e);
+                LogHelper.Log.Print.Error(_e);
             }
         }
 
@@ -80,7 +80,7 @@ namespace Editor.Application.Center
             }
             catch (Exception _e)
             {
-                LogHelper.GetInstance().Print.Error(_e);
+                LogHelper.Log.Print.Error(_e);
             }
         }
 
@@ -109,7 +109,7 @@ namespace Editor.Application.Center
             }
             catch (Exception _e)
             {
-                LogHelper.GetInstance().Print.Error(_e);
+                LogHelper.Log.Print.Error(_e);
             }
         }
 
@@ -124,7 +124,7 @@ namespace Editor.Application.Center
             }
             catch (Exception _e)
             {
-                LogHelper.GetInstance().Print.Error(_e);
+                LogHelper.Log.Print.Error(_e);
             }
         }
 
@@ -149,7 +149,7 @@ namespace Editor.Application.Center
             }
             catch (Exception _e)
             {
-                LogHelper.GetInstance().Print.Error(_e);
+                LogHelper.Log.Print.Error(_e);
             }
         }
 
@@ -234,7 +234,7 @@ namespace Editor.Application.Center
             }
             catch (Exception _e)
             {
-                LogHelper.GetInstance().Print.Error(_e);
+                LogHelper.Log.Print.Error(_e);
             }
         }
 

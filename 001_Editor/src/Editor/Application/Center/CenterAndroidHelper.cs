@@ -254,7 +254,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -293,7 +293,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -305,7 +305,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -317,7 +317,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -329,7 +329,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -341,7 +341,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -353,7 +353,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -365,7 +365,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -377,7 +377,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -389,7 +389,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -403,7 +403,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -415,7 +415,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -427,7 +427,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -539,7 +539,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -551,7 +551,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -563,7 +563,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -593,7 +593,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -614,7 +614,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         //切换到展示元素表格界面
@@ -639,7 +639,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -663,7 +663,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -689,7 +689,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -796,7 +796,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -864,7 +864,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -905,7 +905,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -921,7 +921,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         //复制
@@ -934,7 +934,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         //剪切
@@ -947,7 +947,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         //删除
@@ -960,7 +960,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         //粘贴
@@ -973,7 +973,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         //还原
@@ -986,7 +986,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         //全选
@@ -999,7 +999,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1062,7 +1062,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1091,7 +1091,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1272,7 +1272,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1292,7 +1292,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1313,7 +1313,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1329,7 +1329,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1342,7 +1342,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1379,7 +1379,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1400,7 +1400,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1472,7 +1472,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1490,7 +1490,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1503,7 +1503,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1515,7 +1515,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1529,7 +1529,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1542,7 +1542,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1555,7 +1555,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1568,7 +1568,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1580,7 +1580,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1593,7 +1593,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1605,7 +1605,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1617,7 +1617,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1693,7 +1693,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex, "自定义表头");
+                LogHelper.Log.Print.Error(ex, "自定义表头");
             }
         }
         #endregion

@@ -308,7 +308,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -347,7 +347,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -362,7 +362,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -377,7 +377,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -392,7 +392,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -407,7 +407,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -422,7 +422,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -437,7 +437,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -452,7 +452,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -467,7 +467,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -482,7 +482,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -497,7 +497,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -512,7 +512,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -527,7 +527,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -638,7 +638,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -653,7 +653,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -668,7 +668,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -685,7 +685,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -705,7 +705,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -732,7 +732,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -754,7 +754,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -778,7 +778,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -882,7 +882,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -928,7 +928,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -962,7 +962,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -981,7 +981,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -996,7 +996,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1011,7 +1011,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1026,7 +1026,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1041,7 +1041,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1056,7 +1056,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1071,7 +1071,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1143,7 +1143,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1172,7 +1172,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1335,7 +1335,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1355,7 +1355,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1377,7 +1377,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1397,7 +1397,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1443,7 +1443,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1466,7 +1466,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1542,7 +1542,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1562,7 +1562,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1577,7 +1577,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1592,7 +1592,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1611,7 +1611,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1626,7 +1626,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1641,7 +1641,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1656,7 +1656,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1671,7 +1671,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1686,7 +1686,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1701,7 +1701,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1716,7 +1716,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1731,7 +1731,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1809,7 +1809,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error("列表自定义项初始化异常", ex);
+                LogHelper.Log.Print.Error("列表自定义项初始化异常", ex);
             }
         }
 

@@ -218,7 +218,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
         #endregion
@@ -303,7 +303,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error("配置失败", ex);
+                LogHelper.Log.Print.Error("配置失败", ex);
             }
 
 
@@ -332,7 +332,7 @@ namespace Editor.Application.Center
             {
                 needLoadData = true;
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -351,7 +351,7 @@ namespace Editor.Application.Center
                     centerDataLoad.AddTask(state);
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 显示记录
@@ -376,7 +376,7 @@ namespace Editor.Application.Center
                     }
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 同步清空显示
@@ -393,7 +393,7 @@ namespace Editor.Application.Center
                     System.Threading.Thread.Sleep(10);
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 清空显示
@@ -414,7 +414,7 @@ namespace Editor.Application.Center
 
                 gridHelper.ToBindingDataClear();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -520,7 +520,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -573,7 +573,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -617,7 +617,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception exp)
                 {
-                    LogHelper.Instance.Print.Error(exp);
+                    LogHelper.Log.Print.Error(exp);
                 }
             }
         }
@@ -636,7 +636,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.CopyData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 粘贴
@@ -649,7 +649,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.PasteData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 剪切
@@ -662,7 +662,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.CutData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 还原
@@ -675,7 +675,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.Restore();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 删除并屏蔽
@@ -688,7 +688,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.DeleteData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -704,7 +704,7 @@ namespace Editor.Application.Center
                 // ToResume.
                 actionHelper.RfoTJ();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -721,7 +721,7 @@ namespace Editor.Application.Center
             {
                 ToCopyData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 菜单-剪切
@@ -734,7 +734,7 @@ namespace Editor.Application.Center
             {
                 ToCutData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 删除并屏蔽
@@ -747,7 +747,7 @@ namespace Editor.Application.Center
             {
                 ToDeleteData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 删除并重建
@@ -760,7 +760,7 @@ namespace Editor.Application.Center
             {
                 ToReBuild();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 粘贴
@@ -773,7 +773,7 @@ namespace Editor.Application.Center
             {
                 ToPasteData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 还原记录
@@ -786,7 +786,7 @@ namespace Editor.Application.Center
             {
                 ToRestore();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 菜单-提交任务
@@ -799,7 +799,7 @@ namespace Editor.Application.Center
             {
                 ToResume();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 全选
@@ -812,7 +812,7 @@ namespace Editor.Application.Center
             {
                 Gridhelper_SelectAll();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 全选
@@ -828,7 +828,7 @@ namespace Editor.Application.Center
                 // SetSelectAllCheck.
                 SelectAllCheck_Checked_WithOverwrite();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -842,7 +842,7 @@ namespace Editor.Application.Center
             {
                 FilterClear();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 筛选-表头筛选，关闭单个列
@@ -855,7 +855,7 @@ namespace Editor.Application.Center
             {
                 FilterHeaderClose(sender.ToString());
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 筛选-表头搜索关闭
@@ -868,7 +868,7 @@ namespace Editor.Application.Center
             {
                 FilterTextClose();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 筛选-模板选择关闭
@@ -881,7 +881,7 @@ namespace Editor.Application.Center
             {
                 FilterTemplateClose();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1012,7 +1012,7 @@ namespace Editor.Application.Center
                 }
             }
 
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 头部筛选
@@ -1128,7 +1128,7 @@ namespace Editor.Application.Center
                 // been loaded.
                 if(key!= null) MainManager.ToDisplayCenter(key);
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1146,7 +1146,7 @@ namespace Editor.Application.Center
                 // unticks select-all.
                 SetSelectAllCheck(false);
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 用于GridSetSelectValue时的标记，防止强制触发Checked或Unchecked的事件
@@ -1166,7 +1166,7 @@ namespace Editor.Application.Center
                 // This copies the fields of arg into sender. Both are expected to be MHighlight.
                 two.Copy(one);
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1186,7 +1186,7 @@ namespace Editor.Application.Center
 
 
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 编辑改变事件
@@ -1235,7 +1235,7 @@ namespace Editor.Application.Center
                     SetSelectAllCheck(null);
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 表格中点击全部数据中的需要数据
@@ -1258,7 +1258,7 @@ namespace Editor.Application.Center
             {
                 (aItem as MHighlight).ProSelected = value;
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1341,7 +1341,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception e)
                 {
-                    LogHelper.Instance.Print.Error(e);
+                    LogHelper.Log.Print.Error(e);
                 }
             }
         }
@@ -1359,7 +1359,7 @@ namespace Editor.Application.Center
                     editHelper.ToLoadData(null);
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 设置选中的数量
@@ -1372,7 +1372,7 @@ namespace Editor.Application.Center
                 // total index size.
                 actionHelper.SetSelectedCount(gridHelper.ToGetSelectCount(), gridHelper.ToGetIndexCount());
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -1386,7 +1386,7 @@ namespace Editor.Application.Center
             {
                 editHelper.ToLoadData(mDataKey);
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1398,7 +1398,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.CopyData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1410,7 +1410,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.CutData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1422,7 +1422,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.DeleteData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1434,7 +1434,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.ReBuild();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1446,7 +1446,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.PasteData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1458,7 +1458,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.Restore();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1470,7 +1470,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.Resume();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1482,7 +1482,7 @@ namespace Editor.Application.Center
             {
                 SelectAllCheck_Checked_WithOverwrite();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -1494,7 +1494,7 @@ namespace Editor.Application.Center
             {
                 SelectAllCheck_Checked_WithOverwrite();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         private void SelectAllCheck_Unchecked(object sender, RoutedEventArgs e)
         {
@@ -1502,7 +1502,7 @@ namespace Editor.Application.Center
             {
                 SelectAllCheck_Unchecked_WithOverwrite();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -1550,7 +1550,7 @@ namespace Editor.Application.Center
                         SetSelectAllCheck();
                     }
                 }
-                catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+                catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
             }
         }
         /// <summary>
@@ -1577,7 +1577,7 @@ namespace Editor.Application.Center
                     SetSelectAllCheck(false);
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 

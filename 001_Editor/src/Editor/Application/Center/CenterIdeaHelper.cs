@@ -117,7 +117,7 @@ namespace Editor.Application.Center
                     }
                     catch (Exception e)
                     {
-                        Lg.Instance.Print.Error(e);
+                        LogHelper.Log.Print.Error(e);
                     }
                 };
 
@@ -133,7 +133,7 @@ namespace Editor.Application.Center
                     }
                     catch (Exception e)
                     {
-                        Lg.Instance.Print.Error(e);
+                        LogHelper.Log.Print.Error(e);
                     }
                 };
 
@@ -171,7 +171,7 @@ namespace Editor.Application.Center
                     }
                     catch (Exception e)
                     {
-                        Lg.Instance.Print.Error(e);
+                        LogHelper.Log.Print.Error(e);
                     }
                 };
 
@@ -190,7 +190,7 @@ namespace Editor.Application.Center
                     }
                     catch (Exception e)
                     {
-                        Lg.Instance.Print.Error(e);
+                        LogHelper.Log.Print.Error(e);
                     }
                 };
 
@@ -209,7 +209,7 @@ namespace Editor.Application.Center
                     }
                     catch (Exception e)
                     {
-                        Lg.Instance.Print.Error(e);
+                        LogHelper.Log.Print.Error(e);
                     }
                 };
 
@@ -221,7 +221,7 @@ namespace Editor.Application.Center
                     }
                     catch (Exception e)
                     {
-                        Lg.Instance.Print.Error(e);
+                        LogHelper.Log.Print.Error(e);
                     }
                 };
 
@@ -235,7 +235,7 @@ namespace Editor.Application.Center
                     }
                     catch (Exception e)
                     {
-                        Lg.Instance.Print.Error(e);
+                        LogHelper.Log.Print.Error(e);
                     }
                 };
                 // DefaultSorts gets the same list instance as _sqlIndexSort. Because of that,
@@ -348,7 +348,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -363,7 +363,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -375,7 +375,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -387,7 +387,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -399,7 +399,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -411,7 +411,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -423,7 +423,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -435,7 +435,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -447,7 +447,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -459,7 +459,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -474,7 +474,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -486,7 +486,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -498,7 +498,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -510,7 +510,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -661,7 +661,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -786,7 +786,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -825,7 +825,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -837,7 +837,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
         #endregion
@@ -861,7 +861,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -881,7 +881,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -909,7 +909,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -932,7 +932,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -953,7 +953,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         /// <summary>
@@ -1077,7 +1077,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1094,11 +1094,11 @@ namespace Editor.Application.Center
             {
                 // InvokeOnCheck is used because this method may be called from a thread other than
                 // the one that owns mCenterIdea.
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(mCenterIdea, () => ShowReportColumnHandler(aShow), DispatcherPriority.Normal);
+                InvokeHelper.InvokeOnCheck(mCenterIdea, () => ShowReportColumnHandler(aShow), DispatcherPriority.Normal);
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1178,7 +1178,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -1191,7 +1191,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -1203,7 +1203,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -1215,7 +1215,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -1227,7 +1227,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -1239,7 +1239,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -1251,7 +1251,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -1263,7 +1263,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exc)
             {
-                Lg.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
         #endregion
@@ -1278,7 +1278,7 @@ namespace Editor.Application.Center
         {
             if (mCenterIdea != null)
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(mCenterIdea, () =>
+                InvokeHelper.Invoke(mCenterIdea, () =>
                 {
                     mNoSelectAll = true;
                     mCenterIdea.SelectAllCheck.IsChecked = aValue;
@@ -1328,7 +1328,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1352,7 +1352,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -1431,7 +1431,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1504,7 +1504,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Lg.Instance.Print.Error("OnBtnCell_ClickHandler", ex);
+                LogHelper.Log.Print.Error("OnBtnCell_ClickHandler", ex);
             }
         }
 
@@ -1517,7 +1517,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -1532,7 +1532,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1544,7 +1544,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1556,7 +1556,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1568,7 +1568,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1580,7 +1580,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1592,7 +1592,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1604,7 +1604,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1616,7 +1616,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1628,7 +1628,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                Lg.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion

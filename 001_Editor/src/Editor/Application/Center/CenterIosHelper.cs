@@ -267,7 +267,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -312,7 +312,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -329,7 +329,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -346,7 +346,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -363,7 +363,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -380,7 +380,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -397,7 +397,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -414,7 +414,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -431,7 +431,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -465,7 +465,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -482,7 +482,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -499,7 +499,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -634,7 +634,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -651,7 +651,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -668,7 +668,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -706,7 +706,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -722,7 +722,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -777,7 +777,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -812,7 +812,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -833,7 +833,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -862,7 +862,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -887,7 +887,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1008,7 +1008,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -1026,7 +1026,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1043,7 +1043,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1060,7 +1060,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1077,7 +1077,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1094,7 +1094,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1111,7 +1111,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1128,7 +1128,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -1201,7 +1201,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1230,7 +1230,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1407,7 +1407,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1428,7 +1428,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1447,7 +1447,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1467,7 +1467,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1521,7 +1521,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1551,7 +1551,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1628,7 +1628,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1649,7 +1649,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1665,7 +1665,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1680,7 +1680,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1698,7 +1698,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1713,7 +1713,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1729,7 +1729,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1744,7 +1744,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1759,7 +1759,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1774,7 +1774,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1790,7 +1790,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1805,7 +1805,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1869,7 +1869,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error("keyboard_Column_Config_Click", ex);
+                LogHelper.Log.Print.Error("keyboard_Column_Config_Click", ex);
             }
         }
         #endregion

@@ -99,7 +99,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -110,7 +110,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(_control.Filter_LabelControl, new Action(delegate ()
+                InvokeHelper.Invoke(_control.Filter_LabelControl, new Action(delegate ()
                 {
                     // The delete-keyword button shows only while a filter template is visible and
                     // its text contains both "ID" and "别称".
@@ -126,7 +126,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -138,14 +138,14 @@ namespace Editor.Application.Center
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(_control.FilterDelKeyword, new Action(delegate ()
+                InvokeHelper.Invoke(_control.FilterDelKeyword, new Action(delegate ()
                 {
                     _control.FilterDelKeyword.Visibility = aVisibility;
                 }), DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -164,7 +164,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -196,7 +196,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -218,7 +218,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -237,7 +237,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -344,7 +344,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -362,7 +362,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this._control, new Action(delegate ()
+                InvokeHelper.InvokeOnCheck(this._control, new Action(delegate ()
                 {
                     Visibility aShowColumn = Visibility.Collapsed;
                     if (aShow)
@@ -402,7 +402,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -414,7 +414,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -450,7 +450,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -463,7 +463,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -481,7 +481,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -493,7 +493,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -505,7 +505,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -517,7 +517,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -529,7 +529,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -541,7 +541,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -553,7 +553,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -565,7 +565,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -577,7 +577,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -596,7 +596,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -613,7 +613,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -626,7 +626,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -638,7 +638,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -740,7 +740,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -759,7 +759,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -776,7 +776,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -808,7 +808,7 @@ namespace Editor.Application.Center
         {
             if (this._control != null)
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(_control, new Action(delegate ()
+                InvokeHelper.Invoke(_control, new Action(delegate ()
                 {
                     //全选状态中状态设置为真的
                     isSelectAllLock = true;
@@ -857,7 +857,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -879,7 +879,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1045,7 +1045,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1065,7 +1065,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1076,14 +1076,14 @@ namespace Editor.Application.Center
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(_control.pop, new Action(delegate ()
+                InvokeHelper.Invoke(_control.pop, new Action(delegate ()
                 {
                     this._control.pop.IsOpen = false;
                 }), DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1128,7 +1128,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1145,7 +1145,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1164,7 +1164,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1183,7 +1183,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1234,7 +1234,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1264,7 +1264,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1341,7 +1341,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1356,7 +1356,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1374,7 +1374,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1389,7 +1389,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1417,7 +1417,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1432,7 +1432,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1447,7 +1447,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1459,7 +1459,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1474,7 +1474,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1486,7 +1486,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1501,7 +1501,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1513,7 +1513,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1528,7 +1528,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1693,7 +1693,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1710,7 +1710,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1728,7 +1728,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1745,7 +1745,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1762,7 +1762,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1775,7 +1775,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1792,7 +1792,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1807,7 +1807,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1886,7 +1886,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error("打印", ex);
+                LogHelper.Log.Print.Error("打印", ex);
             }
         }
     }

@@ -220,7 +220,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -253,7 +253,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -265,7 +265,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -277,7 +277,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -289,7 +289,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -301,7 +301,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -313,7 +313,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -325,7 +325,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -337,7 +337,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -349,7 +349,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -361,7 +361,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -373,7 +373,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -385,7 +385,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -474,7 +474,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -486,7 +486,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -498,7 +498,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -514,7 +514,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -533,7 +533,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -561,7 +561,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -581,7 +581,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -602,7 +602,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -700,7 +700,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -754,7 +754,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -790,7 +790,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -802,7 +802,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -814,7 +814,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -826,7 +826,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -838,7 +838,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -850,7 +850,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -862,7 +862,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -874,7 +874,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -936,7 +936,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -962,7 +962,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1104,7 +1104,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1116,7 +1116,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1135,7 +1135,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1148,7 +1148,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1166,7 +1166,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1209,7 +1209,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1281,7 +1281,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1299,7 +1299,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1311,7 +1311,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1323,7 +1323,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1335,7 +1335,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1347,7 +1347,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1359,7 +1359,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1371,7 +1371,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1383,7 +1383,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1395,7 +1395,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1407,7 +1407,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1473,7 +1473,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error("CenterColumnConfig", exception);
+				LogHelper.Log.Print.Error("CenterColumnConfig", exception);
 			}
 		}
 	}

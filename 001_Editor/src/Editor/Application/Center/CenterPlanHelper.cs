@@ -246,7 +246,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -261,7 +261,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Cut_Click(object sender, RoutedEventArgs e)
@@ -272,7 +272,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Delete_Click(object sender, RoutedEventArgs e)
@@ -283,7 +283,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_DeleteReAdd_Click(object sender, RoutedEventArgs e)
@@ -294,7 +294,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Upload_Click(object sender, RoutedEventArgs e)
@@ -305,7 +305,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Export_Click(object sender, RoutedEventArgs e)
@@ -316,7 +316,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Paste_Click(object sender, RoutedEventArgs e)
@@ -327,7 +327,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Restore_Click(object sender, RoutedEventArgs e)
@@ -338,7 +338,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_SelectAll_Click(object sender, RoutedEventArgs e)
@@ -349,7 +349,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -477,7 +477,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -491,7 +491,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -503,7 +503,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -526,7 +526,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -545,7 +545,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -574,7 +574,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -586,7 +586,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(m_Panel, delegate () {
+                InvokeHelper.InvokeOnCheck(m_Panel, delegate () {
                     if (aShow)
                     {
                         m_Panel.RCost.Visibility = m_Panel.RClick.Visibility = m_Panel.RImpression.Visibility = m_Panel.RCtr.Visibility = m_Panel.RCpc.Visibility = Visibility.Visible;
@@ -602,7 +602,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -633,7 +633,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -648,7 +648,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -662,7 +662,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -676,7 +676,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -690,7 +690,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -704,7 +704,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -718,7 +718,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -733,7 +733,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -741,7 +741,7 @@ namespace Editor.Application.Center
         {
             if (this.m_Panel != null)
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(m_Panel, delegate () {
+                InvokeHelper.Invoke(m_Panel, delegate () {
                     // Setting IsChecked raises the Checked or Unchecked handler. While this flag
                     // is true, PlanSelectIndexAll and PlanSelectIndexClear return at once, so
                     // updating the checkbox to match the grid does not change the selection again.
@@ -793,7 +793,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -820,7 +820,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -835,7 +835,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -850,7 +850,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -864,7 +864,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -878,7 +878,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
             }
         }
@@ -1001,7 +1001,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -1060,7 +1060,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1078,7 +1078,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1098,7 +1098,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1113,7 +1113,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1154,7 +1154,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1180,7 +1180,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1256,7 +1256,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1276,7 +1276,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1291,7 +1291,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1306,7 +1306,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1318,7 +1318,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1330,7 +1330,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1342,7 +1342,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1354,7 +1354,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1366,7 +1366,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1378,7 +1378,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1390,7 +1390,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1402,7 +1402,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1525,7 +1525,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1554,7 +1554,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1576,7 +1576,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1655,7 +1655,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("显示选项列表配置出错", ex);
+                LogHelper.Log.Print.Error("显示选项列表配置出错", ex);
             }
         }
 

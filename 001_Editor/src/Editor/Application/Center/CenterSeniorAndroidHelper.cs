@@ -232,7 +232,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -269,7 +269,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -281,7 +281,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -293,7 +293,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -305,7 +305,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -317,7 +317,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -329,7 +329,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -341,7 +341,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -353,7 +353,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -365,7 +365,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -378,7 +378,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -390,7 +390,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -402,7 +402,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -414,7 +414,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -576,7 +576,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -593,7 +593,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -610,7 +610,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -627,7 +627,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -648,7 +648,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -678,7 +678,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -699,7 +699,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -724,7 +724,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -859,7 +859,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -925,7 +925,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -963,7 +963,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -979,7 +979,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -991,7 +991,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1003,7 +1003,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1015,7 +1015,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1027,7 +1027,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1039,7 +1039,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1051,7 +1051,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1119,7 +1119,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1147,7 +1147,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1324,7 +1324,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1352,7 +1352,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1367,7 +1367,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1385,7 +1385,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1431,7 +1431,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1449,7 +1449,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1520,7 +1520,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1540,7 +1540,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1554,7 +1554,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1567,7 +1567,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1585,7 +1585,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1597,7 +1597,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1609,7 +1609,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1621,7 +1621,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1633,7 +1633,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1648,7 +1648,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1663,7 +1663,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1675,7 +1675,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
         #endregion
@@ -1692,7 +1692,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
         #endregion
@@ -1764,7 +1764,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error("列表列设置错误", exp);
+                LogHelper.Log.Print.Error("列表列设置错误", exp);
             }
 
         }

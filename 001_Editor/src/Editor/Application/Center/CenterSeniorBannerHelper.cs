@@ -338,7 +338,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 
@@ -383,7 +383,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -399,7 +399,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -415,7 +415,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -431,7 +431,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -447,7 +447,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -463,7 +463,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -479,7 +479,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -495,7 +495,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -511,7 +511,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 
@@ -531,7 +531,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 
@@ -548,7 +548,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		#endregion
@@ -574,7 +574,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -597,7 +597,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -626,7 +626,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -647,7 +647,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -673,7 +673,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -786,7 +786,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -855,7 +855,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 
@@ -896,7 +896,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -915,7 +915,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -931,7 +931,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -947,7 +947,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -963,7 +963,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -979,7 +979,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -995,7 +995,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -1011,7 +1011,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -1191,7 +1191,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception el)
 			{
-				Print.Error(el);
+				LogHelper.Log.Print.Error(el);
 			}
 		}
 		/// <summary>
@@ -1207,7 +1207,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception el)
 			{
-				Print.Error(el);
+				LogHelper.Log.Print.Error(el);
 			}
 		}
 		/// <summary>
@@ -1225,7 +1225,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception el)
 			{
-				Print.Error(el);
+				LogHelper.Log.Print.Error(el);
 			}
 		}
 		/// <summary>
@@ -1241,7 +1241,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -1257,7 +1257,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		#endregion
@@ -1382,7 +1382,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -1427,7 +1427,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1453,7 +1453,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1474,7 +1474,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1528,7 +1528,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1558,7 +1558,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1635,7 +1635,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1654,7 +1654,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1668,7 +1668,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1684,7 +1684,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -1701,7 +1701,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1720,7 +1720,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -1737,7 +1737,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1752,7 +1752,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1766,7 +1766,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1781,7 +1781,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1796,7 +1796,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1811,7 +1811,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1826,7 +1826,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1841,7 +1841,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -1855,7 +1855,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1870,7 +1870,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1947,7 +1947,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error("CenterSeniorBannerHelper_mControl_Column_Config", ee);
+				LogHelper.Log.Print.Error("CenterSeniorBannerHelper_mControl_Column_Config", ee);
 			}
 		}
 		#endregion

@@ -288,7 +288,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -332,7 +332,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -349,7 +349,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -366,7 +366,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -383,7 +383,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -400,7 +400,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -417,7 +417,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -434,7 +434,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -451,7 +451,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -468,7 +468,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -485,7 +485,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -502,7 +502,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -519,7 +519,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -536,7 +536,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -694,7 +694,7 @@ namespace Editor.Application.Center
             }
             catch (Exception w)
             {
-                LogHelper.GetInstance().Print.Error(w);
+                LogHelper.Log.Print.Error(w);
             }
         }
 
@@ -845,7 +845,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -924,7 +924,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("ReportColumnSetting", ex);
+                LogHelper.Log.Print.Error("ReportColumnSetting", ex);
             }
         }
 
@@ -941,7 +941,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -958,7 +958,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -973,7 +973,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -995,7 +995,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1026,7 +1026,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1050,7 +1050,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1076,7 +1076,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1203,7 +1203,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1228,7 +1228,7 @@ namespace Editor.Application.Center
             {
                 // Report column visibility can change from a non-UI thread, so the update goes
                 // through the control's dispatcher.
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this.mControl, () =>
+                InvokeHelper.InvokeOnCheck(this.mControl, () =>
                 {
                     Visibility lShowReport = Visibility.Collapsed;
 
@@ -1275,7 +1275,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1316,7 +1316,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1333,7 +1333,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1350,7 +1350,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1367,7 +1367,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1384,7 +1384,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1401,7 +1401,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1418,7 +1418,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1435,7 +1435,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1488,7 +1488,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1518,7 +1518,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1584,7 +1584,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1605,7 +1605,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1626,7 +1626,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1681,7 +1681,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1713,7 +1713,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1798,7 +1798,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1818,7 +1818,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1835,7 +1835,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1850,7 +1850,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1865,7 +1865,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1880,7 +1880,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1895,7 +1895,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1910,7 +1910,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1925,7 +1925,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1940,7 +1940,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1955,7 +1955,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1970,7 +1970,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1985,7 +1985,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -2002,7 +2002,7 @@ namespace Editor.Application.Center
             {
                 // The check box is set on the UI thread. The suppress flag is raised only around
                 // the assignment, so the Checked and Unchecked handlers this raises do nothing.
-                Editor.Domain.Common.InvokeHelper.Invoke(this.mControl, () =>
+                InvokeHelper.Invoke(this.mControl, () =>
                 {
                     this.mSuppressSelectEvent = true;
                     // null puts the three-state check box into its indeterminate state.

@@ -327,7 +327,7 @@ namespace Editor.Application.Center
             {
                 // Any failure during setup is only logged, so later calls may run on a partly
                 // wired helper.
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -367,7 +367,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -379,7 +379,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -403,7 +403,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -415,7 +415,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -427,7 +427,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -439,7 +439,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -451,7 +451,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Export_Click(object sender, RoutedEventArgs aEventArgs)
@@ -462,7 +462,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -479,7 +479,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -496,7 +496,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -513,7 +513,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -530,7 +530,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -547,7 +547,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -564,7 +564,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -582,7 +582,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -600,7 +600,7 @@ namespace Editor.Application.Center
             }
             // The checkbox may be set from the loading thread, so the change is invoked on the
             // control's dispatcher.
-            Editor.Domain.Common.InvokeHelper.Invoke(_mControl, () =>
+            InvokeHelper.Invoke(_mControl, () =>
             {
                 // The flag is raised while IsChecked is set from code. Checked and Unchecked then
                 // fire with SelectIndexAll and CancelAll returning early, which stops select-all
@@ -625,7 +625,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -652,7 +652,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -669,7 +669,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -699,7 +699,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         public void ToClearCenter()
@@ -717,7 +717,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -741,7 +741,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -860,7 +860,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         public void ToBindingDataAddDelete(DBKey aKey, List<long> aAddDatas, List<long> aDeleteUuids)
@@ -882,7 +882,7 @@ namespace Editor.Application.Center
             {
                 // The change runs through InvokeOnCheck on the control, so this may be called from
                 // a non-UI thread.
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this._mControl, () =>
+                InvokeHelper.InvokeOnCheck(this._mControl, () =>
                 {
                     // When hiding, report sorts and filters are cleared first, so hidden columns
                     // no longer drive the order or filtering.
@@ -922,7 +922,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -960,7 +960,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -981,7 +981,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1026,7 +1026,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1053,7 +1053,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1071,7 +1071,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1088,7 +1088,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1103,7 +1103,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1118,7 +1118,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1356,7 +1356,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1477,7 +1477,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1494,7 +1494,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1513,7 +1513,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1532,7 +1532,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1554,7 +1554,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1619,7 +1619,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1696,7 +1696,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1716,7 +1716,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1733,7 +1733,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1752,7 +1752,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1771,7 +1771,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1788,7 +1788,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1804,7 +1804,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1820,7 +1820,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1836,7 +1836,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1852,7 +1852,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1868,7 +1868,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1884,7 +1884,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1956,7 +1956,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error("列表自定义列菜单初始化失败！", ex);
+                LogHelper.Log.Print.Error("列表自定义列菜单初始化失败！", ex);
             }
         }
         #endregion
@@ -1972,7 +1972,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

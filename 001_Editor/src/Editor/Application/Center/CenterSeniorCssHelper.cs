@@ -256,7 +256,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -290,7 +290,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -303,7 +303,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -316,7 +316,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -329,7 +329,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -342,7 +342,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -355,7 +355,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -368,7 +368,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -381,7 +381,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -394,7 +394,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -408,7 +408,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -422,7 +422,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -435,7 +435,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -572,7 +572,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -586,7 +586,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -599,7 +599,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -631,7 +631,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -652,7 +652,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -680,7 +680,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -704,7 +704,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -728,7 +728,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -817,7 +817,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -863,7 +863,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -901,7 +901,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -925,7 +925,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -938,7 +938,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -951,7 +951,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -964,7 +964,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -977,7 +977,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -990,7 +990,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -1052,7 +1052,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1079,7 +1079,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1229,7 +1229,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -1247,7 +1247,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1265,7 +1265,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1283,7 +1283,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1325,7 +1325,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1348,7 +1348,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1417,7 +1417,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1437,7 +1437,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1454,7 +1454,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -1470,7 +1470,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1483,7 +1483,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1496,7 +1496,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1509,7 +1509,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1522,7 +1522,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1535,7 +1535,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1548,7 +1548,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1562,7 +1562,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1575,7 +1575,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1588,7 +1588,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1601,7 +1601,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -1670,7 +1670,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                BLL.Print.Print.Instance.Error("列表设置失败", ex);
+                LogHelper.Log.Print.Error("列表设置失败", ex);
             }
         }
         #endregion

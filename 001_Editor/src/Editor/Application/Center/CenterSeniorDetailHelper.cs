@@ -395,7 +395,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
             }
         }
@@ -423,7 +423,7 @@ namespace Editor.Application.Center
             {
                 mActionHelper.Copy();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_CutClick()
@@ -432,7 +432,7 @@ namespace Editor.Application.Center
             {
                 mActionHelper.Cut();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_DeleteClick()
@@ -441,7 +441,7 @@ namespace Editor.Application.Center
             {
                 mActionHelper.Delete();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_DeleteReAddClick()
@@ -450,7 +450,7 @@ namespace Editor.Application.Center
             {
                 mActionHelper.DeleteSelectReAdd();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_PasteClick()
@@ -459,7 +459,7 @@ namespace Editor.Application.Center
             {
                 mActionHelper.Paste();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_RestoreClick()
@@ -468,7 +468,7 @@ namespace Editor.Application.Center
             {
                 mActionHelper.Restore();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_SelectAllClick()
@@ -477,7 +477,7 @@ namespace Editor.Application.Center
             {
                 SelectAll();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_UploadClick()
@@ -486,7 +486,7 @@ namespace Editor.Application.Center
             {
                 mActionHelper.Upload();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void Menu_ExportClick()
@@ -495,7 +495,7 @@ namespace Editor.Application.Center
             {
                 mActionHelper.Export();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         /// <summary>
@@ -572,7 +572,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error("打开【设置栏位】出错", E);
+                    LogHelper.Log.Print.Error("打开【设置栏位】出错", E);
                 }
             }
         }
@@ -623,7 +623,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -658,7 +658,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -685,7 +685,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -708,7 +708,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -730,7 +730,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -841,7 +841,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
 
             }
@@ -912,7 +912,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -955,7 +955,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
             }
         }
@@ -973,7 +973,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -985,7 +985,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -997,7 +997,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1009,7 +1009,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1021,7 +1021,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1033,7 +1033,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1045,7 +1045,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
         #endregion
@@ -1060,7 +1060,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1072,7 +1072,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1142,7 +1142,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
             }
         }
@@ -1169,7 +1169,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1186,7 +1186,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1199,7 +1199,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1211,7 +1211,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1223,7 +1223,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1391,7 +1391,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
             }
         }
@@ -1526,7 +1526,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1542,7 +1542,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1564,7 +1564,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1586,7 +1586,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1633,7 +1633,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1665,7 +1665,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1749,7 +1749,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
             }
         }
@@ -1770,7 +1770,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1788,7 +1788,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1803,7 +1803,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 

@@ -355,7 +355,7 @@ namespace Editor.Application.Center
             {
                 // A failure anywhere in setup is only logged. Handlers and shortcuts after the
                 // failing step stay unbound.
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -396,7 +396,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -413,7 +413,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -431,7 +431,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -465,7 +465,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -482,7 +482,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         /// <summary>
@@ -498,7 +498,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         #endregion
@@ -517,7 +517,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -534,7 +534,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -551,7 +551,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -568,7 +568,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -585,7 +585,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -602,7 +602,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -620,7 +620,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -637,7 +637,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -655,7 +655,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -712,7 +712,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -746,7 +746,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -767,7 +767,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -787,7 +787,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -805,7 +805,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -823,7 +823,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -952,7 +952,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1089,7 +1089,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         #endregion
@@ -1111,7 +1111,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1132,7 +1132,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         /// <summary>
@@ -1152,7 +1152,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1211,7 +1211,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1245,7 +1245,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         /// <summary>
@@ -1322,7 +1322,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1344,7 +1344,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1363,7 +1363,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         #endregion
@@ -1380,7 +1380,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
 
@@ -1396,7 +1396,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1411,7 +1411,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1426,7 +1426,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1441,7 +1441,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1456,7 +1456,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1471,7 +1471,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1487,7 +1487,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1502,7 +1502,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1517,7 +1517,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1531,7 +1531,7 @@ namespace Editor.Application.Center
         {
             if (this.mControl != null)
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(mControl, () =>
+                InvokeHelper.Invoke(mControl, () =>
                 {
                     // Raise the flag before setting IsChecked so the Checked and Unchecked
                     // handlers return at once. Otherwise a change of the checkbox state made in
@@ -1606,7 +1606,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1642,7 +1642,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1658,7 +1658,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1680,7 +1680,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1710,7 +1710,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1728,7 +1728,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1749,7 +1749,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         /// <summary>
@@ -1871,7 +1871,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1951,7 +1951,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error("点击设置表头：", ae);
+                LogHelper.Log.Print.Error("点击设置表头：", ae);
             }
         }
     }

@@ -223,7 +223,7 @@ namespace Editor.Application.Center {
                     return _DataGridHelper.ToGetIndexAll();
                 };
                 _ActionHelper.GetKey = GetKey;
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //获取选中
@@ -233,61 +233,61 @@ namespace Editor.Application.Center {
 
         //菜单 复制
         private void Operate_Copy_Click(object sender, RoutedEventArgs e) {
-            try { _ActionHelper.Replicate(); } catch (Exception ex) { Printer.Error(ex); }
+            try { _ActionHelper.Replicate(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //菜单 剪切
         private void Operate_Cut_Click(object sender, RoutedEventArgs e) {
-            try { _ActionHelper.Cut(); } catch (Exception ex) { Printer.Error(ex); }
+            try { _ActionHelper.Cut(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //菜单 删除
         private void Operate_Delete_Click(object sender, RoutedEventArgs e) {
-            try { _ActionHelper.Delete(); } catch (Exception ex) { Printer.Error(ex); }
+            try { _ActionHelper.Delete(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //菜单 删除添加
         private void Operate_DeleteAdd_Click(object sender, RoutedEventArgs e) {
-            try { _ActionHelper.DeleteReAdd(); } catch (Exception ex) { Printer.Error(ex); }
+            try { _ActionHelper.DeleteReAdd(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //菜单 粘贴
         private void Operate_Paste_Click(object sender, RoutedEventArgs e) {
-            try { _ActionHelper.Paste(); } catch (Exception ex) { Printer.Error(ex); }
+            try { _ActionHelper.Paste(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //菜单 还原
         private void Operate_Restore_Click(object sender, RoutedEventArgs e) {
-            try { _ActionHelper.Restore(); } catch (Exception ex) { Printer.Error(ex); }
+            try { _ActionHelper.Restore(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //菜单 全选
         private void Operate_SelectAll_Click(object sender, RoutedEventArgs e) {
-            try { SelectAll(); } catch (Exception ex) { Printer.Error(ex); }
+            try { SelectAll(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //菜单 上传
         private void Operate_Upload_Click(object sender, RoutedEventArgs e) {
-            try { _ActionHelper.Upload(); } catch (Exception ex) { Printer.Error(ex); }
+            try { _ActionHelper.Upload(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //菜单 导出
         private void Operate_Export_Click(object sender, RoutedEventArgs e) {
-            try { Export(); } catch (Exception ex) { Printer.Error(ex); }
+            try { Export(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //导出
         internal void Export() {
-            try { _ActionHelper.Export(); } catch (Exception ex) { Printer.Error(ex); }
+            try { _ActionHelper.Export(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //过滤器 清除
         private void Filter_ClearEvent(object sender, RoutedEventArgs e) {
-            try { FilterClear(); } catch (Exception ex) { Printer.Error(ex); }
+            try { FilterClear(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //过滤器 关闭头搜索
         private void Filter_FilterHeaderCloseEvent(object sender, RoutedEventArgs e) {
-            try { FilterHeaderClose(sender.ToString()); } catch (Exception ex) { Printer.Error(ex); }
+            try { FilterHeaderClose(sender.ToString()); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //过滤器 关闭文本搜索
         private void Filter_FilterTextCloseEvent(object sender, RoutedEventArgs e) {
-            try { FilterTextClose(); } catch (Exception ex) { Printer.Error(ex); }
+            try { FilterTextClose(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //过滤器 关闭模板搜索
         private void Filter_TemplateCloseEvent(object sender, RoutedEventArgs e) {
-            try { FilterTemplateClose(); } catch (Exception ex) { Printer.Error(ex); }
+            try { FilterTemplateClose(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         /// <summary>
@@ -377,18 +377,18 @@ namespace Editor.Application.Center {
                         _PopupFilter.Popup(Consts.MainWindow_Filter_TuiGuangBiaoQian, aHeader, btn, FilterEnum.EditStateFilter, 0, true);
                         break;
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
 
 
         //全选
         private void SelectAllCheck_Checked(object sender, RoutedEventArgs e) {
-            try { SelectAll(); } catch (Exception ex) { Printer.Error(ex); }
+            try { SelectAll(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //全不选
         private void SelectAllCheck_Unchecked(object sender, RoutedEventArgs e) {
-            try { SelectAllUnchecked(); } catch (Exception ex) { Printer.Error(ex); }
+            try { SelectAllUnchecked(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //正在设置全选框
@@ -401,7 +401,7 @@ namespace Editor.Application.Center {
         public void SetNeedReload() {
             try {
                 _NeedReload = true;
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //触发界面重载
@@ -413,7 +413,7 @@ namespace Editor.Application.Center {
                     LIFOTaskState aState = new LIFOTaskState(null);
                     _WorkerTimer.AddTask(aState);
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //触发界面重载
         public void ToDisplayCenter(DBKey akey) {
@@ -429,7 +429,7 @@ namespace Editor.Application.Center {
                         _WorkerTimer.AddTask(aState);
                     }
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //界面清空
         public void ToClearCenter() {
@@ -441,7 +441,7 @@ namespace Editor.Application.Center {
                 while (_DataGridHelper.BindingComplate == false) {
                     System.Threading.Thread.Sleep(10);
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //界面清空内部
         private void ToClearDisplayCenterInner() {
@@ -455,7 +455,7 @@ namespace Editor.Application.Center {
                 // in-place update.
                 _NeedReload = true;
                 _DataGridHelper.ToBindingDataClear();
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //工作组工作函数
         private void ExcuteDisplayCenter(LIFOTaskState aState) {
@@ -532,7 +532,7 @@ namespace Editor.Application.Center {
                     if (aState.TaskCancel) { return; }
                     ToClearDisplayCenterInner();
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //添加删除操作
         public void ToBindingDataAddDelete(DBKey aKey, List<long> aAddDatas, List<long> aDeleteUuids) {
@@ -570,7 +570,7 @@ namespace Editor.Application.Center {
                         _Control.RCpc.Visibility = aVisibility;
                     }
                 }), DispatcherPriority.Normal);
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //清除报告相关的排序和表头搜索
         public void ClearReportSortAndHeader() {
@@ -592,42 +592,42 @@ namespace Editor.Application.Center {
                         }
                     }
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         #region 快捷键
         void Operate_Copy_Executed(object sender, ExecutedRoutedEventArgs e) {
             try {
                 _ActionHelper.Replicate();
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         void Operate_Cut_Executed(object sender, ExecutedRoutedEventArgs e) {
             try {
                 _ActionHelper.Cut();
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         void Operate_Paste_Executed(object sender, ExecutedRoutedEventArgs e) {
             try {
                 _ActionHelper.Paste();
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         void Operate_Delete_Executed(object sender, ExecutedRoutedEventArgs e) {
             try {
                 _ActionHelper.Delete();
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         void Operate_DeleteAdd_Executed(object sender, ExecutedRoutedEventArgs e) {
             try {
                 _ActionHelper.DeleteAdd();
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         void Operate_Restore_Executed(object sender, ExecutedRoutedEventArgs e) {
             try {
                 _ActionHelper.Restore();
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         void Operate_SelectAll_Executed(object sender, ExecutedRoutedEventArgs e) {
-            try { SelectAll(); } catch (Exception ex) { Printer.Error(ex); }
+            try { SelectAll(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         #endregion
 
@@ -669,7 +669,7 @@ namespace Editor.Application.Center {
                 } else {
                     SetSelectedAllVaule(null);
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //全不选
         private void SelectAllUnchecked() {
@@ -683,7 +683,7 @@ namespace Editor.Application.Center {
                     _EditHelper.ToLoadData(_Key);
                     SetSelectedAllVaule(false);
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //清除过滤器
@@ -794,7 +794,7 @@ namespace Editor.Application.Center {
                 if (aKey != null) {
                     MainManager.ToDisplayCenter(aKey);
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         private DBKey GetKey() {
             return _Key;
@@ -808,7 +808,7 @@ namespace Editor.Application.Center {
                 // grid.
                 _ActionHelper.SetSelectCount(0, 0);
                 SetSelectedAllVaule(false);
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
 
@@ -820,7 +820,7 @@ namespace Editor.Application.Center {
                 // The target row object is overwritten with the source row's values, keeping its
                 // identity in the grid.
                 moldInformation.Copy(mnewInformation);
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //设置双击事件
@@ -831,7 +831,7 @@ namespace Editor.Application.Center {
                     // Double-clicking a row selects the group it belongs to in the tree.
                     MainManager.ToSelectTreeItem(aInformation.GroupUUID);
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         /// <summary>
@@ -906,7 +906,7 @@ namespace Editor.Application.Center {
                 // The new sort only takes effect when the queued display pass sees that it differs
                 // from the last applied sort.
                 ToDisplayCenter(_Key);
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //设置更新数据
@@ -917,7 +917,7 @@ namespace Editor.Application.Center {
                 if (_DataGridHelper.ToGetSelectCount() == 0) {
                     _EditHelper.ToLoadData(null);
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //设置更新记录数
@@ -925,14 +925,14 @@ namespace Editor.Application.Center {
             try {
                 // Reports selected and total indexed row counts, for example 3 of 120.
                 _ActionHelper.SetSelectCount(_DataGridHelper.ToGetSelectCount(), _DataGridHelper.ToGetIndexCount());
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //加载数据
         private void GridEditLoadData() {
             try {
                 _EditHelper.ToLoadData(_Key);
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //获取选中条数
@@ -949,14 +949,14 @@ namespace Editor.Application.Center {
                 } else {
                     SetSelectedAllVaule(null);
                 }
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //设置选中值
         private void GridSetSelectValue(object data, bool selectedValue) {
             try {
                 (data as MControl).ProSelected = selectedValue;
-            } catch (Exception ex) { Printer.Error(ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         //菜单 还原列宽
@@ -1012,7 +1012,7 @@ namespace Editor.Application.Center {
                         control.Column.Header = control.DisplayName;
                     }
                 }
-            } catch (Exception ex) { Printer.Error(Consts.Commom_Fomat_UserControlFailed, ex); }
+            } catch (Exception ex) { LogHelper.Log.Print.Error(Consts.Commom_Fomat_UserControlFailed, ex); }
         }
     }
 }

@@ -257,7 +257,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				MainManager.MainModel.Debugger.Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 
@@ -305,7 +305,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -322,7 +322,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -339,7 +339,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -356,7 +356,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -373,7 +373,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -390,7 +390,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -407,7 +407,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -424,7 +424,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -441,7 +441,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -459,7 +459,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -477,7 +477,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -494,7 +494,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -511,7 +511,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -641,7 +641,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -658,7 +658,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -675,7 +675,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -700,7 +700,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -721,7 +721,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -749,7 +749,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -771,7 +771,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -794,7 +794,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -912,7 +912,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -980,7 +980,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1019,7 +1019,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1037,7 +1037,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1054,7 +1054,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1071,7 +1071,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1088,7 +1088,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1105,7 +1105,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1122,7 +1122,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1139,7 +1139,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1210,7 +1210,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1239,7 +1239,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1411,7 +1411,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1436,7 +1436,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1455,7 +1455,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1477,7 +1477,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1531,7 +1531,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1561,7 +1561,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1634,7 +1634,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1654,7 +1654,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1669,7 +1669,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1684,7 +1684,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1699,7 +1699,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1714,7 +1714,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1729,7 +1729,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1744,7 +1744,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1759,7 +1759,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1774,7 +1774,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1789,7 +1789,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1804,7 +1804,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1819,7 +1819,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1894,7 +1894,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error("PlatformDataGridHelper.ViewLayoutLoaded", ex);
+				LogHelper.Log.Print.Error("PlatformDataGridHelper.ViewLayoutLoaded", ex);
 			}
 		}
 	}

@@ -276,7 +276,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -315,7 +315,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -331,7 +331,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -347,7 +347,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -363,7 +363,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -379,7 +379,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -395,7 +395,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -411,7 +411,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -427,7 +427,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -440,7 +440,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -456,7 +456,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -471,7 +471,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -484,7 +484,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -497,7 +497,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -617,7 +617,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -634,7 +634,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -650,7 +650,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -667,7 +667,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -690,7 +690,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -717,7 +717,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -741,7 +741,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -766,7 +766,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -879,7 +879,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -936,7 +936,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -981,7 +981,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -996,7 +996,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1009,7 +1009,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1021,7 +1021,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1040,7 +1040,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1055,7 +1055,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1070,7 +1070,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1085,7 +1085,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1162,7 +1162,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1191,7 +1191,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1374,7 +1374,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1398,7 +1398,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1416,7 +1416,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1438,7 +1438,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1487,7 +1487,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1516,7 +1516,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1587,7 +1587,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1605,7 +1605,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1619,7 +1619,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1640,7 +1640,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1661,7 +1661,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1678,7 +1678,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1695,7 +1695,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1712,7 +1712,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1729,7 +1729,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1746,7 +1746,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1763,7 +1763,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1780,7 +1780,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1797,7 +1797,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1869,7 +1869,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error("列设置异常", ex);
+                LogHelper.Log.Print.Error("列设置异常", ex);
             }
         }
     }

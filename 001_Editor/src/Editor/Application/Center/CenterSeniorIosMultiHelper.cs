@@ -248,7 +248,7 @@ namespace Editor.Application.Center
                     }
                     catch (Exception aex)
                     {
-                        Logger.Et.Print.Error(aex);
+                        LogHelper.Log.Print.Error(aex);
                     }
                 }));
 
@@ -348,7 +348,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -374,7 +374,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -387,7 +387,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorDelete_MouseDown(object sender, RoutedEventArgs e)
@@ -398,7 +398,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -410,7 +410,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
 
         }
@@ -423,7 +423,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -435,7 +435,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -447,7 +447,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void Upload_MouseDown(object sender, RoutedEventArgs e)
@@ -458,7 +458,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -470,7 +470,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -484,7 +484,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -497,7 +497,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
 
         }
@@ -509,7 +509,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void FilterTemplateClose_MouseEvent(object sender, RoutedEventArgs e)
@@ -520,7 +520,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         #endregion
@@ -533,7 +533,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -546,7 +546,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         #endregion
@@ -560,7 +560,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         public void ToClearDisplayCenter()
@@ -577,7 +577,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -605,7 +605,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
 
 
@@ -627,7 +627,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
 
         }
@@ -650,7 +650,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -768,7 +768,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -831,7 +831,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         #region 清掉报表排序
@@ -872,7 +872,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         #endregion
@@ -886,7 +886,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -898,7 +898,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -910,7 +910,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -922,7 +922,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -934,7 +934,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -946,7 +946,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -958,7 +958,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         #endregion
@@ -1006,7 +1006,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1046,7 +1046,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1200,7 +1200,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1221,7 +1221,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1239,7 +1239,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1259,7 +1259,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
 
         }
@@ -1305,7 +1305,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1322,7 +1322,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1403,7 +1403,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1422,7 +1422,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1434,7 +1434,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1446,7 +1446,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1461,7 +1461,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorCut()
@@ -1472,7 +1472,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorDelete()
@@ -1483,7 +1483,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorDeleteReAdd()
@@ -1494,7 +1494,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorPaste()
@@ -1505,7 +1505,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorRestore()
@@ -1516,7 +1516,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorSelectAll()
@@ -1527,7 +1527,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorUpload()
@@ -1538,7 +1538,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         internal void OperatorExport()
@@ -1549,7 +1549,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1628,7 +1628,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception aex)
                 {
-                    Logger.Et.Print.Error("Column_Config", aex);
+                    LogHelper.Log.Print.Error("Column_Config", aex);
                 }
             }
         }

@@ -292,7 +292,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -334,7 +334,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -348,7 +348,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -362,7 +362,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -376,7 +376,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -406,7 +406,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -421,7 +421,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -437,7 +437,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -452,7 +452,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -469,7 +469,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -485,7 +485,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -499,7 +499,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -513,7 +513,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -642,7 +642,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -655,7 +655,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -667,7 +667,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -681,7 +681,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -704,7 +704,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -731,7 +731,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -753,7 +753,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -776,7 +776,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -881,7 +881,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -944,7 +944,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -980,7 +980,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -995,7 +995,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1009,7 +1009,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1023,7 +1023,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1037,7 +1037,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1052,7 +1052,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1067,7 +1067,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1082,7 +1082,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1125,7 +1125,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1139,7 +1139,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1153,7 +1153,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1167,7 +1167,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1182,7 +1182,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1197,7 +1197,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1212,7 +1212,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1228,7 +1228,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1243,7 +1243,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1408,7 +1408,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1427,7 +1427,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1448,7 +1448,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1469,7 +1469,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1523,7 +1523,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1553,7 +1553,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1635,7 +1635,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1654,7 +1654,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1669,7 +1669,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1684,7 +1684,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1730,7 +1730,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1758,7 +1758,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1830,7 +1830,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error("设置表头栏出错", ex);
+                LogHelper.Log.Print.Error("设置表头栏出错", ex);
             }
         }
 

@@ -60,7 +60,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // Only setup errors are caught here. Work errors are handled inside the worker.
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -135,7 +135,7 @@ namespace Editor.Application.Command
             {
                 // Any exception, including one from the callback, is logged and the task is
                 // completed with a null result, so the dialog never stays open waiting.
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115460));
             }
         }
@@ -159,7 +159,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -216,7 +216,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115508));
             }
         }
@@ -240,7 +240,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -292,7 +292,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115556));
             }
         }
@@ -317,7 +317,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -374,7 +374,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115604));
             }
         }
@@ -398,7 +398,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115652));
             }
         }
@@ -472,7 +472,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -522,7 +522,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115700));
             }
         }
@@ -546,7 +546,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -596,7 +596,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115748));
             }
         }
@@ -620,7 +620,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -670,7 +670,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115796));
             }
         }
@@ -694,7 +694,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -744,7 +744,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115844));
             }
         }
@@ -768,7 +768,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -818,7 +818,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115892));
             }
         }
@@ -842,7 +842,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -892,7 +892,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115940));
             }
         }
@@ -916,7 +916,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -966,7 +966,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(115988));
             }
         }
@@ -990,7 +990,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1040,7 +1040,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(116036));
             }
         }
@@ -1064,7 +1064,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1114,7 +1114,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(116084));
             }
         }
@@ -1138,7 +1138,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1188,7 +1188,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(116132));
             }
         }
@@ -1212,7 +1212,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1262,7 +1262,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(116180));
             }
         }
@@ -1286,7 +1286,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1336,7 +1336,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(116228));
             }
         }
@@ -1360,7 +1360,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1410,7 +1410,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(116276));
             }
         }
@@ -1434,7 +1434,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1484,7 +1484,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(116324));
             }
         }
@@ -1508,7 +1508,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1558,7 +1558,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(116372));
             }
         }
@@ -1583,7 +1583,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1635,7 +1635,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(default(bool?), null, StringTable.Get(116420));
             }
         }

@@ -47,12 +47,12 @@ namespace Editor.Application.Command
                 {
                     // Errors from building or showing the window are logged here, after the
                     // tracking click has already been recorded.
-                    AppLogger.GetInstance().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
             catch (Exception ex)
             {
-                AppLogger.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -74,12 +74,12 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    AppLogger.GetInstance().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
             catch (Exception ex)
             {
-                AppLogger.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -101,12 +101,12 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    AppLogger.GetInstance().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
             catch (Exception ex)
             {
-                AppLogger.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -53,7 +53,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "复制失败");
             }
         }
@@ -104,7 +104,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "剪切失败");
             }
         }
@@ -169,7 +169,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "粘贴失败");
             }
         }
@@ -209,7 +209,7 @@ namespace Editor.Application.Command
                 // The callback runs off the UI thread, so closing the right-hand panel is
                 // marshalled to the application dispatcher. The main window must be a MainView, or
                 // window is null.
-                Editor.Domain.Common.InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(()=> {
+                InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(()=> {
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
@@ -220,7 +220,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "复制失败");
             }
         }
@@ -254,7 +254,7 @@ namespace Editor.Application.Command
                 DBKey curDBKey = arg[0] as DBKey;
                 List<long> uuids = arg[1] as List<long>;
                 ExportSelectModel exportSelectModel = arg[2] as ExportSelectModel;
-                Editor.Domain.Common.InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
+                InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
@@ -263,7 +263,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "剪切失败");
             }
         }
@@ -319,7 +319,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "粘贴失败");
             }
         }
@@ -354,7 +354,7 @@ namespace Editor.Application.Command
                 DBKey curDBKey = arg[0] as DBKey;
                 List<long> uuids = arg[1] as List<long>;
                 //当复制左侧树结构时，关闭window容器
-                Editor.Domain.Common.InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
+                InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
@@ -364,7 +364,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "复制失败");
             }
         }
@@ -399,7 +399,7 @@ namespace Editor.Application.Command
                 List<long> uuids = arg[1] as List<long>;
                 ExportSelectModel exportSelectModel = arg[2] as ExportSelectModel;
                 //当复制左侧树结构时，关闭window容器
-                Editor.Domain.Common.InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
+                InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
@@ -409,7 +409,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "剪切失败");
             }
         }
@@ -465,7 +465,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "粘贴失败");
             }
         }
@@ -501,7 +501,7 @@ namespace Editor.Application.Command
                 List<long> uuids = arg[1] as List<long>;
                 ExportSelectModel exportSelectModel = arg[2] as ExportSelectModel;
                 //当复制左侧树结构时，关闭window容器
-                Editor.Domain.Common.InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
+                InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
@@ -510,7 +510,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "复制失败");
             }
         }

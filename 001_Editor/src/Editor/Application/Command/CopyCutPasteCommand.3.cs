@@ -47,7 +47,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // A null result marks an exception, as opposed to false, which marks a paste that
                 // ran and failed.
                 a.Complate(null);
@@ -119,7 +119,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // After an exception the views may not have reloaded, because the throw can come
                 // before the reload.
                 a.Complate(null, null, "FailPasteTishi", 0);
@@ -172,7 +172,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }
@@ -223,7 +223,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }
@@ -291,7 +291,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null, null, "FailPasteTishi", 0);
             }
         }
@@ -339,7 +339,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }
@@ -390,7 +390,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }
@@ -454,7 +454,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null, null, "FailPasteTishi", 0);
             }
         }
@@ -524,7 +524,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }
@@ -558,7 +558,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }

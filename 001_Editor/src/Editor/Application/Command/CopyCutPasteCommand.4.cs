@@ -55,7 +55,7 @@ namespace Editor.Application.Command
             {
                 // The exception is logged and the task is still completed, so the progress dialog
                 // can close instead of waiting.
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "复制失败");
             }
         }
@@ -113,7 +113,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "复制失败");
             }
         }
@@ -165,7 +165,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "复制失败");
             }
         }
@@ -222,7 +222,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "剪切失败");
             }
         }
@@ -274,7 +274,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "剪切失败");
             }
         }
@@ -326,7 +326,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "剪切失败");
             }
         }
@@ -402,7 +402,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 // An exception reaching here skips the clear, so cut data stays available.
                 aTCommand.Complate(null, null, "粘贴失败");
             }
@@ -473,7 +473,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "粘贴失败");
             }
         }
@@ -539,7 +539,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "粘贴失败");
             }
         }
@@ -598,7 +598,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "复制失败");
             }
         }

@@ -54,7 +54,7 @@ namespace Editor.Application.Command
             {
                 // Errors are logged and the task is still completed, so the progress dialog always
                 // closes instead of waiting forever.
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -129,7 +129,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -182,7 +182,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -236,7 +236,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -303,7 +303,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -352,7 +352,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -404,7 +404,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -469,7 +469,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -522,7 +522,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -574,7 +574,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }

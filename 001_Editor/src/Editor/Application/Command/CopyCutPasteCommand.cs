@@ -118,7 +118,7 @@ namespace Editor.Application.Command
             {
                 // The exception is logged, then reported as a failure so the progress dialog can
                 // close.
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CopyFaild);
                 // Complate with null here, unlike false for an ordinary failure, separates an
@@ -175,7 +175,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CutFaild);
                 task.Complate(null, null, faild);
@@ -241,7 +241,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_PasteFaild);
                 task.Complate(null, null, faild);
@@ -293,7 +293,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CopyFaild);
                 task.Complate(null, null, faild);
@@ -342,7 +342,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CutFaild);
                 task.Complate(null, null, faild);
@@ -405,7 +405,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_PasteFaild);
                 task.Complate(null, null, faild);
@@ -457,7 +457,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CopyFaild);
                 task.Complate(null, null, faild);
@@ -506,7 +506,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CutFaild);
                 task.Complate(null, null, faild);
@@ -564,7 +564,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_PasteFaild);
                 task.Complate(null, null, faild);
@@ -621,7 +621,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CopyFaild);
                 task.Complate(null, null, faild);
@@ -676,7 +676,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CutFaild);
                 task.Complate(null, null, faild);
@@ -737,7 +737,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_PasteFaild);
                 task.Complate(null, null, faild);
@@ -795,7 +795,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CopyFaild);
                 task.Complate(null, null, faild);
@@ -848,7 +848,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CutFaild);
                 task.Complate(null, null, faild);
@@ -911,7 +911,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_PasteFaild);
                 task.Complate(null, null, faild);

@@ -107,7 +107,7 @@ namespace Editor.Application.Command
 				// The cached action runs through the WPF dispatcher. It completes before SetData,
 				// because InvokeHelper.Invoke is given the Application to marshal onto the UI
 				// thread.
-				Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 				// The clipboard holds only the source key, the uuids, the data kind and the Copy
 				// mark. Paste later reads the rows from the source by these ids.
 				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.Android, dbKey, uuids);
@@ -153,7 +153,7 @@ namespace Editor.Application.Command
 					_ = args[2];
 					System.Windows.Application current = System.Windows.Application.Current;
 					object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apv ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apv = Editor.Application.Command.CopyCutPasteCommand.mp.aph.ard);
-					Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 					// A cut only marks the selection here. The source rows stay in place until a
 					// paste of this data succeeds.
 					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.Android, dbKey, uuids);
@@ -260,7 +260,7 @@ namespace Editor.Application.Command
 				// Each data kind uses its own cached delegate field, so these fields must not be
 				// shared between kinds.
 				object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apw ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apw = Editor.Application.Command.CopyCutPasteCommand.mp.aph.are);
-				Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.ImgLink, dbKey, uuids);
 				command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117960), 0);
 			}
@@ -302,7 +302,7 @@ namespace Editor.Application.Command
 					_ = args[2];
 					System.Windows.Application current = System.Windows.Application.Current;
 					object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apx ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apx = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arf);
-					Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 					// The ImgLink data is marked as Cut. Pasting it later clears the clipboard on
 					// success.
 					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.ImgLink, dbKey, uuids);
@@ -403,7 +403,7 @@ namespace Editor.Application.Command
 					System.Windows.Application current = System.Windows.Application.Current;
 					// The delegate is built once and cached in its own field for the Golden copy.
 					object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apy ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apy = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arg);
-					Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.Golden, dbKey, uuids);
 					command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118088), 0);
 				}
@@ -448,7 +448,7 @@ namespace Editor.Application.Command
 				System.Windows.Application current = System.Windows.Application.Current;
 				// The delegate is built once and cached in its own field for the Golden cut.
 				object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apz ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apz = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arh);
-				Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.Golden, dbKey, uuids);
 				command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118128), 0);
 			}

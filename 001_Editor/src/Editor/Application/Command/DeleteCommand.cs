@@ -118,7 +118,7 @@ namespace Editor.Application.Command
             {
                 // The exception is logged and not rethrown. The caller sees only the null
                 // completion and its message.
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除ad失败", 0);
             }
 
@@ -174,7 +174,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量ad失败", 0);
             }
 
@@ -230,7 +230,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除组失败", 0);
             }
 
@@ -282,7 +282,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量组失败", 0);
             }
 
@@ -335,7 +335,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除创意失败", 0);
             }
 
@@ -388,7 +388,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量创意失败", 0);
             }
 
@@ -441,7 +441,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除关键词失败", 0);
             }
 
@@ -522,7 +522,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除当前失败", 0);
             }
 
@@ -575,7 +575,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量关键词失败", 0);
             }
 
@@ -627,7 +627,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除安卓失败", 0);
             }
 
@@ -680,7 +680,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量安卓失败", 0);
             }
 
@@ -732,7 +732,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除ios失败", 0);
             }
 
@@ -784,7 +784,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量ios失败", 0);
             }
 
@@ -836,7 +836,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除电话失败", 0);
             }
 
@@ -888,7 +888,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量电话失败", 0);
             }
 
@@ -940,7 +940,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除子链失败", 0);
             }
 
@@ -992,7 +992,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量子链失败", 0);
             }
 
@@ -1045,7 +1045,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除闪投词失败", 0);
             }
 
@@ -1097,7 +1097,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量闪投词失败", 0);
             }
 
@@ -1148,7 +1148,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义图失败", 0);
             }
 
@@ -1200,7 +1200,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义图失败", 0);
             }
 
@@ -1251,7 +1251,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义安卓失败", 0);
             }
 
@@ -1302,7 +1302,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义安卓失败", 0);
             }
 
@@ -1353,7 +1353,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义图片链失败", 0);
             }
 
@@ -1404,7 +1404,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义图片链失败", 0);
             }
 
@@ -1455,7 +1455,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义金色展现id失败", 0);
             }
 
@@ -1506,7 +1506,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义金色展现id失败", 0);
             }
 
@@ -1559,7 +1559,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义安卓复合失败", 0);
             }
 
@@ -1610,7 +1610,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义安卓复合失败", 0);
             }
 
@@ -1661,7 +1661,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义摊位失败", 0);
             }
 
@@ -1712,7 +1712,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义摊位失败", 0);
             }
 
@@ -1763,7 +1763,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义长尾词失败", 0);
             }
 
@@ -1814,7 +1814,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义长尾词失败", 0);
             }
 
@@ -1865,7 +1865,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义预约失败", 0);
             }
 
@@ -1916,7 +1916,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义预约失败", 0);
             }
 
@@ -1966,7 +1966,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义聊天详情失败", 0);
             }
         }
@@ -2015,7 +2015,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义聊天详情失败", 0);
             }
 
@@ -2066,7 +2066,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义ios失败", 0);
             }
 
@@ -2117,7 +2117,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义ios失败", 0);
             }
 
@@ -2168,7 +2168,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义ios复合失败", 0);
             }
         }
@@ -2217,7 +2217,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义ios复合失败", 0);
             }
 
@@ -2270,7 +2270,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "删除自定义猎手失败", 0);
             }
 
@@ -2323,7 +2323,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "补量自定义猎手失败", 0);
             }
 

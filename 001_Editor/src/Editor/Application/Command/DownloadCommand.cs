@@ -52,7 +52,7 @@ namespace Editor.Application.Command
             {
                 // Errors from the login check or from the dialog are logged here and not rethrown,
                 // so the caller cannot tell that the download failed.
-                App_Start.LogInstance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -80,7 +80,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                App_Start.LogInstance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -108,7 +108,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                App_Start.LogInstance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -128,7 +128,7 @@ namespace Editor.Application.Command
 				// Any exception from argument unpacking, the edit call or the refresh ends up
 				// here. It is logged and turned into a task completion, so it never reaches the
 				// dialog thread.
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -227,7 +227,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -311,7 +311,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -390,7 +390,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -471,7 +471,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -540,7 +540,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -604,7 +604,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -670,7 +670,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -732,7 +732,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -796,7 +796,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -858,7 +858,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -920,7 +920,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -982,7 +982,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1044,7 +1044,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1106,7 +1106,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1168,7 +1168,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1230,7 +1230,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1292,7 +1292,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1354,7 +1354,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1417,7 +1417,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1481,7 +1481,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1543,7 +1543,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}

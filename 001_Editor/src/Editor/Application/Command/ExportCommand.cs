@@ -56,7 +56,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // Failures while setting up the task are only logged, never shown to the user.
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -94,17 +94,17 @@ namespace Editor.Application.Command
                     command.Complate(true, null, "");
                     // The dialog is raised through InvokeHelper because this runs as a background
                     // task, and WPF windows must be created on the dispatcher thread.
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 // Completing with null after an exception keeps the progress dialog from waiting
                 // forever; no message dialog is shown on this path.
@@ -135,7 +135,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -162,17 +162,17 @@ namespace Editor.Application.Command
                 if (export.ToPlanExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }
@@ -195,7 +195,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -218,17 +218,17 @@ namespace Editor.Application.Command
                 if (export.ToGroupExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }
@@ -250,7 +250,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -274,17 +274,17 @@ namespace Editor.Application.Command
                 if (export.ToKeywordExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }
@@ -306,7 +306,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -330,17 +330,17 @@ namespace Editor.Application.Command
                 if (export.ToIdeaExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }
@@ -365,7 +365,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -389,17 +389,17 @@ namespace Editor.Application.Command
                 if (export.ToSublinkExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }
@@ -427,7 +427,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -459,17 +459,17 @@ namespace Editor.Application.Command
                 if (export.ToTemplateExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }

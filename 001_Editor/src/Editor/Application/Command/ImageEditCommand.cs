@@ -107,7 +107,7 @@ namespace Editor.Application.Command
                 {
                     // Any exception from unpacking, editing, refreshing or checking is logged and
                     // then turned into a null outcome. It never propagates out of the worker.
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     // A null result value is shared with the cancel path, and only the message
                     // text tells the two apart.
                     task.Complate(null, null, StringTable.Get(123630));
@@ -174,7 +174,7 @@ namespace Editor.Application.Command
                 catch (Exception ex)
                 {
                     // Exceptions are logged and reported as a null outcome, never rethrown.
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(123678));
                 }
             }
@@ -232,7 +232,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(123726));
                 }
             }
@@ -295,7 +295,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(123774));
                 }
             }
@@ -354,7 +354,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(123822));
                 }
             }
@@ -413,7 +413,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(123870));
                 }
             }
@@ -472,7 +472,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(123918));
                 }
             }
@@ -528,7 +528,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(123966));
                 }
             }
@@ -586,7 +586,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(124110));
                 }
             }
@@ -642,7 +642,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(124158));
                 }
             }
@@ -701,7 +701,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(124014));
                 }
             }
@@ -760,7 +760,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(124062));
                 }
             }
@@ -818,7 +818,7 @@ namespace Editor.Application.Command
                 {
                     // Exceptions are logged and closed with a null outcome, the same as in every
                     // other worker.
-                    Editor.BLL.Helper.LoginHelper.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     task.Complate(null, null, StringTable.Get(124206));
                 }
             }

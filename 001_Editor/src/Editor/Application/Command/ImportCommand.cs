@@ -40,7 +40,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

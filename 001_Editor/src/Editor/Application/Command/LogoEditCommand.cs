@@ -73,7 +73,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 // A null result marks an exception, apart from the false result of an edit that
                 // returned failure.
                 aCommand.Complate(null, null, LanguageShow.UpdateManed);

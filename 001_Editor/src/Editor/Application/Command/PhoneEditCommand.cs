@@ -67,7 +67,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 // Exceptions end with a null result so the dialog shows the manual-handling
                 // message rather than a plain failure.
                 aCommand.Complate(null, null, LanguageShow.UpdateManed);

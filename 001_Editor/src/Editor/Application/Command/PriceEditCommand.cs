@@ -70,7 +70,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 // Null result marks an exception, apart from a false edit result.
                 aCommand.Complate(null, null, LanguageShow.UpdateManed);
             }
@@ -125,7 +125,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aCommand.Complate(null, null, LanguageShow.UpdateManed);
             }
         }

@@ -85,7 +85,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aCommand.Complate(null, null, LanguageShow.ReportOfLoadedDataMan);
             }
         }
@@ -140,7 +140,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 // A null result marks an exception, with the manual-handling message.
                 aCommand.Complate(null, null, LanguageShow.ReportOfDataMadeMan);
             }

@@ -98,7 +98,7 @@ namespace Editor.Application.Command
             {
                 // The exception is logged before completing, so the user's message can be matched
                 // to a stack trace.
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // A null result after an exception puts a failure in the same state as a
                 // cancellation. Only the message tells them apart.
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
@@ -163,7 +163,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -221,7 +221,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -278,7 +278,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -335,7 +335,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -391,7 +391,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -447,7 +447,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -503,7 +503,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -561,7 +561,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -617,7 +617,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -673,7 +673,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -729,7 +729,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -785,7 +785,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -841,7 +841,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -897,7 +897,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -953,7 +953,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -1009,7 +1009,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -1065,7 +1065,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -1121,7 +1121,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -1177,7 +1177,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -1233,7 +1233,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }
@@ -1290,7 +1290,7 @@ namespace Editor.Application.Command
             }
             catch (System.Exception ex)
             {
-                MainConfig.LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, "任务执行失败,请截图提示BUG");
             }
         }

@@ -103,7 +103,7 @@ namespace Editor.Application.Command
                 // An exception is reported to the user and then ends the task with a null result.
                 // Without this Complate call the progress dialog would have no completion to wait
                 // for.
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -159,7 +159,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -214,7 +214,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -266,7 +266,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -319,7 +319,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -371,7 +371,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -424,7 +424,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -476,7 +476,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -529,7 +529,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -582,7 +582,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -634,7 +634,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -686,7 +686,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -738,7 +738,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -790,7 +790,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -842,7 +842,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -894,7 +894,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }
@@ -949,7 +949,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                CustomMessageBox.Current().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "批量更新创意时出错", 0);
             }
         }

@@ -64,7 +64,7 @@ namespace Editor.Application.Command
 			{
 				// Errors are only logged here; the caller cannot tell a failed upload from a
 				// finished one or from a refused login.
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -102,7 +102,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -138,7 +138,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -173,7 +173,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -208,7 +208,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -243,7 +243,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -278,7 +278,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -313,7 +313,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -348,7 +348,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -383,7 +383,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -418,7 +418,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -453,7 +453,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -488,7 +488,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -523,7 +523,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -558,7 +558,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -593,7 +593,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -628,7 +628,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -663,7 +663,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -698,7 +698,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -733,7 +733,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -768,7 +768,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -803,7 +803,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception e)
 			{
-				AppRuntime.GetInstance().Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}

@@ -87,7 +87,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 
@@ -153,7 +153,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 
@@ -214,7 +214,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 
@@ -276,7 +276,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 
@@ -339,7 +339,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 
@@ -400,7 +400,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 
@@ -459,7 +459,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 
@@ -519,7 +519,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 
@@ -579,7 +579,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 
@@ -640,7 +640,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 
@@ -699,7 +699,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 
@@ -761,7 +761,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                ST.ILogBLL.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 sender.Complate(null, null, "操作失败！");
             }
 

@@ -76,7 +76,7 @@ namespace Editor.Application.Command
             {
                 // Any exception from the edit or the refresh is logged and turned into a null
                 // outcome, so the dialog still receives a result.
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -120,7 +120,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -191,7 +191,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -257,7 +257,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // The exception message for replace is Task_faild, not task_throw_exception.
                 aTask.Complate(null, result: I18n.Translate("Task_faild"));
             }
@@ -324,7 +324,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -385,7 +385,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -446,7 +446,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -510,7 +510,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -595,7 +595,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // The exception message for replace is Task_faild, matching the iOS replace.
                 aTask.Complate(null, result: I18n.Translate("Task_faild"));
             }

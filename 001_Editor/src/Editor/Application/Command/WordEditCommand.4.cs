@@ -58,7 +58,7 @@ namespace Editor.Application.Command
             {
                 // Any exception is logged and the task still completes. Without this the progress
                 // dialog would be left waiting.
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // A null status together with a failure message marks a failed run caused by an
                 // exception, not by a false result.
                 command.Complate(null, null, "关联词编辑‐删除词语失败", 0);
@@ -131,7 +131,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The error is logged and the task still completes, with a null status.
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐通用‐剔除含有某字符的词失败", 0);
             }
         }
@@ -195,7 +195,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐替换词语失败", 0);
             }
         }
@@ -249,7 +249,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐插入词语失败", 0);
             }
         }
@@ -305,7 +305,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐删除词语失败", 0);
             }
         }
@@ -361,7 +361,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐通用‐剔除含有某字符的词失败", 0);
             }
         }
@@ -420,7 +420,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐替换词语失败", 0);
             }
         }
@@ -472,7 +472,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐插入词语失败", 0);
             }
         }
@@ -528,7 +528,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐删除词语失败", 0);
             }
         }

@@ -49,7 +49,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -109,7 +109,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -165,7 +165,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -248,7 +248,7 @@ namespace Editor.Application.Command
             {
                 // The exception is logged first, then the task is completed with a null outcome
                 // and the error key so the dialog does not stay open.
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -304,7 +304,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -362,7 +362,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -418,7 +418,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -473,7 +473,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -529,7 +529,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }

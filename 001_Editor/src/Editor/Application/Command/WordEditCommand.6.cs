@@ -64,7 +64,7 @@ namespace Editor.Application.Command
                 {
                     // Every exception is logged and reported as a null-status completion. None of
                     // them reaches the command runner.
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordReplace.WordReplace.Failection"/*优化任务-{1}-替换词语-发生异常*/, 0);
                 }
             }
@@ -135,7 +135,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordInsert.WordInsert.Failection"/*优化任务-{1}-正文中插入-发生异常*/, 0);
                 }
             }
@@ -197,7 +197,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordDelete.WordDelete.Failection"/*优化任务-{1}-删除词语-发生异常*/, 0);
                 }
             }
@@ -258,7 +258,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordCommon.WordCommon.Failection"/*优化任务-{1}-通用优化词语-发生异常*/, 0);
                 }
             }
@@ -320,7 +320,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordReplace.WordReplace.Failection"/*优化任务-{1}-替换词语-发生异常*/, 0);
                 }
             }
@@ -379,7 +379,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordInsert.WordInsert.Failection"/*优化任务-{1}-正文中插入-发生异常*/, 0);
                 }
             }
@@ -438,7 +438,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordDelete.WordDelete.Failection"/*优化任务-{1}-删除词语-发生异常*/, 0);
                 }
             }
@@ -497,7 +497,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordCommon.WordCommon.Failection"/*优化任务-{1}-通用优化词语-发生异常*/, 0);
                 }
             }
@@ -559,7 +559,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordReplace.WordReplace.Failection"/*优化任务-{1}-替换词语-发生异常*/, 0);
                 }
             }

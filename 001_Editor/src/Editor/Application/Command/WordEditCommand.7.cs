@@ -67,7 +67,7 @@ namespace Editor.Application.Command
             {
                 // An exception is logged and then completed with null status and the shared edit
                 // message. If it is thrown before the refresh, the views are not refreshed.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -149,7 +149,7 @@ namespace Editor.Application.Command
             {
                 // The error is logged before completion, so the log entry exists even if
                 // completion is not handled.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -227,7 +227,7 @@ namespace Editor.Application.Command
             {
                 // An exception is logged, then completed with null status and the shared edit
                 // message.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -302,7 +302,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // An exception is logged and completed with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -379,7 +379,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The exception is logged, then the task completes with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -454,7 +454,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The exception is logged, then the task completes with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -529,7 +529,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The exception is logged and the task completes with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -603,7 +603,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The exception is logged, then the task completes with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -678,7 +678,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The exception is logged and the task completes with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }

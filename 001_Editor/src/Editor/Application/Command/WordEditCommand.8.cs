@@ -63,7 +63,7 @@ namespace Editor.Application.Command
                 // Any exception is logged and reported with a null status, the same status a
                 // cancelled job uses, so the job always completes and the modal dialog never waits
                 // forever.
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -126,7 +126,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -183,7 +183,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -260,7 +260,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -316,7 +316,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -372,7 +372,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -428,7 +428,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -485,7 +485,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -542,7 +542,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }

@@ -59,7 +59,7 @@ namespace Editor.Application.Command
             }
             catch (Exception _e)
             {
-                LogHelper.GetInstance().Print.Error(_e);
+                LogHelper.Log.Print.Error(_e);
                 aTaskCommand.Complate(null, null, "异常", 0);
             }
         }
@@ -128,7 +128,7 @@ namespace Editor.Application.Command
             }
             catch (Exception _e)
             {
-                LogHelper.GetInstance().Print.Error(_e);
+                LogHelper.Log.Print.Error(_e);
                 aTaskCommand.Complate(null, null, "异常", 0);
             }
         }
@@ -191,7 +191,7 @@ namespace Editor.Application.Command
             }
             catch (Exception _e)
             {
-                LogHelper.GetInstance().Print.Error(_e);
+                LogHelper.Log.Print.Error(_e);
                 aTaskCommand.Complate(null, null, "异常", 0);
             }
         }
@@ -254,7 +254,7 @@ namespace Editor.Application.Command
             }
             catch (Exception _e)
             {
-                LogHelper.GetInstance().Print.Error(_e);
+                LogHelper.Log.Print.Error(_e);
                 aTaskCommand.Complate(null, null, "异常", 0);
             }
         }
@@ -317,7 +317,7 @@ namespace Editor.Application.Command
             }
             catch (Exception _e)
             {
-                LogHelper.GetInstance().Print.Error(_e);
+                LogHelper.Log.Print.Error(_e);
                 aTaskCommand.Complate(null, null, "异常", 0);
             }
         }

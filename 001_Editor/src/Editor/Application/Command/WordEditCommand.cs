@@ -117,7 +117,7 @@ namespace Editor.Application.Command
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
                 task.Complate(null, null, StringTable.Get(126578), 0);
             }
         }
@@ -168,7 +168,7 @@ namespace Editor.Application.Command
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
                 task.Complate(null, null, StringTable.Get(126626), 0);
             }
         }
@@ -219,7 +219,7 @@ namespace Editor.Application.Command
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
                 task.Complate(null, null, StringTable.Get(126674), 0);
             }
         }
@@ -270,7 +270,7 @@ namespace Editor.Application.Command
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
                 task.Complate(null, null, StringTable.Get(126722), 0);
             }
         }
@@ -322,7 +322,7 @@ namespace Editor.Application.Command
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
                 task.Complate(null, null, StringTable.Get(126770), 0);
             }
         }
@@ -372,7 +372,7 @@ namespace Editor.Application.Command
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
                 task.Complate(null, null, StringTable.Get(126818), 0);
             }
         }
@@ -422,7 +422,7 @@ namespace Editor.Application.Command
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
                 task.Complate(null, null, StringTable.Get(126866), 0);
             }
         }
@@ -472,7 +472,7 @@ namespace Editor.Application.Command
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
                 task.Complate(null, null, StringTable.Get(126914), 0);
             }
         }

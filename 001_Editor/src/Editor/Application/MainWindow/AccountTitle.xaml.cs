@@ -40,7 +40,7 @@ namespace Editor.Application.MainWindow
                 IniEvent();
             }
             catch (System.Exception ex)
-            { XLogSys.Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -51,7 +51,7 @@ namespace Editor.Application.MainWindow
                 mvControl.Button_AccountManage.Click += Button_AccountManage_Click;
             }
             catch (System.Exception ex)
-            { XLogSys.Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -64,7 +64,7 @@ namespace Editor.Application.MainWindow
                 MainManager.ToShowAccountWindow(out lvUserID);
             }
             catch (System.Exception ex)
-            { XLogSys.Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
 
 
@@ -87,7 +87,7 @@ namespace Editor.Application.MainWindow
                 }
             }
             catch (System.Exception ex)
-            { XLogSys.Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -107,7 +107,7 @@ namespace Editor.Application.MainWindow
                 }
             }
             catch (System.Exception ex)
-            { XLogSys.Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
     }
 

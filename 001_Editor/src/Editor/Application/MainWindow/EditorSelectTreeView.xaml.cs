@@ -34,14 +34,14 @@ namespace Editor.Application.MainWindow
             {
                 // Tree setup touches WPF controls, so it runs through InvokeHelper against the
                 // control's dispatcher rather than on the caller's thread.
-                Domain.Common.InvokeHelper.Invoke(this.Control, () =>
+                InvokeHelper.Invoke(this.Control, () =>
                 {
                     InitTreeAsyn(this.Control.MyTreeView, this.Control.MyTreeScrollBar, aViewItemTypes);
                 });
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -62,7 +62,7 @@ namespace Editor.Application.MainWindow
                     IsBusy = isBusy;
                     // SetBussyAsyn reads IsBusy when it runs, not the value passed here, so a
                     // later change before it executes decides what is shown.
-                    Domain.Common.InvokeHelper.InvokeOnCheck(Control, () =>
+                    InvokeHelper.InvokeOnCheck(Control, () =>
                     {
                         SetBussyAsyn();
                     });
@@ -70,7 +70,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error("SetBusy", ex);
+                LogHelper.Log.Print.Error("SetBusy", ex);
             }
         }
 
@@ -106,7 +106,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return Result;
             }
         }
@@ -140,7 +140,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return Result;
             }
         }
@@ -164,7 +164,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -184,7 +184,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -199,7 +199,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -223,7 +223,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -239,7 +239,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -267,7 +267,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -291,7 +291,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -321,7 +321,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogerHelperCommon.Logger.Print.Error("SetBussy", ex);
+                LogHelper.Log.Print.Error("SetBussy", ex);
             }
         }
     }

@@ -58,7 +58,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogHelper.Error("EditorSetting.BindEvent出现异常：",
+                LogHelper.Log.Print.Error("EditorSetting.BindEvent出现异常：",
                     ex);
             }
         }
@@ -107,7 +107,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogHelper.Error("EditorSetting.LoadConfig出现异常：",
+                LogHelper.Log.Print.Error("EditorSetting.LoadConfig出现异常：",
                     ex);
             }
         }
@@ -183,7 +183,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogHelper.Error("EditorSetting.SaveConfig出现异常：", ex);
+                LogHelper.Log.Print.Error("EditorSetting.SaveConfig出现异常：", ex);
             }
         }
 
@@ -426,7 +426,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogHelper.Error("EditorSetting.BtnTextBoxLostFocus出现异常：", ex);
+                LogHelper.Log.Print.Error("EditorSetting.BtnTextBoxLostFocus出现异常：", ex);
             }
         }
 
@@ -461,7 +461,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogHelper.Error("EditorSetting.BtnDefaultClick出现异常：",
+                LogHelper.Log.Print.Error("EditorSetting.BtnDefaultClick出现异常：",
                     ex);
             }
         }

@@ -35,7 +35,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogHelper.Error("EditorWindow.InitializeComponent错误###", ex);
+                LogHelper.Log.Print.Error("EditorWindow.InitializeComponent错误###", ex);
             }
         }
 

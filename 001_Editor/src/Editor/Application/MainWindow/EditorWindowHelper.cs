@@ -67,7 +67,7 @@ namespace Editor.Application.MainWindow
             {
                 // Failures are only logged, so a caller is never told that a load request was not
                 // queued.
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -140,7 +140,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception e)
             {
-                LogHelper.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -162,7 +162,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception e)
             {
-                LogHelper.Print.Error("用户报表后台下载通知集失败!", e);
+                LogHelper.Log.Print.Error("用户报表后台下载通知集失败!", e);
             }
         }
 
@@ -198,7 +198,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception e)
             {
-                LogHelper.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -214,7 +214,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception e)
             {
-                LogHelper.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -236,7 +236,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception e)
             {
-                LogHelper.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -266,7 +266,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error("窗体显示或隐藏事件异常!", ex);
+                LogHelper.Log.Print.Error("窗体显示或隐藏事件异常!", ex);
             }
         }
 
@@ -289,7 +289,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error("显示客服对话框异常", ex);
+                LogHelper.Log.Print.Error("显示客服对话框异常", ex);
             }
         }
 
@@ -326,7 +326,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception e)
             {
-                LogHelper.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 

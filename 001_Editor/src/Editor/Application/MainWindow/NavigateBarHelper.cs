@@ -33,7 +33,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                EditorLogServiceClass.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -56,7 +56,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                EditorLogServiceClass.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -99,7 +99,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                EditorLogServiceClass.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -123,7 +123,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                EditorLogServiceClass.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -179,7 +179,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                EditorLogServiceClass.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -30,7 +30,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                EditorLogServiceClass.GetInstance().Print.Error("发生异常-NavigateTree", ex);
+                LogHelper.Log.Print.Error("发生异常-NavigateTree", ex);
             }
         }
     }

@@ -50,7 +50,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -83,14 +83,14 @@ namespace Editor.Application.MainWindow
                         }
                         catch (Exception ex)
                         {
-                            MainManager.GetMain().Print.Error("", ex);
+                            LogHelper.Log.Print.Error("", ex);
                         }
                     });
                 }
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error("树形图显示忙碌状态错误：", ex);
+                LogHelper.Log.Print.Error("树形图显示忙碌状态错误：", ex);
             }
         }
 
@@ -129,7 +129,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error("修改输入法文字进行搜索的时候报错：", ex);
+                LogHelper.Log.Print.Error("修改输入法文字进行搜索的时候报错：", ex);
             }
         }
 
@@ -147,7 +147,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -188,7 +188,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -218,7 +218,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -235,7 +235,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -270,7 +270,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -287,7 +287,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -299,7 +299,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -331,7 +331,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error("", ex);
+                LogHelper.Log.Print.Error("", ex);
             }
         }
 
@@ -387,7 +387,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return _Result;
             }
         }
@@ -419,7 +419,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return _Result;
             }
         }
@@ -464,7 +464,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -502,7 +502,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -552,7 +552,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -567,7 +567,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -603,7 +603,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -654,7 +654,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -671,7 +671,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                MainManager.GetMain().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

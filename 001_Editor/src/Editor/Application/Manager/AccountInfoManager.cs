@@ -48,7 +48,7 @@ namespace Editor.Application.Manager
             }
             catch(Exception ex)
             {
-                BLL.DalEntity.Log4Helper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -62,7 +62,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                BLL.DalEntity.Log4Helper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -93,7 +93,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                BLL.DalEntity.Log4Helper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {

@@ -77,7 +77,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                BLL.DalEntity.Log4Helper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -37,7 +37,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("账户检查", ex);
+                LogHelper.Log.Print.Error("账户检查", ex);
                 return false;
             }
             return true;
@@ -67,7 +67,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("账户未空检测", ex);
+                LogHelper.Log.Print.Error("账户未空检测", ex);
                 return false;
             }
             return true;
@@ -97,7 +97,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("选中检查", ex);
+                LogHelper.Log.Print.Error("选中检查", ex);
                 return false;
             }
             return true;
@@ -173,7 +173,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("检查用户是否购买高级版功能", ex);
+                LogHelper.Log.Print.Error("检查用户是否购买高级版功能", ex);
                 return false;
             }
         }
@@ -229,7 +229,7 @@ namespace Editor.Application.Manager
                             }
                             catch (Exception ex)
                             {
-                                LogHelper.GetInstance().Print.Error("账户过期", ex);
+                                LogHelper.Log.Print.Error("账户过期", ex);
                             }
                         }, DispatcherPriority.Normal); ;
                     }
@@ -238,7 +238,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("支付检查", ex);
+                LogHelper.Log.Print.Error("支付检查", ex);
                 return false;
             }
         }
@@ -290,7 +290,7 @@ namespace Editor.Application.Manager
                             }
                             catch (Exception ex)
                             {
-                                LogHelper.GetInstance().Print.Error("账户过期", ex);
+                                LogHelper.Log.Print.Error("账户过期", ex);
                             }
                         }, DispatcherPriority.Normal); ;
                     }
@@ -299,7 +299,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("账户是否过期检查", ex);
+                LogHelper.Log.Print.Error("账户是否过期检查", ex);
                 return false;
             }
         }
@@ -357,7 +357,7 @@ namespace Editor.Application.Manager
                         }
                         catch (Exception ex)
                         {
-                            LogHelper.GetInstance().Print.Error("账户即将过期", ex);
+                            LogHelper.Log.Print.Error("账户即将过期", ex);
                         }
                     }, DispatcherPriority.Normal); ;
                 }
@@ -367,7 +367,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("账户即将过期检查", ex);
+                LogHelper.Log.Print.Error("账户即将过期检查", ex);
                 return false;
             }
         }
@@ -410,7 +410,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("检查单文件导入大小", ex);
+                LogHelper.Log.Print.Error("检查单文件导入大小", ex);
                 return false;
             }
         }
@@ -474,7 +474,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许导入神马", ex);
+                LogHelper.Log.Print.Error("是否允许导入神马", ex);
                 return false;
             }
         }
@@ -508,7 +508,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许本地账户", ex);
+                LogHelper.Log.Print.Error("是否允许本地账户", ex);
                 return false;
             }
         }
@@ -567,7 +567,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("检查复制数量", ex);
+                LogHelper.Log.Print.Error("检查复制数量", ex);
                 return false;
             }
         }
@@ -601,7 +601,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许删除/新增", ex);
+                LogHelper.Log.Print.Error("是否允许删除/新增", ex);
                 return false;
             }
         }
@@ -635,7 +635,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许模板批量", ex);
+                LogHelper.Log.Print.Error("是否允许模板批量", ex);
                 return false;
             }
         }
@@ -669,7 +669,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许本地账户", ex);
+                LogHelper.Log.Print.Error("是否允许本地账户", ex);
                 return false;
             }
         }
@@ -704,7 +704,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许导入", ex);
+                LogHelper.Log.Print.Error("是否允许导入", ex);
                 return false;
             }
         }
@@ -738,7 +738,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许导出", ex);
+                LogHelper.Log.Print.Error("是否允许导出", ex);
                 return false;
             }
         }
@@ -772,7 +772,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许批量编辑", ex);
+                LogHelper.Log.Print.Error("是否允许批量编辑", ex);
                 return false;
             }
         }
@@ -806,7 +806,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许高级编辑", ex);
+                LogHelper.Log.Print.Error("是否允许高级编辑", ex);
                 return false;
             }
         }
@@ -843,7 +843,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许高级编辑", ex);
+                LogHelper.Log.Print.Error("是否允许高级编辑", ex);
                 return false;
             }
         }
@@ -877,7 +877,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许重复词", ex);
+                LogHelper.Log.Print.Error("是否允许重复词", ex);
                 return false;
             }
         }
@@ -912,7 +912,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否允许模板搜索", ex);
+                LogHelper.Log.Print.Error("是否允许模板搜索", ex);
                 return false;
             }
         }
@@ -949,7 +949,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("是否显示升级到高级版广告", ex);
+                LogHelper.Log.Print.Error("是否显示升级到高级版广告", ex);
                 return false;
             }
         }
@@ -997,7 +997,7 @@ namespace Editor.Application.Manager
                             }
                             catch (Exception ex)
                             {
-                                LogHelper.GetInstance().Print.Error("升级弹窗", ex);
+                                LogHelper.Log.Print.Error("升级弹窗", ex);
                             }
                         }, DispatcherPriority.Normal); ;
                         Result = false;
@@ -1015,7 +1015,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("升级弹窗(浏览器)", ex);
+                LogHelper.Log.Print.Error("升级弹窗(浏览器)", ex);
             }
             return Result;
         }

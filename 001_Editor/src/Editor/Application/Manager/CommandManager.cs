@@ -76,14 +76,14 @@ namespace Editor.Application.Manager
                 }
                 // This is reached only when aKey.ToString() is null or empty. The stack trace is
                 // logged to show which caller built the bad key.
-                ClientMgr.Instance.Print.Error("创建指令键错误:" + new System.Diagnostics.StackTrace().ToString());
+                LogHelper.Log.Print.Error("创建指令键错误:" + new System.Diagnostics.StackTrace().ToString());
                 return null;
             }
             catch (Exception error)
             {
                 // Any failure is logged and turned into null, so callers must null-check the
                 // result rather than catch.
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return null;
             }
         }
@@ -117,7 +117,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return null;
             }
         }
@@ -153,7 +153,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -192,7 +192,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
         #endregion

@@ -55,7 +55,7 @@ namespace Editor.Application.Manager
             {
                 // A corrupt JSON value also ends here and returns null, so a damaged entry looks
                 // the same to callers as an absent one. The cause is only visible in the log.
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return null;
             }
         }
@@ -91,7 +91,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -129,7 +129,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return null;
             }
         }
@@ -163,7 +163,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -201,7 +201,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return -1;
             }
         }
@@ -232,7 +232,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -267,7 +267,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return null;
             }
         }
@@ -297,7 +297,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -330,7 +330,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return null;
             }
         }
@@ -359,7 +359,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -392,7 +392,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return null;
             }
         }
@@ -421,7 +421,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -454,7 +454,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return null;
             }
         }
@@ -484,7 +484,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -518,7 +518,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return null;
             }
         }
@@ -547,7 +547,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception error)
             {
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -579,7 +579,7 @@ namespace Editor.Application.Manager
             {
                 // Errors are logged and swallowed, so a failed delete is not reported to the
                 // caller.
-                ClientMgr.Instance.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
     }

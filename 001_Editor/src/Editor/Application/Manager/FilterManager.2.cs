@@ -596,7 +596,7 @@ namespace Editor.Application.Manager
                 // failure inside changeFilterDefItem, is logged and not rethrown. The caller then
                 // gets the list as it stood, which is empty because the group is added last in
                 // every branch.
-                ProjectGlobal.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
             }
             // This is reached both on normal completion and after a logged exception. The list

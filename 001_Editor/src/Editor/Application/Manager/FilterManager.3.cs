@@ -153,7 +153,7 @@ namespace Editor.Application.Manager
             {
                 // Exceptions are logged and swallowed, so callers cannot tell a failure from an
                 // empty filter.
-                AppClient.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return whereList;
         }
@@ -233,7 +233,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                AppClient.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>

@@ -236,7 +236,7 @@ namespace Editor.Application.Manager
             {
                 // Errors are only logged. The caller gets whatever part of sqlWhere had been built
                 // before the failure.
-                Editor.Application.Tool.Logger.GetInstance().Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 

@@ -323,7 +323,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -358,7 +358,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -380,7 +380,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -415,7 +415,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -455,7 +455,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -514,7 +514,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -539,7 +539,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -81,7 +81,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                Program._AppService.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -111,7 +111,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex) 
             {
-                Program._AppService.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return sqlWheres;
         }
@@ -222,7 +222,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                Program._AppService.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return sqlWheres;
         }
@@ -297,7 +297,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                Program._AppService.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return sqlWheres;
         }
@@ -340,7 +340,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex) 
             {
-                Program._AppService.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return sqlWheres;
         }
@@ -428,7 +428,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                Program._AppService.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return sqlWhere;
         }
@@ -583,7 +583,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                Program._AppService.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -662,7 +662,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                Program._AppService.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -713,7 +713,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                Program._AppService.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

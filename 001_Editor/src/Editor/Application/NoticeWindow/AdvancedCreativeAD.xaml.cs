@@ -58,7 +58,7 @@ namespace Editor.Application.NoticeWindow
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("初始化异常", ex);
+                LogHelper.Log.Print.Error("初始化异常", ex);
             }
         }
 
@@ -81,7 +81,7 @@ namespace Editor.Application.NoticeWindow
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("检测广告加载状态异常", ex);
+                LogHelper.Log.Print.Error("检测广告加载状态异常", ex);
             }
         }
 
@@ -103,7 +103,7 @@ namespace Editor.Application.NoticeWindow
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("启动广告检测计时器异常", ex);
+                LogHelper.Log.Print.Error("启动广告检测计时器异常", ex);
             }
         }
 

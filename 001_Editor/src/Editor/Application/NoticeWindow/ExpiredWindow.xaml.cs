@@ -68,7 +68,7 @@ namespace Editor.Application.NoticeWindow
             }
             catch (System.Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("初始化过期提示窗口异常", ex);
+                LogHelper.Log.Print.Error("初始化过期提示窗口异常", ex);
             }
         }
 
@@ -110,7 +110,7 @@ namespace Editor.Application.NoticeWindow
             }
             catch (System.Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("过期提示跳转异常", ex);
+                LogHelper.Log.Print.Error("过期提示跳转异常", ex);
             }
         }
 

@@ -68,7 +68,7 @@ namespace Editor.Application.NoticeWindow
             }
             catch (System.Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("初始化到期提醒窗口异常", ex);
+                LogHelper.Log.Print.Error("初始化到期提醒窗口异常", ex);
             }
         }
 
@@ -105,7 +105,7 @@ namespace Editor.Application.NoticeWindow
             }
             catch (System.Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("到期提醒跳转异常", ex);
+                LogHelper.Log.Print.Error("到期提醒跳转异常", ex);
             }
         }
 

@@ -43,7 +43,7 @@ namespace Editor.Application.NoticeWindow
             }
             catch (System.Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("初始化网站付费窗口异常", ex);
+                LogHelper.Log.Print.Error("初始化网站付费窗口异常", ex);
             }
         }
 
@@ -71,7 +71,7 @@ namespace Editor.Application.NoticeWindow
             }
             catch (System.Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("网站付费跳转异常", ex);
+                LogHelper.Log.Print.Error("网站付费跳转异常", ex);
             }
         }
 

@@ -72,7 +72,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                Log.Error("导出结果出错", ex);
+                LogHelper.Log.Print.Error("导出结果出错", ex);
                 return false;
             }
         }
@@ -175,7 +175,7 @@ namespace Editor.Application.Search
                 // Any failure reports that nothing was chosen, even if the dialog had already set
                 // a flag.
                 isTemporary = false; isTemplateSce = false;
-                Log.Error("设置临时面板出错", ex);
+                LogHelper.Log.Print.Error("设置临时面板出错", ex);
             }
         }
     }
@@ -210,7 +210,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                Log.Error("转换异常", ex);
+                LogHelper.Log.Print.Error("转换异常", ex);
                 return string.Empty;
             }
         }

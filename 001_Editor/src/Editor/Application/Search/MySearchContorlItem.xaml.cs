@@ -109,7 +109,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -362,7 +362,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error("初始化推广类型失败", ex);
+                    LogHelper.Log.Print.Error("初始化推广类型失败", ex);
                 }
             }
         }
@@ -417,7 +417,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error("获取查询条件出错", ex);
+                    LogHelper.Log.Print.Error("获取查询条件出错", ex);
                     return null;
                 }
             }
@@ -1196,7 +1196,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
 
@@ -1298,7 +1298,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20230), ex);
+                    LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20230), ex);
                 }
             }
 
@@ -1423,7 +1423,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return keys;
         }
@@ -1585,7 +1585,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-               Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(ex);
+               LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -1676,7 +1676,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20494), ex);
+                    LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20494), ex);
                 }
             }
         }

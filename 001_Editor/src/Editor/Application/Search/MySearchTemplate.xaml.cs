@@ -82,7 +82,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                LogManage.GetCurrentClassLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -107,7 +107,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                LogManage.GetCurrentClassLogger().Print.Error("模板内选中查询条件模板异常", ex);
+                LogHelper.Log.Print.Error("模板内选中查询条件模板异常", ex);
             }
         }
 
@@ -218,7 +218,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                LogManage.GetCurrentClassLogger().Print.Error("搜索模板添加的时候异常", ex);
+                LogHelper.Log.Print.Error("搜索模板添加的时候异常", ex);
             }
         }
 
@@ -271,7 +271,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                LogManage.GetCurrentClassLogger().Print.Error("搜索模板添加查询条件异常", ex);
+                LogHelper.Log.Print.Error("搜索模板添加查询条件异常", ex);
             }
         }
 
@@ -326,7 +326,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                LogManage.GetCurrentClassLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -357,7 +357,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                LogManage.GetCurrentClassLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -378,7 +378,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                LogManage.GetCurrentClassLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -398,7 +398,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                LogManage.GetCurrentClassLogger().Print.Error("模式与视频搜索模板删除错误", ex);
+                LogHelper.Log.Print.Error("模式与视频搜索模板删除错误", ex);
             }
         }
 
@@ -478,7 +478,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                LogManage.GetCurrentClassLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -88,7 +88,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -170,7 +170,7 @@ namespace Editor.Application.Search
             }
             catch(Exception ex)
             {
-                AppVar.MyAppVar.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -438,7 +438,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error("筛选初始化", ex);
+                LogHelper.Log.Print.Error("筛选初始化", ex);
             }
 
         }
@@ -1060,7 +1060,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error("筛选设置右侧控制块一致", ex);
+                LogHelper.Log.Print.Error("筛选设置右侧控制块一致", ex);
             }
         }
         /// <summary>
@@ -1162,7 +1162,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error("筛选值获取", ex);
+                LogHelper.Log.Print.Error("筛选值获取", ex);
             }
         }
         /// <summary>
@@ -1270,7 +1270,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return list;
@@ -1444,7 +1444,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error("获取筛选值", ex);
+                LogHelper.Log.Print.Error("获取筛选值", ex);
             }
             return result;
         }

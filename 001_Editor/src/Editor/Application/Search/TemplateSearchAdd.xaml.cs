@@ -112,7 +112,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                BaseObject.PlatformAcessObj.Print.Error("预览搜索控件面板地方异常", ex);
+                LogHelper.Log.Print.Error("预览搜索控件面板地方异常", ex);
             }
         }
 
@@ -176,7 +176,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                BaseObject.PlatformAcessObj.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -220,7 +220,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                BaseObject.PlatformAcessObj.Print.Error("配置临时面板地方异常", ex);
+                LogHelper.Log.Print.Error("配置临时面板地方异常", ex);
             }
         }
 
@@ -270,7 +270,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                BaseObject.PlatformAcessObj.Print.Error("获得临时模板控件", ex);
+                LogHelper.Log.Print.Error("获得临时模板控件", ex);
             }
             return MSearchItems;
         }
@@ -318,7 +318,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                BaseObject.PlatformAcessObj.Print.Error("临时面板删除地方异常", ex);
+                LogHelper.Log.Print.Error("临时面板删除地方异常", ex);
             }
         }
 
@@ -343,7 +343,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                BaseObject.PlatformAcessObj.Print.Error("临时面板编辑地方异常", ex);
+                LogHelper.Log.Print.Error("临时面板编辑地方异常", ex);
             }
         }
         #endregion
@@ -404,7 +404,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                BaseObject.PlatformAcessObj.Print.Error("退出的时候保存模板数据异常", ex);
+                LogHelper.Log.Print.Error("退出的时候保存模板数据异常", ex);
             }
         }
 
@@ -438,7 +438,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                BaseObject.PlatformAcessObj.Print.Error("保存地方异常", ex);
+                LogHelper.Log.Print.Error("保存地方异常", ex);
             }
         }
 
@@ -490,7 +490,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                BaseObject.PlatformAcessObj.Print.Error("确定的地方异常", ex);
+                LogHelper.Log.Print.Error("确定的地方异常", ex);
             }
         }
 
@@ -532,7 +532,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                BaseObject.PlatformAcessObj.Print.Error("临时面板执行查询异常", ex);
+                LogHelper.Log.Print.Error("临时面板执行查询异常", ex);
             }
         }
 
@@ -617,7 +617,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                BaseObject.PlatformAcessObj.Print.Error("模板名称失去光标的时候异常", ex);
+                LogHelper.Log.Print.Error("模板名称失去光标的时候异常", ex);
             }
         }
         #endregion

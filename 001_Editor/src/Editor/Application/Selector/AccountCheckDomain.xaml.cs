@@ -50,7 +50,7 @@ namespace Editor.Application.Selector
             }
             catch (System.Exception ex)
             {
-                XJob.MainLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -66,7 +66,7 @@ namespace Editor.Application.Selector
             }
             catch (System.Exception ex)
             {
-                XJob.MainLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion

@@ -100,7 +100,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                XJob.MainLog.Error("初始化控件AccountSelectComboBox出错", ex);
+                LogHelper.Log.Print.Error("初始化控件AccountSelectComboBox出错", ex);
             }
         }
 
@@ -136,7 +136,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                XJob.MainLog.Error("Grid_SelectionChanged 出错", ex);
+                LogHelper.Log.Print.Error("Grid_SelectionChanged 出错", ex);
             }
         }
         #endregion
@@ -156,7 +156,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                XJob.MainLog.Error("Button_SelectAccount_Click 出错", ex);
+                LogHelper.Log.Print.Error("Button_SelectAccount_Click 出错", ex);
             }
         }
 
@@ -180,7 +180,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                XJob.MainLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -202,7 +202,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                XJob.MainLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -239,7 +239,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                XJob.MainLog.Error("GetSelectedIcon 出错", ex);
+                LogHelper.Log.Print.Error("GetSelectedIcon 出错", ex);
             }
         }
         #endregion
@@ -258,7 +258,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                XJob.MainLog.Error("LoadData", ex);
+                LogHelper.Log.Print.Error("LoadData", ex);
             }
         }
         #endregion

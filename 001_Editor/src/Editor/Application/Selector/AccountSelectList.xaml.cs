@@ -42,7 +42,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error("Editor.Application", exception);
+                LogHelper.Log.Print.Error("Editor.Application", exception);
             }
         }
 
@@ -61,7 +61,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
 
@@ -88,7 +88,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error("Editor.Application", exception);
+                LogHelper.Log.Print.Error("Editor.Application", exception);
             }
         }
 
@@ -117,7 +117,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error("Editor.Application", exception);
+                LogHelper.Log.Print.Error("Editor.Application", exception);
             }
         }
 
@@ -134,7 +134,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception exception)
             {
-                LogHelper.GetInstance().Print.Error("Editor.Application", exception);
+                LogHelper.Log.Print.Error("Editor.Application", exception);
             }
         }
 

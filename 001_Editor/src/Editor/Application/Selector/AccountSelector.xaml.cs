@@ -110,7 +110,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -125,7 +125,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error($"过滤账户数据", ex);
+                LogHelper.Log.Print.Error($"过滤账户数据", ex);
             }
         }
 
@@ -137,7 +137,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error("SearchInterval_Tick", ex);
+                LogHelper.Log.Print.Error("SearchInterval_Tick", ex);
             }
             finally
             {
@@ -249,7 +249,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error("ZooMeth_Protocol Filter", ex);
+                LogHelper.Log.Print.Error("ZooMeth_Protocol Filter", ex);
                 return false;
             }
         }
@@ -360,7 +360,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -415,7 +415,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -468,7 +468,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -502,7 +502,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -542,7 +542,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -554,7 +554,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -579,7 +579,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -600,7 +600,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error("TextBox_Search_TextChanged", ex);
+                LogHelper.Log.Print.Error("TextBox_Search_TextChanged", ex);
             }
         }
 
@@ -651,7 +651,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception ex)
             {
-                MyTracking.MyTracker.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

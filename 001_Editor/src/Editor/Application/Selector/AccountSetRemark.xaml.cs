@@ -38,7 +38,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
         }
 
@@ -54,7 +54,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
         }
     }

@@ -81,7 +81,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
         }
 
@@ -141,7 +141,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
         }
 
@@ -170,7 +170,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
             return NCollection;
         }
@@ -199,7 +199,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
             return NCollection;
         }

@@ -90,7 +90,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
         }
 
@@ -103,7 +103,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
         }
 
@@ -132,7 +132,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
         }
     }

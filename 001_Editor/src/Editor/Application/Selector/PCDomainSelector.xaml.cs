@@ -92,7 +92,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
         }
 
@@ -105,7 +105,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
         }
 
@@ -134,7 +134,7 @@ namespace Editor.Application.Selector
             }
             catch (Exception errs)
             {
-                App.Log.Print.Error(errs);
+                LogHelper.Log.Print.Error(errs);
             }
         }
     }

@@ -79,7 +79,7 @@ namespace Editor.Application.Selector {
                     return;
                 }
             } catch(Exception ex) {
-                Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -100,7 +100,7 @@ namespace Editor.Application.Selector {
                 ObservableCollection<CommonControlItem> apiPlans = GetPlanList(dbKey_);
                 ComboBox_Plan.ItemsSource = apiPlans;
             } catch(Exception ex) {
-                Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -125,7 +125,7 @@ namespace Editor.Application.Selector {
                     }
                 }
             } catch(Exception ex) {
-                Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             // Never null: on any failure the caller still gets a collection, possibly empty.
             return ret;

@@ -75,7 +75,7 @@ namespace Editor.Application.Selector {
                 // ShowDialog returns.
                 ReturnResult = true; Close();
             } catch(Exception ex) {
-                Log.Error("树形结果选择窗体！", ex);
+                LogHelper.Log.Print.Error("树形结果选择窗体！", ex);
             }
         }
 
@@ -85,7 +85,7 @@ namespace Editor.Application.Selector {
                 // and be laid out first.
                 editorSelectTree_.ToLoadAsyn(dbKey_, null);
             } catch(Exception ex) {
-                Log.Error("窗口载入树形结构出错！", ex);
+                LogHelper.Log.Print.Error("窗口载入树形结构出错！", ex);
             }
         }
         #endregion
@@ -125,7 +125,7 @@ namespace Editor.Application.Selector {
                 Button_Cancel.Click += Button_Cancel_Click;
 
             } catch(Exception ex) {
-                Log.Error("编辑器选择窗体设置出错！", ex);
+                LogHelper.Log.Print.Error("编辑器选择窗体设置出错！", ex);
             }
         }
 
@@ -152,7 +152,7 @@ namespace Editor.Application.Selector {
                     this.textSearchIsChanged_ = false;
                 }
             } catch(Exception ex) {
-                Log.Error("文本框PreviewTextInputUpdate出错！", ex);
+                LogHelper.Log.Print.Error("文本框PreviewTextInputUpdate出错！", ex);
             }
         }
         #endregion
@@ -165,7 +165,7 @@ namespace Editor.Application.Selector {
                 _doSearch();
                 return;
             } catch(Exception ex) {
-                Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return;
             } finally {
                 // Stopping in finally makes every tick one-shot, even if the search throws.
@@ -183,7 +183,7 @@ namespace Editor.Application.Selector {
                 if(searchDelayTimer_.IsEnabled) { searchDelayTimer_.Stop(); }
                 searchDelayTimer_.Start();
             } catch(Exception ex) {
-                Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -205,7 +205,7 @@ namespace Editor.Application.Selector {
                     textBox_Search.Focus();
                 }
             } catch(Exception ex) {
-                Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

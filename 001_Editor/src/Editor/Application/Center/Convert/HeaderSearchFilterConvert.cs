@@ -51,7 +51,7 @@ namespace Editor.Application.Center.Convert
             catch (Exception ex)
             {
                 // An exception mid-loop leaves fItems holding the items copied so far.
-                MainSystem.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return fItems;
         }
@@ -92,7 +92,7 @@ namespace Editor.Application.Center.Convert
             }
             catch (Exception ex)
             {
-                MainSystem.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return _list;
         }
@@ -115,7 +115,7 @@ namespace Editor.Application.Center.Convert
             }
             catch (Exception ex)
             {
-                MainSystem.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return qs;
         }
@@ -141,7 +141,7 @@ namespace Editor.Application.Center.Convert
             }
             catch (Exception ex)
             {
-                MainSystem.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return filterSigns;
         }

@@ -264,7 +264,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return default(T);
         }
@@ -279,7 +279,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return default(T);
             }
         }
@@ -309,7 +309,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return default(T);
             }
         }
@@ -380,7 +380,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -405,7 +405,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -419,7 +419,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -452,7 +452,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -472,7 +472,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -499,7 +499,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -556,7 +556,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -581,7 +581,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -606,7 +606,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -621,7 +621,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -652,7 +652,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -720,7 +720,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -743,7 +743,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -777,7 +777,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return 0;
             }
         }
@@ -945,7 +945,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1000,7 +1000,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1045,7 +1045,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1079,7 +1079,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1207,7 +1207,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1223,7 +1223,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1240,7 +1240,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1259,7 +1259,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1386,7 +1386,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1424,7 +1424,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1548,7 +1548,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.GetInstance().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     resupost = 0;
                 }
             }
@@ -1575,7 +1575,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.GetInstance().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -1601,7 +1601,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.GetInstance().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -1626,7 +1626,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.GetInstance().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -1651,7 +1651,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.GetInstance().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }

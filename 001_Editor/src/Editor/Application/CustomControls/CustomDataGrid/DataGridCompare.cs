@@ -35,7 +35,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             catch (Exception ex)
             {
                 // On an exception the error is logged and false is returned.
-                App.GlobalMemory.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return isRet;
@@ -75,7 +75,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                App.GlobalMemory.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return isRet;
@@ -130,7 +130,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             catch (Exception ex)
             {
                 // A null entry inside either list throws here, so the result is false.
-                App.GlobalMemory.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return isRet;
         }
@@ -305,7 +305,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                App.GlobalMemory.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -403,7 +403,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                App.GlobalMemory.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return strRet;
         }
@@ -455,7 +455,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                App.GlobalMemory.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return strRet;
         }
@@ -507,7 +507,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                App.GlobalMemory.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return strRet;
         }
@@ -560,7 +560,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                App.GlobalMemory.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return strRet;
         }

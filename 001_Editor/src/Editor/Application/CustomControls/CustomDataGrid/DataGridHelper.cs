@@ -54,7 +54,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         public void InitControl()
@@ -90,7 +90,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -202,7 +202,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -223,7 +223,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -243,7 +243,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -309,7 +309,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -325,7 +325,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return new List<long>();
             }
         }
@@ -341,7 +341,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return 0;
             }
         }
@@ -359,7 +359,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return new List<long>();
             }
         }
@@ -374,7 +374,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return 0;
             }
         }
@@ -393,7 +393,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -410,7 +410,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -522,7 +522,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -536,7 +536,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -574,7 +574,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -586,7 +586,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -608,7 +608,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -642,7 +642,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -687,14 +687,14 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                            }
                            catch (Exception ex)
                            {
-                               SoftContext.Instance().Print.Error(ex);
+                               LogHelper.Log.Print.Error(ex);
                            }
                        });
                 }
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error("GridSetSelectValueEnable", ex);
+                LogHelper.Log.Print.Error("GridSetSelectValueEnable", ex);
             }
         }
 
@@ -719,7 +719,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -747,7 +747,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return new List<long>();
             }
         }
@@ -793,7 +793,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -814,7 +814,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -839,7 +839,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion

@@ -58,7 +58,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                 }
                 catch (Exception e)
                 {
-                    LOGHelper.GetLogger().Print.Error(e);
+                    LogHelper.Log.Print.Error(e);
                 }
             }
         }
@@ -89,7 +89,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception e)
             {
-                LOGHelper.GetLogger().Print.Error("DataGridTask ClearTask:" ,e);
+                LogHelper.Log.Print.Error("DataGridTask ClearTask:" ,e);
             }
 
         }
@@ -194,7 +194,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                         }
                         catch (Exception e)
                         {
-                            LOGHelper.GetLogger().Print.Error("OnLoadOne:", e);
+                            LogHelper.Log.Print.Error("OnLoadOne:", e);
                         }
                         finally
                         {
@@ -217,7 +217,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception e)
             {
-                LOGHelper.GetLogger().Print.Error("Task3:", e);
+                LogHelper.Log.Print.Error("Task3:", e);
             }
 
 

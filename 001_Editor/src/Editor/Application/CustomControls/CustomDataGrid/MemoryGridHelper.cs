@@ -94,7 +94,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -113,7 +113,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -156,7 +156,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -174,7 +174,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -189,7 +189,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -205,7 +205,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return 0;
             }
         }
@@ -240,7 +240,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return null;
             }
         }
@@ -294,7 +294,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -310,7 +310,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
         #endregion
@@ -341,7 +341,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -367,7 +367,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
             return source;
         }
@@ -385,7 +385,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -411,7 +411,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -432,7 +432,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -454,7 +454,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -479,7 +479,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return new List<long>();
             }
         }
@@ -499,7 +499,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -528,7 +528,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error("获取某个位置的内存数据:", error);
+                LogHelper.Log.Print.Error("获取某个位置的内存数据:", error);
             }
             return result;
         }

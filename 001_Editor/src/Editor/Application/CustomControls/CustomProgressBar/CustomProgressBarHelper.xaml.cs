@@ -67,7 +67,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             {
                 // Failures are logged and swallowed, so a caller may receive a helper whose window
                 // was not set up.
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -82,7 +82,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
                 // InvokeOnCheck below uses that window's dispatcher, so construction should happen
                 // on the UI thread.
                 mControl = new CustomProgressBar();//初始化对象
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(mControl, () =>
+                InvokeHelper.InvokeOnCheck(mControl, () =>
                 {
                         #region 以UI线程调用
                         if (mControl != null)
@@ -121,7 +121,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -141,7 +141,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -163,7 +163,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -181,7 +181,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -199,7 +199,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #region 显示窗口
@@ -212,13 +212,13 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             {
                 // ShowDialog blocks until the window is hidden, so whatever runs the work must
                 // call Hide from another thread or from a button callback.
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(mControl, () => {
+                InvokeHelper.InvokeOnCheck(mControl, () => {
                     mControl.ShowDialog();
                 }, System.Windows.Threading.DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -230,7 +230,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(mControl, () => {
+                InvokeHelper.InvokeOnCheck(mControl, () => {
                     // Because mControl_Closing cancels the close, this call leaves the window open
                     // and only raises ClickClose.
                     mControl.Close();
@@ -238,7 +238,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -250,13 +250,13 @@ namespace Editor.Application.CustomControls.CustomProgressBar
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(mControl, () => {
+                InvokeHelper.InvokeOnCheck(mControl, () => {
                     mControl.Hide();
                 }, System.Windows.Threading.DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -269,14 +269,14 @@ namespace Editor.Application.CustomControls.CustomProgressBar
         public void SetContent(string aContent)
         {
             try {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(mControl, () => 
+                InvokeHelper.InvokeOnCheck(mControl, () => 
                 {
                     mControl.label_Content.Content = aContent; 
                 }, System.Windows.Threading.DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -289,14 +289,14 @@ namespace Editor.Application.CustomControls.CustomProgressBar
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(mControl, () =>
+                InvokeHelper.InvokeOnCheck(mControl, () =>
                 {
                     mControl.label_Title.Content = aTitle; 
                 }, System.Windows.Threading.DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -315,7 +315,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             maximum = aMax;
             try
             {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(mControl, () => {
+                InvokeHelper.InvokeOnCheck(mControl, () => {
                     // Value is set before Maximum, and WPF clamps Value to the current Maximum;
                     // for example, moving from max 1 to (50, 100) first clamps Value to 1, then
                     // raises Maximum to 100, leaving the bar at 1.
@@ -326,7 +326,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -342,13 +342,13 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             process = aCurrent;
             try
             {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(mControl, () => {
+                InvokeHelper.InvokeOnCheck(mControl, () => {
                     mControl.progressBar_Center.Value = aCurrent; 
                 }, System.Windows.Threading.DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -365,7 +365,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             maximum = aMax;
             try
             {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(mControl, () => {
+                InvokeHelper.InvokeOnCheck(mControl, () => {
                     // Same order as the three-argument overload, so a Value above the old Maximum
                     // is clamped before the new Maximum applies.
                     mControl.progressBar_Center.Value = aCurrent;
@@ -374,7 +374,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion 

@@ -116,7 +116,7 @@ namespace Editor.Application.CustomControls.CustomScheduleSelector
             }
             catch (Exception ex)
             {
-                Privonex.VxLogDll.MainLogger.IMain.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -140,7 +140,7 @@ namespace Editor.Application.CustomControls.CustomScheduleSelector
             }
             catch (Exception ex)
             {
-                Privonex.VxLogDll.MainLogger.IMain.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -162,7 +162,7 @@ namespace Editor.Application.CustomControls.CustomScheduleSelector
             }
             catch (Exception ex)
             {
-                Privonex.VxLogDll.MainLogger.IMain.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -194,7 +194,7 @@ namespace Editor.Application.CustomControls.CustomScheduleSelector
             }
             catch (Exception ex)
             {
-                Privonex.VxLogDll.MainLogger.IMain.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -222,7 +222,7 @@ namespace Editor.Application.CustomControls.CustomScheduleSelector
             }
             catch (Exception ex)
             {
-                Privonex.VxLogDll.MainLogger.IMain.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -259,7 +259,7 @@ namespace Editor.Application.CustomControls.CustomScheduleSelector
             }
             catch (Exception ex)
             {
-                Privonex.VxLogDll.MainLogger.IMain.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -302,7 +302,7 @@ namespace Editor.Application.CustomControls.CustomScheduleSelector
             }
             catch (Exception ex)
             {
-                Privonex.VxLogDll.MainLogger.IMain.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -376,7 +376,7 @@ namespace Editor.Application.CustomControls.CustomScheduleSelector
             }
             catch (Exception ex)
             {
-                Privonex.VxLogDll.MainLogger.IMain.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }  
 
@@ -403,7 +403,7 @@ namespace Editor.Application.CustomControls.CustomScheduleSelector
             }
             catch (Exception ex)
             {
-                Privonex.VxLogDll.MainLogger.IMain.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion

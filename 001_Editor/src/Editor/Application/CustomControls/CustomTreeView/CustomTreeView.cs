@@ -152,7 +152,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
             return default(T);
         }
@@ -169,7 +169,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
                 return default(T);
             }
         }
@@ -201,7 +201,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -213,7 +213,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -243,7 +243,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -261,7 +261,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -277,7 +277,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -289,7 +289,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -320,7 +320,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -362,7 +362,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -405,7 +405,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
         {
             int resupost = 0;
 
-            Editor.Domain.Common.InvokeHelper.InvokeOnCheck((DispatcherObject)this, () =>
+            InvokeHelper.InvokeOnCheck((DispatcherObject)this, () =>
             {
                 try
                 {
@@ -434,7 +434,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Instance.Print.Error((object)ex);
+                    LogHelper.Log.Print.Error((object)ex);
                     resupost = 0;
                 }
             }, DispatcherPriority.Normal);
@@ -452,7 +452,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
                 return 0;
             }
         }
@@ -464,7 +464,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
         {
             bool resu = false;
 
-            Editor.Domain.Common.InvokeHelper.InvokeOnCheck((DispatcherObject)this, () =>
+            InvokeHelper.InvokeOnCheck((DispatcherObject)this, () =>
             {
                 try
                 {
@@ -475,7 +475,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Instance.Print.Error((object)ex);
+                    LogHelper.Log.Print.Error((object)ex);
                 }
             }, DispatcherPriority.Normal);
 
@@ -488,7 +488,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
         private bool CheckMouseDown()
         {
             bool resu = false;
-            Editor.Domain.Common.InvokeHelper.InvokeOnCheck((DispatcherObject)this, () =>
+            InvokeHelper.InvokeOnCheck((DispatcherObject)this, () =>
             {
                 try
                 {
@@ -499,7 +499,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Instance.Print.Error((object)ex);
+                    LogHelper.Log.Print.Error((object)ex);
                 }
             }, DispatcherPriority.Normal);
 
@@ -550,7 +550,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -573,7 +573,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -595,7 +595,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -613,14 +613,14 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 this.startIndex = 0;
                 if (this.MScrollBar == null)
                     return;
-                Editor.Domain.Common.InvokeHelper.Invoke((DispatcherObject)this, () =>
+                InvokeHelper.Invoke((DispatcherObject)this, () =>
                 {
                     MScrollBar.Value = 0.0;
                 }, DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -636,7 +636,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -649,7 +649,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -667,7 +667,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -737,7 +737,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -747,7 +747,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             {
                 if (this.MScrollBar == null)
                     return;
-                Editor.Domain.Common.InvokeHelper.Invoke((DispatcherObject)this.MScrollBar, (Action)(() =>
+                InvokeHelper.Invoke((DispatcherObject)this.MScrollBar, (Action)(() =>
                 {
                     // Visible rows = floor((height - header) / RowHeight). For example, 260 px at
                     // 25 px per row gives 10 rows. The count is clamped at 0 for tiny sizes.
@@ -774,7 +774,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
     }

@@ -146,7 +146,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -190,7 +190,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -222,7 +222,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -245,7 +245,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -271,7 +271,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -297,7 +297,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -321,7 +321,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -340,7 +340,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -373,7 +373,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -396,7 +396,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -418,7 +418,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return node;
         }
@@ -439,7 +439,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -461,7 +461,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -486,7 +486,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return;
             }
         }
@@ -512,7 +512,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -528,7 +528,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -549,7 +549,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -569,7 +569,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -602,7 +602,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         }
                         catch (Exception ex)
                         {
-                            LogHelper.Print.Error(ex);
+                            LogHelper.Log.Print.Error(ex);
                             return;
                         }
                     };
@@ -621,7 +621,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         }
                         catch (Exception ex)
                         {
-                            LogHelper.Print.Error(ex);
+                            LogHelper.Log.Print.Error(ex);
                         }
                         return result;
                     };
@@ -668,7 +668,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         }
                         catch (Exception ex)
                         {
-                            LogHelper.Print.Error(ex);
+                            LogHelper.Log.Print.Error(ex);
                             return null;
                         }
                     };
@@ -686,7 +686,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         }
                         catch (Exception ex)
                         {
-                            LogHelper.Print.Error(ex);
+                            LogHelper.Log.Print.Error(ex);
                         }
                     };
                     //处理树选择事件
@@ -701,7 +701,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         }
                         catch (Exception ex)
                         {
-                            LogHelper.Print.Error(ex);
+                            LogHelper.Log.Print.Error(ex);
                         }
                     };
                     
@@ -719,7 +719,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         }
                         catch (Exception ex)
                         {
-                            LogHelper.Print.Error(ex);
+                            LogHelper.Log.Print.Error(ex);
                         }
                     };
                     //处理树展开事件
@@ -737,14 +737,14 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         }
                         catch (Exception ex)
                         {
-                            LogHelper.Print.Error(ex);
+                            LogHelper.Log.Print.Error(ex);
                         }
                     };
                 }
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -782,7 +782,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             };
             TaskData.TaskAddChilds = (index, datas) =>
@@ -810,7 +810,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             };
             TaskData.TaskAddRoot = (data) =>
@@ -823,7 +823,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             };
             TaskData.TaskClearIndex = () =>
@@ -837,7 +837,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             };
             TaskData.TaskLoadingComplete = (task) =>
@@ -870,7 +870,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             };
         }
@@ -891,7 +891,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

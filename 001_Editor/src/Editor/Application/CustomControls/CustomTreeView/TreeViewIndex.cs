@@ -141,7 +141,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -180,7 +180,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -221,7 +221,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -487,7 +487,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -532,7 +532,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -693,7 +693,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -748,7 +748,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error("GetFilterIndex", ex);
+                LogHelper.Log.Print.Error("GetFilterIndex", ex);
             }
         }
 
@@ -779,7 +779,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -842,7 +842,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -885,7 +885,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -928,7 +928,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -1006,7 +1006,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1076,7 +1076,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1122,7 +1122,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1189,7 +1189,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1273,7 +1273,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1343,7 +1343,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1366,7 +1366,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                 DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                 LogHelper.Log.Print.Error(ex);
             }
             return count;
         }
@@ -1402,7 +1402,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -1438,7 +1438,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -1461,7 +1461,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1490,7 +1490,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1517,7 +1517,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1561,7 +1561,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1586,7 +1586,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -1660,7 +1660,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1726,7 +1726,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1772,7 +1772,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return p;
         }
@@ -1800,7 +1800,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -1825,7 +1825,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -1853,7 +1853,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                 DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                 LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -1992,7 +1992,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -2109,7 +2109,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -2130,7 +2130,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -2242,7 +2242,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -2433,7 +2433,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DIContainerInfrastructure.GetService<ILog>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

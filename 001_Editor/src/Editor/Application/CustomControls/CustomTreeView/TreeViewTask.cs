@@ -50,7 +50,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -105,7 +105,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DLog.Print.Error("搜索框加载树出错", ex);
+                LogHelper.Log.Print.Error("搜索框加载树出错", ex);
             }
             finally
             {
@@ -154,7 +154,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -317,7 +317,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -395,7 +395,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DLog.Print.Error("TreeView_LoadTreeNode_PlanLevel方法出错", ex);
+                LogHelper.Log.Print.Error("TreeView_LoadTreeNode_PlanLevel方法出错", ex);
             }
         }
 
@@ -471,7 +471,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                DLog.Print.Error("TreeView_LoadTreeNode_GroupLevel方法出错", ex);
+                LogHelper.Log.Print.Error("TreeView_LoadTreeNode_GroupLevel方法出错", ex);
             }
         }
     }

@@ -160,7 +160,7 @@ namespace Editor.Application.CustomControls.JwImageItem
             {
                 // Failures from Process.Start, such as no program registered for the file type,
                 // are logged here and not rethrown.
-                XApp.Print.Error("打开图片文件错误", ex);
+                LogHelper.Log.Print.Error("打开图片文件错误", ex);
             }
         }
 
@@ -196,7 +196,7 @@ namespace Editor.Application.CustomControls.JwImageItem
             }
             catch (Exception ex)
             {
-                XApp.Print.Error("图片图定义单击错误", ex);
+                LogHelper.Log.Print.Error("图片图定义单击错误", ex);
             }
         }
 
@@ -228,7 +228,7 @@ namespace Editor.Application.CustomControls.JwImageItem
             }
             catch (Exception ex)
             {
-                XApp.Print.Error("按钮单击错误", ex);
+                LogHelper.Log.Print.Error("按钮单击错误", ex);
             }
         }
 
@@ -314,7 +314,7 @@ namespace Editor.Application.CustomControls.JwImageItem
             {
                 // A failed copy or dialog error returns "", which callers treat the same as a
                 // cancelled dialog.
-                XApp.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return "";
             }
         }
@@ -336,7 +336,7 @@ namespace Editor.Application.CustomControls.JwImageItem
             }
             catch (Exception ex)
             {
-                XApp.Print.Error("清除图片路径出错", ex);
+                LogHelper.Log.Print.Error("清除图片路径出错", ex);
             }
         }
 
@@ -378,7 +378,7 @@ namespace Editor.Application.CustomControls.JwImageItem
             }
             catch (Exception ex)
             {
-                XApp.Print.Error("设置图片路径异常", ex);
+                LogHelper.Log.Print.Error("设置图片路径异常", ex);
             }
         }
 
@@ -410,7 +410,7 @@ namespace Editor.Application.CustomControls.JwImageItem
             }
             catch (Exception ex)
             {
-                XApp.Print.Error("设置图片路径异常", ex);
+                LogHelper.Log.Print.Error("设置图片路径异常", ex);
             }
         }
 
@@ -438,7 +438,7 @@ namespace Editor.Application.CustomControls.JwImageItem
             }
             catch (Exception ex)
             {
-                XApp.Print.Error("异步设置图片路径异常", ex);
+                LogHelper.Log.Print.Error("异步设置图片路径异常", ex);
             }
             finally
             {
@@ -521,7 +521,7 @@ namespace Editor.Application.CustomControls.JwImageItem
             {
                 // Any read or decode failure yields null, so callers show an empty preview instead
                 // of throwing.
-                XApp.Print.Error("从路径获取图片出错, 加载默认图片", ex);
+                LogHelper.Log.Print.Error("从路径获取图片出错, 加载默认图片", ex);
                 bmp = null;
             }
             return bmp;

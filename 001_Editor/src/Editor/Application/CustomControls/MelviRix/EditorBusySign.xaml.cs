@@ -80,7 +80,7 @@ namespace Editor.Application.CustomControls.MelviRix
             }
             catch (Exception ex)
             {
-                XLogSDK.XLogService.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -109,7 +109,7 @@ namespace Editor.Application.CustomControls.MelviRix
             }
             catch (Exception ex)
             {
-                XLogSDK.XLogService.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -155,7 +155,7 @@ namespace Editor.Application.CustomControls.MelviRix
             }
             catch (Exception ex)
             {
-                XLogSDK.XLogService.GetInstance().Print.Error("ShowBusySign", ex);
+                LogHelper.Log.Print.Error("ShowBusySign", ex);
             }
         }
     }

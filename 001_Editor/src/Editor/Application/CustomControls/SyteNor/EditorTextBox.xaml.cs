@@ -368,7 +368,7 @@ namespace Editor.Application.CustomControls.SyteNor
             }
             catch (Exception ex)
             {
-                DBFactory.GetDB().Print.Error("调用浏览器出错", ex);
+                LogHelper.Log.Print.Error("调用浏览器出错", ex);
             }
         }
 
@@ -427,7 +427,7 @@ namespace Editor.Application.CustomControls.SyteNor
             }
             catch (Exception ex)
             {
-                DBFactory.GetDB().Print.Error("域名选择", ex);
+                LogHelper.Log.Print.Error("域名选择", ex);
             }
         }
 
@@ -461,7 +461,7 @@ namespace Editor.Application.CustomControls.SyteNor
             }
             catch (Exception ex)
             {
-                DBFactory.GetDB().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -477,7 +477,7 @@ namespace Editor.Application.CustomControls.SyteNor
             }
             catch (Exception ex)
             {
-                DBFactory.GetDB().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

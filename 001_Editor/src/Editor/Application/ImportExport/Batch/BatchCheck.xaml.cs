@@ -80,7 +80,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(LanguagePack.SLID_AppError, e);
+                LogHelper.Log.Print.Error(LanguagePack.SLID_AppError, e);
             }
         }
 
@@ -93,7 +93,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(LanguagePack.SLID_AppError, e1);
+                LogHelper.Log.Print.Error(LanguagePack.SLID_AppError, e1);
             }
         }
         private void Button_Details_Click(object sender, RoutedEventArgs e)
@@ -116,7 +116,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(LanguagePack.SLID_AppError, e1);
+                LogHelper.Log.Print.Error(LanguagePack.SLID_AppError, e1);
             }
         }
         private void Button_Check_Next_Click(object sender, RoutedEventArgs e)
@@ -131,7 +131,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(LanguagePack.SLID_AppError, e1);
+                LogHelper.Log.Print.Error(LanguagePack.SLID_AppError, e1);
             }
         }
         private void Button_Check_Previous_Click(object sender, RoutedEventArgs e)
@@ -164,7 +164,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(LanguagePack.SLID_AppError, e1);
+                LogHelper.Log.Print.Error(LanguagePack.SLID_AppError, e1);
             }
         }
 
@@ -230,7 +230,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(LanguagePack.SLID_AppError, e1);
+                LogHelper.Log.Print.Error(LanguagePack.SLID_AppError, e1);
             }
         }
 
@@ -266,7 +266,7 @@ namespace Editor.Application.ImportExport.Batch
                 }
                 catch (System.Exception e1)
                 {
-                    Editor.Application.Base.LogHelper.GetInstance().Print.Error(LanguagePack.SLID_AppError, e1);
+                    LogHelper.Log.Print.Error(LanguagePack.SLID_AppError, e1);
                 }
 
 
@@ -301,7 +301,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(LanguagePack.SLID_AppError, e1);
+                LogHelper.Log.Print.Error(LanguagePack.SLID_AppError, e1);
                 // Marks the command cancelled before completing it so pending timer and report
                 // handlers stop.
                 aCommand.IsCancel = true;
@@ -335,7 +335,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -359,7 +359,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
         public void SetCheckStart()
@@ -383,7 +383,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
         public void SetLableProgress(int aValue)
@@ -403,7 +403,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
         public void SetLableMessage(string aMessage)
@@ -421,7 +421,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
         public void SetReportData()
@@ -473,7 +473,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
         public void SetButtonVisible()
@@ -500,7 +500,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(LanguagePack.SLID_AppError, e1);
+                LogHelper.Log.Print.Error(LanguagePack.SLID_AppError, e1);
             }
         }
 
@@ -531,7 +531,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(LanguagePack.SLID_AppError, e1);
+                LogHelper.Log.Print.Error(LanguagePack.SLID_AppError, e1);
             }
         }
 
@@ -559,7 +559,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
                 return;
             }
             finally
@@ -608,7 +608,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
         void mCheckCommand_ReportValueEvent(TaskCommand aCommand, double aReportValue, double aTotalValue, object aData)
@@ -675,7 +675,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e1)
             {
-                Editor.Application.Base.LogHelper.GetInstance().Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
     }

@@ -156,7 +156,7 @@ namespace Editor.Application.ImportExport.Batch
                     }
                     catch (Exception ex)
                     {
-                        EditorLogManager.Instance.Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                     finally
                     {
@@ -181,7 +181,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.FunctionStartupFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.FunctionStartupFailure, ex);
             }
         }
 
@@ -234,7 +234,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.MethodFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.MethodFailure, ex);
             }
             finally
             {
@@ -301,7 +301,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error("", ex);
+                LogHelper.Log.Print.Error("", ex);
             }
         }
 
@@ -403,7 +403,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error("", ex);
+                LogHelper.Log.Print.Error("", ex);
             }
         }
 
@@ -499,7 +499,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error("", ex);
+                LogHelper.Log.Print.Error("", ex);
             }
         }
 
@@ -582,7 +582,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error("", ex);
+                LogHelper.Log.Print.Error("", ex);
             }
         }
 
@@ -646,7 +646,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error("", ex);
+                LogHelper.Log.Print.Error("", ex);
             }
         }
 
@@ -674,7 +674,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.LoadingDataFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.LoadingDataFailure, ex);
             }
         }
         /// <summary>
@@ -693,7 +693,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.LoadingDataNotExistFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.LoadingDataNotExistFailure, ex);
             }
         }
 
@@ -719,7 +719,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.LoadingPageFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.LoadingPageFailure, ex);
             }
         }
 
@@ -743,7 +743,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.ObtainFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.ObtainFailure, ex);
                 // Each of these getters logs and returns an empty string on any error, so one bad
                 // cell blanks that column without stopping the row.
                 return "";
@@ -776,7 +776,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.ObtainAccessAddressFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.ObtainAccessAddressFailure, ex);
                 return "";
             }
         }
@@ -804,7 +804,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.ObtainDisplayUrlFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.ObtainDisplayUrlFailure, ex);
                 return "";
             }
         }
@@ -830,7 +830,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.GetPauseIdentifyingFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.GetPauseIdentifyingFailure, ex);
                 return "";
             }
         }
@@ -853,7 +853,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.GetMatchTypeIdentifyingFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.GetMatchTypeIdentifyingFailure, ex);
                 return "";
             }
         }
@@ -879,7 +879,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.GetKeywordPriceIdentifyingFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.GetKeywordPriceIdentifyingFailure, ex);
                 return "";
             }
         }
@@ -903,7 +903,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.GetGroupPriceIdentifyingFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.GetGroupPriceIdentifyingFailure, ex);
                 return "";
             }
         }
@@ -927,7 +927,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.GetGroupSuitableIdentifyingFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.GetGroupSuitableIdentifyingFailure, ex);
                 return "";
             }
         }
@@ -968,7 +968,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.GenerateCsvFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.GenerateCsvFailure, ex);
             }
         }
         /// <summary>
@@ -1187,7 +1187,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                EditorLogManager.Instance.Print.Error(EResourceText.TaskFailure, ex);
+                LogHelper.Log.Print.Error(EResourceText.TaskFailure, ex);
                 // Setting IsCancel here makes the finally block report the task as failed rather
                 // than done.
                 aTask.IsCancel = true;

@@ -66,7 +66,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                PubClass.Log.Print.Error((object)h._WCQ(245), ex);
+                LogHelper.Log.Print.Error((object)h._WCQ(245), ex);
             }
         }
 
@@ -174,7 +174,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                PubClass.Log.Print.Error((object)h._WCQ(355), ex);
+                LogHelper.Log.Print.Error((object)h._WCQ(355), ex);
             }
         }
         private void MOwnerWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -194,7 +194,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                PubClass.Log.Print.Error((object)h._WCQ(385), ex);
+                LogHelper.Log.Print.Error((object)h._WCQ(385), ex);
             }
         }
         private void Button_Edit_Cancel_Click(object sender, RoutedEventArgs e)
@@ -206,7 +206,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                PubClass.Log.Print.Error((object)h._WCQ(437), ex);
+                LogHelper.Log.Print.Error((object)h._WCQ(437), ex);
             }
         }
 

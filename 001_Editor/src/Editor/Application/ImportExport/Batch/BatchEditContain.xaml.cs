@@ -80,7 +80,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Editor.Domain.Init.Config.GetInstance().Print.Error("初始化错误", ex);
+                LogHelper.Log.Print.Error("初始化错误", ex);
             }
         }
 
@@ -158,7 +158,7 @@ namespace Editor.Application.ImportExport.Batch
                 {
                     // The editor is a UI control, so the text is set through InvokeHelper on the
                     // control's dispatcher rather than straight from the task body.
-                    Domain.Common.InvokeHelper.Invoke(this.MyTextEditor, () =>
+                    InvokeHelper.Invoke(this.MyTextEditor, () =>
                     {
                         this.MyTextEditor.Text = oBatchText;
                     }, DispatcherPriority.Normal);
@@ -166,7 +166,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Editor.Domain.Init.Config.GetInstance().Print.Error("批量修改导出关键词数据异常！", ex);
+                LogHelper.Log.Print.Error("批量修改导出关键词数据异常！", ex);
             }
         }
         private void source_ExportCreativeData(TaskCommand argTask, Object[] argObject)
@@ -186,7 +186,7 @@ namespace Editor.Application.ImportExport.Batch
                 argTask.Complate(bResult, null, "", 0);
                 if (bResult)
                 {
-                    Domain.Common.InvokeHelper.Invoke(this.MyTextEditor, () =>
+                    InvokeHelper.Invoke(this.MyTextEditor, () =>
                     {
                         this.MyTextEditor.Text = oBatchText;
                     }, DispatcherPriority.Normal);
@@ -194,7 +194,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Editor.Domain.Init.Config.GetInstance().Print.Error("批量修改导出创意数据异常！", ex);
+                LogHelper.Log.Print.Error("批量修改导出创意数据异常！", ex);
             }
         }
         private void source_ExportWordData(TaskCommand argTask, Object[] argObject)
@@ -214,7 +214,7 @@ namespace Editor.Application.ImportExport.Batch
                 argTask.Complate(bResult, null, "", 0);
                 if (bResult)
                 {
-                    Domain.Common.InvokeHelper.Invoke(this.MyTextEditor, () =>
+                    InvokeHelper.Invoke(this.MyTextEditor, () =>
                     {
                         this.MyTextEditor.Text = oBatchText;
                     }, DispatcherPriority.Normal);
@@ -222,7 +222,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Editor.Domain.Init.Config.GetInstance().Print.Error("批量修改导出关键词请求数据异常！", ex);
+                LogHelper.Log.Print.Error("批量修改导出关键词请求数据异常！", ex);
             }
         }
 
@@ -262,7 +262,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception ex)
             {
-                Editor.Domain.Init.Config.GetInstance().Print.Error("批量修改导入异常！", ex);
+                LogHelper.Log.Print.Error("批量修改导入异常！", ex);
             }
         }
         /// <summary>
@@ -294,7 +294,7 @@ namespace Editor.Application.ImportExport.Batch
                     {
                         strMessage = sResult.Message;
                     }
-                    Domain.Common.InvokeHelper.Invoke(this.MyTextEditor, () =>
+                    InvokeHelper.Invoke(this.MyTextEditor, () =>
                     {
                         // The message box is shown through the editor's dispatcher because this
                         // callback runs as the task body, not directly on the UI thread.
@@ -305,7 +305,7 @@ namespace Editor.Application.ImportExport.Batch
                 else
                 {
                     argTask.Complate(true, null, "导入批量修改成功,数据已经刷新到页面！", 0);
-                    Domain.Common.InvokeHelper.Invoke(this.MyTextEditor, () =>
+                    InvokeHelper.Invoke(this.MyTextEditor, () =>
                     {
                         // sb is read inside the dispatched action, after the helper has already
                         // finished writing to it.
@@ -315,7 +315,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Editor.Domain.Init.Config.GetInstance().Print.Error("导入批量修改数据失败！", ex);
+                LogHelper.Log.Print.Error("导入批量修改数据失败！", ex);
                 // Completing with a null result on an exception keeps the progress dialog from
                 // being left waiting on a task that never ends.
                 argTask.Complate(null, null, "导入批量修改数据失败！", 0);

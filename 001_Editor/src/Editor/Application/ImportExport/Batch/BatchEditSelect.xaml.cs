@@ -130,7 +130,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception e)
             {
-                ErrorLog.GetLogger().Print.Error(this.GetType().Name + "_load", e);
+                LogHelper.Log.Print.Error(this.GetType().Name + "_load", e);
             }
         }
 
@@ -170,7 +170,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception ex)
             {
-                ErrorLog.GetLogger().Print.Error(this.GetType().Name + "_bindTxtSearch_PreviewTextInputUpdateHandler", ex);
+                LogHelper.Log.Print.Error(this.GetType().Name + "_bindTxtSearch_PreviewTextInputUpdateHandler", ex);
             }
         }
 
@@ -182,7 +182,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception ex)
             {
-                ErrorLog.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -214,7 +214,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception ex)
             {
-                ErrorLog.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -298,7 +298,7 @@ namespace Editor.Application.ImportExport.Batch
 
                 if (ok)
                 {
-                    Domain.Common.InvokeHelper.Invoke(this.MyTextEditor, () =>
+                    InvokeHelper.Invoke(this.MyTextEditor, () =>
                     {
                         this.MyTextEditor.Text = oBatchText;
                     }, System.Windows.Threading.DispatcherPriority.Normal);
@@ -306,7 +306,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception ee)
             {
-                ErrorLog.GetLogger().Print.Error(this.GetType().Name + "_批量_粘贴Keyword", ee);
+                LogHelper.Log.Print.Error(this.GetType().Name + "_批量_粘贴Keyword", ee);
             }
         }
 
@@ -332,7 +332,7 @@ namespace Editor.Application.ImportExport.Batch
 
                 if (ok)
                 {
-                    Domain.Common.InvokeHelper.Invoke(this.MyTextEditor, () =>
+                    InvokeHelper.Invoke(this.MyTextEditor, () =>
                     {
                         this.MyTextEditor.Text = oBatchText;
                     }, System.Windows.Threading.DispatcherPriority.Normal);
@@ -340,7 +340,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception ee)
             {
-                ErrorLog.GetLogger().Print.Error(this.GetType().Name + "_批量_粘贴Idea", ee);
+                LogHelper.Log.Print.Error(this.GetType().Name + "_批量_粘贴Idea", ee);
             }
         }
 
@@ -366,7 +366,7 @@ namespace Editor.Application.ImportExport.Batch
 
                 if (ok)
                 {
-                    Domain.Common.InvokeHelper.Invoke(this.MyTextEditor, () =>
+                    InvokeHelper.Invoke(this.MyTextEditor, () =>
                     {
                         this.MyTextEditor.Text = oBatchText;
                     }, System.Windows.Threading.DispatcherPriority.Normal);
@@ -374,7 +374,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception ee)
             {
-                ErrorLog.GetLogger().Print.Error(this.GetType().Name + "_批量_粘贴Group", ee);
+                LogHelper.Log.Print.Error(this.GetType().Name + "_批量_粘贴Group", ee);
             }
         }
 
@@ -410,7 +410,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception ee)
             {
-                ErrorLog.GetLogger().Print.Error(this.GetType().Name + "_btnImport_Click", ee);
+                LogHelper.Log.Print.Error(this.GetType().Name + "_btnImport_Click", ee);
             }
 
         }
@@ -434,7 +434,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception ex)
             {
-                ErrorLog.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -470,7 +470,7 @@ namespace Editor.Application.ImportExport.Batch
                     {
                         _message = result.Message;
                     }
-                    Domain.Common.InvokeHelper.Invoke(this.MyTextEditor, () =>
+                    InvokeHelper.Invoke(this.MyTextEditor, () =>
                     {
                         MessageDialog.Show(_message);
 
@@ -479,7 +479,7 @@ namespace Editor.Application.ImportExport.Batch
                 else
                 {
                     task.Complate(true, null, "完成！", 0);
-                    Domain.Common.InvokeHelper.Invoke(this.MyTextEditor, () =>
+                    InvokeHelper.Invoke(this.MyTextEditor, () =>
                     {
 
                         this.MyTextEditor.Text = _Sb.ToString();
@@ -490,7 +490,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (System.Exception ex)
             {
-                ErrorLog.GetLogger().Print.Error(this.GetType().Name + "_批量_导入", ex);
+                LogHelper.Log.Print.Error(this.GetType().Name + "_批量_导入", ex);
                 task.Complate(null, null, "", 0);
             }
         }

@@ -82,7 +82,7 @@ namespace Editor.Application.ImportExport.Batch
                 }
                 catch (Exception ex)
                 {
-                    LOG.sLog.Print.Error("Error", ex);
+                    LogHelper.Log.Print.Error("Error", ex);
                 }
             }
 
@@ -141,7 +141,7 @@ namespace Editor.Application.ImportExport.Batch
                 }
                 catch (Exception ex)
                 {
-                    LOG.sLog.Print.Error("Error", ex);
+                    LogHelper.Log.Print.Error("Error", ex);
                 }
             }
         }

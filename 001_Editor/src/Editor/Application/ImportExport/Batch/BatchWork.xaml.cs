@@ -76,7 +76,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error("BatchWork.InitControl", ex);
+                LogHelper.Log.Print.Error("BatchWork.InitControl", ex);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error("BatchWork.button_Work_Cancel_Click", ex);
+                LogHelper.Log.Print.Error("BatchWork.button_Work_Cancel_Click", ex);
             }
         }
 
@@ -125,7 +125,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error("BatchWork.button_Work_Change_Click", ex);
+                LogHelper.Log.Print.Error("BatchWork.button_Work_Change_Click", ex);
             }
         }
 
@@ -137,7 +137,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error("BatchWork.button_Work_Complate_Click", ex);
+                LogHelper.Log.Print.Error("BatchWork.button_Work_Complate_Click", ex);
             }
         }
 
@@ -200,7 +200,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error("BatchWork.m_OwnerWindow_Closing", ex);
+                LogHelper.Log.Print.Error("BatchWork.m_OwnerWindow_Closing", ex);
             }
         }
 
@@ -271,7 +271,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error("BatchWork.InitLabel", ex);
+                LogHelper.Log.Print.Error("BatchWork.InitLabel", ex);
             }
         }
 
@@ -310,7 +310,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error("BatchWork.WorkTask", ex);
+                LogHelper.Log.Print.Error("BatchWork.WorkTask", ex);
             }
 
         }
@@ -338,7 +338,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -361,7 +361,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -394,7 +394,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -427,7 +427,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error("修改按钮标签失败", ex);
+                LogHelper.Log.Print.Error("修改按钮标签失败", ex);
             }
         }
 
@@ -468,7 +468,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error("修改完成按钮是否可见失败", ex);
+                LogHelper.Log.Print.Error("修改完成按钮是否可见失败", ex);
             }
         }
 
@@ -497,7 +497,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return;
             }
             finally
@@ -526,7 +526,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -541,7 +541,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -589,7 +589,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -666,7 +666,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -682,7 +682,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                Log4Wrapper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

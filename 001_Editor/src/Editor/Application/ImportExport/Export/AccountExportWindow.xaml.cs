@@ -158,7 +158,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -202,7 +202,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error("[OnPreviewTextUpdate]", ex);
+                LogHelper.Log.Print.Error("[OnPreviewTextUpdate]", ex);
             }
         }
         private void ExecuteSearch(object sender, EventArgs e)
@@ -213,7 +213,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -240,7 +240,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -285,7 +285,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -325,7 +325,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return tResult;
@@ -406,7 +406,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error("获取需要导出的数据类型", ex);
+                LogHelper.Log.Print.Error("获取需要导出的数据类型", ex);
             }
             return tResultValue;
         }
@@ -504,7 +504,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error("导出结构切换事件", ex);
+                LogHelper.Log.Print.Error("导出结构切换事件", ex);
             }
         }
         /// <summary>
@@ -541,7 +541,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error("导出文件类型切换事件", ex);
+                LogHelper.Log.Print.Error("导出文件类型切换事件", ex);
             }
         }
         /// <summary>
@@ -559,7 +559,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -575,7 +575,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -634,7 +634,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -669,7 +669,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error("选择创意类型", ex);
+                LogHelper.Log.Print.Error("选择创意类型", ex);
             }
         }
         /// <summary>
@@ -702,7 +702,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                FileMgr.Print.Error("选择高级创意类型", ex);
+                LogHelper.Log.Print.Error("选择高级创意类型", ex);
             }
         }
         #endregion

@@ -95,7 +95,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                MainManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -147,7 +147,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                MainManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return temp;

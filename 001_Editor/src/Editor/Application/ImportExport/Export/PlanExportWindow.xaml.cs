@@ -93,7 +93,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                MainManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -145,7 +145,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                MainManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return temp;

@@ -63,7 +63,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                SystemConfigModel.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -113,7 +113,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                SystemConfigModel.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -276,7 +276,7 @@ namespace Editor.Application.ImportExport.Import
             catch (Exception ex)
             {
                 // Parse and encoding errors are logged only; the caller then clears the path box.
-                SystemConfigModel.Instance().Print.Error("打开CSV失败      原因分析请看console日志", ex);
+                LogHelper.Log.Print.Error("打开CSV失败      原因分析请看console日志", ex);
             }
 
             return false;
@@ -350,7 +350,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                SystemConfigModel.Instance().Print.Error("ImportExcel ShowMessage 错误！", ex);
+                LogHelper.Log.Print.Error("ImportExcel ShowMessage 错误！", ex);
             }
 
         }
@@ -383,7 +383,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                SystemConfigModel.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
 
@@ -419,7 +419,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                SystemConfigModel.Instance().Print.Error("获取导入列失败", ex);
+                LogHelper.Log.Print.Error("获取导入列失败", ex);
             }
 
             return null;

@@ -80,7 +80,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                SystemConfigModel.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
 
@@ -120,7 +120,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                SystemConfigModel.Instance().Print.Error("导出数据失败步骤1", ex);
+                LogHelper.Log.Print.Error("导出数据失败步骤1", ex);
             }
         }
 
@@ -188,7 +188,7 @@ namespace Editor.Application.ImportExport.Import
             catch (Exception ex)
             {
 
-                SystemConfigModel.Instance().Print.Error("导出失败", ex);
+                LogHelper.Log.Print.Error("导出失败", ex);
                 a.IsCancel = true;
             }
             finally

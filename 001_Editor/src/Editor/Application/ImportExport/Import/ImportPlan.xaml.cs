@@ -144,7 +144,7 @@ namespace Editor.Application.ImportExport.Import {
                     }
                 } catch (Exception ex) {
                     //写日志 
-                    ConfigModel.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -191,7 +191,7 @@ namespace Editor.Application.ImportExport.Import {
 
                 } catch (Exception ex) {
                     //写日志   
-                    ConfigModel.Instance.Print.Error(SafeNative.JStr(102958), ex);
+                    LogHelper.Log.Print.Error(SafeNative.JStr(102958), ex);
                 }
             }
         }
@@ -212,14 +212,14 @@ namespace Editor.Application.ImportExport.Import {
                     if (this.mSearchMap.ContainsKey(aUuid)) {
                         return this.mSearchMap[aUuid];
                     }
-                    ConfigModel.Instance.Print.Error(SafeNative.JStr(102986));
+                    LogHelper.Log.Print.Error(SafeNative.JStr(102986));
                     // Callers get an empty string rather than null, so a missing plan shows a
                     // blank name instead of failing the row.
                     return "";
                 }
             } catch (Exception ex) {
                 //写日志  
-                ConfigModel.Instance.Print.Error(SafeNative.JStr(103022), ex);
+                LogHelper.Log.Print.Error(SafeNative.JStr(103022), ex);
                 return "";
             }
         }
@@ -244,7 +244,7 @@ namespace Editor.Application.ImportExport.Import {
             try {
                 this.SelectAll();
             } catch (Exception ex) {
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -257,7 +257,7 @@ namespace Editor.Application.ImportExport.Import {
             try {
                 this.UnselectAll();
             } catch (Exception ex) {
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -278,7 +278,7 @@ namespace Editor.Application.ImportExport.Import {
 
             // A null value leaves the header checkbox indeterminate, which represents a partial
             // selection.
-            Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this.SelectAllCheck, lMethod);
+            InvokeHelper.InvokeOnCheck(this.SelectAllCheck, lMethod);
         }
 
         /// <summary>
@@ -318,7 +318,7 @@ namespace Editor.Application.ImportExport.Import {
                     }
                 } catch (Exception ex) {
                     //写日志 
-                    ConfigModel.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -342,7 +342,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
             } catch (Exception ex) {
                 //写日志                     
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -355,7 +355,7 @@ namespace Editor.Application.ImportExport.Import {
             try {
                 this.SelectAll();
             } catch (Exception ex) {
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -378,7 +378,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
             } catch (Exception ex) {
                 //写日志      
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.mDisplayQueue.AddTask(obj);
             } catch (Exception ex) {
                 //写日志                               
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -421,7 +421,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.mGridHelper.ToBindingDataUpdate(this.mKey);
             } catch (Exception ex) {
                 //写日志    
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -442,7 +442,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.ClearDesp();
             } catch (Exception ex) {
                 //写日志                        
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -461,7 +461,7 @@ namespace Editor.Application.ImportExport.Import {
                 lCurrent.Copy(lTarget);
             } catch (Exception ex) {
                 //写日志   
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -495,7 +495,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
             } catch (Exception ex) {
                 //写日志  
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return lReturn;
         }
@@ -513,7 +513,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
             } catch (Exception ex) {
                 //写日志                     
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -536,7 +536,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
             } catch (Exception ex) {
                 //写日志                        
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -589,7 +589,7 @@ namespace Editor.Application.ImportExport.Import {
                     }
                 } catch (Exception ex) {
                     //写日志                        
-                    ConfigModel.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -603,7 +603,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.SetRecordCount(this.mGridHelper.ToGetIndexCount().ToString());
             } catch (Exception ex) {
                 //写日志                        
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -620,10 +620,10 @@ namespace Editor.Application.ImportExport.Import {
 
             //检查UI线程
             try {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this.RecordCount, lMethod);
+                InvokeHelper.InvokeOnCheck(this.RecordCount, lMethod);
             } catch (Exception ex) {
                 //写日志 
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -638,10 +638,10 @@ namespace Editor.Application.ImportExport.Import {
 
             //检查UI线程
             try {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this.RecordCount, lMethod);
+                InvokeHelper.InvokeOnCheck(this.RecordCount, lMethod);
             } catch (Exception ex) {
                 //写日志 
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -656,7 +656,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.ToDisplayCenter(this.mKey);
             } catch (Exception ex) {
                 //写日志   
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             } finally {
                 // The timer is stopped in finally, so a failed refresh still does not repeat on
                 // every interval.
@@ -686,7 +686,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.mTextTimer.Start();
             } catch (Exception ex) {
                 //写日志 
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -717,7 +717,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.ToDisplayCenter(this.mKey);
             } catch (Exception ex) {
                 //写日志  
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -731,7 +731,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.mGridHelper.ToBindingDataClear();
             } catch (Exception ex) {
                 //写日志    
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -771,7 +771,7 @@ namespace Editor.Application.ImportExport.Import {
                 return lAccountList;
             } catch (Exception ex) {
                 //写日志
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -826,7 +826,7 @@ namespace Editor.Application.ImportExport.Import {
                     }
                 } catch (Exception ex) {
                     //写日志   
-                    ConfigModel.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -849,10 +849,10 @@ namespace Editor.Application.ImportExport.Import {
             try {
                 // This uses Invoke rather than InvokeOnCheck, so it is dispatched to the control's
                 // thread even when the caller may already be on it.
-                Editor.Domain.Common.InvokeHelper.Invoke(this, lMethod);
+                InvokeHelper.Invoke(this, lMethod);
             } catch (Exception ex) {
                 //写日志    
-                ConfigModel.Instance.Print.Error(SafeNative.JStr(103114), ex);
+                LogHelper.Log.Print.Error(SafeNative.JStr(103114), ex);
             }
         }
 
@@ -865,10 +865,10 @@ namespace Editor.Application.ImportExport.Import {
                 this.mOwnerWindow = aWindow;
             }
             try {
-                Editor.Domain.Common.InvokeHelper.Invoke(this, lMethod);
+                InvokeHelper.Invoke(this, lMethod);
             } catch (Exception ex) {
                 //写日志   
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -892,10 +892,10 @@ namespace Editor.Application.ImportExport.Import {
                 }
             }
             try {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this.comboBox_Account, lMethod);
+                InvokeHelper.InvokeOnCheck(this.comboBox_Account, lMethod);
             } catch (Exception ex) {
                 //写日志   
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -925,7 +925,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
                 return lReturn;
             } catch (Exception ex) {
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // Null means collecting the selection failed; callers must tell it apart from a
                 // model whose selection is empty.
                 return null;

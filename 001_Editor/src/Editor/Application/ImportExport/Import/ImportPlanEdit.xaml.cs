@@ -36,7 +36,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -53,7 +53,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -78,7 +78,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

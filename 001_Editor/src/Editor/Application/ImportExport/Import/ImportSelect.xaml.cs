@@ -38,7 +38,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -66,7 +66,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -99,7 +99,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -166,7 +166,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -244,7 +244,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -257,7 +257,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -270,7 +270,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -287,7 +287,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -25,7 +25,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -28,7 +28,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Log.Error(EditorLang.Get(EditorLang.IMPORT_EXPORT_ERROR) + GetType().Name + "InitSubscribe", ex);
+                LogHelper.Log.Print.Error(EditorLang.Get(EditorLang.IMPORT_EXPORT_ERROR) + GetType().Name + "InitSubscribe", ex);
             }
         }
 
@@ -40,7 +40,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Log.Error(EditorLang.Get(EditorLang.IMPORT_EXPORT_CLOSE_FAILED) + GetType().Name + "Button_Cancel_Click", ex);
+                LogHelper.Log.Print.Error(EditorLang.Get(EditorLang.IMPORT_EXPORT_CLOSE_FAILED) + GetType().Name + "Button_Cancel_Click", ex);
             }
         }
 
@@ -92,7 +92,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Log.Error(EditorLang.Get(EditorLang.IMPORT_EXPORT_TAB_SWITCH_FAILED) + GetType().Name + "ImportTemplateTab_SelectionChanged", ex);
+                LogHelper.Log.Print.Error(EditorLang.Get(EditorLang.IMPORT_EXPORT_TAB_SWITCH_FAILED) + GetType().Name + "ImportTemplateTab_SelectionChanged", ex);
             }
         }
 
@@ -210,7 +210,7 @@ namespace Editor.Application.ImportExport.Import
             {
                 // Any failure, such as a locked or read-only target, is only logged; the user sees
                 // no message and the window stays open.
-                Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

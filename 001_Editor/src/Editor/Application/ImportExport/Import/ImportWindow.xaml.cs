@@ -79,7 +79,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -134,7 +134,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -147,7 +147,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -159,7 +159,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -188,7 +188,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -226,7 +226,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -241,7 +241,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -255,7 +255,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return;
             }
             finally
@@ -280,7 +280,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -298,7 +298,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -402,7 +402,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // Any exception ends the task as cancelled and failed, so the timer stops
                 // rescheduling.
                 comm.IsCancel = true;
@@ -429,7 +429,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -444,7 +444,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -511,7 +511,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -529,7 +529,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -538,7 +538,7 @@ namespace Editor.Application.ImportExport.Import
             // ShowDialog blocks until the window closes, so the call is queued off the raising
             // thread and then marshalled to the UI thread. This keeps the caller from waiting on a
             // modal window.
-            System.Threading.ThreadPool.QueueUserWorkItem(delegate (object arg2) { try { InvokeHelper.InvokeOnCheck(this, () => { this.ShowDialog(); }); } catch (Exception ex) { Editor.Domain.Config.LogService.Instance.Error(ex); } });
+            System.Threading.ThreadPool.QueueUserWorkItem(delegate (object arg2) { try { InvokeHelper.InvokeOnCheck(this, () => { this.ShowDialog(); }); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); } });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void MyImportSelect_ReturnFun(bool isOk, ImportSelectResult info)
@@ -567,7 +567,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -588,7 +588,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Editor.Domain.Config.LogService.Instance.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

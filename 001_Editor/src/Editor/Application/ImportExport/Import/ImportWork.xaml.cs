@@ -41,7 +41,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Base.GetService<Pro.Common.Business.IConfigureService>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -69,11 +69,11 @@ namespace Editor.Application.ImportExport.Import
                 // passed through the untyped SetValue delegate. The call blocks until the
                 // dispatcher runs it at Background priority.
                 pbBar.Dispatcher.Invoke(new System.Action<System.Windows.DependencyProperty, object>(pbBar.SetValue), System.Windows.Threading.DispatcherPriority.Background, System.Windows.Controls.Primitives.RangeBase.ValueProperty, radiovalue + 0d);
-                Domain.Common.InvokeHelper.Invoke(this.textBlock_progress, () => { this.textBlock_progress.Text = radiovalue.ToString() + "%"; }, DispatcherPriority.Inactive);
+                InvokeHelper.Invoke(this.textBlock_progress, () => { this.textBlock_progress.Text = radiovalue.ToString() + "%"; }, DispatcherPriority.Inactive);
             }
             catch (Exception ex)
             {
-                Base.GetService<Pro.Common.Business.IConfigureService>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -97,11 +97,11 @@ namespace Editor.Application.ImportExport.Import
                 {
                     radiovalue = (int)(this._currentProgress / this._maxProgress * 100);
                 }
-                Domain.Common.InvokeHelper.Invoke(this.textBlock_progress, () => { this.textBlock_progress.Text = radiovalue.ToString() + "%"; }, DispatcherPriority.Inactive);
+                InvokeHelper.Invoke(this.textBlock_progress, () => { this.textBlock_progress.Text = radiovalue.ToString() + "%"; }, DispatcherPriority.Inactive);
             }
             catch (Exception ex)
             {
-                Base.GetService<Pro.Common.Business.IConfigureService>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -109,7 +109,7 @@ namespace Editor.Application.ImportExport.Import
         {
             try
             {
-                Domain.Common.InvokeHelper.Invoke(this.textBlock_progress, () =>
+                InvokeHelper.Invoke(this.textBlock_progress, () =>
                 {
                     // The dictionary and collection are only touched inside this dispatcher
                     // callback. The first report for a data type creates its row with zero counts
@@ -157,7 +157,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Base.GetService<Pro.Common.Business.IConfigureService>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         public void SetContentLable(string aMessage)
@@ -166,18 +166,18 @@ namespace Editor.Application.ImportExport.Import
             {
                 // Replaces the percentage text. The next progress call overwrites this message
                 // again.
-                Domain.Common.InvokeHelper.InvokeOnCheck(this.textBlock_progress, () => { this.textBlock_progress.Text = aMessage; }, DispatcherPriority.Normal);
+                InvokeHelper.InvokeOnCheck(this.textBlock_progress, () => { this.textBlock_progress.Text = aMessage; }, DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                Base.GetService<Pro.Common.Business.IConfigureService>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         public void SetComplate()
         {
             try
             {
-                Domain.Common.InvokeHelper.InvokeOnCheck(this.textBlock_progress, () =>
+                InvokeHelper.InvokeOnCheck(this.textBlock_progress, () =>
                 {
                     this.button_Complate.Visibility = System.Windows.Visibility.Visible;
                     this.button_Cancel.Visibility = System.Windows.Visibility.Hidden;
@@ -189,7 +189,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Base.GetService<Pro.Common.Business.IConfigureService>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Button_Click(object sender, System.Windows.RoutedEventArgs e)
@@ -206,7 +206,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                Base.GetService<Pro.Common.Business.IConfigureService>().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

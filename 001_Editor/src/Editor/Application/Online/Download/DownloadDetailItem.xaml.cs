@@ -41,7 +41,7 @@ namespace Editor.Application.Online.Download
             {
                 // Failures are logged and swallowed, so a broken row never stops the download that
                 // reports it.
-                StaticHelper.SystemLog.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -53,7 +53,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception e)
             {
-                StaticHelper.SystemLog.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -65,7 +65,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception e)
             {
-                StaticHelper.SystemLog.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -96,7 +96,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception e)
             {
-                StaticHelper.SystemLog.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
     }

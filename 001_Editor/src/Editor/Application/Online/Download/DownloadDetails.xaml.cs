@@ -64,7 +64,7 @@ namespace Editor.Application.Online.Download
             {
                 // A null title makes the dictionary lookup throw. It is logged here and no row is
                 // added.
-                StaticHelper.SystemLog.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
     }

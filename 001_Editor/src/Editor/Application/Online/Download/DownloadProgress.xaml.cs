@@ -52,7 +52,7 @@ namespace Editor.Application.Online.Download
             {
                 // A ratio that cannot convert, such as NaN or infinity, throws in Convert. It is
                 // logged here and the bar keeps its old value.
-                StaticHelper.SystemLog.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -82,7 +82,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception e)
             {
-                StaticHelper.SystemLog.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
     }

@@ -136,7 +136,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -159,7 +159,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -186,7 +186,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -230,7 +230,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return;
             }
             finally
@@ -256,7 +256,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -271,7 +271,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -301,7 +301,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -326,7 +326,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -340,7 +340,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -367,7 +367,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -382,7 +382,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -397,7 +397,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -435,7 +435,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -494,7 +494,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -511,7 +511,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -545,7 +545,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -558,7 +558,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -577,7 +577,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -592,7 +592,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -638,7 +638,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -676,7 +676,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return stringBuilder.ToString();
         }
@@ -821,7 +821,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // An exception is treated as a cancel, so the timer callbacks stop re-arming.
                 obj.IsCancel = true;
             }

@@ -81,7 +81,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -103,7 +103,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -123,7 +123,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -140,7 +140,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
             finally
             {
@@ -176,7 +176,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -191,7 +191,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -205,7 +205,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -219,7 +219,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -242,7 +242,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -269,7 +269,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -288,7 +288,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -342,7 +342,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -366,7 +366,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -383,7 +383,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
                 // The task is marked cancelled before it is completed, so the report timer and
                 // Task_ReportValue stop acting on progress that arrives after the failure.
                 task.IsCancel = true;
@@ -419,7 +419,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -496,7 +496,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 

@@ -69,7 +69,7 @@ namespace Editor.Application.Online.Upload
             catch (Exception exception)
             {
 
-                MyConfig.GetIOCContainer().Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
         #endregion
@@ -123,7 +123,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                MyConfig.GetIOCContainer().Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78730), ex);
+                LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78730), ex);
             }
         }
 
@@ -193,7 +193,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                MyConfig.GetIOCContainer().Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78798), ex);
+                LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78798), ex);
                 // Marking the task as cancelled makes the finally block report failure instead of
                 // success.
                 task.IsCancel = true;

@@ -159,7 +159,7 @@ namespace Editor.Application.Online.Upload
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(this.DataGrid_Plan, () =>
+                InvokeHelper.Invoke(this.DataGrid_Plan, () =>
                 {
                     this.Label_Load.Visibility = Visibility.Visible;
                     this.Label_Load.Content = message;
@@ -307,7 +307,7 @@ namespace Editor.Application.Online.Upload
                 {
                     // The loop runs on the UI thread because it reads the grid's Items and changes
                     // bound row properties.
-                    Editor.Domain.Common.InvokeHelper.Invoke(this, () =>
+                    InvokeHelper.Invoke(this, () =>
                     {
                         foreach (UploadSelectView plan in this.DataGrid_Plan.Items)
                         {
@@ -339,7 +339,7 @@ namespace Editor.Application.Online.Upload
 
                 if (this.DataGrid_Plan.Items != null && this.DataGrid_Plan.Items.Count > 0)
                 {
-                    Editor.Domain.Common.InvokeHelper.Invoke(this, () =>
+                    InvokeHelper.Invoke(this, () =>
                     {
                         foreach (UploadSelectView plan in this.DataGrid_Plan.Items)
                         {
@@ -367,7 +367,7 @@ namespace Editor.Application.Online.Upload
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(this, () =>
+                InvokeHelper.Invoke(this, () =>
                 {
                     // Raise the flag around the programmatic IsChecked change so the header's
                     // Checked/Unchecked handlers return early instead of selecting or clearing
@@ -399,7 +399,7 @@ namespace Editor.Application.Online.Upload
             try
             {
 
-                Editor.Domain.Common.InvokeHelper.Invoke(this.DataGrid_Plan, () =>
+                InvokeHelper.Invoke(this.DataGrid_Plan, () =>
                 {
                     this.textBox_Search.IsEnabled = false;
                     this.Button_Check.IsEnabled = false;
@@ -450,7 +450,7 @@ namespace Editor.Application.Online.Upload
 
                 // ItemsSource is assigned only after psPlanList has been fully filled on the
                 // worker thread, so the grid is bound to the finished list.
-                Editor.Domain.Common.InvokeHelper.Invoke(this.DataGrid_Plan, () =>
+                InvokeHelper.Invoke(this.DataGrid_Plan, () =>
                 {
                     this.DataGrid_Plan.ItemsSource = psPlanList;
                 }, DispatcherPriority.Normal);
@@ -468,7 +468,7 @@ namespace Editor.Application.Online.Upload
                 // Otherwise the controls are enabled and the loading label is hidden.
                 if (this.psPlanList == null || this.psPlanList.Count == 0)
                 {
-                    Editor.Domain.Common.InvokeHelper.Invoke(this.DataGrid_Plan, () =>
+                    InvokeHelper.Invoke(this.DataGrid_Plan, () =>
                     {
                         this.textBox_Search.IsEnabled = false;
                         this.Button_Check.IsEnabled = false;
@@ -478,7 +478,7 @@ namespace Editor.Application.Online.Upload
                 }
                 else
                 {
-                    Editor.Domain.Common.InvokeHelper.Invoke(this.DataGrid_Plan, () =>
+                    InvokeHelper.Invoke(this.DataGrid_Plan, () =>
                     {
                         this.textBox_Search.IsEnabled = true;
                         this.Button_Check.IsEnabled = true;

@@ -162,7 +162,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -250,7 +250,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -267,7 +267,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -284,7 +284,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -296,7 +296,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -308,7 +308,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -342,7 +342,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -380,7 +380,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -407,7 +407,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -434,7 +434,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -461,7 +461,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -480,7 +480,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -499,7 +499,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -523,7 +523,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -552,7 +552,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -570,7 +570,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -591,7 +591,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -626,7 +626,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -644,7 +644,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -673,7 +673,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -689,7 +689,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -713,7 +713,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -746,7 +746,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -765,7 +765,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -849,7 +849,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -871,7 +871,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1051,7 +1051,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // On an exception the task is marked cancelled before completing with false, so
                 // the progress timer stops rearming.
                 sender.IsCancel = true;

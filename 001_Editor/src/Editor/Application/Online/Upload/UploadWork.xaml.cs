@@ -47,7 +47,7 @@ public partial class UploadWork : UserControl
         }
         catch (Exception ex)
         {
-            LogProvider.Print.Error(ex);
+            LogHelper.Log.Print.Error(ex);
         }
     }
 
@@ -90,7 +90,7 @@ public partial class UploadWork : UserControl
         }
         catch (Exception ex)
         {
-            LogProvider.Print.Error(ex);
+            LogHelper.Log.Print.Error(ex);
         }
     }
 
@@ -161,7 +161,7 @@ public partial class UploadWork : UserControl
         }
         catch (Exception ex)
         {
-            LogProvider.Print.Error(ex);
+            LogHelper.Log.Print.Error(ex);
         }
     }
     #endregion
@@ -211,7 +211,7 @@ public partial class UploadWork : UserControl
         }
         catch (Exception ex)
         {
-            LogProvider.Print.Error(ex);
+            LogHelper.Log.Print.Error(ex);
         }
     }
     #endregion
@@ -239,7 +239,7 @@ public partial class UploadWork : UserControl
         }
         catch (Exception ex)
         {
-            LogProvider.Print.Error(ex);
+            LogHelper.Log.Print.Error(ex);
         }
     }
 
@@ -266,7 +266,7 @@ public partial class UploadWork : UserControl
         }
         catch (Exception ex)
         {
-            LogProvider.Print.Error(ex);
+            LogHelper.Log.Print.Error(ex);
         }
     }
 
@@ -285,7 +285,7 @@ public partial class UploadWork : UserControl
         }
         catch (Exception ex)
         {
-            LogProvider.Print.Error(ex);
+            LogHelper.Log.Print.Error(ex);
         }
     }
 
@@ -328,7 +328,7 @@ public partial class UploadWork : UserControl
         }
         catch (Exception ex)
         {
-            LogProvider.Print.Error(ex);
+            LogHelper.Log.Print.Error(ex);
         }
     }
 

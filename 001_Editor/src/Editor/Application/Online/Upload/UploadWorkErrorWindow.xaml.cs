@@ -65,7 +65,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                LogProvider.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -107,7 +107,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                LogProvider.Print.Error("导出过程中出错:" + CommEnumShow.EUploadDataType7.GetAttachShowData(), ex);
+                LogHelper.Log.Print.Error("导出过程中出错:" + CommEnumShow.EUploadDataType7.GetAttachShowData(), ex);
             }
         }
 
@@ -175,7 +175,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                LogProvider.Print.Error("导出用户出错", ex);
+                LogHelper.Log.Print.Error("导出用户出错", ex);
                 // An exception marks the task cancelled so the finally block reports failure
                 // instead of success.
                 aTask.IsCancel = true;

@@ -30,7 +30,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -42,7 +42,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -63,7 +63,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -42,7 +42,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -73,7 +73,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -119,7 +119,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -172,7 +172,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -201,7 +201,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -234,7 +234,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -266,7 +266,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -288,7 +288,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -310,7 +310,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -330,7 +330,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -357,7 +357,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -384,7 +384,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -428,7 +428,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -454,7 +454,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -517,7 +517,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -537,7 +537,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
   }

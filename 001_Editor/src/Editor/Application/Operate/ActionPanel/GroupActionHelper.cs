@@ -59,7 +59,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         /// <summary>
@@ -98,7 +98,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #region 按钮事件
@@ -185,7 +185,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -205,7 +205,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -236,7 +236,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -267,7 +267,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -293,7 +293,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -318,7 +318,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -342,7 +342,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -383,7 +383,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -420,7 +420,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -449,7 +449,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -474,7 +474,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -503,7 +503,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -553,7 +553,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #endregion
@@ -631,7 +631,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -648,7 +648,7 @@ namespace Editor.Application.Operate.ActionPanel
             {
                 // Counts may be reported from a non-UI thread, so the update goes through the
                 // control's dispatcher instead of setting the text directly.
-                Domain.Common.InvokeHelper.Invoke(_control, () =>
+                InvokeHelper.Invoke(_control, () =>
                 {
                     _control.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     _control.RecordCount.RecordCountTextStr = aRecordCount.ToString();
@@ -656,7 +656,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #endregion

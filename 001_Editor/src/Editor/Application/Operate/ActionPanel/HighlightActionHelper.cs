@@ -479,7 +479,7 @@ namespace Editor.Application.Operate.ActionPanel
             {
                 // The counts may come from a worker thread, so the labels are set through the
                 // control's dispatcher.
-                Editor.Domain.Common.InvokeHelper.Invoke(this.MainControl, () =>
+                InvokeHelper.Invoke(this.MainControl, () =>
                 {
                     this.MainControl.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     this.MainControl.RecordCount.RecordCountTextStr = aRecordCount.ToString();

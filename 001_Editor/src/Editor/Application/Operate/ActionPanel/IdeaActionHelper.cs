@@ -75,7 +75,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -121,7 +121,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -345,7 +345,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -377,7 +377,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -409,7 +409,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -441,7 +441,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -508,7 +508,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -549,7 +549,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -600,7 +600,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -638,7 +638,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -676,7 +676,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -725,7 +725,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -800,7 +800,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -837,7 +837,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -877,7 +877,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -923,7 +923,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -991,7 +991,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion

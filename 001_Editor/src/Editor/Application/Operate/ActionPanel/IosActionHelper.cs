@@ -68,7 +68,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -216,7 +216,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -275,7 +275,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -314,7 +314,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -360,7 +360,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -404,7 +404,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -439,7 +439,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -476,7 +476,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -511,7 +511,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -550,7 +550,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -599,7 +599,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -663,7 +663,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -709,7 +709,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -784,7 +784,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -807,7 +807,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

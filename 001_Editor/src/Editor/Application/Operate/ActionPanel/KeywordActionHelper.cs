@@ -45,7 +45,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -115,7 +115,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -242,7 +242,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -267,7 +267,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -301,7 +301,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -343,7 +343,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -378,7 +378,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -407,7 +407,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -436,7 +436,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -492,7 +492,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -540,7 +540,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -576,7 +576,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -605,7 +605,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -636,7 +636,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -670,7 +670,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -722,7 +722,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -802,7 +802,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -836,7 +836,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -861,7 +861,7 @@ namespace Editor.Application.Operate.ActionPanel
                 edataType = null;
                 // Opening the config window is marshalled through the control's dispatcher. Its
                 // owner is the main window, so it is modal to the whole editor and centered on it.
-                Editor.Domain.Common.InvokeHelper.Invoke(control ,()=> {
+                InvokeHelper.Invoke(control ,()=> {
                     Editor.Application.Operate.Advanced.RepeatKeywordConfig RepeatKeyword = new Advanced.RepeatKeywordConfig(Key);
                     RepeatKeyword.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
                     RepeatKeyword.Owner = System.Windows.Application.Current.MainWindow;
@@ -871,7 +871,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -902,7 +902,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
           
         }

@@ -64,7 +64,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         } 
         #endregion
@@ -94,7 +94,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Button_Add_Click(object sender, RoutedEventArgs e)
@@ -153,7 +153,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickPaste()
@@ -204,7 +204,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickBatchPaste()
@@ -234,7 +234,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickCopy()
@@ -265,7 +265,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickCut()
@@ -293,7 +293,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickDelete()
@@ -318,7 +318,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickDeleteReAdd()
@@ -339,7 +339,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void Restore()
@@ -364,7 +364,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickUpload()
@@ -391,7 +391,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickPhoneEdit()
@@ -417,7 +417,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void comboBox_Search_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -486,7 +486,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         } 
         #endregion
@@ -500,7 +500,7 @@ namespace Editor.Application.Operate.ActionPanel
             {
                 // Count updates may come from off the UI thread, so they are marshalled through
                 // the control's dispatcher at Normal priority.
-                Editor.Domain.Common.InvokeHelper.Invoke(_aControl, () =>
+                InvokeHelper.Invoke(_aControl, () =>
                 {
                     _aControl.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     _aControl.RecordCount.RecordCountTextStr = aRecordCount.ToString();
@@ -508,7 +508,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         } 
         #endregion

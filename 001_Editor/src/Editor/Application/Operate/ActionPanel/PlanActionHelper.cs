@@ -97,7 +97,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -199,7 +199,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -227,7 +227,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -265,7 +265,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -300,7 +300,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -327,7 +327,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -357,7 +357,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -401,7 +401,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -428,7 +428,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -460,7 +460,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -519,7 +519,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -591,7 +591,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -620,7 +620,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -41,7 +41,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.GetInstance().Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -56,7 +56,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.GetInstance().Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -80,7 +80,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -106,7 +106,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -145,7 +145,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -166,7 +166,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -53,7 +53,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
 
@@ -181,7 +181,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -235,7 +235,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -267,7 +267,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -307,7 +307,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -343,7 +343,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -371,7 +371,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -395,7 +395,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -420,7 +420,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -456,7 +456,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -493,7 +493,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -534,7 +534,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -567,7 +567,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -631,7 +631,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -700,7 +700,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -716,7 +716,7 @@ namespace Editor.Application.Operate.ActionPanel
             {
                 // ShowRecord may be called from a non-UI thread, so the label updates go through
                 // InvokeHelper with the control.
-                Editor.Domain.Common.InvokeHelper.Invoke(uControl, () =>
+                InvokeHelper.Invoke(uControl, () =>
                 {
                     // Both counts are shown as plain integer text, for example 3 selected of 120
                     // shows "3" and "120".
@@ -726,7 +726,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -78,7 +78,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -119,7 +119,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -282,7 +282,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -335,7 +335,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -379,7 +379,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -457,7 +457,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -497,7 +497,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -534,7 +534,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -584,7 +584,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -629,7 +629,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -665,7 +665,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -740,7 +740,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -817,7 +817,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -870,7 +870,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -923,7 +923,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1018,7 +1018,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1053,7 +1053,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

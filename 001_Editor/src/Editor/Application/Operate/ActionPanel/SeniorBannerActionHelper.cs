@@ -57,7 +57,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch(Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -96,7 +96,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -228,7 +228,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -295,7 +295,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -334,7 +334,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -386,7 +386,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -438,7 +438,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -477,7 +477,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -514,7 +514,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -550,7 +550,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -597,7 +597,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -652,7 +652,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -725,7 +725,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -778,7 +778,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -847,7 +847,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
 
         }
@@ -934,7 +934,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -954,7 +954,7 @@ namespace Editor.Application.Operate.ActionPanel
             {
                 // Can be called from a non-UI thread; InvokeHelper runs the text updates on the
                 // control's dispatcher.
-                Editor.Domain.Common.InvokeHelper.Invoke(this.control, (Action)(() =>
+                InvokeHelper.Invoke(this.control, (Action)(() =>
                 {
                     this.control.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     this.control.RecordCount.RecordCountTextStr = aRecordCount.ToString();
@@ -962,7 +962,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
     }

@@ -50,7 +50,7 @@ namespace Editor.Application.Operate.ActionPanel
                 Init();
             }
             catch (Exception ex)
-            { XLog.GetLogger().Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
         void Init()
         {
@@ -86,7 +86,7 @@ namespace Editor.Application.Operate.ActionPanel
                     _control.comboBox_Search.SelectionChanged += comboBox_Search_SelectionChanged;
                 }
                 catch (Exception ex)
-                { XLog.GetLogger().Print.Error(ex); }
+                { LogHelper.Log.Print.Error(ex); }
             }
         }
 
@@ -219,7 +219,7 @@ namespace Editor.Application.Operate.ActionPanel
                     _selectindex = GetSelectIndex();
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private Int32 GetSelectIndex()
@@ -246,7 +246,7 @@ namespace Editor.Application.Operate.ActionPanel
                     System.Windows.Threading.DispatcherPriority.Normal);
             }
             catch (Exception ex)
-            { XLog.GetLogger().Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
         #endregion
 
@@ -270,7 +270,7 @@ namespace Editor.Application.Operate.ActionPanel
                 //添加
                 AddCommand.SeniorAdd(aKey, aBranch);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void PasteClick()
@@ -326,7 +326,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void BatchPasteClick()
@@ -356,7 +356,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void CopyCutPasteCopyClick()
@@ -398,7 +398,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 CopyCutPasteCommand.Copy_Click(aKey, aSelectUuids, aExportModel);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void CopyCutPasteCutClick()
@@ -434,7 +434,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // Cut builds the same export model as copy. Only the command called differs.
                 CopyCutPasteCommand.Cut_Click(aKey, aSelectUuids, aExportModel);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void DeleteClick()
@@ -461,7 +461,7 @@ namespace Editor.Application.Operate.ActionPanel
                     DeleteCommand.Delete(aKey, aSelectUuids);
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         internal void DeleteReAddClick()
         {
@@ -485,7 +485,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // its own permission, checked above.
                 DeleteCommand.DeleteReAdd(aKey, aSelectUuids);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         internal void Restore()
         {
@@ -511,7 +511,7 @@ namespace Editor.Application.Operate.ActionPanel
                     RestoreCommand.Restore_Senior(aKey, aSelectUuids);
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
 
@@ -545,7 +545,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 UploadCommand.Upload_Senior(aKey, aSelectUuids);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
 
@@ -582,7 +582,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 URLEditCommand.URLModify(aKey, aSelectUuids, aURLModel);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         internal void WordEditClick()
         {
@@ -635,7 +635,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         internal void ImageClick()
         {
@@ -666,7 +666,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 ImageEditCommand.ImageCommand(aKey, aSelectUuids, aImageModel);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void ExportFileClick()
@@ -732,7 +732,7 @@ namespace Editor.Application.Operate.ActionPanel
                     ExportCommand.Export(aKey, aSelectUuids, aExportModel, EDataType.Senior);
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         #endregion

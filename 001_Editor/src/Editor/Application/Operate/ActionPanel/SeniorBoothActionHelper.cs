@@ -58,7 +58,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -93,7 +93,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -122,7 +122,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -166,7 +166,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -204,7 +204,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -238,7 +238,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -270,7 +270,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -328,7 +328,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -365,7 +365,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -399,7 +399,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -440,7 +440,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #endregion
@@ -481,7 +481,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -537,7 +537,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -573,7 +573,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -635,7 +635,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #endregion
@@ -711,7 +711,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -738,7 +738,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #endregion

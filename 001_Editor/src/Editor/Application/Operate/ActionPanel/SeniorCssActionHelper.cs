@@ -57,7 +57,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -106,7 +106,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -237,7 +237,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -292,7 +292,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -326,7 +326,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -359,7 +359,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -387,7 +387,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -411,7 +411,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -435,7 +435,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -459,7 +459,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -491,7 +491,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -521,7 +521,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -567,7 +567,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -594,7 +594,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -649,7 +649,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -722,7 +722,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception exc)
             {
-                LogHelper.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -745,7 +745,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion

@@ -49,7 +49,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -88,7 +88,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 #endif
         }
@@ -232,7 +232,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -284,7 +284,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -319,7 +319,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -359,7 +359,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -399,7 +399,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -431,7 +431,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -464,7 +464,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -496,7 +496,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -532,7 +532,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -576,7 +576,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -637,7 +637,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -681,7 +681,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -738,7 +738,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -814,7 +814,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 #endif
 
@@ -837,7 +837,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

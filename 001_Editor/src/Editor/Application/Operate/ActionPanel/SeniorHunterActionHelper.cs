@@ -48,7 +48,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -79,7 +79,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -165,7 +165,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -232,7 +232,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -274,7 +274,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -320,7 +320,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -361,7 +361,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -393,7 +393,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -427,7 +427,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -456,7 +456,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -494,7 +494,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -539,7 +539,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -599,7 +599,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -664,7 +664,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -738,7 +738,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -763,7 +763,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 	}

@@ -72,7 +72,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -105,7 +105,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -196,7 +196,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -258,7 +258,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -295,7 +295,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -340,7 +340,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -385,7 +385,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -419,7 +419,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -454,7 +454,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -487,7 +487,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -527,7 +527,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -577,7 +577,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -645,7 +645,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -692,7 +692,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -760,7 +760,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -835,7 +835,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception exc)
             {
-                EditorApp.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -858,7 +858,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
     }

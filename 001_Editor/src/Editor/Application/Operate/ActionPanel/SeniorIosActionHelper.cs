@@ -71,7 +71,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -106,7 +106,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -262,7 +262,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
 
         }
@@ -295,7 +295,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -359,7 +359,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -394,7 +394,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -439,7 +439,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -482,7 +482,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -514,7 +514,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -547,7 +547,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -577,7 +577,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -613,7 +613,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -661,7 +661,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -726,7 +726,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -769,7 +769,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -836,7 +836,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -862,7 +862,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
         #endregion

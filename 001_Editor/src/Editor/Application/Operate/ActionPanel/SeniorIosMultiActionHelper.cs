@@ -53,7 +53,7 @@ namespace Editor.Application.Operate.ActionPanel
                 mainControl = aControl;
                 InitEvents();
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         void InitEvents()
@@ -82,7 +82,7 @@ namespace Editor.Application.Operate.ActionPanel
                 mainControl.comboBox_Search.SelectedItem = ETemplateSearch.All;
                 mainControl.comboBox_Search.SelectionChanged += comboBox_Search_SelectionChanged;
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         private void Button_Add_Click(object sender, RoutedEventArgs e)
@@ -165,7 +165,7 @@ namespace Editor.Application.Operate.ActionPanel
                 AddCommand.Invoke(_key, indexs);
 
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Paste_Invoke()
@@ -213,7 +213,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_BatchPaste_Invoke()
@@ -238,7 +238,7 @@ namespace Editor.Application.Operate.ActionPanel
                     CopyCutPasteCommand.Invoke(_key, _selected, _model);
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Copy_Invoke()
@@ -271,7 +271,7 @@ namespace Editor.Application.Operate.ActionPanel
                 _model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
                 CopyCutPasteCommand.Invoke(_key, _selected, _model);
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Cut_Invoke()
@@ -298,7 +298,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // Cut builds the same model as copy and differs only in calling CutInvoke.
                 CopyCutPasteCommand.CutInvoke(_key, _selected, _model);
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Delete_Invoke()
@@ -320,7 +320,7 @@ namespace Editor.Application.Operate.ActionPanel
                     DeleteCommand.Invoke(_key, _selected);
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_DeleteReAdd_Invoke()
@@ -341,7 +341,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 DeleteCommand.DeleteReAdd(_key, _selected);
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Restore()
@@ -361,7 +361,7 @@ namespace Editor.Application.Operate.ActionPanel
                     RestoreCommand.Invoke(_key, _selected);
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Upload_Invoke()
@@ -387,7 +387,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 UploadCommand.Invoke(_key, _selected);
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_URL_Invoke()
@@ -418,7 +418,7 @@ namespace Editor.Application.Operate.ActionPanel
                 var _model = _edit.ReturnData;
                 URLEditCommand.Invoke(_key, _selected, _model);//批量编辑URL    
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_WordEdit_Invoke()
@@ -462,7 +462,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Image_Invoke()
@@ -489,7 +489,7 @@ namespace Editor.Application.Operate.ActionPanel
                 var _model = _edit.ReturnData;
                 ImageEditCommand.Invoke(_key, _selected, _model);//批量编辑图片    
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Export_Invoke()
@@ -541,7 +541,7 @@ namespace Editor.Application.Operate.ActionPanel
                     ExportCommand.Invoke(_key, _selected, _model, EDataType.IosMulti);
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
 
@@ -606,7 +606,7 @@ namespace Editor.Application.Operate.ActionPanel
                     comboBox_Search_Index = GetSearchSelectedIndex();
                 }
             }
-            catch (Exception ex) { LogHelper.ErrorHandler(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private int GetSearchSelectedIndex()
@@ -626,7 +626,7 @@ namespace Editor.Application.Operate.ActionPanel
                     mainControl.RecordCount.RecordCountTextStr = recordCount.ToString();
                 }, DispatcherPriority.Normal);
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
     }
 }

@@ -53,7 +53,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -179,7 +179,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -254,7 +254,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -302,7 +302,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -359,7 +359,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -413,7 +413,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -453,7 +453,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -496,7 +496,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -535,7 +535,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -578,7 +578,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -635,7 +635,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -706,7 +706,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -787,7 +787,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -867,7 +867,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -881,7 +881,7 @@ namespace Editor.Application.Operate.ActionPanel
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(_SublinkAction, () =>
+                InvokeHelper.Invoke(_SublinkAction, () =>
                 {
                     _SublinkAction.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     _SublinkAction.RecordCount.RecordCountTextStr = aRecordCount.ToString();
@@ -890,7 +890,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -151,7 +151,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception e)
             {
-                LogHelper.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
 
             #endregion
@@ -189,7 +189,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error("TextInputUpdate", ex);
+                LogHelper.Log.Print.Error("TextInputUpdate", ex);
             }
         }
 
@@ -201,7 +201,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -235,7 +235,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -287,7 +287,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
             #endregion
@@ -318,7 +318,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception e)
             {
-                LogHelper.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 return false;
             }
 
@@ -394,7 +394,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception e)
             {
-                LogHelper.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
 
             return model;
@@ -423,7 +423,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -463,7 +463,7 @@ namespace Editor.Application.Operate.Add
                         }
                         catch (Exception e1)
                         {
-                            LogHelper.Instance.Print.Error(e1);
+                            LogHelper.Log.Print.Error(e1);
                         }
                     }
                     );
@@ -475,7 +475,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
             #endregion
@@ -518,7 +518,7 @@ namespace Editor.Application.Operate.Add
                         }
                         catch (Exception e1)
                         {
-                            LogHelper.Instance.Print.Error(e1);
+                            LogHelper.Log.Print.Error(e1);
                         }
                     }
                     );
@@ -528,7 +528,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
             #endregion
@@ -544,7 +544,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -594,7 +594,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
             #endregion
@@ -635,7 +635,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
             #endregion

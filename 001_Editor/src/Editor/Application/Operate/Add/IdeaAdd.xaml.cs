@@ -109,7 +109,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -153,7 +153,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error("输入更新", ex);
+                LogHelper.Log.Print.Error("输入更新", ex);
             }
         }
         #endregion
@@ -171,7 +171,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -206,7 +206,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -261,7 +261,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -282,7 +282,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -307,7 +307,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -323,7 +323,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -345,7 +345,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -370,7 +370,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // An exception counts as a failed validation, so save is aborted instead of adding
                 // an unchecked idea.
                 return false;
@@ -417,7 +417,7 @@ namespace Editor.Application.Operate.Add
             {
                 // On failure the partly filled model is still returned; validation in the save
                 // handler then decides whether it is used.
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return Result;
         }
@@ -442,7 +442,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -492,7 +492,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -509,7 +509,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogAgent.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

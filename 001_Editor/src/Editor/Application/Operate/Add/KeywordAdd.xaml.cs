@@ -90,7 +90,7 @@ namespace Editor.Application.Operate.Add
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.GetLoger().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
                 //
@@ -120,7 +120,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -148,7 +148,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error("Mac系统bug", ex);
+                LogHelper.Log.Print.Error("Mac系统bug", ex);
             }
         }
 
@@ -161,7 +161,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return;
             }
             finally
@@ -191,7 +191,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return;
             }
         }
@@ -257,7 +257,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return;
             }
         }
@@ -314,7 +314,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return mKeyword;
         }
@@ -333,7 +333,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -364,7 +364,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // Any exception counts as a failed validation, so nothing is saved.
                 return false;
             }
@@ -398,7 +398,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -475,7 +475,7 @@ namespace Editor.Application.Operate.Add
                         }
                         catch (Exception ex)
                         {
-                            LogHelper.GetLoger().Print.Error(ex);
+                            LogHelper.Log.Print.Error(ex);
                         }
                     }));
                     // The window closes right after the add command is issued, without waiting for
@@ -485,7 +485,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -560,7 +560,7 @@ namespace Editor.Application.Operate.Add
                         }
                         catch (Exception ex)
                         {
-                            LogHelper.GetLoger().Print.Error(ex);
+                            LogHelper.Log.Print.Error(ex);
                         }
                     }));
                     // The window is only hidden, so it stays alive until the callback closes it.
@@ -569,7 +569,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -584,7 +584,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -599,7 +599,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.GetLoger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -91,7 +91,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -135,7 +135,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -151,7 +151,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -167,7 +167,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -209,7 +209,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -250,7 +250,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -293,7 +293,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -314,7 +314,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -337,7 +337,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -353,7 +353,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -374,7 +374,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // An exception during validation counts as a failure, so nothing is saved.
                 return false;
             }
@@ -466,7 +466,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             // The model is returned even after an exception, so validation may see a partly filled
@@ -496,7 +496,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -508,7 +508,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -76,7 +76,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -119,7 +119,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception e)
             {
-                Solution.Instance.Print.Error((object)e);
+                LogHelper.Log.Print.Error((object)e);
                 return false;
             }
             return resu;
@@ -136,7 +136,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -153,7 +153,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -165,7 +165,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
 
@@ -183,7 +183,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error((object)ex);
+                LogHelper.Log.Print.Error((object)ex);
             }
         }
     }

@@ -63,7 +63,7 @@ namespace Editor.Application.Operate.Advanced
         /// </summary>
         private void Init(string aRegions)
         {
-            Domain.Common.InvokeHelper.Invoke(this, () =>
+            InvokeHelper.Invoke(this, () =>
             {
                 //取消
                 this.btnCancle.Click += new RoutedEventHandler(btnCancle_Click);

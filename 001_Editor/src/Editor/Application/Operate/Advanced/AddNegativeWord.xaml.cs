@@ -192,7 +192,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (System.Exception ex)
             {
-                LoggerFactory.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -244,7 +244,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LoggerFactory.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -288,7 +288,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LoggerFactory.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -351,7 +351,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (System.Exception ex)
             {
-                LoggerFactory.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -369,7 +369,7 @@ namespace Editor.Application.Operate.Advanced
                 if (ErrorsList.Count() > 0)
                 {
 
-                    Editor.Domain.Common.InvokeHelper.Invoke(this, delegate
+                    InvokeHelper.Invoke(this, delegate
                     {
                         if (displayLable.Visibility != Visibility.Visible)
                         {
@@ -392,7 +392,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (System.Exception ex)
             {
-                LoggerFactory.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -411,7 +411,7 @@ namespace Editor.Application.Operate.Advanced
                 if (ErrorsList.Count() > 0)
                 {
 
-                    Editor.Domain.Common.InvokeHelper.Invoke(this, delegate
+                    InvokeHelper.Invoke(this, delegate
                     {
                         if (displayLable.Visibility != Visibility.Visible)
                         {
@@ -434,7 +434,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (System.Exception ex)
             {
-                LoggerFactory.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -454,7 +454,7 @@ namespace Editor.Application.Operate.Advanced
                 if (ErrorsList.Count() > 0)
                 {
 
-                    Editor.Domain.Common.InvokeHelper.Invoke(this, delegate
+                    InvokeHelper.Invoke(this, delegate
                     {
                         if (displayLable.Visibility != Visibility.Visible)
                         {
@@ -477,7 +477,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (System.Exception ex)
             {
-                LoggerFactory.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }

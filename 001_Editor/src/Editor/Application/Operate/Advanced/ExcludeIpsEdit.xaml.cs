@@ -90,7 +90,7 @@ namespace Editor.Application.Operate.Advanced
 				}
 				catch (Exception ex)
 				{
-					XLogSys.Print.Error("批量创建-获取计划的关联排除IP 失败", ex);
+					LogHelper.Log.Print.Error("批量创建-获取计划的关联排除IP 失败", ex);
 				}
 			}),
 			null);
@@ -140,7 +140,7 @@ namespace Editor.Application.Operate.Advanced
 			}
 			catch (Exception ex)
 			{
-				XLogSys.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -159,7 +159,7 @@ namespace Editor.Application.Operate.Advanced
 			}
 			catch (Exception ex)
 			{
-				XLogSys.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -215,7 +215,7 @@ namespace Editor.Application.Operate.Advanced
 			}
 			catch (Exception ex)
 			{
-				XLogSys.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 
 		}
@@ -244,7 +244,7 @@ namespace Editor.Application.Operate.Advanced
 			} // End try ...
 			catch (Exception ex)
 			{
-				XLogSys.Print.Error(UserPublicShieldingKeyword.ReadShowBusy(), ex);
+				LogHelper.Log.Print.Error(UserPublicShieldingKeyword.ReadShowBusy(), ex);
 			}
 		} // End ..ShowBusy
 
@@ -266,7 +266,7 @@ namespace Editor.Application.Operate.Advanced
 			} // End try...
 			catch (Exception ex)
 			{
-				XLogSys.Print.Error(UserPublicShieldingKeyword.ReadShowBusy(), ex);
+				LogHelper.Log.Print.Error(UserPublicShieldingKeyword.ReadShowBusy(), ex);
 			} // End catch...
 		} // End ..ShowBusyReal
 
@@ -308,7 +308,7 @@ namespace Editor.Application.Operate.Advanced
 			}
 			catch (Exception ex)
 			{
-				XLogSys.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -365,7 +365,7 @@ namespace Editor.Application.Operate.Advanced
 			}
 			catch (Exception ex)
 			{
-				XLogSys.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 			
 		}
@@ -540,7 +540,7 @@ namespace Editor.Application.Operate.Advanced
 			}
 			catch (Exception ex)
 			{
-				XLogSys.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				return false;
 			}
 		}
@@ -566,7 +566,7 @@ namespace Editor.Application.Operate.Advanced
 			}
 			catch (Exception ex)
 			{
-				XLogSys.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 

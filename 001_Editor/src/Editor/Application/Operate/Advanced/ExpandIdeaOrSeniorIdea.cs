@@ -69,7 +69,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error("初始化区域错误", ex);
+                LogHelper.Log.Print.Error("初始化区域错误", ex);
             }
         }
 
@@ -81,7 +81,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error("底部取消按钮出错", ex);
+                LogHelper.Log.Print.Error("底部取消按钮出错", ex);
             }
         }
 
@@ -111,7 +111,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error("底部确定按钮出错", ex);
+                LogHelper.Log.Print.Error("底部确定按钮出错", ex);
             }
         }
 
@@ -135,7 +135,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error("全选出错", ex);
+                LogHelper.Log.Print.Error("全选出错", ex);
             }
         }
 
@@ -158,7 +158,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error("全覆选出错", ex);
+                LogHelper.Log.Print.Error("全覆选出错", ex);
             }
         }
 
@@ -180,7 +180,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error("子项选择出错", ex);
+                LogHelper.Log.Print.Error("子项选择出错", ex);
             }
         }
 
@@ -221,7 +221,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error("子项取消选择出错", ex);
+                LogHelper.Log.Print.Error("子项取消选择出错", ex);
             }
         }
 
@@ -307,7 +307,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Solution.Instance.Print.Error("生成复选框列表错误", ex);
+                LogHelper.Log.Print.Error("生成复选框列表错误", ex);
             }
         }
     }

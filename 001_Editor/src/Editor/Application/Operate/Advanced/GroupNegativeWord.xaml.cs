@@ -232,7 +232,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Logger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -278,7 +278,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Logger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -318,7 +318,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Logger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -376,7 +376,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Logger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -486,7 +486,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Logger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -517,7 +517,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Logger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -551,7 +551,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Logger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -585,7 +585,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Logger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }

@@ -94,7 +94,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -121,7 +121,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return returnData;
         }
@@ -146,7 +146,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -264,7 +264,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // Failures such as a copy error are logged and reported as an empty path, so the
                 // caller keeps the previous image.
                 return "";
@@ -291,7 +291,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(System.Windows.Application.Current.TryFindResource("SavePic_Fail"), ex);
+                LogHelper.Log.Print.Error(System.Windows.Application.Current.TryFindResource("SavePic_Fail"), ex);
             }
         }
 
@@ -309,7 +309,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -333,7 +333,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -73,7 +73,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                ServicesFactory.CreateInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -115,7 +115,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                ServicesFactory.CreateInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             // If building the model throws, the error is logged and a partially filled model is
             // still returned.
@@ -141,7 +141,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                ServicesFactory.CreateInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -191,7 +191,7 @@ namespace Editor.Application.Operate.Advanced
                 }
                 catch (Exception ex)
                 {
-                    ServicesFactory.CreateInstance().Print.Error("加载Logo列表错误：", ex);
+                    LogHelper.Log.Print.Error("加载Logo列表错误：", ex);
                 }
             }, DispatcherPriority.Normal);
         }
@@ -209,7 +209,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                ServicesFactory.CreateInstance().Print.Error("加载Logo时错误：", ex);
+                LogHelper.Log.Print.Error("加载Logo时错误：", ex);
             }
         }
 
@@ -235,7 +235,7 @@ namespace Editor.Application.Operate.Advanced
                     }
                     catch (Exception ex)
                     {
-                        ServicesFactory.CreateInstance().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                     finally
                     {
@@ -250,7 +250,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                ServicesFactory.CreateInstance().Print.Error("更新Logo列表错误：", ex);
+                LogHelper.Log.Print.Error("更新Logo列表错误：", ex);
             }
         }
 
@@ -264,7 +264,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                ServicesFactory.CreateInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -285,7 +285,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                ServicesFactory.CreateInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -78,7 +78,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                PluginSDKProxy.instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -114,7 +114,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                PluginSDKProxy.instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return product;
         }
@@ -138,7 +138,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                PluginSDKProxy.instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -185,7 +185,7 @@ namespace Editor.Application.Operate.Advanced
                 }
                 catch (Exception ex)
                 {
-                    PluginSDKProxy.instance.Print.Error("", ex);
+                    LogHelper.Log.Print.Error("", ex);
                 }
             });
         }
@@ -210,13 +210,13 @@ namespace Editor.Application.Operate.Advanced
                     }
                     catch (Exception ex)
                     {
-                        PluginSDKProxy.instance.Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                     finally
                     {
                         // Re-enabling goes back through the dispatcher because this finally block
                         // runs on the pool thread.
-                        Editor.Domain.Common.InvokeHelper.Invoke(this.Button_Refresh, () =>
+                        InvokeHelper.Invoke(this.Button_Refresh, () =>
                         {
                             this.ComboBox_Phone.IsEnabled = true;
                             this.Button_Refresh.IsEnabled = true;
@@ -227,7 +227,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                PluginSDKProxy.instance.Print.Error("刷新出错！", ex);
+                LogHelper.Log.Print.Error("刷新出错！", ex);
             }
         }
 
@@ -241,7 +241,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                PluginSDKProxy.instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -263,7 +263,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                PluginSDKProxy.instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

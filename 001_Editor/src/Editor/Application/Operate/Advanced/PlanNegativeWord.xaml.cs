@@ -206,7 +206,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LocalizedConfig.GlobalProvider().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -253,7 +253,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LocalizedConfig.GlobalProvider().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -286,7 +286,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LocalizedConfig.GlobalProvider().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -413,7 +413,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LocalizedConfig.GlobalProvider().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -490,7 +490,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LocalizedConfig.GlobalProvider().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -521,7 +521,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LocalizedConfig.GlobalProvider().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -553,7 +553,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LocalizedConfig.GlobalProvider().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -585,7 +585,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LocalizedConfig.GlobalProvider().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }

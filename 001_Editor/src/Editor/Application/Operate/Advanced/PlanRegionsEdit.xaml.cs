@@ -99,14 +99,14 @@ namespace Editor.Application.Operate.Advanced
                         }
                         catch (Exception ex)
                         {
-                            EditorLogger.GetLog().Print.Error("InitBusyValue", ex);
+                            LogHelper.Log.Print.Error("InitBusyValue", ex);
                         }
                     }, DispatcherPriority.Normal);
                 }
             }
             catch (Exception e)
             {
-                EditorLogger.GetLog().Print.Error("InitBusyValue", e);
+                LogHelper.Log.Print.Error("InitBusyValue", e);
             }
         }
 
@@ -147,13 +147,13 @@ namespace Editor.Application.Operate.Advanced
                     }
                     catch (Exception ex4)
                     {
-                        EditorLogger.GetLog().Print.Error("PlanRegionsEdit", ex4);
+                        LogHelper.Log.Print.Error("PlanRegionsEdit", ex4);
 
                     }
                 });
 
             }
-            catch (Exception ex) { EditorLogger.GetLog().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace Editor.Application.Operate.Advanced
                 InitWindow(aRegions);
 
             }
-            catch (Exception ex) { EditorLogger.GetLog().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLog().Print.Error("获取账户的方案区域出现错误：", ex);
+                LogHelper.Log.Print.Error("获取账户的方案区域出现错误：", ex);
             }
         }
 
@@ -253,7 +253,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return null;
         }
@@ -283,7 +283,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -299,7 +299,7 @@ namespace Editor.Application.Operate.Advanced
                 this.ReturnResult = false;
                 this.Close();
             }
-            catch (Exception ex) { EditorLogger.GetLog().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void BtnSure_Click(object sender, RoutedEventArgs e)
@@ -314,7 +314,7 @@ namespace Editor.Application.Operate.Advanced
                     this.Close();
                 }
             }
-            catch (Exception ex) { EditorLogger.GetLog().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void InitPopupMouseMove(object sender,MouseEventArgs e)
@@ -349,7 +349,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
 
@@ -392,7 +392,7 @@ namespace Editor.Application.Operate.Advanced
                 }
             }
             catch (Exception ex)
-            { EditorLogger.GetLog().Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
 
         private void PlanRegionsEdit_MouseMove(object sender, MouseEventArgs e)
@@ -433,7 +433,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -472,7 +472,7 @@ namespace Editor.Application.Operate.Advanced
                 }
             }
             catch (Exception ex)
-            { EditorLogger.GetLog().Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
 
 
@@ -507,7 +507,7 @@ namespace Editor.Application.Operate.Advanced
                 }
             }
             catch (Exception ex)
-            { EditorLogger.GetLog().Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
 
         /// <summary>
@@ -559,7 +559,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -749,7 +749,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -799,7 +799,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -958,7 +958,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLog().Print.Error("返回方案编辑区域时出错：", ex);
+                LogHelper.Log.Print.Error("返回方案编辑区域时出错：", ex);
             }
             return false;
         }
@@ -1001,7 +1001,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return region;        

@@ -41,11 +41,11 @@ namespace Editor.Application.Operate.Advanced
                 System.Threading.ThreadPool.QueueUserWorkItem(o => {
                     try
                     {
-                        Editor.Domain.Common.InvokeHelper.Invoke(this, () => {
+                        InvokeHelper.Invoke(this, () => {
                             this.SetTesting(true);
                         }, System.Windows.Threading.DispatcherPriority.Normal);
                         var _Schedules = BPlan.GetSchedule(this.key, aPlans);
-                        Editor.Domain.Common.InvokeHelper.Invoke(this, () => {
+                        InvokeHelper.Invoke(this, () => {
                             this.SetTesting(false);
 
                             // Button handlers are attached only inside InitData, so if loading
@@ -58,14 +58,14 @@ namespace Editor.Application.Operate.Advanced
                     {
                         // A failure here is only logged; the busy sign stays on and the dialog
                         // shows an empty grid.
-                        Editor.BLL.EditorWindowInvoker.AppLog.Error(Editor.Domain.Code.ExceptionHelper.GetExceptionDetailInfo(ex));
+                        LogHelper.Log.Print.Error(Editor.Domain.Code.ExceptionHelper.GetExceptionDetailInfo(ex));
                     }
 
                 });
             }
             catch (Exception ex)
             {
-                Editor.BLL.EditorWindowInvoker.AppLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -84,7 +84,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Editor.BLL.EditorWindowInvoker.AppLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -94,7 +94,7 @@ namespace Editor.Application.Operate.Advanced
 
         private void InitData(string sechedule)
         {
-            Editor.Domain.Common.InvokeHelper.Invoke(this, () => { 
+            InvokeHelper.Invoke(this, () => { 
 
             this.Button_All.Click += this.Button_All_Click;
             this.Button_WorkDay.Click += this.Button_WorkDay_Click;
@@ -138,7 +138,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Editor.BLL.EditorWindowInvoker.AppLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -156,7 +156,7 @@ namespace Editor.Application.Operate.Advanced
                     if (this.isEditing == isEditing)
                         return;
                     this.isEditing = isEditing;
-                    Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this, () =>
+                    InvokeHelper.InvokeOnCheck(this, () =>
                     {
                         try
                         {
@@ -174,7 +174,7 @@ namespace Editor.Application.Operate.Advanced
                         }
                         catch (Exception ex)
                         {
-                            Editor.BLL.EditorWindowInvoker.AppLog.Error(ex);
+                            LogHelper.Log.Print.Error(ex);
                         }
                     }, System.Windows.Threading.DispatcherPriority.Normal);
                 }
@@ -184,7 +184,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Editor.BLL.EditorWindowInvoker.AppLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
     }
@@ -210,7 +210,7 @@ namespace Editor.Application.Operate.Advanced
             catch (Exception ex)
             {
                 this.ReturnResult = false;
-                Editor.BLL.EditorWindowInvoker.AppLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
       
@@ -446,7 +446,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Editor.BLL.EditorWindowInvoker.AppLog.Error("计划表验证", ex);
+                LogHelper.Log.Print.Error("计划表验证", ex);
                 return false;
             }
 
@@ -467,7 +467,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Editor.BLL.EditorWindowInvoker.AppLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -497,7 +497,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Editor.BLL.EditorWindowInvoker.AppLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -523,7 +523,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                Editor.BLL.EditorWindowInvoker.AppLog.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -76,7 +76,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -97,7 +97,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -146,7 +146,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -266,7 +266,7 @@ namespace Editor.Application.Operate.Advanced
             {
                 // On a failure the partly filled model is still returned, and Save still reports
                 // success.
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return PriceEditModel1;
@@ -310,7 +310,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

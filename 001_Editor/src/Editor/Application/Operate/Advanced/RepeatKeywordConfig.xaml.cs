@@ -156,7 +156,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch(Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -176,7 +176,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch(Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -215,7 +215,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -236,7 +236,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -301,7 +301,7 @@ namespace Editor.Application.Operate.Advanced
             catch (Exception ex)
             {
                 // On a failure the partly filled setting is still returned and saved.
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return lDelRepeatKeywordSetting0;

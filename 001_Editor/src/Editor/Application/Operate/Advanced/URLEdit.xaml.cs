@@ -91,7 +91,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception exception)
             {
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
 
@@ -142,7 +142,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception exception)
             {
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
             return dataModel;
         }
@@ -166,7 +166,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception exception)
             {
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
 
@@ -261,7 +261,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception exception)
             {
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
 
@@ -283,7 +283,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception exception)
             {
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
 

@@ -66,7 +66,7 @@ namespace Editor.Application.Operate.Advanced
             catch (Exception exception)
             {
 
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
             return dataModel;
         }
@@ -85,7 +85,7 @@ namespace Editor.Application.Operate.Advanced
             catch (Exception exception)
             {
 
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
 

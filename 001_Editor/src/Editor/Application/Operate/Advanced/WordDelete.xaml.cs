@@ -56,7 +56,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                GlobalVariable.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return dataModel;
         }
@@ -78,7 +78,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                GlobalVariable.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -65,7 +65,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                GlobalVariable.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -106,7 +106,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                GlobalVariable.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -120,7 +120,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                GlobalVariable.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -137,7 +137,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                GlobalVariable.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -171,7 +171,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                GlobalVariable.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -214,7 +214,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                GlobalVariable.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -236,7 +236,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                GlobalVariable.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

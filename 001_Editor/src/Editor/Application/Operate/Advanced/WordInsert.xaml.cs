@@ -61,7 +61,7 @@ namespace Editor.Application.Operate.Advanced {
                 }
             }
             catch (Exception e) {
-                LogMgr.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
             return aModel;
         }
@@ -81,7 +81,7 @@ namespace Editor.Application.Operate.Advanced {
                 this.RadioButton_Start.IsChecked = true;
             }
             catch (Exception e) {
-                LogMgr.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 

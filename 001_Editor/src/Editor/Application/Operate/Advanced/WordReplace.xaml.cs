@@ -78,7 +78,7 @@ namespace Editor.Application.Operate.Advanced {
                 }
             }
             catch (Exception e) {
-                LogMgr.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
             return aModel;
         }
@@ -96,7 +96,7 @@ namespace Editor.Application.Operate.Advanced {
                 this.ComboBox_Range.SelectedIndex = 0;
             }
             catch (Exception e) {
-                LogMgr.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 

@@ -57,7 +57,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -94,7 +94,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -116,7 +116,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -135,7 +135,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -171,7 +171,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -198,7 +198,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -224,7 +224,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -360,7 +360,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -395,7 +395,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -422,7 +422,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -439,7 +439,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -123,7 +123,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -137,7 +137,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -171,7 +171,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -283,7 +283,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error("控件编辑功能错误", ex);
+                LogHelper.Log.Print.Error("控件编辑功能错误", ex);
             }
         }
         #endregion
@@ -322,7 +322,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -355,7 +355,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -415,7 +415,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -440,7 +440,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return aResult;
         }
@@ -466,7 +466,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -504,7 +504,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion 数据开放方法
@@ -553,7 +553,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -577,7 +577,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -604,7 +604,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -659,13 +659,13 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     catch (Exception ex)
                     {
-                        Pro.PlatformShenma.PlatformAgent.Instance().Print.Error("控件赋值失败", ex);
+                        LogHelper.Log.Print.Error("控件赋值失败", ex);
                     }
                 });
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.PlatformAgent.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

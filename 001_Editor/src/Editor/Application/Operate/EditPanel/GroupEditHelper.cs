@@ -72,7 +72,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -86,7 +86,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -123,7 +123,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -154,7 +154,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -211,7 +211,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -260,7 +260,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -356,7 +356,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error("TextBox_ValueChanged", ex);
+                LogHelper.Log.Print.Error("TextBox_ValueChanged", ex);
             }
         }
 
@@ -389,7 +389,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -434,7 +434,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -500,7 +500,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -528,7 +528,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return uuids;
         }
@@ -547,7 +547,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -578,7 +578,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -627,7 +627,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -650,7 +650,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -675,7 +675,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -767,13 +767,13 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     catch (Exception ex)
                     {
-                        XLog.Logger().Print.Error("SetCtr", ex);
+                        LogHelper.Log.Print.Error("SetCtr", ex);
                     }
                 });
             }
             catch (Exception ex)
             {
-                XLog.Logger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion

@@ -71,7 +71,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -83,7 +83,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -113,7 +113,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -148,7 +148,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -172,7 +172,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -213,7 +213,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -273,7 +273,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -303,7 +303,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 			return _strNodes;
 		}
@@ -335,7 +335,7 @@ namespace Editor.Application.Operate.EditPanel
 				}
 				catch (Exception ex)
 				{
-					EFWCoreLib.CoreFrame.Logger.Instance().Print.Error("FreshControl Error:", ex);
+					LogHelper.Log.Print.Error("FreshControl Error:", ex);
 				}
 				finally
 				{
@@ -361,7 +361,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				return false;
 			}
 		}
@@ -390,7 +390,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -432,7 +432,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -450,7 +450,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -470,7 +470,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -529,13 +529,13 @@ namespace Editor.Application.Operate.EditPanel
 					}
 					catch (Exception ex)
 					{
-						EFWCoreLib.CoreFrame.Logger.Instance().Print.Error("UpdateData Error:", ex);
+						LogHelper.Log.Print.Error("UpdateData Error:", ex);
 					}
 				}), DispatcherPriority.Normal);
 			}
 			catch (Exception ex)
 			{
-				EFWCoreLib.CoreFrame.Logger.Instance().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 

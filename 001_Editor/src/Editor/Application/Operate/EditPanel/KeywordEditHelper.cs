@@ -93,7 +93,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
 
@@ -111,7 +111,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -159,7 +159,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -194,7 +194,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -219,7 +219,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -254,7 +254,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -383,7 +383,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.Common.LogHelper.Instance().Print.Error("KeywordEditHelper.OnValueChanged", ex);
+                LogHelper.Log.Print.Error("KeywordEditHelper.OnValueChanged", ex);
             }
         }
 
@@ -421,7 +421,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -472,7 +472,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -545,7 +545,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -584,7 +584,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return uuidListStr;
@@ -612,7 +612,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
 
@@ -646,7 +646,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -701,7 +701,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
 
@@ -736,7 +736,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -770,7 +770,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -867,7 +867,7 @@ namespace Editor.Application.Operate.EditPanel
                     catch (Exception ex)
                     {
 
-                        Editor.Domain.Common.LogHelper.Instance().Print.Error("SetControlData", ex);
+                        LogHelper.Log.Print.Error("SetControlData", ex);
                     }
 
 
@@ -877,7 +877,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
 
-                Editor.Domain.Common.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
 

@@ -94,7 +94,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -111,7 +111,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -147,7 +147,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -187,7 +187,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -239,7 +239,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -283,7 +283,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -364,7 +364,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -403,7 +403,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
             return result;
         }
@@ -422,7 +422,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return false;
             }
         }
@@ -456,7 +456,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -513,7 +513,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -533,7 +533,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -559,7 +559,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -612,7 +612,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception error)
             {
-                TxtLogHelper.Print.Error("更新 SetDetailUIData 内容数据，因数据相同 update not a record", error);
+                LogHelper.Log.Print.Error("更新 SetDetailUIData 内容数据，因数据相同 update not a record", error);
             }
         }
 
@@ -649,7 +649,7 @@ namespace Editor.Application.Operate.EditPanel
                 }
                 catch (Exception error)
                 {
-                    TxtLogHelper.Print.Error("PhoneEditHelper.RefreshTelPhone", error);
+                    LogHelper.Log.Print.Error("PhoneEditHelper.RefreshTelPhone", error);
                 }
                 finally
                 {

@@ -139,7 +139,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -174,7 +174,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
 
         }
@@ -226,7 +226,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -275,7 +275,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -321,7 +321,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
 
         }
@@ -367,7 +367,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
 
         }
@@ -398,7 +398,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
 
         }
@@ -419,7 +419,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
 
         }
@@ -454,7 +454,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -467,7 +467,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -557,7 +557,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error("", ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error("", ex);
             }
         }
 
@@ -598,7 +598,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
 
         }
@@ -647,7 +647,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
         /// <summary>
@@ -710,7 +710,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -737,7 +737,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
             return Result;
         }
@@ -761,7 +761,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
                 return false;
             }
         }
@@ -784,14 +784,14 @@ namespace Editor.Application.Operate.EditPanel
         {
             try
             {
-                Domain.Common.InvokeHelper.Invoke(aControl, delegate
+                InvokeHelper.Invoke(aControl, delegate
                {
                    aControl.IsEnabled = value;
                });
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -801,7 +801,7 @@ namespace Editor.Application.Operate.EditPanel
             {
                 if (Entity == null)
                 {
-                    Domain.Common.InvokeHelper.Invoke(aControl, delegate
+                    InvokeHelper.Invoke(aControl, delegate
                     {
                         aControl.Record_Error.ErrorSource = new List<string>();
                     });
@@ -836,14 +836,14 @@ namespace Editor.Application.Operate.EditPanel
                 #endregion
 
                 //设置错误内容
-                Domain.Common.InvokeHelper.Invoke(aControl, delegate
+                InvokeHelper.Invoke(aControl, delegate
                 {
                     aControl.Record_Error.ErrorSource = errors;
                 });
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -854,7 +854,7 @@ namespace Editor.Application.Operate.EditPanel
         {
             try
             {
-                Domain.Common.InvokeHelper.Invoke(aControl, delegate
+                InvokeHelper.Invoke(aControl, delegate
                {
                    aControl.TextBox_Budget.Text = "";
                    aControl.TextBox_Name.Text = "";
@@ -872,7 +872,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
         /// <summary>
@@ -882,7 +882,7 @@ namespace Editor.Application.Operate.EditPanel
         {
             try
             {
-                Domain.Common.InvokeHelper.Invoke(aControl, delegate
+                InvokeHelper.Invoke(aControl, delegate
               {
                   #region Text
                   aControl.TextBox_Name.Text = "";
@@ -910,7 +910,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
         }
 
@@ -918,7 +918,7 @@ namespace Editor.Application.Operate.EditPanel
         {
             try
             {
-                Domain.Common.InvokeHelper.Invoke(aControl, delegate
+                InvokeHelper.Invoke(aControl, delegate
                  {
                      try
                      {
@@ -1068,13 +1068,13 @@ namespace Editor.Application.Operate.EditPanel
                      }
                      catch (Exception ex)
                      {
-                         Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error("[ERR]PlanEditHelper.SetControl", ex);
+                         XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error("[ERR]PlanEditHelper.SetControl", ex);
                      }
                  });
             }
             catch (Exception ex)
             {
-                Editor.Domain.MainSdk.EditorApi.YGhmNnOpp().Print.Error(ex);
+                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
             }
 
         }
@@ -1089,7 +1089,7 @@ namespace Editor.Application.Operate.EditPanel
         {
             if (aControl != null)
             {
-                Domain.Common.InvokeHelper.Invoke(aControl, delegate
+                InvokeHelper.Invoke(aControl, delegate
               {
                   FrameworkElement parent = frameworkElement.Parent as FrameworkElement;
                   while (parent != null && parent != null && !parent.Focusable)

@@ -91,7 +91,7 @@ namespace Editor.Application.Operate.EditPanel
                 m_control.ComboBox_Pause.SelectionChanged += ComboBox_Pause_SelectionChanged; m_control.Label_Status.Content = "";
                 m_init = true;
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
         }
 
@@ -103,7 +103,7 @@ namespace Editor.Application.Operate.EditPanel
                 // being edited loses focus.
                 GetControlFocus(m_control);
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
         }
 
@@ -134,7 +134,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                 }
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
         }
 
@@ -290,7 +290,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                 }
             }
-            catch (Exception ex) { Trace.Error("EditPanel_TextBox_ValueChanged", ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error("EditPanel_TextBox_ValueChanged", ex); }
             finally { }
         }
 
@@ -328,7 +328,7 @@ namespace Editor.Application.Operate.EditPanel
                     m_clearTask.AddTask(state);
                 }
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
         }
 
@@ -368,7 +368,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                 }
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
         }
 
@@ -445,7 +445,7 @@ namespace Editor.Application.Operate.EditPanel
                     return;
                 }
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
         }
 
@@ -476,7 +476,7 @@ namespace Editor.Application.Operate.EditPanel
                 }
                 
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
             return result;
         }
@@ -497,7 +497,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                Trace.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
             finally { }
@@ -531,7 +531,7 @@ namespace Editor.Application.Operate.EditPanel
                 // task timer.
                 InvokeHelper.Invoke(m_control, () => { m_control.IsEnabled = value; }, DispatcherPriority.Normal);
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
         }
 
@@ -580,7 +580,7 @@ namespace Editor.Application.Operate.EditPanel
                     }, DispatcherPriority.Normal);
                 }
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
         }
 
@@ -614,7 +614,7 @@ namespace Editor.Application.Operate.EditPanel
                     m_control.ComboBox_Pause.SelectedItem = null;
                 }, DispatcherPriority.Normal);
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
         }
 
@@ -650,7 +650,7 @@ namespace Editor.Application.Operate.EditPanel
                     m_control.ComboBox_Pause.SelectedItem = null;
                 }, DispatcherPriority.Normal);
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
         }
 
@@ -724,7 +724,7 @@ namespace Editor.Application.Operate.EditPanel
 
                 }, DispatcherPriority.Normal);
             }
-            catch (Exception ex) { Trace.Error("EditPanel_SetControlData", ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error("EditPanel_SetControlData", ex); }
             finally { }
         }
 
@@ -755,7 +755,7 @@ namespace Editor.Application.Operate.EditPanel
                     
                 }
             }
-            catch (Exception ex) { Trace.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             finally { }
         }
 

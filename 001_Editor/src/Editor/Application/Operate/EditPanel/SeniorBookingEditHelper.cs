@@ -125,7 +125,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -148,7 +148,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -195,7 +195,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -232,7 +232,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -282,7 +282,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -360,7 +360,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -404,7 +404,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return str;
         }
@@ -658,7 +658,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error("SeniorBookingEditHelper_TextBox_ValueChanged函数出错: ", ex);
+                LogHelper.Log.Print.Error("SeniorBookingEditHelper_TextBox_ValueChanged函数出错: ", ex);
             }
         }
 
@@ -688,7 +688,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -732,7 +732,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -784,7 +784,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -833,7 +833,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -884,7 +884,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -999,13 +999,13 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     catch (Exception ex)
                     {
-                        EditorLog.GetInstance().Print.Error("Yuv9lWhERubdxMk9Z0E9SeniorBookingEditHelpe", ex);
+                        LogHelper.Log.Print.Error("Yuv9lWhERubdxMk9Z0E9SeniorBookingEditHelpe", ex);
                     }
                 }, DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                EditorLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

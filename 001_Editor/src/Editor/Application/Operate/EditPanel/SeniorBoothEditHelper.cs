@@ -181,7 +181,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 			}
 		}
 
@@ -193,7 +193,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 			}
 		}
 
@@ -236,7 +236,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 			}
 
 		}
@@ -269,7 +269,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 			}
 		}
 
@@ -317,7 +317,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 			}
 		}
 
@@ -395,7 +395,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 			}
 		}
 
@@ -427,7 +427,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 			}
 			return result;
 		}
@@ -707,7 +707,7 @@ namespace Editor.Application.Operate.EditPanel
 				}
 				catch (Exception E)
 				{
-					JxTracking.instance().Print.Error(LanguageHelper.ControlText(50842), E);
+					LogHelper.Log.Print.Error(LanguageHelper.ControlText(50842), E);
 				}
 			}
 		}
@@ -738,7 +738,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 				return false;
 			}
 
@@ -777,7 +777,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 			}
 		}
 
@@ -829,7 +829,7 @@ namespace Editor.Application.Operate.EditPanel
 				}
 				catch (Exception E)
 				{
-					JxTracking.instance().Print.Error(E);
+					LogHelper.Log.Print.Error(E);
 				}
 			}
 
@@ -912,7 +912,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 			}
 		}
 
@@ -993,7 +993,7 @@ namespace Editor.Application.Operate.EditPanel
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 			}
 		}
 
@@ -1137,13 +1137,13 @@ namespace Editor.Application.Operate.EditPanel
 					}
 					catch (Exception E)
 					{
-						JxTracking.instance().Print.Error(LanguageHelper.ControlText(154912), E);
+						LogHelper.Log.Print.Error(LanguageHelper.ControlText(154912), E);
 					}
 				}, DispatcherPriority.Normal);
 			}
 			catch (Exception E)
 			{
-				JxTracking.instance().Print.Error(E);
+				LogHelper.Log.Print.Error(E);
 			}
 		}
 

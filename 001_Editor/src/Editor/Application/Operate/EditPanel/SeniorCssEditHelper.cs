@@ -85,7 +85,7 @@ namespace Editor.Application.Operate.EditPanel
                 // stays off and no edits are saved.
                 EnableEdit = true;
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         /// <summary>
         /// 鼠标按下
@@ -99,7 +99,7 @@ namespace Editor.Application.Operate.EditPanel
                 // of focus is what lets a pending edit commit.
                 FocusWk(View);
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         #region Pause
@@ -131,7 +131,7 @@ namespace Editor.Application.Operate.EditPanel
                     else { EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, "Pause.Multiple", _Value); }
                 }
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         #endregion
 
@@ -164,7 +164,7 @@ namespace Editor.Application.Operate.EditPanel
                     ToLoadDataTimer.AddTask(taskState);
                 }
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                 }
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         /// <summary>
         /// 载入数据
@@ -277,7 +277,7 @@ namespace Editor.Application.Operate.EditPanel
                     IsCreate = true;
                 }
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         /// <summary>
         /// 生成 选择列表的Uuid 的字符串
@@ -309,7 +309,7 @@ namespace Editor.Application.Operate.EditPanel
                         break;
                 }
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
             // If an exception occurs, an empty string is returned, and it is compared like any
             // other selection string.
             return _Result;
@@ -396,7 +396,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                 }
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error("TextBox_SelectedValueChanged", ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error("TextBox_SelectedValueChanged", ex); }
         }
         #endregion
         /// <summary>
@@ -417,7 +417,7 @@ namespace Editor.Application.Operate.EditPanel
                 else
                     return false;
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); return false; }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); return false; }
         }
         #region 控件禁用/清理
         /// <summary>
@@ -449,7 +449,7 @@ namespace Editor.Application.Operate.EditPanel
                 // run on the timer's thread.
                 InvokeHelper.Invoke(View, () => { View.IsEnabled = value; }, DispatcherPriority.Normal);
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         #endregion
 
@@ -499,7 +499,7 @@ namespace Editor.Application.Operate.EditPanel
                     InvokeHelper.Invoke(View, () => { View.Record_Error.ErrorSource = _result; }, DispatcherPriority.Normal);
                 }
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
 
@@ -530,7 +530,7 @@ namespace Editor.Application.Operate.EditPanel
                     View.ComboBox_Pause.SelectedItem = null;
                 }, DispatcherPriority.Normal);
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         /// <summary>
@@ -564,7 +564,7 @@ namespace Editor.Application.Operate.EditPanel
                     View.ComboBox_Pause.SelectedItem = null;
                 }, DispatcherPriority.Normal);
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         /// <summary>
@@ -618,10 +618,10 @@ namespace Editor.Application.Operate.EditPanel
                             }
                         }
                     }
-                    catch (Exception ex) { EditorApplication.Instance.Print.Error("SetControlDataOne", ex); }
+                    catch (Exception ex) { LogHelper.Log.Print.Error("SetControlDataOne", ex); }
                 }, DispatcherPriority.Normal);
             }
-            catch (Exception ex) { EditorApplication.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         #endregion
 

@@ -140,7 +140,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -153,7 +153,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -191,7 +191,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -226,7 +226,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -277,7 +277,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -364,7 +364,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -402,7 +402,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return resutString;
@@ -643,7 +643,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error("SeniorDetail_Edit_Common_ValueChanged", ex);
+                LogHelper.Log.Print.Error("SeniorDetail_Edit_Common_ValueChanged", ex);
             }
         }
 
@@ -673,7 +673,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return false;
         }
@@ -710,7 +710,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -766,7 +766,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -813,7 +813,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -861,7 +861,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -962,13 +962,13 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Error("SeniorDetailEditHelper.SetControlData", ex);
+                        LogHelper.Log.Print.Error("SeniorDetailEditHelper.SetControlData", ex);
                     }
                 });
             }
             catch (Exception ex)
             {
-                LogHelper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

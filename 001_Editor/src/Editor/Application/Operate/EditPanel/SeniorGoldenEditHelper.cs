@@ -161,7 +161,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -178,7 +178,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -221,7 +221,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -253,7 +253,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -301,7 +301,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -391,7 +391,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -435,7 +435,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return temp1;
         }
@@ -954,7 +954,7 @@ namespace Editor.Application.Operate.EditPanel
             {
                 // Any failure while sending an edit is logged and swallowed, so the control keeps
                 // the value the user typed.
-                EditorLogger.GetLogger().Print.Error("值改变出错", ex);
+                LogHelper.Log.Print.Error("值改变出错", ex);
             }
         }
 
@@ -1001,7 +1001,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -1039,7 +1039,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1084,7 +1084,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1157,7 +1157,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1232,7 +1232,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1413,13 +1413,13 @@ namespace Editor.Application.Operate.EditPanel
                     {
                         // Errors inside the dispatched block are logged here because they would
                         // not reach the outer catch.
-                        EditorLogger.GetLogger().Print.Error("设置单选数据出错", ex);
+                        LogHelper.Log.Print.Error("设置单选数据出错", ex);
                     }
                 });
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>

@@ -90,7 +90,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -105,7 +105,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -140,7 +140,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -172,7 +172,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -217,7 +217,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -295,7 +295,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -326,7 +326,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -443,7 +443,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error("EditControl_ValueChanged", ex);
+                LogHelper.Log.Print.Error("EditControl_ValueChanged", ex);
             }
 
         }
@@ -468,7 +468,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -510,7 +510,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -561,7 +561,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -593,7 +593,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -626,7 +626,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -700,13 +700,13 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     catch (Exception ex)
                     {
-                        PrintHelper.YM.Print.Error("InvokeHelper.Invoke 异常", ex);
+                        LogHelper.Log.Print.Error("InvokeHelper.Invoke 异常", ex);
                     }
                 });
             }
             catch (Exception ex)
             {
-                PrintHelper.YM.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -100,7 +100,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e)
             {
-                EditorApplication.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -112,7 +112,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e2)
             {
-                EditorApplication.Instance.Print.Error(e2);
+                LogHelper.Log.Print.Error(e2);
             }
         }
 
@@ -150,7 +150,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e2)
             {
-                EditorApplication.Instance.Print.Error(e2);
+                LogHelper.Log.Print.Error(e2);
             }
         }
 
@@ -182,7 +182,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e)
             {
-                EditorApplication.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -228,7 +228,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e)
             {
-                EditorApplication.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -307,7 +307,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -338,7 +338,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
             return tOut;
         }
@@ -509,7 +509,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error("I don't know. The Code need to modify.", e1);
+                LogHelper.Log.Print.Error("I don't know. The Code need to modify.", e1);
             }
         }
 
@@ -537,7 +537,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
                 return false;
             }
         }
@@ -574,7 +574,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
        

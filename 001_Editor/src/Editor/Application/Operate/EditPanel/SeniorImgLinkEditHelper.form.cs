@@ -58,7 +58,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -98,7 +98,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -138,7 +138,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -224,13 +224,13 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     catch (Exception e2)
                     {
-                        EditorApplication.Instance.Print.Error("WF" + ".SetOldControl", e2);
+                        LogHelper.Log.Print.Error("WF" + ".SetOldControl", e2);
                     }
                 });
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 

@@ -102,7 +102,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -118,7 +118,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -154,7 +154,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -181,7 +181,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -222,7 +222,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -292,7 +292,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -322,7 +322,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return aResult;
         }
@@ -534,7 +534,7 @@ namespace Editor.Application.Operate.EditPanel
             catch (Exception ex)
             {
                 // Any exception, including a null _MultiInfo, is logged and the edit is dropped.
-                ErrorSys.Debug.Print.Error("MCode=", ex);
+                LogHelper.Log.Print.Error("MCode=", ex);
             }
         }
         #endregion
@@ -562,7 +562,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -598,7 +598,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -650,7 +650,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -692,7 +692,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -734,7 +734,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -834,13 +834,13 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     catch (Exception ex)
                     {
-                        ErrorSys.Debug.Print.Error("MSeniorIosMulti.InnerID=", ex);
+                        LogHelper.Log.Print.Error("MSeniorIosMulti.InnerID=", ex);
                     }
                 }, DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                ErrorSys.Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

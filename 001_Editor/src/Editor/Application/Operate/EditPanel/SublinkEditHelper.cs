@@ -97,7 +97,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch(Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -114,7 +114,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch(Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -149,7 +149,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -180,7 +180,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch(Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
           
@@ -232,7 +232,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch(Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -313,7 +313,7 @@ namespace Editor.Application.Operate.EditPanel
                 }
                 catch(Exception ex)
                 {
-                    LogHelper.GetInstance().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -349,7 +349,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch(Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return rs;
         }
@@ -501,7 +501,7 @@ namespace Editor.Application.Operate.EditPanel
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.GetInstance().Print.Error("SubState_ValueChanged ERROR", ex);
+                    LogHelper.Log.Print.Error("SubState_ValueChanged ERROR", ex);
                 }
             }
         }
@@ -532,7 +532,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch(Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -559,14 +559,14 @@ namespace Editor.Application.Operate.EditPanel
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(this.tool, delegate
+                InvokeHelper.Invoke(this.tool, delegate
                 {
                     this.tool.IsEnabled = value;
                 }, System.Windows.Threading.DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -583,7 +583,7 @@ namespace Editor.Application.Operate.EditPanel
             {
                 if (item == null)
                 {
-                    Editor.Domain.Common.InvokeHelper.Invoke(this.tool, delegate
+                    InvokeHelper.Invoke(this.tool, delegate
                     {
                         this.tool.Record_Error.ErrorSource = new List<string>();
                     }, System.Windows.Threading.DispatcherPriority.Normal);
@@ -609,14 +609,14 @@ namespace Editor.Application.Operate.EditPanel
                 }
                 // Errors are built off the UI thread and then assigned through the dispatcher,
                 // because the control may only be touched on its own thread.
-                Editor.Domain.Common.InvokeHelper.Invoke(this.tool, delegate
+                InvokeHelper.Invoke(this.tool, delegate
                 {
                     this.tool.Record_Error.ErrorSource = errors;
                 }, System.Windows.Threading.DispatcherPriority.Normal);
             }
             catch(Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -627,7 +627,7 @@ namespace Editor.Application.Operate.EditPanel
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(this.tool, delegate
+                InvokeHelper.Invoke(this.tool, delegate
                 {
                     if (!ProcessWpf.IsDesignerMode)
                     {
@@ -654,7 +654,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch(Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -667,7 +667,7 @@ namespace Editor.Application.Operate.EditPanel
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(this.tool, delegate
+                InvokeHelper.Invoke(this.tool, delegate
                 {
                     if (ProcessWpf.IsDesignerMode) return;
 
@@ -693,7 +693,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch(Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -705,7 +705,7 @@ namespace Editor.Application.Operate.EditPanel
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(this.tool, delegate
+                InvokeHelper.Invoke(this.tool, delegate
                 {
                     if (!ProcessWpf.IsDesignerMode)
                     {
@@ -772,14 +772,14 @@ namespace Editor.Application.Operate.EditPanel
                         }
                         catch (Exception ex)
                         {
-                            LogHelper.GetInstance().Print.Error("ChangeControlValue", ex);
+                            LogHelper.Log.Print.Error("ChangeControlValue", ex);
                         }
                     }
                 }, System.Windows.Threading.DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -794,7 +794,7 @@ namespace Editor.Application.Operate.EditPanel
             // no ancestor is focusable, null is passed as the focused element.
             if (this.tool != null)
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(this.tool, delegate
+                InvokeHelper.Invoke(this.tool, delegate
                 {
                     FrameworkElement parentAncestor = (FrameworkElement)fe.Parent;
                     while ((parentAncestor != null) && (parentAncestor != null) && (!parentAncestor.Focusable))

@@ -76,7 +76,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Privonex.Tracking.MainLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -119,7 +119,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Privonex.Tracking.MainLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -171,7 +171,7 @@ namespace Editor.Application.Operate.Report
                     // The selected item is read on the UI thread, because this method can be
                     // called from other threads. If nothing is selected, the seven-day default is
                     // kept.
-                    Domain.Common.InvokeHelper.InvokeOnCheck(_control, () =>
+                    InvokeHelper.InvokeOnCheck(_control, () =>
                     {
                         if (_control.ComboBox_ReportDate.SelectedItem != null)
                         {
@@ -240,7 +240,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Privonex.Tracking.MainLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -275,7 +275,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Privonex.Tracking.MainLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -310,7 +310,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Privonex.Tracking.MainLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // If the comparison fails, the method reports a change, so an error leads to a
                 // reload rather than a skipped one.
                 return true;

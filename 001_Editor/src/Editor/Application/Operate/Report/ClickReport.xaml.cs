@@ -119,7 +119,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Privonex.Tracking.MainLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -141,7 +141,7 @@ namespace Editor.Application.Operate.Report
                 {
                     // This can be called from a pool thread, so series values and axis labels are
                     // changed only through the UI dispatcher.
-                    Domain.Common.InvokeHelper.InvokeOnCheck(this, () =>
+                    InvokeHelper.InvokeOnCheck(this, () =>
                     {
 
                         //用来存储X轴的标签集合
@@ -175,7 +175,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Privonex.Tracking.MainLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -263,7 +263,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Privonex.Tracking.MainLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -276,7 +276,7 @@ namespace Editor.Application.Operate.Report
         {
             try
             {
-                Domain.Common.InvokeHelper.InvokeOnCheck(this, () =>
+                InvokeHelper.InvokeOnCheck(this, () =>
                     {
                         #region 更改数据显示
                         MyClick.Values.Clear();
@@ -297,7 +297,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Privonex.Tracking.MainLog.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion

@@ -67,7 +67,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                LogManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -107,7 +107,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                LogManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -130,7 +130,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                LogManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -199,7 +199,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                LogManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -36,7 +36,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -53,7 +53,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -72,7 +72,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -121,7 +121,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -168,7 +168,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -226,7 +226,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -250,7 +250,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -267,7 +267,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -306,7 +306,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -329,7 +329,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -346,7 +346,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -385,7 +385,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Pro.Common.LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

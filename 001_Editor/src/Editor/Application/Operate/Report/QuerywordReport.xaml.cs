@@ -51,7 +51,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -87,7 +87,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -111,7 +111,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -158,7 +158,7 @@ ORDER BY SUM(TB.Cost) DESC LIMIT " + Editor.Domain.Config.EditorConfig.AccountRe
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }

@@ -52,7 +52,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -72,7 +72,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -149,7 +149,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -168,7 +168,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -214,7 +214,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -94,7 +94,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Editor.BLL.Factory.LogFactory.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -132,7 +132,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Editor.BLL.Factory.LogFactory.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -154,7 +154,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                Editor.BLL.Factory.LogFactory.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -92,7 +92,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error("AndroidAdd.GetDataModel()", ex);
+                LogHelper.Log.Print.Error("AndroidAdd.GetDataModel()", ex);
                 return null;
             }
         }

@@ -66,7 +66,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error("Highlight.ComboBox_Image_SelectionChanged", ex);
+                LogHelper.Log.Print.Error("Highlight.ComboBox_Image_SelectionChanged", ex);
             }
         }
 
@@ -91,7 +91,7 @@ namespace Editor.Application.Operate.TemplateControls
                     }
                     catch (Exception ex)
                     {
-                        Log.GetInstance().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                     finally
                     {
@@ -108,7 +108,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error("Highlight.Button_Refresh_Click", ex);
+                LogHelper.Log.Print.Error("Highlight.Button_Refresh_Click", ex);
             }
         }
 
@@ -144,7 +144,7 @@ namespace Editor.Application.Operate.TemplateControls
                 }
                 catch (Exception ex)
                 {
-                    Log.GetInstance().Print.Error("Highlight.LoadComboBox", ex);
+                    LogHelper.Log.Print.Error("Highlight.LoadComboBox", ex);
                 }
             }, System.Windows.Threading.DispatcherPriority.Normal);
 
@@ -183,7 +183,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error("Highlight.GetDataModel()", ex);
+                LogHelper.Log.Print.Error("Highlight.GetDataModel()", ex);
                 return null;
             }
         }
@@ -228,7 +228,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error("Highlight.SetDataModel", ex);
+                LogHelper.Log.Print.Error("Highlight.SetDataModel", ex);
             }
         }
     }

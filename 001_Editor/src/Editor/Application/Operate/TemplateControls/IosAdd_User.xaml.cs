@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error("IosAdd.GetDataModel()", ex);
+                LogHelper.Log.Print.Error("IosAdd.GetDataModel()", ex);
                 return null;
             }
         }

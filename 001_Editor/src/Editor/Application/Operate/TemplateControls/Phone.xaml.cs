@@ -66,7 +66,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception ex)
             {
-                GlobalManager.Instance.Print.Error("刷新神马电话号码库出错", ex);
+                LogHelper.Log.Print.Error("刷新神马电话号码库出错", ex);
             }
         }
         #endregion
@@ -101,7 +101,7 @@ namespace Editor.Application.Operate.TemplateControls
                  }
                  catch (Exception e)
                  {
-                     GlobalManager.Instance.Print.Error("加载本地神马电话号码库出错", e);
+                     LogHelper.Log.Print.Error("加载本地神马电话号码库出错", e);
                  }
              });
         }
@@ -117,7 +117,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
             finally
             {
@@ -157,7 +157,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error("神马电话号码组件获取详细信息模型数据出错", e);
+                LogHelper.Log.Print.Error("神马电话号码组件获取详细信息模型数据出错", e);
                 return null;
             }
         }
@@ -194,7 +194,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error("神马电话号码组件初始化组件数据出错", e);
+                LogHelper.Log.Print.Error("神马电话号码组件初始化组件数据出错", e);
             }
         }
     }

@@ -121,7 +121,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error("高级安卓线索推广详情数据模型出错", e);
+                LogHelper.Log.Print.Error("高级安卓线索推广详情数据模型出错", e);
                 return null;
             }
         }

@@ -177,7 +177,7 @@ namespace Editor.Application.Operate.TemplateControls
             {
                 // The message text is shared with the other template controls, so the exception is
                 // what tells the failing control apart.
-                ProxyProvider.GetInstance().Print.Error("新增高级图文错误：", e);
+                LogHelper.Log.Print.Error("新增高级图文错误：", e);
                 return null;
             }
         }

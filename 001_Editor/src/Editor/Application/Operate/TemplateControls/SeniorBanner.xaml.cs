@@ -102,7 +102,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception e)
             {
-                ProxyProvider.GetInstance().Print.Error("新增高级图文错误：", e);
+                LogHelper.Log.Print.Error("新增高级图文错误：", e);
                 return null;
             }
         }

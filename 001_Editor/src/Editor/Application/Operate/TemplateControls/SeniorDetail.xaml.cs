@@ -114,7 +114,7 @@ namespace Editor.Application.Operate.TemplateControls
             catch (Exception ex)
             {
                 //记录异常信息
-                LogManager.GetLogger().Print.Error("获取单元详情信息异常:", ex);
+                LogHelper.Log.Print.Error("获取单元详情信息异常:", ex);
 
                 return null;
             }

@@ -162,7 +162,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception e)
             {
-                MegaMsgEngine.Instance().Print.Error("SeniorGolden.GetDataModel", e);
+                LogHelper.Log.Print.Error("SeniorGolden.GetDataModel", e);
                 return null;
             }
         }

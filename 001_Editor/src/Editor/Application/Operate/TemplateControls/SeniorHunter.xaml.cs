@@ -82,7 +82,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception e)
             {
-                MegaMsgEngine.Instance().Print.Error("SeniorHunter.GetDataModel", e);
+                LogHelper.Log.Print.Error("SeniorHunter.GetDataModel", e);
                 return null;
             }
         }

@@ -78,7 +78,7 @@ namespace Editor.Application.Operate.TemplateControls
 			}
 			catch (Exception ex)
 			{
-				LocalBaseHelper.GetHelper().Print.Error("【SeniorIosAdd.GetDataModel】", ex);
+				LogHelper.Log.Print.Error("【SeniorIosAdd.GetDataModel】", ex);
 				return null;
 			}
 		}

@@ -156,7 +156,7 @@ namespace Editor.Application.Operate.TemplateControls
 			}
 			catch (Exception ex)
 			{
-				LocalBaseHelper.GetHelper().Print.Error("【SeniorIosMultiAdd.GetDataModel】", ex);
+				LogHelper.Log.Print.Error("【SeniorIosMultiAdd.GetDataModel】", ex);
 				return null;
 			}
 		}

@@ -92,7 +92,7 @@ namespace Editor.Application.Operate.TemplateControls
 
 				return _Model;
 			} catch(Exception ex) {
-				Editor.Bussiness.Access.Handler.GetInstance().Print.Error(Protection.Strings.Move(31264), ex);
+				LogHelper.Log.Print.Error(Protection.Strings.Move(31264), ex);
 				// Any failure while reading the boxes yields null rather than a partial model, so
 				// callers must check for null.
 				return null;

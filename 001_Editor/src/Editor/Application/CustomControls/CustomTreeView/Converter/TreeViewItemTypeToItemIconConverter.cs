@@ -46,7 +46,7 @@ namespace Editor.Application.CustomControls.CustomTreeView.Converter
             }
             catch (Exception ex)
             {
-                Privonex.VxLogDll.MainLogger.IMain.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 throw (ex);
             }
         }

@@ -55,7 +55,7 @@ namespace Editor.Application.ExControls.UserControls.Filter
             {
                 // Any exception is logged and swallowed, so a failure partway leaves some marked
                 // items toggled and others not.
-                PubLogger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -105,7 +105,7 @@ namespace Editor.Application.ExControls.UserControls.Filter
             }
             catch (System.Exception ex)
             {
-                PubLogger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -144,7 +144,7 @@ namespace Editor.Application.ExControls.UserControls.Filter
             }
             catch (System.Exception ex)
             {
-                PubLogger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

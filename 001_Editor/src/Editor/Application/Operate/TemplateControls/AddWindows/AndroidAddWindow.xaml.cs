@@ -62,7 +62,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (System.Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error("数据库搜索输入法异常", exp);
+                LogHelper.Log.Print.Error("数据库搜索输入法异常", exp);
             }
         }
 
@@ -101,7 +101,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
             finally
             {
@@ -134,7 +134,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -186,7 +186,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -209,7 +209,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -223,7 +223,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (System.Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -235,7 +235,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -275,7 +275,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
         }
@@ -293,7 +293,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
             return data;
         }

@@ -84,7 +84,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        EditorInstance.Get().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                     finally
                     {
@@ -98,7 +98,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             #endregion
         }
@@ -129,7 +129,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error("textBox_Search_TextInputUpdate", ex);
+                LogHelper.Log.Print.Error("textBox_Search_TextInputUpdate", ex);
             }
         }
         #region 搜素相关
@@ -161,7 +161,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -208,7 +208,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -230,7 +230,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -252,7 +252,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -269,7 +269,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -316,7 +316,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -332,7 +332,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return highlight;

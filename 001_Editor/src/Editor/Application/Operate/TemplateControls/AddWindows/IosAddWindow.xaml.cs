@@ -92,7 +92,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>停止输入</summary>
@@ -122,7 +122,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error("关键词选词问题", ex);
+                LogHelper.Log.Print.Error("关键词选词问题", ex);
             }
         }
 
@@ -136,7 +136,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -162,7 +162,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -219,7 +219,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -255,7 +255,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>添加的时候页面刷新</summary>
@@ -270,7 +270,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -282,7 +282,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -323,7 +323,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -348,7 +348,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // A failure here is only logged; the model is still returned and saved with
                 // whatever steps had already been applied.
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return MyAdModel;
         }

@@ -75,7 +75,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorApp.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -107,7 +107,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorApp.Log.Print.Error("PreviewTextInputUpdate error", ex);
+                LogHelper.Log.Print.Error("PreviewTextInputUpdate error", ex);
             }
         }
 
@@ -120,7 +120,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorApp.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally {
                 // Stopped in finally so the timer fires once per pause even if the search throws;
@@ -147,7 +147,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorApp.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -196,7 +196,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorApp.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -232,7 +232,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorApp.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -247,7 +247,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorApp.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -259,7 +259,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorApp.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -308,7 +308,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorApp.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -325,7 +325,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorApp.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return phone;
         }

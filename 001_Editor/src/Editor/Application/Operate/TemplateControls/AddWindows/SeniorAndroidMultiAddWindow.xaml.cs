@@ -66,7 +66,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -98,7 +98,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error("文本更新发生了错误", ex);
+                LogHelper.Log.Print.Error("文本更新发生了错误", ex);
             }
         }
         private void OnSearchTimerTick(object sender, EventArgs e)
@@ -109,7 +109,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -141,7 +141,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -189,7 +189,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -221,7 +221,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -237,7 +237,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -250,7 +250,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Button_Save_Click(object sender, RoutedEventArgs e)
@@ -286,7 +286,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private MSeniorAndroidMulti InitModel(DBKey aKey, MSeniorAndroidMulti aModel)
@@ -301,7 +301,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return aModel;
         }

@@ -107,7 +107,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -143,7 +143,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (System.Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error("[methodFail]", ex);
+                LogHelper.Log.Print.Error("[methodFail]", ex);
             }
         }
         /// <summary>
@@ -157,7 +157,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -193,7 +193,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -256,7 +256,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -308,7 +308,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -335,7 +335,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -352,7 +352,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -400,7 +400,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -421,7 +421,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (System.Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return aReb;
         }

@@ -75,7 +75,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -112,7 +112,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error("维护站点的查询输入框候选字段输入开始事件：OnPreviewTextInputUpdateHandler:", ex);
+                LogHelper.Log.Print.Error("维护站点的查询输入框候选字段输入开始事件：OnPreviewTextInputUpdateHandler:", ex);
             }
         }
 
@@ -126,7 +126,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -160,7 +160,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -223,7 +223,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -244,7 +244,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -259,7 +259,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -273,7 +273,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -315,7 +315,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -333,7 +333,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return aModel;

@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                App.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -117,7 +117,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                App.Log.Print.Error("中文输入处理异常！", ex);
+                LogHelper.Log.Print.Error("中文输入处理异常！", ex);
             }
         }
         private void WetherSearchTimer_Tick(object sender, EventArgs e)
@@ -128,7 +128,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                App.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -158,7 +158,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch(Exception ex)
             {
-                App.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -203,7 +203,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                App.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void RadioButton_All_Checked(object sender, RoutedEventArgs e)
@@ -231,14 +231,14 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The add command may call back on a worker thread, so closing the window is
                 // marshalled to the UI dispatcher.
-                Domain.Common.InvokeHelper.InvokeOnCheck(this, () =>
+                InvokeHelper.InvokeOnCheck(this, () =>
                 {
                     this.Close();
                 }, DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                App.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -254,7 +254,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                App.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -268,7 +268,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                App.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -309,7 +309,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                App.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -331,7 +331,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                App.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return aModel;
         }

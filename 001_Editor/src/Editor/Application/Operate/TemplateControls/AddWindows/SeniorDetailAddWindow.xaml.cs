@@ -97,7 +97,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -125,7 +125,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error("TextCompositionManager_PreviewTextInputUpdateHandler Error", exp);
+                LogHelper.Log.Print.Error("TextCompositionManager_PreviewTextInputUpdateHandler Error", exp);
             }
         }
 
@@ -141,7 +141,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
                 return;
             }
             finally
@@ -172,7 +172,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -226,7 +226,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -268,7 +268,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -282,7 +282,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
         #endregion
@@ -294,7 +294,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
         private void Button_Save_Click(object sender, RoutedEventArgs e)
@@ -333,7 +333,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -351,7 +351,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
             return senior;
 

@@ -66,7 +66,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MyDispatcherTimer.Tick += (a, b) =>
                 {
                     try { DoSearchCore(); }
-                    catch (Exception ex) { AppManager.Instance.Print.Error(ex); }
+                    catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     finally { MyDispatcherTimer.Stop(); }
                 };
                 this.textBox_Search.TextChanged += (a, b) =>
@@ -90,7 +90,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     catch (Exception ex) { AppManager.Instance.Print.Error(ex); }
                 };
             }
-            catch (Exception ex) { AppManager.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         bool isTextCompositionStart = false;
@@ -116,7 +116,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                AppManager.Instance.Print.Error("", ex);
+                LogHelper.Log.Print.Error("", ex);
             }
         }
 
@@ -168,7 +168,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     textBox_Search.Focus();
                 }
             }
-            catch (Exception ex) { AppManager.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void radioButton_Checked(object sender, RoutedEventArgs e)
@@ -185,7 +185,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 InvokeHelper.InvokeOnCheck(this, this.ToClose, System.Windows.Threading.DispatcherPriority.Normal);
             }
-            catch (Exception ex) { AppManager.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void AddKeyWindow_Loaded(object sender, RoutedEventArgs e)
@@ -196,7 +196,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // constructor preselected.
                 MySelectionHelper.ToLoadAsyn(CurrentKey, SelectKeyWords);
             }
-            catch (Exception ex) { AppManager.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void button_cancel_Click(object sender, RoutedEventArgs e)
@@ -205,7 +205,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 this.Close();
             }
-            catch (Exception ex) { AppManager.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void button_add_Click(object sender, RoutedEventArgs e)
@@ -242,7 +242,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 AddCommand.SeniorGolden(CurrentKey, SelectKeyWords, to_add_item, FreshKeySelect);
             }
-            catch (Exception ex) { AppManager.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private MSeniorGolden to_add_item_fill(DBKey aKey, MSeniorGolden aData)
@@ -253,7 +253,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 BSeniorGolden.UpdateRepeat(aData);
                 BSeniorGolden.UpdateBak(aData);
             }
-            catch (Exception ex) { AppManager.Instance.Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
 
             // The model is returned even if filling failed partway, so the save may proceed with a
             // partly filled item.

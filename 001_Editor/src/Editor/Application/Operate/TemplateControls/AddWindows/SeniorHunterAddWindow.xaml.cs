@@ -112,7 +112,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -147,7 +147,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error("TextBox_TextChanged_PreviewTextStepThree", ex);
+                LogHelper.Log.Print.Error("TextBox_TextChanged_PreviewTextStepThree", ex);
             }
         }
 
@@ -162,7 +162,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -199,7 +199,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -253,7 +253,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -293,14 +293,14 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The callback may arrive off the UI thread, so Close is marshalled onto the
                 // window's dispatcher.
-                Domain.Common.InvokeHelper.InvokeOnCheck(this, () =>
+                InvokeHelper.InvokeOnCheck(this, () =>
                 {
                     Close();
                 });
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -315,7 +315,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -334,7 +334,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -385,7 +385,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -405,7 +405,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return aData;
         }

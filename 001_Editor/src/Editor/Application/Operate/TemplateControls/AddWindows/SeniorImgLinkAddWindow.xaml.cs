@@ -70,7 +70,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
 
@@ -99,7 +99,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error("Text input weidaima :", ex);
+                LogHelper.Log.Print.Error("Text input weidaima :", ex);
             }
 
         }
@@ -111,7 +111,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -138,7 +138,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
 
@@ -191,7 +191,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -226,7 +226,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void SeniorImgLinkAddWindow_Loaded(object sender, RoutedEventArgs e)
@@ -239,7 +239,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Button_Cancel_Click(object sender, RoutedEventArgs e)
@@ -250,7 +250,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Button_Save_Click(object sender, RoutedEventArgs e)
@@ -289,7 +289,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -311,7 +311,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return aModel;

@@ -71,7 +71,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Instance().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
 
@@ -84,7 +84,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Instance().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
 
@@ -116,7 +116,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Instance().Print.Error("", ex);
+                        LogHelper.Log.Print.Error("", ex);
                     }
                 });
 
@@ -130,7 +130,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Instance().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                     finally
                     {
@@ -163,13 +163,13 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Instance().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
             }
             catch (Exception ex)
             {
-                LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -223,7 +223,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -272,7 +272,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -287,7 +287,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -305,7 +305,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return mCurr;

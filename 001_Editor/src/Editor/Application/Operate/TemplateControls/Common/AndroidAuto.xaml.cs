@@ -50,7 +50,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 
 					RefreshView();
 				} catch(Exception ex) {
-					Editor.Bussiness.Access.Handler.GetInstance().Print.Error(Protection.Strings.Move(31482), ex);
+					LogHelper.Log.Print.Error(Protection.Strings.Move(31482), ex);
 				}
 			}
 		}
@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 						ComboBox_App.SelectedIndex = 0;
 					}
 				} catch(Exception ex) {
-					Editor.Bussiness.Access.Handler.GetInstance().Print.Error(Protection.Strings.Move(31888), ex);
+					LogHelper.Log.Print.Error(Protection.Strings.Move(31888), ex);
 				}
 			});
 		}
@@ -123,7 +123,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 				model.Package = channelModel;
 				return model;
 			} catch(Exception ex) {
-				Editor.Bussiness.Access.Handler.GetInstance().Print.Error(Protection.Strings.Move(31508), ex);
+				LogHelper.Log.Print.Error(Protection.Strings.Move(31508), ex);
 				return null;
 			}
 		}
@@ -143,7 +143,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 						LibRelationFactory.Load(mKey);
 						RefreshView();
 					} catch(Exception ex) {
-						Editor.Bussiness.Access.Handler.GetInstance().Print.Error(ex);
+						LogHelper.Log.Print.Error(ex);
 					} finally {
 						// In finally, so the controls are enabled again even when Load or
 						// RefreshView throws.
@@ -156,7 +156,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 					}
 				});
 			} catch(Exception ex) {
-				Editor.Bussiness.Access.Handler.GetInstance().Print.Error(Protection.Strings.Move(31552), ex);
+				LogHelper.Log.Print.Error(Protection.Strings.Move(31552), ex);
 			}
 		}
 
@@ -176,7 +176,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 						TextBox_Detail.Text = channel.channelDetail;
 					}
 				} catch(Exception ex) {
-					Editor.Bussiness.Access.Handler.GetInstance().Print.Error(Protection.Strings.Move(31596), ex);
+					LogHelper.Log.Print.Error(Protection.Strings.Move(31596), ex);
 				}
 			}
 		}
@@ -205,7 +205,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 					}
 				}
 			} catch(Exception ex) {
-				Editor.Bussiness.Access.Handler.GetInstance().Print.Error(Protection.Strings.Move(31666), ex);
+				LogHelper.Log.Print.Error(Protection.Strings.Move(31666), ex);
 			}
 		}
 	}

@@ -53,7 +53,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 				HttpUrlItem_Download.InitControl(aKey, aOwner);
 				HttpUrlItem_Detail.InitControl(aKey, aOwner);
 			} catch(Exception ex) {
-				Handler.GetInstance().Print.Error(Protection.Strings.Move(31928), ex);
+				LogHelper.Log.Print.Error(Protection.Strings.Move(31928), ex);
 			}
 		}
 
@@ -70,7 +70,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 					DetailUrl = HttpUrlItem_Detail.GetUrl()
 				};
 			} catch(Exception ex) {
-				Handler.GetInstance().Print.Error(Protection.Strings.Move(31954), ex);
+				LogHelper.Log.Print.Error(Protection.Strings.Move(31954), ex);
 				return null;
 			}
 		}

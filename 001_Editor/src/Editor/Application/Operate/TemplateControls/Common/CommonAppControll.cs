@@ -48,7 +48,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error((string)this.Resources["editor9"], ex);
+                LogHelper.Log.Print.Error((string)this.Resources["editor9"], ex);
             }
         }
         /// <summary>
@@ -72,7 +72,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch(Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         public string GetUrl()
@@ -122,7 +122,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error((string)this.Resources["editor10"], ex);
+                LogHelper.Log.Print.Error((string)this.Resources["editor10"], ex);
             }
             
         }
@@ -141,7 +141,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error((string)this.Resources["editor11"], ex);
+                LogHelper.Log.Print.Error((string)this.Resources["editor11"], ex);
             }
             
         }
@@ -187,7 +187,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return "";
             }
         }
@@ -229,7 +229,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error((string)this.Resources["editor12"], ex);
+                LogHelper.Log.Print.Error((string)this.Resources["editor12"], ex);
             }
 
         }
@@ -276,7 +276,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
                     }
                     catch (Exception ex)
                     {
-                        Global.Instance.Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                     finally
                     {
@@ -292,7 +292,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error((string)this.Resources["editor15"], ex);
+                LogHelper.Log.Print.Error((string)this.Resources["editor15"], ex);
             }
         }
         private Privonex.shenmaapi.Model.IosAppLibItem _AppInfo { get; set; }
@@ -338,7 +338,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error((string)this.Resources["editor16"], ex);
+                LogHelper.Log.Print.Error((string)this.Resources["editor16"], ex);
                 return null;
             }
         }

@@ -47,7 +47,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             {
                 // Errors are logged and swallowed, so any child set up after the failing step is
                 // left without its delegates.
-                StatManager.Instance.Print.Error("error8214589_20191226", ex);
+                LogHelper.Log.Print.Error("error8214589_20191226", ex);
             }
         }
 
@@ -68,7 +68,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                StatManager.Instance.Print.Error("error1469188899_20191226", ex);
+                LogHelper.Log.Print.Error("error1469188899_20191226", ex);
                 return null;
             }
         }

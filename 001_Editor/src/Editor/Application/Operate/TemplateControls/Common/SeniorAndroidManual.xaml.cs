@@ -42,7 +42,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                StatManager.Instance.Print.Error("error7349193814_20191226", ex);
+                LogHelper.Log.Print.Error("error7349193814_20191226", ex);
             }
         }
 
@@ -60,7 +60,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                StatManager.Instance.Print.Error("error819986833_20191226", ex);
+                LogHelper.Log.Print.Error("error819986833_20191226", ex);
                 // Callers get null instead of a model after any failure and must check for it.
                 return null;
             }

@@ -48,7 +48,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             {
                 // Errors are logged and swallowed, so children after the failing step keep no
                 // delegates.
-                StatManager.Instance.Print.Error("error7098843963_20191226", ex);
+                LogHelper.Log.Print.Error("error7098843963_20191226", ex);
             }
         }
 
@@ -67,7 +67,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                StatManager.Instance.Print.Error("error975017454_20191226", ex);
+                LogHelper.Log.Print.Error("error975017454_20191226", ex);
                 // Any exception yields null instead of a model, so callers must check for null.
                 return null;
             }

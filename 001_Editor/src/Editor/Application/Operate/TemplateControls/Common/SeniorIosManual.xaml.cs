@@ -43,7 +43,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                StatManager.Instance.Print.Error("error09450903_20191226", ex);
+                LogHelper.Log.Print.Error("error09450903_20191226", ex);
             }
         }
 
@@ -61,7 +61,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                StatManager.Instance.Print.Error("error34903224_20191226", ex);
+                LogHelper.Log.Print.Error("error34903224_20191226", ex);
                 // Callers receive null after any failure and must check for it.
                 return null;
             }

@@ -40,7 +40,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Editor.Domain.Log4net.GetLogger().Print.Error("初始化SeniorIosMultiManual.InitControl异常.",ex);
+                LogHelper.Log.Print.Error("初始化SeniorIosMultiManual.InitControl异常.",ex);
             }
             
         }
@@ -72,7 +72,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Editor.Domain.Log4net.GetLogger().Print.Error("转化SeniorIosMultiManual模型异常.", ex);
+                LogHelper.Log.Print.Error("转化SeniorIosMultiManual模型异常.", ex);
                 result = null;
             }
           

@@ -32,7 +32,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Editor.Domain.Log4net.GetLogger().Print.Error("初始SeniorIosMultiManual.InitControlShowUrlItem异常.", ex);
+                LogHelper.Log.Print.Error("初始SeniorIosMultiManual.InitControlShowUrlItem异常.", ex);
             }
            
         }
@@ -65,7 +65,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Editor.Domain.Log4net.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -29,7 +29,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Editor.Domain.Log4net.GetLogger().Print.Error("初始化SeniorIosMultiManual.InitControlTargetUrlItem异常", ex);
+                LogHelper.Log.Print.Error("初始化SeniorIosMultiManual.InitControlTargetUrlItem异常", ex);
             }
         }
 
@@ -61,7 +61,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
             }
             catch (Exception ex)
             {
-                Editor.Domain.Log4net.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -1,0 +1,40 @@
+using System;
+using System.Windows.Threading;
+
+namespace Editor.Application
+{
+    /// <summary>
+    /// Runs UI work on the dispatcher of a control (or of the application when none is given).
+    /// </summary>
+    public static class InvokeHelper
+    {
+        private static Dispatcher GetDispatcher(DispatcherObject aObj)
+        {
+            return aObj != null ? aObj.Dispatcher : System.Windows.Application.Current.Dispatcher;
+        }
+
+        /// <summary>
+        /// Always goes through the dispatcher and returns when the action has run.
+        /// </summary>
+        public static void Invoke(DispatcherObject aObj, Action aAction, DispatcherPriority aPriority = DispatcherPriority.Normal)
+        {
+            GetDispatcher(aObj).Invoke(aAction, aPriority);
+        }
+
+        /// <summary>
+        /// Runs the action at once on the owning thread, else through the dispatcher.
+        /// </summary>
+        public static void InvokeOnCheck(DispatcherObject aObj, Action aAction)
+        {
+            Dispatcher lDispatcher = GetDispatcher(aObj);
+            if (lDispatcher.CheckAccess())
+            {
+                aAction();
+            }
+            else
+            {
+                lDispatcher.Invoke(aAction);
+            }
+        }
+    }
+}
