@@ -48,13 +48,13 @@ namespace Editor.Application.ImportExport.Batch
                 // second pair.
                 if (this.mDataType == EDataType.plan)
                 {
-                    this.TabItem_Select.Header = (object)h._WCQ(157);
-                    this.TabItem_Contain.Header = (object)h._WCQ(177);
+                    this.TabItem_Select.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(157);
+                    this.TabItem_Contain.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(177);
                 }
                 else
                 {
-                    this.TabItem_Select.Header = (object)h._WCQ(193);
-                    this.TabItem_Contain.Header = (object)h._WCQ(221);
+                    this.TabItem_Select.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(193);
+                    this.TabItem_Contain.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(221);
                 }
                 this.MyBatchEditSelect.InitControl(this.mParentKey, this.mDataType, this.mOwnerWindow);
                 this.MyBatchEditContain.InitControl(this.mParentKey, this.mDataType, this.mOwnerWindow);
@@ -66,7 +66,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)h._WCQ(245), ex);
+                LogHelper.Log.Print.Error((object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(245), ex);
             }
         }
 
@@ -95,14 +95,14 @@ namespace Editor.Application.ImportExport.Batch
                     // receives an empty parent list.
                     if (mPlanIndex == null || mPlanIndex.Count == 0)
                     {
-                        MessageDialog.Show(h._WCQ(273));
+                        MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(273));
                         return;
                     }
                     info.SelectParent = mPlanIndex;
                     //校验是否有不为空的行
                     if (this.MyBatchEditSelect.MyTextEditor.Text.Trim() == "")
                     {
-                        MessageDialog.Show(h._WCQ(297));
+                        MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(297));
                         return;
                     }
 
@@ -141,7 +141,7 @@ namespace Editor.Application.ImportExport.Batch
                     info.BatchType = EBatchEditSelectType.contain;
                     if (this.MyBatchEditContain.MyTextEditor.Text.Trim() == "")
                     {
-                        MessageDialog.Show(h._WCQ(337));
+                        MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(337));
                         return;
                     }
 
@@ -174,7 +174,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)h._WCQ(355), ex);
+                LogHelper.Log.Print.Error((object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(355), ex);
             }
         }
         private void MOwnerWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -194,7 +194,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)h._WCQ(385), ex);
+                LogHelper.Log.Print.Error((object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(385), ex);
             }
         }
         private void Button_Edit_Cancel_Click(object sender, RoutedEventArgs e)
@@ -206,7 +206,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)h._WCQ(437), ex);
+                LogHelper.Log.Print.Error((object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(437), ex);
             }
         }
 

@@ -95,8 +95,8 @@ namespace Editor.Application.Operate.ActionPanel
                 mAction.Button_WordEdit.Click += Button_WordEdit_Click;
                 mAction.Button_Image.Click += Button_Image_Click;
                 mAction.Button_Export.Click += Button_Export_Click;
-                mAction.comboBox_Search.SelectedValuePath = CommonDataSource.GetWord(75651);
-                mAction.comboBox_Search.DisplayMemberPath = CommonDataSource.GetWord(75605);
+                mAction.comboBox_Search.SelectedValuePath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75651);
+                mAction.comboBox_Search.DisplayMemberPath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75605);
                 mAction.comboBox_Search.ItemsSource = CommonDataSource.SeniorIosSearchSource;
                 // This assigns the object 0 to SelectedItem, not an index. Because the handler is
                 // attached only on the next line, whatever this does cannot trigger a search
@@ -507,7 +507,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 // Permanent deletion runs only after an explicit Yes. Any other answer leaves the
                 // items alone.
-                if (MessageBoxResult.Yes == MessageDialog.Show(CommonDataSource.GetWord(75681), CommonDataSource.GetWord(75692), MessageBoxButton.YesNo))
+                if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75681), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75692), MessageBoxButton.YesNo))
                 {
                     DeleteCommand.DeleteAdFullHandle(key, uuids);
                 }
@@ -570,7 +570,7 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     return;
                 }
-                if (MessageBoxResult.Yes == MessageDialog.Show(CommonDataSource.GetWord(75700), CommonDataSource.GetWord(75716), MessageBoxButton.YesNo))
+                if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75700), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75716), MessageBoxButton.YesNo))
                 {
                     RestoreCommand.RestoreHandle(key, uuids);
                 }
@@ -600,7 +600,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // A No cancels the action instead of uploading nothing.
                 if (uuids == null || uuids.Count == 0)
                 {
-                    if (MessageBoxResult.Yes == MessageDialog.Show(CommonDataSource.GetWord(75724), CommonDataSource.GetWord(75762), MessageBoxButton.YesNo))
+                    if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75724), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75762), MessageBoxButton.YesNo))
                     {
                         uuids = GetAllUuid();
                     }
@@ -796,7 +796,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // group only after confirmation.
                 if (uuids == null || uuids.Count == 0)
                 {
-                    if (MessageBoxResult.Yes == MessageDialog.Show(CommonDataSource.GetWord(75770), CommonDataSource.GetWord(75808), MessageBoxButton.YesNo))
+                    if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75770), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75808), MessageBoxButton.YesNo))
                     {
                         uuids = GetAllUuid();
                     }
@@ -809,9 +809,9 @@ namespace Editor.Application.Operate.ActionPanel
                 dlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 // The default file name is the account name, a fixed word and the current time, so
                 // repeated exports do not overwrite each other by default.
-                dlg.FileName = $"{MainManager.CurrentUser.AccName}{CommonDataSource.GetWord(75816)}{DateTime.Now.ToString(CommonDataSource.GetWord(75822))}";
-                dlg.DefaultExt = CommonDataSource.GetWord(75852); ;
-                dlg.Filter = CommonDataSource.GetWord(75864);
+                dlg.FileName = $"{MainManager.CurrentUser.AccName}{qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75816)}{DateTime.Now.ToString(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75822))}";
+                dlg.DefaultExt = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75852); ;
+                dlg.Filter = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75864);
                 // RestoreDirectory makes the dialog put the process's current directory back after
                 // closing, so later relative paths are not affected.
                 dlg.RestoreDirectory = true;

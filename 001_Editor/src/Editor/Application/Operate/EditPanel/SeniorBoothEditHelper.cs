@@ -34,7 +34,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// <summary>
 		/// Placeholder shown in every field while several records are selected.
 		/// </summary>
-		private readonly string NothingWords = LanguageHelper.ControlText(50052);
+		private readonly string NothingWords = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50052);
 
 		/// <summary>
 		/// The loaded record when exactly one is selected; otherwise null.
@@ -85,7 +85,7 @@ namespace Editor.Application.Operate.EditPanel
 
 		void Initialize()
 		{
-			if (App.IsLimited(1356))
+			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1356))
 			{
 				return;
 			}
@@ -162,8 +162,8 @@ namespace Editor.Application.Operate.EditPanel
 				mainControl.MouseLeftButtonDown += new MouseButtonEventHandler(OnMouseLeftButtonDown);
 
 				// 暂停状态
-				mainControl.ComboBox_Pause.SelectedValuePath = LanguageHelper.ControlText(50068);
-				mainControl.ComboBox_Pause.DisplayMemberPath = LanguageHelper.ControlText(50082);
+				mainControl.ComboBox_Pause.SelectedValuePath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50068);
+				mainControl.ComboBox_Pause.DisplayMemberPath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50082);
 				mainControl.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
 				// The panel starts with no pause selected. A null selection never triggers an
 				// edit.
@@ -203,7 +203,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// </summary>
 		void ComboBox_Pause_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if (App.IsLimited(1360))
+			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1360))
 			{
 				return;
 			}
@@ -223,13 +223,13 @@ namespace Editor.Application.Operate.EditPanel
 					{
 						if (_TargetMode.Pause != value)
 						{
-							EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, LanguageHelper.ControlText(50094), value);
+							EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50094), value);
 						}
 
 					}
 					else
 					{
-						EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, LanguageHelper.ControlText(50108), value);
+						EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50108), value);
 					}
 
 				}
@@ -275,7 +275,7 @@ namespace Editor.Application.Operate.EditPanel
 
 		void OnFocusTask(LIFOTaskState aTaskState)
 		{
-			if (App.IsLimited(1364))
+			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1364))
 				return;
 			try
 			{
@@ -328,7 +328,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// </summary>
 		void LoadData(DBKey aDBKey)
 		{
-			if (App.IsLimited(1368))
+			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1368))
 				return;
 			try
 			{
@@ -414,14 +414,14 @@ namespace Editor.Application.Operate.EditPanel
 					// callers. An empty list throws at the default branch, the error is logged,
 					// and "" is returned.
 					case 1:
-						result = Count + LanguageHelper.ControlText(50122) + aSelectedUuid[0].ToString();
+						result = Count + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50122) + aSelectedUuid[0].ToString();
 						break;
 					case 2:
-						result = Count + LanguageHelper.ControlText(50128) + aSelectedUuid[0].ToString() + LanguageHelper.ControlText(50134) + aSelectedUuid[1].ToString();
+						result = Count + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50128) + aSelectedUuid[0].ToString() + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50134) + aSelectedUuid[1].ToString();
 						break;
 					default:
 						Int32 mid = Count / 2;
-						result = Count + LanguageHelper.ControlText(50140) + aSelectedUuid[0].ToString() + LanguageHelper.ControlText(50146) + aSelectedUuid[mid].ToString() + LanguageHelper.ControlText(50152) + aSelectedUuid[Count - 1].ToString();
+						result = Count + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50140) + aSelectedUuid[0].ToString() + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50146) + aSelectedUuid[mid].ToString() + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50152) + aSelectedUuid[Count - 1].ToString();
 						break;
 				}
 			}
@@ -438,7 +438,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// </summary>
 		void OnEditChanged(object sender, string propertyName)
 		{
-			if (App.IsLimited(1372))
+			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1372))
 			{
 				try
 				{
@@ -458,7 +458,7 @@ namespace Editor.Application.Operate.EditPanel
 					// field is always sent for the whole selection.
 					if (_TargetMode != null)
 					{
-						if (proName == LanguageHelper.ControlText(50158))
+						if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50158))
 						{
 							if (_TargetMode.Title != value)
 							{
@@ -468,7 +468,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50172))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50172))
 						{
 							if (_TargetMode.TargetUrl != value)
 							{
@@ -476,7 +476,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50194))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50194))
 						{
 							if (_TargetMode.ShowUrl != value)
 							{
@@ -484,7 +484,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50212))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50212))
 						{
 							if (_TargetMode.SubpathH11 != value)
 							{
@@ -492,7 +492,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50236))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50236))
 						{
 							if (_TargetMode.SubpathText1 != value)
 							{
@@ -500,7 +500,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50264))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50264))
 						{
 							if (_TargetMode.Pic1Img != value)
 							{
@@ -508,7 +508,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50282))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50282))
 						{
 							if (_TargetMode.SubpathUrl1 != value)
 							{
@@ -516,7 +516,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50308))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50308))
 						{
 							if (_TargetMode.SubpathH12 != value)
 							{
@@ -524,7 +524,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50332))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50332))
 						{
 							if (_TargetMode.SubpathText2 != value)
 							{
@@ -532,7 +532,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50360))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50360))
 						{
 							if (_TargetMode.Pic2Img != value)
 							{
@@ -540,7 +540,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50378))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50378))
 						{
 							if (_TargetMode.SubpathUrl2 != value)
 							{
@@ -548,7 +548,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50404))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50404))
 						{
 							if (_TargetMode.SubpathH13 != value)
 							{
@@ -556,7 +556,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50428))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50428))
 						{
 							if (_TargetMode.SubpathText3 != value)
 							{
@@ -564,7 +564,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50456))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50456))
 						{
 							if (_TargetMode.Pic3Img != value)
 							{
@@ -572,7 +572,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50474))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50474))
 						{
 							if (_TargetMode.SubpathUrl3 != value)
 							{
@@ -583,7 +583,7 @@ namespace Editor.Application.Operate.EditPanel
 					}
 					else
 					{
-						if (proName == LanguageHelper.ControlText(50500))
+						if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50500))
 						{
 							if (_TargetModel.Title != value)
 							{
@@ -591,7 +591,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50514))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50514))
 						{
 							if (_TargetModel.TargetUrl != value)
 							{
@@ -599,7 +599,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50536))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50536))
 						{
 							if (_TargetModel.ShowUrl != value)
 							{
@@ -607,7 +607,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50554))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50554))
 						{
 							if (_TargetModel.SubpathH11 != value)
 							{
@@ -615,7 +615,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50578))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50578))
 						{
 							if (_TargetModel.SubpathText1 != value)
 							{
@@ -623,7 +623,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50606))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50606))
 						{
 							if (_TargetModel.Pic1Img != value)
 							{
@@ -631,7 +631,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50624))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50624))
 						{
 							if (_TargetModel.SubpathUrl1 != value)
 							{
@@ -639,7 +639,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50650))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50650))
 						{
 							if (_TargetModel.SubpathH12 != value)
 							{
@@ -647,7 +647,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50674))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50674))
 						{
 							if (_TargetModel.SubpathText2 != value)
 							{
@@ -655,7 +655,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50702))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50702))
 						{
 							if (_TargetModel.Pic2Img != value)
 							{
@@ -663,7 +663,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50720))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50720))
 						{
 							if (_TargetModel.SubpathUrl2 != value)
 							{
@@ -671,7 +671,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50746))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50746))
 						{
 							if (_TargetModel.SubpathH13 != value)
 							{
@@ -679,7 +679,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50770))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50770))
 						{
 							if (_TargetModel.SubpathText3 != value)
 							{
@@ -687,7 +687,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50798))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50798))
 						{
 							if (_TargetModel.Pic3Img != value)
 							{
@@ -695,7 +695,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == LanguageHelper.ControlText(50816))
+						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50816))
 						{
 							if (_TargetModel.SubpathUrl3 != value)
 							{
@@ -707,7 +707,7 @@ namespace Editor.Application.Operate.EditPanel
 				}
 				catch (Exception E)
 				{
-					LogHelper.Log.Print.Error(LanguageHelper.ControlText(50842), E);
+					LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50842), E);
 				}
 			}
 		}
@@ -787,7 +787,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// <param name="aModel"></param>
 		void GetErrorData(MSeniorBooth aModel)
 		{
-			if (App.IsLimited(1376))
+			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1376))
 			{
 				try
 				{
@@ -844,7 +844,7 @@ namespace Editor.Application.Operate.EditPanel
 			{
 				InvokeHelper.Invoke(mainControl, () =>
 				{
-					if (App.IsLimited(1380))
+					if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1380))
 					{
 						return;
 					}
@@ -925,7 +925,7 @@ namespace Editor.Application.Operate.EditPanel
 			{
 				InvokeHelper.Invoke(mainControl, () =>
 				{
-					if (!App.IsLimited(1384))
+					if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1384))
 					{
 						return;
 					}
@@ -1008,7 +1008,7 @@ namespace Editor.Application.Operate.EditPanel
 			{
 				InvokeHelper.Invoke(mainControl, () =>
 				{
-					if (App.IsLimited(5724))
+					if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(5724))
 					{
 						return;
 					}
@@ -1137,7 +1137,7 @@ namespace Editor.Application.Operate.EditPanel
 					}
 					catch (Exception E)
 					{
-						LogHelper.Log.Print.Error(LanguageHelper.ControlText(154912), E);
+						LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(154912), E);
 					}
 				}, DispatcherPriority.Normal);
 			}

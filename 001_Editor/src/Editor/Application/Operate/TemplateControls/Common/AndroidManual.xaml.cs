@@ -53,7 +53,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 				HttpUrlItem_Download.InitControl(aKey, aOwner);
 				HttpUrlItem_Detail.InitControl(aKey, aOwner);
 			} catch(Exception ex) {
-				LogHelper.Log.Print.Error(Protection.Strings.Move(31928), ex);
+				LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31928), ex);
 			}
 		}
 
@@ -70,7 +70,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 					DetailUrl = HttpUrlItem_Detail.GetUrl()
 				};
 			} catch(Exception ex) {
-				LogHelper.Log.Print.Error(Protection.Strings.Move(31954), ex);
+				LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31954), ex);
 				return null;
 			}
 		}
