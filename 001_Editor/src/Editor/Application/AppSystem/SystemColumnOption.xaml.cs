@@ -25,6 +25,17 @@ namespace Editor.Application.AppSystem
         /// </summary>
         private ObservableCollection<ColumnItem> mItemCollection;
 
+        /// <summary>
+        /// The dialog edits the caller's items in place; the caller reads them back when
+        /// ShowDialog returns true.
+        /// </summary>
+        public SystemColumnOption(ref ObservableCollection<ColumnItem> aItems)
+        {
+            InitializeComponent();
+            mItemCollection = aItems;
+            DataGrid_Columns.ItemsSource = mItemCollection;
+        }
+
         private void Label_Warning_MouseLeftButtonDown(object sender, RoutedEventArgs e)
         {
             Label_Warning.Content = "";

@@ -15,14 +15,11 @@ namespace Editor.Application.Selector
     using System.Windows.Markup;
     using System.Windows.Threading;
 
-    public class AccountSelectList : UserControl, IComponentConnector
+    public partial class AccountSelectList : UserControl
     {
         private Popup _popup;
         private ObservableCollection<MAccountSelect> _accountList = new ObservableCollection<MAccountSelect>();
         public string StrCommon = ".";
-        internal TextBox textBox_Search;
-        internal ListView ListBox_Account;
-        private bool _contentLoaded;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AccountSelectList(Popup aPopup)
@@ -142,39 +139,6 @@ namespace Editor.Application.Selector
         private void OnSearchTextChanged(object sender, TextChangedEventArgs e)
         {
             this.FilterAccounts();
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), MethodImpl(MethodImplOptions.NoInlining), DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (!this._contentLoaded)
-            {
-                this._contentLoaded = true;
-                Uri resourceLocator = new Uri(".", UriKind.Relative);
-                System.Windows.Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining), DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal Delegate _CreateDelegate(Type delegateType, string handler)
-        {
-            return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [EditorBrowsable(EditorBrowsableState.Never), MethodImpl(MethodImplOptions.NoInlining), GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.textBox_Search = (TextBox) target;
-                    return;
-
-                case 2:
-                    this.ListBox_Account = (ListView) target;
-                    return;
-            }
-            this._contentLoaded = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
