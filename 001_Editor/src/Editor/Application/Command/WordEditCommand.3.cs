@@ -21,6 +21,7 @@ namespace Editor.Application.Command
     /// </summary>
     public partial class WordEditCommand
     {
+#if false // repeat of the Android word edits in WordEditCommand.2.cs (WordAndroid*), built there
         /// <summary>
         /// 插入的任务委托
         /// </summary>
@@ -219,6 +220,7 @@ namespace Editor.Application.Command
                 bar.ShowDialog(aKey, aSelectedUuid, aModel);
             }
         }
+#endif
 
         private static void WordReplaceIosWorkEvent(TaskCommand aTask, object[] aArgs)
         {

@@ -15,7 +15,7 @@ namespace Editor.Application.Command
         /// selected ids and the delete model from parameters in that order, so ShowDialog must pass
         /// them in that same order.
         /// </summary>
-        private static void DeleteDoWork(TaskCommand command, params object[] parameters)
+        private static void WordDeleteLinkWorkEvent(TaskCommand command, params object[] parameters)
         {
             try
             {

@@ -16,7 +16,7 @@ namespace Editor.Application.Command
         /// check, cancel test, unpack, edit, refresh both views, then Complate and the result check
         /// on success.
         /// </summary>
-        private static void WordCommon(TaskCommand manager, object[] parameters)
+        private static void AndroidCommonDoWork(TaskCommand manager, object[] parameters)
         {
             if (!AuthenticationNoDecorations.TP())
                 return;
@@ -541,10 +541,10 @@ namespace Editor.Application.Command
         /// Entry point for a word replace on gp_old_adv data. The callback passed to CreateCommand
         /// resolves to this method group by its signature.
         /// </summary>
-        internal static void WordReplaceOldGolden(DBKey db, List<long> aSelectedUuid, WordReplaceEditModel model)
+        internal static void WordReplace_Mobl(DBKey db, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
             TrackingReplace(EDataType.gp_old_adv);
-            TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerReplace, WordReplaceOldGolden, ETaskType.WordEdit, true);
+            TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerReplace, WordReplace_Mobl, ETaskType.WordEdit, true);
 
             if (task != null)
             {

@@ -18,7 +18,7 @@ namespace Editor.Application.Command
         /// </summary>
         /// <param name="aCommand"></param>
         /// <param name="aArgs"></param>
-        private static void DealInsert(TaskCommand aCommand, object[] aArgs)
+        private static void WordInsert_Banner(TaskCommand aCommand, object[] aArgs)
         {
             try
             {
@@ -82,7 +82,7 @@ namespace Editor.Application.Command
         /// <param name="aDBKey"></param>
         /// <param name="aSelectedUuid"></param>
         /// <param name="aCellContentModel"></param>
-        internal static void WordDelete(DBKey aDBKey, List<Int64> aSelectedUuid, WordDeleteEditModel aCellContentModel)
+        internal static void WordDelete_Banner(DBKey aDBKey, List<Int64> aSelectedUuid, WordDeleteEditModel aCellContentModel)
         {
             // 跟踪日志
             TrackingDelete(Domain.CommEnum.EDataType.Group);
@@ -163,7 +163,7 @@ namespace Editor.Application.Command
         /// <param name="aDBKey"></param>
         /// <param name="aSelectedUuid"></param>
         /// <param name="aCellContentModel"></param>
-        internal static void WordCommon(DBKey aDBKey, List<Int64> aSelectedUuid, WordCommonEditModel aCellContentModel)
+        internal static void WordCommon_Banner(DBKey aDBKey, List<Int64> aSelectedUuid, WordCommonEditModel aCellContentModel)
         {
             // 跟踪日志
             TrackingCommon(Domain.CommEnum.EDataType.Group);

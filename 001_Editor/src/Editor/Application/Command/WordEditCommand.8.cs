@@ -17,7 +17,7 @@ namespace Editor.Application.Command
         /// elsewhere in this partial class, with args packed by the ShowDialog call in dbKey,
         /// selection, edit-model order.
         /// </summary>
-        private static void DetailWordDeleteCommand(TaskCommand taskCommand, object[] args)
+        private static void DealKeyDelete(TaskCommand taskCommand, object[] args)
         {
             try
             {

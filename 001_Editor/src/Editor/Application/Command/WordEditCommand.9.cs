@@ -16,7 +16,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 词条同义词改写
         /// </summary>
-        private static void WordCommon(TaskCommand aTaskCommand, params object[] aArgument)
+        private static void IosMultiWordCommonCommand(TaskCommand aTaskCommand, params object[] aArgument)
         {
             // Task body for the synonym rewrite, run by the TaskCommand with the arguments the
             // progress dialog was shown with. Argument order is fixed: DBKey, selected uuid list,
@@ -71,7 +71,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 词条近义词改写
         /// </summary>
-        internal static void WordReplace(DBKey aDBKey, List<long> aSelectedUuid, WordReplaceEditModel aEditModel)
+        internal static void WordReplaceHunter(DBKey aDBKey, List<long> aSelectedUuid, WordReplaceEditModel aEditModel)
         {
             //埋点
             TrackingReplace(EDataType.Word);
@@ -80,7 +80,7 @@ namespace Editor.Application.Command
             // CreateCommand may return null, and then no dialog is shown and the rewrite does not
             // run. The method-group argument binds to the private (TaskCommand, object[])
             // overload, not to this method.
-            TaskCommand _taskCommand = CommandManager.CreateCommand(aDBKey, "词条近义词改写", WordReplace, ETaskType.Edit, true);
+            TaskCommand _taskCommand = CommandManager.CreateCommand(aDBKey, "词条近义词改写", WordReplaceHunter, ETaskType.Edit, true);
             if (_taskCommand != null)
             {
                 Application.CustomControls.CustomProgressBar.TaskProgressBar _taskProgressBar = new TaskProgressBar(_taskCommand, true, false, false);
@@ -93,7 +93,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 词条近义词改写
         /// </summary>
-        private static void WordReplace(TaskCommand aTaskCommand, params object[] aArgument)
+        private static void WordReplaceHunter(TaskCommand aTaskCommand, params object[] aArgument)
         {
             try
             {
@@ -140,14 +140,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// 词条插词改写
         /// </summary>
-        internal static void WordInsert(DBKey aDBKey, List<long> aSelectedUuid, WordInsertEditModel aEditModel)
+        internal static void WordInsertHunter(DBKey aDBKey, List<long> aSelectedUuid, WordInsertEditModel aEditModel)
         {
             //埋点
             TrackingInsert(EDataType.Word);
 
 
-            // The method group binds to the private task-body overload of WordInsert.
-            TaskCommand _taskCommand = CommandManager.CreateCommand(aDBKey, "词条插词改写", WordInsert, ETaskType.Edit, true);
+            // The method group binds to the private task-body overload of WordInsertHunter.
+            TaskCommand _taskCommand = CommandManager.CreateCommand(aDBKey, "词条插词改写", WordInsertHunter, ETaskType.Edit, true);
             if (_taskCommand != null)
             {
                 Application.CustomControls.CustomProgressBar.TaskProgressBar _taskProgressBar = new TaskProgressBar(_taskCommand, true, false, false);
@@ -158,7 +158,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 词条插词改写
         /// </summary>
-        private static void WordInsert(TaskCommand aTaskCommand, params object[] aArgument)
+        private static void WordInsertHunter(TaskCommand aTaskCommand, params object[] aArgument)
         {
             try
             {
@@ -203,14 +203,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// 词条字块删除改写
         /// </summary>
-        internal static void WordDelete(DBKey aDBKey, List<long> aSelectedUuid, WordDeleteEditModel aEditModel)
+        internal static void WordDeleteHunter(DBKey aDBKey, List<long> aSelectedUuid, WordDeleteEditModel aEditModel)
         {
             //埋点
             TrackingDelete(EDataType.Word);
 
 
             // The task title says "删除改写", but the region and method describe block deletion.
-            TaskCommand _taskCommand = CommandManager.CreateCommand(aDBKey, "词条删除改写", WordDelete, ETaskType.Edit, true);
+            TaskCommand _taskCommand = CommandManager.CreateCommand(aDBKey, "词条删除改写", WordDeleteHunter, ETaskType.Edit, true);
             if (_taskCommand != null)
             {
                 Application.CustomControls.CustomProgressBar.TaskProgressBar _taskProgressBar = new TaskProgressBar(_taskCommand, true, false, false);
@@ -221,7 +221,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 词条字块删除改写
         /// </summary>
-        private static void WordDelete(TaskCommand aTaskCommand, params object[] aArgument)
+        private static void WordDeleteHunter(TaskCommand aTaskCommand, params object[] aArgument)
         {
             try
             {

@@ -477,6 +477,7 @@ namespace Editor.Application.Command
             }
         }
 
+#if false // repeat of WordKeywordReplace in WordEditCommand.2.cs, built there
         /// <summary>
         /// This method logs with EDataType.WordEdit and gets its command name from the string table
         /// instead of a literal.
@@ -493,5 +494,6 @@ namespace Editor.Application.Command
                 progress.ShowDialog(new object[] { dbKey, aSelectedUuid, model });
             }
         }
+#endif
     }
 }

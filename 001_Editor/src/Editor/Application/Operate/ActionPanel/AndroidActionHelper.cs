@@ -413,16 +413,16 @@ public class AndroidActionHelper
           case EWordEditType.InsertEdit:
             // Each cast relies on the dialog putting the model type that matches EditType into
             // EditModel; a mismatch throws and is only logged.
-            WordEditCommand.EditInsert(dbKey, selectedUuid, (WordInsertEditModel) returnData.EditModel);
+            WordEditCommand.WordAndroidInsert(dbKey, selectedUuid, (WordInsertEditModel) returnData.EditModel);
             break;
           case EWordEditType.ReplaceEdit:
-            WordEditCommand.EditReplace(dbKey, selectedUuid, (WordReplaceEditModel) returnData.EditModel);
+            WordEditCommand.WordAndroidReplace(dbKey, selectedUuid, (WordReplaceEditModel) returnData.EditModel);
             break;
           case EWordEditType.DeleteEdit:
-            WordEditCommand.EditDelete(dbKey, selectedUuid, (WordDeleteEditModel) returnData.EditModel);
+            WordEditCommand.WordAndroidDelete(dbKey, selectedUuid, (WordDeleteEditModel) returnData.EditModel);
             break;
           case EWordEditType.RecommendWordEdit:
-            WordEditCommand.EditRecommendWord(dbKey, selectedUuid, (WordCommonEditModel) returnData.EditModel);
+            WordEditCommand.WordAndroidCommon(dbKey, selectedUuid, (WordCommonEditModel) returnData.EditModel);
             break;
         }
       }

@@ -535,16 +535,16 @@ namespace Editor.Application.Operate.ActionPanel
                         case EWordEditType.Insert:
                             // The cast of EditModel must match the edit type; a mismatched model
                             // throws InvalidCastException, which is caught and logged.
-                            WordEditCommand.InsertStartProcess(key, uuids, (WordInsertEditModel)data.EditModel);
+                            WordEditCommand.GroupWordInsert(key, uuids, (WordInsertEditModel)data.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.ReplaceStartProcess(key, uuids, (WordReplaceEditModel)data.EditModel);
+                            WordEditCommand.GroupWordReplace(key, uuids, (WordReplaceEditModel)data.EditModel);
                             break;
                         case EWordEditType.Delete:
-                            WordEditCommand.DeleteStartProcess(key, uuids, (WordDeleteEditModel)data.EditModel);
+                            WordEditCommand.GroupWordDelete(key, uuids, (WordDeleteEditModel)data.EditModel);
                             break;
                         case EWordEditType.CleanAndRewrite:
-                            WordEditCommand.CleanStartProcess(key, uuids, (WordCommonEditModel)data.EditModel);
+                            WordEditCommand.GroupWordCommon(key, uuids, (WordCommonEditModel)data.EditModel);
                             break;
                         default:
                             break;

@@ -970,16 +970,16 @@ namespace Editor.Application.Operate.ActionPanel
                         switch (URLEditModel.EditType)
                         {
                             case EWordEditType.插入:
-                                WordEditCommand.WordInsert(Key, rSelect, (WordInsertEditModel)URLEditModel.EditModel);
+                                WordEditCommand.WordIdeaInsert(Key, rSelect, (WordInsertEditModel)URLEditModel.EditModel);
                                 break;
                             case EWordEditType.替换:
-                                WordEditCommand.WordReplace(Key, rSelect, (WordReplaceEditModel)URLEditModel.EditModel);
+                                WordEditCommand.WordIdeaReplace(Key, rSelect, (WordReplaceEditModel)URLEditModel.EditModel);
                                 break;
                             case EWordEditType.截取:
-                                WordEditCommand.WordDelete(Key, rSelect, (WordDeleteEditModel)URLEditModel.EditModel);
+                                WordEditCommand.WordIdeaDelete(Key, rSelect, (WordDeleteEditModel)URLEditModel.EditModel);
                                 break;
                             case EWordEditType.统一手动:
-                                WordEditCommand.WordCommon(Key, rSelect, (WordCommonEditModel)URLEditModel.EditModel);
+                                WordEditCommand.WordIdeaCommon(Key, rSelect, (WordCommonEditModel)URLEditModel.EditModel);
                                 break;
                             // Any other edit type is ignored without a message.
                             default:

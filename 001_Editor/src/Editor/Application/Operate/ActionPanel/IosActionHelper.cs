@@ -647,16 +647,16 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (wem.EditType)
                     {
                         case EWordEditType.Insert:
-                            WordEditCommand.WordInsert(salt, uuids, (WordInsertEditModel)wem.EditModel);
+                            WordEditCommand.WordInsertIos(salt, uuids, (WordInsertEditModel)wem.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.WordReplace(salt, uuids, (WordReplaceEditModel)wem.EditModel);
+                            WordEditCommand.WordReplaceIos(salt, uuids, (WordReplaceEditModel)wem.EditModel);
                             break;
                         case EWordEditType.Delete:
-                            WordEditCommand.WordDelete(salt, uuids, (WordDeleteEditModel)wem.EditModel);
+                            WordEditCommand.WordDeleteIos(salt, uuids, (WordDeleteEditModel)wem.EditModel);
                             break;
                         case EWordEditType.None:
-                            WordEditCommand.WordNone(salt, uuids, (WordCommonEditModel)wem.EditModel);
+                            WordEditCommand.WordCommonIos(salt, uuids, (WordCommonEditModel)wem.EditModel);
                             break;
                     }
                 }

@@ -706,16 +706,16 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (Data.EditType)
                     {
                         case Editor.Domain.CommEnum.EWordEditType.插入:
-                            Editor.Application.Command.WordEditCommand.Insert(Key, Uuids, (Editor.Domain.Common.WordInsertEditModel)Data.EditModel);
+                            Editor.Application.Command.WordEditCommand.WordKeywordInsert(Key, Uuids, (Editor.Domain.Common.WordInsertEditModel)Data.EditModel);
                             break;
                         case Editor.Domain.CommEnum.EWordEditType.替换:
-                            Editor.Application.Command.WordEditCommand.Replace(Key, Uuids, (Editor.Domain.Common.WordReplaceEditModel)Data.EditModel);
+                            Editor.Application.Command.WordEditCommand.WordKeywordReplace(Key, Uuids, (Editor.Domain.Common.WordReplaceEditModel)Data.EditModel);
                             break;
                         case Editor.Domain.CommEnum.EWordEditType.删除:
-                            Editor.Application.Command.WordEditCommand.Delete(Key, Uuids, (Editor.Domain.Common.WordDeleteEditModel)Data.EditModel);
+                            Editor.Application.Command.WordEditCommand.WordKeywordDelete(Key, Uuids, (Editor.Domain.Common.WordDeleteEditModel)Data.EditModel);
                             break;
                         case Editor.Domain.CommEnum.EWordEditType.通用:
-                            Editor.Application.Command.WordEditCommand.Common(Key, Uuids, (Editor.Domain.Common.WordCommonEditModel)Data.EditModel);
+                            Editor.Application.Command.WordEditCommand.WordKeywordCommon(Key, Uuids, (Editor.Domain.Common.WordCommonEditModel)Data.EditModel);
                             break;
                     }
                 }

@@ -504,16 +504,16 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     case EWordEditType.插入:
                         // Insert edits expect a WordInsertEditModel.
-                        WordEditCommand.WordInsertWithT_LSC_001(dbKey, selectUuids, (WordInsertEditModel)model.EditModel);
+                        WordEditCommand.PlanWordInsert(dbKey, selectUuids, (WordInsertEditModel)model.EditModel);
                         break;
                     case EWordEditType.插入替换:
-                        WordEditCommand.WordInsertReplaceWithT_LSC_001(dbKey, selectUuids, (WordReplaceEditModel)model.EditModel);
+                        WordEditCommand.PlanWordReplace(dbKey, selectUuids, (WordReplaceEditModel)model.EditModel);
                         break;
                     case EWordEditType.替换:
-                        WordEditCommand.ReplaceWithT_LSC_001(dbKey, selectUuids, (WordCommonEditModel)model.EditModel);
+                        WordEditCommand.PlanWordCommon(dbKey, selectUuids, (WordCommonEditModel)model.EditModel);
                         break;
                     case EWordEditType.删除:
-                        WordEditCommand.DeleteWithT_LSC_001(dbKey, selectUuids, (WordDeleteEditModel)model.EditModel);
+                        WordEditCommand.PlanWordDelete(dbKey, selectUuids, (WordDeleteEditModel)model.EditModel);
                         break;
                 }
             }

@@ -524,10 +524,10 @@ namespace Editor.Application.Operate.ActionPanel
                     {
                         switch (result.EditType)
                         {
-                            case EWordEditType.Insert: WordEditCommand.WordInsertExecuteForSelect(mKey, uuids, (WordInsertEditModel)result.EditModel); break;
-                            case EWordEditType.Replace: WordEditCommand.WordReplaceExecuteForSelect(mKey, uuids, (WordReplaceEditModel)result.EditModel); break;
-                            case EWordEditType.Delete: WordEditCommand.WordDeleteExecuteForSelect(mKey, uuids, (WordDeleteEditModel)result.EditModel); break;
-                            case EWordEditType.Snap: WordEditCommand.WordCommonExecuteForSelect(mKey, uuids, (WordCommonEditModel)result.EditModel); break;
+                            case EWordEditType.Insert: WordEditCommand.AndroidWordInsert(mKey, uuids, (WordInsertEditModel)result.EditModel); break;
+                            case EWordEditType.Replace: WordEditCommand.AndroidWordReplace(mKey, uuids, (WordReplaceEditModel)result.EditModel); break;
+                            case EWordEditType.Delete: WordEditCommand.AndroidWordDelete(mKey, uuids, (WordDeleteEditModel)result.EditModel); break;
+                            case EWordEditType.Snap: WordEditCommand.AndroidWordCommon(mKey, uuids, (WordCommonEditModel)result.EditModel); break;
                             default: break;
                         }
                     }

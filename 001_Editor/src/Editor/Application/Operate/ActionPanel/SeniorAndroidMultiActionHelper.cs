@@ -798,16 +798,16 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (edit.EditType)
                     {
                         case EWordEditType.Insert:
-                            WordEditCommand.ToInsert(key, uuids, (WordInsertEditModel)edit.EditModel);
+                            WordEditCommand.WordInsert_Mobl(key, uuids, (WordInsertEditModel)edit.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.ToReplace(key, uuids, (WordReplaceEditModel)edit.EditModel);
+                            WordEditCommand.WordReplace_Mobl(key, uuids, (WordReplaceEditModel)edit.EditModel);
                             break;
                         case EWordEditType.Common:
-                            WordEditCommand.ToCommon(key, uuids, (WordCommonEditModel)edit.EditModel);
+                            WordEditCommand.WordCommon_Mobl(key, uuids, (WordCommonEditModel)edit.EditModel);
                             break;
                         case EWordEditType.Delete:
-                            WordEditCommand.ToDelete(key, uuids, (WordDeleteEditModel)edit.EditModel);
+                            WordEditCommand.WordDelete_Mobl(key, uuids, (WordDeleteEditModel)edit.EditModel);
                             break;
                         // Edit types not listed here do nothing.
                         default:

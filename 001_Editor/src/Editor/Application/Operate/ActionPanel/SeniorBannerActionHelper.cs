@@ -706,16 +706,16 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (returnModel.EditType)
                     {
                         case EWordEditType.Insert:
-                            WordEditCommand.EditBannersByInsert(key, uuids, (WordInsertEditModel)returnModel.EditModel);
+                            WordEditCommand.WordInsert_Banner(key, uuids, (WordInsertEditModel)returnModel.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.EditBannersByReplace(key, uuids, (WordReplaceEditModel)returnModel.EditModel);
+                            WordEditCommand.WordReplace_Banner(key, uuids, (WordReplaceEditModel)returnModel.EditModel);
                             break;
                         case EWordEditType.Del:
-                            WordEditCommand.EditBannersByDelete(key, uuids, (WordDeleteEditModel)returnModel.EditModel);
+                            WordEditCommand.WordDelete_Banner(key, uuids, (WordDeleteEditModel)returnModel.EditModel);
                             break;
                         case EWordEditType.Common:
-                            WordEditCommand.EditBannersByCommon(key, uuids, (WordCommonEditModel)returnModel.EditModel);
+                            WordEditCommand.WordCommon_Banner(key, uuids, (WordCommonEditModel)returnModel.EditModel);
                             break;
                         default:
                             break;

@@ -618,19 +618,19 @@ namespace Editor.Application.Operate.ActionPanel
                             {
                                 // Each cast relies on EditModel matching EditType. A mismatch
                                 // throws and is only logged by the catch below.
-                                WordEditCommand.WordInsert(aKey, aSelectUuids, (WordInsertEditModel)aWordEditModel.EditModel);
+                                WordEditCommand.WildcardWordInsert(aKey, aSelectUuids, (WordInsertEditModel)aWordEditModel.EditModel);
                             } break;
                         case EWordEditType.Replace:
                             {
-                                WordEditCommand.WordReplace(aKey, aSelectUuids, (WordReplaceEditModel)aWordEditModel.EditModel);
+                                WordEditCommand.WildcardWordReplace(aKey, aSelectUuids, (WordReplaceEditModel)aWordEditModel.EditModel);
                             } break;
                         case EWordEditType.Delete:
                             {
-                                WordEditCommand.WordDelete(aKey, aSelectUuids, (WordDeleteEditModel)aWordEditModel.EditModel);
+                                WordEditCommand.WildcardWordDelete(aKey, aSelectUuids, (WordDeleteEditModel)aWordEditModel.EditModel);
                             } break;
                         case EWordEditType.Common:
                             {
-                                WordEditCommand.WordCommon(aKey, aSelectUuids, (WordCommonEditModel)aWordEditModel.EditModel);
+                                WordEditCommand.WildcardWordCommon(aKey, aSelectUuids, (WordCommonEditModel)aWordEditModel.EditModel);
                             } break;
                     }
                 }

@@ -521,16 +521,16 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (model.EditType)
                     {
                         case EWordEditType.Insert:
-                            WordEditCommand.InsertEdit(key, uuids, (WordInsertEditModel)model.EditModel);
+                            WordEditCommand.WordInsert_Booth(key, uuids, (WordInsertEditModel)model.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.ReplaceEdit(key, uuids, (WordReplaceEditModel)model.EditModel);
+                            WordEditCommand.WordReplace_Booth(key, uuids, (WordReplaceEditModel)model.EditModel);
                             break;
                         case EWordEditType.Delete:
-                            WordEditCommand.DeleteEdit(key, uuids, (WordDeleteEditModel)model.EditModel);
+                            WordEditCommand.WordDelete_Booth(key, uuids, (WordDeleteEditModel)model.EditModel);
                             break;
                         case EWordEditType.Common:
-                            WordEditCommand.CommonEdit(key, uuids, (WordCommonEditModel)model.EditModel);
+                            WordEditCommand.WordCommon_Booth(key, uuids, (WordCommonEditModel)model.EditModel);
                             break;
                     }
                 }

@@ -551,16 +551,16 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (model.EditType)
                     {
                         case EWordEditType.INSERT:
-                            WordEditCommand.Insert(key, selectuuidlist, (WordInsertEditModel)model.EditModel);
+                            WordEditCommand.SeniorCssWordInsert(key, selectuuidlist, (WordInsertEditModel)model.EditModel);
                             break;
                         case EWordEditType.REPLACE:
-                            WordEditCommand.Replace(key, selectuuidlist, (WordReplaceEditModel)model.EditModel);
+                            WordEditCommand.SeniorCssWordReplace(key, selectuuidlist, (WordReplaceEditModel)model.EditModel);
                             break;
                         case EWordEditType.Erase:
-                            WordEditCommand.Delete(key, selectuuidlist, (WordDeleteEditModel)model.EditModel);
+                            WordEditCommand.SeniorCssWordDelete(key, selectuuidlist, (WordDeleteEditModel)model.EditModel);
                             break;
                         case EWordEditType.CLEAROTHER:
-                            WordEditCommand.Clear(key, selectuuidlist, (WordCommonEditModel)model.EditModel);
+                            WordEditCommand.SeniorCssWordCommon(key, selectuuidlist, (WordCommonEditModel)model.EditModel);
                             break;
                     }
                 }

@@ -627,16 +627,16 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (editModel.EditType)
                     {
                         case EWordEditType.Insert:
-                            WordEditCommand.Insert(vWebSiteKey, uuids, (WordInsertEditModel)editModel.EditModel);
+                            WordEditCommand.ExactWordInsert(vWebSiteKey, uuids, (WordInsertEditModel)editModel.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.Replace(vWebSiteKey, uuids, (WordReplaceEditModel)editModel.EditModel);
+                            WordEditCommand.ExactWordReplace(vWebSiteKey, uuids, (WordReplaceEditModel)editModel.EditModel);
                             break;
                         case EWordEditType.Delete:
-                            WordEditCommand.Delete(vWebSiteKey, uuids, (WordDeleteEditModel)editModel.EditModel);
+                            WordEditCommand.ExactWordDelete(vWebSiteKey, uuids, (WordDeleteEditModel)editModel.EditModel);
                             break;
                         case EWordEditType.Common:
-                            WordEditCommand.Common(vWebSiteKey, uuids, (WordCommonEditModel)editModel.EditModel);
+                            WordEditCommand.DetailWordCommon(vWebSiteKey, uuids, (WordCommonEditModel)editModel.EditModel);
                             break;
                     }
                 }

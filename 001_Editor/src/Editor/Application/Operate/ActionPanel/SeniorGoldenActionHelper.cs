@@ -621,16 +621,16 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (editModel.EditType)
                     {
                         case CommEnum.EWordEditType.Insert:
-                            Command.WordEditCommand.InsertEdit(key, selected, (WordInsertEditModel)editModel.EditModel);
+                            Command.WordEditCommand.WordInsertNewGolden(key, selected, (WordInsertEditModel)editModel.EditModel);
                             break;
                         case CommEnum.EWordEditType.Replace:
-                            Command.WordEditCommand.ReplaceEdit(key, selected, (WordReplaceEditModel)editModel.EditModel);
+                            Command.WordEditCommand.WordReplaceNewGolden(key, selected, (WordReplaceEditModel)editModel.EditModel);
                             break;
                         case CommEnum.EWordEditType.Delete:
-                            Command.WordEditCommand.DeleteEdit(key, selected, (WordDeleteEditModel)editModel.EditModel);
+                            Command.WordEditCommand.WordDeleteNewGolden(key, selected, (WordDeleteEditModel)editModel.EditModel);
                             break;
                         case CommEnum.EWordEditType.Common:
-                            Command.WordEditCommand.CommonEdit(key, selected, (WordCommonEditModel)editModel.EditModel);
+                            Command.WordEditCommand.WordCommonOld(key, selected, (WordCommonEditModel)editModel.EditModel);
                             break;
                     }
                 }

@@ -583,16 +583,16 @@ namespace Editor.Application.Operate.ActionPanel
 					switch (returnData.EditType)
 					{
 					case EWordEditType.Insert:
-						WordEditCommand.Edit_Insert_Word(key, selectedUuid, (WordInsertEditModel)returnData.EditModel);
+						WordEditCommand.WordInsertHunter(key, selectedUuid, (WordInsertEditModel)returnData.EditModel);
 						break;
 					case EWordEditType.Replace:
-						WordEditCommand.Edit_Replace_Word(key, selectedUuid, (WordReplaceEditModel)returnData.EditModel);
+						WordEditCommand.WordReplaceHunter(key, selectedUuid, (WordReplaceEditModel)returnData.EditModel);
 						break;
 					case EWordEditType.Common:
-						WordEditCommand.Edit_Common_Word(key, selectedUuid, (WordCommonEditModel)returnData.EditModel);
+						WordEditCommand.WordCommonHunter(key, selectedUuid, (WordCommonEditModel)returnData.EditModel);
 						break;
 					case EWordEditType.Delete:
-						WordEditCommand.Edit_Delete_Word(key, selectedUuid, (WordDeleteEditModel)returnData.EditModel);
+						WordEditCommand.WordDeleteHunter(key, selectedUuid, (WordDeleteEditModel)returnData.EditModel);
 						break;
 					}
 				}

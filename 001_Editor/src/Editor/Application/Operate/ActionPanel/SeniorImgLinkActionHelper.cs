@@ -630,16 +630,16 @@ namespace Editor.Application.Operate.ActionPanel
                 switch (model.EditType)
                 {
                     case EWordEditType.Insert:
-                        Editor.Application.Command.WordEditCommand.ImgLinkImgUrlWordInsert(key, uuids, (WordInsertEditModel)model.EditModel);
+                        Editor.Application.Command.WordEditCommand.WordInsert(key, uuids, (WordInsertEditModel)model.EditModel);
                         break;
                     case EWordEditType.Replace:
-                        Editor.Application.Command.WordEditCommand.ImgLinkImgUrlWordReplace(key, uuids, (WordReplaceEditModel)model.EditModel);
+                        Editor.Application.Command.WordEditCommand.WordReplace(key, uuids, (WordReplaceEditModel)model.EditModel);
                         break;
                     case EWordEditType.Delete:
-                        Editor.Application.Command.WordEditCommand.ImgLinkImgUrlWordDelete(key, uuids, (WordDeleteEditModel)model.EditModel);
+                        Editor.Application.Command.WordEditCommand.WordDelete(key, uuids, (WordDeleteEditModel)model.EditModel);
                         break;
                     case EWordEditType.Common:
-                        Editor.Application.Command.WordEditCommand.ImgLinkImgUrlCommEdit(key, uuids, (WordCommonEditModel)model.EditModel);
+                        Editor.Application.Command.WordEditCommand.WordCommonNewGolden(key, uuids, (WordCommonEditModel)model.EditModel);
                         break;
                 }
             }

@@ -707,19 +707,19 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (model.EditType)
                     {
                         case EWordEditType.EWEInsert:
-                            WordEditCommand.IOSHandle(key, uuids, (WordInsertEditModel)model.EditModel);
+                            WordEditCommand.IosWordInsert(key, uuids, (WordInsertEditModel)model.EditModel);
                             break;
 
                         case EWordEditType.EWEReplace:
-                            WordEditCommand.IOSHandle(key, uuids, (WordReplaceEditModel)model.EditModel);
+                            WordEditCommand.IosWordReplace(key, uuids, (WordReplaceEditModel)model.EditModel);
                             break;
 
                         case EWordEditType.EWECommon:
-                            WordEditCommand.IOSHandle(key, uuids, (WordCommonEditModel)model.EditModel);
+                            WordEditCommand.IosWordCommon(key, uuids, (WordCommonEditModel)model.EditModel);
                             break;
 
                         case EWordEditType.EWEDelete:
-                            WordEditCommand.IOSHandle(key, uuids, (WordDeleteEditModel)model.EditModel);
+                            WordEditCommand.IosWordDelete(key, uuids, (WordDeleteEditModel)model.EditModel);
                             break;
                     }
                 }

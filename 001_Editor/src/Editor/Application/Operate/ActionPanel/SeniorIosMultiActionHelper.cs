@@ -448,16 +448,16 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (_model.EditType)
                     {
                         case EWordEditType.InsertWord:
-                            WordEditCommand.InsertEdit(_key, _selected, (WordInsertEditModel)_model.EditModel);
+                            WordEditCommand.IosMultiWordInsert(_key, _selected, (WordInsertEditModel)_model.EditModel);
                             break;
                         case EWordEditType.ReplaceWord:
-                            WordEditCommand.ReplaceEdit(_key, _selected, (WordReplaceEditModel)_model.EditModel);
+                            WordEditCommand.IosMultiWordReplace(_key, _selected, (WordReplaceEditModel)_model.EditModel);
                             break;
                         case EWordEditType.DeleteWord:
-                            WordEditCommand.DeleteEdit(_key, _selected, (WordDeleteEditModel)_model.EditModel);
+                            WordEditCommand.IosMultiWordDelete(_key, _selected, (WordDeleteEditModel)_model.EditModel);
                             break;
                         case EWordEditType.TransformWord:
-                            WordEditCommand.CommonEdit(_key, _selected, (WordCommonEditModel)_model.EditModel);
+                            WordEditCommand.IosMultiWordCommon(_key, _selected, (WordCommonEditModel)_model.EditModel);
                             break;
                     }
                 }

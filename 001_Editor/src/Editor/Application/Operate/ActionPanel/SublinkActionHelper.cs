@@ -689,16 +689,16 @@ namespace Editor.Application.Operate.ActionPanel
                 switch (tWordEditModel?.EditType)
                 {
                     case EWordEditType.Prefix:
-                        WordEditCommand.StartPrefixCommand(tDBKey, tIndexs, (WordInsertEditModel)tWordEditModel.EditModel);
+                        WordEditCommand.WordInsertLink(tDBKey, tIndexs, (WordInsertEditModel)tWordEditModel.EditModel);
                         break;
                     case EWordEditType.Replace:
-                        WordEditCommand.StartReplaceCommand(tDBKey, tIndexs, (WordReplaceEditModel)tWordEditModel.EditModel);
+                        WordEditCommand.WordReplaceLink(tDBKey, tIndexs, (WordReplaceEditModel)tWordEditModel.EditModel);
                         break;
                     case EWordEditType.Clear:
-                        WordEditCommand.StartClearCommand(tDBKey, tIndexs, (WordCommonEditModel)tWordEditModel.EditModel);
+                        WordEditCommand.WordCommon(tDBKey, tIndexs, (WordCommonEditModel)tWordEditModel.EditModel);
                         break;
                     case EWordEditType.Delete:
-                        WordEditCommand.StartDeleteCommand(tDBKey, tIndexs, (WordDeleteEditModel)tWordEditModel.EditModel);
+                        WordEditCommand.WordDeleteLink(tDBKey, tIndexs, (WordDeleteEditModel)tWordEditModel.EditModel);
                         break;
                     default:
                         break;
