@@ -1,10 +1,10 @@
 using System.Windows;
-using Editor.Application.MainWindow;
+using Editor.Application.Views;
 
 namespace Editor.Application
 {
     /// <summary>
-    /// The start: the embedded-assembly resolver first, then one window holding the editor.
+    /// The start: the embedded-assembly resolver first, then the main window holding the editor.
     /// </summary>
     public partial class App : System.Windows.Application
     {
@@ -21,9 +21,8 @@ namespace Editor.Application
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ShowEditor()
         {
-            Window lWindow = new Window() { Title = "Editor", WindowState = WindowState.Maximized };
+            MainView lWindow = new MainView();
             MainWindow = lWindow;
-            lWindow.Content = new EditorWindow();
             lWindow.Show();
         }
     }

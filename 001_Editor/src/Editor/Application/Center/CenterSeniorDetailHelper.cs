@@ -203,7 +203,7 @@ namespace Editor.Application.Center
                         {
                             Menu_CopyClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
        
 
@@ -213,7 +213,7 @@ namespace Editor.Application.Center
                         {
                             Menu_CutClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
               
 
@@ -223,7 +223,7 @@ namespace Editor.Application.Center
                         {
                             Menu_DeleteClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
       
 
@@ -233,7 +233,7 @@ namespace Editor.Application.Center
                         {
                             Menu_DeleteReAddClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
     
 
@@ -243,7 +243,7 @@ namespace Editor.Application.Center
                         {
                             Menu_PasteClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
      
 
@@ -253,7 +253,7 @@ namespace Editor.Application.Center
                         {
                             Menu_RestoreClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
    
 
@@ -263,7 +263,7 @@ namespace Editor.Application.Center
                         {
                             Menu_SelectAllClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
 
                     mControl.Menu_Export.Click += (a, b) =>
@@ -272,7 +272,7 @@ namespace Editor.Application.Center
                         {
                             Menu_ExportClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
 
                     mControl.Menu_Upload.Click += (a, b) =>
@@ -281,7 +281,7 @@ namespace Editor.Application.Center
                         {
                             Menu_UploadClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
 
                     mControl.h_Column_Config.Click += (a, b) =>

@@ -521,7 +521,7 @@ namespace Editor.Application.Command
         internal static void ShenMaAdsCut(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
             TrackingCut(EDataType.shenmaads);
-            TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "剪切任务", complateShenMaAdsCut, ETaskType.NotMuluti,true);
+            TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "剪切任务", PhoneWork_Cut, ETaskType.NotMuluti,true);
             if (cmd != null)
             {
                 TaskProgressBar progress = new TaskProgressBar(cmd, true);

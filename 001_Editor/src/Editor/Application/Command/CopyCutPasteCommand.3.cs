@@ -574,7 +574,7 @@ namespace Editor.Application.Command
             // Pasting is tracked before the command exists, so it is counted even if no dialog
             // opens.
             TrackingPaste(EDataType.DefinitionItem);
-            TaskCommand lCommand = CommandManager.CreateCommand(a, "Paste:бя╔В╣▄кй╩ь╫в╡Ый┐спЭф", PasteWork_DefinitionItem, ETaskType.NotSpecified, true);
+            TaskCommand lCommand = CommandManager.CreateCommand(a, "Paste:бя╔В╣▄кй╩ь╫в╡Ый┐спЭф", DoPasteCss, ETaskType.NotSpecified, true);
             if (lCommand != null)
             {
                 TaskProgressBar lProgressBar = new TaskProgressBar(lCommand, true, false, false);

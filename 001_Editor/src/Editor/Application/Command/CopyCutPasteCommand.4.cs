@@ -616,11 +616,11 @@ namespace Editor.Application.Command
         /// <param name="aExportModel"></param>
         internal static void CutCacheGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
-            // The command is built with CutCacheGroupMethod as its task body; tracking is recorded
+            // The command is built with CutWorkeEventHandler as its task body; tracking is recorded
             // before the command is created.
             TrackingCut(Domain.CommEnum.EDataType.缓存组);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
-                aBKey, "剪切缓存组", CutCacheGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
+                aBKey, "剪切缓存组", CutWorkeEventHandler, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
             {
                 return;

@@ -591,11 +591,11 @@ namespace Editor.Application.Command
         {
             // The paste is tracked before the task is created, even if no task can be started.
             TrackingPaste(EDataType.SeniorPortal);
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteWorkeEventHandlerByPortal, Domain.CommEnum.ETaskType.AllTask);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteIosMultiWork, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);
-                // The arguments reach PasteWorkeEventHandlerByPortal as parm in this order: key,
+                // The arguments reach PasteIosMultiWork as parm in this order: key,
                 // parents, model.
                 tp.ShowDialog(dbKey, aParentUuidList, copyCutPasteModel);
             }

@@ -580,7 +580,7 @@ namespace Editor.Application.Command
             TrackingCopy(Domain.CommEnum.EDataType.CREATIVE);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_CopyData),
-                CreativeCopyWorkEvent, ETaskType.CopyCutPaste, true);
+                complate, ETaskType.CopyCutPaste, true);
             if (taskCommand != null)
             {
                 TaskProgressBar pb = new TaskProgressBar(taskCommand, true);
@@ -588,6 +588,7 @@ namespace Editor.Application.Command
             }
         }
 
+#if false // repeat of the Idea copy worker, cut and paste in CopyCutPasteCommand.2.cs (complate, CutIdea, PasteIdea), built there
         static void CreativeCopyWorkEvent(TaskCommand task, Object[] state)
         {
             // While the offline database path is active, this returns before the cancel check and
@@ -743,6 +744,7 @@ namespace Editor.Application.Command
                 task.Complate(null, null, faild);
             }
         }
+#endif
         #endregion
 
         #region 地域

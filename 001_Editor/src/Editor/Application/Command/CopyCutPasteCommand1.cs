@@ -137,9 +137,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCutAndroid(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The work below runs only when this check holds. Otherwise the method returns without
-			// calling Complate, so the command gets no result from this method.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3904))
+			// The work runs unless the check holds, as in the copy workers.
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3904))
 			{
 				try
 				{
@@ -184,9 +183,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoPasteAndroid(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The paste runs only when this check holds. Otherwise nothing is pasted and Complate
-			// is never called here.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3908))
+			// The paste runs unless the check holds, as in the copy workers.
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3908))
 			{
 				try
 				{
@@ -286,9 +284,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCutImgLink(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The cut runs only when this check holds. Otherwise the clipboard helper is left
-			// unchanged and the command is not completed here.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3916))
+			// The cut runs unless the check holds, as in the copy workers.
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3916))
 			{
 				try
 				{
@@ -386,9 +383,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCopyGolden(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The copy runs only when this check holds. Otherwise SetData is skipped and Complate
-			// is never called from this method.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3924))
+			// The copy runs unless the check holds, as in the other copy workers.
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3924))
 			{
 				try
 				{
@@ -474,10 +470,9 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoPasteGolden(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3932))
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3932))
 			{
-				// The paste runs only when this check holds. Otherwise the method exits without
-				// touching the data or the command.
+				// The paste runs unless the check holds, as in the copy workers.
 				try
 				{
 					if (command.IsCancel)
@@ -518,9 +513,9 @@ namespace Editor.Application.Command
 		internal static void CopyShape(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
 			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.Shape);
-			// Unlike the other kinds, the worker for Shape copy is KGm4VIAIUVe. It still receives
+			// Unlike the other kinds, the worker for Shape copy is CopyBannerGroupMethod. It still receives
 			// args in the order key, uuids, model.
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118192), KGm4VIAIUVe, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118192), CopyBannerGroupMethod, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
 				Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar(taskCommand, true, false, false);

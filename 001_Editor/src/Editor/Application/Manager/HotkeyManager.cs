@@ -62,7 +62,7 @@ namespace Editor.Application.Manager
             {
                 // Any exception is logged and swallowed, so entries set before the failure stay in
                 // place.
-                Editor.BLL.BLLFactory<Editor.BLL.IBLL.IHotkeyHistory>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -86,7 +86,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.IBLL.IHotkeyHistory>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }

@@ -46,6 +46,14 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             Init(aCommand, true, false, false, aCurrentValue, aMaxValue);
         }
 
+        /// <summary>
+        /// A determinate bar (0 to 1) without the background-switch button.
+        /// </summary>
+        public TaskProgressBar(TaskCommand aCommand, bool aShowCancel)
+        {
+            Init(aCommand, aShowCancel, false, false);
+        }
+
         public TaskProgressBar(TaskCommand aCommand, bool aShowCancel, bool aShowSwitch, double aCurrentValue = 0, double aMaxValue = 1)
         {
             Init(aCommand, aShowCancel, aShowSwitch, false, aCurrentValue, aMaxValue);
@@ -92,7 +100,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "TaskProgress.Init".Error(ex);
+                LogHelper.Log.Print.Error("TaskProgress.Init", ex);
             }
         }
 
@@ -190,7 +198,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
                 }
                 catch (Exception ex)
                 {
-                    "TaskProgress.ShowDialog".Error(ex);
+                    LogHelper.Log.Print.Error("TaskProgress.ShowDialog", ex);
                 }
             };
             try
@@ -201,7 +209,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "TaskProgress.ShowDialog.QueueUserWorkItem".Error(ex);
+                LogHelper.Log.Print.Error("TaskProgress.ShowDialog.QueueUserWorkItem", ex);
             }
         }
 
@@ -216,7 +224,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "TaskProgressBar.OnClickCancel".Error(ex);
+                LogHelper.Log.Print.Error("TaskProgressBar.OnClickCancel", ex);
             }
         }
 
@@ -231,7 +239,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "TaskProgressBar.OnClickClose".Error(ex);
+                LogHelper.Log.Print.Error("TaskProgressBar.OnClickClose", ex);
             }
         }
 
@@ -262,7 +270,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "TaskProgressBar.OnClickSwitch".Error(ex);
+                LogHelper.Log.Print.Error("TaskProgressBar.OnClickSwitch", ex);
             }
         }
 
@@ -303,7 +311,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "CloseTaskBar".Error(ex);
+                LogHelper.Log.Print.Error("CloseTaskBar", ex);
             }
         }
 
@@ -329,7 +337,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "TaskProgressBar.CancelEvent".Error(ex);
+                LogHelper.Log.Print.Error("TaskProgressBar.CancelEvent", ex);
             }
         }
 
@@ -351,7 +359,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "TaskProgressBar.Hidden".Error(ex);
+                LogHelper.Log.Print.Error("TaskProgressBar.Hidden", ex);
             }
         }
 
@@ -373,7 +381,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "TaskProgressBar.TaskBar_ReportMessageEvent".Error(ex);
+                LogHelper.Log.Print.Error("TaskProgressBar.TaskBar_ReportMessageEvent", ex);
             }
         }
 
@@ -399,7 +407,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "TaskProgressBar.ReportTo".Error(ex);
+                LogHelper.Log.Print.Error("TaskProgressBar.ReportTo", ex);
             }
         }
 
@@ -431,7 +439,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "TaskProgressBar.LoopShow".Error(ex);
+                LogHelper.Log.Print.Error("TaskProgressBar.LoopShow", ex);
             }
         }
 
@@ -453,7 +461,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             }
             catch (Exception ex)
             {
-                "TaskBar.LoopTask".Error(ex);
+                LogHelper.Log.Print.Error("TaskBar.LoopTask", ex);
             }
             finally
             {

@@ -56,7 +56,7 @@ namespace Editor.Application.ImportExport.Export
                     }
                     catch (Exception ex)
                     {
-                        MainManager.Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
                 Button_Save.Click += (s, e) =>
@@ -89,7 +89,7 @@ namespace Editor.Application.ImportExport.Export
                     }
                     catch (Exception ex)
                     {
-                        MainManager.Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
             }

@@ -54,7 +54,7 @@ namespace Editor.Application.ImportExport.Export
                     }
                     catch (Exception ex)
                     {
-                        MainManager.Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
                 Button_Save.Click += (s, e) =>
@@ -87,7 +87,7 @@ namespace Editor.Application.ImportExport.Export
                     }
                     catch (Exception ex)
                     {
-                        MainManager.Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
             }

@@ -148,7 +148,7 @@ public class AndroidActionHelper
         {
           List<long> longList = new List<long>();
           longList.Add(selectTreeGroupIndex[0]);
-          CopyCutPasteCommand.Paste(dbKey, longList, model);
+          CopyCutPasteCommand.AndroidPaste(dbKey, longList, model);
         }
         else
         {
@@ -167,7 +167,7 @@ public class AndroidActionHelper
           long returnGroupuuid = groupSelector.ReturnGroupuuid;
           List<long> rows = new List<long>();
           rows.Add(returnGroupuuid);
-          CopyCutPasteCommand.Paste(dbKey, rows, model);
+          CopyCutPasteCommand.AndroidPaste(dbKey, rows, model);
         }
       }
       catch (Exception ex)
@@ -197,7 +197,7 @@ public class AndroidActionHelper
         if (!treeSelector.ReturnResult)
           return;
         List<long> returnUuids = treeSelector.ReturnUuids;
-        CopyCutPasteCommand.Paste(dbKey, returnUuids, model);
+        CopyCutPasteCommand.AndroidPaste(dbKey, returnUuids, model);
       }
       catch (Exception ex)
       {
@@ -230,7 +230,7 @@ public class AndroidActionHelper
         model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
         model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
         model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-        CopyCutPasteCommand.Copy(dbKey, selectedUuid, (IExportModel) model);
+        CopyCutPasteCommand.AndroidCopy(dbKey, selectedUuid, (IExportModel) model);
       }
       catch (Exception ex)
       {
@@ -262,7 +262,7 @@ public class AndroidActionHelper
         model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
         model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
         model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-        CopyCutPasteCommand.Cut(dbKey, selectedUuid, (IExportModel) model);
+        CopyCutPasteCommand.AndroidCut(dbKey, selectedUuid, (IExportModel) model);
       }
       catch (Exception ex)
       {

@@ -231,7 +231,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     List<long> groupUuids = selector.ReturnUuids;
                     //选定
-                    CopyCutPasteCommand.StartProcess(key, groupUuids, copyCutPasteModel);
+                    CopyCutPasteCommand.GroupPaste(key, groupUuids, copyCutPasteModel);
                 }
             }
             catch (Exception err)
@@ -263,7 +263,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // A new filter is built from the current report dates and report flag, copying the
                 // values at copy time rather than sharing the live filter object.
                 exportModel.ReportFilter = new GridReportFilter() { StartDate = FilterManager.ReportFilter.StartDate, EndDate = FilterManager.ReportFilter.EndDate, IsShowReport = FilterManager.ReportFilter.IsShowReport };
-                CopyCutPasteCommand.CopyStartProcess(key, uuids, exportModel);
+                CopyCutPasteCommand.GroupCopy(key, uuids, exportModel);
             }
             catch (Exception err)
             {
@@ -289,7 +289,7 @@ namespace Editor.Application.Operate.ActionPanel
                 exportModel.Key = key;
                 exportModel.NeedID = false;
                 exportModel.ReportFilter = new GridReportFilter() { StartDate = FilterManager.ReportFilter.StartDate, EndDate = FilterManager.ReportFilter.EndDate, IsShowReport = FilterManager.ReportFilter.IsShowReport };
-                CopyCutPasteCommand.CutStartProcess(key, uuids, exportModel);
+                CopyCutPasteCommand.GroupCut(key, uuids, exportModel);
             }
             catch (Exception err)
             {
@@ -404,7 +404,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // plan; with none or several, the user must pick a single plan in a dialog.
                     if (selectUuids != null && selectUuids.Count == 1)
                     {
-                        CopyCutPasteCommand.StartProcess(key, new List<long>() { selectUuids[0] }, copyCutPasteModel);
+                        CopyCutPasteCommand.GroupPaste(key, new List<long>() { selectUuids[0] }, copyCutPasteModel);
                     }
                     else
                     {
@@ -414,7 +414,7 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         long selectPlanUuid = selector.ReturnPlanuuid;
                         //选定
-                        CopyCutPasteCommand.StartProcess(key, new List<long>() { selectPlanUuid }, copyCutPasteModel);
+                        CopyCutPasteCommand.GroupPaste(key, new List<long>() { selectPlanUuid }, copyCutPasteModel);
                     }
                 }
             }

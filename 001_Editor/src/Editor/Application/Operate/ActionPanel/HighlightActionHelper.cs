@@ -46,7 +46,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -75,7 +75,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -107,7 +107,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -135,7 +135,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // instead.
                     if (GroupUUIDs != null && GroupUUIDs.Count == 1)
                     {
-                        CopyCutPasteCommand.Paste(key, new List<long> { GroupUUIDs[0] }, model);
+                        CopyCutPasteCommand.PasteHighlight(key, new List<long> { GroupUUIDs[0] }, model);
                     }
                     else
                     {
@@ -159,13 +159,13 @@ namespace Editor.Application.Operate.ActionPanel
                         }
 
                         long GroupUUID = groupSelect.ReturnGroupuuid;
-                        CopyCutPasteCommand.Paste(key, new List<long> { GroupUUID }, model);
+                        CopyCutPasteCommand.PasteHighlight(key, new List<long> { GroupUUID }, model);
                     }
                 }
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void BatchPaste()
@@ -192,12 +192,12 @@ namespace Editor.Application.Operate.ActionPanel
                     }
 
                     List<long> GroupUUIDs = groupSelect.ReturnUuids;
-                    CopyCutPasteCommand.Paste(key, GroupUUIDs, model);
+                    CopyCutPasteCommand.PasteHighlight(key, GroupUUIDs, model);
                 }
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -229,11 +229,11 @@ namespace Editor.Application.Operate.ActionPanel
                 model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
 
-                CopyCutPasteCommand.Copy(key, TheSelectedUuids, model);
+                CopyCutPasteCommand.CopyHighlight(key, TheSelectedUuids, model);
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -261,11 +261,11 @@ namespace Editor.Application.Operate.ActionPanel
                 model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
 
-                CopyCutPasteCommand.Cut(key, TheSelectedUuids, model);
+                CopyCutPasteCommand.CutHighlight(key, TheSelectedUuids, model);
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -291,7 +291,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -317,7 +317,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -342,7 +342,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -371,7 +371,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -398,7 +398,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -465,7 +465,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         int GetIndex()
@@ -487,7 +487,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -476,7 +476,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // there without a prompt.
                     if (CurGroup != null && CurGroup.Count == 1)
                     {
-                        CopyCutPasteCommand.Paste(Key, new List<long>() { CurGroup[0] }, Model);
+                        CopyCutPasteCommand.PasteIdea(Key, new List<long>() { CurGroup[0] }, Model);
                     }
                     else
                     {
@@ -501,7 +501,7 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         }
                         var aGroupuuid = GSelecor.ReturnGroupuuid;
-                        CopyCutPasteCommand.Paste(Key, new List<long>() { aGroupuuid }, Model);
+                        CopyCutPasteCommand.PasteIdea(Key, new List<long>() { aGroupuuid }, Model);
                     }
                 }
 
@@ -544,7 +544,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                     var aplansUuids = _PlanSelecor.ReturnUuids;
-                    CopyCutPasteCommand.Paste(Key, aplansUuids, Model);
+                    CopyCutPasteCommand.PasteIdea(Key, aplansUuids, Model);
                 }
             }
             catch (Exception ex)
@@ -596,7 +596,7 @@ namespace Editor.Application.Operate.ActionPanel
                 ExportTarget.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 ExportTarget.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 ExportTarget.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Copy(Key, rSelect, ExportTarget);
+                CopyCutPasteCommand.CreativeCopy(Key, rSelect, ExportTarget);
             }
             catch (Exception ex)
             {
@@ -721,7 +721,7 @@ namespace Editor.Application.Operate.ActionPanel
                 ExportTarget.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
 
                 //当前需要操作的战略列表
-                CopyCutPasteCommand.Cut(Key, rSelect, ExportTarget);
+                CopyCutPasteCommand.CutIdea(Key, rSelect, ExportTarget);
             }
             catch (Exception ex)
             {

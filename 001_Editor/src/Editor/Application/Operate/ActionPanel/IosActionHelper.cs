@@ -249,7 +249,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // only when exactly one plan is selected (0 means no plan filter).
                     if (groupuuids != null && groupuuids.Count == 1)
                     {
-                        CopyCutPasteCommand.Paste(salt, new List<long>() { groupuuids[0] }, model);
+                        CopyCutPasteCommand.IOSPaste(salt, new List<long>() { groupuuids[0] }, model);
                     }
                     else
                     {
@@ -269,7 +269,7 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         }
                         long groupuuid = gs.ReturnGroupuuid;
-                        CopyCutPasteCommand.Paste(salt, new List<long>() { groupuuid }, model);
+                        CopyCutPasteCommand.IOSPaste(salt, new List<long>() { groupuuid }, model);
                     }
                 }
             }
@@ -309,7 +309,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
 
                     List<long> groupuuidList = gs.ReturnUuids;
-                    CopyCutPasteCommand.Paste(salt, groupuuidList, model);
+                    CopyCutPasteCommand.IOSPaste(salt, groupuuidList, model);
                 }
             }
             catch (Exception ex)
@@ -356,7 +356,7 @@ namespace Editor.Application.Operate.ActionPanel
                 eem.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 eem.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 eem.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CopyToClipboard(salt, uuids, eem);
+                CopyCutPasteCommand.IOSCopy(salt, uuids, eem);
             }
             catch (Exception ex)
             {
@@ -400,7 +400,7 @@ namespace Editor.Application.Operate.ActionPanel
                 eem.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 eem.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 eem.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CutToClipboard(salt, uuids, eem);
+                CopyCutPasteCommand.IOSCut(salt, uuids, eem);
             }
             catch (Exception ex)
             {

@@ -296,7 +296,7 @@ namespace Editor.Application.Operate.ActionPanel
                     if (!Selector.ReturnResult)
                         return;
                     System.Collections.Generic.List<long> Uuids = Selector.ReturnUuids;
-                    Editor.Application.Command.CopyCutPasteCommand.Paste(Key, Uuids, Model);
+                    Editor.Application.Command.CopyCutPasteCommand.KeywordPaste(Key, Uuids, Model);
                 }
             }
             catch (Exception e)
@@ -339,7 +339,7 @@ namespace Editor.Application.Operate.ActionPanel
                 SelectModel.ReportFilter.StartDate = Editor.Application.Manager.FilterManager.ReportFilter.StartDate;
                 SelectModel.ReportFilter.EndDate = Editor.Application.Manager.FilterManager.ReportFilter.EndDate;
                 SelectModel.ReportFilter.IsShowReport = Editor.Application.Manager.FilterManager.ReportFilter.IsShowReport;
-                Editor.Application.Command.CopyCutPasteCommand.Copy(Key, Uuids, SelectModel);
+                Editor.Application.Command.CopyCutPasteCommand.KeywordCopy(Key, Uuids, SelectModel);
             }
             catch (Exception e)
             {
@@ -374,7 +374,7 @@ namespace Editor.Application.Operate.ActionPanel
                 SelectModel.ReportFilter.StartDate = Editor.Application.Manager.FilterManager.ReportFilter.StartDate;
                 SelectModel.ReportFilter.EndDate = Editor.Application.Manager.FilterManager.ReportFilter.EndDate;
                 SelectModel.ReportFilter.IsShowReport = Editor.Application.Manager.FilterManager.ReportFilter.IsShowReport;
-                Editor.Application.Command.CopyCutPasteCommand.Cut(Key, Uuids, SelectModel);
+                Editor.Application.Command.CopyCutPasteCommand.KeywordCut(Key, Uuids, SelectModel);
             }
             catch (Exception e)
             {
@@ -518,7 +518,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // zero or several groups selected, ask the user to choose one.
                     if (GroupIndex != null && GroupIndex.Count == 1)
                     {
-                        Editor.Application.Command.CopyCutPasteCommand.Paste(Key, new System.Collections.Generic.List<long>() { GroupIndex[0] }, Model);
+                        Editor.Application.Command.CopyCutPasteCommand.KeywordPaste(Key, new System.Collections.Generic.List<long>() { GroupIndex[0] }, Model);
                     }
                     else
                     {
@@ -534,7 +534,7 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         // Even when the dialog is used, the paste always targets a single group.
                         long GroupUuid = Selector.ReturnGroupuuid;
-                        Editor.Application.Command.CopyCutPasteCommand.Paste(Key, new System.Collections.Generic.List<long>() { GroupUuid }, Model);
+                        Editor.Application.Command.CopyCutPasteCommand.KeywordPaste(Key, new System.Collections.Generic.List<long>() { GroupUuid }, Model);
                     }
                 }
             }

@@ -178,7 +178,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // a group picker instead.
                 if (groupUuids != null && groupUuids.Count == 1)
                 {
-                    CopyCutPasteCommand.PasteData(aKey, new List<long>() { groupUuids[0] }, aModel);
+                    CopyCutPasteCommand.PastePhone(aKey, new List<long>() { groupUuids[0] }, aModel);
                 }
                 else//如果未选择树形节点，需要打开树形窗口
                 {
@@ -199,7 +199,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // ReturnGroupuuid is read only after ReturnResult confirms the user picked a
                     // group.
                     long aGroupUuid = aSelector.ReturnGroupuuid;//eTable_2_Group.uuid
-                    CopyCutPasteCommand.PasteData(aKey, new List<long>() { aGroupUuid }, aModel);
+                    CopyCutPasteCommand.PastePhone(aKey, new List<long>() { aGroupUuid }, aModel);
                 }
             }
             catch (Exception ex)
@@ -230,7 +230,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!aSelector.ReturnResult)
                 { return; }
                 List<long> itemUuids = aSelector.ReturnUuids;
-                CopyCutPasteCommand.PasteData(aKey, itemUuids, aModel);
+                CopyCutPasteCommand.PastePhone(aKey, itemUuids, aModel);
             }
             catch (Exception ex)
             {
@@ -261,7 +261,7 @@ namespace Editor.Application.Operate.ActionPanel
                 aModel.ReportFilter.StartDate = Manager.FilterManager.ReportFilter.StartDate;
                 aModel.ReportFilter.EndDate = Manager.FilterManager.ReportFilter.EndDate;
                 aModel.ReportFilter.IsShowReport = Manager.FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CopyDatas(aKey, uuids, aModel);
+                CopyCutPasteCommand.ShenMaAdsCopy(aKey, uuids, aModel);
             }
             catch (Exception ex)
             {
@@ -289,7 +289,7 @@ namespace Editor.Application.Operate.ActionPanel
                 aModel.ReportFilter.StartDate = Manager.FilterManager.ReportFilter.StartDate;
                 aModel.ReportFilter.EndDate = Manager.FilterManager.ReportFilter.EndDate;
                 aModel.ReportFilter.IsShowReport = Manager.FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CutDatas(aKey, uuids, aModel);
+                CopyCutPasteCommand.ShenMaAdsCut(aKey, uuids, aModel);
             }
             catch (Exception ex)
             {

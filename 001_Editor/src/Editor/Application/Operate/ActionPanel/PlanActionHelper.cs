@@ -222,7 +222,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (model != null)
                 {
                     if (model.DataType == EDataType.方案 && model.Indexs.Count > 0)
-                        CopyCutPasteCommand.PasteToWithT_LSC_001(dbKey, model);
+                        CopyCutPasteCommand.PlanPaste(dbKey, model);
                 }
             }
             catch (Exception ex)
@@ -261,7 +261,7 @@ namespace Editor.Application.Operate.ActionPanel
                 model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CopyToWithT_LSC_001(dbKey, selectUuids, model);
+                CopyCutPasteCommand.PlanCopy(dbKey, selectUuids, model);
             }
             catch (Exception ex)
             {
@@ -296,7 +296,7 @@ namespace Editor.Application.Operate.ActionPanel
                 model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CutToWithT_LSC_001(dbKey, selectUuids, model);
+                CopyCutPasteCommand.PlanCut(dbKey, selectUuids, model);
             }
             catch (Exception ex)
             {

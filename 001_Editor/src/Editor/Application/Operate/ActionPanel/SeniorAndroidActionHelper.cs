@@ -210,7 +210,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // plan when exactly one plan is selected.
                         if (aGroupuuid != null && aGroupuuid.Count == 1)
                         {
-                            CopyCutPasteCommand.PasteExecuteForSelect(mKey, new List<long>() { aGroupuuid[0] }, model);
+                            CopyCutPasteCommand.PasteAndroid(mKey, new List<long>() { aGroupuuid[0] }, model);
                         }
                         else
                         {
@@ -229,7 +229,7 @@ namespace Editor.Application.Operate.ActionPanel
                             if (!groupSelector.ReturnResult) { return; }
                             long groupuuid = groupSelector.ReturnGroupuuid;
 
-                            CopyCutPasteCommand.PasteExecuteForSelect(mKey, new List<long>() { groupuuid }, model);
+                            CopyCutPasteCommand.PasteAndroid(mKey, new List<long>() { groupuuid }, model);
                         }
                     }
                 }
@@ -262,7 +262,7 @@ namespace Editor.Application.Operate.ActionPanel
                     if (!groupSelector.ReturnResult) { return; }
                     List<long> planuuids = groupSelector.ReturnUuids;
 
-                    CopyCutPasteCommand.PasteExecuteForSelect(mKey, planuuids, model);
+                    CopyCutPasteCommand.PasteAndroid(mKey, planuuids, model);
                 }
             }
             catch (Exception ex)
@@ -303,7 +303,7 @@ namespace Editor.Application.Operate.ActionPanel
                         EndDate = FilterManager.ReportFilter.EndDate,
                         IsShowReport = FilterManager.ReportFilter.IsShowReport
                     };
-                    CopyCutPasteCommand.CopyExecuteForSelect(mKey, uuids, model);
+                    CopyCutPasteCommand.CopyAndroid(mKey, uuids, model);
                 }
                 catch (Exception ex)
                 {
@@ -339,7 +339,7 @@ namespace Editor.Application.Operate.ActionPanel
                         EndDate = FilterManager.ReportFilter.EndDate,
                         IsShowReport = FilterManager.ReportFilter.IsShowReport
                     };
-                    CopyCutPasteCommand.CutExecuteForSelect(mKey, uuids, model);
+                    CopyCutPasteCommand.CutAndroid(mKey, uuids, model);
                 }
                 catch (Exception ex)
                 {

@@ -326,7 +326,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                         List<long> targetUuids = tselector.ReturnUuids;
 
-                        CopyCutPasteCommand.PasteTo(
+                        CopyCutPasteCommand.PasteBannerGroup(
                             key,
                             targetUuids,
                             model);
@@ -580,7 +580,7 @@ namespace Editor.Application.Operate.ActionPanel
                 export.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 export.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 export.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.ToCopy(key, uuids, export);
+                CopyCutPasteCommand.CopyShape(key, uuids, export);
             }
             catch (Exception ex)
             {
@@ -625,7 +625,7 @@ namespace Editor.Application.Operate.ActionPanel
                 export.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 export.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 export.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.ToCut(key, uuids, export);
+                CopyCutPasteCommand.CutBannerGroup(key, uuids, export);
             }
             catch (Exception ex)
             {
@@ -701,7 +701,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // there without a dialog.
                         if (selectGroup != null && selectGroup.Count == 1)
                         {
-                            CopyCutPasteCommand.PasteTo(
+                            CopyCutPasteCommand.PasteBannerGroup(
                                 key,
                                 new List<long> { selectGroup[0] },
                                 model);
@@ -730,7 +730,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                             long targetUuid = gselector.ReturnGroupuuid;
 
-                            CopyCutPasteCommand.PasteTo(
+                            CopyCutPasteCommand.PasteBannerGroup(
                                 key,
                                 new List<long> { targetUuid },
                                 model);

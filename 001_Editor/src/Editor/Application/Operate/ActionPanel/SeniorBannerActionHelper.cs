@@ -263,7 +263,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // With none or several selected, the user must pick one target group.
                     if (groupuuids != null && groupuuids.Count == 1)
                     {
-                        CopyCutPasteCommand.Paste(key, new List<long>() { groupuuids[0] }, copymodel);
+                        CopyCutPasteCommand.PasteExtensionsGroup(key, new List<long>() { groupuuids[0] }, copymodel);
                     }
                     else
                     {
@@ -287,7 +287,7 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         }
                         var newgroupuuid = groupselect.ReturnGroupuuid;
-                        CopyCutPasteCommand.Paste(key, new List<long>() { newgroupuuid }, copymodel);
+                        CopyCutPasteCommand.PasteExtensionsGroup(key, new List<long>() { newgroupuuid }, copymodel);
                     }
 
                 }
@@ -328,7 +328,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                     var groupuuids = selector.ReturnUuids;
-                    CopyCutPasteCommand.Paste(key, groupuuids, copymodel);
+                    CopyCutPasteCommand.PasteExtensionsGroup(key, groupuuids, copymodel);
                 }
 
             }
@@ -382,7 +382,7 @@ namespace Editor.Application.Operate.ActionPanel
                         IsShowReport = FilterManager.ReportFilter.IsShowReport
                     },
                 };
-                CopyCutPasteCommand.Copy(key, uuids, filter);
+                CopyCutPasteCommand.CopyExtensionsGroup(key, uuids, filter);
             }
             catch (Exception e)
             {
@@ -434,7 +434,7 @@ namespace Editor.Application.Operate.ActionPanel
                         IsShowReport = FilterManager.ReportFilter.IsShowReport
                     },
                 };
-                CopyCutPasteCommand.Cut(key, uuids, filter);
+                CopyCutPasteCommand.CutExtensionsGroup(key, uuids, filter);
             }
             catch (Exception e)
             {

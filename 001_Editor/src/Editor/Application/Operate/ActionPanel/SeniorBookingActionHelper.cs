@@ -299,7 +299,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // With none or several, ask the user to pick one group.
                         if (aSelectGroupUuids != null && aSelectGroupUuids.Count == 1)
                         {
-                            CopyCutPasteCommand.CopyCutPasteClick(aKey, new List<Int64>() { aSelectGroupUuids[0] }, aCopyCutPasteModel);
+                            CopyCutPasteCommand.Paste(aKey, new List<Int64>() { aSelectGroupUuids[0] }, aCopyCutPasteModel);
                         }
                         else
                         {
@@ -321,7 +321,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                             Int64 aGroupuuid = aWindow.ReturnGroupuuid;
 
-                            CopyCutPasteCommand.CopyCutPasteClick(aKey, new List<Int64>() { aGroupuuid }, aCopyCutPasteModel);
+                            CopyCutPasteCommand.Paste(aKey, new List<Int64>() { aGroupuuid }, aCopyCutPasteModel);
                         }
                     }
                 }
@@ -352,7 +352,7 @@ namespace Editor.Application.Operate.ActionPanel
                         var aBranchs = aBranchWin.ReturnUuids;
                         // Batch paste sends the same clipboard model to every branch ticked in the
                         // tree selector, not to one group.
-                        CopyCutPasteCommand.CopyCutPasteClick(aKey, aBranchs, aCopyCutPasteModel);
+                        CopyCutPasteCommand.Paste(aKey, aBranchs, aCopyCutPasteModel);
                     }
                 }
             }
@@ -396,7 +396,7 @@ namespace Editor.Application.Operate.ActionPanel
                     aExportModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     aExportModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
                 }
-                CopyCutPasteCommand.Copy_Click(aKey, aSelectUuids, aExportModel);
+                CopyCutPasteCommand.CopyCacheGroup(aKey, aSelectUuids, aExportModel);
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -432,7 +432,7 @@ namespace Editor.Application.Operate.ActionPanel
                     aExportModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
                 }
                 // Cut builds the same export model as copy. Only the command called differs.
-                CopyCutPasteCommand.Cut_Click(aKey, aSelectUuids, aExportModel);
+                CopyCutPasteCommand.CutCacheGroup(aKey, aSelectUuids, aExportModel);
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }

@@ -162,7 +162,7 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Copy(key, uuids, selectModel);
+                CopyCutPasteCommand.CopyTextGroup(key, uuids, selectModel);
             }
             catch (Exception err)
             {
@@ -200,7 +200,7 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Cut(key, uuids, selectModel);
+                CopyCutPasteCommand.CutTextGroup(key, uuids, selectModel);
             }
             catch (Exception err)
             {
@@ -305,7 +305,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // is passed as the plan uuid.
                     if (groupUuids != null && groupUuids.Count == 1)
                     {
-                        CopyCutPasteCommand.Paste(key, new List<long>() { groupUuids[0] }, model);
+                        CopyCutPasteCommand.PasteTextGroup(key, new List<long>() { groupUuids[0] }, model);
                     }
                     else
                     {
@@ -322,7 +322,7 @@ namespace Editor.Application.Operate.ActionPanel
                         if (!selector.ReturnResult) { return; }
 
                         long groupUuid = selector.ReturnGroupuuid;
-                        CopyCutPasteCommand.Paste(key, new List<long>() { groupUuid }, model);
+                        CopyCutPasteCommand.PasteTextGroup(key, new List<long>() { groupUuid }, model);
                     }
                 }
             }
@@ -360,7 +360,7 @@ namespace Editor.Application.Operate.ActionPanel
                     if (!selector.ReturnResult) { return; }
 
                     List<long> targetUuids = selector.ReturnUuids;
-                    CopyCutPasteCommand.Paste(key, targetUuids, model);
+                    CopyCutPasteCommand.PasteTextGroup(key, targetUuids, model);
                 }
             }
             catch (Exception err)

@@ -265,7 +265,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // Otherwise the user picks one group in a dialog.
                         if (grpuuids != null && grpuuids.Count == 1)
                         {
-                            CopyCutPasteCommand.Paste(key, new List<long> { grpuuids[0] }, model);
+                            CopyCutPasteCommand.PasteDefinitionItem(key, new List<long> { grpuuids[0] }, model);
                         }
                         else
                         {
@@ -285,7 +285,7 @@ namespace Editor.Application.Operate.ActionPanel
                             if (!aList.ReturnResult) return;
                             long result = aList.ReturnGroupuuid;
 
-                            CopyCutPasteCommand.Paste(key, new List<long> { result }, model);
+                            CopyCutPasteCommand.PasteDefinitionItem(key, new List<long> { result }, model);
                         }
                     }
                 }
@@ -320,7 +320,7 @@ namespace Editor.Application.Operate.ActionPanel
                         if (!aList.ReturnResult) return;
                         List<long> result = aList.ReturnUuids;
 
-                        CopyCutPasteCommand.Paste(key, result, model);
+                        CopyCutPasteCommand.PasteDefinitionItem(key, result, model);
                     }
                 }
             }
@@ -355,7 +355,7 @@ namespace Editor.Application.Operate.ActionPanel
                 exportModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 exportModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 exportModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Copy(key, selectuuidlist, exportModel);
+                CopyCutPasteCommand.CopyDefinitionItem(key, selectuuidlist, exportModel);
             }
             catch (Exception e)
             {
@@ -383,7 +383,7 @@ namespace Editor.Application.Operate.ActionPanel
                 exportModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 exportModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 exportModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Cut(key, selectuuidlist, exportModel);
+                CopyCutPasteCommand.CutDefinitionItem(key, selectuuidlist, exportModel);
             }
             catch (Exception e)
             {

@@ -248,7 +248,7 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CopyStart(vWebSiteKey, uuids, selectModel);
+                CopyCutPasteCommand.CopyByFeature(vWebSiteKey, uuids, selectModel);
             }
             catch (Exception ex)
             {
@@ -294,7 +294,7 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CutStart(vWebSiteKey, uuids, selectModel);
+                CopyCutPasteCommand.CutByFeature(vWebSiteKey, uuids, selectModel);
             }
             catch (Exception ex)
             {
@@ -448,7 +448,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // Zero groups or several groups open a picker, so the user chooses one target.
                 if (currentPlanGropupIndexs != null && currentPlanGropupIndexs.Count == 1)
                 {
-                    CopyCutPasteCommand.CopyPasteStart(vWebSiteKey, new List<long>() { currentPlanGropupIndexs[0] }, copyData);
+                    CopyCutPasteCommand.PasteByFeature(vWebSiteKey, new List<long>() { currentPlanGropupIndexs[0] }, copyData);
                 }
                 else
                 {
@@ -471,7 +471,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
 
                     long groupuuid = selector.ReturnGroupuuid;
-                    CopyCutPasteCommand.CopyPasteStart(vWebSiteKey, new List<long>() { groupuuid }, copyData);
+                    CopyCutPasteCommand.PasteByFeature(vWebSiteKey, new List<long>() { groupuuid }, copyData);
                 }
             }
             catch (Exception ex)
@@ -514,7 +514,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 var uuids = selector.ReturnUuids;
-                CopyCutPasteCommand.CopyPasteStart(vWebSiteKey, uuids, copyData);
+                CopyCutPasteCommand.PasteByFeature(vWebSiteKey, uuids, copyData);
             }
             catch (Exception ex)
             {

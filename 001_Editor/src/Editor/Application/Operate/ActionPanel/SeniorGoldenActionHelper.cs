@@ -259,7 +259,7 @@ namespace Editor.Application.Operate.ActionPanel
                     List<long> groupIndexs = Manager.MainManager.GetTreeSelectGroupIndex();
                     if (groupIndexs != null && groupIndexs.Count == 1)
                     {
-                        Command.CopyCutPasteCommand.Paste(key, new List<long>() { groupIndexs[0] }, model);
+                        Command.CopyCutPasteCommand.PasteGolden(key, new List<long>() { groupIndexs[0] }, model);
                     }
                     else
                     {
@@ -278,7 +278,7 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         }
                         long groupUuid = selector.ReturnGroupuuid;
-                        Command.CopyCutPasteCommand.Paste(key, new List<long>() { groupUuid }, model);
+                        Command.CopyCutPasteCommand.PasteGolden(key, new List<long>() { groupUuid }, model);
                     }
                 }
             }
@@ -314,7 +314,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                     List<long> targetUuids = selector.ReturnUuids;
-                    Command.CopyCutPasteCommand.Paste(key, targetUuids, model);
+                    Command.CopyCutPasteCommand.PasteGolden(key, targetUuids, model);
                 }
             }
             catch (Exception ex)
@@ -355,7 +355,7 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = Manager.FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = Manager.FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = Manager.FilterManager.ReportFilter.IsShowReport;
-                Command.CopyCutPasteCommand.Copy(key, selected, selectModel);
+                Command.CopyCutPasteCommand.CopyGolden(key, selected, selectModel);
             }
             catch (Exception ex)
             {
@@ -395,7 +395,7 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = Manager.FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = Manager.FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = Manager.FilterManager.ReportFilter.IsShowReport;
-                Command.CopyCutPasteCommand.Cut(key, selected, selectModel);
+                Command.CopyCutPasteCommand.CutGolden(key, selected, selectModel);
             }
             catch (Exception ex)
             {

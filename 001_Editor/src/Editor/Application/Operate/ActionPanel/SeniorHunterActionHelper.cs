@@ -198,7 +198,7 @@ namespace Editor.Application.Operate.ActionPanel
 							List<long> treeSelectGroupIndex = MainManager.GetTreeSelectGroupIndex();
 							if (treeSelectGroupIndex != null && treeSelectGroupIndex.Count == 1)
 							{
-								CopyCutPasteCommand.Init(current, new List<long>
+								CopyCutPasteCommand.PasteIosMultiIc(current, new List<long>
 								{
 									treeSelectGroupIndex[0]
 								}, model);
@@ -221,7 +221,7 @@ namespace Editor.Application.Operate.ActionPanel
 									return;
 								}
 								long returnGroupuuid = groupSelector.ReturnGroupuuid;
-								CopyCutPasteCommand.Init(current, new List<long>
+								CopyCutPasteCommand.PasteIosMultiIc(current, new List<long>
 								{
 									returnGroupuuid
 								}, model);
@@ -267,7 +267,7 @@ namespace Editor.Application.Operate.ActionPanel
 								return;
 							}
 							List<long> returnUuids = treeSelector.ReturnUuids;
-							CopyCutPasteCommand.Init(aKey, returnUuids, model);
+							CopyCutPasteCommand.PasteIosMultiIc(aKey, returnUuids, model);
 						}
 					}
 				}
@@ -316,7 +316,7 @@ namespace Editor.Application.Operate.ActionPanel
 						IsShowReport = FilterManager.ReportFilter.IsShowReport
 					}
 				};
-				CopyCutPasteCommand.Copy(current, list, model);
+				CopyCutPasteCommand.CopyIosMultiIc(current, list, model);
 			}
 			catch (Exception aException)
 			{
@@ -357,7 +357,7 @@ namespace Editor.Application.Operate.ActionPanel
 						IsShowReport = FilterManager.ReportFilter.IsShowReport
 					}
 				};
-				CopyCutPasteCommand.Cut(current, list, model);
+				CopyCutPasteCommand.CutIosMultiIc(current, list, model);
 			}
 			catch (Exception aException)
 			{

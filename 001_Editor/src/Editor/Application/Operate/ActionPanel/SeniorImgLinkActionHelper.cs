@@ -227,7 +227,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // several groups, the user picks one in a dialog.
                         if (uuids != null && uuids.Count == 1)
                         {
-                            Editor.Application.Command.CopyCutPasteCommand.ToSeniorImgLinkPaste(key, new List<long>() { uuids[0] }, clipboardModel);
+                            Editor.Application.Command.CopyCutPasteCommand.PasteImgLink(key, new List<long>() { uuids[0] }, clipboardModel);
                         }
                         else
                         {
@@ -251,7 +251,7 @@ namespace Editor.Application.Operate.ActionPanel
                                 return;
                             }
                             long selectUuid = selector.ReturnGroupuuid;
-                            Editor.Application.Command.CopyCutPasteCommand.ToSeniorImgLinkPaste(key, new List<long>() { selectUuid }, clipboardModel);
+                            Editor.Application.Command.CopyCutPasteCommand.PasteImgLink(key, new List<long>() { selectUuid }, clipboardModel);
                         }
                     }
                 }
@@ -289,7 +289,7 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         }
                         List<long> selectUuid = selector.ReturnUuids;
-                        Editor.Application.Command.CopyCutPasteCommand.ToSeniorImgLinkPaste(key, selectUuid, clipboardModel);
+                        Editor.Application.Command.CopyCutPasteCommand.PasteImgLink(key, selectUuid, clipboardModel);
                     }
                 }
             }
@@ -336,7 +336,7 @@ namespace Editor.Application.Operate.ActionPanel
                     EndDate = FilterManager.ReportFilter.EndDate,
                     IsShowReport = FilterManager.ReportFilter.IsShowReport
                 };
-                Editor.Application.Command.CopyCutPasteCommand.ToCopy(key, uuids, model);
+                Editor.Application.Command.CopyCutPasteCommand.CopyImgLink(key, uuids, model);
             }
             catch (Exception e)
             {
@@ -381,7 +381,7 @@ namespace Editor.Application.Operate.ActionPanel
                     EndDate = FilterManager.ReportFilter.EndDate,
                     IsShowReport = FilterManager.ReportFilter.IsShowReport
                 };
-                Editor.Application.Command.CopyCutPasteCommand.ToCut(key, uuids, model);
+                Editor.Application.Command.CopyCutPasteCommand.CutImgLink(key, uuids, model);
             }
             catch (Exception e)
             {

@@ -328,7 +328,7 @@ namespace Editor.Application.Operate.ActionPanel
                         List<long> newUuids = new List<long>() { groupSeltect[0] };
 
                         //粘贴配置到选择的组，出循环后将当前组跳转至新选择的组；
-                        CopyCutPasteCommand.PasteHandle(key, newUuids, model);
+                        CopyCutPasteCommand.PasteIos(key, newUuids, model);
                     }
                     else
                     {
@@ -353,7 +353,7 @@ namespace Editor.Application.Operate.ActionPanel
                         List<long> newUuids = new List<long>() { newUuid };
 
                         //粘贴配置到选择的组，出循环后将当前组跳转至新选择的组；
-                        CopyCutPasteCommand.PasteHandle(key, newUuids, model);
+                        CopyCutPasteCommand.PasteIos(key, newUuids, model);
                     }
                 }
             }
@@ -389,7 +389,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                     var newUuids = tree.ReturnUuids;
-                    CopyCutPasteCommand.PasteHandle(key, newUuids, model);
+                    CopyCutPasteCommand.PasteIos(key, newUuids, model);
                 }
             }
             catch (Exception er)
@@ -435,7 +435,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 };
 
-                CopyCutPasteCommand.CopyHandle(key, uuids, tmp);
+                CopyCutPasteCommand.CopyIos(key, uuids, tmp);
             }
             catch (Exception er)
             {
@@ -478,7 +478,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 };
 
-                CopyCutPasteCommand.CutHandle(key, uuids, tmp);
+                CopyCutPasteCommand.CutIos(key, uuids, tmp);
             }
             catch (Exception er)
             {

@@ -188,7 +188,7 @@ namespace Editor.Application.Operate.ActionPanel
                     {
                         // With exactly one group selected in the tree, paste goes straight into
                         // that group. Otherwise the user picks a single target group in a dialog.
-                        CopyCutPasteCommand.Invoke(_key, new List<long>() { indexs[0] }, _model);
+                        CopyCutPasteCommand.PasteByPortal(_key, new List<long>() { indexs[0] }, _model);
                     }
                     else
                     {
@@ -209,7 +209,7 @@ namespace Editor.Application.Operate.ActionPanel
                         if (!s.ReturnResult)
                             return;
                         var index = s.ReturnGroupuuid;
-                        CopyCutPasteCommand.Invoke(_key, new List<long>() { index }, _model);
+                        CopyCutPasteCommand.PasteByPortal(_key, new List<long>() { index }, _model);
                     }
                 }
             }
@@ -235,7 +235,7 @@ namespace Editor.Application.Operate.ActionPanel
                     if (!_dialog.ReturnResult)
                         return;
                     var _selected = _dialog.ReturnUuids;
-                    CopyCutPasteCommand.Invoke(_key, _selected, _model);
+                    CopyCutPasteCommand.PasteByPortal(_key, _selected, _model);
                 }
             }
             catch (Exception e) { LogHelper.Log.Print.Error(e); }
@@ -269,7 +269,7 @@ namespace Editor.Application.Operate.ActionPanel
                 _model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 _model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 _model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Invoke(_key, _selected, _model);
+                CopyCutPasteCommand.CopyByPortal(_key, _selected, _model);
             }
             catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
@@ -296,7 +296,7 @@ namespace Editor.Application.Operate.ActionPanel
                 _model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 _model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
                 // Cut builds the same model as copy and differs only in calling CutInvoke.
-                CopyCutPasteCommand.CutInvoke(_key, _selected, _model);
+                CopyCutPasteCommand.CutByPortal(_key, _selected, _model);
             }
             catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }

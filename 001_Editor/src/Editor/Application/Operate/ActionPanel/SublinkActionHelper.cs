@@ -249,7 +249,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 // 粘贴
-                CopyCutPasteCommand.StartCommand(tDBKey, _GroupUuids, tModel);
+                CopyCutPasteCommand.PasteSublink(tDBKey, _GroupUuids, tModel);
 
             }
             catch (Exception ex)
@@ -297,7 +297,7 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> _GroupUuids = _GroupSelector.ReturnUuids;
 
                 // 粘贴
-                CopyCutPasteCommand.StartCommand(tDBKey, _GroupUuids, tModel);
+                CopyCutPasteCommand.PasteSublink(tDBKey, _GroupUuids, tModel);
 
             }
             catch (Exception ex)
@@ -355,7 +355,7 @@ namespace Editor.Application.Operate.ActionPanel
 
 
                 // 复制
-                CopyCutPasteCommand.Copy(tDBKey, tIndexs, model);
+                CopyCutPasteCommand.CopySublink(tDBKey, tIndexs, model);
             }
             catch (Exception ex)
             {
@@ -409,7 +409,7 @@ namespace Editor.Application.Operate.ActionPanel
                 };
 
                 // 剪切
-                CopyCutPasteCommand.Cut(tDBKey, tIndexs, model);
+                CopyCutPasteCommand.CutSublink(tDBKey, tIndexs, model);
             }
             catch (Exception ex)
             {

@@ -480,7 +480,7 @@ namespace Editor.Application.Operate.Add
                         }
                         catch (Exception ex)
                         {
-                            LogAgent.Print.Error(ex);
+                            LogHelper.Log.Print.Error(ex);
                         }
                     });
 

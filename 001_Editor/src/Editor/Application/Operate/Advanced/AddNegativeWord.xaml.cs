@@ -140,7 +140,7 @@ namespace Editor.Application.Operate.Advanced
                     }
                     catch (Exception ex)
                     {
-                        LoggerFactory.GetLogger().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
             },DispatcherPriority.Normal);

@@ -87,7 +87,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                         }
                         MyDispatcherTimer.Start();
                     }
-                    catch (Exception ex) { AppManager.Instance.Print.Error(ex); }
+                    catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                 };
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
