@@ -11,7 +11,7 @@ namespace Editor.Application.Manager
     /// Builds lists of SqlWhere conditions per EDataType. Every builder returns a new list, never
     /// null, so callers can append the results without checks.
     /// </summary>
-    public class FilterManager
+    public partial class FilterManager
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static List<SqlWhere> GetNotEmptyWheres(EDataType dataType)
