@@ -1287,7 +1287,7 @@ namespace Editor.Application.Center
             try
             {
                 this.Edit_Helper.ToLoadData(null);
-                this.ActionPanel_Helper.SetRecordCount(0, 0);
+                this.ActionPanel_Helper.ShowResultAndRecordCount(0, 0);
                 this.ControlSelectStaue(false);
             }
             catch (Exception ex)
@@ -1360,7 +1360,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.ActionPanel_Helper.SetRecordCount(aSelectCount, aIndexCount);
+                this.ActionPanel_Helper.ShowResultAndRecordCount(aSelectCount, aIndexCount);
                 // Zero indexed or zero selected shows unchecked, all selected shows checked, and
                 // anything in between shows indeterminate. For example, 3 of 10 selected gives
                 // indeterminate.
@@ -1499,7 +1499,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                ActionPanel_Helper.SetRecordCount(this.dataGridControl.ToGetSelectCount(), this.dataGridControl.ToGetIndexCount());
+                ActionPanel_Helper.ShowResultAndRecordCount(this.dataGridControl.ToGetSelectCount(), this.dataGridControl.ToGetIndexCount());
             }
             catch (Exception ex)
             {

@@ -977,7 +977,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.CopyToCampaign();
+                mGroupActionHelper.Button_BatchPaste();
             }
             catch (Exception ex)
             {
@@ -992,7 +992,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuCopy();
+                mGroupActionHelper.Button_Copy();
             }
             catch (Exception ex)
             {
@@ -1007,7 +1007,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuCut();
+                mGroupActionHelper.Button_Cut();
             }
             catch (Exception ex)
             {
@@ -1022,7 +1022,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuDelete();
+                mGroupActionHelper.Button_Delete();
             }
             catch (Exception ex)
             {
@@ -1037,7 +1037,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuPaste();
+                mGroupActionHelper.Button_Paste();
             }
             catch (Exception ex)
             {
@@ -1349,7 +1349,7 @@ namespace Editor.Application.Center
                 // After a refresh with no request, the edit panel is emptied, the action counts
                 // are reset to zero, and the select-all box is cleared.
                 mGroupEditHelper.ToLoadData(null);
-                mGroupActionHelper.GridSelectCountChanged(0, 0);
+                mGroupActionHelper.ShowSelectCount(0, 0);
                 //无需请求，清空全选
                 SelectAllCheckAsync(false);
             }
@@ -1426,7 +1426,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.GridSelectCountChanged(selectCount, totalCount);
+                mGroupActionHelper.ShowSelectCount(selectCount, totalCount);
                 //全选设置
                 if (totalCount == 0 || selectCount == 0)
                 {
@@ -1573,7 +1573,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.GridSelectCountChanged(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
+                mGroupActionHelper.ShowSelectCount(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
@@ -1607,7 +1607,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuCopy();
+                mGroupActionHelper.Button_Copy();
             }
             catch (Exception ex)
             {
@@ -1622,7 +1622,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuCut();
+                mGroupActionHelper.Button_Cut();
             }
             catch (Exception ex)
             {
@@ -1637,7 +1637,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuDelete();
+                mGroupActionHelper.Button_Delete();
             }
             catch (Exception ex)
             {
@@ -1652,7 +1652,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuDeleteRebuild();
+                mGroupActionHelper.Button_DeleteReAdd();
             }
             catch (Exception ex)
             {
@@ -1667,7 +1667,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuExportReport();
+                mGroupActionHelper.Button_Export();
             }
             catch (Exception ex)
             {
@@ -1682,7 +1682,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuPaste();
+                mGroupActionHelper.Button_Paste();
             }
             catch (Exception ex)
             {
@@ -1727,7 +1727,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuUpload();
+                mGroupActionHelper.Button_Upload();
             }
             catch (Exception ex)
             {

@@ -634,7 +634,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.CopyData();
+                actionHelper.Copy();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
@@ -647,7 +647,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.PasteData();
+                actionHelper.Paste();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
@@ -660,7 +660,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.CutData();
+                actionHelper.Cut();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
@@ -686,7 +686,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.DeleteData();
+                actionHelper.Delete();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
@@ -702,7 +702,7 @@ namespace Editor.Application.Center
             {
                 // This hotkey handler calls RfoTJ, while the upload menu item calls Resume through
                 // ToResume.
-                actionHelper.RfoTJ();
+                actionHelper.Upload();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
@@ -1141,7 +1141,7 @@ namespace Editor.Application.Center
                 //清单个词数据 
                 editHelper.ToLoadData(null);
                 //清操作菜单
-                actionHelper.SetSelectedCount(0, 0);
+                actionHelper.UpdateRecordCount(0, 0);
                 // Clearing the grid also empties the edit panel, zeroes the action counts and
                 // unticks select-all.
                 SetSelectAllCheck(false);
@@ -1217,7 +1217,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.SetSelectedCount(aCount, aMaxCount);
+                actionHelper.UpdateRecordCount(aCount, aMaxCount);
                 // The header checkbox has three states: unchecked when there are no rows or
                 // nothing is selected, checked when every row is selected, and null
                 // (indeterminate) for a partial selection. For example, 3 of 10 selected gives
@@ -1370,7 +1370,7 @@ namespace Editor.Application.Center
             {
                 // The action panel counts are updated from the grid: the number selected and the
                 // total index size.
-                actionHelper.SetSelectedCount(gridHelper.ToGetSelectCount(), gridHelper.ToGetIndexCount());
+                actionHelper.UpdateRecordCount(gridHelper.ToGetSelectCount(), gridHelper.ToGetIndexCount());
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
@@ -1396,7 +1396,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.CopyData();
+                actionHelper.Copy();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
@@ -1408,7 +1408,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.CutData();
+                actionHelper.Cut();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
@@ -1420,7 +1420,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.DeleteData();
+                actionHelper.Delete();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
@@ -1432,7 +1432,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.ReBuild();
+                actionHelper.DeleteReAdd();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
@@ -1444,7 +1444,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.PasteData();
+                actionHelper.Paste();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
@@ -1468,7 +1468,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Resume();
+                actionHelper.Upload();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }

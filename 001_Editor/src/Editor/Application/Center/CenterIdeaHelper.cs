@@ -155,7 +155,7 @@ namespace Editor.Application.Center
                 {
                     try
                     {
-                        mActionHelper.SetSelectedAndAllCount(selectedCount, showCount);
+                        mActionHelper.UpdateRecordCount(selectedCount, showCount);
                         if (showCount == 0 || selectedCount == 0)
                         {
                             SetAllSelectedChecked(false);
@@ -217,7 +217,7 @@ namespace Editor.Application.Center
                 {
                     try
                     {
-                        mActionHelper.SetSelectedAndAllCount(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
+                        mActionHelper.UpdateRecordCount(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
                     }
                     catch (Exception e)
                     {
@@ -230,7 +230,7 @@ namespace Editor.Application.Center
                     try
                     {
                         mEditHelper.ToLoadData(null);
-                        mActionHelper.SetSelectedAndAllCount(0, 0);
+                        mActionHelper.UpdateRecordCount(0, 0);
                         SetAllSelectedChecked(false);
                     }
                     catch (Exception e)
@@ -1235,7 +1235,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.DelCache();
+                mActionHelper.Delete();
             }
             catch (Exception exc)
             {
@@ -1564,7 +1564,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.DeleteReAdd();
+                mActionHelper.DeleteReadd();
             }
             catch (Exception e)
             {

@@ -1022,7 +1022,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.ReAddSelected();
+                this.mActionPanelHelper.DeleteAdd();
             }
             catch (Exception ex)
             {
@@ -1039,7 +1039,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.CutOrCopyToSelected();
+                this.mActionPanelHelper.Copy();
             }
             catch (Exception ex)
             {
@@ -1056,7 +1056,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.CutAndDeleteClick();
+                this.mActionPanelHelper.Cut();
             }
             catch (Exception ex)
             {
@@ -1073,7 +1073,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.PasteClick();
+                this.mActionPanelHelper.Paste();
             }
             catch (Exception ex)
             {
@@ -1090,7 +1090,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.OffLineClick();
+                this.mActionPanelHelper.Delete();
             }
             catch (Exception ex)
             {
@@ -1423,7 +1423,7 @@ namespace Editor.Application.Center
                 // Clears the edit panel, sets the counts to zero and unchecks select-all, so the
                 // panels stay consistent with an empty grid.
                 this.mEditPanelHelper.ToLoadData(null);
-                this.mActionPanelHelper.ToSetSelectCountAndAllCount(0, 0);
+                this.mActionPanelHelper.SetSelectedCount(0, 0);
                 SetSelectAllCheckValue(false);
             }
             catch (Exception ex)
@@ -1503,7 +1503,7 @@ namespace Editor.Application.Center
             try
             {
                 //表格选择改变
-                this.mActionPanelHelper.ToSetSelectCountAndAllCount(aSelectCount, aAllCount);
+                this.mActionPanelHelper.SetSelectedCount(aSelectCount, aAllCount);
 
                 //全选
                 if (aAllCount == 0 || aSelectCount == 0)
@@ -1661,7 +1661,7 @@ namespace Editor.Application.Center
             try
             {
                 // Both counts are read from the grid helper at the time of the call.
-                this.mActionPanelHelper.ToSetSelectCountAndAllCount(this.mDataGridHelper.ToGetSelectCount(), this.mDataGridHelper.ToGetIndexCount());
+                this.mActionPanelHelper.SetSelectedCount(this.mDataGridHelper.ToGetSelectCount(), this.mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
@@ -1694,7 +1694,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.CutOrCopyToSelected();
+                this.mActionPanelHelper.Copy();
             }
             catch (Exception ex)
             {
@@ -1709,7 +1709,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.CutAndDeleteClick();
+                this.mActionPanelHelper.Cut();
             }
             catch (Exception ex)
             {
@@ -1725,7 +1725,7 @@ namespace Editor.Application.Center
             // The menu re-add calls ReAddClick, while the hotkey calls ReAddSelected.
             try
             {
-                this.mActionPanelHelper.ReAddClick();
+                this.mActionPanelHelper.DeleteAdd();
             }
             catch (Exception ex)
             {
@@ -1740,7 +1740,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.PasteClick();
+                this.mActionPanelHelper.Paste();
             }
             catch (Exception ex)
             {
@@ -1755,7 +1755,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.OffLineClick();
+                this.mActionPanelHelper.Delete();
             }
             catch (Exception ex)
             {
@@ -1786,7 +1786,7 @@ namespace Editor.Application.Center
             try
             {
                 // Upload calls ToReloadData on the action panel.
-                this.mActionPanelHelper.ToReloadData();
+                this.mActionPanelHelper.Upload();
             }
             catch (Exception ex)
             {

@@ -1140,7 +1140,7 @@ namespace Editor.Application.Center
             try
             {
                 _editHelper.ToLoadData(null);
-                _actionHelper.fpNyvpude6(0, 0);
+                _actionHelper.UpdateSelectedCount(0, 0);
                 SetSelect_State(false);
             }
             catch (Exception ex)
@@ -1216,7 +1216,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.fpNyvpude6(aSelectCount, aTotalCount);
+                _actionHelper.UpdateSelectedCount(aSelectCount, aTotalCount);
                 // Zero rows or zero selected gives unchecked, all selected gives checked, anything
                 // else gives indeterminate.
                 if (aTotalCount == 0 || aSelectCount == 0)
@@ -1352,7 +1352,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.fpNyvpude6(_dataGridHelper.ToGetSelectCount(), _dataGridHelper.ToGetIndexCount());
+                _actionHelper.UpdateSelectedCount(_dataGridHelper.ToGetSelectCount(), _dataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
@@ -1413,7 +1413,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.JijyUA9BRp();
+                _actionHelper.Copy();
             }
             catch (Exception ex)
             {
@@ -1428,7 +1428,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.YBEyLl45u6();
+                _actionHelper.Cut();
             }
             catch (Exception ex)
             {
@@ -1443,7 +1443,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.GOZyun1kuv();
+                _actionHelper.Delete();
             }
             catch (Exception ex)
             {
@@ -1455,7 +1455,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.jRmyF194iU();
+                _actionHelper.DeleteReAdd();
             }
             catch (Exception ex)
             {
@@ -1470,7 +1470,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.OI7yAYBw7K();
+                _actionHelper.Export();
             }
             catch (Exception ex)
             {
@@ -1482,7 +1482,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.VCyy1WnxVo();
+                _actionHelper.Pasted();
             }
             catch (Exception ex)
             {
@@ -1524,7 +1524,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.X2iyNhaHj9();
+                _actionHelper.Upload();
             }
             catch (Exception ex)
             {
@@ -1724,7 +1724,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.Ij7yG0RDBh();
+                _actionHelper.Copy();
             }
             catch (Exception ex)
             {
@@ -1741,7 +1741,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.JijyUA9BRp();
+                _actionHelper.Cut();
             }
             catch (Exception ex)
             {
@@ -1758,7 +1758,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.YBEyLl45u6();
+                _actionHelper.Delete();
             }
             catch (Exception ex)
             {
@@ -1771,7 +1771,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.GOZyun1kuv();
+                _actionHelper.DeleteReAdd();
             }
             catch (Exception ex)
             {
@@ -1803,7 +1803,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.VCyy1WnxVo();
+                _actionHelper.Pasted();
             }
             catch (Exception ex)
             {

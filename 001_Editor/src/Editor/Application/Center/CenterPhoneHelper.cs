@@ -798,7 +798,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Copy();
+				ActionHelper.ToClickCopy();
 			}
 			catch (Exception exception)
 			{
@@ -810,7 +810,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Paste();
+				ActionHelper.ToClickPaste();
 			}
 			catch (Exception exception)
 			{
@@ -822,7 +822,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Cut();
+				ActionHelper.ToClickCut();
 			}
 			catch (Exception exception)
 			{
@@ -834,7 +834,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Del();
+				ActionHelper.ToClickDelete();
 			}
 			catch (Exception exception)
 			{
@@ -846,7 +846,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Add();
+				ActionHelper.ToClickAdd();
 			}
 			catch (Exception exception)
 			{
@@ -1161,7 +1161,7 @@ namespace Editor.Application.Center
 			try
 			{
 				EditHelper.ToLoadData(null);
-				ActionHelper.RefreshSelectInfo(0, 0);
+				ActionHelper.ChangedCount(0, 0);
 				Center_SetSelectAll(false);
 			}
 			catch (Exception exception)
@@ -1193,7 +1193,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.RefreshSelectInfo(aSelect, aIndex);
+				ActionHelper.ChangedCount(aSelect, aIndex);
 				if (aIndex == 0 || aSelect == 0)
 				{
 					Center_SetSelectAll(false);
@@ -1307,7 +1307,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.RefreshSelectInfo(CenterHelper.ToGetSelectCount(), CenterHelper.ToGetIndexCount());
+				ActionHelper.ChangedCount(CenterHelper.ToGetSelectCount(), CenterHelper.ToGetIndexCount());
 			}
 			catch (Exception exception)
 			{
@@ -1331,7 +1331,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Copy();
+				ActionHelper.ToClickCopy();
 			}
 			catch (Exception exception)
 			{
@@ -1343,7 +1343,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Cut();
+				ActionHelper.ToClickCut();
 			}
 			catch (Exception exception)
 			{
@@ -1355,7 +1355,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Paste();
+				ActionHelper.ToClickPaste();
 			}
 			catch (Exception exception)
 			{
@@ -1367,7 +1367,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Del();
+				ActionHelper.ToClickDelete();
 			}
 			catch (Exception exception)
 			{
@@ -1379,7 +1379,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.DelReAdd();
+				ActionHelper.ToClickDeleteReAdd();
 			}
 			catch (Exception exception)
 			{
@@ -1403,7 +1403,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Upload();
+				ActionHelper.ToClickUpload();
 			}
 			catch (Exception exception)
 			{

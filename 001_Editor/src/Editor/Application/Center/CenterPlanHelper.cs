@@ -644,7 +644,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                m_ActionHelper.ToCopyPlan();
+                m_ActionHelper.DoSingleCopyAdd();
             }
             catch (Exception ex)
             {
@@ -672,7 +672,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                m_ActionHelper.DeletePlan();
+                m_ActionHelper.DoSingleCutAdd();
             }
             catch (Exception ex)
             {
@@ -686,7 +686,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                m_ActionHelper.CopyPlan();
+                m_ActionHelper.DoDelete();
             }
             catch (Exception ex)
             {
@@ -700,7 +700,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                m_ActionHelper.PastePlan();
+                m_ActionHelper.Restore();
             }
             catch (Exception ex)
             {
@@ -729,7 +729,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                m_ActionHelper.CutPlan();
+                m_ActionHelper.DoUpload();
             }
             catch (Exception ex)
             {
@@ -1054,7 +1054,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
                 // A null key empties the edit panel.
                 this.m_EditHelper.ToLoadData(null);
                 // Zero selected and zero total is reported while the grid association is cleared.
-                this.m_ActionHelper.SetSelectCountAndAllCount(0, 0);
+                this.m_ActionHelper.DoUpdateTotal(0, 0);
                 UpdateLabelFilter(false);
 
             }
@@ -1134,7 +1134,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                this.m_ActionHelper.SetSelectCountAndAllCount(aSelectCount, aIndexCount);
+                this.m_ActionHelper.DoUpdateTotal(aSelectCount, aIndexCount);
 
                 // The checkbox mirrors the selection. No rows or no selection gives false, all
                 // rows selected gives true, and anything else gives null. For example, 3 selected
@@ -1287,7 +1287,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                this.m_ActionHelper.SetSelectCountAndAllCount(m_DataGridHelper.ToGetSelectCount(), m_DataGridHelper.ToGetIndexCount());
+                this.m_ActionHelper.DoUpdateTotal(m_DataGridHelper.ToGetSelectCount(), m_DataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
@@ -1302,7 +1302,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.CopyPlan();
+                m_ActionHelper.DoSingleCopyAdd();
             }
             catch (Exception ex)
             {
@@ -1314,7 +1314,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.CutPlan();
+                m_ActionHelper.DoSingleCutAdd();
             }
             catch (Exception ex)
             {
@@ -1326,7 +1326,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.DeletePlan();
+                m_ActionHelper.DoDelete();
             }
             catch (Exception ex)
             {
@@ -1338,7 +1338,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.DeleteReAddPlan();
+                m_ActionHelper.DoDeleteAdd();
             }
             catch (Exception ex)
             {
@@ -1350,7 +1350,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.ExportPlanCsv();
+                m_ActionHelper.DoExport();
             }
             catch (Exception ex)
             {
@@ -1362,7 +1362,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.PastePlan();
+                m_ActionHelper.DoPaste();
             }
             catch (Exception ex)
             {
@@ -1398,7 +1398,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.UploadPlan();
+                m_ActionHelper.DoUpload();
             }
             catch (Exception ex)
             {

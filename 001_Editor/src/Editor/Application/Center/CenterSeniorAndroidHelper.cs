@@ -987,7 +987,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.CopyMultiCampaignOrAcount();
+                this.mActionHelper.Delete();
             }
             catch (Exception exp)
             {
@@ -1346,7 +1346,7 @@ namespace Editor.Application.Center
                 // zero.
                 this.mEditHelper.ToLoadData(null);
 
-                this.mActionHelper.SetRecordCount(0, 0);
+                this.mActionHelper.ShowRecord(0, 0);
 
                 SetSelectAllCheck(false);
             }
@@ -1411,7 +1411,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.SetRecordCount(aSelected, aAllCount);
+                this.mActionHelper.ShowRecord(aSelected, aAllCount);
 
                 // The box mirrors the selection. With 0 of 10 rows selected it shows unchecked,
                 // with 10 of 10 checked, and with 3 of 10 indeterminate. An empty grid always
@@ -1550,7 +1550,7 @@ namespace Editor.Application.Center
             {
                 // The count is recomputed from the grid helper, in the form selected rows and
                 // total indexed rows.
-                this.mActionHelper.SetRecordCount(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
+                this.mActionHelper.ShowRecord(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
             }
             catch (Exception exp)
             {
@@ -1581,7 +1581,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.CopyMultiCampaignOrAcount();
+                this.mActionHelper.Copy();
             }
             catch (Exception exp)
             {
@@ -1605,7 +1605,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.DelMultiCampaignOrAcount();
+                this.mActionHelper.Delete();
             }
             catch (Exception exp)
             {
@@ -1617,7 +1617,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.DelAndReAdd();
+                this.mActionHelper.DeleteReAdd();
             }
             catch (Exception exp)
             {
@@ -1688,7 +1688,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.ExportShenma();
+                this.mActionHelper.Export();
             }
             catch (Exception exp)
             {

@@ -943,7 +943,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.zMlpHSPVvx();
+				this.mActionPanelHelper.Restore();
 			}
 			catch (Exception ex)
 			{
@@ -1508,7 +1508,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.znupJSJIlr(a, b);
+				this.mActionPanelHelper.ChangeSelectCount(a, b);
 				// a is the selected count and b the total index count, the same pair
 				// Center_UpdateRecordCount passes. Zero of either shows unchecked, equal counts
 				// show checked, and anything else shows the indeterminate state. For example, 3 of
@@ -1664,7 +1664,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.znupJSJIlr(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
+				this.mActionPanelHelper.ChangeSelectCount(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
 			}
 			catch (Exception e)
 			{
@@ -1679,7 +1679,7 @@ namespace Editor.Application.Center
 			try
 			{
 				this.mEditPanelHelper.ToLoadData(null);
-				this.mActionPanelHelper.znupJSJIlr(0, 0);
+				this.mActionPanelHelper.ChangeSelectCount(0, 0);
 				SetAllCheck(false);
 			}
 			catch (Exception e)
@@ -1733,7 +1733,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.GI6peQte31();
+				this.mActionPanelHelper.CopyBanner();
 			}
 			catch (Exception e)
 			{
@@ -1748,7 +1748,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.BDGpvr2VVZ();
+				this.mActionPanelHelper.CutBanner();
 			}
 			catch (Exception e)
 			{
@@ -1762,7 +1762,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.d59ppTijGY();
+				this.mActionPanelHelper.DeleteBanner();
 			}
 			catch (Exception e)
 			{
@@ -1777,7 +1777,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.iLdpTEM59t();
+				this.mActionPanelHelper.DeleteAndAddBanner();
 			}
 			catch (Exception e)
 			{
@@ -1792,7 +1792,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.Fj1pyh6byy();
+				this.mActionPanelHelper.PasteBanner();
 			}
 			catch (Exception e)
 			{
@@ -1851,7 +1851,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.HhSprilyEa();
+				this.mActionPanelHelper.UploadBanner();
 			}
 			catch (Exception e)
 			{
@@ -1866,7 +1866,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.q1wphCT88K();
+				this.mActionPanelHelper.ExportBanner();
 			}
 			catch (Exception e)
 			{

@@ -1329,7 +1329,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotCopy();
+                this.mActionHelper.CopyCutPasteCopyClick();
             }
             catch (Exception ex)
             {
@@ -1346,7 +1346,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotPaste();
+                this.mActionHelper.PasteClick();
             }
             catch (Exception ex)
             {
@@ -1363,7 +1363,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotDelete();
+                this.mActionHelper.DeleteClick();
             }
             catch (Exception ex)
             {
@@ -1414,7 +1414,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotAdd();
+                this.mActionHelper.AddClick();
             }
             catch (Exception ex)
             {
@@ -1431,7 +1431,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotCut();
+                this.mActionHelper.CopyCutPasteCutClick();
             }
             catch (Exception ex)
             {
@@ -1578,7 +1578,7 @@ namespace Editor.Application.Center
 
                 // With the index cleared, the action panel shows zero selected out of zero loaded,
                 // and the select-all box is unchecked.
-                this.mActionHelper.SeniorBooking_AverageIndex(0, 0);
+                this.mActionHelper.SetBottomRecordCountText(0, 0);
 
                 this.SynCenterSelectAllState(false);
             }
@@ -1661,7 +1661,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.SeniorBooking_AverageIndex(aSelect, aIndex);
+                this.mActionHelper.SetBottomRecordCountText(aSelect, aIndex);
 
                 // The select-all box follows the counts. Nothing loaded or nothing selected gives
                 // unchecked. All loaded rows selected, for example 5 of 5, gives checked. Anything
@@ -1831,7 +1831,7 @@ namespace Editor.Application.Center
             {
                 // The action panel shows the selected count against the indexed count, for example
                 // 3 of 120.
-                this.mActionHelper.SeniorBooking_AverageIndex(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
+                this.mActionHelper.SetBottomRecordCountText(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
@@ -1861,7 +1861,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotCopy();
+                this.mActionHelper.CopyCutPasteCopyClick();
             }
             catch (Exception ex)
             {
@@ -1876,7 +1876,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotCut();
+                this.mActionHelper.CopyCutPasteCutClick();
             }
             catch (Exception ex)
             {
@@ -1891,7 +1891,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotDelete();
+                this.mActionHelper.DeleteClick();
             }
             catch (Exception ex)
             {
@@ -1921,7 +1921,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotPaste();
+                this.mActionHelper.PasteClick();
             }
             catch (Exception ex)
             {
@@ -1951,7 +1951,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotDeleteReAdd();
+                this.mActionHelper.DeleteReAddClick();
             }
             catch (Exception ex)
             {
@@ -1966,7 +1966,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotPush();
+                this.mActionHelper.UploadClick();
             }
             catch (Exception ex)
             {
@@ -1981,7 +1981,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.WishGroup_Export();
+                this.mActionHelper.ExportFileClick();
             }
             catch (Exception ex)
             {

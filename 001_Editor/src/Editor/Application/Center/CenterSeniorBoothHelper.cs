@@ -475,7 +475,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Delete();
+                _mActionHelper.DeleteElement();
             }
             catch (Exception ex)
             {
@@ -509,7 +509,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Cut();
+                _mActionHelper.CutElement();
             }
             catch (Exception ex)
             {
@@ -526,7 +526,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Paste();
+                _mActionHelper.PasteElement();
             }
             catch (Exception ex)
             {
@@ -543,7 +543,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Create();
+                _mActionHelper.AddElement();
             }
             catch (Exception ex)
             {
@@ -560,7 +560,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.CopyID();
+                _mActionHelper.CopyElement();
             }
             catch (Exception ex)
             {
@@ -1508,7 +1508,7 @@ namespace Editor.Application.Center
                 this._mEditHelper.ToLoadData(null);
                 // With the grid cleared, the action panel counters are reset to zero and the
                 // select-all box to unchecked.
-                this._mActionHelper.SetRecordCount(0, 0);
+                this._mActionHelper.SetRecordCoutInfo(0, 0);
                 SetSelectControlValue(false);
             }
             catch (Exception ex)
@@ -1600,7 +1600,7 @@ namespace Editor.Application.Center
             try
             {
                 // The action panel gets the total first and the selected count second.
-                this._mActionHelper.SetRecordCount(allCount, SelectedCount);
+                this._mActionHelper.SetRecordCoutInfo(allCount, SelectedCount);
 
                 // Checkbox rule: no rows or no selection shows unchecked, all rows selected shows
                 // checked, and anything in between shows indeterminate (null).
@@ -1729,7 +1729,7 @@ namespace Editor.Application.Center
             try
             {
                 // This passes selected count first and index count second.
-                this._mActionHelper.SetRecordCount(this._mDataGridHelper.ToGetSelectCount(), this._mDataGridHelper.ToGetIndexCount());
+                this._mActionHelper.SetRecordCoutInfo(this._mDataGridHelper.ToGetSelectCount(), this._mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
@@ -1767,7 +1767,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Delete();
+                _mActionHelper.DeleteElement();
             }
             catch (Exception ex)
             {
@@ -1784,7 +1784,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Cut();
+                _mActionHelper.CutElement();
             }
             catch (Exception ex)
             {
@@ -1800,7 +1800,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.CopyID();
+                _mActionHelper.CopyElement();
             }
             catch (Exception ex)
             {
@@ -1816,7 +1816,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Paste();
+                _mActionHelper.PasteElement();
             }
             catch (Exception ex)
             {
@@ -1848,7 +1848,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.DeleteReAdd();
+                _mActionHelper.DeleteAndReAdd();
             }
             catch (Exception ex)
             {

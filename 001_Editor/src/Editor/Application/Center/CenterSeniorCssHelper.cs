@@ -921,7 +921,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateCopy();
+                mActionPanelHelper.Copy();
             }
             catch (Exception e1)
             {
@@ -934,7 +934,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateCuted();
+                mActionPanelHelper.Cut();
             }
             catch (Exception e1)
             {
@@ -947,7 +947,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperatePaste();
+                mActionPanelHelper.Paste();
             }
             catch (Exception e1)
             {
@@ -960,7 +960,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateDelete();
+                mActionPanelHelper.Delete();
             }
             catch (Exception e1)
             {
@@ -1242,7 +1242,7 @@ namespace Editor.Application.Center
             try
             {
                 mEditPanelHelper.ToLoadData(null);
-                mActionPanelHelper.ToLoad(0, 0);
+                mActionPanelHelper.UpdateCountTextBlock(0, 0);
                 UpdateCheckState(false);
             }
             catch (Exception e)
@@ -1308,7 +1308,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.ToLoad(obj1, obj2);
+                mActionPanelHelper.UpdateCountTextBlock(obj1, obj2);
                 // update
                 if (obj2 == 0 || obj1 == 0)
                 {
@@ -1450,7 +1450,7 @@ namespace Editor.Application.Center
             try
             {
                 // Shows the selected count against the total number of rows in the index.
-                mActionPanelHelper.ToLoad(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
+                mActionPanelHelper.UpdateCountTextBlock(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception e)
             {
@@ -1479,7 +1479,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateCopy();
+                mActionPanelHelper.Copy();
             }
             catch (Exception e)
             {
@@ -1492,7 +1492,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateCuted();
+                mActionPanelHelper.Cut();
             }
             catch (Exception e)
             {
@@ -1505,7 +1505,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperatePaste();
+                mActionPanelHelper.Paste();
             }
             catch (Exception e)
             {
@@ -1518,7 +1518,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateDelete();
+                mActionPanelHelper.Delete();
             }
             catch (Exception e)
             {
@@ -1571,7 +1571,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.SetUpModel();
+                mActionPanelHelper.Upload();
             }
             catch (Exception e)
             {
@@ -1597,7 +1597,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateAdd();
+                mActionPanelHelper.Add();
             }
             catch (Exception e1)
             {

@@ -421,7 +421,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Copy();
+                mActionHelper.Button_Copy_Execute();
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -430,7 +430,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Cut();
+                mActionHelper.Button_Cut_Execute();
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -439,7 +439,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Delete();
+                mActionHelper.Button_Delete_Execute();
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -448,7 +448,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.DeleteSelectReAdd();
+                mActionHelper.Button_DeleteReAdd_Execute();
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -457,7 +457,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Paste();
+                mActionHelper.Button_Paste_Execute();
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -484,7 +484,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Upload();
+                mActionHelper.Button_Upload_Execute();
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -493,7 +493,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Export();
+                mActionHelper.Button_Export_Execute();
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -969,7 +969,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Add();
+                mActionHelper.Button_Add_Execute();
             }
             catch (Exception E)
             {
@@ -981,7 +981,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Copy();
+                mActionHelper.Button_Copy_Execute();
             }
             catch (Exception E)
             {
@@ -993,7 +993,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Cut();
+                mActionHelper.Button_Cut_Execute();
             }
             catch (Exception E)
             {
@@ -1005,7 +1005,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Delete();
+                mActionHelper.Button_Delete_Execute();
             }
             catch (Exception E)
             {
@@ -1017,7 +1017,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Paste();
+                mActionHelper.Button_Paste_Execute();
             }
             catch (Exception E)
             {
@@ -1537,7 +1537,7 @@ namespace Editor.Application.Center
                 // Clearing also resets the edit panel, the counts and the checkbox, so no stale
                 // selection remains shown.
                 mEditHelper.ToLoadData(null);
-                mActionHelper.SetSelectCount(0, 0);
+                mActionHelper.ChangeRecordCount(0, 0);
                 SetSelectAllValue(false);
             }
             catch (Exception E)
@@ -1614,7 +1614,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.SetSelectCount(select, count);
+                mActionHelper.ChangeRecordCount(select, count);
                 // The checkbox state is derived from the counts: 0 selected or 0 rows gives false,
                 // all rows selected gives true, and anything between gives null. For example, 3 of
                 // 10 selected gives the indeterminate state.
@@ -1784,7 +1784,7 @@ namespace Editor.Application.Center
             {
                 // The action panel receives the selected count together with the total index
                 // count.
-                mActionHelper.SetSelectCount(mGridHelper.ToGetSelectCount(), mGridHelper.ToGetIndexCount());
+                mActionHelper.ChangeRecordCount(mGridHelper.ToGetSelectCount(), mGridHelper.ToGetIndexCount());
             }
             catch (Exception E)
             {

@@ -409,7 +409,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDeleteRestore();
+                mActionHelper.Restore();
             }
             catch (Exception ae)
             {
@@ -427,7 +427,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataDelete();
+                mActionHelper.DeleteClick();
             }
             catch (Exception ae)
             {
@@ -461,7 +461,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataCopy();
+                mActionHelper.CopyClick();
             }
             catch (Exception ae)
             {
@@ -478,7 +478,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataPaste();
+                mActionHelper.PasteClick();
             }
             catch (Exception ae)
             {
@@ -494,7 +494,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataCut();
+                mActionHelper.CutClick();
             }
             catch (Exception ae)
             {
@@ -1105,7 +1105,7 @@ namespace Editor.Application.Center
                 // Loading with a null key empties the edit panel, and the select counters are
                 // reset to 0 of 0.
                 mEditHelper.ToLoadData(null);
-                mActionHelper.ToUpdateSelectCount(0, 0);
+                mActionHelper.SetShowCount(0, 0);
 
                 SetSelectAllCheck(false);
             }
@@ -1188,7 +1188,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToUpdateSelectCount(select, total);
+                mActionHelper.SetShowCount(select, total);
 
                 // Tri-state mapping: no rows or no selection gives unchecked, all rows selected
                 // gives checked, and a partial selection gives indeterminate. For example, 3 of 10
@@ -1359,7 +1359,7 @@ namespace Editor.Application.Center
             {
                 // Reports the current selected count against the total number of indexes, not just
                 // the rows on screen.
-                mActionHelper.ToUpdateSelectCount(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
+                mActionHelper.SetShowCount(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception ae)
             {
@@ -1392,7 +1392,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataCopy();
+                mActionHelper.CopyClick();
             }
             catch (Exception ae)
             {
@@ -1407,7 +1407,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataCut();
+                mActionHelper.CutClick();
             }
             catch (Exception ae)
             {
@@ -1422,7 +1422,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataDelete();
+                mActionHelper.DeleteClick();
             }
             catch (Exception ae)
             {
@@ -1437,7 +1437,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDeleteReWrite();
+                mActionHelper.DeleteReAddClick();
             }
             catch (Exception ae)
             {
@@ -1452,7 +1452,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataPaste();
+                mActionHelper.PasteClick();
             }
             catch (Exception ae)
             {
@@ -1498,7 +1498,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataUpload();
+                mActionHelper.UploadClick();
             }
             catch (Exception ae)
             {
@@ -1513,7 +1513,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataExport();
+                mActionHelper.ExportClick();
             }
             catch (Exception ae)
             {

@@ -233,7 +233,7 @@ namespace Editor.Application.Center {
 
         //菜单 复制
         private void Operate_Copy_Click(object sender, RoutedEventArgs e) {
-            try { _ActionHelper.Replicate(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
+            try { _ActionHelper.Copy(); } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         //菜单 剪切
         private void Operate_Cut_Click(object sender, RoutedEventArgs e) {
@@ -598,7 +598,7 @@ namespace Editor.Application.Center {
         #region 快捷键
         void Operate_Copy_Executed(object sender, ExecutedRoutedEventArgs e) {
             try {
-                _ActionHelper.Replicate();
+                _ActionHelper.Copy();
             } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         void Operate_Cut_Executed(object sender, ExecutedRoutedEventArgs e) {
@@ -618,7 +618,7 @@ namespace Editor.Application.Center {
         }
         void Operate_DeleteAdd_Executed(object sender, ExecutedRoutedEventArgs e) {
             try {
-                _ActionHelper.DeleteAdd();
+                _ActionHelper.DeleteReAdd();
             } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         void Operate_Restore_Executed(object sender, ExecutedRoutedEventArgs e) {
@@ -806,7 +806,7 @@ namespace Editor.Application.Center {
                 _EditHelper.ToLoadData(null);
                 // Resets counts to 0 of 0 along with the edit panel and checkbox, for an empty
                 // grid.
-                _ActionHelper.SetSelectCount(0, 0);
+                _ActionHelper.SetCountTextStr(0, 0);
                 SetSelectedAllVaule(false);
             } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -924,7 +924,7 @@ namespace Editor.Application.Center {
         private void GridUpdateRecordCount() {
             try {
                 // Reports selected and total indexed row counts, for example 3 of 120.
-                _ActionHelper.SetSelectCount(_DataGridHelper.ToGetSelectCount(), _DataGridHelper.ToGetIndexCount());
+                _ActionHelper.SetCountTextStr(_DataGridHelper.ToGetSelectCount(), _DataGridHelper.ToGetIndexCount());
             } catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
@@ -938,7 +938,7 @@ namespace Editor.Application.Center {
         //获取选中条数
         private void GridSelectCountChanged(int selectCount, int indexCount) {
             try {
-                _ActionHelper.SetSelectCount(selectCount, indexCount);
+                _ActionHelper.SetCountTextStr(selectCount, indexCount);
                 // Checkbox rule: unchecked when there are no rows or nothing is selected, checked
                 // when every indexed row is selected, indeterminate otherwise. For example, 3 of
                 // 10 rows gives null.

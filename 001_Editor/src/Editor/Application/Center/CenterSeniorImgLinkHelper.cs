@@ -1050,7 +1050,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionCopy();
+				this._ActionHelper.view_Copy_Click();
 			}
 			catch (Exception ex)
 			{
@@ -1067,7 +1067,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionCut();
+				this._ActionHelper.view_Cut_Click();
 			}
 			catch (Exception ex)
 			{
@@ -1084,7 +1084,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionDelete();
+				this._ActionHelper.view_Delete_Click();
 			}
 			catch (Exception ex)
 			{
@@ -1101,7 +1101,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionPaste();
+				this._ActionHelper.view_Paste_Click();
 			}
 			catch (Exception ex)
 			{
@@ -1431,7 +1431,7 @@ namespace Editor.Application.Center
 				this._EditHelper.ToLoadData(null);
 				// Counts are reset to zero and the header box unchecked together with the edit
 				// panel.
-				this._ActionHelper.UpdateSelectCount(0, 0);
+				this._ActionHelper.SetSelectRecordCount(0, 0);
 				this.DataGridSelectAllChange(false);
 			}
 			catch (Exception ex)
@@ -1510,7 +1510,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.UpdateSelectCount(y, z);
+				this._ActionHelper.SetSelectRecordCount(y, z);
 				// The header box is tri-state: false when nothing is selected or the grid is
 				// empty, true when every row is selected, and null otherwise. For example, 3 of 10
 				// selected gives null, 10 of 10 gives true, and 0 of 0 gives false.
@@ -1665,7 +1665,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.UpdateSelectCount(this._Helper.ToGetSelectCount(), this._Helper.ToGetIndexCount());
+				this._ActionHelper.SetSelectRecordCount(this._Helper.ToGetSelectCount(), this._Helper.ToGetIndexCount());
 			}
 			catch (Exception ex)
 			{
@@ -1695,7 +1695,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionCopy();
+				this._ActionHelper.view_Copy_Click();
 			}
 			catch (Exception ex)
 			{
@@ -1710,7 +1710,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionCut();
+				this._ActionHelper.view_Cut_Click();
 			}
 			catch (Exception ex)
 			{
@@ -1725,7 +1725,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionPaste();
+				this._ActionHelper.view_Paste_Click();
 			}
 			catch (Exception ex)
 			{
@@ -1740,7 +1740,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionDelete();
+				this._ActionHelper.view_Delete_Click();
 			}
 			catch (Exception ex)
 			{
@@ -1755,7 +1755,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionDeleteReAdd();
+				this._ActionHelper.view_DeleteReAdd_Click();
 			}
 			catch (Exception ex)
 			{
@@ -1800,7 +1800,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionBatchSubmitIndex();
+				this._ActionHelper.view_Upload_Click();
 			}
 			catch (Exception ex)
 			{
@@ -1815,7 +1815,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.Export();
+				this._ActionHelper.view_Export_Click();
 			}
 			catch (Exception ex)
 			{

@@ -992,7 +992,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.BoardCopy();
+                mActionHelper.CopyData();
             }
             catch (Exception ex)
             {
@@ -1005,7 +1005,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.BoardCut();
+                mActionHelper.CutData();
             }
             catch (Exception ex)
             {
@@ -1017,7 +1017,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.BoardPaste();
+                mActionHelper.PasteData();
             }
             catch (Exception ex)
             {
@@ -1036,7 +1036,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.BoardDelete();
+                mActionHelper.DeleteCompletely();
             }
             catch (Exception ex)
             {
@@ -1051,7 +1051,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.DeleteReAdd();
+                mActionHelper.DeleteAndReAdd();
             }
             catch (Exception ex)
             {
@@ -1393,7 +1393,7 @@ namespace Editor.Application.Center
                 // After the grid data is cleared, the edit panel is emptied, the selection counter
                 // reset to 0 of 0 and the check box cleared.
                 mEditHelper.ToLoadData(null);
-                mActionHelper.UpdateSelectInfo(0, 0);
+                mActionHelper.RefreshCount(0, 0);
                 SetCheckAllState(false);
             }
             catch (Exception ex)
@@ -1468,7 +1468,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.UpdateSelectInfo(reSelectCount, recordCount);
+                mActionHelper.RefreshCount(reSelectCount, recordCount);
                 // Check box state follows the counts. With 0 of N selected, or 0 records, the box
                 // is cleared. With N of N it is checked. Anything in between, for example 3 of 10,
                 // sets it to null, which is the indeterminate state.
@@ -1615,7 +1615,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.UpdateSelectInfo(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
+                mActionHelper.RefreshCount(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
@@ -1657,7 +1657,7 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardCopy();
+                mActionHelper.CopyData();
             }
             catch (Exception ex)
             {
@@ -1674,7 +1674,7 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardCut();
+                mActionHelper.CutData();
             }
             catch (Exception ex)
             {
@@ -1691,7 +1691,7 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardDelete();
+                mActionHelper.DeleteCompletely();
             }
             catch (Exception ex)
             {
@@ -1708,7 +1708,7 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardDeleteReAdd();
+                mActionHelper.DeleteAndReAdd();
             }
             catch (Exception ex)
             {
@@ -1725,7 +1725,7 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardPaste();
+                mActionHelper.PasteData();
             }
             catch (Exception ex)
             {
@@ -1776,7 +1776,7 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardUpload();
+                mActionHelper.UploadSOP();
             }
             catch (Exception ex)
             {
@@ -1793,7 +1793,7 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.ExportCurrent();
+                mActionHelper.ExportSOP();
             }
             catch (Exception ex)
             {

@@ -906,7 +906,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.Copy();
+                this.mActionHelper.Button_Copy_Invoke();
             }
             catch (Exception aex)
             {
@@ -918,7 +918,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.Cut();
+                this.mActionHelper.Button_Cut_Invoke();
             }
             catch (Exception aex)
             {
@@ -930,7 +930,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.Delete();
+                this.mActionHelper.Button_Delete_Invoke();
             }
             catch (Exception aex)
             {
@@ -942,7 +942,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.Paste();
+                this.mActionHelper.Button_Paste_Invoke();
             }
             catch (Exception aex)
             {
@@ -1215,7 +1215,7 @@ namespace Editor.Application.Center
             try
             {
                 this.mEditHelper.ToLoadData(null);
-                this.mActionHelper.SetRecordCount(0, 0);
+                this.mActionHelper.UpdateRecordCount(0, 0);
                 SetSelectAllCheck(false);
 
             }
@@ -1286,7 +1286,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.SetRecordCount(aSelectCount, aIndexCount);
+                this.mActionHelper.UpdateRecordCount(aSelectCount, aIndexCount);
                 // The record count is updated first, so the panel is current even if the check box
                 // update fails.
                 if (aIndexCount == 0 || aSelectCount == 0)
@@ -1430,7 +1430,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.SetRecordCount(this.mDataGridHelper.ToGetSelectCount(), this.mDataGridHelper.ToGetIndexCount());
+                this.mActionHelper.UpdateRecordCount(this.mDataGridHelper.ToGetSelectCount(), this.mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception aex)
             {
@@ -1457,7 +1457,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Copy();
+                mActionHelper.Button_Copy_Invoke();
             }
             catch (Exception aex)
             {
@@ -1468,7 +1468,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Cut();
+                mActionHelper.Button_Cut_Invoke();
             }
             catch (Exception aex)
             {
@@ -1479,7 +1479,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Delete();
+                mActionHelper.Button_Delete_Invoke();
             }
             catch (Exception aex)
             {
@@ -1490,7 +1490,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.DeleteReAdd();
+                mActionHelper.Button_DeleteReAdd_Invoke();
             }
             catch (Exception aex)
             {
@@ -1501,7 +1501,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Paste();
+                mActionHelper.Button_Paste_Invoke();
             }
             catch (Exception aex)
             {
@@ -1534,7 +1534,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Upload();
+                mActionHelper.Button_Upload_Invoke();
             }
             catch (Exception aex)
             {
@@ -1545,7 +1545,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Export();
+                mActionHelper.Button_Export_Invoke();
             }
             catch (Exception aex)
             {

@@ -1005,7 +1005,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.HotKeyAnd();
+                actionHelper.Button_Add_OnClick();
             }
             catch (Exception ex)
             {
@@ -1019,7 +1019,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Delete();
+                actionHelper.Button_Delete_OnClick();
             }
             catch (Exception ex)
             {
@@ -1048,7 +1048,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Copy();
+                actionHelper.Button_Copy_OnClick();
             }
             catch (Exception ex)
             {
@@ -1063,7 +1063,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Paste();
+                actionHelper.Button_Paste_OnClick();
             }
             catch (Exception ex)
             {
@@ -1078,7 +1078,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Cut();
+                actionHelper.Button_Cut_OnClick();
             }
             catch (Exception ex)
             {
@@ -1121,7 +1121,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Copy();
+                actionHelper.Button_Copy_OnClick();
             }
             catch (Exception ex)
             {
@@ -1135,7 +1135,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Cut();
+                actionHelper.Button_Cut_OnClick();
             }
             catch (Exception ex)
             {
@@ -1149,7 +1149,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.DeleteReAdd();
+                actionHelper.Button_DeleteReAdd_OnClick();
             }
             catch (Exception ex)
             {
@@ -1163,7 +1163,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Paste();
+                actionHelper.Button_Paste_OnClick();
             }
             catch (Exception ex)
             {
@@ -1208,7 +1208,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.OutputDatas();
+                actionHelper.Button_Export_OnClick();
             }
             catch (Exception ex)
             {
@@ -1224,7 +1224,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Delete();
+                actionHelper.Button_Delete_OnClick();
             }
             catch (Exception ex)
             {
@@ -1239,7 +1239,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.ReUpload();
+                actionHelper.Button_Upload_OnClick();
             }
             catch (Exception ex)
             {
@@ -1422,7 +1422,7 @@ namespace Editor.Application.Center
                 // When the grid clears its metadata, the edit panel is emptied, counts reset to 0
                 // of 0 and the header checkbox is unchecked.
                 editHelper.ToLoadData(null);
-                actionHelper.UpdateSelectInfo(0, 0);
+                actionHelper.SetSelectedAndRecordCount(0, 0);
                 SetSelectAllCheck(false);
             }
             catch (Exception ex)
@@ -1504,7 +1504,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.UpdateSelectInfo(count0, count1);
+                actionHelper.SetSelectedAndRecordCount(count0, count1);
                 // Header checkbox state: unchecked when nothing is selected or there are no rows,
                 // checked when every row is selected (for example 10 of 10), otherwise
                 // indeterminate (for example 3 of 10).
@@ -1665,7 +1665,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.UpdateSelectInfo(gridControl.ToGetSelectCount(), gridControl.ToGetIndexCount());
+                actionHelper.SetSelectedAndRecordCount(gridControl.ToGetSelectCount(), gridControl.ToGetIndexCount());
             }
             catch (Exception ex)
             {
