@@ -1123,7 +1123,7 @@ namespace Editor.Application.Center
                     }
                     // Uses the current key, report filter and header wheres, so deletion follows
                     // what the grid last loaded.
-                    Editor.Application.Command.DeleteCommand.dIy4Sd0u8pn(this.oldKey, mRecordReportFilter, this.oldWheres, aDelType, setting);
+                    Editor.Application.Command.DeleteCommand.FilterDeleteKeyword(this.oldKey, mRecordReportFilter, this.oldWheres, aDelType, setting);
                 }
             }
             catch (Exception ex)

@@ -115,7 +115,7 @@ public class AndroidActionHelper
         if (dbKey == null)
           return;
         List<long> selectTreeGroupIndex = MainManager.GetTreeSelectGroupIndex();
-        AddCommand.Add(dbKey, selectTreeGroupIndex);
+        AddCommand.ShowAndroidAdd(dbKey, selectTreeGroupIndex);
       }
       catch (Exception ex)
       {
@@ -284,7 +284,7 @@ public class AndroidActionHelper
         // dialog.
         if (!CheckManager.SelectCheck(selectedUuid) || MessageDialog.Show("提示", "请确认您要删除当前搜索结果的数据吗?", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
           return;
-        DeleteCommand.Delete(dbKey, selectedUuid);
+        DeleteCommand.DeleteAndroid(dbKey, selectedUuid);
       }
       catch (Exception ex)
       {
@@ -306,7 +306,7 @@ public class AndroidActionHelper
         List<long> selectedUuid = this.GetSelectedUuid();
         if (!CheckManager.SelectCheck(selectedUuid))
           return;
-        DeleteCommand.DeleteReAdd(dbKey, selectedUuid);
+        DeleteCommand.DeleteAndroidReAdd(dbKey, selectedUuid);
       }
       catch (Exception ex)
       {

@@ -181,7 +181,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 // Selected plans in the tree are passed along, so the add command can target them.
                 var selectUuids = MainManager.GetTreeSelectPlanIndex();
-                AddCommand.StartProcess(key, selectUuids);
+                AddCommand.ShowGroupAdd(key, selectUuids);
             }
             catch (Exception err)
             {
@@ -313,7 +313,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // any other answer does nothing.
                 if (MessageDialog.Show("确认介质删除","该操作直接删除介质及介质下的广告,\n\n确认直接删除吗？\n\n", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.StartProcess(key, uuids);
+                    DeleteCommand.DeleteGroup(key, uuids);
                 }
             }
             catch (Exception err)
@@ -338,7 +338,7 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> uuids = GetSelectedUuid();
                 if (!CheckManager.SelectCheck(uuids))
                     return;
-                DeleteCommand.DelReAddStartProcess(key, uuids);
+                DeleteCommand.DeleteGroupReAdd(key, uuids);
             }
             catch (Exception err)
             {
@@ -469,7 +469,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // explicit Yes.
                 if (MessageDialog.Show("确认介质还原","该操作直接覆盖介质下的广告,\n\n确认直接还原吗？\n\n", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.StartProcess(key, uuids);
+                    RestoreCommand.RestoreGroup(key, uuids);
                 }
             }
             catch (Exception err)

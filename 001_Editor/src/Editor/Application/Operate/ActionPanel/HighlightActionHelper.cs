@@ -103,7 +103,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (key == null) { return; }
 
                 List<long> UUIDS = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.WordsAdd(key, UUIDS);
+                AddCommand.ShowHighlightAdd(key, UUIDS);
             }
             catch (Exception ex)
             {
@@ -286,7 +286,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // leaves the records untouched.
                 if (MessageDialog.Show("确定加入回收站", "告知", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.DeleteByUuids(key, TheSelectedUuids);
+                    DeleteCommand.DeleteHighlight(key, TheSelectedUuids);
                 }
             }
             catch (Exception ex)
@@ -313,7 +313,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(TheSelectedUuids)) { return; }
 
                 // Delete-and-re-add asks for no confirmation, unlike Delete and Restore.
-                DeleteCommand.DeleteReAdd(key, TheSelectedUuids);
+                DeleteCommand.DeleteHighlightReAdd(key, TheSelectedUuids);
             }
             catch (Exception ex)
             {

@@ -405,7 +405,7 @@ namespace Editor.Application.Operate.ActionPanel
                 //获置当前选择的文件夹
                 var CurGroup = MainManager.GetTreeSelectGroupIndex();
 
-                AddCommand.Add_Idea(Key, CurGroup);
+                AddCommand.ShowIdeaAdd(Key, CurGroup);
             }
             catch (Exception ex)
             {
@@ -632,7 +632,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 if (MessageDialog.Show("确定要删除选中的项目吗？", "删除项", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Delete_Idea(Key, rSelect);
+                    DeleteCommand.DeleteIdea(Key, rSelect);
                 }
 
             }
@@ -672,7 +672,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                DeleteCommand.DeleteReAdd_Idea(Key, rSelect);
+                DeleteCommand.DeleteIdeaReAdd(Key, rSelect);
             }
             catch (Exception ex)
             {
@@ -832,7 +832,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 if (MessageDialog.Show("选中项数据将恢复成不带统计的初始状态? 这将清除掉选中项已产生的统计数据。", "恢复选中项", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.Restore_Idea(Key, rSelect);
+                    RestoreCommand.RestoreIdea(Key, rSelect);
                 }
             }
             catch (Exception ex)

@@ -212,7 +212,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 var planuuids = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.Add(salt, planuuids);
+                AddCommand.ShowIosAdd(salt, planuuids);
             }
             catch (Exception ex)
             {
@@ -434,7 +434,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // does not.
                 if (MessageDialog.Show("确定要删除吗？", "询问", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Delete(salt, uuids);
+                    DeleteCommand.DeleteIos(salt, uuids);
                 }
             }
             catch (Exception ex)
@@ -472,7 +472,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                DeleteCommand.DeleteToTrash(salt, uuids);
+                DeleteCommand.DeleteIosReAdd(salt, uuids);
             }
             catch (Exception ex)
             {

@@ -238,7 +238,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
 
                 System.Collections.Generic.List<long> GroupIndex = Editor.Application.Manager.MainManager.GetTreeSelectGroupIndex();
-                Editor.Application.Command.AddCommand.Add(Key, GroupIndex, false);
+                Editor.Application.Command.AddCommand.ShowKeywordAdd(Key, GroupIndex, false);
             }
             catch (Exception e)
             {
@@ -402,7 +402,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // Nothing is deleted unless the user answers Yes.
                 if (Pro.ExControls.Windows.MessageDialog.Show("确定要删除选中的关键词吗？", "提示", System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
                 {
-                    Editor.Application.Command.DeleteCommand.Delete(Key, Uuids);
+                    Editor.Application.Command.DeleteCommand.DeleteKeyword(Key, Uuids);
                 }
             }
             catch (Exception e)
@@ -432,7 +432,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!Editor.Application.Manager.CheckManager.SelectCheck(Uuids))
                     return;
 
-                Editor.Application.Command.DeleteCommand.DeleteReAdd(Key, Uuids);
+                Editor.Application.Command.DeleteCommand.DeleteKeywordReAdd(Key, Uuids);
             }
             catch (Exception e)
             {

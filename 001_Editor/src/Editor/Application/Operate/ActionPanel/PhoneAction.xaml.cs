@@ -149,7 +149,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (aKey == null) { return; }
                 List<long> groupIndex = Manager.MainManager.GetTreeSelectGroupIndex();
                 //打开子窗口
-                AddCommand.BusinessAdd(aKey, groupIndex);
+                AddCommand.ShowPhoneAdd(aKey, groupIndex);
             }
             catch (Exception ex)
             {
@@ -313,7 +313,7 @@ namespace Editor.Application.Operate.ActionPanel
                     LanguageHelper.Message_DeleteBegin + uuids.Count + LanguageHelper.Message_DeleteEnd,
                     MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.DelNoHtmlData(aKey, uuids);
+                    DeleteCommand.DeletePhone(aKey, uuids);
                 }
             }
             catch (Exception ex)
@@ -335,7 +335,7 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> uuids = GetSelectedUuid();
                 if (!Editor.Application.Manager.CheckManager.SelectCheck(uuids))
                 { return; }
-                DeleteCommand.Del_ReAddNoHtmlData(aKey, uuids);
+                DeleteCommand.DeletePhoneReAdd(aKey, uuids);
             }
             catch (Exception ex)
             {

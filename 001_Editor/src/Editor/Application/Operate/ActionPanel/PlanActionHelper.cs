@@ -195,7 +195,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (dbKey == null)
                     return;
 
-                AddCommand.Add_RSA(dbKey);
+                AddCommand.ShowPlanAdd(dbKey);
             }
             catch (Exception ex)
             {
@@ -323,7 +323,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // Deletion needs an explicit Yes; any other answer leaves the plans untouched.
                 if (MessageDialog.Show("确定删除选中计划?", "删除计划", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
-                    DeleteCommand.DeleteListWithT_LSC_001(dbKey, selectUuids);
+                    DeleteCommand.DeleteAd(dbKey, selectUuids);
             }
             catch (Exception ex)
             {
@@ -353,7 +353,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(selectUuids))
                     return;
 
-                DeleteCommand.DeleteAddWithT_LSC_001(dbKey, selectUuids);
+                DeleteCommand.DeleteReAddAd(dbKey, selectUuids);
             }
             catch (Exception ex)
             {
@@ -424,7 +424,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // Restore also needs a Yes in the confirmation dialog.
                 if (MessageDialog.Show("确定恢复选中计划?恢复时，请注意关闭网页，避免出现网页保存导致恢复失效", "恢复计划", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
-                    RestoreCommand.DoRestoreListWithT_LSC_001(dbKey, selectUuids);
+                    RestoreCommand.Restore(dbKey, selectUuids);
             }
             catch (Exception ex)
             {

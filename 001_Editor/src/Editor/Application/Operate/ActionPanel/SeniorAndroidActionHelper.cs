@@ -177,7 +177,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (mKey == null) { return; }
 
                 List<long> aGroupuuid = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.AddForSelect(mKey, aGroupuuid);
+                AddCommand.ShowSeniorAndroidAdd(mKey, aGroupuuid);
             }
             catch (Exception ex)
             {
@@ -366,7 +366,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // without asking.
                 if (MessageDialog.Show(Editor.Domain.Common.LanguageManager.GetValue(LangKey.DeleteMessage), Editor.Domain.Common.LanguageManager.GetValue(LangKey.DeleteMessageDesc), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.DelExecuteForSelect(mKey, uuids);
+                    DeleteCommand.DeleteSeniorAndroid(mKey, uuids);
                 }
             }
             catch (Exception ex)
@@ -391,7 +391,7 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> uuids = GetSelectedUuid();
                 if (!CheckManager.SelectCheck(uuids)) { return; }
 
-                DeleteCommand.DelAddExecuteForSelect(mKey, uuids);
+                DeleteCommand.DeleteSeniorAndroidReAdd(mKey, uuids);
             }
             catch (Exception ex)
             {
@@ -415,7 +415,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 if (MessageDialog.Show(Editor.Domain.Common.LanguageManager.GetValue(LangKey.RestoreMessage), Editor.Domain.Common.LanguageManager.GetValue(LangKey.RestoreMessageDesc), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.RestoreExecuteForSelect(mKey, uuids);
+                    RestoreCommand.RestoreSeniorAndroid(mKey, uuids);
                 }
             }
             catch (Exception ex)

@@ -278,7 +278,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // New items are added under the groups currently selected in the tree.
                 List<long> parentsList = MainManager.GetTreeSelectGroupIndex();
 
-                AddCommand.AddSelect(key, parentsList);
+                AddCommand.ShowSeniorAndroidMultiAdd(key, parentsList);
             }
             catch (Exception ex)
             {
@@ -493,7 +493,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                DeleteCommand.DeleteAddSelect(key, uuids);
+                DeleteCommand.DeleteSeniorAndroidMultiReAdd(key, uuids);
             }
             catch (Exception ex)
             {
@@ -529,7 +529,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // items untouched.
                 if (MessageBoxResult.Yes == MessageDialog.Show(Domain.StringResources.DeleteAsking, Domain.StringResources.DeleteAskingDetail, MessageBoxButton.YesNo))
                 {
-                    DeleteCommand.DeleteSelect(key, uuids);
+                    DeleteCommand.DeleteSeniorAndroidMulti(key, uuids);
                 }
             }
             catch (Exception ex)

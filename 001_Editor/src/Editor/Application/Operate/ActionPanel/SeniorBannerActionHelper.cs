@@ -224,7 +224,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 var groupuuids = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.AddBanner(key, groupuuids);
+                AddCommand.ShowSeniorBannerAdd(key, groupuuids);
             }
             catch (Exception e)
             {
@@ -472,7 +472,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // instead. The rebuild path below has its own permission check and no prompt.
                 if (MessageBoxResult.Yes == MessageDialog.Show("删除不可恢复，请考虑删除重建，确认要删除?", "删除确认", MessageBoxButton.YesNo))
                 {
-                    DeleteCommand.DeleteBanners(key, uuids);
+                    DeleteCommand.DeleteSeniorBanner(key, uuids);
                 }
             }
             catch (Exception e)
@@ -510,7 +510,7 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     return;
                 }
-                DeleteCommand.DeleteAndAddBanners(key, uuids);
+                DeleteCommand.DeleteSeniorBannerReAdd(key, uuids);
             }
             catch (Exception e)
             {
@@ -544,7 +544,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // deleted state.
                 if (MessageBoxResult.Yes == MessageDialog.Show("撤销删除，恢复推广单元到上次删除状态，确认要执行吗?", "撤销删除确认", MessageBoxButton.YesNo))
                 {
-                    RestoreCommand.RestoreBanners(key, uuids);
+                    RestoreCommand.RestoreSeniorBanner(key, uuids);
                 }
 
             }

@@ -268,7 +268,7 @@ namespace Editor.Application.Operate.ActionPanel
                 var aBranch = MainManager.GetTreeSelectGroupIndex();
 
                 //添加
-                AddCommand.SeniorAdd(aKey, aBranch);
+                AddCommand.ShowSeniorBookingAdd(aKey, aBranch);
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -458,7 +458,7 @@ namespace Editor.Application.Operate.ActionPanel
                     "删除提示",
                     MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Delete(aKey, aSelectUuids);
+                    DeleteCommand.DeleteSeniorBooking(aKey, aSelectUuids);
                 }
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
@@ -483,7 +483,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // Unlike Delete and Restore, delete-and-re-add asks for no confirmation. It needs
                 // its own permission, checked above.
-                DeleteCommand.DeleteReAdd(aKey, aSelectUuids);
+                DeleteCommand.DeleteSeniorBookingReAdd(aKey, aSelectUuids);
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -508,7 +508,7 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     // Restore has its own Senior command and confirmation. It is otherwise shaped
                     // like Delete.
-                    RestoreCommand.Restore_Senior(aKey, aSelectUuids);
+                    RestoreCommand.RestoreSeniorBooking(aKey, aSelectUuids);
                 }
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }

@@ -118,7 +118,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (key == null) { return; }
 
                 List<long> groupUuids = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.AddElement(key, groupUuids);
+                AddCommand.ShowSeniorBoothAdd(key, groupUuids);
             }
             catch (Exception err)
             {
@@ -233,7 +233,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // closing the dialog, leaves the data unchanged.
                 if (MessageDialog.Show("", "", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Delete(key, uuids);
+                    DeleteCommand.DeleteSeniorBooth(key, uuids);
                 }
             }
             catch (Exception err)
@@ -266,7 +266,7 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> uuids = this.GetSelectedUuid();
                 if (!CheckManager.SelectCheck(uuids)) { return; }
 
-                DeleteCommand.DeleteAndReAdd(key, uuids);
+                DeleteCommand.DeleteSeniorBoothReAdd(key, uuids);
             }
             catch (Exception err)
             {

@@ -233,7 +233,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The new record goes under the groups currently selected in the tree, which may
                 // be an empty list.
                 List<long> grpuuid = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.Add(key, grpuuid);
+                AddCommand.ShowSeniorCssAdd(key, grpuuid);
             }
             catch (Exception e)
             {
@@ -406,7 +406,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // Deleting asks for confirmation. The archive path below does not ask.
                 if (MessageDialog.Show("是否删除选中记录？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Delete(key, selectuuidlist);
+                    DeleteCommand.DeleteSeniorCss(key, selectuuidlist);
                 }
             }
             catch (Exception e)
@@ -431,7 +431,7 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> selectuuidlist = this.GetSelectedUuid();
                 if (!CheckManager.SelectCheck(selectuuidlist)) return;
                 // Runs straight after the selection check, with no confirmation prompt.
-                DeleteCommand.BatchDeleteAndInsert(key, selectuuidlist);
+                DeleteCommand.DeleteSeniorCssReAdd(key, selectuuidlist);
             }
             catch (Exception e)
             {
@@ -454,7 +454,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (MessageDialog.Show("是否恢复选中的记录？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     // Restore asks for confirmation first. Any answer other than Yes does nothing.
-                    RestoreCommand.RestoreCiyy(key, selectuuidlist);
+                    RestoreCommand.RestoreSeniorCss(key, selectuuidlist);
                 }
             }
             catch (Exception e)

@@ -195,7 +195,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // New entries go to the groups selected in the tree. Which groups count as valid
                 // targets is left to AddCommand.
                 var vWebSiteIndexs = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.Generate(vWebSiteKey, vWebSiteIndexs);
+                AddCommand.ShowSeniorDetailAdd(vWebSiteKey, vWebSiteIndexs);
             }
             catch (Exception ex)
             {
@@ -330,7 +330,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // closing the dialog, cancels it.
                 if (MessageDialog.Show("您确定删除吗？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Start(vWebSiteKey, uuids);
+                    DeleteCommand.DeleteSeniorDetail(vWebSiteKey, uuids);
                 }
             }
             catch (Exception ex)
@@ -370,7 +370,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                DeleteCommand.DeleteReAdd(vWebSiteKey, uuids);
+                DeleteCommand.DeleteSeniorDetailReAdd(vWebSiteKey, uuids);
             }
             catch (Exception ex)
             {
@@ -405,7 +405,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // A restore likewise runs only on a Yes answer.
                 if (MessageDialog.Show("您确定还原吗？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.Start(vWebSiteKey, uuids);
+                    RestoreCommand.RestoreSeniorDetail(vWebSiteKey, uuids);
                 }
             }
             catch (Exception ex)

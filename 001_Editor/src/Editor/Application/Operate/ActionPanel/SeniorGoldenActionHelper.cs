@@ -228,7 +228,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 List<long> groupIndexs = Manager.MainManager.GetTreeSelectGroupIndex();
-                Command.AddCommand.Add(key, groupIndexs);
+                Command.AddCommand.ShowSeniorGoldenAdd(key, groupIndexs);
             }
             catch (Exception ex)
             {
@@ -426,7 +426,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 if (MessageDialog.Show("Delete the selected items?", "Confirm", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    Command.DeleteCommand.Delete(key, selected);
+                    Command.DeleteCommand.DeleteSeniorGolden(key, selected);
                 }
             }
             catch (Exception ex)
@@ -460,7 +460,7 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     return;
                 }
-                Command.DeleteCommand.DeleteReAdd(key, selected);
+                Command.DeleteCommand.DeleteSeniorGoldenReAdd(key, selected);
             }
             catch (Exception ex)
             {

@@ -161,7 +161,7 @@ namespace Editor.Application.Operate.ActionPanel
 					return;
 				}
 				List<long> selects = MainManager.GetTreeSelectGroupIndex();
-				AddCommand.Add_Words(current, selects);
+				AddCommand.ShowSeniorHunterAdd(current, selects);
 			}
 			catch (Exception aException)
 			{
@@ -388,7 +388,7 @@ namespace Editor.Application.Operate.ActionPanel
 				}
 				if (MessageDialog.Show("是否确认将选中的关键词放入回收站？", "", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
 				{
-					DeleteCommand.Delete_Words(current, selectedUuid);
+					DeleteCommand.DeleteSeniorHunter(current, selectedUuid);
 				}
 			}
 			catch (Exception aException)
@@ -423,7 +423,7 @@ namespace Editor.Application.Operate.ActionPanel
 				{
 					return;
 				}
-				DeleteCommand.Delete_ReAdd_Words(current, selectedUuid);
+				DeleteCommand.DeleteSeniorHunterReAdd(current, selectedUuid);
 			}
 			catch (Exception aException)
 			{
@@ -451,7 +451,7 @@ namespace Editor.Application.Operate.ActionPanel
 				}
 				if (MessageDialog.Show("是否确定将选中的关键词从回收站恢复？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
 				{
-					RestoreCommand.Restore_Words(current, selectedUuid);
+					RestoreCommand.RestoreSeniorHunter(current, selectedUuid);
 				}
 			}
 			catch (Exception aException)

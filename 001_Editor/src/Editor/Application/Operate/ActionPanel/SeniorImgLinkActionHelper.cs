@@ -192,7 +192,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // as is, even when it is empty or null.
                 List<long> selectSrcUuid = MainManager.GetTreeSelectGroupIndex();
 
-                Editor.Application.Command.AddCommand.AddImgLinkZero(key, selectSrcUuid);
+                Editor.Application.Command.AddCommand.ShowSeniorImgLinkAdd(key, selectSrcUuid);
             }
             catch (Exception e)
             {
@@ -414,7 +414,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // untouched.
                 if (MessageDialog.Show("DelSelectItem", "Prompt", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    Editor.Application.Command.DeleteCommand.DeleteFromGridSelected(key, uuids);
+                    Editor.Application.Command.DeleteCommand.DeleteSeniorImgLink(key, uuids);
                 }
             }
             catch (Exception e)
@@ -450,7 +450,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                Editor.Application.Command.DeleteCommand.DeleteReAdd_INTERN(key, uuids);
+                Editor.Application.Command.DeleteCommand.DeleteSeniorImgLinkReAdd(key, uuids);
             }
             catch (Exception e)
             {
@@ -482,7 +482,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // Restoring discards local edits, so the user must confirm it first.
                 if (MessageDialog.Show("ConfirmRestore", "Prompt", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    Editor.Application.Command.RestoreCommand.ToRestore(key, uuids);
+                    Editor.Application.Command.RestoreCommand.RestoreSeniorImglink(key, uuids);
                 }
             }
             catch (Exception e)

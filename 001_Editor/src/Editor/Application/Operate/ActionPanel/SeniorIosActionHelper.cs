@@ -291,7 +291,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (key == null)
                     return;
                 var groupSeltect = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.AddHandle(key, groupSeltect);
+                AddCommand.ShowSeniorIosAdd(key, groupSeltect);
             }
             catch (Exception er)
             {
@@ -509,7 +509,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // items alone.
                 if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75681), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75692), MessageBoxButton.YesNo))
                 {
-                    DeleteCommand.DeleteAdFullHandle(key, uuids);
+                    DeleteCommand.DeleteSeniorIos(key, uuids);
                 }
             }
             catch (Exception er)
@@ -543,7 +543,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 // Delete-and-recreate has its own permission check and asks for no confirmation,
                 // unlike permanent delete.
-                DeleteCommand.DeleteAdHandle(key, uuids);
+                DeleteCommand.DeleteSeniorIosReAdd(key, uuids);
             }
             catch (Exception er)
             {
@@ -572,7 +572,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75700), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75716), MessageBoxButton.YesNo))
                 {
-                    RestoreCommand.RestoreHandle(key, uuids);
+                    RestoreCommand.RestoreSeniorIos(key, uuids);
                 }
             }
             catch (Exception er)

@@ -339,7 +339,7 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> _selected = GetSelectedUuid();
                 if (!CheckManager.SelectCheck(_selected))
                     return;
-                DeleteCommand.DeleteReAdd(_key, _selected);
+                DeleteCommand.DeleteSeniorIosMultiReAdd(_key, _selected);
             }
             catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }

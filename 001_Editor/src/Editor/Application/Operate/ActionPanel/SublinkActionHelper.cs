@@ -175,7 +175,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // 选择群组
                 List<long> _GroupUuids = MainManager.GetTreeSelectGroupIndex();
 
-                AddCommand.StartCommand(tDBKey, _GroupUuids);
+                AddCommand.ShowSublinkAdd(tDBKey, _GroupUuids);
             }
             catch (Exception ex)
             {
@@ -447,7 +447,7 @@ namespace Editor.Application.Operate.ActionPanel
                         BaseLang.SedPromptInfo, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     // 删除
-                    DeleteCommand.StartCommand(tDBKey, tIndexs);
+                    DeleteCommand.DeleteSublink(tDBKey, tIndexs);
                 }
                 
             }
@@ -491,7 +491,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 // 删除并新建
-                DeleteCommand.DeleteReAdd(tDBKey, tIndexs);
+                DeleteCommand.DeleteSublinkReAdd(tDBKey, tIndexs);
 
             }
             catch (Exception ex)
@@ -530,7 +530,7 @@ namespace Editor.Application.Operate.ActionPanel
                         BaseLang.SedPromptInfo, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     // 还原
-                    RestoreCommand.StartCommand(tDBKey, tIndexs);
+                    RestoreCommand.RestoreSublink(tDBKey, tIndexs);
                 }
             }
             catch (Exception ex)

@@ -451,7 +451,7 @@ namespace Editor.Application.Operate.Add
                     // The add runs with a completion callback. The dialog hides right away, and
                     // the callback closes it through the dispatcher, because the callback may not
                     // run on the UI thread.
-                    AddCommand.To(mKey, mParentPlanIndexs, model, (Uuids) =>
+                    AddCommand.AddGroup(mKey, mParentPlanIndexs, model, (Uuids) =>
                     {
                         try
                         {
@@ -500,14 +500,14 @@ namespace Editor.Application.Operate.Add
                 MGroup model = CreateObject(mKey);
                 if (ToValidation(model))
                 {
-                    AddCommand.To(mKey, mParentPlanIndexs, model, (Uuids) =>
+                    AddCommand.AddGroup(mKey, mParentPlanIndexs, model, (Uuids) =>
                     {
                         try
                         {
                             //添加成功需要置为enable
                             if (Uuids != null)
                             {
-                                AddCommand.Add(mKey, Uuids, true);
+                                AddCommand.ShowKeywordAdd(mKey, Uuids, true);
                             }
 
                             //主线程

@@ -470,7 +470,7 @@ namespace Editor.Application.Operate.Add
                 //校验是否通过
                 if (ToValidation(Model) == true)
                 {
-                    AddCommand.ToAdd(mDBKey, mSelectGroup, Model, (results) =>
+                    AddCommand.AddIdea(mDBKey, mSelectGroup, Model, (results) =>
                     {
                         try
                         {

@@ -461,7 +461,7 @@ namespace Editor.Application.Operate.Add
                 var aKeyword = this.ToValid(_Key);
                 if (ValidAdd(Words, aKeyword) == true)
                 {
-                    Command.AddCommand.Keyword(_Key, _Uuids, Words, aKeyword, new Action<List<long>>((parentuuids) =>
+                    Command.AddCommand.AddKeyword(_Key, _Uuids, Words, aKeyword, new Action<List<long>>((parentuuids) =>
                     {
                         try
                         {
@@ -542,7 +542,7 @@ namespace Editor.Application.Operate.Add
                 var aKeyword = this.ToValid(_Key);
                 if (ValidAdd(Words, aKeyword) == true)
                 {
-                    Command.AddCommand.Keyword(_Key, _Uuids, Words, aKeyword, new Action<List<long>>((parentuuids) =>
+                    Command.AddCommand.AddKeyword(_Key, _Uuids, Words, aKeyword, new Action<List<long>>((parentuuids) =>
                     {
                         try
                         {

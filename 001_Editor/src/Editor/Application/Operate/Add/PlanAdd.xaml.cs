@@ -308,7 +308,7 @@ namespace Editor.Application.Operate.Add
                 {
                     // Hide rather than Close. The window has to stay alive until the asynchronous
                     // callback closes it on the UI thread.
-                    Command.AddCommand.AddSingleToDB(mDBKey, model, Callback_AddDo);
+                    Command.AddCommand.AddPlan(mDBKey, model, Callback_AddDo);
                     Hide();
                 }
             }
@@ -331,7 +331,7 @@ namespace Editor.Application.Operate.Add
                 {
                     // Same as Save, except the callback also hands the new uuids to AddNextByUuids
                     // before closing.
-                    Command.AddCommand.AddSingleToDB(mDBKey, model, Callback_AddNext);
+                    Command.AddCommand.AddPlan(mDBKey, model, Callback_AddNext);
                     Hide();
                 }
             }
@@ -488,7 +488,7 @@ namespace Editor.Application.Operate.Add
             {
                 // A null uuids list skips the follow-up but still closes the window.
                 if (uuids != null)
-                    Command.AddCommand.AddNextByUuids(mDBKey, uuids);
+                    Command.AddCommand.ShowGroupAdd(mDBKey, uuids);
 
                 // The callback may arrive off the UI thread, so closing is sent through the
                 // dispatcher.

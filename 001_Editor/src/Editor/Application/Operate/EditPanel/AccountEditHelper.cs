@@ -111,7 +111,7 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     // Asks for confirmation first because the reset acts on the whole account
                     // through its key.
-                    RestoreCommand.BatchAccount_Restore(ID);
+                    RestoreCommand.Restore(ID);
                 }
             }
             catch (Exception ex)

@@ -271,7 +271,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 var newData = CreateData(_key, data);
                 // DoAdd is the callback that closes this window once the add command finishes.
-                AddCommand.DoAdd(_key, _parents, newData, DoAdd);
+                AddCommand.AddAndroid(_key, _parents, newData, DoAdd);
             }
             catch (Exception exp)
             {

@@ -312,7 +312,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // raw input.
                 var validated = ToValidate(MyKey, highlight);
                 // OnAccept is passed as the callback that closes the window after the add.
-                AddCommand.OkU4R7oMSVm(MyKey, MyParents, validated, OnAccept);
+                AddCommand.AddHighlight(MyKey, MyParents, validated, OnAccept);
             }
             catch (Exception ex)
             {

@@ -282,7 +282,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // Defaults and derived fields are filled only after validation passes, so
                 // validation checks what the user entered.
                 MSeniorAndroidMulti NewModel = InitModel(BindKey, MyModel);
-                AddCommand.SeniorAndroidMultiAdd(BindKey, BindParents, NewModel, InvokeClose);
+                AddCommand.AddSeniorAndroidMulti(BindKey, BindParents, NewModel, InvokeClose);
             }
             catch (Exception ex)
             {

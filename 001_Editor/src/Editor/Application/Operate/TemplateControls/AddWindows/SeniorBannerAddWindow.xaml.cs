@@ -278,7 +278,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // selected group.
                 var tResult = SetDefault(AKey, tModel);
                 // The window closes only when the add completes, through Add_Completed.
-                Command.AddCommand.WordAdCIafter(AKey, AParents, tResult, Add_Completed);
+                Command.AddCommand.AddSeniorBanner(AKey, AParents, tResult, Add_Completed);
             }
             catch (Exception ex)
             {

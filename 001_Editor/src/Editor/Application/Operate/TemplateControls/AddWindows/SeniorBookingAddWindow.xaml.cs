@@ -395,7 +395,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorBooking aScreen = Add(MyKey, aModel);
                 // The window closes only through the AddSuccess callback, so it stays open if the
                 // bind never reports success.
-                AddCommand.AddBindCommand(MyKey, MyKeyIndex, aScreen, AddSuccess);
+                AddCommand.AddSeniorBooking(MyKey, MyKeyIndex, aScreen, AddSuccess);
                 #endregion
             }
             catch (Exception ex)

@@ -311,7 +311,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 // One item is generated in each chosen folder; the window stays open until
                 // OnCompleted closes it.
-                AddCommand.ToGenerate<MSeniorBooth>(m_Key, m_Parents, a_NewModel, OnCompleted);
+                AddCommand.AddSeniorBooth(m_Key, m_Parents, a_NewModel, OnCompleted);
             }
             catch (Exception ex)
             {

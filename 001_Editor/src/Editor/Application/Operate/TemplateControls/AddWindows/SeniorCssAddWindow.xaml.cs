@@ -305,7 +305,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 //赋值属性
                 MSeniorCss aModel = SeniorCssModel(PointerKey, aDataModel);
                 //执行添加操作
-                AddCommand.ToAdd(PointerKey, IntoGroupList, aModel, ToAddCompleted);
+                AddCommand.AddSeniorCss(PointerKey, IntoGroupList, aModel, ToAddCompleted);
             }
             catch (Exception ex)
             {

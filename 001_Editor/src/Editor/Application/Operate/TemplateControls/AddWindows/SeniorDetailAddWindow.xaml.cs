@@ -329,7 +329,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // user entered.
                 MSeniorDetail detail = AddSenior(myKey, Senior);
                 // The window closes only from the callback, once the command has finished.
-                AddCommand.AddSeniorDetailCommand(myKey, myParent, detail, new Action<List<long>>(AddKeyCallBack));
+                AddCommand.AddSeniorDetail(myKey, myParent, detail, new Action<List<long>>(AddKeyCallBack));
             }
             catch (Exception exp)
             {

@@ -240,7 +240,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // the editor, not a copy.
                 var to_add_item = to_add_item_fill(CurrentKey, control_add_key);
 
-                AddCommand.SeniorGolden(CurrentKey, SelectKeyWords, to_add_item, FreshKeySelect);
+                AddCommand.AddSeniorGolden(CurrentKey, SelectKeyWords, to_add_item, FreshKeySelect);
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }

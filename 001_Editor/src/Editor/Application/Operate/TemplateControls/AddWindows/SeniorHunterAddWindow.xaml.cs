@@ -381,7 +381,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorHunter newData = SetData(_key, data);
 
                 //添加
-                AddCommand.Add(_key, _parents, newData, AddCompleted);
+                AddCommand.AddSeniorHunter(_key, _parents, newData, AddCompleted);
             }
             catch (Exception ex)
             {

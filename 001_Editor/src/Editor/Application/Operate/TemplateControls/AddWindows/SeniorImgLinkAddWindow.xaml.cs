@@ -285,7 +285,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // Defaults are applied only after validation passes, so validation sees the values
                 // exactly as the user entered them.
                 MSeniorImgLink NewData = ToSave(MyKey, mData);
-                AddCommand.Add<MSeniorImgLink>(MyKey, MyParent, NewData, CloseWindow);
+                AddCommand.AddSeniorImgLink(MyKey, MyParent, NewData, CloseWindow);
             }
             catch (Exception ex)
             {

@@ -380,7 +380,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorIos bean = AddItem(Key, item);
                 // Finish is passed as the callback and closes the window, so the dialog closes
                 // only through that callback.
-                Command.AddCommand.Add<MSeniorIos>(Key, Group, bean, Finish);
+                Command.AddCommand.AddSeniorIos(Key, Group, bean, Finish);
             }
             catch (Exception ex)
             {

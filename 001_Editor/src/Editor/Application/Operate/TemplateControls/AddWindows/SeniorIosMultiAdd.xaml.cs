@@ -267,7 +267,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 // The dialog is not closed here. It closes only when the add command calls
                 // OnAdded.
-                AddCommand.Run(mAdd, mFolder, mNew, OnAdded);
+                AddCommand.AddSeniorIosMulti(mAdd, mFolder, mNew, OnAdded);
 
             }
             catch (Exception ex)

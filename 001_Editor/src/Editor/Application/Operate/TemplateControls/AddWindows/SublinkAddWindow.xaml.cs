@@ -384,7 +384,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // the model.
                 MSublink mdl = SaveData(_Key, sublink);
                 //添加数据
-                AddCommand.AddAsyn(_Key, _Parens, mdl, AddSuccess);
+                AddCommand.AddSublink(_Key, _Parens, mdl, AddSuccess);
             }
             catch (Exception ex)
             {
