@@ -46,7 +46,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Keyword,
+									DataType = EDataType.Account,
 								});
 
 					// Owner is set before ShowDialog because CenterOwner is applied when the
@@ -90,7 +90,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Build,
+									DataType = EDataType.Plan,
 									UUID = aUUIDs
 								});
 
@@ -126,7 +126,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Ideal,
+									DataType = EDataType.Group,
 									UUID = aUUIDs
 								});
 
@@ -161,7 +161,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Plan,
+									DataType = EDataType.Idea,
 									UUID = aUUIDs
 								});
 
@@ -196,7 +196,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Creative,
+									DataType = EDataType.Keyword,
 									UUID = aUUIDs
 								});
 
@@ -231,7 +231,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.LittleFlowUnmout,
+									DataType = EDataType.Android,
 									UUID = aUUIDs
 								});
 
@@ -266,7 +266,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Unit,
+									DataType = EDataType.IOS,
 									UUID = aUUIDs
 								});
 
@@ -301,7 +301,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.PromoteUnmout,
+									DataType = EDataType.Phone,
 									UUID = aUUIDs
 								});
 
@@ -336,7 +336,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.IdealNegativeKeyword,
+									DataType = EDataType.Sublink,
 									UUID = aUUIDs
 								});
 
@@ -354,7 +354,7 @@ namespace Editor.Application.Command
 		}
 
 		/// <summary>
-		/// Opens the upload window for EDataType.PlanNegativeKeyword with the ids in aUUIDs, after
+		/// Opens the upload window for EDataType.Highlight with the ids in aUUIDs, after
 		/// the same login check as the other methods.
 		/// </summary>
 		internal static void UploadPlanNegativeKeyword(Editor.Domain.Common.DBKey aKey, List<long> aUUIDs)
@@ -371,7 +371,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.PlanNegativeKeyword,
+									DataType = EDataType.Highlight,
 									UUID = aUUIDs
 								});
 
@@ -406,7 +406,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.UnitNegativeKeyword,
+									DataType = EDataType.SeniorCss,
 									UUID = aUUIDs
 								});
 
@@ -441,7 +441,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Unit_Plan_Keyword,
+									DataType = EDataType.SeniorAndroid,
 									UUID = aUUIDs
 								});
 
@@ -476,7 +476,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.NegativeKeyword,
+									DataType = EDataType.SeniorImgLink,
 									UUID = aUUIDs
 								});
 
@@ -511,7 +511,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Unit_Keyword_Limit,
+									DataType = EDataType.SeniorGolden,
 									UUID = aUUIDs
 								});
 
@@ -529,7 +529,7 @@ namespace Editor.Application.Command
 		}
 
 		/// <summary>
-		/// Opens the upload window for EDataType.Plan_Negitive_LimitMap with the ids in aUUIDs,
+		/// Opens the upload window for EDataType.SeniorAndroidMulti with the ids in aUUIDs,
 		/// after the same login check.
 		/// </summary>
 		internal static void UploadPlanNegativeLimitMap(Editor.Domain.Common.DBKey aKey, List<long> aUUIDs)
@@ -546,7 +546,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Plan_Negitive_LimitMap,
+									DataType = EDataType.SeniorAndroidMulti,
 									UUID = aUUIDs
 								});
 
@@ -564,7 +564,7 @@ namespace Editor.Application.Command
 		}
 
 		/// <summary>
-		/// Opens the upload window for EDataType.Balance123 with the ids in aUUIDs, after the same
+		/// Opens the upload window for EDataType.SeniorBooth with the ids in aUUIDs, after the same
 		/// login check.
 		/// </summary>
 		internal static void UploadBalance(Editor.Domain.Common.DBKey aKey, List<long> aUUIDs)
@@ -581,7 +581,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Balance123,
+									DataType = EDataType.SeniorBooth,
 									UUID = aUUIDs
 								});
 
@@ -599,7 +599,7 @@ namespace Editor.Application.Command
 		}
 
 		/// <summary>
-		/// Opens the upload window for EDataType.Stabilize with the ids in aUUIDs, after the same
+		/// Opens the upload window for EDataType.SeniorBanner with the ids in aUUIDs, after the same
 		/// login check.
 		/// </summary>
 		internal static void UploadStabilize(Editor.Domain.Common.DBKey aKey, List<long> aUUIDs)
@@ -616,7 +616,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Stabilize,
+									DataType = EDataType.SeniorBanner,
 									UUID = aUUIDs
 								});
 
@@ -634,7 +634,7 @@ namespace Editor.Application.Command
 		}
 
 		/// <summary>
-		/// Opens the upload window for EDataType.RedLine with the ids in aUUIDs, after the same
+		/// Opens the upload window for EDataType.SeniorBooking with the ids in aUUIDs, after the same
 		/// login check.
 		/// </summary>
 		internal static void UploadRedLine(Editor.Domain.Common.DBKey aKey, List<long> aUUIDs)
@@ -651,7 +651,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.RedLine,
+									DataType = EDataType.SeniorBooking,
 									UUID = aUUIDs
 								});
 
@@ -669,7 +669,7 @@ namespace Editor.Application.Command
 		}
 
 		/// <summary>
-		/// Opens the upload window for EDataType.Promote with the ids in aUUIDs, after the same
+		/// Opens the upload window for EDataType.SeniorDetail with the ids in aUUIDs, after the same
 		/// login check.
 		/// </summary>
 		internal static void UploadPromote(Editor.Domain.Common.DBKey aKey, List<long> aUUIDs)
@@ -686,7 +686,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.Promote,
+									DataType = EDataType.SeniorDetail,
 									UUID = aUUIDs
 								});
 
@@ -704,7 +704,7 @@ namespace Editor.Application.Command
 		}
 
 		/// <summary>
-		/// Opens the upload window for EDataType.CreativeAccelerate with the ids in aUUIDs, after
+		/// Opens the upload window for EDataType.SeniorIos with the ids in aUUIDs, after
 		/// the same login check.
 		/// </summary>
 		internal static void UploadCreativeAccelerate(Editor.Domain.Common.DBKey aKey, List<long> aUUIDs)
@@ -721,7 +721,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.CreativeAccelerate,
+									DataType = EDataType.SeniorIos,
 									UUID = aUUIDs
 								});
 
@@ -739,7 +739,7 @@ namespace Editor.Application.Command
 		}
 
 		/// <summary>
-		/// Opens the upload window for EDataType.CreativeAccelerateLimit with the ids in aUUIDs,
+		/// Opens the upload window for EDataType.SeniorIosMulti with the ids in aUUIDs,
 		/// after the same login check.
 		/// </summary>
 		internal static void UploadCreativeAccelerateLimit(Editor.Domain.Common.DBKey aKey, List<long> aUUIDs)
@@ -756,7 +756,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.CreativeAccelerateLimit,
+									DataType = EDataType.SeniorIosMulti,
 									UUID = aUUIDs
 								});
 
@@ -774,7 +774,7 @@ namespace Editor.Application.Command
 		}
 
 		/// <summary>
-		/// Opens the upload window for EDataType.UnitAccelerateStaticsCreative with the ids in
+		/// Opens the upload window for EDataType.SeniorHunter with the ids in
 		/// aUUIDs, after the same login check.
 		/// </summary>
 		internal static void UploadUnitAccelerateStaticsCreative(Editor.Domain.Common.DBKey aKey, List<long> aUUIDs)
@@ -791,7 +791,7 @@ namespace Editor.Application.Command
 					Editor.Application.Online.Upload.UploadWindow window = new Editor.Application.Online.Upload.UploadWindow(aKey,
 								new UploadSelectInfo()
 								{
-									DataType = EDataType.UnitAccelerateStaticsCreative,
+									DataType = EDataType.SeniorHunter,
 									UUID = aUUIDs
 								});
 

@@ -59,7 +59,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // account is current at that moment. If there is none, the click does nothing.
                 var nowkDBKey = Manager.MainManager.CurrentDBKey;
                 if (nowkDBKey != null)
-                    Command.UploadCommand.UploadCurrentAccount(nowkDBKey);
+                    Command.UploadCommand.UploadKeyword(nowkDBKey);
             }
             catch (Exception ex)
             {

@@ -353,7 +353,7 @@ public class AndroidActionHelper
           else
             return;
         }
-        UploadCommand.Upload(dbKey, longList);
+        UploadCommand.UploadLittleFlowUnmout(dbKey, longList);
       }
       catch (Exception ex)
       {

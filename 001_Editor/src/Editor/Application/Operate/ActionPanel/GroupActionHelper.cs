@@ -379,7 +379,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!window.ReturnResult)
                     return;
                 ExportSelectModel exportModel = window.ReturnData;
-                ExportCommand.StartProcess(key, uuids, exportModel);
+                ExportCommand.ExportGroups(key, uuids, exportModel);
             }
             catch (Exception err)
             {
@@ -499,7 +499,7 @@ namespace Editor.Application.Operate.ActionPanel
                     else
                         return;
                 }
-                UploadCommand.StartProcess(key, uuids);
+                UploadCommand.UploadIdeal(key, uuids);
             }
             catch (Exception err)
             {

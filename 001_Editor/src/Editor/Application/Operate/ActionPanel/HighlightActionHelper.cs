@@ -367,7 +367,7 @@ namespace Editor.Application.Operate.ActionPanel
                     else { return; }
                 }
 
-                UploadCommand.UploadKeys(key, TheSelectedUuids);
+                UploadCommand.UploadPlanNegativeKeyword(key, TheSelectedUuids);
             }
             catch (Exception ex)
             {

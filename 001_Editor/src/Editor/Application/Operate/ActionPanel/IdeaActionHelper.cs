@@ -794,7 +794,7 @@ namespace Editor.Application.Operate.ActionPanel
                     ExportTarget.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     ExportTarget.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
                     //当前需要操作的战略列表
-                    ExportCommand.Export(Key, ss, ExportTarget);
+                    ExportCommand.ExportIdeas(Key, ss, ExportTarget);
                 }
 
             }
@@ -873,7 +873,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                 }
-                UploadCommand.Upload(Key, ss);
+                UploadCommand.UploadPlan(Key, ss);
             }
             catch (Exception ex)
             {

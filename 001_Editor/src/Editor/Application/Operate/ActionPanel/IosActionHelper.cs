@@ -546,7 +546,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
 
-                UploadCommand.UploadByGroup(salt, uuids);
+                UploadCommand.UploadUnit(salt, uuids);
             }
             catch (Exception ex)
             {

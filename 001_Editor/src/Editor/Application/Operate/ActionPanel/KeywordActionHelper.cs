@@ -487,7 +487,7 @@ namespace Editor.Application.Operate.ActionPanel
                     SelectModel.ReportFilter.StartDate = Editor.Application.Manager.FilterManager.ReportFilter.StartDate;
                     SelectModel.ReportFilter.EndDate = Editor.Application.Manager.FilterManager.ReportFilter.EndDate;
                     SelectModel.ReportFilter.IsShowReport = Editor.Application.Manager.FilterManager.ReportFilter.IsShowReport;
-                    Editor.Application.Command.ExportCommand.Export(Key, Uuids, SelectModel);
+                    Editor.Application.Command.ExportCommand.ExportKeywords(Key, Uuids, SelectModel);
                 }
             }
             catch (Exception e)
@@ -632,7 +632,7 @@ namespace Editor.Application.Operate.ActionPanel
                     else
                         return;
                 }
-                Editor.Application.Command.UploadCommand.Upload(Key, Uuids);
+                Editor.Application.Command.UploadCommand.UploadCreative(Key, Uuids);
             }
             catch (Exception e)
             {

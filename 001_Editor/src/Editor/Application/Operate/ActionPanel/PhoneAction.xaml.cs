@@ -387,7 +387,7 @@ namespace Editor.Application.Operate.ActionPanel
                     else
                     { return; }
                 }
-                UploadCommand.Upload(aKey, uuids);
+                UploadCommand.UploadPromoteUnmout(aKey, uuids);
             }
             catch (Exception ex)
             {

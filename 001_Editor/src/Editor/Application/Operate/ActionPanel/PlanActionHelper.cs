@@ -397,7 +397,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
 
                 ExportSelectModel model = dialog.ReturnData;
-                ExportCommand.DoExportWithT_LSC_001(dbKey, selectUuids, model);
+                ExportCommand.ExportPlans(dbKey, selectUuids, model);
             }
             catch (Exception ex)
             {
@@ -456,7 +456,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                 }
 
-                UploadCommand.DoUploadWithT_LSC_001(dbKey, selectUuids);
+                UploadCommand.UploadBuild(dbKey, selectUuids);
             }
             catch (Exception ex)
             {

@@ -76,7 +76,7 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     return;
                 }
-                UploadCommand.UploadToDB(MainManager.CurrentDBKey);
+                UploadCommand.UploadKeyword(MainManager.CurrentDBKey);
             }
             catch (Exception ex)
             {
@@ -141,7 +141,7 @@ namespace Editor.Application.Operate.ActionPanel
                 ExportSelectModel para = exportWindow.ReturnData;
                 // The key is read again after the modal dialog closes rather than reused from
                 // before it opened.
-                ExportCommand.ExportToLocal(MainManager.CurrentDBKey, para);
+                ExportCommand.ExportAccount(MainManager.CurrentDBKey, para);
             }
             catch (Exception ex)
             {

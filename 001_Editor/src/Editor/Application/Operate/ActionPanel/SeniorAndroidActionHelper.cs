@@ -452,7 +452,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 // The list from GetAllUuid is passed on as returned, even if it is empty.
-                UploadCommand.UploadPlatformForSelect(mKey, uuids);
+                UploadCommand.UploadUnitPlanKeyword(mKey, uuids);
             }
             catch (Exception ex)
             {
@@ -626,7 +626,7 @@ namespace Editor.Application.Operate.ActionPanel
                             };
                         // The ad data type is passed explicitly, even though the command name
                         // already refers to ads.
-                        ExportCommand.ExportAdvAllForSelect(mKey, uuids, model, EDataType.Adv);
+                        ExportCommand.ExportTemplate(mKey, uuids, model, EDataType.SeniorAndroid);
                     }
                 }
                 catch (Exception ex)

@@ -375,7 +375,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
 
-                UploadCommand.UploadAndEdit(key, uuids);
+                UploadCommand.UploadPlanNegativeLimitMap(key, uuids);
             }
             catch (Exception ex)
             {
@@ -452,7 +452,7 @@ namespace Editor.Application.Operate.ActionPanel
                     export.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     export.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
 
-                    ExportCommand.ExportSelect(key, uuids, export, EDataType.Android_MultipleKeyword);
+                    ExportCommand.ExportTemplate(key, uuids, export, EDataType.SeniorAndroidMulti);
                 }
             }
             catch (Exception ex)

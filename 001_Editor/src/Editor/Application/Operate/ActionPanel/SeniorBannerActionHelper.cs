@@ -592,7 +592,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
 
-                UploadCommand.UploadBanners(key, uuids);
+                UploadCommand.UploadStabilize(key, uuids);
 
             }
             catch (Exception e)
@@ -840,7 +840,7 @@ namespace Editor.Application.Operate.ActionPanel
                         },
 
                     };
-                    ExportCommand.Export(key, uuids, filter, EDataType.Banner);
+                    ExportCommand.ExportTemplate(key, uuids, filter, EDataType.SeniorBanner);
                 }
 
 

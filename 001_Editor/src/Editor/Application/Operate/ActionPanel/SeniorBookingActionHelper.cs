@@ -543,7 +543,7 @@ namespace Editor.Application.Operate.ActionPanel
                     else { return; }
                 }
 
-                UploadCommand.Upload_Senior(aKey, aSelectUuids);
+                UploadCommand.UploadRedLine(aKey, aSelectUuids);
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -729,7 +729,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                     // The data type is passed explicitly because ExportCommand is shared. The
                     // selection may be every uuid, as set above.
-                    ExportCommand.Export(aKey, aSelectUuids, aExportModel, EDataType.Senior);
+                    ExportCommand.ExportTemplate(aKey, aSelectUuids, aExportModel, EDataType.SeniorBooking);
                 }
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }

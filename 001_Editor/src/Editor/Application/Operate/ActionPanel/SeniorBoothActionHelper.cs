@@ -436,7 +436,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                 }
-                UploadCommand.Upload(key, uuids);
+                UploadCommand.UploadBalance(key, uuids);
             }
             catch (Exception err)
             {
@@ -630,7 +630,7 @@ namespace Editor.Application.Operate.ActionPanel
                     selectModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                     selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                    ExportCommand.Export(key, uuids, selectModel, EDataType.Element);
+                    ExportCommand.ExportTemplate(key, uuids, selectModel, EDataType.SeniorBooth);
                 }
             }
             catch (Exception err)

@@ -487,7 +487,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                 }
-                UploadCommand.UploadData(key, selectuuidlist);
+                UploadCommand.UploadUnitNegativeKeyword(key, selectuuidlist);
             }
             catch (Exception e)
             {
@@ -644,7 +644,7 @@ namespace Editor.Application.Operate.ActionPanel
                     exportModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                     exportModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     exportModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                    ExportCommand.Exec(key, selectuuidlist, exportModel, EDataType.C);
+                    ExportCommand.ExportTemplate(key, selectuuidlist, exportModel, EDataType.SeniorCss);
                 }
             }
             catch (Exception e)

@@ -762,7 +762,7 @@ namespace Editor.Application.Operate.ActionPanel
                     selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
 
-                    ExportCommand.Start(vWebSiteKey, uuids, selectModel, EDataType.SeniorDetail);
+                    ExportCommand.ExportTemplate(vWebSiteKey, uuids, selectModel, EDataType.SeniorDetail);
                 }
             }
             catch (Exception ex)
@@ -804,7 +804,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
 
-                UploadCommand.Start(vWebSiteKey, uuids);
+                UploadCommand.UploadPromote(vWebSiteKey, uuids);
             }
             catch (Exception ex)
             {

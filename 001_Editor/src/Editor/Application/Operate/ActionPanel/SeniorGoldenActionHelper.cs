@@ -528,7 +528,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                 }
-                Command.UploadCommand.Upload(key, selected);
+                Command.UploadCommand.UploadUnitKeywordLimit(key, selected);
             }
             catch (Exception ex)
             {
@@ -733,7 +733,7 @@ namespace Editor.Application.Operate.ActionPanel
                     selectModel.ReportFilter.StartDate = Manager.FilterManager.ReportFilter.StartDate;
                     selectModel.ReportFilter.EndDate = Manager.FilterManager.ReportFilter.EndDate;
                     selectModel.ReportFilter.IsShowReport = Manager.FilterManager.ReportFilter.IsShowReport;
-                    Command.ExportCommand.Export(key, selected, selectModel, CommEnum.EDataType.Material);
+                    Command.ExportCommand.ExportTemplate(key, selected, selectModel, CommEnum.EDataType.SeniorGolden);
                 }
             }
             catch (Exception ex)

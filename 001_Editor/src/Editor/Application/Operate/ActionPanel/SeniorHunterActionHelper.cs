@@ -490,7 +490,7 @@ namespace Editor.Application.Operate.ActionPanel
 						return;
 					}
 				}
-				UploadCommand.Upload_Words(current, list);
+				UploadCommand.UploadUnitAccelerateStaticsCreative(current, list);
 			}
 			catch (Exception aException)
 			{
@@ -659,7 +659,7 @@ namespace Editor.Application.Operate.ActionPanel
 							IsShowReport = FilterManager.ReportFilter.IsShowReport
 						}
 					};
-					ExportCommand.Export_Main(key, list, model, EDataType.Words);
+					ExportCommand.ExportTemplate(key, list, model, EDataType.SeniorHunter);
 				}
 			}
 			catch (Exception aException)

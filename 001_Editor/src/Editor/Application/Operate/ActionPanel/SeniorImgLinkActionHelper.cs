@@ -523,7 +523,7 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
 
-                Editor.Application.Command.UploadCommand.AllDataUpload(key, uuids);
+                Editor.Application.Command.UploadCommand.UploadNegativeKeyword(key, uuids);
             }
             catch (Exception e)
             {
@@ -755,7 +755,7 @@ namespace Editor.Application.Operate.ActionPanel
                         EndDate = FilterManager.ReportFilter.EndDate,
                         IsShowReport = FilterManager.ReportFilter.IsShowReport
                     };
-                    Editor.Application.Command.ExportCommand.SelectExport(key, uuids, model, EDataType.SeniorImgLink);
+                    Editor.Application.Command.ExportCommand.ExportTemplate(key, uuids, model, EDataType.SeniorImgLink);
                 }
             }
             catch (Exception e)

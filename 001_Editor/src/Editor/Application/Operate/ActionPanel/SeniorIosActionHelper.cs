@@ -609,7 +609,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                 }
-                UploadCommand.UploadHandle(key, uuids);
+                UploadCommand.UploadCreativeAccelerate(key, uuids);
             }
             catch (Exception er)
             {
@@ -830,7 +830,7 @@ namespace Editor.Application.Operate.ActionPanel
                         }
                     };
 
-                    ExportCommand.IOSHandle(key, uuids, exportModel, EDataType.ESeniorIOS);
+                    ExportCommand.ExportTemplate(key, uuids, exportModel, EDataType.SeniorIos);
 
                 }
             }

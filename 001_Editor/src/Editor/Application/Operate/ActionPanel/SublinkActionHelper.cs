@@ -574,7 +574,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 // 一键上传
-                UploadCommand.StartCommand(tDBKey, tIndexs);
+                UploadCommand.UploadIdealNegativeKeyword(tDBKey, tIndexs);
             }
             catch (Exception ex)
             {
@@ -781,7 +781,7 @@ namespace Editor.Application.Operate.ActionPanel
                     };
 
                     // 导出子链
-                    ExportCommand.StartCommand(tDBKey, tIndexs, model);
+                    ExportCommand.ExportSublinks(tDBKey, tIndexs, model);
                 }
 
             }
