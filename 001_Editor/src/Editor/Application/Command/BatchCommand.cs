@@ -29,12 +29,12 @@ namespace Editor.Application.Command
             {
                 // Tracking runs first, so if it throws, the outer catch logs it and the window is
                 // never opened.
-                TrackingAdd(EDataType.Word);
+                TrackingAdd(EDataType.Group);
                 try
                 {
                     InvokeHelper.InvokeOnCheck(System.Windows.Application.Current, () =>
                     {
-                        var batchWindow = new BatchWindow(aKey, EDataType.Word);
+                        var batchWindow = new BatchWindow(aKey, EDataType.Group);
                         // Owner must be set before ShowDialog, because CenterOwner positions the
                         // window against it.
                         batchWindow.Owner = System.Windows.Application.Current.MainWindow;
@@ -61,12 +61,12 @@ namespace Editor.Application.Command
             try
             {
                 // Same order as the text batch: tracking first, then the window.
-                TrackingAdd(EDataType.Poster);
+                TrackingAdd(EDataType.Idea);
                 try
                 {
                     InvokeHelper.InvokeOnCheck(System.Windows.Application.Current, () =>
                     {
-                        var batchWindow = new BatchWindow(aKey, EDataType.Poster);
+                        var batchWindow = new BatchWindow(aKey, EDataType.Idea);
                         batchWindow.Owner = System.Windows.Application.Current.MainWindow;
                         batchWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                         batchWindow.ShowDialog();
@@ -88,12 +88,12 @@ namespace Editor.Application.Command
             try
             {
                 // Same order as the text batch: tracking first, then the window.
-                TrackingAdd(EDataType.Video);
+                TrackingAdd(EDataType.Keyword);
                 try
                 {
                     InvokeHelper.InvokeOnCheck(System.Windows.Application.Current, () =>
                     {
-                        var batchWindow = new BatchWindow(aKey, EDataType.Video);
+                        var batchWindow = new BatchWindow(aKey, EDataType.Keyword);
                         batchWindow.Owner = System.Windows.Application.Current.MainWindow;
                         batchWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                         batchWindow.ShowDialog();

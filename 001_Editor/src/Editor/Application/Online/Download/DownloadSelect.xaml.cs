@@ -601,10 +601,10 @@ namespace Editor.Application.Online.Download
                 switch (ReturnData.Type)
                 {
                     case DownloadType.SelectDownload:
-                        Command.DownloadCommand.StartSelectDownload(CurrentDBKey, ReturnData, Owner);
+                        Command.DownloadCommand.CmdDownloadProject(CurrentDBKey, ReturnData, Owner);
                         break;
                     case DownloadType.TemplateDownload:
-                        Command.DownloadCommand.StartTemplateDownload(CurrentDBKey, ReturnData, Owner);
+                        Command.DownloadCommand.CmdDownloadMeta(CurrentDBKey, ReturnData, Owner);
                         break;
                 }
             }

@@ -380,7 +380,7 @@ public class AndroidActionHelper
         if (!instance.ReturnResult)
           return;
         URLEditModel returnData = instance.ReturnData;
-        URLEditCommand.EditURL(dbKey, selectedUuid, returnData);
+        URLEditCommand.BAndroidURLEdit(dbKey, selectedUuid, returnData);
       }
       catch (Exception ex)
       {
@@ -450,7 +450,7 @@ public class AndroidActionHelper
         if (!instance.ReturnResult)
           return;
         ImageEditModel returnData = instance.ReturnData;
-        ImageEditCommand.EditImage(dbKey, selectedUuid, returnData);
+        ImageEditCommand.AndroidImageEdit(dbKey, selectedUuid, returnData);
       }
       catch (Exception ex)
       {

@@ -201,7 +201,7 @@ namespace Editor.Application.Operate.ActionPanel
                 DBKey key = GetKey();
                 if (key == null)
                     return;
-                BatchCommand.StartProcess(key);
+                BatchCommand.ShowWordBatch(key);
             }
             catch (Exception err)
             {
@@ -445,7 +445,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!price.ReturnResult)
                     return;
                 PriceEditModel priceModel = price.ReturnData;
-                PriceEditCommand.StartProcess(key, uuids, priceModel);
+                PriceEditCommand.EditPriceGroup(key, uuids, priceModel);
             }
             catch (Exception err)
             {

@@ -394,7 +394,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!ww.ReturnResult) { return; }
 
                 LogoEditModel SuffixEditModel = ww.ReturnData;
-                LogoEditCommand.LogoEdit(key, TheSelectedUuids, SuffixEditModel);
+                LogoEditCommand.EditLogo(key, TheSelectedUuids, SuffixEditModel);
             }
             catch (Exception ex)
             {

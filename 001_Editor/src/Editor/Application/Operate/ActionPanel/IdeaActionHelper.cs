@@ -437,7 +437,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                BatchCommand.BatchAdd(Key);
+                BatchCommand.ShowPosterBatch(Key);
             }
             catch (Exception ex)
             {
@@ -918,7 +918,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (URLEdit.ReturnResult == true)
                 {
                     URLEditModel URLEditModel = URLEdit.ReturnData;
-                    URLEditCommand.Edit(Key, rSelect, URLEditModel);
+                    URLEditCommand.BIdeaURLEdit(Key, rSelect, URLEditModel);
                 }
             }
             catch (Exception ex)

@@ -595,7 +595,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 URLEditModel UEM = ue.ReturnData;
 
-                URLEditCommand.URLEdit(salt, uuids, UEM);
+                URLEditCommand.BIosURLEdit(salt, uuids, UEM);
             }
             catch (Exception ex)
             {
@@ -705,7 +705,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 ImageEditModel wem = we.ReturnData;
 
-                ImageEditCommand.Edit(salt, uuids, wem);
+                ImageEditCommand.IosImageEdit(salt, uuids, wem);
             }
             catch (Exception ex)
             {

@@ -263,7 +263,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (Key == null)
                     return;
 
-                Editor.Application.Command.BatchCommand.BatchAdd(Key);
+                Editor.Application.Command.BatchCommand.ShowVideoBatch(Key);
             }
             catch (Exception e)
             {
@@ -572,7 +572,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!Edit.ReturnResult)
                     return;
                 Editor.Domain.Common.PriceEditModel Data = Edit.ReturnData;
-                Editor.Application.Command.PriceEditCommand.PriceEdit(Key, Uuids, Data);
+                Editor.Application.Command.PriceEditCommand.EditPriceKeyword(Key, Uuids, Data);
             }
             catch (Exception e)
             {
@@ -666,7 +666,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!Edit.ReturnResult)
                     return;
                 Editor.Domain.Common.URLEditModel Data = Edit.ReturnData;
-                Editor.Application.Command.URLEditCommand.URLEdit(Key, Uuids, Data);
+                Editor.Application.Command.URLEditCommand.KeywordURLEdit(Key, Uuids, Data);
             }
             catch (Exception e)
             {

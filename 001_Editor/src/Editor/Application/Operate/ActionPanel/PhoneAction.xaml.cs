@@ -413,7 +413,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!aPhoneEdit.ReturnResult)
                 { return; }
                 PhoneEditModel aModel = aPhoneEdit.ReturnData;
-                PhoneEditCommand.BatchEdit(aKey, uuids, aModel);
+                PhoneEditCommand.EditPhone(aKey, uuids, aModel);
             }
             catch (Exception ex)
             {

@@ -102,7 +102,7 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     return;
                 }
-                ImportCommand.ImportExcel(MainManager.CurrentDBKey);
+                ImportCommand.ShowImport(MainManager.CurrentDBKey);
             }
             catch (Exception ex)
             {
@@ -162,7 +162,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 // Download is given the main window, while upload and import get only the key.
-                DownloadCommand.DownloadAccount(MainManager.CurrentDBKey, System.Windows.Application.Current.MainWindow);
+                DownloadCommand.CmdDownloadProject(MainManager.CurrentDBKey, System.Windows.Application.Current.MainWindow);
             }
             catch (Exception ex)
             {

@@ -489,7 +489,7 @@ namespace Editor.Application.Operate.ActionPanel
                     if (!dialog.ReturnResult) { return; }
 
                     URLEditModel result = dialog.ReturnData;
-                    URLEditCommand.URLExecuteForSelect(mKey, uuids, result);
+                    URLEditCommand.BSeniorAndroidURLEdit(mKey, uuids, result);
                 }
                 catch (Exception ex)
                 {
@@ -563,7 +563,7 @@ namespace Editor.Application.Operate.ActionPanel
                     if (!dialog.ReturnResult) { return; }
 
                     ImageEditModel result = dialog.ReturnData;
-                    ImageEditCommand.ImageExecuteForSelect(mKey, uuids, result);
+                    ImageEditCommand.SeniorAndroidImageEdit(mKey, uuids, result);
                 }
                 catch (Exception ex)
                 {

@@ -866,7 +866,7 @@ namespace Editor.Application.Operate.ActionPanel
                 URLEditModel edit = urlEdit.ReturnData;
                 // The returned edit is passed through as it is; the command applies it to every
                 // selected item.
-                URLEditCommand.Edit(key, uuids, edit);
+                URLEditCommand.BSeniorAndroidMultiURLEdit(key, uuids, edit);
             }
             catch (Exception ex)
             {
@@ -919,7 +919,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 ImageEditModel edit = imageEdit.ReturnData;
                 // The image edit is applied to every selected item in one command.
-                ImageEditCommand.Edit(key, uuids, edit);
+                ImageEditCommand.SeniorAndroidMultiImageEdit(key, uuids, edit);
             }
             catch (Exception ex)
             {

@@ -647,7 +647,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 URLEditModel returnModel = urleditor.ReturnData;
-                URLEditCommand.ChangeBanners(key, uuids, returnModel);
+                URLEditCommand.BSeniorBannerURLEdit(key, uuids, returnModel);
 
             }
             catch (Exception e)
@@ -773,7 +773,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 ImageEditModel returnModel = worditor.ReturnData;
-                ImageEditCommand.EditBanners(key, uuids, returnModel);
+                ImageEditCommand.SeniorBannerImageEdit(key, uuids, returnModel);
 
             }
             catch (Exception e)

@@ -580,7 +580,7 @@ namespace Editor.Application.Operate.ActionPanel
                 var aURLModel = aURLWindow.ReturnData;
 
 
-                URLEditCommand.URLModify(aKey, aSelectUuids, aURLModel);
+                URLEditCommand.BSeniorBookingURLEdit(aKey, aSelectUuids, aURLModel);
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
@@ -664,7 +664,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (aImageWindow.ReturnResult == false) { return; }
                 var aImageModel = aImageWindow.ReturnData;
 
-                ImageEditCommand.ImageCommand(aKey, aSelectUuids, aImageModel);
+                ImageEditCommand.SeniorBookingImageEdit(aKey, aSelectUuids, aImageModel);
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }

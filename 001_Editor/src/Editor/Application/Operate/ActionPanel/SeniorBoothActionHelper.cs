@@ -477,7 +477,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!editWindow.ReturnResult) { return; }
 
                 URLEditModel model = editWindow.ReturnData;
-                URLEditCommand.URLEdit(key, uuids, model);
+                URLEditCommand.BSeniorBoothURLEdit(key, uuids, model);
             }
             catch (Exception err)
             {
@@ -569,7 +569,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!editWindow.ReturnResult) { return; }
 
                 ImageEditModel model = editWindow.ReturnData;
-                ImageEditCommand.ImageEdit(key, uuids, model);
+                ImageEditCommand.SeniorBoothImageEdit(key, uuids, model);
             }
             catch (Exception err)
             {

@@ -517,7 +517,7 @@ namespace Editor.Application.Operate.ActionPanel
                 urlEdit.ToShowDialog(EDataType.C);
                 if (!urlEdit.ReturnResult) return;
                 URLEditModel model = urlEdit.ReturnData;
-                URLEditCommand.Edit(key, selectuuidlist, model);
+                URLEditCommand.BSeniorCssURLEdit(key, selectuuidlist, model);
             }
             catch (Exception e)
             {
@@ -590,7 +590,7 @@ namespace Editor.Application.Operate.ActionPanel
                 imageEdit.ToShowDialog(EDataType.C, key);
                 if (!imageEdit.ReturnResult) return;
                 ImageEditModel model = imageEdit.ReturnData;
-                ImageEditCommand.Edit(key, selectuuidlist, model);
+                ImageEditCommand.SeniorCssImageEdit(key, selectuuidlist, model);
             }
             catch (Exception e)
             {

@@ -570,7 +570,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 URLEditModel editModel = window.ReturnData;
 
-                URLEditCommand.Start(vWebSiteKey, uuids, editModel);
+                URLEditCommand.BSeniorDetailURLEdit(vWebSiteKey, uuids, editModel);
             }
             catch (Exception ex)
             {
@@ -691,7 +691,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 ImageEditModel editModel = window.ReturnData;
 
-                ImageEditCommand.Start(vWebSiteKey, uuids, editModel);
+                ImageEditCommand.SeniorDetailImageEdit(vWebSiteKey, uuids, editModel);
             }
             catch (Exception ex)
             {

@@ -572,7 +572,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 URLEditModel editModel = urlEdit.ReturnData;
-                Command.URLEditCommand.Edit(key, selected, editModel);
+                Command.URLEditCommand.BSeniorGoldenURLEdit(key, selected, editModel);
             }
             catch (Exception ex)
             {
@@ -677,7 +677,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 ImageEditModel editModel = imageEdit.ReturnData;
-                Command.ImageEditCommand.Edit(key, selected, editModel);
+                Command.ImageEditCommand.SeniorGoldenImageEdit(key, selected, editModel);
             }
             catch (Exception ex)
             {

@@ -535,7 +535,7 @@ namespace Editor.Application.Operate.ActionPanel
 					return;
 				}
 				URLEditModel returnData = instance.ReturnData;
-				URLEditCommand.Edit_URL_Word(key, selectedUuid, returnData);
+				URLEditCommand.BSeniorHunterURLEdit(key, selectedUuid, returnData);
 			}
 			catch (Exception aException)
 			{

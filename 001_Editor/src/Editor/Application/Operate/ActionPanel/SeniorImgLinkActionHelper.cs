@@ -573,7 +573,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 URLEditModel model = panel.ReturnData;
-                Editor.Application.Command.URLEditCommand.URLEditImgUrl(key, uuids, model);
+                Editor.Application.Command.URLEditCommand.BSeniorImgLinkURLEdit(key, uuids, model);
             }
             catch (Exception e)
             {
@@ -688,7 +688,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 ImageEditModel model = panel.ReturnData;
 
-                Editor.Application.Command.ImageEditCommand.ImgLinkImgUrlWith(key, uuids, model);
+                Editor.Application.Command.ImageEditCommand.SeniorImgLinkImageEdit(key, uuids, model);
             }
             catch (Exception e)
             {

@@ -657,7 +657,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 URLEditModel model = serach.ReturnData;
-                URLEditCommand.SeniorIOSHandle(key, uuids, model);
+                URLEditCommand.BSeniorIosURLEdit(key, uuids, model);
             }
             catch (Exception er)
             {
@@ -765,7 +765,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 ImageEditModel model = serach.ReturnData;
-                ImageEditCommand.IOSHandle(key, uuids, model);
+                ImageEditCommand.SeniorIosImageEdit(key, uuids, model);
             }
             catch (Exception er)
             {

@@ -630,7 +630,7 @@ namespace Editor.Application.Operate.ActionPanel
                 URLEditModel _Model = _URLEdit.ReturnData;
 
                 // URL批量编辑
-                URLEditCommand.StartCommand(tDBKey, tIndexs, _Model);
+                URLEditCommand.BSublinkURLEdit(tDBKey, tIndexs, _Model);
 
             }
             catch (Exception ex)
