@@ -8,6 +8,11 @@ namespace Editor.Application
     /// </summary>
     public partial class App : System.Windows.Application
     {
+        /// <summary>
+        /// Set once the main window starts closing; background loads stop on it.
+        /// </summary>
+        public static bool IsClosing { get; private set; }
+
         protected override void OnStartup(StartupEventArgs e)
         {
             AssemblyLoading.EmbeddedAssemblyResolver.Initialize();
@@ -23,6 +28,7 @@ namespace Editor.Application
         {
             MainView lWindow = new MainView();
             MainWindow = lWindow;
+            lWindow.Closing += (s, e) => IsClosing = true;
             lWindow.Show();
         }
     }

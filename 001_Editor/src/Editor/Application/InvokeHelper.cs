@@ -24,7 +24,7 @@ namespace Editor.Application
         /// <summary>
         /// Runs the action at once on the owning thread, else through the dispatcher.
         /// </summary>
-        public static void InvokeOnCheck(DispatcherObject aObj, Action aAction, DispatcherPriority aPriority = DispatcherPriority.Normal)
+        public static void InvokeOnCheck(this DispatcherObject aObj, Action aAction, DispatcherPriority aPriority = DispatcherPriority.Normal)
         {
             Dispatcher lDispatcher = GetDispatcher(aObj);
             if (lDispatcher.CheckAccess())

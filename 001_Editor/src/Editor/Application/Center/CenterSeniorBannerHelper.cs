@@ -684,7 +684,7 @@ namespace Editor.Application.Center
 		{
 			// Nothing is reloaded once the application is shutting down. This matters because
 			// queued tasks can still fire while the window is closing.
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -864,7 +864,7 @@ namespace Editor.Application.Center
 		/// </summary>
 		public void ClearReportSortAndHeader()
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -1079,7 +1079,7 @@ namespace Editor.Application.Center
 		/// <param name="aText">列标题</param>
 		private void MainFilter_Sure(string aProColumn, FilterSign aKind, List<FilterItem> aValues, FilterEnum aEnum, string aText)
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -1270,7 +1270,7 @@ namespace Editor.Application.Center
 		/// <param name="e"></param>
 		private void Center_CommomGrid_Filter(object sender, RoutedEventArgs e)
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -1390,7 +1390,7 @@ namespace Editor.Application.Center
 		/// </summary>
 		private void SelectAllItems()
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -1568,7 +1568,7 @@ namespace Editor.Application.Center
 		/// <param name="sortDirection">排序方式</param>
 		private void Center_SortBindingDataIndex(string columnName, ListSortDirection? sortDirection)
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -1884,7 +1884,7 @@ namespace Editor.Application.Center
 		/// <param name="e"></param>
 		private void mControl_Column_Config(object sender, RoutedEventArgs e)
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}

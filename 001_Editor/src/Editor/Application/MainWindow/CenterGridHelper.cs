@@ -165,10 +165,10 @@ namespace Editor.Application.MainWindow {
                 // Only Plan, Group, Keyword and Idea have report export. On any other current type
                 // the button does nothing.
                 switch (DataTypeCenter) {
-                    case EDataType.Plan: CenterPlanHelper.ExportReportData(); break;
-                    case EDataType.Group: CenterGroupHelper.ExportReportData(); break;
-                    case EDataType.Keyword: CenterKeywordHelper.ExportReportData(); break;
-                    case EDataType.Idea: CenterIdeaHelper.ExportReportData(); break;
+                    case EDataType.Plan: CenterPlanHelper.PlanExportCsv(); break;
+                    case EDataType.Group: CenterGroupHelper.ExportReport(); break;
+                    case EDataType.Keyword: CenterKeywordHelper._Menu_Export_Click(); break;
+                    case EDataType.Idea: CenterIdeaHelper.Handle_DataGridExport(); break;
                 }
             } catch (Exception ex) {
                 LogHQ.YGhmNnOpp().Print.Error(ex);

@@ -116,7 +116,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         {
                             // When every row fits in the view there is nothing to scroll, so the
                             // bar is pinned to the top.
-                            if (MTree.MaxPost <= MTree.ViewLineCount)
+                            if (MTree.TotalCount <= MTree.PageSize)
                             {
                                 MScrollBar.Value = 0;
                             }
@@ -126,7 +126,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                                 // at the top. Example: ViewLineCount 30 gives mid 10, and an item
                                 // at post 25 sets the scroll value to 15. Items at post 10 or
                                 // above stay at scroll 0.
-                                var mid = MTree.ViewLineCount / 3;
+                                var mid = MTree.PageSize / 3;
                                 if (post <= mid)
                                 {
                                     MScrollBar.Value = 0;

@@ -125,9 +125,9 @@ namespace Editor.Application.ImportExport.Batch
             {
                 // Switches step first, then hands over the result; Next is enabled only after
                 // completion, so the result is the finished one.
-                this.OwnerWindow.Switch(EBatchStep.Replace);
+                this.OwnerWindow.SetStep(EBatchStep.Replace);
 
-                this.OwnerWindow.MyBatchWork.SetCheckResult(this.mCheckResult);
+                this.OwnerWindow.MyBatchWork.InitLabel(this.mCheckResult);
             }
             catch (System.Exception e1)
             {
@@ -151,7 +151,7 @@ namespace Editor.Application.ImportExport.Batch
                         this.ClearData();
 
                         this.mTaskStatus = ETaskStatus.End;
-                        this.OwnerWindow.Switch(EBatchStep.Select);
+                        this.OwnerWindow.SetStep(EBatchStep.Select);
                     }
                 }
                 else
@@ -159,7 +159,7 @@ namespace Editor.Application.ImportExport.Batch
                     this.ClearData();
 
                     this.mTaskStatus = ETaskStatus.End;
-                    this.OwnerWindow.Switch(EBatchStep.Select);
+                    this.OwnerWindow.SetStep(EBatchStep.Select);
                 }
             }
             catch (System.Exception e1)
@@ -175,7 +175,7 @@ namespace Editor.Application.ImportExport.Batch
             try
             {
                 // Only acts while this step is shown; other steps handle closing themselves.
-                if (this.OwnerWindow.mBatchStep == EBatchStep.Check)
+                if (this.OwnerWindow.m_ECurrentBatchStep == EBatchStep.Check)
                 {
                     switch (this.mTaskStatus)
                     {

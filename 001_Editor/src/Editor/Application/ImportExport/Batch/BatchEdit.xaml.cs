@@ -56,8 +56,8 @@ namespace Editor.Application.ImportExport.Batch
                     this.TabItem_Select.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(193);
                     this.TabItem_Contain.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(221);
                 }
-                this.MyBatchEditSelect.InitControl(this.mParentKey, this.mDataType, this.mOwnerWindow);
-                this.MyBatchEditContain.InitControl(this.mParentKey, this.mDataType, this.mOwnerWindow);
+                this.MyBatchEditSelect.Load(this.mParentKey, this.mDataType, this.mOwnerWindow);
+                this.MyBatchEditContain.ResetDataType(this.mParentKey, this.mDataType, this.mOwnerWindow);
                 this.Button_Edit_Next.Click += Button_Edit_Next_Click;
                 this.Button_Edit_Cancel.Click += Button_Edit_Cancel_Click;
                 // The handler is attached to the owner window, so the window keeps a reference to
@@ -169,7 +169,7 @@ namespace Editor.Application.ImportExport.Batch
                 }
 
                 //调入校验方法
-                this.mOwnerWindow.SwitchStep(EBatchStep.check);
+                this.mOwnerWindow.SetStep(EBatchStep.check);
                 this.mOwnerWindow.MyBatchCheck.InitControl(info);
             }
             catch (Exception ex)

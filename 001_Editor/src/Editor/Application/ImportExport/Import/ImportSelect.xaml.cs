@@ -90,7 +90,7 @@ namespace Editor.Application.ImportExport.Import
                 else
                 {
                     result.ImportType = EImportType.Account;
-                    result.PlanSelect = this.MyImportPlan.GetSourceName();
+                    result.PlanSelect = this.MyImportPlan.GetSelectPlans();
                 }
 
                 result.Setting = this.MyImportSetting.GetSetting();
@@ -280,7 +280,7 @@ namespace Editor.Application.ImportExport.Import
             {
                 EPlatformType platform_Type = (EPlatformType)(this.comboBox_Platform.SelectedItem as CommonControlItem).Value;
 
-                this.MyImportPlan.ChangePlatformType(platform_Type);
+                this.MyImportPlan.SetAccountList(platform_Type);
                 // Changing the platform reloads both panels, even the one that is hidden, so
                 // switching to the other import mode shows data for the current platform.
                 this.MyImportCsv.UpdateColumnSource();

@@ -319,7 +319,7 @@ namespace Editor.Application.Online.Download
         {
             try
             {
-                MyDownloadProgress.UpdateDownloadStepReport(currentDescriptionText, downloadStepCurrentValue, downloadStepMaxValue);
+                MyDownloadProgress.SetValue(currentDescriptionText, downloadStepCurrentValue, downloadStepMaxValue);
                 currentDescriptionText2 = currentDescriptionText;
                 this.currentcurrentValue = this.downloadStepCurrentValue;
                 this.currentMaxValue = this.downloadStepMaxValue;
@@ -334,7 +334,7 @@ namespace Editor.Application.Online.Download
         {
             try
             {
-                MyDownloadProgress.UpdateDownloadTotalReport(downloadTotalCurrentValue, downloadTotalMaxValue);
+                MyDownloadProgress.SetTotalValue(downloadTotalCurrentValue, downloadTotalMaxValue);
                 this.currentTotalcurrentValue = this.downloadTotalCurrentValue;
                 this.currentTotalMaxValue = this.downloadTotalMaxValue;
             }
@@ -360,7 +360,7 @@ namespace Editor.Application.Online.Download
                         string str = this.mReportItemIndexDic[num2];
                         if (this.mReportItemDic.ContainsKey(str))
                         {
-                            MyDownloadDetails.UpdateDetails(this.mReportItemDic[str]);
+                            MyDownloadDetails.SetData(this.mReportItemDic[str]);
                         }
                     }
                 }
@@ -727,8 +727,8 @@ namespace Editor.Application.Online.Download
                     Privonex.Tracking.TrackingManager.Click(Privonex.Tracking.model.EModuleCode.网页下载_批量下载窗口, 112, "下载结果-成功", default(Privonex.Tracking.EDepth), mTimerSW.ElapsedMilliseconds.ToString());
                     // On success both bars are drawn full, with current equal to max, whatever the
                     // last reported step.
-                    this.MyDownloadProgress.UpdateDownloadStepReport(DownloadReportValueStep.BuildDownloadReport.GetAttachBinderData(), 20.0, 20.0);
-                    this.MyDownloadProgress.UpdateDownloadTotalReport(70.0, 70.0);
+                    this.MyDownloadProgress.SetValue(DownloadReportValueStep.BuildDownloadReport.GetAttachBinderData(), 20.0, 20.0);
+                    this.MyDownloadProgress.SetTotalValue(70.0, 70.0);
                     this.ShowTimeText("下载完成");
                     // The main view is reloaded only when the downloaded account is the one
                     // currently open.

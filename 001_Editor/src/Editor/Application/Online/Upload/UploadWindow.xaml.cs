@@ -157,7 +157,7 @@ namespace Editor.Application.Online.Upload
                     selectInfo.DataType = mSelectInfo.DataType;
                     selectInfo.UuidList = new List<long>();
                     selectInfo.UuidList.AddRange(mSelectInfo.UUID);
-                    this.MyUploadCheck.ToLoadData(mDBKey, mStrRef, selectInfo);
+                    this.MyUploadCheck.StartCheck(mDBKey, mStrRef, selectInfo);
                 }
             }
             catch (Exception ex)
@@ -185,7 +185,7 @@ namespace Editor.Application.Online.Upload
                             var result = Pro.ExControls.Windows.MessageDialog.Show("数据检查进行中！\n请选择保存已检查数据或者继续数据检查!", "关闭窗口", MessageBoxButton.YesNo);
                             if (result == MessageBoxResult.Yes)
                             {
-                                this.MyUploadCheck.ToStopCheck();
+                                this.MyUploadCheck.CancelCheck();
                             }
                             else
                             {
@@ -585,7 +585,7 @@ namespace Editor.Application.Online.Upload
                 {
                     if (result != null)
                     {
-                        MyUploadWork.SetTypeTotalCountData(result.DataType, result.TotalCount);
+                        MyUploadWork.SetTotalCount(result.DataType, result.TotalCount);
                     }
                 }
             }
@@ -640,7 +640,7 @@ namespace Editor.Application.Online.Upload
             {
                 this.mCurrentUploadStep = EUploadStep.Select_Text;
                 ToSetCheckStep();
-                this.MyUploadCheck.ToLoadData(this.mDBKey, this.mStrRef, aResult);
+                this.MyUploadCheck.StartCheck(this.mDBKey, this.mStrRef, aResult);
             }
             catch (Exception ex)
             {

@@ -64,7 +64,7 @@ namespace Editor.Application.Operate.TemplateControls
                 //自动
                 if (TabItemAuto.IsSelected)
                 {
-                    MIosAuto aAutoModel = IosAuto1.GetDataModel();
+                    MIosAuto aAutoModel = IosAuto1.GetIosAutoInfo();
                     // Unlike the Android path, only the app is required. The source id comes
                     // separately from the auto control.
                     if (aAutoModel != null && aAutoModel.App!=null)

@@ -96,18 +96,18 @@ namespace Editor.Application.Operate.TemplateControls
                 }
                 if (TabItemAuto.IsSelected)
                 {
-                    RequestAppData reqData = AndroidAuto1.GetSelectedReqData();
+                    AndroidAutoModel reqData = AndroidAuto1.GetDataModel();
                     // Both the app and its channel source must be chosen, because the download URL
                     // comes from the source and the logo and id come from the app.
-                    if (reqData.SelectApp() != null && reqData.SelectAppSource() != null)
+                    if (reqData.App != null && reqData.Package != null)
                     {
-                        md.AndroiddownloadUrl = reqData.SelectAppSource().channelDownUrl;
-                        md.PicImg = reqData.SelectApp().appLogo;
+                        md.AndroiddownloadUrl = reqData.Package.channelDownUrl;
+                        md.PicImg = reqData.App.appLogo;
 
                         //  选定的应用的关系
                         AppLibRelation relation = new AppLibRelation();
-                        relation.appId = reqData.SelectApp().appId;
-                        relation.appSourceId = reqData.SelectAppSource().channelId;
+                        relation.appId = reqData.App.appId;
+                        relation.appSourceId = reqData.Package.channelId;
                         // There is a single relation at index 1, the same shape the phone panel
                         // uses.
                         relation.index = 1;

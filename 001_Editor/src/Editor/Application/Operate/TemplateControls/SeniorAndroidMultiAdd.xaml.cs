@@ -93,21 +93,21 @@ namespace Editor.Application.Operate.TemplateControls
                 }
                 if (this.TabItemAuto1.IsSelected)
                 {
-                    var addData = AndroidAuto1.GetAddData();
+                    var addData = AndroidAuto1.GetDataModel();
                     // Both the app and its download channel must be picked. If only the app is
                     // chosen, slot 1 stays empty.
-                    if (addData.LibData != null && addData.ChannelData != null)
+                    if (addData.App != null && addData.Package != null)
                     {
-                        model.Appname1H1 = addData.LibData.appName;
-                        model.AndroiddownloadUrl1 = addData.ChannelData.channelDownUrl;
-                        model.Pic1Img = addData.LibData.appLogo;
+                        model.Appname1H1 = addData.App.appName;
+                        model.AndroiddownloadUrl1 = addData.Package.channelDownUrl;
+                        model.Pic1Img = addData.App.appLogo;
                         
                         // index ties the relation to its slot number: 1, 2 or 3, matching the
                         // numbered fields. A library pick in slots 1 and 3 gives two entries with
                         // index 1 and 3.
                         relations.Add(new AppLibRelation {
-                             appId = addData.LibData.appId,
-                             appSourceId = addData.ChannelData.channelId,
+                             appId = addData.App.appId,
+                             appSourceId = addData.Package.channelId,
                              index = 1
                         });
                     }
@@ -126,15 +126,15 @@ namespace Editor.Application.Operate.TemplateControls
                 if (this.TabItemAuto2.IsSelected)
                 {
                     var addData = AndroidAuto2.GetAddData();
-                    if (addData.LibData != null && addData.ChannelData != null)
+                    if (addData.App != null && addData.Package != null)
                     {
-                        model.Appname2H1 = addData.LibData.appName;
-                        model.AndroiddownloadUrl2 = addData.ChannelData.channelDownUrl;
-                        model.Pic2Img = addData.LibData.appLogo;
+                        model.Appname2H1 = addData.App.appName;
+                        model.AndroiddownloadUrl2 = addData.Package.channelDownUrl;
+                        model.Pic2Img = addData.App.appLogo;
                         relations.Add(new AppLibRelation
                         {
-                            appId = addData.LibData.appId,
-                            appSourceId = addData.ChannelData.channelId,
+                            appId = addData.App.appId,
+                            appSourceId = addData.Package.channelId,
                             index = 2
                         });
                     }
@@ -153,15 +153,15 @@ namespace Editor.Application.Operate.TemplateControls
                 if (this.TabItemAuto3.IsSelected)
                 {
                     var addData = AndroidAuto3.GetAddData();
-                    if (addData.LibData != null && addData.ChannelData != null)
+                    if (addData.App != null && addData.Package != null)
                     {
-                        model.Appname3H1 = addData.LibData.appName;
-                        model.AndroiddownloadUrl3 = addData.ChannelData.channelDownUrl;
-                        model.Pic3Img = addData.LibData.appLogo;
+                        model.Appname3H1 = addData.App.appName;
+                        model.AndroiddownloadUrl3 = addData.Package.channelDownUrl;
+                        model.Pic3Img = addData.App.appLogo;
                         relations.Add(new AppLibRelation
                         {
-                            appId = addData.LibData.appId,
-                            appSourceId = addData.ChannelData.channelId,
+                            appId = addData.App.appId,
+                            appSourceId = addData.Package.channelId,
                             index = 3
                         });
                     }

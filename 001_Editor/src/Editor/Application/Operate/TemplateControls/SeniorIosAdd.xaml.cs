@@ -77,7 +77,7 @@ namespace Editor.Application.Operate.TemplateControls
 				}
 				if (TabItemAuto.IsSelected)
 				{
-					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto1.Auto_GetDataModel();
+					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto1.GetIosAutoInfo();
 					// A lookup with no app picked gives no URL, no image and no AppLibRelations.
 					if (Temp != null && Temp.App != null)
 					{

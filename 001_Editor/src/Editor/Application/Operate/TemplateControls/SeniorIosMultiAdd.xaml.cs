@@ -80,7 +80,7 @@ namespace Editor.Application.Operate.TemplateControls
 				}
 				if (TabItemAuto1.IsSelected)
 				{
-					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto1.Auto_GetDataModel();
+					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto1.GetIosAutoInfo();
 					// A lookup with no app picked leaves this slot's name, URL and image unset and
 					// adds no relation.
 					if (Temp != null && Temp.App != null)
