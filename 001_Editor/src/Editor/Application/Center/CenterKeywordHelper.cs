@@ -1112,7 +1112,7 @@ namespace Editor.Application.Center
                         setting = new DelRepeatKeywordSetting();
                         setting.IsSameMode = false;
                         setting.IsSamePhrash = false;
-                        setting.TargetType = EDataType.Qualification;
+                        setting.TargetType = EDataType.Keyword;
                         setting.IsUnShowDeleatedKeyword = false;
                         setting.IsUnShowPausedKeyword = false;
                     }

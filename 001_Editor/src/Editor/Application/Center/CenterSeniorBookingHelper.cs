@@ -581,7 +581,7 @@ namespace Editor.Application.Center
                 var currentHeaderSearch = new ConcurrentDictionary<string, MHeaderSearch>();
                 // At most four header filters can be active at once for this grid. Opening a fifth
                 // shows only a tip popup, and no filter is applied.
-                if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.EDTSeniorBooking, out currentHeaderSearch))
+                if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.SeniorBooking, out currentHeaderSearch))
                 {
                     if (currentHeaderSearch != null && currentHeaderSearch.Count >= 4)
                     {
@@ -726,7 +726,7 @@ namespace Editor.Application.Center
             }
 
             headerSearch.SearchName = aKey;
-            headerSearch.SearchType = EDataType.EDTSeniorBooking;
+            headerSearch.SearchType = EDataType.SeniorBooking;
             headerSearch.SearchSign = lKey;
             headerSearch.ValueList = new List<object>();
             headerSearch.TextList = new List<string>();
@@ -797,7 +797,7 @@ namespace Editor.Application.Center
 
             // The filter is stored first and then a redisplay is queued. The timer callback sees
             // the changed where list and reloads the index.
-            FilterManager.SetHeaderSearch(EDataType.EDTSeniorBooking, search, aKey, text);
+            FilterManager.SetHeaderSearch(EDataType.SeniorBooking, search, aKey, text);
             MainManager.ToDisplayCenter(this.mInfoKey);
         }
 
@@ -828,11 +828,11 @@ namespace Editor.Application.Center
                 // clearing the box lifts the filter.
                 if (input != null && input.Count > 0)
                 {
-                    FilterManager.SetTextSearch(EDataType.EDTSeniorBooking, input, lSignSource);
+                    FilterManager.SetTextSearch(EDataType.SeniorBooking, input, lSignSource);
                 }
                 else
                 {
-                    FilterManager.CloseTextSearch(EDataType.EDTSeniorBooking);
+                    FilterManager.CloseTextSearch(EDataType.SeniorBooking);
                 }
 
                 var lKey = this.GetInfoKey();
@@ -1163,7 +1163,7 @@ namespace Editor.Application.Center
                     this.mLastSqlSorts = this.mSorts;
 
                     // 判断筛选条件是否有更新
-                    var lWheres = FilterManager.GetFilterSql(EDataType.EDTSeniorBooking);
+                    var lWheres = FilterManager.GetFilterSql(EDataType.SeniorBooking);
 
                     // 判断是否需要更新
                     if (!lNeedReset && !DataGridCompare.CompareSqlWhere(this.mLastSqlWheres, lWheres))
@@ -1301,15 +1301,15 @@ namespace Editor.Application.Center
                 }
 
                 //Clear HeaderSearch Report Cache
-                if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.EDTSeniorBooking) && FilterManager.MainFilter.HeaderSearch[EDataType.EDTSeniorBooking] != null)
+                if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.SeniorBooking) && FilterManager.MainFilter.HeaderSearch[EDataType.SeniorBooking] != null)
                 {
                     // Only report columns that currently have a header search are closed. Other
                     // header filters stay active.
                     foreach (string item in DataGridConfig.SeniorBooking.ReportColumns)
                     {
-                        if (FilterManager.MainFilter.HeaderSearch[EDataType.EDTSeniorBooking].ContainsKey(item))
+                        if (FilterManager.MainFilter.HeaderSearch[EDataType.SeniorBooking].ContainsKey(item))
                         {
-                            FilterManager.CloseHeaderSearch(EDataType.EDTSeniorBooking, item);
+                            FilterManager.CloseHeaderSearch(EDataType.SeniorBooking, item);
                         }
                     }
                 }
@@ -1529,7 +1529,7 @@ namespace Editor.Application.Center
         {
             // Header, text and template searches are all closed in one step, followed by one
             // redisplay.
-            FilterManager.CloseAll(EDataType.EDTSeniorBooking);
+            FilterManager.CloseAll(EDataType.SeniorBooking);
 
             MainManager.ToDisplayCenter(this.mInfoKey);
         }
@@ -1540,7 +1540,7 @@ namespace Editor.Application.Center
         /// <param name="aSearchColumn">aSearchColumn</param>
         private void HeaderFilterClose(string aSearchColumn)
         {
-            FilterManager.CloseHeaderSearch(EDataType.EDTSeniorBooking, aSearchColumn);
+            FilterManager.CloseHeaderSearch(EDataType.SeniorBooking, aSearchColumn);
 
             MainManager.ToDisplayCenter(this.mInfoKey);
         }
@@ -1550,7 +1550,7 @@ namespace Editor.Application.Center
         /// </summary>
         private void TextSearchClose()
         {
-            FilterManager.CloseTextSearch(EDataType.EDTSeniorBooking);
+            FilterManager.CloseTextSearch(EDataType.SeniorBooking);
 
             MainManager.ToDisplayCenter(this.mInfoKey);
         }
@@ -1560,7 +1560,7 @@ namespace Editor.Application.Center
         /// </summary>
         private void TemplateFilterClose()
         {
-            FilterManager.CloseTemplateSearch(EDataType.EDTSeniorBooking);
+            FilterManager.CloseTemplateSearch(EDataType.SeniorBooking);
 
             MainManager.ToDisplayCenter(this.mInfoKey);
         }

@@ -534,7 +534,7 @@ namespace Editor.Application.Center
                     // At most 4 header filters can be active on this data type. When 4 already
                     // exist, a tip popup is shown instead of a filter editor, and no Sure callback
                     // is set for it.
-                    if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.高级IOS, out sHeaderSearch) && sHeaderSearch != null)
+                    if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.SeniorIos, out sHeaderSearch) && sHeaderSearch != null)
                     {
                         if (sHeaderSearch.Count >= 4)
                         {
@@ -846,7 +846,7 @@ namespace Editor.Application.Center
                     // The where list is rebuilt from the filter manager on every task, so header,
                     // text and template filters all take effect here without any separate
                     // notification.
-                    List<SqlWhere> sWheres = FilterManager.GetFilterSql(EDataType.高级IOS);
+                    List<SqlWhere> sWheres = FilterManager.GetFilterSql(EDataType.SeniorIos);
                     if (!IsNeedReload && !DataGridCompare.CompareSqlWhere(mWheres1, sWheres))
                     {
                         IsNeedReload = true;
@@ -966,15 +966,15 @@ namespace Editor.Application.Center
                     mSorts1 = Editor.Domain.Config.DataGridConfig.SeniorIos.DefaultSort;
                 }
                 //清除表头的过率条件
-                if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.高级IOS) && FilterManager.MainFilter.HeaderSearch[EDataType.高级IOS] != null)
+                if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.SeniorIos) && FilterManager.MainFilter.HeaderSearch[EDataType.SeniorIos] != null)
                 {
                     // Only report columns that actually have a header filter are closed. Other
                     // columns' filters are left alone.
                     foreach (string skey in Editor.Domain.Config.DataGridConfig.SeniorIos.ReportColumns)
                     {
-                        if (FilterManager.MainFilter.HeaderSearch[EDataType.高级IOS].ContainsKey(skey))
+                        if (FilterManager.MainFilter.HeaderSearch[EDataType.SeniorIos].ContainsKey(skey))
                         {
-                            FilterManager.CloseHeaderSearch(EDataType.高级IOS, skey);
+                            FilterManager.CloseHeaderSearch(EDataType.SeniorIos, skey);
                         }
                     }
                 }
@@ -1205,7 +1205,7 @@ namespace Editor.Application.Center
         private void FilterClear()
         {
             //清除所有的过滤条件
-            FilterManager.CloseAll(EDataType.高级IOS);
+            FilterManager.CloseAll(EDataType.SeniorIos);
             //显示界面
             MainManager.ToDisplayCenter(mKey);
         }
@@ -1216,7 +1216,7 @@ namespace Editor.Application.Center
         private void FilterHeaderClose(string columnName)
         {
             //将表头中此过滤关闭
-            FilterManager.CloseHeaderSearch(EDataType.高级IOS, columnName);
+            FilterManager.CloseHeaderSearch(EDataType.SeniorIos, columnName);
             //显示界面
             MainManager.ToDisplayCenter(mKey);
         }
@@ -1227,7 +1227,7 @@ namespace Editor.Application.Center
         private void FilterTextClose()
         {
             //关闭文本搜索
-            FilterManager.CloseTextSearch(EDataType.高级IOS);
+            FilterManager.CloseTextSearch(EDataType.SeniorIos);
             //显示界面
             MainManager.ToDisplayCenter(mKey);
         }
@@ -1239,7 +1239,7 @@ namespace Editor.Application.Center
         private void FilterTemplateClose()
         {
             //关闭模板搜索
-            FilterManager.CloseTemplateSearch(EDataType.高级IOS);
+            FilterManager.CloseTemplateSearch(EDataType.SeniorIos);
             //显示界面
             MainManager.ToDisplayCenter(mKey);
         }
@@ -1266,7 +1266,7 @@ namespace Editor.Application.Center
                 ss.TableName = Editor.Domain.EditorDB.JW_SeniorIos.TableName;
             }
             ss.SearchName = aColumnName;
-            ss.SearchType = EDataType.高级IOS;
+            ss.SearchType = EDataType.SeniorIos;
             ss.SearchSign = sSign;
             List<object> sValueList = new List<object>();
             ss.ValueList = sValueList;
@@ -1332,7 +1332,7 @@ namespace Editor.Application.Center
             // The column name is used as the filter's uuid, so a second filter on the same column
             // replaces the first rather than adding to it.
             sHeaderSearch.Uuid = aColumnName;
-            FilterManager.SetHeaderSearch(EDataType.高级IOS, sHeaderSearch, aColumnName, sname);
+            FilterManager.SetHeaderSearch(EDataType.SeniorIos, sHeaderSearch, aColumnName, sname);
             //显示界面
             MainManager.ToDisplayCenter(mKey);
         }
@@ -1358,11 +1358,11 @@ namespace Editor.Application.Center
                 // An empty search closes the text filter rather than setting an empty one.
                 if (sLines != null && sLines.Count > 0)
                 {
-                    FilterManager.SetTextSearch(EDataType.高级IOS, sLines, sIsExact);
+                    FilterManager.SetTextSearch(EDataType.SeniorIos, sLines, sIsExact);
                 }
                 else
                 {
-                    FilterManager.CloseTextSearch(EDataType.高级IOS);
+                    FilterManager.CloseTextSearch(EDataType.SeniorIos);
                 }
                 DBKey sDBKey = GetNodeInfo();
                 // Redisplay happens only once a node has been loaded. Before that, the filter is

@@ -157,7 +157,7 @@ namespace Editor.Application.Center
                             var header = column.Header.ToString();
 
                             ConcurrentDictionary<string, MHeaderSearch> dic = new ConcurrentDictionary<string, MHeaderSearch>();
-                            if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.OaSeniorIosMulti, out dic))
+                            if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.SeniorIosMulti, out dic))
                             {
                                 // At most four header filters may be active on this grid. When
                                 // four exist, any header button, including one already filtered,
@@ -729,7 +729,7 @@ namespace Editor.Application.Center
                         isChange = true;
                     }
                     this.mDefaultSort = this.mSqlSorts;
-                    var searchs = FilterManager.GetFilterSql(EDataType.OaSeniorIosMulti);
+                    var searchs = FilterManager.GetFilterSql(EDataType.SeniorIosMulti);
                     if (!isChange && !DataGridCompare.CompareSqlWhere(this.mSqlWheres, searchs))
                     {
                         isChange = true;
@@ -858,14 +858,14 @@ namespace Editor.Application.Center
 
                 // Only report columns that actually have a header filter are closed. Other header
                 // filters stay active.
-                if (Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.OaSeniorIosMulti) &&
-                    Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch[EDataType.OaSeniorIosMulti] != null)
+                if (Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.SeniorIosMulti) &&
+                    Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch[EDataType.SeniorIosMulti] != null)
                 {
                     foreach (var s in DataGridConfig.SeniorIosMulti.ReportColumns)
                     {
-                        if (Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch[EDataType.OaSeniorIosMulti].ContainsKey(s))
+                        if (Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch[EDataType.SeniorIosMulti].ContainsKey(s))
                         {
-                            Editor.Application.Manager.FilterManager.CloseHeaderSearch(EDataType.OaSeniorIosMulti, s);
+                            Editor.Application.Manager.FilterManager.CloseHeaderSearch(EDataType.SeniorIosMulti, s);
                         }
                     }
                 }
@@ -1059,24 +1059,24 @@ namespace Editor.Application.Center
         /// </summary>
         private void FilterClear()
         {
-            FilterManager.CloseAll(EDataType.OaSeniorIosMulti);
+            FilterManager.CloseAll(EDataType.SeniorIosMulti);
             Editor.Application.Manager.MainManager.ToDisplayCenter(this.mKey);
         }
 
         private void FilterHeaderClose(string headerName)
         {
-            FilterManager.CloseHeaderSearch(EDataType.OaSeniorIosMulti, headerName);
+            FilterManager.CloseHeaderSearch(EDataType.SeniorIosMulti, headerName);
             Editor.Application.Manager.MainManager.ToDisplayCenter(this.mKey);
         }
         private void FilterTextClose()
         {
-            FilterManager.CloseTextSearch(EDataType.OaSeniorIosMulti);
+            FilterManager.CloseTextSearch(EDataType.SeniorIosMulti);
             Editor.Application.Manager.MainManager.ToDisplayCenter(this.mKey);
         }
 
         private void FilterTemplateClose()
         {
-            FilterManager.CloseTemplateSearch(EDataType.OaSeniorIosMulti);
+            FilterManager.CloseTemplateSearch(EDataType.SeniorIosMulti);
             Editor.Application.Manager.MainManager.ToDisplayCenter(this.mKey);
         }
         /// <summary>
@@ -1105,7 +1105,7 @@ namespace Editor.Application.Center
                 searchItem.TableName = Editor.Domain.EditorDB.JW_SeniorIosMulti.TableName;
             }
             searchItem.SearchName = aName;
-            searchItem.SearchType = EDataType.OaSeniorIosMulti;
+            searchItem.SearchType = EDataType.SeniorIosMulti;
             searchItem.SearchSign = sqlSearch;
             searchItem.ValueList = new List<object>();
             searchItem.TextList = new List<string>();
@@ -1160,7 +1160,7 @@ namespace Editor.Application.Center
             // Using the column name as the id makes a new filter on the same column replace the
             // old one.
             headerSearch.Uuid = aName;
-            FilterManager.SetHeaderSearch(EDataType.OaSeniorIosMulti, headerSearch, aName, tipStr);
+            FilterManager.SetHeaderSearch(EDataType.SeniorIosMulti, headerSearch, aName, tipStr);
             Editor.Application.Manager.MainManager.ToDisplayCenter(this.mKey);
 
         }
@@ -1182,12 +1182,12 @@ namespace Editor.Application.Center
                 // An empty search box removes the text filter rather than searching for nothing.
                 if (lines != null && lines.Count > 0)
                 {
-                    FilterManager.SetTextSearch(EDataType.OaSeniorIosMulti, lines, isExact);
+                    FilterManager.SetTextSearch(EDataType.SeniorIosMulti, lines, isExact);
 
                 }
                 else
                 {
-                    FilterManager.CloseTextSearch(EDataType.OaSeniorIosMulti);
+                    FilterManager.CloseTextSearch(EDataType.SeniorIosMulti);
                 }
 
                 // Without a loaded key there is nothing to query, so the stored filter waits for

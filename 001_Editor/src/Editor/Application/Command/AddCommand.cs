@@ -44,7 +44,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.线上计划);
+                TrackingAdd(EDataType.Plan);
                 // The trailing true and the queue task type are passed the same way for every
                 // kind, so all adds share one task queue.
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115420), AddPlanWork, ETaskType.任务队列, true);
@@ -149,7 +149,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.分组);
+                TrackingAdd(EDataType.Group);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115468), AddGroupWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -230,7 +230,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.创意);
+                TrackingAdd(EDataType.Idea);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115516), AddIdeaWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -307,7 +307,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.关键词);
+                TrackingAdd(EDataType.Keyword);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115564), AddKeywordWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -388,7 +388,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.安卓);
+                TrackingAdd(EDataType.Android);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115612), AddAndroidWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -462,7 +462,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.Ios);
+                TrackingAdd(EDataType.IOS);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115660), AddIosWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -536,7 +536,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.手机);
+                TrackingAdd(EDataType.Phone);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115708), AddPhoneWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -610,7 +610,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.超链);
+                TrackingAdd(EDataType.Sublink);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115756), AddSublinkWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -684,7 +684,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.关联);
+                TrackingAdd(EDataType.Highlight);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115804), AddHighlightWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -758,7 +758,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级Css);
+                TrackingAdd(EDataType.SeniorCss);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115852), AddSeniorCssWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -832,7 +832,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级安卓);
+                TrackingAdd(EDataType.SeniorAndroid);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115900), AddSeniorAndroidWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -906,7 +906,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级超链图);
+                TrackingAdd(EDataType.SeniorImgLink);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115948), AddSeniorImgLinkWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -980,7 +980,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级黄金线索);
+                TrackingAdd(EDataType.SeniorGolden);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115996), AddSeniorGoldenWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -1054,7 +1054,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级并列安卓);
+                TrackingAdd(EDataType.SeniorAndroidMulti);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116044), AddSeniorAndroidMultiWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -1128,7 +1128,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.展会窗);
+                TrackingAdd(EDataType.SeniorBooth);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116092), AddSeniorBoothWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -1202,7 +1202,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.横幅);
+                TrackingAdd(EDataType.SeniorBanner);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116140), AddSeniorBannerWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -1276,7 +1276,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级预约卡);
+                TrackingAdd(EDataType.SeniorBooking);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116188), AddSeniorBookingWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -1350,7 +1350,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级详情);
+                TrackingAdd(EDataType.SeniorDetail);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116236), AddSeniorDetailWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -1424,7 +1424,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级Ios);
+                TrackingAdd(EDataType.SeniorIos);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116284), AddSeniorIosWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -1498,7 +1498,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级并列IOS);
+                TrackingAdd(EDataType.SeniorIosMulti);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116332), AddSeniorIosMultiWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
@@ -1573,7 +1573,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级黄金线索);
+                TrackingAdd(EDataType.SeniorGolden);
                 TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116380), AddSeniorHunterWork, ETaskType.任务队列, true);
                 if (command != null)
                 {

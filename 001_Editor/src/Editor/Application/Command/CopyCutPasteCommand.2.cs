@@ -114,7 +114,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void PasteIdea(DBKey curDBKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
-            TrackingPaste(EDataType.WinBaiduIdea);
+            TrackingPaste(EDataType.Idea);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "粘贴任务", complatePaste, ETaskType.NotMuluti,true);
             if (cmd != null)
@@ -272,7 +272,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void AndroidPaste(DBKey curDBKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
-            TrackingPaste(EDataType.AndroidFile);
+            TrackingPaste(EDataType.Android);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "粘贴任务", complateAndroidPaste, ETaskType.NotMuluti,true);
             if (cmd != null)
@@ -418,7 +418,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IOSPaste(DBKey curDBKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
-            TrackingPaste(EDataType.iOSFile);
+            TrackingPaste(EDataType.IOS);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "粘贴任务", complateIOSPaste, ETaskType.NotMuluti,true);
             if (cmd != null)

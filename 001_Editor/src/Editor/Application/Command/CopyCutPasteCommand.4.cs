@@ -343,7 +343,7 @@ namespace Editor.Application.Command
         {
             // aParentUuidList may be null when the target is a file, holds one id for a folder, or
             // several from the edit box.
-            TrackingPaste(Domain.CommEnum.EDataType.横幅组);
+            TrackingPaste(Domain.CommEnum.EDataType.SeniorAndroidMulti);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "粘贴横幅组", PasteBannerGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -418,7 +418,7 @@ namespace Editor.Application.Command
         internal static void PasteTextGroup(DBKey aBKey, List<long> aParentUuidList, CopyCutPasteModel aPasteModel)
         {
             // Same as the banner group paste, run through BSeniorBooth.Paste.
-            TrackingPaste(Domain.CommEnum.EDataType.文本组);
+            TrackingPaste(Domain.CommEnum.EDataType.SeniorBooth);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "粘贴文本组", PasteTextGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -487,7 +487,7 @@ namespace Editor.Application.Command
         internal static void PasteExtensionsGroup(DBKey aBKey, List<long> aParentUuidList, CopyCutPasteModel aPasteModel)
         {
             // Same as the banner group paste, run through BSeniorBanner.Paste.
-            TrackingPaste(Domain.CommEnum.EDataType.扩展组);
+            TrackingPaste(Domain.CommEnum.EDataType.SeniorBanner);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "粘贴扩展组", PasteExtensionsGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)

@@ -143,7 +143,7 @@ namespace Editor.Application.Command
         {
             // The copy is tracked before the task is created, so it is counted even when no task
             // starts.
-            TrackingCopy(EDataType.SeniorIOS);
+            TrackingCopy(EDataType.SeniorIos);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Copy, CopyWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -177,7 +177,7 @@ namespace Editor.Application.Command
                 }));
                 // Copying stores the selection with the Copy type, so a later paste leaves the
                 // clipboard in place.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorIOS, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorIos, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
@@ -199,7 +199,7 @@ namespace Editor.Application.Command
         {
             // The cut is tracked before the task is created, so it is counted even when no task
             // starts.
-            TrackingCut(EDataType.SeniorIOS);
+            TrackingCut(EDataType.SeniorIos);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Cut, CutWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -231,7 +231,7 @@ namespace Editor.Application.Command
                 }));
                 // Only the selection is recorded; the entries are moved when the paste finishes
                 // successfully.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorIOS, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorIos, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
@@ -252,7 +252,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void PasteIos(DBKey dbKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
-            TrackingPaste(EDataType.SeniorIOS);
+            TrackingPaste(EDataType.SeniorIos);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -421,7 +421,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void PasteByFeature(DBKey dbKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
-            TrackingPaste(EDataType.SeniorFeature);
+            TrackingPaste(EDataType.SeniorDetail);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {

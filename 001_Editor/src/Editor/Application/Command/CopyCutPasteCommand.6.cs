@@ -177,7 +177,7 @@ namespace Editor.Application.Command
         internal static void PasteIosMultiIc(DBKey currentAccessory, List<long> aParentUuidList, CopyCutPasteModel options)
         {
             // Usage is tracked as iOsMultiIc data before the paste task is created.
-            TrackingPaste(EDataType.iOsMultiIc);
+            TrackingPaste(EDataType.SeniorHunter);
 
             //创建任务
             TaskCommand command = CommandManager.CreateCommand(currentAccessory, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119168), PasteHunterWork, ETaskType.UpdateValue, true);

@@ -59,7 +59,7 @@ namespace Editor.Application.Command
         {
             // Tracking is recorded before the task is created, so the click is counted even when
             // CreateCommand returns null and no dialog opens.
-            TrackingCopy(Domain.CommEnum.EDataType.PLAN);
+            TrackingCopy(Domain.CommEnum.EDataType.Plan);
 
             // CreateCommand may return null, and the caller then shows nothing. The callback
             // receives the arguments given to ShowDialog as its state array.
@@ -103,7 +103,7 @@ namespace Editor.Application.Command
                 {
                     // Records which operation, data type, database and ids the clipboard holds,
                     // which is what a later paste reads to decide copy or move.
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.PLAN, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Plan, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopySuccess);
                     task.Complate(true, null, successMsg);
@@ -130,7 +130,7 @@ namespace Editor.Application.Command
         //计划剪切
         internal static void PlanCut(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCut(Domain.CommEnum.EDataType.PLAN);
+            TrackingCut(Domain.CommEnum.EDataType.Plan);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutData),
                 PlanCutWorkEvent, ETaskType.CopyCutPaste, true);
@@ -162,7 +162,7 @@ namespace Editor.Application.Command
                 {
                     // Cut only tags the clipboard data; the source rows stay in place until a
                     // paste succeeds.
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.PLAN, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Plan, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutSuccess);
                     task.Complate(true, null, successMsg);
@@ -185,7 +185,7 @@ namespace Editor.Application.Command
         //计划粘贴
         internal static void PlanPaste(DBKey key, CopyCutPasteModel dataSelect)
         {
-            TrackingPaste(Domain.CommEnum.EDataType.PLAN);
+            TrackingPaste(Domain.CommEnum.EDataType.Plan);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_PasteData),
                 PlanPasteWorkEvent, ETaskType.CopyCutPaste, true);
@@ -254,7 +254,7 @@ namespace Editor.Application.Command
         //单元复制
         internal static void GroupCopy(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCopy(Domain.CommEnum.EDataType.GROUP);
+            TrackingCopy(Domain.CommEnum.EDataType.Group);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopyData),
                 GroupCopyWorkEvent, ETaskType.CopyCutPaste, true);
@@ -280,7 +280,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new GroupExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.GROUP, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Group, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopySuccess);
                     task.Complate(true, null, successMsg);
@@ -303,7 +303,7 @@ namespace Editor.Application.Command
         //单元剪切
         internal static void GroupCut(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCut(Domain.CommEnum.EDataType.GROUP);
+            TrackingCut(Domain.CommEnum.EDataType.Group);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_CutData ),
                 GroupCutWorkEvent, ETaskType.CopyCutPaste, true);
@@ -329,7 +329,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new GroupExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.GROUP, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Group, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutSuccess);
                     task.Complate(true, null, successMsg);
@@ -352,7 +352,7 @@ namespace Editor.Application.Command
         //单元粘贴
         internal static void GroupPaste(DBKey key, List<long> aParentUuidList, CopyCutPasteModel dataSelect)
         {
-            TrackingPaste(Domain.CommEnum.EDataType.GROUP);
+            TrackingPaste(Domain.CommEnum.EDataType.Group);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_PasteData),
                 GroupPasteWorkEvent, ETaskType.CopyCutPaste, true);
@@ -418,7 +418,7 @@ namespace Editor.Application.Command
         //关键词复制
         internal static void KeywordCopy(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCopy(Domain.CommEnum.EDataType.KEYWORD);
+            TrackingCopy(Domain.CommEnum.EDataType.Keyword);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopyData),
                 KeywordCopyWorkEvent, ETaskType.CopyCutPaste, true);
@@ -444,7 +444,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new KeywordExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.KEYWORD, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Keyword, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopySuccess);
                     task.Complate(true, null, successMsg);
@@ -467,7 +467,7 @@ namespace Editor.Application.Command
         //关键词剪切
         internal static void KeywordCut(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCut(Domain.CommEnum.EDataType.KEYWORD);
+            TrackingCut(Domain.CommEnum.EDataType.Keyword);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_CutData ),
                 KeywordCutWorkEvent, ETaskType.CopyCutPaste, true);
@@ -493,7 +493,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new KeywordExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.KEYWORD, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Keyword, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutSuccess);
                     task.Complate(true, null, successMsg);
@@ -516,7 +516,7 @@ namespace Editor.Application.Command
         //关键词粘贴
         internal static void KeywordPaste(DBKey key, List<long> aParentUuidList, CopyCutPasteModel dataSelect)
         {
-            TrackingPaste(Domain.CommEnum.EDataType.KEYWORD);
+            TrackingPaste(Domain.CommEnum.EDataType.Keyword);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_PasteData),
                 KeywordPasteWorkEvent, ETaskType.CopyCutPaste, true);
@@ -577,7 +577,7 @@ namespace Editor.Application.Command
         //创意复制
         internal static void CreativeCopy(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCopy(Domain.CommEnum.EDataType.CREATIVE);
+            TrackingCopy(Domain.CommEnum.EDataType.Idea);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_CopyData),
                 complate, ETaskType.CopyCutPaste, true);
@@ -609,7 +609,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new CreativeExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.CREATIVE, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Idea, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopySuccess);
                     task.Complate(true, null, successMsg);
@@ -633,7 +633,7 @@ namespace Editor.Application.Command
         //创意剪切
         internal static void CreativeCut(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCut(Domain.CommEnum.EDataType.CREATIVE);
+            TrackingCut(Domain.CommEnum.EDataType.Idea);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutData),
                 CreativeCutWorkEvent, ETaskType.CreativeCut, true);
@@ -664,7 +664,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new CreativeExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.CREATIVE, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Idea, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutSuccess);
                     task.Complate(true, null, successMsg);
@@ -687,7 +687,7 @@ namespace Editor.Application.Command
         //创意粘贴
         internal static void CreativePaste(DBKey key, List<long> aParentUuidList, CopyCutPasteModel dataSelect)
         {
-            TrackingPaste(Domain.CommEnum.EDataType.CREATIVE);
+            TrackingPaste(Domain.CommEnum.EDataType.Idea);
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_PasteData),
                 CreativePasteWorkEvent, ETaskType.CreativePaste, true);
             if (taskCommand != null)

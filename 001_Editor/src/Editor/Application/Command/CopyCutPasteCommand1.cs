@@ -316,7 +316,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PasteImgLink(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aParentUuidList, Editor.Domain.Common.CopyCutPasteModel pasteModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.ImgLink);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.SeniorImgLink);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118016), DoPasteImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
@@ -458,7 +458,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PasteGolden(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aParentUuidList, Editor.Domain.Common.CopyCutPasteModel pasteModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.Golden);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.SeniorGolden);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118144), DoPasteGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{

@@ -58,7 +58,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void DeleteAd(DBKey DbKey, List<long> aSelectUuids)
         {
-            TrackingDelete(EDataType.AD);
+            TrackingDelete(EDataType.Plan);
             // The string is the task title. DeleteAdAction is the worker and must accept the
             // argument array built below.
             TaskCommand task = CommandManager.CreateCommand(DbKey, "删除ad", DeleteAdAction, ETaskType.GridData, true);
@@ -130,7 +130,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void DeleteReAddAd(DBKey DbKey, List<long> aSelectUuids)
         {
-            TrackingDeleteReAdd(EDataType.AD);
+            TrackingDeleteReAdd(EDataType.Plan);
             TaskCommand task = CommandManager.CreateCommand(DbKey, "补量ad", DeleteReAddAdAction, ETaskType.GridData, true);
 
             if (task != null)
@@ -1000,11 +1000,11 @@ namespace Editor.Application.Command
 
         /// <summary>
         /// Launches a delete of the selected HighLight rows by uuid. The tracked type is
-        /// EDataType.HighLight, while the worker calls BHighlight.
+        /// EDataType.Highlight, while the worker calls BHighlight.
         /// </summary>
         internal static void DeleteHighlight(DBKey DbKey, List<long> aSelectUuids)
         {
-            TrackingDelete(EDataType.HighLight);
+            TrackingDelete(EDataType.Highlight);
             TaskCommand task = CommandManager.CreateCommand(DbKey, "删除闪投词", DeleteHighlightAction, ETaskType.GridData, true);
 
             if (task != null)
@@ -1056,7 +1056,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void DeleteHighlightReAdd(DBKey DbKey, List<long> aSelectUuids)
         {
-            TrackingDeleteReAdd(EDataType.HighLight);
+            TrackingDeleteReAdd(EDataType.Highlight);
             TaskCommand task = CommandManager.CreateCommand(DbKey, "补量闪投词", DeleteHighlightReAddAction, ETaskType.GridData, true);
 
             if (task != null)

@@ -678,7 +678,7 @@ namespace Editor.Application.Command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Sublink_Edit(DBKey aKey, System.Collections.Generic.List<long> aSelectedUuid, string aColumn, object aValue)
 		{
-			EditCommand.TrackingEdit(EDataType.SubLink);
+			EditCommand.TrackingEdit(EDataType.Sublink);
 			TaskCommand taskCommand = CommandManager.CreateCommand(aKey, "设置超链推广", new TaskCommand.WorkEventHandler(EditCommand.DoSublinkEdit), ETaskType.SwitchProgress, true);
 
 			if (taskCommand != null)

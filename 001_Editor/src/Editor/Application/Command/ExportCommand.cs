@@ -39,7 +39,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingExport(Domain.CommEnum.EDataType.全部数据);
+                TrackingExport(Domain.CommEnum.EDataType.Account);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "",
                                    RunAccountExport, Domain.CommEnum.ETaskType.无取消任务数量限制, true);
@@ -123,7 +123,7 @@ namespace Editor.Application.Command
             try
             {
 
-                TrackingExport(Editor.Domain.CommEnum.EDataType.计划);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Plan);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunPlanExport,
                     Domain.CommEnum.ETaskType.无取消任务数量限制, true);
@@ -183,7 +183,7 @@ namespace Editor.Application.Command
             try
             {
 
-                TrackingExport(Editor.Domain.CommEnum.EDataType.单元);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Group);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunGroupExport,
                         Domain.CommEnum.ETaskType.无取消任务数量限制, true);
@@ -238,7 +238,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingExport(Editor.Domain.CommEnum.EDataType.关键词);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Keyword);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunKeywordExport,
                         Domain.CommEnum.ETaskType.无取消任务数量限制, true);
@@ -294,7 +294,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingExport(Editor.Domain.CommEnum.EDataType.创意);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Idea);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunIdeaExport,
                         Domain.CommEnum.ETaskType.无取消任务数量限制, true);
@@ -352,7 +352,7 @@ namespace Editor.Application.Command
             {
                 // This logs the same tracking data type as the creative export, so sublink exports
                 // are not told apart from creative exports in the usage events.
-                TrackingExport(Editor.Domain.CommEnum.EDataType.创意);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Idea);
 
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunSublinkExport,
@@ -415,7 +415,7 @@ namespace Editor.Application.Command
             {
                 // The tracking event records the creative data type whatever dataType was passed,
                 // so the event does not reflect the template's chosen type.
-                TrackingExport(Editor.Domain.CommEnum.EDataType.创意);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Idea);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunTemplateExport,
                        Domain.CommEnum.ETaskType.无取消任务数量限制, true);

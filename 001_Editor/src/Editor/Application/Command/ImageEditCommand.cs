@@ -40,7 +40,7 @@ namespace Editor.Application.Command
         {
             // Usage is logged before the task is created, so a run still counts even if
             // CreateCommand returns null and no dialog opens.
-            TrackingAdd(EDataType.安卓图片编辑);
+            TrackingAdd(EDataType.Android);
             // The worker is handed over as a delegate and is not called here. It only runs once
             // the progress dialog starts the task.
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123590), new TaskCommand.WorkEventHandler(ExecuteAndroidImageEdit), ETaskType.简单任务, true);
@@ -123,7 +123,7 @@ namespace Editor.Application.Command
         {
             // Same flow as the Android launcher, but it logs the iOS style and binds the iOS
             // worker.
-            TrackingAdd(EDataType.IOS图片编辑);
+            TrackingAdd(EDataType.IOS);
             // The iOS worker is bound here, with its own title string.
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123638), new TaskCommand.WorkEventHandler(ExecuteIosImageEdit), ETaskType.简单任务, true);
             if (task != null)
@@ -187,7 +187,7 @@ namespace Editor.Application.Command
         internal static void SeniorCssImageEdit(DBKey dbKey, List<long> aSelectedUuid, Editor.Domain.Common.ImageEditModel imageEditModel)
         {
             // Logs the vertical premium style before the task is created.
-            TrackingAdd(EDataType.安卓竖幅精编图片编辑);
+            TrackingAdd(EDataType.SeniorCss);
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123686), new TaskCommand.WorkEventHandler(ExecuteSeniorCssImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
@@ -245,7 +245,7 @@ namespace Editor.Application.Command
         internal static void SeniorAndroidImageEdit(DBKey dbKey, List<long> aSelectedUuid, Editor.Domain.Common.ImageEditModel imageEditModel)
         {
             // Logs the large-screen style before the task is created.
-            TrackingAdd(EDataType.安卓大屏图片编辑);
+            TrackingAdd(EDataType.SeniorAndroid);
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123734), new TaskCommand.WorkEventHandler(ExecuteSeniorAndroidImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
@@ -308,7 +308,7 @@ namespace Editor.Application.Command
         internal static void SeniorImgLinkImageEdit(DBKey dbKey, List<long> aSelectedUuid, Editor.Domain.Common.ImageEditModel imageEditModel)
         {
             // Logs the jump-link style before the task is created.
-            TrackingAdd(EDataType.安卓跳转图片编辑);
+            TrackingAdd(EDataType.SeniorImgLink);
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123782), new TaskCommand.WorkEventHandler(ExecuteSeniorImgLinkImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
@@ -367,7 +367,7 @@ namespace Editor.Application.Command
         internal static void SeniorGoldenImageEdit(DBKey dbKey, List<long> aSelectedUuid, Editor.Domain.Common.ImageEditModel imageEditModel)
         {
             // Logs the golden first-image style before the task is created.
-            TrackingAdd(EDataType.安卓黄金首图图片编辑);
+            TrackingAdd(EDataType.SeniorGolden);
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123830), new TaskCommand.WorkEventHandler(ExecuteSeniorGoldenImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
@@ -426,7 +426,7 @@ namespace Editor.Application.Command
         internal static void SeniorAndroidMultiImageEdit(DBKey dbKey, List<long> aSelectedUuid, Editor.Domain.Common.ImageEditModel imageEditModel)
         {
             // Logs the four-image cube style before the task is created.
-            TrackingAdd(EDataType.安卓魔方通彩四图图片编辑);
+            TrackingAdd(EDataType.SeniorAndroidMulti);
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123878), new TaskCommand.WorkEventHandler(ExecuteSeniorAndroidMultiImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
@@ -485,7 +485,7 @@ namespace Editor.Application.Command
         internal static void SeniorBoothImageEdit(DBKey dbKey, List<long> aSelectedUuid, Editor.Domain.Common.ImageEditModel imageEditModel)
         {
             // Logs the search style before the task is created.
-            TrackingAdd(EDataType.安卓搜索图片编辑);
+            TrackingAdd(EDataType.SeniorBooth);
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123926), new TaskCommand.WorkEventHandler(ExecuteSeniorBoothImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
@@ -543,7 +543,7 @@ namespace Editor.Application.Command
             // Logs the video consultation style. Its title string sits in a different part of the
             // table from its neighbours, so table ids do not follow the order of methods in this
             // file.
-            TrackingAdd(EDataType.安卓视频咨询图片编辑);
+            TrackingAdd(EDataType.SeniorDetail);
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124070), new TaskCommand.WorkEventHandler(ExecuteSeniorDetailImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
@@ -599,7 +599,7 @@ namespace Editor.Application.Command
         internal static void SeniorIosImageEdit(DBKey dbKey, List<long> aSelectedUuid, Editor.Domain.Common.ImageEditModel imageEditModel)
         {
             // Logs the iOS cube style before the task is created.
-            TrackingAdd(EDataType.IOS魔方图片编辑);
+            TrackingAdd(EDataType.SeniorIos);
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124118), new TaskCommand.WorkEventHandler(ExecuteSeniorIosImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
@@ -655,7 +655,7 @@ namespace Editor.Application.Command
         internal static void SeniorBannerImageEdit(DBKey dbKey, List<long> aSelectedUuid, Editor.Domain.Common.ImageEditModel imageEditModel)
         {
             // Logs the banner style before the task is created.
-            TrackingAdd(EDataType.安卓通栏图片编辑);
+            TrackingAdd(EDataType.SeniorBanner);
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123974), new TaskCommand.WorkEventHandler(ExecuteSeniorBannerImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
@@ -714,7 +714,7 @@ namespace Editor.Application.Command
         internal static void SeniorBookingImageEdit(DBKey dbKey, List<long> aSelectedUuid, Editor.Domain.Common.ImageEditModel imageEditModel)
         {
             // Logs the booking style before the task is created.
-            TrackingAdd(EDataType.安卓预约图片编辑);
+            TrackingAdd(EDataType.SeniorBooking);
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124022), new TaskCommand.WorkEventHandler(ExecuteSeniorBookingImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
@@ -773,7 +773,7 @@ namespace Editor.Application.Command
         internal static void SeniorIosMultiImageEdit(DBKey dbKey, List<long> aSelectedUuid, Editor.Domain.Common.ImageEditModel imageEditModel)
         {
             // Logs the iOS four-image style before the task is created.
-            TrackingAdd(EDataType.IOS通彩四图图片编辑);
+            TrackingAdd(EDataType.SeniorIosMulti);
             TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124166), new TaskCommand.WorkEventHandler(ExecuteSeniorIosMultiImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {

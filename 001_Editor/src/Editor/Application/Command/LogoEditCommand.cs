@@ -26,7 +26,7 @@ namespace Editor.Application.Command
 
         internal static void EditLogo(DBKey aKey, List<long> aSelectedUuid, LogoEditModel aLogoEdit)
         {
-            TrackingAdd(EDataType.Ad);
+            TrackingAdd(EDataType.Highlight);
             // A null command means none was created for this key, and then no dialog is shown and
             // nothing is edited.
             TaskCommand cLogoEditCommand = CommandManager.CreateCommand(aKey, LanguageShow.UpdatingRecordLogoDataTask,BatchEditLogoTask, ETaskType.BatEdit);

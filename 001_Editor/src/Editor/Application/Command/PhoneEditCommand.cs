@@ -25,7 +25,7 @@ namespace Editor.Application.Command
         internal static void EditPhone(DBKey aKey, List<long> aSelectedUuid, PhoneEditModel aPhoneEdit)
         {
             // Tracked as the Tel data type under click id 175.
-            TrackingAdd(EDataType.Tel);
+            TrackingAdd(EDataType.Phone);
             TaskCommand cPhoneEditCommand = CommandManager.CreateCommand(aKey, LanguageShow.UpdateTelephoneRecordDataTask,BatchEditPhoneTask, ETaskType.BatEdit);
             if (cPhoneEditCommand != null)
             {

@@ -404,7 +404,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void RestoreIos(DBKey key, List<long> aSelectUuids)
         {
-            TrackingRestore(EDataType.Ios);
+            TrackingRestore(EDataType.IOS);
             var task = CommandManager.CreateCommand(key, "EditorNew.Edit.RightMenu.RestoreIos", ExecuteRestoreIos,
                 ETaskType.SqliteOperator,
                 true);
@@ -516,9 +516,9 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void RestoreSublink(DBKey key, List<long> aSelectUuids)
         {
-            // The event is tagged EDataType.SelfSublink, not a Sublink value. Usage counts for
+            // The event is tagged EDataType.Sublink, not a Sublink value. Usage counts for
             // this action appear under that type.
-            TrackingRestore(EDataType.SelfSublink);
+            TrackingRestore(EDataType.Sublink);
             var task = CommandManager.CreateCommand(key, "EditorNew.Edit.RightMenu.RestoreSublink", ExecuteRestoreSublink,
                 ETaskType.SqliteOperator,
                 true);
@@ -742,7 +742,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void RestoreSeniorImglink(DBKey key, List<long> aSelectUuids)
         {
-            TrackingRestore(EDataType.SeniorImglink);
+            TrackingRestore(EDataType.SeniorImgLink);
             var task = CommandManager.CreateCommand(key, "EditorNew.Edit.RightMenu.RestoreSeniorImglink", ExecuteRestoreSeniorImglink,
                 ETaskType.SqliteOperator,
                 true);

@@ -35,7 +35,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void BIdeaURLEdit(DBKey key, List<long> aSelectedUuid, URLEditModel model)
         {
-            TrackingAdd(EDataType.多情景创意);
+            TrackingAdd(EDataType.Idea);
             // The title shown on the task is the format name followed by "URL更新". The worker
             // handler must match the format, or the wrong entity type is updated.
             TaskCommand tc = CommandManager.CreateCommand(key, "多情景创意" + "URL更新", new TaskCommand.WorkEventHandler(BIdeaURLEdit_Work), ETaskType.缓存数据, true);
@@ -113,7 +113,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void KeywordURLEdit(DBKey key, List<long> aSelectedUuid, URLEditModel model)
         {
-            TrackingAdd(EDataType.创意);
+            TrackingAdd(EDataType.Idea);
             // Same flow as the multi-scenario launcher, for plain ads. The worker is
             // KeywordURLEdit_Work, which calls BKeyword.
             TaskCommand tc = CommandManager.CreateCommand(key, "创意" + "URL更新", new TaskCommand.WorkEventHandler(KeywordURLEdit_Work), ETaskType.缓存数据, true);
@@ -172,7 +172,7 @@ namespace Editor.Application.Command
         {
             // Android format. The tracking type, task title and worker must all name the same
             // format so the logs and task list stay consistent.
-            TrackingAdd(EDataType.安卓创意);
+            TrackingAdd(EDataType.Android);
             TaskCommand tc = CommandManager.CreateCommand(key, "安卓" + "URL更新", new TaskCommand.WorkEventHandler(BAndroidURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -225,7 +225,7 @@ namespace Editor.Application.Command
         internal static void BIosURLEdit(DBKey key, List<long> aSelectedUuid, URLEditModel model)
         {
             // iOS format launcher. The dialog args follow the same key, selection, model order.
-            TrackingAdd(EDataType.IOS创意);
+            TrackingAdd(EDataType.IOS);
             TaskCommand tc = CommandManager.CreateCommand(key, "IOS" + "URL更新", new TaskCommand.WorkEventHandler(BIosURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -278,7 +278,7 @@ namespace Editor.Application.Command
         {
             // Sub-link launcher. The same selection and model are handed to BSublink through the
             // task.
-            TrackingAdd(EDataType.副链接);
+            TrackingAdd(EDataType.Sublink);
             TaskCommand tc = CommandManager.CreateCommand(key, "副链接" + "URL更新", new TaskCommand.WorkEventHandler(BSublinkURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -330,7 +330,7 @@ namespace Editor.Application.Command
         internal static void BSeniorCssURLEdit(DBKey key, List<long> aSelectedUuid, URLEditModel model)
         {
             // Advanced CSS launcher.
-            TrackingAdd(EDataType.高级CSS);
+            TrackingAdd(EDataType.SeniorCss);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级CSS" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorCssURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -383,7 +383,7 @@ namespace Editor.Application.Command
         {
             // Advanced Android launcher. BSeniorAndroidMultiURLEdit is a separate pair for
             // multi-creative entries.
-            TrackingAdd(EDataType.高级安卓);
+            TrackingAdd(EDataType.SeniorAndroid);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级安卓" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorAndroidURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -435,7 +435,7 @@ namespace Editor.Application.Command
         internal static void BSeniorImgLinkURLEdit(DBKey key, List<long> aSelectedUuid, URLEditModel model)
         {
             // Advanced image-link launcher.
-            TrackingAdd(EDataType.高级图片链接);
+            TrackingAdd(EDataType.SeniorImgLink);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级图片链接" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorImgLinkURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -488,7 +488,7 @@ namespace Editor.Application.Command
         {
             // Advanced notification-bar launcher. The tracking type is 高级通知栏, while the worker
             // calls BSeniorGolden.
-            TrackingAdd(EDataType.高级通知栏);
+            TrackingAdd(EDataType.SeniorGolden);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级通知栏" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorGoldenURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -541,7 +541,7 @@ namespace Editor.Application.Command
         {
             // The tracking type here is 高级创意1, while the task title names advanced Android ads.
             // The event label is therefore built from that type's binder data.
-            TrackingAdd(EDataType.高级创意1);
+            TrackingAdd(EDataType.SeniorAndroidMulti);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级安卓创意" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorAndroidMultiURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -593,7 +593,7 @@ namespace Editor.Application.Command
         internal static void BSeniorBoothURLEdit(DBKey key, List<long> aSelectedUuid, URLEditModel model)
         {
             // Advanced showcase launcher.
-            TrackingAdd(EDataType.高级橱窗);
+            TrackingAdd(EDataType.SeniorBooth);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级橱窗" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorBoothURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -645,7 +645,7 @@ namespace Editor.Application.Command
         internal static void BSeniorBannerURLEdit(DBKey key, List<long> aSelectedUuid, URLEditModel model)
         {
             // Advanced banner launcher.
-            TrackingAdd(EDataType.高级Banner);
+            TrackingAdd(EDataType.SeniorBanner);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级Banner" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorBannerURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -697,7 +697,7 @@ namespace Editor.Application.Command
         internal static void BSeniorBookingURLEdit(DBKey key, List<long> aSelectedUuid, URLEditModel model)
         {
             // Advanced booking launcher.
-            TrackingAdd(EDataType.高级预约);
+            TrackingAdd(EDataType.SeniorBooking);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级预约" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorBookingURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -749,7 +749,7 @@ namespace Editor.Application.Command
         internal static void BSeniorDetailURLEdit(DBKey key, List<long> aSelectedUuid, URLEditModel model)
         {
             // Advanced detail launcher.
-            TrackingAdd(EDataType.高级详情);
+            TrackingAdd(EDataType.SeniorDetail);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级详情" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorDetailURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -801,7 +801,7 @@ namespace Editor.Application.Command
         internal static void BSeniorIosURLEdit(DBKey key, List<long> aSelectedUuid, URLEditModel model)
         {
             // Advanced iOS launcher. The multi-creative iOS format has its own pair below.
-            TrackingAdd(EDataType.高级IOS);
+            TrackingAdd(EDataType.SeniorIos);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级IOS" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorIosURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -853,7 +853,7 @@ namespace Editor.Application.Command
         internal static void BSeniorIosMultiURLEdit(DBKey key, List<long> aSelectedUuid, URLEditModel model)
         {
             // Advanced iOS multi-creative launcher, tracked as 高级IOS创意.
-            TrackingAdd(EDataType.高级IOS创意);
+            TrackingAdd(EDataType.SeniorIosMulti);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级IOS创意" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorIosMultiURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {
@@ -906,7 +906,7 @@ namespace Editor.Application.Command
         {
             // Hunter format launcher. It is tracked under 猎客XXX, so the event label uses that
             // type's binder data.
-            TrackingAdd(EDataType.猎客XXX);
+            TrackingAdd(EDataType.SeniorHunter);
             TaskCommand tc = CommandManager.CreateCommand(key, "高级猎客" + "URL更新", new TaskCommand.WorkEventHandler(BSeniorHunterURLEdit_Work), ETaskType.缓存数据, true);
             if (tc != null)
             {

@@ -19,7 +19,7 @@ namespace Editor.Application.Command
         {
             // Tracking is recorded before the task is created, so it is counted even when
             // CreateCommand returns null and nothing runs.
-            TrackingReplace(EDataType.BKeyword);
+            TrackingReplace(EDataType.Keyword);
 
             // The method group passed here is the private overload below, which has the same name
             // and takes (TaskCommand, object[]). If either signature changes, the overload
@@ -103,7 +103,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordKeywordInsert(DBKey dKey, List<long> aSelectedUuid, WordInsertEditModel mWord)
         {
-            TrackingInsert(EDataType.BKeyword);
+            TrackingInsert(EDataType.Keyword);
 
             TaskCommand command = Manager.CommandManager.CreateCommand(dKey, "关键词插入", WordKeywordInsert, ETaskType.关键词_高级编辑, true);
             if (command != null)
@@ -167,7 +167,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordKeywordDelete(DBKey dKey, List<long> aSelectedUuid, WordDeleteEditModel mWord)
         {
-            TrackingDelete(EDataType.BKeyword);
+            TrackingDelete(EDataType.Keyword);
 
             TaskCommand command = Manager.CommandManager.CreateCommand(dKey, "关键词删除", WordKeywordDelete, ETaskType.关键词_高级编辑, true);
             if (command != null)
@@ -229,7 +229,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordKeywordCommon(DBKey dKey, List<long> aSelectedUuid, WordCommonEditModel mWord)
         {
-            TrackingCommon(EDataType.BKeyword);
+            TrackingCommon(EDataType.Keyword);
 
             TaskCommand command = Manager.CommandManager.CreateCommand(dKey, "关键词增删改", WordKeywordCommon, ETaskType.关键词_高级编辑, true);
             if (command != null)
@@ -290,7 +290,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordIdeaReplace(DBKey dKey, List<long> aSelectedUuid, WordReplaceEditModel mWord)
         {
-            TrackingReplace(EDataType.BIdea);
+            TrackingReplace(EDataType.Idea);
 
             // Task type 关键词_高级编辑 is shared by every edit in this file, so anything CommandManager
             // keys on that type treats creative edits the same as keyword edits.
@@ -354,7 +354,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordIdeaInsert(DBKey dKey, List<long> aSelectedUuid, WordInsertEditModel mWord)
         {
-            TrackingInsert(EDataType.BIdea);
+            TrackingInsert(EDataType.Idea);
 
             TaskCommand command = Manager.CommandManager.CreateCommand(dKey, "创意插入", WordIdeaInsert, ETaskType.关键词_高级编辑, true);
             if (command != null)
@@ -413,7 +413,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordIdeaDelete(DBKey dKey, List<long> aSelectedUuid, WordDeleteEditModel mWord)
         {
-            TrackingDelete(EDataType.BIdea);
+            TrackingDelete(EDataType.Idea);
 
             TaskCommand command = Manager.CommandManager.CreateCommand(dKey, "创意删除", WordIdeaDelete, ETaskType.关键词_高级编辑, true);
             if (command != null)
@@ -473,7 +473,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordIdeaCommon(DBKey dKey, List<long> aSelectedUuid, WordCommonEditModel mWord)
         {
-            TrackingCommon(EDataType.BIdea);
+            TrackingCommon(EDataType.Idea);
 
             TaskCommand command = Manager.CommandManager.CreateCommand(dKey, "创意增删改", WordIdeaCommon, ETaskType.关键词_高级编辑, true);
             if (command != null)
@@ -533,7 +533,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordAndroidReplace(DBKey dKey, List<long> aSelectedUuid, WordReplaceEditModel mWord)
         {
-            TrackingReplace(EDataType.BIAndroidTitle);
+            TrackingReplace(EDataType.Android);
 
             TaskCommand command = Manager.CommandManager.CreateCommand(dKey, "创意标题替换", WordAndroidReplace, ETaskType.关键词_高级编辑, true);
             if (command != null)
@@ -594,7 +594,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordAndroidInsert(DBKey dKey, List<long> aSelectedUuid, WordInsertEditModel mWord)
         {
-            TrackingInsert(EDataType.BIAndroidTitle);
+            TrackingInsert(EDataType.Android);
 
             TaskCommand command = Manager.CommandManager.CreateCommand(dKey, "创意标题插入", WordAndroidInsert, ETaskType.关键词_高级编辑, true);
             if (command != null)
@@ -653,7 +653,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordAndroidDelete(DBKey dKey, List<long> aSelectedUuid, WordDeleteEditModel mWord)
         {
-            TrackingDelete(EDataType.BIAndroidTitle);
+            TrackingDelete(EDataType.Android);
 
             TaskCommand command = Manager.CommandManager.CreateCommand(dKey, "创意标题删除", WordAndroidDelete, ETaskType.关键词_高级编辑, true);
             if (command != null)
@@ -713,7 +713,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordAndroidCommon(DBKey dKey, List<long> aSelectedUuid, WordCommonEditModel mWord)
         {
-            TrackingCommon(EDataType.BIAndroidTitle);
+            TrackingCommon(EDataType.Android);
 
             TaskCommand command = Manager.CommandManager.CreateCommand(dKey, "创意标题增删改", WordAndroidCommon, ETaskType.关键词_高级编辑, true);
             if (command != null)

@@ -522,8 +522,8 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordInsertLink(DBKey aKey, List<long> aSelectedUuid, WordInsertEditModel aModel)
         {
-            // Sub-link edits are tracked under EDataType.AndroidLinks.
-            TrackingInsert(EDataType.AndroidLinks);
+            // Sub-link edits are tracked under EDataType.Sublink.
+            TrackingInsert(EDataType.Sublink);
 
             var t = Editor.Application.Manager.CommandManager.CreateCommand(
                 aKey,
@@ -608,8 +608,8 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordReplaceLink(DBKey aKey, List<long> aSelectedUuid, WordReplaceEditModel aModel)
         {
-            // Sub-link replace is tracked under EDataType.AndroidLinks.
-            TrackingReplace(EDataType.AndroidLinks);
+            // Sub-link replace is tracked under EDataType.Sublink.
+            TrackingReplace(EDataType.Sublink);
 
             var t = Editor.Application.Manager.CommandManager.CreateCommand(
                 aKey,

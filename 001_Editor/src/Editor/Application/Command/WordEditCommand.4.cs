@@ -75,7 +75,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded before the command is created. It is counted even when
             // CreateCommand returns null and no work runs.
-            TrackingCommon(EDataType.EditSublink);
+            TrackingCommon(EDataType.Sublink);
             // CommonDoWork runs on the task with the three ShowDialog arguments as its parameters.
             // The EditMode task type is shared by every word edit here.
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", CommonDoWork, taskType: ETaskType.EditMode);
@@ -147,7 +147,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded for the replace edit on EditSeniorCss content, before the command
             // exists.
-            TrackingReplace(EDataType.EditSeniorCss);
+            TrackingReplace(EDataType.SeniorCss);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐替换词语", SeniorCssReplaceDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -206,7 +206,7 @@ namespace Editor.Application.Command
         internal static void SeniorCssWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel wordInsert)
         {
             // Usage is recorded for insert on EditSeniorCss content.
-            TrackingInsert(EDataType.EditSeniorCss);
+            TrackingInsert(EDataType.SeniorCss);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐插入词语", SeniorCssInsertDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -263,7 +263,7 @@ namespace Editor.Application.Command
         internal static void SeniorCssWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel wordDelete)
         {
             // Usage is recorded for delete on EditSeniorCss content.
-            TrackingDelete(EDataType.EditSeniorCss);
+            TrackingDelete(EDataType.SeniorCss);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐删除词语", SeniorCssDeleteDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -319,7 +319,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded for the drop-words-holding-characters edit on EditSeniorCss
             // content.
-            TrackingCommon(EDataType.EditSeniorCss);
+            TrackingCommon(EDataType.SeniorCss);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", SeniorCssCommonDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -378,7 +378,7 @@ namespace Editor.Application.Command
         internal static void AndroidWordReplace(DBKey dbKey, List<long> aSelectedUuid, WordReplaceEditModel wordReplace)
         {
             // Usage is recorded for replace on EditAndroid content.
-            TrackingReplace(EDataType.EditAndroid);
+            TrackingReplace(EDataType.SeniorAndroid);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐替换词语", AndroidReplaceDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -431,7 +431,7 @@ namespace Editor.Application.Command
         internal static void AndroidWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel wordInsert)
         {
             // Usage is recorded for insert on EditAndroid content.
-            TrackingInsert(EDataType.EditAndroid);
+            TrackingInsert(EDataType.SeniorAndroid);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐插入词语", AndroidInsertDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -485,7 +485,7 @@ namespace Editor.Application.Command
         internal static void AndroidWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel wordDelete)
         {
             // Usage is recorded for delete on EditAndroid content.
-            TrackingDelete(EDataType.EditAndroid);
+            TrackingDelete(EDataType.SeniorAndroid);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐删除词语", AndroidDeleteDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {

@@ -63,7 +63,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordReplace(DBKey db, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
-            TrackingReplace(EDataType.android_adv);
+            TrackingReplace(EDataType.SeniorImgLink);
             // The trailing true and the WordEdit task type are the same for every entry point in
             // this file. Only the command kind and the callback differ.
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerReplace, WordReplace, ETaskType.WordEdit, true);
@@ -123,7 +123,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordInsert(DBKey db, List<long> aSelectedUuid, WordInsertEditModel model)
         {
-            TrackingInsert(EDataType.android_adv);
+            TrackingInsert(EDataType.SeniorImgLink);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerInsert, WordInsert, ETaskType.WordEdit, true);
 
             if (task != null)
@@ -180,7 +180,7 @@ namespace Editor.Application.Command
         {
             // Usage is logged before the task is created, so it is counted even when CreateCommand
             // returns null and nothing runs.
-            TrackingDelete(EDataType.android_adv);
+            TrackingDelete(EDataType.SeniorImgLink);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerDelete, WordDelete, ETaskType.WordEdit, true);
 
             // A null task means no command was created, and then no dialog is shown and the worker
@@ -262,7 +262,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordCommonNewGolden(DBKey db, List<long> aSelectedUuid, WordCommonEditModel model)
         {
-            TrackingCommon(EDataType.android_adv);
+            TrackingCommon(EDataType.SeniorImgLink);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerCommon, WordCommonNewGolden, ETaskType.WordEdit, true);
 
             if (task != null)
@@ -318,7 +318,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordReplaceNewGolden(DBKey db, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
-            TrackingReplace(EDataType.gp_new_adv);
+            TrackingReplace(EDataType.SeniorGolden);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerReplace, WordReplaceNewGolden, ETaskType.WordEdit, true);
 
             if (task != null)
@@ -376,7 +376,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordInsertNewGolden(DBKey db, List<long> aSelectedUuid, WordInsertEditModel model)
         {
-            TrackingInsert(EDataType.gp_new_adv);
+            TrackingInsert(EDataType.SeniorGolden);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerInsert, WordInsertNewGolden, ETaskType.WordEdit, true);
 
             if (task != null)
@@ -431,7 +431,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordDeleteNewGolden(DBKey db, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
-            TrackingDelete(EDataType.gp_new_adv);
+            TrackingDelete(EDataType.SeniorGolden);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerDelete, WordDeleteNewGolden, ETaskType.WordEdit, true);
 
             if (task != null)
@@ -487,7 +487,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordCommonOld(DBKey db, List<long> aSelectedUuid, WordCommonEditModel model)
         {
-            TrackingCommon(EDataType.gp_new_adv);
+            TrackingCommon(EDataType.SeniorGolden);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerCommon, WordCommonOldGolden, ETaskType.WordEdit, true);
 
             if (task != null)

@@ -80,7 +80,7 @@ namespace Editor.Application.Command
         {
             // The usage record is written before the command is created. It is recorded even when
             // CreateCommand returns null and no dialog is shown.
-            TrackingInsert(Domain.CommEnum.EDataType.MoblPage);
+            TrackingInsert(Domain.CommEnum.EDataType.SeniorAndroidMulti);
 
             // The final true and the 优化中 task type are passed the same way by every launcher in
             // this file. The delegate points to the private overload with the same name, which
@@ -150,7 +150,7 @@ namespace Editor.Application.Command
         internal static void WordDelete_Mobl(DBKey aCurActDK, List<long> aSelectedUuid, WordDeleteEditModel aOpts)
         {
             // Delete uses the MoblPage data type both for tracking and for the command below.
-            TrackingDelete(Domain.CommEnum.EDataType.MoblPage);
+            TrackingDelete(Domain.CommEnum.EDataType.SeniorAndroidMulti);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "删除词语-移动端", new TaskCommand.WorkEventHandler(WordDelete_Mobl), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -213,7 +213,7 @@ namespace Editor.Application.Command
         {
             // The general clean-up has its own tracking call, separate from the replace, insert
             // and delete calls.
-            TrackingCommon(Domain.CommEnum.EDataType.MoblPage);
+            TrackingCommon(Domain.CommEnum.EDataType.SeniorAndroidMulti);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "通用优化词语-移动端任务", new TaskCommand.WorkEventHandler(WordCommon_Mobl), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -273,7 +273,7 @@ namespace Editor.Application.Command
         internal static void WordReplace_Booth(DBKey aCurActDK, List<long> aSelectedUuid, WordReplaceEditModel aOpts)
         {
             // Bidding-page tasks are tracked as BoothPage.
-            TrackingReplace(Domain.CommEnum.EDataType.BoothPage);
+            TrackingReplace(Domain.CommEnum.EDataType.SeniorBooth);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "替换词语-竞价页面", new TaskCommand.WorkEventHandler(WordReplace_Booth), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -334,7 +334,7 @@ namespace Editor.Application.Command
         /// <param name="aOpts"></param>
         internal static void WordInsert_Booth(DBKey aCurActDK, List<long> aSelectedUuid, WordInsertEditModel aOpts)
         {
-            TrackingInsert(Domain.CommEnum.EDataType.BoothPage);
+            TrackingInsert(Domain.CommEnum.EDataType.SeniorBooth);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "正文前/中插入-竞价页面", new TaskCommand.WorkEventHandler(WordInsert_Booth), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -393,7 +393,7 @@ namespace Editor.Application.Command
         /// <param name="aOpts"></param>
         internal static void WordDelete_Booth(DBKey aCurActDK, List<long> aSelectedUuid, WordDeleteEditModel aOpts)
         {
-            TrackingDelete(Domain.CommEnum.EDataType.BoothPage);
+            TrackingDelete(Domain.CommEnum.EDataType.SeniorBooth);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "删除词语-竞价页面", new TaskCommand.WorkEventHandler(WordDelete_Booth), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -452,7 +452,7 @@ namespace Editor.Application.Command
         /// <param name="aOpts"></param>
         internal static void WordCommon_Booth(DBKey aCurActDK, List<long> aSelectedUuid, WordCommonEditModel aOpts)
         {
-            TrackingCommon(Domain.CommEnum.EDataType.BoothPage);
+            TrackingCommon(Domain.CommEnum.EDataType.SeniorBooth);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "通用优化词语-竞价页面", new TaskCommand.WorkEventHandler(WordCommon_Booth), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -511,9 +511,9 @@ namespace Editor.Application.Command
         /// <param name="aOpts"></param>
         internal static void WordReplace_Banner(DBKey aCurActDK, List<long> aSelectedUuid, WordReplaceEditModel aOpts)
         {
-            // Banner tasks are tracked with EDataType.ShenmaPage, not a type named after banners.
+            // Banner tasks are tracked with EDataType.SeniorBanner, not a type named after banners.
             // The same value is used by the banner insert launcher.
-            TrackingReplace(Domain.CommEnum.EDataType.ShenmaPage);
+            TrackingReplace(Domain.CommEnum.EDataType.SeniorBanner);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "替换词语-Banner页面", new TaskCommand.WorkEventHandler(WordReplace_Banner), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)

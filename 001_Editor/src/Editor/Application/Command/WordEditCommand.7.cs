@@ -244,11 +244,11 @@ namespace Editor.Application.Command
         internal static void WildcardWordReplace(DBKey aDBKey, List<Int64> aSelectedUuid, WordReplaceEditModel aCellContentModel)
         {
             // 跟踪日志
-            TrackingReplace(Domain.CommEnum.EDataType.Ad);
+            TrackingReplace(Domain.CommEnum.EDataType.SeniorBooking);
 
             // 启动任务
             TaskCommand taskCommand = CommandManager.CreateCommand(aDBKey, "关键词编辑", DealReplace, Domain.CommEnum.ETaskType.Default, true);
-            // Tracking for this entry uses EDataType.Ad and runs even if no command is created.
+            // Tracking for this entry uses EDataType.SeniorBooking and runs even if no command is created.
             if (taskCommand != null)
             {
                 TaskProgressBar taskProgressBar = new TaskProgressBar(taskCommand, true, false, false);
@@ -320,7 +320,7 @@ namespace Editor.Application.Command
         internal static void WildcardWordInsert(DBKey aDBKey, List<Int64> aSelectedUuid, WordInsertEditModel aCellContentModel)
         {
             // 跟踪日志
-            TrackingInsert(Domain.CommEnum.EDataType.Ad);
+            TrackingInsert(Domain.CommEnum.EDataType.SeniorBooking);
 
             // 启动任务
             TaskCommand taskCommand = CommandManager.CreateCommand(aDBKey, "关键词编辑", DealWordInsert, Domain.CommEnum.ETaskType.Default, true);
@@ -397,7 +397,7 @@ namespace Editor.Application.Command
         internal static void WildcardWordDelete(DBKey aDBKey, List<Int64> aSelectedUuid, WordDeleteEditModel aCellContentModel)
         {
             // 跟踪日志
-            TrackingDelete(Domain.CommEnum.EDataType.Ad);
+            TrackingDelete(Domain.CommEnum.EDataType.SeniorBooking);
 
             // 启动任务
             TaskCommand taskCommand = CommandManager.CreateCommand(aDBKey, "关键词编辑", DealWordDelete, Domain.CommEnum.ETaskType.Default, true);
@@ -471,7 +471,7 @@ namespace Editor.Application.Command
         internal static void WildcardWordCommon(DBKey aDBKey, List<Int64> aSelectedUuid, WordCommonEditModel aCellContentModel)
         {
             // 跟踪日志
-            TrackingCommon(Domain.CommEnum.EDataType.Ad);
+            TrackingCommon(Domain.CommEnum.EDataType.SeniorBooking);
 
             // 启动任务
             TaskCommand taskCommand = CommandManager.CreateCommand(aDBKey, "关键词编辑", DealWordCommon, Domain.CommEnum.ETaskType.Default, true);

@@ -75,7 +75,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void DetailWordCommon(DBKey dbKey, List<long> aSelectedUuid, WordCommonEditModel editModel)
         {
-            TrackingCommon(EDataType.EssayDetail);
+            TrackingCommon(EDataType.SeniorDetail);
 
             // CreateCommand may return null, and then nothing is shown and no edit runs.
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本通用编辑命令", DetailWordCommonCommand, ETaskType.ModalTask, true);
@@ -137,7 +137,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosWordCommon(DBKey dbKey, List<long> aSelectedUuid, WordCommonEditModel editModel)
         {
-            TrackingCommon(EDataType.EssayIos);
+            TrackingCommon(EDataType.SeniorIos);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本通用编辑命令", IosWordCommonCommand, ETaskType.ModalTask, true);
 
@@ -212,7 +212,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosMultiWordReplace(DBKey dbKey, List<long> aSelectedUuid, WordReplaceEditModel editModel)
         {
-            TrackingReplace(EDataType.EssayIosMulti);
+            TrackingReplace(EDataType.SeniorIosMulti);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本批量替换(IOS多写)", IosMultiWordReplaceCommand, ETaskType.ModalTask, true);
 
@@ -270,7 +270,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosWordReplace(DBKey dbKey, List<long> aSelectedUuid, WordReplaceEditModel editModel)
         {
-            TrackingReplace(EDataType.EssayIos);
+            TrackingReplace(EDataType.SeniorIos);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本批量替换", IosWordReplaceCommand, ETaskType.ModalTask, true);
 
@@ -326,7 +326,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosMultiWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel editModel)
         {
-            TrackingDelete(EDataType.EssayIosMulti);
+            TrackingDelete(EDataType.SeniorIosMulti);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本删除(IOS多写)", IosMultiWordDeleteCommand, ETaskType.ModalTask, true);
 
@@ -382,7 +382,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel editModel)
         {
-            TrackingDelete(EDataType.EssayIos);
+            TrackingDelete(EDataType.SeniorIos);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本删除", IosWordDeleteCommand, ETaskType.ModalTask, true);
 
@@ -438,7 +438,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosMultiWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel editModel)
         {
-            TrackingInsert(EDataType.EssayIosMulti);
+            TrackingInsert(EDataType.SeniorIosMulti);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本插入(IOS多写)", IosMultiWordInsertCommand, ETaskType.ModalTask, true);
 
@@ -495,7 +495,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel editModel)
         {
-            TrackingInsert(EDataType.EssayIos);
+            TrackingInsert(EDataType.SeniorIos);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本插入", IosWordInsertCommand, ETaskType.ModalTask, true);
 

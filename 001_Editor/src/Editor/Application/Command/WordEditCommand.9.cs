@@ -74,7 +74,7 @@ namespace Editor.Application.Command
         internal static void WordReplaceHunter(DBKey aDBKey, List<long> aSelectedUuid, WordReplaceEditModel aEditModel)
         {
             //埋点
-            TrackingReplace(EDataType.Word);
+            TrackingReplace(EDataType.SeniorHunter);
 
 
             // CreateCommand may return null, and then no dialog is shown and the rewrite does not
@@ -143,7 +143,7 @@ namespace Editor.Application.Command
         internal static void WordInsertHunter(DBKey aDBKey, List<long> aSelectedUuid, WordInsertEditModel aEditModel)
         {
             //埋点
-            TrackingInsert(EDataType.Word);
+            TrackingInsert(EDataType.SeniorHunter);
 
 
             // The method group binds to the private task-body overload of WordInsertHunter.
@@ -206,7 +206,7 @@ namespace Editor.Application.Command
         internal static void WordDeleteHunter(DBKey aDBKey, List<long> aSelectedUuid, WordDeleteEditModel aEditModel)
         {
             //埋点
-            TrackingDelete(EDataType.Word);
+            TrackingDelete(EDataType.SeniorHunter);
 
 
             // The task title says "删除改写", but the region and method describe block deletion.
@@ -269,7 +269,7 @@ namespace Editor.Application.Command
         internal static void WordCommonHunter(DBKey aDBKey, List<long> aSelectedUuid, WordCommonEditModel aEditModel)
         {
             //埋点
-            TrackingCommon(EDataType.Word);
+            TrackingCommon(EDataType.SeniorHunter);
 
 
             // The method group binds to the private WordCommonHunter body, which runs through

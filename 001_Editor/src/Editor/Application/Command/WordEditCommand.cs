@@ -54,7 +54,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PlanWordReplace(DBKey dbKey, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
-            TrackingReplace(EDataType.Person);
+            TrackingReplace(EDataType.Plan);
             // CreateCommand may return null. When it does, no dialog opens and PlanWordReplaceWork
             // never runs. The last argument and ETaskType.Normal are the same for every launcher
             // here.
@@ -128,7 +128,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PlanWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel model)
         {
-            TrackingInsert(EDataType.Person);
+            TrackingInsert(EDataType.Plan);
             TaskCommand task = CommandManager.CreateCommand(dbKey, "wordinsertperson", PlanWordInsertWork, ETaskType.Normal, true);
             if (task != null)
             {
@@ -179,7 +179,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PlanWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
-            TrackingDelete(EDataType.Person);
+            TrackingDelete(EDataType.Plan);
             TaskCommand task = CommandManager.CreateCommand(dbKey, "wordeleteperson", PlanWordDeleteWork, ETaskType.Normal, true);
             if (task != null)
             {
@@ -230,7 +230,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PlanWordCommon(DBKey dbKey, List<long> aSelectedUuid, WordCommonEditModel model)
         {
-            TrackingCommon(EDataType.Person);
+            TrackingCommon(EDataType.Plan);
             TaskCommand task = CommandManager.CreateCommand(dbKey, "wordcommonperson", PlanWordCommonWork, ETaskType.Normal, true);
             if (task != null)
             {
@@ -282,7 +282,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void GroupWordReplace(DBKey dbKey, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
-            TrackingReplace(EDataType.Guopei);
+            TrackingReplace(EDataType.Group);
             TaskCommand task = CommandManager.CreateCommand(dbKey, "wordreplceguopei", GroupWordReplaceWork, ETaskType.Normal, true);
             if (task != null)
             {
@@ -333,7 +333,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void GroupWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel model)
         {
-            TrackingInsert(EDataType.Guopei);
+            TrackingInsert(EDataType.Group);
             TaskCommand task = CommandManager.CreateCommand(dbKey, "wordinsertguopei", GroupWordInsertWork, ETaskType.Normal, true);
             if (task != null)
             {
@@ -383,7 +383,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void GroupWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
-            TrackingDelete(EDataType.Guopei);
+            TrackingDelete(EDataType.Group);
             TaskCommand task = CommandManager.CreateCommand(dbKey, "wordeleteguopei", GroupWordDeleteWork, ETaskType.Normal, true);
             if (task != null)
             {
@@ -433,7 +433,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void GroupWordCommon(DBKey dbKey, List<long> aSelectedUuid, WordCommonEditModel model)
         {
-            TrackingCommon(EDataType.Guopei);
+            TrackingCommon(EDataType.Group);
             TaskCommand task = CommandManager.CreateCommand(dbKey, "wordcommonguopei", GroupWordCommonWork, ETaskType.Normal, true);
             if (task != null)
             {

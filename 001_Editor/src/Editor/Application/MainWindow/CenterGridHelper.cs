@@ -230,7 +230,7 @@ namespace Editor.Application.MainWindow {
                         if (itemName == jsp4OmhFN81(99718)) {
                             DataTypeSearch = EDataType.Android;
                         } else if (itemName == jsp4OmhFN81(99750)) {
-                            DataTypeSearch = EDataType.Ios;
+                            DataTypeSearch = EDataType.IOS;
                         } else if (itemName == jsp4OmhFN81(99774)) {
                             DataTypeSearch = EDataType.Phone;
                         } else if (itemName == jsp4OmhFN81(99802)) {
@@ -319,7 +319,7 @@ namespace Editor.Application.MainWindow {
                     case EDataType.Android:
                         CenterAndroidHelper.ToBindingDataAddDelete(aKey, itemUuids, null);
                         break;
-                    case EDataType.Ios:
+                    case EDataType.IOS:
                         CenterIosHelper.ToBindingDataAddDelete(aKey, itemUuids, null);
                         break;
                     case EDataType.Phone:
@@ -403,7 +403,7 @@ namespace Editor.Application.MainWindow {
                     case EDataType.Android:
                         CenterAndroidHelper.ToBindingDataAddDelete(aKey, itemUuids, null);
                         break;
-                    case EDataType.Ios:
+                    case EDataType.IOS:
                         CenterIosHelper.ToBindingDataAddDelete(aKey, itemUuids, null);
                         break;
                     case EDataType.Phone:
@@ -479,7 +479,7 @@ namespace Editor.Application.MainWindow {
                     case EDataType.Android:
                         CenterAndroidHelper.ToBindingDataAddDelete(aKey, null, aUuids);
                         break;
-                    case EDataType.Ios:
+                    case EDataType.IOS:
                         CenterIosHelper.ToBindingDataAddDelete(aKey, null, aUuids);
                         break;
                     case EDataType.Phone:
@@ -560,7 +560,7 @@ namespace Editor.Application.MainWindow {
                         if (aNeedReload) CenterAndroidHelper.SetNeedReload();
                         CenterAndroidHelper.ToDisplayCenter(aKey);
                         break;
-                    case EDataType.Ios:
+                    case EDataType.IOS:
                         if (aNeedReload) CenterIosHelper.SetNeedReload();
                         CenterIosHelper.ToDisplayCenter(aKey);
                         break;
@@ -691,7 +691,7 @@ namespace Editor.Application.MainWindow {
                     case EDataType.Android:
                         CenterAndroidHelper.SetNeedReload();
                         break;
-                    case EDataType.Ios:
+                    case EDataType.IOS:
                         CenterIosHelper.SetNeedReload();
                         break;
                     case EDataType.Phone:
@@ -923,7 +923,7 @@ namespace Editor.Application.MainWindow {
                         case EDataType.Android:
                             CenterAndroidHelper.ToClearCenter();
                             break;
-                        case EDataType.Ios:
+                        case EDataType.IOS:
                             CenterIosHelper.ToClearCenter();
                             break;
                         case EDataType.Phone:
@@ -1027,7 +1027,7 @@ namespace Editor.Application.MainWindow {
                             }
                             CenterAndroidHelper.SetNeedReload();
                             break;
-                        case EDataType.Ios:
+                        case EDataType.IOS:
                             if (aIndexFlag == null || aIndexFlag == string.Empty) {
                                 CenterGrid.IosPanel.Filter_LabelControl.FilterHeaderVisibilityAll(aVisibility);
                             } else {
@@ -1187,7 +1187,7 @@ namespace Editor.Application.MainWindow {
                             CenterGrid.AndroidPanel.Filter_LabelControl.FilterHeaderContext(aIndexFlag, aDesc);
                             CenterAndroidHelper.SetNeedReload();
                             break;
-                        case EDataType.Ios:
+                        case EDataType.IOS:
                             CenterGrid.IosPanel.Filter_LabelControl.FilterHeaderContext(aIndexFlag, aDesc);
                             CenterIosHelper.SetNeedReload();
                             break;
@@ -1285,7 +1285,7 @@ namespace Editor.Application.MainWindow {
                             CenterGrid.AndroidPanel.Filter_LabelControl.FilterTemplateContext = TemplateName;
                             CenterAndroidHelper.SetNeedReload();
                             break;
-                        case EDataType.Ios:
+                        case EDataType.IOS:
                             CenterGrid.IosPanel.Filter_LabelControl.FilterTemplateContext = TemplateName;
                             CenterIosHelper.SetNeedReload();
                             break;
@@ -1387,7 +1387,7 @@ namespace Editor.Application.MainWindow {
                             CenterGrid.AndroidPanel.ActionPanel_Android.comboBox_Search.SelectedIndex = 0;
                             CenterAndroidHelper.SetNeedReload();
                             break;
-                        case EDataType.Ios:
+                        case EDataType.IOS:
                             CenterGrid.IosPanel.Filter_LabelControl.FilterTemplateVisibility = aVisibility;
                             CenterGrid.IosPanel.ActionPanel_Ios.comboBox_Search.SelectedIndex = 0;
                             CenterIosHelper.SetNeedReload();
@@ -1532,7 +1532,7 @@ namespace Editor.Application.MainWindow {
                             }
                             CenterAndroidHelper.SetNeedReload();
                             break;
-                        case EDataType.Ios:
+                        case EDataType.IOS:
                             if (aTextSearch.SearchText == null || aTextSearch.SearchText.Count == 0) {
                                 CenterGrid.IosPanel.Filter_LabelControl.FilterTextContext = String.Empty;
                                 CenterGrid.IosPanel.Filter_LabelControl.FilterTextVisibility = Visibility.Collapsed;
@@ -1747,7 +1747,7 @@ namespace Editor.Application.MainWindow {
                             CenterGrid.AndroidPanel.Filter_LabelControl.FilterTextVisibility = aVisibility;
                             CenterAndroidHelper.SetNeedReload();
                             break;
-                        case EDataType.Ios:
+                        case EDataType.IOS:
                             CenterGrid.IosPanel.Filter_LabelControl.FilterTextVisibility = aVisibility;
                             CenterIosHelper.SetNeedReload();
                             break;

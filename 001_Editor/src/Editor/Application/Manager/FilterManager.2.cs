@@ -110,7 +110,7 @@ namespace Editor.Application.Manager
                             // Creatives are searched on two columns. Both Title and Description
                             // get a child condition with the same term or terms, so the group
                             // holds two children.
-                            case CommEnum.EDataType.Creativity:
+                            case CommEnum.EDataType.Idea:
                                 if (mtextSearch.SearchText.Count == 0)
                                     return wheres;
                                 // One term: Title Like t and Description Like t, each with the
@@ -447,7 +447,7 @@ namespace Editor.Application.Manager
                                     wheres.Add(where);
                                 }
                                 break;
-                            case CommEnum.EDataType.Creativity:
+                            case CommEnum.EDataType.Idea:
                                 if (mtextSearch.SearchText.Count != 0)
                                 {
                                     // The string[] overload takes several columns for one table.

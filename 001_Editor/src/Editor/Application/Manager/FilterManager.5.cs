@@ -26,67 +26,67 @@ namespace Editor.Application.Manager
             sqlWhere.Connection = ESqlConnectionSign.Or;
             switch (dataType)
             {
-                case EDataType.Senior_Android:
+                case EDataType.SeniorAndroid:
                     SqlWhere item = DalFactory.EditorDB.SeniorAndroid.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88366), "");
                     sqlWhere.Wheres.Add(item);
                     SqlWhere item2 = DalFactory.EditorDB.SeniorAndroid.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88392), 0);
                     sqlWhere.Wheres.Add(item2);
                     break;
-                case EDataType.Senior_ImgLink:
+                case EDataType.SeniorImgLink:
                     SqlWhere item3 = DalFactory.EditorDB.SeniorImgLink.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88420), "");
                     sqlWhere.Wheres.Add(item3);
                     SqlWhere item4 = DalFactory.EditorDB.SeniorImgLink.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88446), 0);
                     sqlWhere.Wheres.Add(item4);
                     break;
-                case EDataType.Senior_Golden:
+                case EDataType.SeniorGolden:
                     SqlWhere item5 = DalFactory.EditorDB.SeniorGolden.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88474), "");
                     sqlWhere.Wheres.Add(item5);
                     SqlWhere item6 = DalFactory.EditorDB.SeniorGolden.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88500), 0);
                     sqlWhere.Wheres.Add(item6);
                     break;
-                case EDataType.Senior_AndroidMulti:
+                case EDataType.SeniorAndroidMulti:
                     SqlWhere item7 = DalFactory.EditorDB.SeniorAndroidMulti.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88528), "");
                     sqlWhere.Wheres.Add(item7);
                     SqlWhere item8 = DalFactory.EditorDB.SeniorAndroidMulti.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88554), 0);
                     sqlWhere.Wheres.Add(item8);
                     break;
-                case EDataType.Senior_Booth:
+                case EDataType.SeniorBooth:
                     SqlWhere item9 = DalFactory.EditorDB.SeniorBooth.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88582), "");
                     sqlWhere.Wheres.Add(item9);
                     SqlWhere item10 = DalFactory.EditorDB.SeniorBooth.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88608), 0);
                     sqlWhere.Wheres.Add(item10);
                     break;
-                case EDataType.Senior_Banner:
+                case EDataType.SeniorBanner:
                     SqlWhere item11 = DalFactory.EditorDB.SeniorBanner.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88636), "");
                     sqlWhere.Wheres.Add(item11);
                     SqlWhere item12 = DalFactory.EditorDB.SeniorBanner.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88662), 0);
                     sqlWhere.Wheres.Add(item12);
                     break;
-                case EDataType.Senior_Booking:
+                case EDataType.SeniorBooking:
                     SqlWhere item13 = DalFactory.EditorDB.SeniorBooking.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88690), "");
                     sqlWhere.Wheres.Add(item13);
                     SqlWhere item14 = DalFactory.EditorDB.SeniorBooking.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88716), 0);
                     sqlWhere.Wheres.Add(item14);
                     break;
-                case EDataType.Senior_Detail:
+                case EDataType.SeniorDetail:
                     SqlWhere item15 = DalFactory.EditorDB.SeniorDetail.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88744), "");
                     sqlWhere.Wheres.Add(item15);
                     SqlWhere item16 = DalFactory.EditorDB.SeniorDetail.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88770), 0);
                     sqlWhere.Wheres.Add(item16);
                     break;
-                case EDataType.Senior_Ios:
+                case EDataType.SeniorIos:
                     SqlWhere item17 = DalFactory.EditorDB.SeniorIos.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88798), "");
                     sqlWhere.Wheres.Add(item17);
                     SqlWhere item18 = DalFactory.EditorDB.SeniorIos.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88824), 0);
                     sqlWhere.Wheres.Add(item18);
                     break;
-                case EDataType.Senior_IosMulti:
+                case EDataType.SeniorIosMulti:
                     SqlWhere item19 = DalFactory.EditorDB.SeniorIosMulti.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88852), "");
                     sqlWhere.Wheres.Add(item19);
                     SqlWhere item20 = DalFactory.EditorDB.SeniorIosMulti.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88878), 0);
                     sqlWhere.Wheres.Add(item20);
                     break;
-                case EDataType.Senior_Hunter:
+                case EDataType.SeniorHunter:
                     SqlWhere item21 = DalFactory.EditorDB.SeniorHunter.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88906), "");
                     sqlWhere.Wheres.Add(item21);
                     SqlWhere item22 = DalFactory.EditorDB.SeniorHunter.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88932), 0);
@@ -126,7 +126,7 @@ namespace Editor.Application.Manager
                     SqlWhere where8 = DalFactory.EditorDB.Android.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88068), 0);
                     sqlWhere.Wheres.Add(where8);
                     break;
-                case EDataType.Ios:
+                case EDataType.IOS:
                     SqlWhere whereNotEqual6 = DalFactory.EditorDB.Ios.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88096), "");
                     sqlWhere.Wheres.Add(whereNotEqual6);
                     SqlWhere where9 = DalFactory.EditorDB.Ios.GetWhereNotEqual(ESqlConnectionSign.And, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(88122), 0);

@@ -58,11 +58,11 @@ namespace Editor.Application.Manager
                     var phoneWhere = DalFactory.EditorDB.Phone.GetWhereBetweenAnd(ESqlConnectionSign.And, "phone_state", 1, 3);
                     sqlWhereList.Add(phoneWhere);
                     break;
-                case EDataType.SubLink:
+                case EDataType.Sublink:
                     var sublinkWhere = DalFactory.EditorDB.Sublink.GetWhereBetweenAnd(ESqlConnectionSign.And, "sublink_state", 1, 3);
                     sqlWhereList.Add(sublinkWhere);
                     break;
-                case EDataType.HighLight:
+                case EDataType.Highlight:
                     var highlightWhere = DalFactory.EditorDB.Highlight.GetWhereBetweenAnd(ESqlConnectionSign.And, "highlight_state", 1, 3);
 
                     sqlWhereList.Add(highlightWhere);
@@ -82,39 +82,39 @@ namespace Editor.Application.Manager
                     var seniorLandingWithLinkwhere = DalFactory.EditorDB.SeniorImgLink.GetWhereBetweenAnd(ESqlConnectionSign.And, "seniorimglink_state", 1, 3);
                     sqlWhereList.Add(seniorLandingWithLinkwhere);
                     break;
-                case EDataType.SenioGolden:
+                case EDataType.SeniorGolden:
                     var seniorGlodenwhere = DalFactory.EditorDB.SeniorGolden.GetWhereBetweenAnd(ESqlConnectionSign.And, "seniorgolden_state", 1, 3);
                     sqlWhereList.Add(seniorGlodenwhere);
                     break;
-                case EDataType.SenioAndroidMulti:
+                case EDataType.SeniorAndroidMulti:
                     var seniorAndroidMultiwhere = DalFactory.EditorDB.SeniorAndroidMulti.GetWhereBetweenAnd(ESqlConnectionSign.And, "seniorandroidmulti_state", 1, 3);
                     sqlWhereList.Add(seniorAndroidMultiwhere);
                     break;
-                case EDataType.SenioBooth:
+                case EDataType.SeniorBooth:
                     var seniorBoothwhere = DalFactory.EditorDB.SeniorBooth.GetWhereBetweenAnd(ESqlConnectionSign.And, "seniorbooth_state", 1, 3);
                     sqlWhereList.Add(seniorBoothwhere);
                     break;
-                case EDataType.SenioBanner:
+                case EDataType.SeniorBanner:
                     var seniorBannerwhere = DalFactory.EditorDB.SeniorBanner.GetWhereBetweenAnd(ESqlConnectionSign.And, "seniorbanner_state", 1, 3);
                     sqlWhereList.Add(seniorBannerwhere);
                     break;
-                case EDataType.SenioBooking:
+                case EDataType.SeniorBooking:
                     var seniorBookingwhere = DalFactory.EditorDB.SeniorBooking.GetWhereBetweenAnd(ESqlConnectionSign.And, "seniorbooking_state", 1, 3);
                     sqlWhereList.Add(seniorBookingwhere);
                     break;
-                case EDataType.SenioDetail:
+                case EDataType.SeniorDetail:
                     var seniorDetailwhere = DalFactory.EditorDB.SeniorDetail.GetWhereBetweenAnd(ESqlConnectionSign.And, "seniordetail_state", 1, 3);
                     sqlWhereList.Add(seniorDetailwhere);
                     break;
-                case EDataType.SenioIos:
+                case EDataType.SeniorIos:
                     var seniorIoswhere = DalFactory.EditorDB.SeniorIos.GetWhereBetweenAnd(ESqlConnectionSign.And, "seniorios_state", 1, 3);
                     sqlWhereList.Add(seniorIoswhere);
                     break;
-                case EDataType.SenioIosMulti:
+                case EDataType.SeniorIosMulti:
                     var seniorIosMultiwhere = DalFactory.EditorDB.SeniorIosMulti.GetWhereBetweenAnd(ESqlConnectionSign.And, "senioriosmulti_state", 1, 3);
                     sqlWhereList.Add(seniorIosMultiwhere);
                     break;
-                case EDataType.SenioHunter:
+                case EDataType.SeniorHunter:
                     var seniorHunterwhere = DalFactory.EditorDB.SeniorHunter.GetWhereBetweenAnd(ESqlConnectionSign.And, "seniorhunter_state", 1, 3);
                     sqlWhereList.Add(seniorHunterwhere);
                     break;

@@ -47,7 +47,7 @@ namespace Editor.Application.Manager
                 {
                     IsSameMode = false,
                     IsSamePhrash = false,
-                    TargetType = EDataType.Campaign,
+                    TargetType = EDataType.Plan,
                     IsUnShowDeleatedKeyword = false,
                     IsUnShowPausedKeyword = false
                 };
@@ -59,7 +59,7 @@ namespace Editor.Application.Manager
             // duplicate condition.
             switch (setting.TargetType)
             {
-                case EDataType.Campaign:
+                case EDataType.Plan:
                     // The case expression returns 0 for a row with no other row matching its keys,
                     // so " 1=(case ...)" keeps only rows that have a duplicate.
                     string stringWhere = string.Empty;
@@ -143,7 +143,7 @@ namespace Editor.Application.Manager
                     SqlWhere filterKeywordSameWhere = DalFactory.EditorDB.Keyword.GetWhereCustom(ESqlConnectionSign.And, stringWhere);
                     where.Add(filterKeywordSameWhere);
                     break;
-                case EDataType.AdGroup:
+                case EDataType.Group:
                     string stringWhere1 = string.Empty;
                     // The branches mirror the campaign case, but the key drops AdgroupId and keeps
                     // CampaignId.
@@ -392,9 +392,9 @@ namespace Editor.Application.Manager
             {
                 // Each type is closed in turn. The three Close methods catch their own exceptions,
                 // so one failing type does not stop the rest.
-                CloseAll(EDataType.AdGroup);
+                CloseAll(EDataType.Group);
                 CloseAll(EDataType.Keyword);
-                CloseAll(EDataType.Creative);
+                CloseAll(EDataType.Idea);
                 CloseAll(EDataType.TargetKeyword);
                 CloseAll(EDataType.NegativeKeyword);
                 CloseAll(EDataType.Copy);

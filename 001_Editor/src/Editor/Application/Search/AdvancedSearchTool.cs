@@ -112,37 +112,37 @@ namespace Editor.Application.Search
                         te = CommonDataSource.IdeaSearchSource; break;
                     case EDataType.Keyword:
                         te = CommonDataSource.KeywordSearchSource; break;
-                    case EDataType.ImageAd:
+                    case EDataType.Android:
                         te = CommonDataSource.AndRoidSearchSource; break;
-                    case EDataType.IosAd:
+                    case EDataType.IOS:
                         te = CommonDataSource.IosSearchSource; break;
-                    case EDataType.PhoneAd:
+                    case EDataType.Phone:
                         te = CommonDataSource.PhoneSearchSource; break;
-                    case EDataType.SingleSublink:
+                    case EDataType.Sublink:
                         te = CommonDataSource.SublinkSearchSource; break;
-                    case EDataType.HighlightAd:
+                    case EDataType.Highlight:
                         te = CommonDataSource.HighlightSearchSource; break;
-                    case EDataType.CssAd:
+                    case EDataType.SeniorCss:
                         te = CommonDataSource.SeniorCssSearchSource; break;
-                    case EDataType.SeniorImageAd:
+                    case EDataType.SeniorAndroid:
                         te = CommonDataSource.SeniorAndroidSearchSource; break;
-                    case EDataType.SeniorImgLinkAd:
+                    case EDataType.SeniorImgLink:
                         te = CommonDataSource.SeniorImgLinkSearchSource; break;
-                    case EDataType.SeniorGoldenLine:
+                    case EDataType.SeniorGolden:
                         te = CommonDataSource.SeniorGoldenSearchSource; break;
-                    case EDataType.SeniorMultimediaImageAd:
+                    case EDataType.SeniorAndroidMulti:
                         te = CommonDataSource.SeniorAndroidMultiSearchSource; break;
                     case EDataType.SeniorBooth:
                         te = CommonDataSource.SeniorBoothSearchSource; break;
                     case EDataType.SeniorBanner:
                         te = CommonDataSource.SeniorBannerSearchSource; break;
-                    case EDataType.SeniorBookingKeyword:
+                    case EDataType.SeniorBooking:
                         te = CommonDataSource.SeniorBookingSearchSource; break;
                     case EDataType.SeniorDetail:
                         te = CommonDataSource.SeniorDetailSearchSource; break;
-                    case EDataType.SeniorIosAd:
+                    case EDataType.SeniorIos:
                         te = CommonDataSource.SeniorIosSearchSource; break;
-                    case EDataType.SeniorMultimediaIosAd:
+                    case EDataType.SeniorIosMulti:
                         te = CommonDataSource.SeniorIosMultiSearchSource; break;
                     case EDataType.SeniorHunter:
                         te = CommonDataSource.SeniorHunterSearchSource; break;

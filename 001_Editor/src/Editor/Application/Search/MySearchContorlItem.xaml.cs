@@ -301,7 +301,7 @@ namespace Editor.Application.Search
                         case EDataType.Group:
                             mylist = CommonDataSource.SearchItemsGroup;
                             break;
-                        case EDataType.KeyWord:
+                        case EDataType.Keyword:
                             mylist = CommonDataSource.SearchItemsKeyWord;
                             break;
                         case EDataType.Idea:
@@ -310,7 +310,7 @@ namespace Editor.Application.Search
                         case EDataType.Android:
                             mylist = CommonDataSource.SearchItemsAndroid;
                             break;
-                        case EDataType.Ios:
+                        case EDataType.IOS:
                             mylist = CommonDataSource.SearchItemsIos;
                             break;
                         case EDataType.Phone:
@@ -322,7 +322,7 @@ namespace Editor.Application.Search
                         case EDataType.SeniorHightLight:
                             mylist = CommonDataSource.SearchItemsHighlight;
                             break;
-                        case EDataType.SeniorCSS:
+                        case EDataType.SeniorCss:
                             mylist = CommonDataSource.SearchItemsSeniorCss;
                             break;
                         case EDataType.SeniorAndroid:
@@ -349,10 +349,10 @@ namespace Editor.Application.Search
                         case EDataType.SeniorDetail:
                             mylist = CommonDataSource.SearchItemsSeniorDetail;
                             break;
-                        case EDataType.SeniorIOS:
+                        case EDataType.SeniorIos:
                             mylist = CommonDataSource.SearchItemsSeniorIos;
                             break;
-                        case EDataType.SeniorIOSMulti:
+                        case EDataType.SeniorIosMulti:
                             mylist = CommonDataSource.SearchItemsSeniorIosMulti;
                             break;
                         case EDataType.Hunter:
@@ -591,7 +591,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14778))
                     {
                         // 关键词
-                        if (SelectedTab != EDataType.KeyWord)
+                        if (SelectedTab != EDataType.Keyword)
                         {
                             return;
                         }
@@ -639,7 +639,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14826))
                     {
                         // ios
-                        if (SelectedTab != EDataType.Ios)
+                        if (SelectedTab != EDataType.IOS)
                         {
                             return;
                         }
@@ -725,7 +725,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14914))
                     {
                         // 样式
-                        if (SelectedTab != EDataType.SeniorCSS)
+                        if (SelectedTab != EDataType.SeniorCss)
                         {
                             return;
                         }
@@ -1093,7 +1093,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15264))
                     {
                         // ios
-                        if (SelectedTab != EDataType.SeniorIOS)
+                        if (SelectedTab != EDataType.SeniorIos)
                         {
                             return;
                         }
@@ -1121,7 +1121,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15292))
                     {
                         // ios 多应用
-                        if (SelectedTab != EDataType.SeniorIOSMulti)
+                        if (SelectedTab != EDataType.SeniorIosMulti)
                         {
                             return;
                         }

@@ -393,7 +393,7 @@ namespace Editor.Application.Search
                         this.Columns = CommonDataSource.SearchItemsSeniorAndroid;
                         break;
                     //高端推广-自定义推广图片链接
-                    case EDataType.SeniorImageLink:
+                    case EDataType.SeniorImgLink:
                         this.Columns = CommonDataSource.SearchItemsSeniorImgLink;
                         break;
                     //高端推广-全屏推广_黄金令牌
@@ -421,11 +421,11 @@ namespace Editor.Application.Search
                         this.Columns = CommonDataSource.SearchItemsSeniorDetail;
                         break;
                     //高端推广-全屏推广 ios
-                    case EDataType.SeniorIOS:
+                    case EDataType.SeniorIos:
                         this.Columns = CommonDataSource.SearchItemsSeniorIos;
                         break;
                     //高端推广-全屏推广 ios multi
-                    case EDataType.SeniorIOSMulti:
+                    case EDataType.SeniorIosMulti:
                         this.Columns = CommonDataSource.SearchItemsSeniorIosMulti;
                         break;
                     //高端推广-全景猎豹推广
@@ -776,7 +776,7 @@ namespace Editor.Application.Search
                         }
                         break;
                     case "special_css_img_cool"://高端推广-自定义推广-图片链接
-                        if (SelectedTab != EDataType.SeniorImageLink) return;
+                        if (SelectedTab != EDataType.SeniorImgLink) return;
                         switch (modelValue.ColumnName)
                         {
                             case "Online_Status":
@@ -944,7 +944,7 @@ namespace Editor.Application.Search
                         }
                         break;
                     case "cool_highlight_ios"://高端推广-全屏推广-ios
-                        if (SelectedTab != EDataType.SeniorIOS) return;
+                        if (SelectedTab != EDataType.SeniorIos) return;
                         switch (modelValue.ColumnName)
                         {
                             case "Online_Status":
@@ -968,7 +968,7 @@ namespace Editor.Application.Search
                         }
                         break;
                     case "cool_ios_printscreen_multi"://高端推广-全屏推广-iosmulti
-                        if (SelectedTab != EDataType.SeniorIOSMulti) return;
+                        if (SelectedTab != EDataType.SeniorIosMulti) return;
                         switch (modelValue.ColumnName)
                         {
                             case "Online_Status":

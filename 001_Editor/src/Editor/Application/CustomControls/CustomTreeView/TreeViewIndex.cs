@@ -653,7 +653,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                             }
                             break;
 
-                        case EDataType.EventSource:
+                        case EDataType.Group:
 
                             if (SelectIndexMultiDict.Count > 0)
                             {

@@ -46,7 +46,7 @@ namespace Editor.Application.ImportExport.Batch
 
                 // The plan type uses one pair of tab captions; every other data type shares the
                 // second pair.
-                if (this.mDataType == EDataType.plan)
+                if (this.mDataType == EDataType.Plan)
                 {
                     this.TabItem_Select.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(157);
                     this.TabItem_Contain.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(177);
@@ -83,7 +83,7 @@ namespace Editor.Application.ImportExport.Batch
                     //先校验是否选中计划/分组
                     info.BatchType = EBatchEditSelectType.select;//按照树型结构选择
                     List<long> mPlanIndex = null; 
-                    if (this.mDataType == EDataType.plan)
+                    if (this.mDataType == EDataType.Plan)
                     {
                         mPlanIndex = this.MyBatchEditSelect.mTreeHelper.GetSelectPlanIndex();
                     }

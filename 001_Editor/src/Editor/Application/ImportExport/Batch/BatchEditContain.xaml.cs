@@ -57,7 +57,7 @@ namespace Editor.Application.ImportExport.Batch
                             strFormat += Item.Title;
                         }
                         break;
-                    case Domain.CommEnum.EDataType.Creative:
+                    case Domain.CommEnum.EDataType.Idea:
                         this.CheckBox_Replace.Content = "用批量修改替换原有数据";
                         foreach (Editor.BLL.ImportExport.Batch.BatchColumnItem Item in Editor.BLL.ImportExport.Batch.BatchColumnSource.Contain_Idea_Source)
                         {
@@ -109,7 +109,7 @@ namespace Editor.Application.ImportExport.Batch
                         progress.ShowDialog(new Object[] { model });
                     }
                     break;
-                case Domain.CommEnum.EDataType.Creative:
+                case Domain.CommEnum.EDataType.Idea:
                     Domain.Common.TaskCommand tcCreative = Manager.CommandManager.CreateCommand(
                         this.mDBKey, "批量修改导出", source_ExportCreativeData, Domain.CommEnum.ETaskType.SubSelect, true);
                     if (tcCreative != null)

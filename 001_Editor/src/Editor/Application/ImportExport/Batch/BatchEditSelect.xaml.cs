@@ -61,7 +61,7 @@ namespace Editor.Application.ImportExport.Batch
                 {
                     case EDataType.Group:
                         {
-                            mTreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Word, EDataType.Plan);
+                            mTreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan);
                             CheckBox_Replace.Content = ControlLan.Current.TabGroupPromptField;
 
                             foreach (var item in BatchColumnSource.Select_Group_Source)
@@ -76,7 +76,7 @@ namespace Editor.Application.ImportExport.Batch
                         break;
                     case EDataType.Idea:
                         {
-                            mTreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Word, EDataType.Plan, EDataType.Group);
+                            mTreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan, EDataType.Group);
                             CheckBox_Replace.Content = ControlLan.Current.TabIdeaPromptField;
 
                             foreach (var item in BatchColumnSource.Select_Idea_Source)
@@ -91,7 +91,7 @@ namespace Editor.Application.ImportExport.Batch
                         break;
                     case EDataType.Keyword:
                         {
-                            mTreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Word, EDataType.Plan, EDataType.Group);
+                            mTreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan, EDataType.Group);
                             CheckBox_Replace.Content = ControlLan.Current.TabKeywordPromptField;
 
                             foreach (var item in BatchColumnSource.Select_Keyword_Source)

@@ -102,7 +102,7 @@ namespace Editor.Application.ImportExport.Export
             try
             {
                 //树形结构控件绑定及初始化
-                this.mTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.账户, EDataType.计划, EDataType.单元 });
+                this.mTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
 
                 this.Button_Cancel.Click += new RoutedEventHandler(Button_Cancel_Click);
                 this.Button_Save.Click += new RoutedEventHandler(Button_Save_Click);
@@ -346,32 +346,32 @@ namespace Editor.Application.ImportExport.Export
                 {
                     tResultValue.AddRange(this.mAdvLimitDataType);
                 }
-                if (Level_Sublink.IsChecked == true) tResultValue.Add(EDataType.子链接);
-                if (Level_Idea.IsChecked == true) tResultValue.Add(EDataType.创意);
-                if (Level_Keyword.IsChecked == true) tResultValue.Add(EDataType.关键词);
+                if (Level_Sublink.IsChecked == true) tResultValue.Add(EDataType.Sublink);
+                if (Level_Idea.IsChecked == true) tResultValue.Add(EDataType.Idea);
+                if (Level_Keyword.IsChecked == true) tResultValue.Add(EDataType.Keyword);
                 // Any level below the unit needs its parent plan and unit, so both are forced in.
                 // An empty list here means nothing was ticked, and the caller treats that as an
                 // error.
                 if (tResultValue != null && tResultValue.Count > 0)
                 {
-                    if (!tResultValue.Contains(EDataType.计划))
-                        tResultValue.Add(EDataType.计划);
-                    if (!tResultValue.Contains(EDataType.单元))
-                        tResultValue.Add(EDataType.单元);
+                    if (!tResultValue.Contains(EDataType.Plan))
+                        tResultValue.Add(EDataType.Plan);
+                    if (!tResultValue.Contains(EDataType.Group))
+                        tResultValue.Add(EDataType.Group);
                 }
                 // A unit needs its plan; the Contains checks keep each type from being added
                 // twice.
                 if (Level_Group.IsChecked == true)
                 {
-                    if (!tResultValue.Contains(EDataType.计划))
-                        tResultValue.Add(EDataType.计划);
-                    if (!tResultValue.Contains(EDataType.单元))
-                        tResultValue.Add(EDataType.单元);
+                    if (!tResultValue.Contains(EDataType.Plan))
+                        tResultValue.Add(EDataType.Plan);
+                    if (!tResultValue.Contains(EDataType.Group))
+                        tResultValue.Add(EDataType.Group);
                 }
                 if (Level_Plan.IsChecked == true)
                 {
-                    if (!tResultValue.Contains(EDataType.计划))
-                        tResultValue.Add(EDataType.计划);
+                    if (!tResultValue.Contains(EDataType.Plan))
+                        tResultValue.Add(EDataType.Plan);
                 }
                   tResultValue.Sort((xm, ym) =>
                 {
@@ -395,12 +395,12 @@ namespace Editor.Application.ImportExport.Export
                 // reverse of their enum order. For example, a sorted list with 创意 at index 2 and
                 // 关键词 at index 3 ends with 关键词 at 2 and 创意 at 3; the other entries keep their
                 // positions.
-                if(tResultValue.Contains(EDataType.创意) && tResultValue.Contains(EDataType.关键词))
+                if(tResultValue.Contains(EDataType.Idea) && tResultValue.Contains(EDataType.Keyword))
                 {
-                    int ideaIndex = tResultValue.FindIndex(x => x == EDataType.创意);
-                    int keywordIndex = tResultValue.FindIndex(x => x == EDataType.关键词);
-                    tResultValue[ideaIndex]=EDataType.关键词;
-                    tResultValue[keywordIndex] = EDataType.创意;
+                    int ideaIndex = tResultValue.FindIndex(x => x == EDataType.Idea);
+                    int keywordIndex = tResultValue.FindIndex(x => x == EDataType.Keyword);
+                    tResultValue[ideaIndex]=EDataType.Keyword;
+                    tResultValue[keywordIndex] = EDataType.Idea;
                 }
 
             }

@@ -966,7 +966,7 @@ namespace Editor.Application.Online.Upload
                             {
                                 foreach (long uuid in workHelper.mTreeModify.PlanModify)
                                 {
-                                    planEditFactory.Add(EDataType.PLAN, uuid);
+                                    planEditFactory.Add(EDataType.Plan, uuid);
                                 }
                             }
                             #endregion
@@ -979,7 +979,7 @@ namespace Editor.Application.Online.Upload
                                 foreach (KeyValuePair<long, long> kv in workHelper.mTreeModify.GroupDelete)
                                 {
                                     treeNodeFactory.Remove(kv.Key);
-                                    planEditFactory.Add(EDataType.GROUP, kv.Value);
+                                    planEditFactory.Add(EDataType.Group, kv.Value);
                                 }
                             }
                             //修改长度大于0，场景添加修改状态
@@ -987,7 +987,7 @@ namespace Editor.Application.Online.Upload
                             {
                                 foreach (KeyValuePair<long, long> kv in workHelper.mTreeModify.GroupModify)
                                 {
-                                    planEditFactory.Add(EDataType.GROUP, kv.Value);
+                                    planEditFactory.Add(EDataType.Group, kv.Value);
                                 }
                             }
                             #endregion

@@ -287,11 +287,11 @@ namespace Editor.Application.Operate.ActionPanel
                 Editor.Domain.Common.CopyCutPasteModel Model = Editor.Domain.Common.CopyCutPasteHelper.GetModel();
                 // Paste only when the clipboard model holds keyword data with at least one index.
                 // Any other content makes the click do nothing, with no message.
-                if (Model != null && Model.DataType == Editor.Domain.CommEnum.EDataType.词数据 && Model.Indexs.Count > 0)
+                if (Model != null && Model.DataType == Editor.Domain.CommEnum.EDataType.Keyword && Model.Indexs.Count > 0)
                 {
                     // Batch paste lets the user pick unit-level targets in a tree, so one
                     // clipboard can be pasted into several groups at once.
-                    Editor.Application.Selector.TreeSelector Selector = new Editor.Application.Selector.TreeSelector(Key, Editor.Domain.CommEnum.EDataType.单元数据);
+                    Editor.Application.Selector.TreeSelector Selector = new Editor.Application.Selector.TreeSelector(Key, Editor.Domain.CommEnum.EDataType.Keyword);
                     Selector.ShowDialog();
                     if (!Selector.ReturnResult)
                         return;
@@ -510,7 +510,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
 
                 Editor.Domain.Common.CopyCutPasteModel Model = Editor.Domain.Common.CopyCutPasteHelper.GetModel();
-                if (Model != null && Model.DataType == Editor.Domain.CommEnum.EDataType.词数据 && Model.Indexs.Count > 0)
+                if (Model != null && Model.DataType == Editor.Domain.CommEnum.EDataType.Keyword && Model.Indexs.Count > 0)
                 {
                     System.Collections.Generic.List<long> PlanIndex = Editor.Application.Manager.MainManager.GetTreeSelectPlanIndex();
                     System.Collections.Generic.List<long> GroupIndex = Editor.Application.Manager.MainManager.GetTreeSelectGroupIndex();
@@ -662,7 +662,7 @@ namespace Editor.Application.Operate.ActionPanel
                 Editor.Application.Operate.Advanced.URLEdit Edit = Editor.Application.Operate.Advanced.URLEdit.GetInstance();
                 // The URL editor is told it works on keyword data, so it shows the options for
                 // that data type.
-                Edit.ToShowDialog(Editor.Domain.CommEnum.EDataType.词数据);
+                Edit.ToShowDialog(Editor.Domain.CommEnum.EDataType.Keyword);
                 if (!Edit.ReturnResult)
                     return;
                 Editor.Domain.Common.URLEditModel Data = Edit.ReturnData;
@@ -694,7 +694,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
 
                 Editor.Application.Operate.Advanced.WordEdit Edit = Editor.Application.Operate.Advanced.WordEdit.GetInstance();
-                Edit.ToShowDialog(Editor.Domain.CommEnum.EDataType.词数据);
+                Edit.ToShowDialog(Editor.Domain.CommEnum.EDataType.Keyword);
                 if (!Edit.ReturnResult)
                     return;
                 Editor.Domain.Common.WordEditModel Data = Edit.ReturnData;
@@ -748,7 +748,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                     if (_ETemplateSearch == Editor.Domain.CommEnum.ETemplateSearch.关闭搜索)
                     {
-                        Editor.Application.Manager.FilterManager.CloseTemplateSearch(Editor.Domain.CommEnum.EDataType.词数据);
+                        Editor.Application.Manager.FilterManager.CloseTemplateSearch(Editor.Domain.CommEnum.EDataType.Keyword);
                     }
                     else if (_ETemplateSearch == Editor.Domain.CommEnum.ETemplateSearch.高级搜索)
                     {
@@ -758,7 +758,7 @@ namespace Editor.Application.Operate.ActionPanel
                         control.comboBox_Search.SelectionChanged -= new System.Windows.Controls.SelectionChangedEventHandler(comboBox_Search_SelectionChanged);
 
                         Editor.Application.Search.AdvancedSearchTool AdvancedSearchTool = new Search.AdvancedSearchTool();
-                        bool IsReast = AdvancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdd, Editor.Domain.CommEnum.EDataType.词数据);
+                        bool IsReast = AdvancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdd, Editor.Domain.CommEnum.EDataType.Keyword);
 
                         // Put the combo box back on the last applied search, so the
                         // advanced-search entry never stays selected after its window closes.
@@ -782,13 +782,13 @@ namespace Editor.Application.Operate.ActionPanel
                             // Remove any previous saved search for keyword data before adding the
                             // new one. TryAdd does not overwrite an existing key, so calling it
                             // alone would keep the old search.
-                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryRemove(Editor.Domain.CommEnum.EDataType.词数据, out OutData);
-                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryAdd(Editor.Domain.CommEnum.EDataType.词数据, selectItem.AdSearch);
+                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryRemove(Editor.Domain.CommEnum.EDataType.Keyword, out OutData);
+                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryAdd(Editor.Domain.CommEnum.EDataType.Keyword, selectItem.AdSearch);
                             // A saved search filters by its own name, which replaces the field
                             // name bound to the enum value.
                             FieldName = selectItem.AdSearch.Name;
                         }
-                        Editor.Application.Manager.FilterManager.SetTemplateSearch(Editor.Domain.CommEnum.EDataType.词数据, _ETemplateSearch, FieldName);
+                        Editor.Application.Manager.FilterManager.SetTemplateSearch(Editor.Domain.CommEnum.EDataType.Keyword, _ETemplateSearch, FieldName);
                     }
                     // Redisplay the center grid with the key, so the new filter takes effect
                     // immediately.
@@ -826,7 +826,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // so its selection and SelectIndex keep the previous search.
                 string FieldName = Editor.Domain.CommEnum.ETemplateSearch.重复关键词.GetAttachBinderData();
 
-                Editor.Application.Manager.FilterManager.SetTemplateSearch(Editor.Domain.CommEnum.EDataType.词数据, Editor.Domain.CommEnum.ETemplateSearch.重复关键词, FieldName);
+                Editor.Application.Manager.FilterManager.SetTemplateSearch(Editor.Domain.CommEnum.EDataType.Keyword, Editor.Domain.CommEnum.ETemplateSearch.重复关键词, FieldName);
                 // Clear the stored data type so ReturnEDataType reports null after a duplicate
                 // search.
                 if (edataType != null)

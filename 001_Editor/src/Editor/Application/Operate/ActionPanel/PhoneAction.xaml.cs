@@ -167,7 +167,7 @@ namespace Editor.Application.Operate.ActionPanel
                 //数据模型
                 CopyCutPasteModel aModel = CopyCutPasteHelper.GetModel();
                 //判断复制的数据类型是否符合
-                if (aModel == null || aModel.DataType != EDataType.AdPhone)
+                if (aModel == null || aModel.DataType != EDataType.Phone)
                 { return; }
                 //目前数据中的数据集
                 if (aModel.Indexs.Count <= 0)
@@ -218,14 +218,14 @@ namespace Editor.Application.Operate.ActionPanel
                 //数据模型
                 CopyCutPasteModel aModel = CopyCutPasteHelper.GetModel();
                 //判断复制的数据类型是否符合
-                if (aModel == null || aModel.DataType != EDataType.AdPhone)
+                if (aModel == null || aModel.DataType != EDataType.Phone)
                 { return; }
                 //目前数据中的数据集
                 if (aModel.Indexs.Count <= 0)
                 { return; }
                 // Batch paste targets whatever the tree selector returns, so the same copied items
                 // can be pasted into several destinations at once.
-                TreeSelector aSelector = new TreeSelector(aKey, EDataType.AdTrade);
+                TreeSelector aSelector = new TreeSelector(aKey, EDataType.Group);
                 aSelector.ShowDialog();
                 if (!aSelector.ReturnResult)
                 { return; }
@@ -409,7 +409,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The editor dialog comes from GetInstance; its ReturnResult and ReturnData are
                 // read right after ToShowDialog and before any later use of the dialog.
                 PhoneEdit aPhoneEdit = PhoneEdit.GetInstance();
-                aPhoneEdit.ToShowDialog(EDataType.AdPhone, aKey);
+                aPhoneEdit.ToShowDialog(EDataType.Phone, aKey);
                 if (!aPhoneEdit.ReturnResult)
                 { return; }
                 PhoneEditModel aModel = aPhoneEdit.ReturnData;
@@ -438,7 +438,7 @@ namespace Editor.Application.Operate.ActionPanel
                     {
                         // Choosing AdvancedSearch closes the template search for phone items and
                         // then only redraws the grid.
-                        Manager.FilterManager.CloseTemplateSearch(EDataType.AdPhone);
+                        Manager.FilterManager.CloseTemplateSearch(EDataType.Phone);
                     }
                     else if (key == ETemplateSearch.Default)
                     {
@@ -448,7 +448,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // template index.
                         _aControl.comboBox_Search.SelectionChanged -= comboBox_Search_SelectionChanged;
                         AdvancedSearchTool aTool = new AdvancedSearchTool();
-                        bool success = aTool.SetNewAdvancedWindows(ASearchAdd, EDataType.AdPhone);
+                        bool success = aTool.SetNewAdvancedWindows(ASearchAdd, EDataType.Phone);
                         // Default opens the advanced search window instead of applying a filter,
                         // so the combo box is put back to the template that was active before;
                         // _preTempateSearchIndex must therefore hold a valid index.
@@ -468,13 +468,13 @@ namespace Editor.Application.Operate.ActionPanel
                             // TryRemove then TryAdd replaces any search already stored for
                             // AdPhone; TryAdd alone would fail when a key is already present and
                             // keep the older search.
-                            Manager.FilterManager.SelecedMadSearch.TryRemove(EDataType.AdPhone, out aSearch);
-                            Manager.FilterManager.SelecedMadSearch.TryAdd(EDataType.AdPhone, aItem.AdSearch);
+                            Manager.FilterManager.SelecedMadSearch.TryRemove(EDataType.Phone, out aSearch);
+                            Manager.FilterManager.SelecedMadSearch.TryAdd(EDataType.Phone, aItem.AdSearch);
                             // A saved search's own name takes precedence over the name bound to
                             // the enum value.
                             name = aItem.AdSearch.Name;
                         }
-                        Manager.FilterManager.SetTemplateSearch(EDataType.AdPhone, key, name);
+                        Manager.FilterManager.SetTemplateSearch(EDataType.Phone, key, name);
                     }
                     // aKey cannot be null here because of the return above.
                     if (aKey != null)

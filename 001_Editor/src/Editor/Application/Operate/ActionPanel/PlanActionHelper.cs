@@ -221,7 +221,7 @@ namespace Editor.Application.Operate.ActionPanel
                 var model = CopyCutPasteHelper.GetModel();
                 if (model != null)
                 {
-                    if (model.DataType == EDataType.方案 && model.Indexs.Count > 0)
+                    if (model.DataType == EDataType.Plan && model.Indexs.Count > 0)
                         CopyCutPasteCommand.PlanPaste(dbKey, model);
                 }
             }
@@ -488,7 +488,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The dialog comes from GetInstance, so ReturnResult and ReturnData belong to the
                 // latest showing.
                 WordEdit dialog = WordEdit.GetInstance();
-                dialog.ToShowDialog(EDataType.方案);
+                dialog.ToShowDialog(EDataType.Plan);
 
                 if (!dialog.ReturnResult)
                     return;
@@ -544,7 +544,7 @@ namespace Editor.Application.Operate.ActionPanel
                     ETemplateSearch eSearch = (ETemplateSearch)item.Value;
                     if (eSearch == ETemplateSearch.关闭)
                     {
-                        FilterManager.CloseTemplateSearch(EDataType.方案);
+                        FilterManager.CloseTemplateSearch(EDataType.Plan);
                     }
                     else if (eSearch == ETemplateSearch.添加新搜索)
                     {
@@ -553,7 +553,7 @@ namespace Editor.Application.Operate.ActionPanel
                         m_PlanActions.comboBox_Search.SelectionChanged -= comboBox_Search_SelectionChanged;
 
                         AdvancedSearchTool advancedSearchTool = new AdvancedSearchTool();
-                        var sresult = advancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdd, EDataType.方案);
+                        var sresult = advancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdd, EDataType.Plan);
 
                         // Goes back to the previous entry whatever the window returned; the new
                         // search is never left selected.
@@ -574,11 +574,11 @@ namespace Editor.Application.Operate.ActionPanel
                             MAdSearch value;
                             // Remove then add, so at most one saved search per data type stays
                             // registered and the latest choice wins.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.方案, out value);
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.方案, item.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.Plan, out value);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.Plan, item.AdSearch);
                             content = item.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.方案, eSearch, content);
+                        FilterManager.SetTemplateSearch(EDataType.Plan, eSearch, content);
                     }
                     // dbKey was null-checked on entry, so this test always passes.
                     if (dbKey != null)

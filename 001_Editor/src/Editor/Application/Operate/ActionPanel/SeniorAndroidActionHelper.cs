@@ -201,7 +201,7 @@ namespace Editor.Application.Operate.ActionPanel
                     CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
                     // Paste acts only when the clipboard model holds ads with at least one index.
                     // Any other content is ignored without a message.
-                    if (model != null && model.DataType == EDataType.Adv && model.Indexs.Count > 0)
+                    if (model != null && model.DataType == EDataType.SeniorAndroid && model.Indexs.Count > 0)
                     {
                         List<long> aGroupuuid = MainManager.GetTreeSelectGroupIndex();
                         List<long> planuuids = MainManager.GetTreeSelectPlanIndex();
@@ -252,7 +252,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (mKey == null) { return; }
 
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
-                if (model != null && model.DataType == EDataType.Adv && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.SeniorAndroid && model.Indexs.Count > 0)
                 {
                     // Batch paste targets plans rather than groups, and the selector can return
                     // several, so one clipboard model is pasted into each chosen plan.
@@ -485,7 +485,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // The dialog comes from GetInstance rather than a constructor. ReturnResult
                     // and ReturnData are read right after ToShowDialog returns.
                     URLEdit dialog = Editor.Application.Operate.Advanced.URLEdit.GetInstance();
-                    dialog.ToShowDialog(EDataType.Adv);
+                    dialog.ToShowDialog(EDataType.SeniorAndroid);
                     if (!dialog.ReturnResult) { return; }
 
                     URLEditModel result = dialog.ReturnData;
@@ -514,7 +514,7 @@ namespace Editor.Application.Operate.ActionPanel
                     if (!CheckManager.SelectCheck(uuids)) { return; }
 
                     WordEdit dialog = Editor.Application.Operate.Advanced.WordEdit.GetInstance();
-                    dialog.ToShowDialog(EDataType.Adv);
+                    dialog.ToShowDialog(EDataType.SeniorAndroid);
                     if (!dialog.ReturnResult) { return; }
 
                     WordEditModel result = dialog.ReturnData;
@@ -559,7 +559,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                     ImageEdit dialog = Editor.Application.Operate.Advanced.ImageEdit.GetInstance();
                     // Unlike the URL and word dialogs, the image dialog also receives the key.
-                    dialog.ToShowDialog(EDataType.Adv, mKey);
+                    dialog.ToShowDialog(EDataType.SeniorAndroid, mKey);
                     if (!dialog.ReturnResult) { return; }
 
                     ImageEditModel result = dialog.ReturnData;
@@ -652,7 +652,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // Custom clears the template search for ads instead of setting a new one.
                         if (search == ETemplateSearch.Custom)
                         {
-                            FilterManager.CloseTemplateSearch(EDataType.Adv);
+                            FilterManager.CloseTemplateSearch(EDataType.SeniorAndroid);
                         }
                         else if (search == ETemplateSearch.AdvancedSearch)
                         {
@@ -662,7 +662,7 @@ namespace Editor.Application.Operate.ActionPanel
                             // is hooked back up right after.
                             uControl.comboBox_Search.SelectionChanged -= comboBox_Search_SelectionChanged;
                             AdvancedSearchTool tool = new AdvancedSearchTool();
-                            bool sresult = tool.SetNewAdvancedWindows(mAdSearchAdd, EDataType.Adv);
+                            bool sresult = tool.SetNewAdvancedWindows(mAdSearchAdd, EDataType.SeniorAndroid);
                             // Put the combo back on the last accepted entry, so the "advanced
                             // search" item never stays selected. Choosing it again will therefore
                             // raise SelectionChanged again.
@@ -682,11 +682,11 @@ namespace Editor.Application.Operate.ActionPanel
                                 MAdSearch mad;
                                 // Keep one saved search per ad data type. The old entry is removed
                                 // first because TryAdd does not overwrite an existing key.
-                                FilterManager.SelecedMadSearch.TryRemove(EDataType.Adv, out mad);
-                                FilterManager.SelecedMadSearch.TryAdd(EDataType.Adv, item.AdSearch);
+                                FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorAndroid, out mad);
+                                FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorAndroid, item.AdSearch);
                                 str = item.AdSearch.Name;
                             }
-                            FilterManager.SetTemplateSearch(EDataType.Adv, search, str);
+                            FilterManager.SetTemplateSearch(EDataType.SeniorAndroid, search, str);
                         }
 
                         if (mKey != null)

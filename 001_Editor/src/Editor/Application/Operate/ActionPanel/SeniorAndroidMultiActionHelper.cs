@@ -310,7 +310,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // Pasting only goes ahead when the clipboard model holds items of this same
                     // data type and at least one index. Any other clipboard content is ignored
                     // without a message.
-                    if (model.DataType == EDataType.Android_MultipleKeyword && model.Indexs.Count > 0)
+                    if (model.DataType == EDataType.SeniorAndroidMulti && model.Indexs.Count > 0)
                     {
                         TreeSelector tselector = new TreeSelector(key, EDataType.Group);
 
@@ -690,7 +690,7 @@ namespace Editor.Application.Operate.ActionPanel
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
                 if (model != null)
                 {
-                    if (model.DataType == EDataType.Android_MultipleKeyword && model.Indexs.Count > 0)
+                    if (model.DataType == EDataType.SeniorAndroidMulti && model.Indexs.Count > 0)
                     {
                         // Both tree selections are read up front. The group selection decides
                         // where to paste; the plan selection only narrows the group picker.
@@ -784,7 +784,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // GetInstance returns a shared dialog object. Its result and data are read right
                 // after ToShowDialog returns, before anything else can reuse it.
                 WordEdit wordEdit = Advanced.WordEdit.GetInstance();
-                wordEdit.ToShowDialog(EDataType.Android_MultipleKeyword);
+                wordEdit.ToShowDialog(EDataType.SeniorAndroidMulti);
                 if (!wordEdit.ReturnResult)
                 {
                     return;
@@ -857,7 +857,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // The link edit dialog is also a shared instance, opened for this data type.
                 URLEdit urlEdit = Advanced.URLEdit.GetInstance();
-                urlEdit.ToShowDialog(EDataType.Android_MultipleKeyword);
+                urlEdit.ToShowDialog(EDataType.SeniorAndroidMulti);
                 if (!urlEdit.ReturnResult)
                 {
                     return;
@@ -911,7 +911,7 @@ namespace Editor.Application.Operate.ActionPanel
                 ImageEdit imageEdit = Advanced.ImageEdit.GetInstance();
                 // Unlike the word and link dialogs, the image dialog also receives the key, so it
                 // can work against the current list.
-                imageEdit.ToShowDialog(EDataType.Android_MultipleKeyword, key);
+                imageEdit.ToShowDialog(EDataType.SeniorAndroidMulti, key);
                 if (!imageEdit.ReturnResult)
                 {
                     return;
@@ -953,7 +953,7 @@ namespace Editor.Application.Operate.ActionPanel
                     {
                         // The "none" entry closes the template search for this data type instead
                         // of setting an empty one.
-                        FilterManager.CloseTemplateSearch(EDataType.Android_MultipleKeyword);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorAndroidMulti);
                     }
                     else if (searchType == Domain.CommEnum.ETemplateSearch.Advanced)
                     {
@@ -966,7 +966,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // The advanced search window is configured through the tool. The stored
                         // adsWindow is passed along, so the same window instance can be reused
                         // across openings.
-                        bool result = tool.SetNewAdvancedWindows(this.adsWindow, Domain.CommEnum.EDataType.Android_MultipleKeyword);
+                        bool result = tool.SetNewAdvancedWindows(this.adsWindow, Domain.CommEnum.EDataType.SeniorAndroidMulti);
                         // "Advanced" acts as a command entry, not a lasting filter. The combo
                         // snaps back to the last real search choice (selectIndex) instead of
                         // staying on it.
@@ -993,14 +993,14 @@ namespace Editor.Application.Operate.ActionPanel
                             // The entry for this data type is removed before the new one is added.
                             // TryAdd does not overwrite an existing key, so adding alone would
                             // keep the old saved search.
-                            FilterManager.SelecedMadSearch.TryRemove(Domain.CommEnum.EDataType.Android_MultipleKeyword, out outAdd);
-                            FilterManager.SelecedMadSearch.TryAdd(Domain.CommEnum.EDataType.Android_MultipleKeyword, item.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(Domain.CommEnum.EDataType.SeniorAndroidMulti, out outAdd);
+                            FilterManager.SelecedMadSearch.TryAdd(Domain.CommEnum.EDataType.SeniorAndroidMulti, item.AdSearch);
                             searchName = item.AdSearch.Name;
                         }
 
                         // The search type and its resolved name are stored for this data type
                         // only. Other data types keep their own searches.
-                        FilterManager.SetTemplateSearch(EDataType.Android_MultipleKeyword, searchType, searchName);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorAndroidMulti, searchType, searchName);
                     }
 
                     if (key != null)

@@ -255,7 +255,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The clipboard model is shared by copy and cut. Paste runs only when it holds at
                 // least one banner, so copied groups or other types are ignored here.
                 var copymodel = Editor.Domain.Common.CopyCutPasteHelper.GetModel();
-                if (copymodel != null && copymodel.DataType == EDataType.Banner && copymodel.Indexs.Count > 0)
+                if (copymodel != null && copymodel.DataType == EDataType.SeniorBanner && copymodel.Indexs.Count > 0)
                 {
                     var planuuids = MainManager.GetTreeSelectPlanIndex();
                     var groupuuids = MainManager.GetTreeSelectGroupIndex();
@@ -317,7 +317,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 var copymodel = Editor.Domain.Common.CopyCutPasteHelper.GetModel();
-                if (copymodel != null && copymodel.DataType == EDataType.Banner && copymodel.Indexs.Count > 0)
+                if (copymodel != null && copymodel.DataType == EDataType.SeniorBanner && copymodel.Indexs.Count > 0)
                 {
                     // Batch paste always asks for the target groups, even if some are selected in
                     // the tree, and pastes the same clipboard into every group returned.
@@ -639,7 +639,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The editor is a shared instance. ReturnResult and ReturnData are read right
                 // after the modal dialog closes, before anything else can open it again.
                 URLEdit urleditor = URLEdit.GetInstance();
-                urleditor.ToShowDialog(EDataType.Banner);
+                urleditor.ToShowDialog(EDataType.SeniorBanner);
 
                 if (!urleditor.ReturnResult)
                 {
@@ -691,7 +691,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 WordEdit worditor = WordEdit.GetInstance();
-                worditor.ToShowDialog(EDataType.Banner);
+                worditor.ToShowDialog(EDataType.SeniorBanner);
 
                 if (!worditor.ReturnResult)
                 {
@@ -765,7 +765,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 ImageEdit worditor = ImageEdit.GetInstance();
                 // The image editor is given the key, unlike the URL and word editors.
-                worditor.ToShowDialog(EDataType.Banner, key);
+                worditor.ToShowDialog(EDataType.SeniorBanner, key);
 
                 if (!worditor.ReturnResult)
                 {
@@ -879,7 +879,7 @@ namespace Editor.Application.Operate.ActionPanel
                     {
                         // Choosing this entry closes the template search for banners instead of
                         // applying a new filter.
-                        Editor.Application.Manager.FilterManager.CloseTemplateSearch(EDataType.Banner);
+                        Editor.Application.Manager.FilterManager.CloseTemplateSearch(EDataType.SeniorBanner);
                     }
                     else if (searchtype == ETemplateSearch.AdvancedSearch)
                     {
@@ -889,7 +889,7 @@ namespace Editor.Application.Operate.ActionPanel
                         this.control.comboBox_Search.SelectionChanged -= this.ComboBox_Search_SelectionChanged;
 
                         AdvancedSearchTool tool = new AdvancedSearchTool();
-                        bool result = tool.SetNewAdvancedWindows(this.templateSearchAdd, EDataType.Banner);
+                        bool result = tool.SetNewAdvancedWindows(this.templateSearchAdd, EDataType.SeniorBanner);
                         // The combo box always goes back to the last applied search, whether or
                         // not the advanced window succeeded. So "AdvancedSearch" never stays shown
                         // as the current choice; the window's result is applied through
@@ -914,13 +914,13 @@ namespace Editor.Application.Operate.ActionPanel
                             // Drop any saved search stored for Banner before adding the new one.
                             // TryAdd does not overwrite an existing key, so without this removal
                             // the earlier saved search would stay in effect.
-                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryRemove(EDataType.Banner, out oldmodel);
-                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryAdd(EDataType.Banner, itemmodel.AdSearch);
+                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorBanner, out oldmodel);
+                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorBanner, itemmodel.AdSearch);
                             // For a saved search item, its name replaces the text bound to the
                             // search type. That name is what gets passed to SetTemplateSearch.
                             aSeachString = itemmodel.AdSearch.Name;
                         }
-                        Editor.Application.Manager.FilterManager.SetTemplateSearch(EDataType.Banner, searchtype, aSeachString);
+                        Editor.Application.Manager.FilterManager.SetTemplateSearch(EDataType.SeniorBanner, searchtype, aSeachString);
                         
                     }
                     if (planuuid != null)

@@ -168,7 +168,7 @@ namespace Editor.Application.Operate.ActionPanel
                     var aValue = (ETemplateSearch)aCItem.Value;
                     if (aValue == ETemplateSearch.Common)
                     {
-                        FilterManager.CloseTemplateSearch(EDataType.Senior);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorBooking);
                     }
                     else if (aValue == ETemplateSearch.AdvancedSearch)
                     {
@@ -179,7 +179,7 @@ namespace Editor.Application.Operate.ActionPanel
                         _control.comboBox_Search.SelectionChanged -= new SelectionChangedEventHandler(comboBox_Search_SelectionChanged);
 
                         AdvancedSearchTool tool = new AdvancedSearchTool();
-                        var getwin = tool.SetNewAdvancedWindows(_templatesearch_win, EDataType.Senior);
+                        var getwin = tool.SetNewAdvancedWindows(_templatesearch_win, EDataType.SeniorBooking);
 
                         _control.comboBox_Search.SelectedIndex = _selectindex;
                         _control.comboBox_Search.SelectionChanged += new SelectionChangedEventHandler(comboBox_Search_SelectionChanged);
@@ -196,15 +196,15 @@ namespace Editor.Application.Operate.ActionPanel
                             Domain.Common.Filter.MAdSearch aSearch;
                             // Remove any saved search for Senior before adding the new one, so the
                             // add replaces the old entry rather than meeting one already stored.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.Senior, out aSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorBooking, out aSearch);
 
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.Senior, aCItem.AdSearch);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorBooking, aCItem.AdSearch);
 
                             // A saved search's own name overrides the name bound to the template
                             // value.
                             aName = aCItem.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.Senior, aValue, aName);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorBooking, aValue, aName);
                     }
 
                     //重新设置
@@ -290,7 +290,7 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     // Paste acts only when the clipboard holds Senior records and at least one
                     // index. Anything else is ignored without a message.
-                    if ((aCopyCutPasteModel.DataType == EDataType.Senior) && (aCopyCutPasteModel.Indexs.Count > 0))
+                    if ((aCopyCutPasteModel.DataType == EDataType.SeniorBooking) && (aCopyCutPasteModel.Indexs.Count > 0))
                     {
                         //获取选择的台位树
                         var aSelectPlanUuids = MainManager.GetTreeSelectPlanIndex();
@@ -342,10 +342,10 @@ namespace Editor.Application.Operate.ActionPanel
                 var aCopyCutPasteModel = CopyCutPasteHelper.GetModel();
                 if (aCopyCutPasteModel != null)
                 {
-                    if ((aCopyCutPasteModel.DataType == EDataType.Senior) && (aCopyCutPasteModel.Indexs.Count > 0))
+                    if ((aCopyCutPasteModel.DataType == EDataType.SeniorBooking) && (aCopyCutPasteModel.Indexs.Count > 0))
                     {
                         //查询模块的UDI
-                        TreeSelector aBranchWin = new TreeSelector(aKey, EDataType.Branch);
+                        TreeSelector aBranchWin = new TreeSelector(aKey, EDataType.Group);
                         aBranchWin.ShowDialog();
                         if (aBranchWin.ReturnResult == false) { return; }
 
@@ -573,7 +573,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 //选择网址
                 var aURLWindow = Advanced.URLEdit.GetInstance();
-                aURLWindow.ToShowDialog(EDataType.Senior);
+                aURLWindow.ToShowDialog(EDataType.SeniorBooking);
                 // A dialog closed without a result leaves the selected records unchanged.
                 if (aURLWindow.ReturnResult == false) { return; }
 
@@ -604,7 +604,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (CheckManager.SelectCheck(aSelectUuids) == false) { return; }
 
                 var aWordWindow = Advanced.WordEdit.GetInstance();
-                aWordWindow.ToShowDialog(EDataType.Senior);
+                aWordWindow.ToShowDialog(EDataType.SeniorBooking);
                 if (aWordWindow.ReturnResult == false) { return; }
 
                 var aWordEditModel = aWordWindow.ReturnData;
@@ -660,7 +660,7 @@ namespace Editor.Application.Operate.ActionPanel
                 Advanced.ImageEdit aImageWindow = Advanced.ImageEdit.GetInstance();
                 // The image editor also receives the key, unlike the URL and word editors, which
                 // get only the data type.
-                aImageWindow.ToShowDialog(EDataType.Senior, aKey);
+                aImageWindow.ToShowDialog(EDataType.SeniorBooking, aKey);
                 if (aImageWindow.ReturnResult == false) { return; }
                 var aImageModel = aImageWindow.ReturnData;
 

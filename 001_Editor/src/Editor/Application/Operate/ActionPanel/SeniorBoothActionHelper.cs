@@ -295,7 +295,7 @@ namespace Editor.Application.Operate.ActionPanel
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
                 // Paste does nothing unless the clipboard model holds elements and at least one
                 // index. Data of another type, such as groups, is ignored silently.
-                if (model != null && model.DataType == EDataType.Element && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.SeniorBooth && model.Indexs.Count > 0)
                 {
                     List<long> planUuids = MainManager.GetTreeSelectPlanIndex();
                     List<long> groupUuids = MainManager.GetTreeSelectGroupIndex();
@@ -353,7 +353,7 @@ namespace Editor.Application.Operate.ActionPanel
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
                 // Same clipboard rule as single paste. Here the targets always come from a
                 // multi-group tree selector rather than the current tree selection.
-                if (model != null && model.DataType == EDataType.Element && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.SeniorBooth && model.Indexs.Count > 0)
                 {
                     TreeSelector selector = new TreeSelector(key, EDataType.Group);
                     selector.ShowDialog();
@@ -470,7 +470,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(uuids)) { return; }
 
                 URLEdit editWindow = URLEdit.GetInstance();
-                editWindow.ToShowDialog(EDataType.Element);
+                editWindow.ToShowDialog(EDataType.SeniorBooth);
                 // The edit windows are shared instances from GetInstance. ReturnResult and
                 // ReturnData are read right after the modal call, and a cancelled dialog stops
                 // here before any command runs.
@@ -509,7 +509,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(uuids)) { return; }
 
                 WordEdit editWindow = WordEdit.GetInstance();
-                editWindow.ToShowDialog(EDataType.Element);
+                editWindow.ToShowDialog(EDataType.SeniorBooth);
                 if (!editWindow.ReturnResult) { return; }
 
                 WordEditModel model = editWindow.ReturnData;
@@ -565,7 +565,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(uuids)) { return; }
 
                 ImageEdit editWindow = ImageEdit.GetInstance();
-                editWindow.ToShowDialog(EDataType.Element, key);
+                editWindow.ToShowDialog(EDataType.SeniorBooth, key);
                 if (!editWindow.ReturnResult) { return; }
 
                 ImageEditModel model = editWindow.ReturnData;
@@ -660,7 +660,7 @@ namespace Editor.Application.Operate.ActionPanel
                     ETemplateSearch searchType = (ETemplateSearch)commonControlItem.Value;
                     if (searchType == ETemplateSearch.Clean)
                     {
-                        FilterManager.CloseTemplateSearch(EDataType.Element);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorBooth);
                     }
                     else if (searchType == ETemplateSearch.Custom)
                     {
@@ -669,7 +669,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // it is re-attached after the reset so later user choices still reach it.
                         this.actionPanel.comboBox_Search.SelectionChanged -= this.comboBox_Search_SelectionChanged;
                         AdvancedSearchTool tool = new AdvancedSearchTool();
-                        bool back = tool.SetNewAdvancedWindows(this.templateSearch, EDataType.Element);
+                        bool back = tool.SetNewAdvancedWindows(this.templateSearch, EDataType.SeniorBooth);
                         // The "custom" entry only opens the advanced search window and never stays
                         // selected. The box snaps back to the last real choice, so picking
                         // "custom" again later still raises SelectionChanged.
@@ -689,13 +689,13 @@ namespace Editor.Application.Operate.ActionPanel
                             // Only one saved advanced search is held per data type. The old entry
                             // is removed before the new one is added, because TryAdd on the
                             // concurrent dictionary does nothing when the key already exists.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.Element, out madSerch);
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.Element, commonControlItem.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorBooth, out madSerch);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorBooth, commonControlItem.AdSearch);
                             // A saved advanced search is filtered by its own name, not by the text
                             // bound to the search type.
                             value = commonControlItem.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.Element, searchType, value);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorBooth, searchType, value);
                     }
                     // This is always true here, because a null key has already returned at the top
                     // of the handler.

@@ -255,7 +255,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // Pasting needs clipboard data of type C with at least one index. Anything else
                 // returns without a message.
-                if (model != null && model.DataType == EDataType.C)
+                if (model != null && model.DataType == EDataType.SeniorCss)
                 {
                     if (model.Indexs.Count > 0)
                     {
@@ -308,14 +308,14 @@ namespace Editor.Application.Operate.ActionPanel
                 if (key == null) return;
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
 
-                if (model != null && model.DataType == EDataType.C)
+                if (model != null && model.DataType == EDataType.SeniorCss)
                 {
                     if (model.Indexs.Count > 0)
                     {
                         // Unlike the cut-paste path, this one always asks, and the tree selector
                         // can return several targets. The same clipboard model is pasted into each
                         // target.
-                        TreeSelector aList = new TreeSelector(key, EDataType.B);
+                        TreeSelector aList = new TreeSelector(key, EDataType.Group);
                         aList.ShowDialog();
                         if (!aList.ReturnResult) return;
                         List<long> result = aList.ReturnUuids;
@@ -514,7 +514,7 @@ namespace Editor.Application.Operate.ActionPanel
                 URLEdit urlEdit = URLEdit.GetInstance();
                 // The dialog comes from GetInstance, and only a true ReturnResult lets its
                 // ReturnData be applied.
-                urlEdit.ToShowDialog(EDataType.C);
+                urlEdit.ToShowDialog(EDataType.SeniorCss);
                 if (!urlEdit.ReturnResult) return;
                 URLEditModel model = urlEdit.ReturnData;
                 URLEditCommand.BSeniorCssURLEdit(key, selectuuidlist, model);
@@ -540,7 +540,7 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> selectuuidlist = this.GetSelectedUuid();
                 if (!CheckManager.SelectCheck(selectuuidlist)) return;
                 WordEdit wordEdit = Advanced.WordEdit.GetInstance();
-                wordEdit.ToShowDialog(EDataType.C);
+                wordEdit.ToShowDialog(EDataType.SeniorCss);
                 if (!wordEdit.ReturnResult) return;
                 WordEditModel model = wordEdit.ReturnData;
                 if (model != null)
@@ -587,7 +587,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(selectuuidlist)) return;
                 ImageEdit imageEdit = Advanced.ImageEdit.GetInstance();
                 // The image dialog also gets the key, unlike the URL and paragraph dialogs.
-                imageEdit.ToShowDialog(EDataType.C, key);
+                imageEdit.ToShowDialog(EDataType.SeniorCss, key);
                 if (!imageEdit.ReturnResult) return;
                 ImageEditModel model = imageEdit.ReturnData;
                 ImageEditCommand.SeniorCssImageEdit(key, selectuuidlist, model);
@@ -675,7 +675,7 @@ namespace Editor.Application.Operate.ActionPanel
                     if (etype == ETemplateSearch.Nothing)
                     {
                         // Choosing Nothing clears the template search for type C.
-                        FilterManager.CloseTemplateSearch(EDataType.C);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorCss);
                     }
                     else if (etype == ETemplateSearch.Custom)
                     {
@@ -683,7 +683,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // index does not re-enter this method and open the tool again.
                         CurAction.comboBox_Search.SelectionChanged -= this.Search_SelectionChanged;
                         var search = new AdvancedSearchTool();
-                        var isSet = search.SetNewAdvancedWindows(safDicProject, EDataType.C);
+                        var isSet = search.SetNewAdvancedWindows(safDicProject, EDataType.SeniorCss);
                         // The Custom entry never stays selected, and the combo box goes back to
                         // the last real search. The tool's outcome decides whether the display
                         // refreshes.
@@ -704,12 +704,12 @@ namespace Editor.Application.Operate.ActionPanel
                             MAdSearch removeSearch;
                             // The old entry for C is removed first, so the add does not meet an
                             // existing key and the new saved search replaces it.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.C, out removeSearch);
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.C, curItem.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorCss, out removeSearch);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorCss, curItem.AdSearch);
                             tag = curItem.AdSearch.Name;
                         }
 
-                        FilterManager.SetTemplateSearch(EDataType.C, etype, tag);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorCss, etype, tag);
                     }
 
                     // Refreshes the display so the new filter takes effect.

@@ -253,7 +253,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
-                if (model != null && model.DataType == CommEnum.EDataType.Material && model.Indexs.Count > 0)
+                if (model != null && model.DataType == CommEnum.EDataType.SeniorGolden && model.Indexs.Count > 0)
                 {
                     List<long> planIndexs = Manager.MainManager.GetTreeSelectPlanIndex();
                     List<long> groupIndexs = Manager.MainManager.GetTreeSelectGroupIndex();
@@ -305,7 +305,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
-                if (model != null && model.DataType == CommEnum.EDataType.Material && model.Indexs.Count > 0)
+                if (model != null && model.DataType == CommEnum.EDataType.SeniorGolden && model.Indexs.Count > 0)
                 {
                     Selector.TreeSelector selector = new Selector.TreeSelector(key, CommEnum.EDataType.Group);
                     selector.ShowDialog();
@@ -566,7 +566,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 Advanced.URLEdit urlEdit = Advanced.URLEdit.GetInstance();
-                urlEdit.ToShowDialog(CommEnum.EDataType.Material);
+                urlEdit.ToShowDialog(CommEnum.EDataType.SeniorGolden);
                 if (!urlEdit.ReturnResult)
                 {
                     return;
@@ -610,7 +610,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 Advanced.WordEdit wordEdit = Advanced.WordEdit.GetInstance();
-                wordEdit.ToShowDialog(CommEnum.EDataType.Material);
+                wordEdit.ToShowDialog(CommEnum.EDataType.SeniorGolden);
                 if (!wordEdit.ReturnResult)
                 {
                     return;
@@ -671,7 +671,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 Advanced.ImageEdit imageEdit = Advanced.ImageEdit.GetInstance();
-                imageEdit.ToShowDialog(CommEnum.EDataType.Material, key);
+                imageEdit.ToShowDialog(CommEnum.EDataType.SeniorGolden, key);
                 if (!imageEdit.ReturnResult)
                 {
                     return;
@@ -771,7 +771,7 @@ namespace Editor.Application.Operate.ActionPanel
                 //鍙栨秷鎼滅储
                 if (searchType == CommEnum.ETemplateSearch.HideSearch)
                 {
-                    Manager.FilterManager.CloseTemplateSearch(CommEnum.EDataType.Material);
+                    Manager.FilterManager.CloseTemplateSearch(CommEnum.EDataType.SeniorGolden);
                 }
                 //楂樼骇鎼滅储
                 else if (searchType == CommEnum.ETemplateSearch.AdvancedSearch)
@@ -780,7 +780,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                     Search.AdvancedSearchTool ast = new Search.AdvancedSearchTool();
 
-                    var fuse = ast.SetNewAdvancedWindows(_templateSearchAdd, CommEnum.EDataType.Material);
+                    var fuse = ast.SetNewAdvancedWindows(_templateSearchAdd, CommEnum.EDataType.SeniorGolden);
 
                     this.ActionControl.comboBox_Search.SelectedIndex = _lastIndex;
                     this.ActionControl.comboBox_Search.SelectionChanged += MadSearchCombox_SelectionChanged;
@@ -797,12 +797,12 @@ namespace Editor.Application.Operate.ActionPanel
                     if (value.AdSearch != null)
                     {
                         Domain.Common.Filter.MAdSearch viewModel;
-                        Manager.FilterManager.SelecedMadSearch.TryRemove(CommEnum.EDataType.Material, out viewModel);
-                        Manager.FilterManager.SelecedMadSearch.TryAdd(CommEnum.EDataType.Material, value.AdSearch);
+                        Manager.FilterManager.SelecedMadSearch.TryRemove(CommEnum.EDataType.SeniorGolden, out viewModel);
+                        Manager.FilterManager.SelecedMadSearch.TryAdd(CommEnum.EDataType.SeniorGolden, value.AdSearch);
                         showStr = value.AdSearch.Name;
                     }
 
-                    Manager.FilterManager.SetTemplateSearch(CommEnum.EDataType.Material, searchType, showStr);
+                    Manager.FilterManager.SetTemplateSearch(CommEnum.EDataType.SeniorGolden, searchType, showStr);
                 }
 
                 if (nowplan != null)

@@ -190,7 +190,7 @@ namespace Editor.Application.Operate.ActionPanel
 				CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
 				if (model != null)
 				{
-					if (model.DataType == EDataType.Words)
+					if (model.DataType == EDataType.SeniorHunter)
 					{
 						if (model.Indexs.Count > 0)
 						{
@@ -256,7 +256,7 @@ namespace Editor.Application.Operate.ActionPanel
 				CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
 				if (model != null)
 				{
-					if (model.DataType == EDataType.Words)
+					if (model.DataType == EDataType.SeniorHunter)
 					{
 						if (model.Indexs.Count > 0)
 						{
@@ -529,7 +529,7 @@ namespace Editor.Application.Operate.ActionPanel
 					return;
 				}
 				Operate.Advanced.URLEdit instance = Operate.Advanced.URLEdit.GetInstance();
-				instance.ToShowDialog(EDataType.Words);
+				instance.ToShowDialog(EDataType.SeniorHunter);
 				if (!instance.ReturnResult)
 				{
 					return;
@@ -570,7 +570,7 @@ namespace Editor.Application.Operate.ActionPanel
 					return;
 				}
 				Operate.Advanced.WordEdit instance = Operate.Advanced.WordEdit.GetInstance();
-				instance.ToShowDialog(EDataType.Words);
+				instance.ToShowDialog(EDataType.SeniorHunter);
 				if (!instance.ReturnResult)
 				{
 					return;
@@ -686,7 +686,7 @@ namespace Editor.Application.Operate.ActionPanel
 					ETemplateSearch summary = (ETemplateSearch)commonControlItem.Value;
 					if (summary == ETemplateSearch.None)
 					{
-						FilterManager.CloseTemplateSearch(EDataType.Words);
+						FilterManager.CloseTemplateSearch(EDataType.SeniorHunter);
 					}
 					else if (summary == ETemplateSearch.Add)
 					{
@@ -695,7 +695,7 @@ namespace Editor.Application.Operate.ActionPanel
 						// template window a second time.
 						this.mContainer.comboBox_Search.SelectionChanged -= new SelectionChangedEventHandler(this.comboBox_Search_SelectionChanged);
 						Search.AdvancedSearchTool advancedSearchTool = new Search.AdvancedSearchTool();
-						bool flag = advancedSearchTool.SetNewAdvancedWindows(this.SearchTemplateTool, EDataType.Words);
+						bool flag = advancedSearchTool.SetNewAdvancedWindows(this.SearchTemplateTool, EDataType.SeniorHunter);
 						// Put the combo back on the template that was active before "Add" was
 						// picked, so "Add" never stays selected as if it were a filter. Whatever
 						// the window returns, the handler is reattached on the next line before
@@ -718,13 +718,13 @@ namespace Editor.Application.Operate.ActionPanel
 							// Remove, then add, acts as a replace for the Words entry. TryAdd on
 							// its own would not overwrite an existing entry and would leave the
 							// old search in place.
-							FilterManager.SelecedMadSearch.TryRemove(EDataType.Words, out mAdSearch);
-							FilterManager.SelecedMadSearch.TryAdd(EDataType.Words, commonControlItem.AdSearch);
+							FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorHunter, out mAdSearch);
+							FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorHunter, commonControlItem.AdSearch);
 							// For a saved advanced search, its name is used as the filter text in
 							// place of the value bound to the enum.
 							attachBinderData = commonControlItem.AdSearch.Name;
 						}
-						FilterManager.SetTemplateSearch(EDataType.Words, summary, attachBinderData);
+						FilterManager.SetTemplateSearch(EDataType.SeniorHunter, summary, attachBinderData);
 					}
 					// key was already checked as not null above, so this test always passes.
 					if (key != null)

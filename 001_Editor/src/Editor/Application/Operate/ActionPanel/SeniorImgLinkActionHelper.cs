@@ -282,7 +282,7 @@ namespace Editor.Application.Operate.ActionPanel
                     {
                         // Unlike a normal paste, the user picks any number of target nodes here.
                         // The same clipboard content is pasted into each of them.
-                        TreeSelector selector = new TreeSelector(key, EDataType.URLExtractor);
+                        TreeSelector selector = new TreeSelector(key, EDataType.Group);
                         selector.ShowDialog();
                         if (!selector.ReturnResult)
                         {

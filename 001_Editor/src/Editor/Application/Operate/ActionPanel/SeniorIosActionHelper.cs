@@ -207,7 +207,7 @@ namespace Editor.Application.Operate.ActionPanel
                     var tmp2 = (ETemplateSearch)tmp.Value;
                     if (tmp2 == ETemplateSearch.ClearSearch)
                     {
-                        FilterManager.CloseTemplateSearch(EDataType.ESeniorIOS);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorIos);
                     }
                     else if (tmp2 == ETemplateSearch.AdvancedSearch)
                     {
@@ -217,7 +217,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // combo box stops filtering for good.
                         mAction.comboBox_Search.SelectionChanged -= comboBox_Search_SelectionChanged;
                         AdvancedSearchTool filter = new AdvancedSearchTool();
-                        bool hasSeleced = filter.SetNewAdvancedWindows(mAdvSearch, EDataType.ESeniorIOS);
+                        bool hasSeleced = filter.SetNewAdvancedWindows(mAdvSearch, EDataType.SeniorIos);
                         // Put the combo box back on the last real search, because "advanced
                         // search" is an action rather than a state the box should keep showing.
                         // Example: with the second entry active (index 1), choosing the advanced
@@ -237,13 +237,13 @@ namespace Editor.Application.Operate.ActionPanel
                             // SelecedMadSearch holds at most one saved search per data type. The
                             // old entry is removed first because TryAdd does not overwrite an
                             // existing key and would leave the old search in place.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.ESeniorIOS, out madSerach);
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.ESeniorIOS, tmp.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorIos, out madSerach);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorIos, tmp.AdSearch);
                             // A saved search shows under its own name instead of the name bound to
                             // the enum value.
                             strFilterName = tmp.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.ESeniorIOS, tmp2, strFilterName);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorIos, tmp2, strFilterName);
                     }
 
                     // key was already checked for null at the top, so this test is always true
@@ -316,7 +316,7 @@ namespace Editor.Application.Operate.ActionPanel
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
                 // Paste only items copied or cut from this same data type. A clipboard holding
                 // another type, or an empty clipboard, does nothing and shows no message.
-                if (model != null && model.DataType == EDataType.ESeniorIOS && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.SeniorIos && model.Indexs.Count > 0)
                 {
                     var planSeltect = MainManager.GetTreeSelectPlanIndex();
                     var groupSeltect = MainManager.GetTreeSelectGroupIndex();
@@ -378,11 +378,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (key == null)
                     return;
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
-                if (model != null && model.DataType == EDataType.ESeniorIOS && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.SeniorIos && model.Indexs.Count > 0)
                 {
                     // Batch paste lets the user choose several targets from the plan tree and
                     // pastes the same model into each returned uuid.
-                    Selector.TreeSelector tree = new Selector.TreeSelector(key, EDataType.EPlan);
+                    Selector.TreeSelector tree = new Selector.TreeSelector(key, EDataType.Plan);
                     tree.ShowDialog();
                     if (!tree.ReturnResult)
                     {
@@ -651,7 +651,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The edit dialogs come from GetInstance and are read through ReturnResult and
                 // ReturnData, so only results of the latest ShowDialog are used.
                 Editor.Application.Operate.Advanced.URLEdit serach = Operate.Advanced.URLEdit.GetInstance();
-                serach.ToShowDialog(EDataType.ESeniorIOS);
+                serach.ToShowDialog(EDataType.SeniorIos);
                 if (!serach.ReturnResult)
                 {
                     return;
@@ -694,7 +694,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 Editor.Application.Operate.Advanced.WordEdit serach = Operate.Advanced.WordEdit.GetInstance();
-                serach.ToShowDialog(EDataType.ESeniorIOS);
+                serach.ToShowDialog(EDataType.SeniorIos);
                 if (!serach.ReturnResult)
                 {
                     return;
@@ -759,7 +759,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 Editor.Application.Operate.Advanced.ImageEdit serach = Operate.Advanced.ImageEdit.GetInstance();
-                serach.ToShowDialog(EDataType.ESeniorIOS, key);
+                serach.ToShowDialog(EDataType.SeniorIos, key);
                 if (!serach.ReturnResult)
                 {
                     return;

@@ -180,7 +180,7 @@ namespace Editor.Application.Operate.ActionPanel
                 CopyCutPasteModel _model = CopyCutPasteHelper.GetModel();
                 // The clipboard model is shared across data types, so paste silently does nothing
                 // unless it holds at least one IosMulti record.
-                if (_model != null && _model.DataType == EDataType.IosMulti && _model.Indexs.Count > 0)//只处理IOSMULTI的数据
+                if (_model != null && _model.DataType == EDataType.SeniorIosMulti && _model.Indexs.Count > 0)//只处理IOSMULTI的数据
                 {
                     var plans = MainManager.GetTreeSelectPlanIndex();
                     var indexs = MainManager.GetTreeSelectGroupIndex();
@@ -226,11 +226,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (_key == null)
                     return;
                 CopyCutPasteModel _model = CopyCutPasteHelper.GetModel();
-                if (_model != null && _model.DataType == EDataType.IosMulti && _model.Indexs.Count > 0)//只处理EDataType.IosMulti的数据
+                if (_model != null && _model.DataType == EDataType.SeniorIosMulti && _model.Indexs.Count > 0)//只处理EDataType.IosMulti的数据
                 {
                     // Batch paste lets the user tick several targets in the creative-level tree.
                     // Every returned uuid receives the whole clipboard contents.
-                    var _dialog = new TreeSelector(_key, EDataType.Creative);
+                    var _dialog = new TreeSelector(_key, EDataType.Group);
                     _dialog.ShowDialog();
                     if (!_dialog.ReturnResult)
                         return;
@@ -412,7 +412,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // ReturnResult and ReturnData must be read right after ToShowDialog, before
                 // another edit opens the dialog again.
                 var _edit = URLEdit.GetInstance();
-                _edit.ToShowDialog(EDataType.IosMulti);
+                _edit.ToShowDialog(EDataType.SeniorIosMulti);
                 if (!_edit.ReturnResult)
                     return;
                 var _model = _edit.ReturnData;
@@ -438,7 +438,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(_selected))
                     return;
                 var _edit = WordEdit.GetInstance();
-                _edit.ToShowDialog(EDataType.IosMulti);
+                _edit.ToShowDialog(EDataType.SeniorIosMulti);
                 if (!_edit.ReturnResult)
                     return;
                 var _model = _edit.ReturnData;
@@ -483,7 +483,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 var _edit = ImageEdit.GetInstance();
                 // Image edit also receives the key, unlike the URL and text dialogs.
-                _edit.ToShowDialog(EDataType.IosMulti, _key);
+                _edit.ToShowDialog(EDataType.SeniorIosMulti, _key);
                 if (!_edit.ReturnResult)
                     return;
                 var _model = _edit.ReturnData;
@@ -538,7 +538,7 @@ namespace Editor.Application.Operate.ActionPanel
                     _model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                     _model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     _model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                    ExportCommand.Invoke(_key, _selected, _model, EDataType.IosMulti);
+                    ExportCommand.ExportTemplate(_key, _selected, _model, EDataType.SeniorIosMulti);
                 }
             }
             catch (Exception e) { LogHelper.Log.Print.Error(e); }
@@ -561,7 +561,7 @@ namespace Editor.Application.Operate.ActionPanel
                     {
                         // Choosing the plain search entry closes the template search for IosMulti
                         // instead of applying a filter.
-                        FilterManager.CloseTemplateSearch(EDataType.IosMulti);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorIosMulti);
                     }
                     else if (value == ETemplateSearch.All)//点击选择框，而且是全部时
                     {
@@ -570,7 +570,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // reopen the window in a loop.
                         mainControl.comboBox_Search.SelectionChanged -= comboBox_Search_SelectionChanged;
                         AdvancedSearchTool AdvancedSearchTool = new AdvancedSearchTool();
-                        var _return = AdvancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdvancedSearchControl, EDataType.IosMulti);
+                        var _return = AdvancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdvancedSearchControl, EDataType.SeniorIosMulti);
                         // Picking "All" opens the advanced search window and then snaps the box
                         // back to the last confirmed index, so the visible filter stays the one
                         // actually applied. If the window is cancelled, the method returns before
@@ -591,11 +591,11 @@ namespace Editor.Application.Operate.ActionPanel
                             // Only one saved search is kept per data type. The old entry is
                             // removed before the new one is added, because TryAdd does not
                             // overwrite an existing key.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.IosMulti, out _Ad);
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.IosMulti, item.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorIosMulti, out _Ad);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorIosMulti, item.AdSearch);
                             _name = item.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.IosMulti, value, _name);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorIosMulti, value, _name);
                     }
                     // _key was already checked for null at the top, so this test always passes
                     // here.

@@ -78,7 +78,7 @@ namespace Editor.Application.Operate.Add
                 // Only plan and unit nodes are shown, so the selection read at save time is always
                 // made up of plans or units.
                 mHelper = new EditorSelectTreeHelper(MySelectTree
-                                , new EDataType[] { EDataType.计划, EDataType.单元 }
+                                , new EDataType[] { EDataType.Account, EDataType.Plan }
                     );
 
                 #endregion
@@ -261,7 +261,7 @@ namespace Editor.Application.Operate.Add
                 else if (radioButton_Empty.IsChecked == true)
                 {
                     // The "empty unit" filter matches nodes where keywords exist zero times.
-                    task.Search[TreeViewSearchType.Empty] = (new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.关键词 }) as object;
+                    task.Search[TreeViewSearchType.Empty] = (new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.Keyword }) as object;
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {

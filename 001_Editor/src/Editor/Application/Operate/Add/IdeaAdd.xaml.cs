@@ -56,7 +56,7 @@ namespace Editor.Application.Operate.Add
             try
             {
                 // The tree offers these three data types for selection.
-                mITreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.AdGroup, EDataType.AdAudience, EDataType.AdReadyGroup);
+                mITreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan, EDataType.Group);
 
                 // Each editor box gets the key lazily, so it sees the key this window holds at
                 // call time.

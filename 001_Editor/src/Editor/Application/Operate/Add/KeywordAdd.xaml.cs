@@ -69,7 +69,7 @@ namespace Editor.Application.Operate.Add
                 {
                     return this;
                 };
-                TreeHelper = new MainWindow.EditorSelectTreeHelper(MySelectTree, EDataType.AdAccount, EDataType.Campaign, EDataType.AdGroup);
+                TreeHelper = new MainWindow.EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan, EDataType.Group);
                 //
                 radioButton_All.IsChecked = true;
                 radioButton_All.Checked += radioButton_All_Checked;

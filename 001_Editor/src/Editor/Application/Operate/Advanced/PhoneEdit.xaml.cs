@@ -146,7 +146,7 @@ namespace Editor.Application.Operate.Advanced
         {
             InvokeHelper.Invoke(this, () =>
             {
-                if (aDataType == EDataType.PhoneEdit)
+                if (aDataType == EDataType.Phone)
                 {
                     this.ComboBox_Range.ItemsSource = CommonDataSource.PhonePhoneEditSource;
                 }

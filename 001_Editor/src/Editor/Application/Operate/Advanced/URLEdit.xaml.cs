@@ -181,19 +181,19 @@ namespace Editor.Application.Operate.Advanced
             {
                 switch (aDataType)
                 {
-                    case EDataType.IdeaInfo:
+                    case EDataType.Idea:
                         ComboBox_Range.ItemsSource = CommonDataSource.IdeaURLEditSource;
                         break;
-                    case EDataType.KeywordInfo:
+                    case EDataType.Keyword:
                         ComboBox_Range.ItemsSource = CommonDataSource.KeywordURLEditSource;
                         break;
-                    case EDataType.AndroidInfo:
+                    case EDataType.Android:
                         ComboBox_Range.ItemsSource = CommonDataSource.AndroidURLEditSource;
                         break;
-                    case EDataType.IosInfo:
+                    case EDataType.IOS:
                         ComboBox_Range.ItemsSource = CommonDataSource.IosURLEditSource;
                         break;
-                    case EDataType.SublinkThree:
+                    case EDataType.Sublink:
                         ComboBox_Range.ItemsSource = CommonDataSource.SublinkURLEditSource;
                         break;
                     case EDataType.SeniorCss:
@@ -202,13 +202,13 @@ namespace Editor.Application.Operate.Advanced
                     case EDataType.SeniorAndroid:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidURLEditSource;
                         break;
-                    case EDataType.SeniorImgText:
+                    case EDataType.SeniorImgLink:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorImgLinkURLEditSource;
                         break;
                     case EDataType.SeniorGolden:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorGoldenURLEditSource;
                         break;
-                    case EDataType.SeniorAndroid2:
+                    case EDataType.SeniorAndroidMulti:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidMultiURLEditSource;
                         break;
                     case EDataType.SeniorBooth:

@@ -101,25 +101,25 @@ namespace Editor.Application.Operate.Advanced
             {
                 switch (aDataType)
                 {
-                    case EDataType.PlanInfo:
+                    case EDataType.Plan:
                         ComboBox_Range.ItemsSource = CommonDataSource.PlanWordEditSource;
                         break;
-                    case EDataType.GroupInfo:
+                    case EDataType.Group:
                         ComboBox_Range.ItemsSource = CommonDataSource.GroupWordEditSource;
                         break;
-                    case EDataType.IdeaInfo:
+                    case EDataType.Idea:
                         ComboBox_Range.ItemsSource = CommonDataSource.IdeaWordEditSource;
                         break;
-                    case EDataType.KeywordInfo:
+                    case EDataType.Keyword:
                         ComboBox_Range.ItemsSource = CommonDataSource.KeywordWordEditSource;
                         break;
-                    case EDataType.AndroidInfo:
+                    case EDataType.Android:
                         ComboBox_Range.ItemsSource = CommonDataSource.AndroidWordEditSource;
                         break;
-                    case EDataType.IosInfo:
+                    case EDataType.IOS:
                         ComboBox_Range.ItemsSource = CommonDataSource.IosWordEditSource;
                         break;
-                    case EDataType.SublinkThree:
+                    case EDataType.Sublink:
                         ComboBox_Range.ItemsSource = CommonDataSource.SublinkWordEditSource;
                         break;
                     case EDataType.SeniorCss:
@@ -128,13 +128,13 @@ namespace Editor.Application.Operate.Advanced
                     case EDataType.SeniorAndroid:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidWordEditSource;
                         break;
-                    case EDataType.SeniorImgText:
+                    case EDataType.SeniorImgLink:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorImgLinkWordEditSource;
                         break;
                     case EDataType.SeniorGolden:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorGoldenWordEditSource;
                         break;
-                    case EDataType.SeniorAndroid2:
+                    case EDataType.SeniorAndroidMulti:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidMultiWordEditSource;
                         break;
                     case EDataType.SeniorBooth:

@@ -108,10 +108,10 @@ namespace Editor.Application.Operate.Advanced
                     case EDataType.Android:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.AndroidWordEditSource;
                         break;
-                    case EDataType.Ios:
+                    case EDataType.IOS:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.IosWordEditSource;
                         break;
-                    case EDataType.SubLink:
+                    case EDataType.Sublink:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SublinkWordEditSource;
                         break;
                     case EDataType.SeniorCss:

@@ -107,61 +107,61 @@ namespace Editor.Application.Operate.Advanced {
                 // A data type not listed here keeps the previous source, yet the selection below
                 // is still reset.
                 switch (aDataType) {
-                    case EDataType.PLANWORD:
+                    case EDataType.Plan:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.PlanWordEditSource;
                         break;
-                    case EDataType.GROUPWORD:
+                    case EDataType.Group:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.GroupWordEditSource;
                         break;
-                    case EDataType.IDEAWORD:
+                    case EDataType.Idea:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.IdeaWordEditSource;
                         break;
-                    case EDataType.KEYWORDWORD:
+                    case EDataType.Keyword:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.KeywordWordEditSource;
                         break;
-                    case EDataType.ANDROIDWORD:
+                    case EDataType.Android:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.AndroidWordEditSource;
                         break;
-                    case EDataType.IOSWORD:
+                    case EDataType.IOS:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.IosWordEditSource;
                         break;
-                    case EDataType.SUBLINKWORD:
+                    case EDataType.Sublink:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SublinkWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVECSSWORD:
+                    case EDataType.SeniorCss:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorCssWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVEANDROIDWORD:
+                    case EDataType.SeniorAndroid:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVEIMGLINKWORD:
+                    case EDataType.SeniorImgLink:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorImgLinkWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVEGOLDENKEYWORD:
+                    case EDataType.SeniorGolden:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorGoldenWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVEANDROIDCOMPATIBLEWORD:
+                    case EDataType.SeniorAndroidMulti:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidMultiWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVEUCBOOTHINFOWORD:
+                    case EDataType.SeniorBooth:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorBoothWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVEUCBANNERINFOWORD:
+                    case EDataType.SeniorBanner:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorBannerWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVEAPPBOOKINGWORD:
+                    case EDataType.SeniorBooking:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorBookingWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVEAPPINFOWORD:
+                    case EDataType.SeniorDetail:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorDetailWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVEIOSWORD:
+                    case EDataType.SeniorIos:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorIosWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVECOMPATIBLEWORD:
+                    case EDataType.SeniorIosMulti:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorIosMultiWordEditSource;
                         break;
-                    case EDataType.SENIORCREATIVEHUNTERWORD:
+                    case EDataType.SeniorHunter:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SeniorHunterWordEditSource;
                         break;
                 }

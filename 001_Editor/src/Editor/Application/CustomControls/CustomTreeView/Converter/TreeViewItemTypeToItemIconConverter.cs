@@ -23,15 +23,15 @@ namespace Editor.Application.CustomControls.CustomTreeView.Converter
                     BitmapImage image = null;
                     switch (type)
                     {
-                        case EDataType.EProject:
+                        case EDataType.Account:
                             // Relative URIs resolve against the application's own resources, so
                             // these image files must exist under Images.
                             image = new BitmapImage(new Uri("/Images/MainIcon-16x16-1.png", UriKind.RelativeOrAbsolute));
                             break;
-                        case EDataType.EGroup:
+                        case EDataType.Plan:
                             image = new BitmapImage(new Uri("/Images/group_16_16.png", UriKind.RelativeOrAbsolute));
                             break;
-                        case EDataType.EAdgroup:
+                        case EDataType.Group:
                             image = new BitmapImage(new Uri("/Images/adgroup_16_16.png", UriKind.RelativeOrAbsolute));
                             break;
                         default:

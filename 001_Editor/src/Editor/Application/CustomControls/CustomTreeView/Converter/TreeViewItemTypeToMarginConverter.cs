@@ -24,13 +24,13 @@ namespace Editor.Application.CustomControls.CustomTreeView.Converter
                     Thickness thick = new Thickness(0,0,0,0);
                     switch (type)
                     {
-                        case EDataType.EProject:
+                        case EDataType.Account:
                             thick = new Thickness(0, 0, 0, 0);
                             break;
-                        case EDataType.EGroup:
+                        case EDataType.Plan:
                             thick = new Thickness(20, 0, 0, 0);
                             break;
-                        case EDataType.EAdgroup:
+                        case EDataType.Group:
                             thick = new Thickness(40, 0, 0, 0);
                             break;
                         default:

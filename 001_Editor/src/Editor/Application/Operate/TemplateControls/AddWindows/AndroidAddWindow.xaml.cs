@@ -36,7 +36,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                Helper = new EditorSelectTreeHelper(MySelectTree, EDataType.Org, EDataType.DirectOrder, EDataType.UnionOrder);
+                Helper = new EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan, EDataType.Group);
 
                 // Checked is set before the handlers are attached, so this default selection does
                 // not start a search during construction.
@@ -158,7 +158,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     condition.Search[TreeViewSearchType.IsNullOrEmpty] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = EDataType.Material,
+                        Type = EDataType.Android,
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)

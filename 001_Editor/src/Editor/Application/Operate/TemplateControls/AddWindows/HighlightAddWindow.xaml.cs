@@ -52,7 +52,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 #region 分组筛选控件选择状态
-                MySelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new[] { EDataType.Group, EDataType.Plan, EDataType.Unit });
+                MySelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new[] { EDataType.Account, EDataType.Plan, EDataType.Group });
     
                 // The default filter is checked before the Checked handlers are attached, so
                 // constructing the window starts no search; the tree is filled on Loaded instead.
@@ -183,7 +183,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     task.Search[TreeViewSearchType.ExistUnit] = new TreeViewSearchExist
                     {
                         ExistStatus = 0,
-                        Type = EDataType.Unit
+                        Type = EDataType.Highlight
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)

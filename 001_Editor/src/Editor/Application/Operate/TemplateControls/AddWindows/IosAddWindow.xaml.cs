@@ -59,7 +59,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 //
                 // 文件树
                 //
-                MyTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Campaign, EDataType.AdGroup, EDataType.Creative });
+                MyTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 radioButton_All.IsChecked = true;
                 // Handlers are attached after All is checked, so setting the default does not run
                 // a search before the tree has loaded in the Loaded handler.
@@ -189,7 +189,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                         MyAffairTask.Search[TreeViewSearchType.IsExist] = new TreeViewSearchExist()
                         {
                             ExistStatus = TreeSearchExistStatus.NotExist,
-                            Type = EDataType.Vcclink,
+                            Type = EDataType.IOS,
                         };
                     }
                     else if (radioButton_Effective.IsChecked == true)

@@ -46,9 +46,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 mEditorHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[]{
-                      EDataType.AD,
-                      EDataType.Adgroup,
-                      EDataType.Campaign
+                      EDataType.Account,
+                      EDataType.Plan,
+                      EDataType.Group
                 });
 
                 // Checked is set before the handlers are attached, so this initial selection does
@@ -172,7 +172,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     task.Search[TreeViewSearchType.ExistStatus] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = EDataType.PHONE_TAG
+                        Type = EDataType.Phone
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)

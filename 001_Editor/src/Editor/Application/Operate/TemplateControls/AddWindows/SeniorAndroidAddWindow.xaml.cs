@@ -41,7 +41,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The tree shows package, ad group and plan levels, the levels a record can be
                 // added under.
-                _helper = new EditorSelectTreeHelper(MySelectTree, EDataType.PackageTable, EDataType.AdGroup, EDataType.PlanTable);
+                _helper = new EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan, EDataType.Group);
 
                 // Set before the Checked handlers are attached so that setup does not start a
                 // search.

@@ -44,7 +44,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 // The tree offers only the listed data types for selecting target ad groups.
-                MyTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.SeniorBaidu, EDataType.SeniorQihu, EDataType.SeniorShenma });
+                MyTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 // Checked is set before the handlers are attached, so the initial selection does
                 // not start a search before the tree is loaded.
                 radioButton_All.IsChecked = true;
@@ -164,7 +164,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 else if (radioButton_Empty.IsChecked == true)
                 {
                     //空单元组
-                    Root.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.AdUnit };
+                    Root.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.SeniorAndroidMulti };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {

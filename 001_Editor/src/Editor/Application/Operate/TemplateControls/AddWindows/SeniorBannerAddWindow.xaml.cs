@@ -38,7 +38,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                SelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.PlanGroup, EDataType.Tracking, EDataType.MobileTracking });
+                SelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 // Checked before the handlers are attached, so no search runs during construction;
                 // the tree is filled by the Loaded handler instead.
                 radioButton_All.IsChecked = true;
@@ -157,7 +157,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 else if (radioButton_Empty.IsChecked == true)
                 {
                     // Empty means groups with no PlanChannel child (ExistStatus 0).
-                    tTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.PlanChannel };
+                    tTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.SeniorBanner };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {

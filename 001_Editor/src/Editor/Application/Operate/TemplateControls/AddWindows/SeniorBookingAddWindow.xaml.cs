@@ -71,9 +71,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 #region 绑定设置列表
                 MyEidtorSelect = new EditorSelectTreeHelper(MySelectTree, new EDataType[]
                 {  
-                    EDataType.Device, //设备模板
-                    EDataType.DeviceGroup,  //设备组模板
-                    EDataType.Organizationalstructure  // 组织树模板
+                    EDataType.Account, //设备模板
+                    EDataType.Plan,  //设备组模板
+                    EDataType.Group  // 组织树模板
                 });
                 radioButton_All.IsChecked = true;
                 // Setting IsChecked before the Checked handlers are attached means the first

@@ -47,7 +47,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The tree helper is limited to these three data types; folders are picked from
                 // them.
-                m_SelectHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.DtWiFi, EDataType.DtWiFi_Sensitive, EDataType.DtBLE_iBeacon });
+                m_SelectHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
 
                 radioButton_All.IsChecked = true;
                 // The default radio button is checked before the Checked handlers are attached, so
@@ -190,10 +190,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     TreeViewSearchExist a_Exist = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = EDataType.DtBooth
+                        Type = EDataType.SeniorBooth
                     };
                     // Empty folders are those where no booth item exists (ExistStatus 0 for
-                    // EDataType.DtBooth).
+                    // EDataType.SeniorBooth).
                     a_Task.Search[TreeViewSearchType.Exist] = a_Exist;
                 }
                 else if (radioButton_Effective.IsChecked == true)

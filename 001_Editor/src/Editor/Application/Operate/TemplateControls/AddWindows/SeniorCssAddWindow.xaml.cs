@@ -62,7 +62,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                SelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Plan, EDataType.Group, EDataType.Ad);
+                SelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan, EDataType.Group);
                 // The "All" button is checked before the Checked handlers are attached, so setting
                 // the default does not run a search before the tree is loaded in Loaded.
                 radioButton_All.IsChecked = true;
@@ -179,7 +179,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Empty.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.Created] = new TreeViewSearchExist() { ExistStatus = (int)ETextDisplay.Include, Type = EDataType.SeniorCSS };
+                    task.Search[TreeViewSearchType.Created] = new TreeViewSearchExist() { ExistStatus = (int)ETextDisplay.Include, Type = EDataType.SeniorCss };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {

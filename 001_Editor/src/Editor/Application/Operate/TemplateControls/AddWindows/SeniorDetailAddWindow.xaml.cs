@@ -65,9 +65,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The tree offers folders, feeds and plans as targets.
                 this.myTreeHelper = new EditorSelectTreeHelper(this.MySelectTree, new EDataType[]
                 {
-                    EDataType.EFolder,
-                    EDataType.EFeed,
-                    EDataType.EPlan
+                    EDataType.Account,
+                    EDataType.Plan,
+                    EDataType.Group
                 });
                 // All is checked before the Checked handlers are attached, so building the window
                 // does not run a search.
@@ -198,7 +198,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     // Empty is expressed as an existence condition on keyword-type children.
                     task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
-                        Type = EDataType.EKeyword,
+                        Type = EDataType.SeniorDetail,
                         ExistStatus = 0
                     };
                 }

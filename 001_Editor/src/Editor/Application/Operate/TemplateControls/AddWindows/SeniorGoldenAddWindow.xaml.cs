@@ -38,7 +38,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 MySelectionHelper = new EditorSelectTreeHelper(this.MySelectTree,
-                    EDataType.ExcellentKeyword, EDataType.WordImplied, EDataType.PhraseImplied);
+                    EDataType.Account, EDataType.Plan, EDataType.Group);
 
                 radioButton_All.IsChecked = true;
                 // Handlers are attached after All is checked, so setting the default option does
@@ -144,7 +144,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     parames.Search[TreeViewSearchType.SearchExists] = new TreeViewSearchExist
                     {
                         ExistStatus = 0,
-                        Type = EDataType.Folder
+                        Type = EDataType.SeniorGolden
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)

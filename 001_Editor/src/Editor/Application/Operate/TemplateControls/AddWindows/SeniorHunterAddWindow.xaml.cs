@@ -74,7 +74,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 _selectTreeHelper = new EditorSelectTreeHelper(MySelectTree,
-                    new EDataType[] { EDataType.Campaign, EDataType.Group, EDataType.RegionGroup });
+                    new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 //增加事件
                 radioButton_All.IsChecked = true;
                 radioButton_All.Checked += radioButton_All_Checked;
@@ -225,7 +225,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         ExistStatus = TreeViewSearchExistType.NoExist,
-                        Type = EDataType.RegionWord
+                        Type = EDataType.SeniorHunter
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)

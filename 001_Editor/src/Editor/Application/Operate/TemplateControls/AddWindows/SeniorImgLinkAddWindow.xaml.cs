@@ -48,7 +48,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 // The selectable tree is limited to Js, Area and Folder nodes as storage targets.
-                mSelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new Editor.Domain.CommEnum.EDataType[] { EDataType.Js, EDataType.Area, EDataType.Folder });
+                mSelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new Editor.Domain.CommEnum.EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 // The default is set before the Checked handlers are attached, so building the
                 // window does not run a search before the tree is loaded.
                 this.radioButton_All.IsChecked = true;
@@ -163,7 +163,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     Task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = EDataType.RemoteSeniorImgLink,
+                        Type = EDataType.SeniorImgLink,
                     };
                 }
                 else if (this.radioButton_Effective.IsChecked == true)

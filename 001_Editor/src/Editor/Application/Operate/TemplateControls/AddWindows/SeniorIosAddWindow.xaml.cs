@@ -58,7 +58,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The tree shows groups, iOS ads and media. The search and save code below rely on
                 // this helper.
-                Selecthelper = new Editor.Application.MainWindow.EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.editor_group, EDataType.editor_senior_ios, EDataType.editor_media });
+                Selecthelper = new Editor.Application.MainWindow.EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 // IsChecked is set before the Checked handlers are attached, so this default
                 // choice does not run a search before the tree has loaded.
                 radioButton_All.IsChecked = true;
@@ -212,7 +212,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     if (radioButton_Empty.IsChecked == true)
                     {
-                        task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist { Type = EDataType.editor_senior_ios, ExistStatus = 0 };
+                        task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist { Type = EDataType.SeniorIos, ExistStatus = 0 };
                     }
                     else if (radioButton_Effective.IsChecked == true)
                     {

@@ -48,7 +48,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The tree shows campaigns, groups and Res nodes. Only group indexes are read back
                 // in Save.
-                mSelectTreeHelper    = new EditorSelectTreeHelper(MySelectTree, new[] {EDataType.Campaign, EDataType.Group, EDataType.Res});
+                mSelectTreeHelper    = new EditorSelectTreeHelper(MySelectTree, new[] {EDataType.Account, EDataType.Plan, EDataType.Group});
                 // This is set before the Checked handlers are attached, so the initial check does
                 // not start a search before the tree is loaded.
                 radioButton_All.IsChecked = true;

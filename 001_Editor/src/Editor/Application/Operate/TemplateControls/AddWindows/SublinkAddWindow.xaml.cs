@@ -84,8 +84,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                    MySelectTree,
                    new EDataType[] { 
                             EDataType.Account,
-                            EDataType.Campaign,
-                            EDataType.Adgroup });
+                            EDataType.Plan,
+                            EDataType.Group });
 
                 // Checked is set before the handlers are attached, so this default does not start
                 // a search before the tree has loaded.
