@@ -43,7 +43,7 @@ namespace Editor.Application.Command
                 {
                     // The clipboard record is written only after the export succeeds, so a failed
                     // export leaves any earlier Copy or Cut record in place.
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.WinBaiduIdea, curDBKey, uuids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Idea, curDBKey, uuids);
                     cmd.Complate(true, null, "复制成功");
                 }
                 else
@@ -64,7 +64,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void CutIdea(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.WinBaiduIdea);
+            TrackingCut(EDataType.Idea);
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "剪切任务", complateCut, ETaskType.NotMuluti,true);
             // A null command means no task was created, and nothing is shown or run.
             if (cmd != null)
@@ -94,7 +94,7 @@ namespace Editor.Application.Command
                 IdeaExportClipboard exportClipboard = new IdeaExportClipboard(cmd, curDBKey, uuids,exportSelectModel);
                 if (exportClipboard.ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.WinBaiduIdea, curDBKey, uuids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Idea, curDBKey, uuids);
                     cmd.Complate(true, null, "剪切成功");
                 }
                 else
@@ -179,7 +179,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void AndroidCopy(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCopy(EDataType.AndroidFile);
+            TrackingCopy(EDataType.Android);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "复制任务", complateAndroidCopy, ETaskType.NotMuluti,true);
             if (cmd != null)
@@ -215,7 +215,7 @@ namespace Editor.Application.Command
                 }));
                 // The panel is closed before the record is set, so a copy from the left tree never
                 // leaves a panel open over the copied items.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.AndroidFile, curDBKey, uuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Android, curDBKey, uuids);
                 cmd.Complate(true, null, "复制成功");
             }
             catch (Exception ex)
@@ -229,7 +229,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void AndroidCut(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.AndroidFile);
+            TrackingCut(EDataType.Android);
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "剪切任务", complateAndroidCut, ETaskType.NotMuluti,true);
             if (cmd != null)
             {
@@ -258,7 +258,7 @@ namespace Editor.Application.Command
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.AndroidFile, curDBKey, uuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Android, curDBKey, uuids);
                 cmd.Complate(true, null, "剪切成功");
             }
             catch (Exception ex)
@@ -328,7 +328,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IOSCopy(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCopy(EDataType.iOSFile);
+            TrackingCopy(EDataType.IOS);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "复制任务", complateIOSCopy, ETaskType.NotMuluti,true);
             if (cmd != null)
@@ -359,7 +359,7 @@ namespace Editor.Application.Command
                     window.CloseRightContetntPannelWindow();
                 }));
                 ExportSelectModel exportSelectModel = arg[2] as ExportSelectModel;
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.iOSFile, curDBKey, uuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.IOS, curDBKey, uuids);
                 cmd.Complate(true, null, "复制成功");
             }
             catch (Exception ex)
@@ -373,7 +373,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IOSCut(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.iOSFile);
+            TrackingCut(EDataType.IOS);
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "剪切任务", complateIOSCut, ETaskType.NotMuluti,true);
             if (cmd != null)
             {
@@ -404,7 +404,7 @@ namespace Editor.Application.Command
                     window.CloseRightContetntPannelWindow();
                 }));
 
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.iOSFile, curDBKey, uuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.IOS, curDBKey, uuids);
                 cmd.Complate(true, null, "剪切成功");
             }
             catch (Exception ex)
@@ -474,7 +474,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void ShenMaAdsCopy(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCopy(EDataType.shenmaads);
+            TrackingCopy(EDataType.Phone);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "复制任务", complateShenMaAdsCopy, ETaskType.NotMuluti,true);
             if (cmd != null)
@@ -505,7 +505,7 @@ namespace Editor.Application.Command
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.shenmaads, curDBKey, uuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Phone, curDBKey, uuids);
                 cmd.Complate(true, null, "复制成功");
             }
             catch (Exception ex)
@@ -520,7 +520,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void ShenMaAdsCut(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.shenmaads);
+            TrackingCut(EDataType.Phone);
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "剪切任务", PhoneWork_Cut, ETaskType.NotMuluti,true);
             if (cmd != null)
             {

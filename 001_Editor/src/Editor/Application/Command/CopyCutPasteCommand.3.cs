@@ -469,7 +469,7 @@ namespace Editor.Application.Command
         {
             // Copy, cut and paste for definition items follow the same pattern, with the
             // definition item data type.
-            TrackingCopy(EDataType.DefinitionItem);
+            TrackingCopy(EDataType.SeniorCss);
             TaskCommand lCommand = CommandManager.CreateCommand(a, "Copy:бя╔В╣▄кй╩ь╫в╡Ый┐спЭф", DefinitionItemWork_Copy, ETaskType.NotSpecified, true);
             if (lCommand != null)
             {
@@ -485,7 +485,7 @@ namespace Editor.Application.Command
         /// <param name="b"></param>
         internal static void CutDefinitionItem(DBKey a, List<long> aSelectUuids, ExportSelectModel b)
         {
-            TrackingCut(EDataType.DefinitionItem);
+            TrackingCut(EDataType.SeniorCss);
             // Nothing opens when CreateCommand returns null, but the cut was already tracked
             // above.
             TaskCommand lCommand = CommandManager.CreateCommand(a, "Cut:бя╔В╣▄кй╩ь╫в╡Ый┐спЭф", DefinitionItemWork_Cut, ETaskType.NotSpecified, true);
@@ -517,7 +517,7 @@ namespace Editor.Application.Command
 
                 InvokeHelper.Invoke(System.Windows.Application.Current, new Action(() => { }), DispatcherPriority.Normal);
                 // Cut type makes the paste clear this entry once it has succeeded.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.DefinitionItem, lDBKey, lLuuid);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorCss, lDBKey, lLuuid);
                 a.Complate(true);
 
                 #endregion
@@ -551,7 +551,7 @@ namespace Editor.Application.Command
 
                 InvokeHelper.Invoke(System.Windows.Application.Current, new Action(() => { }), DispatcherPriority.Normal);
                 // A later copy or cut replaces this entry, whatever its data type.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.DefinitionItem, lDBKey, lLuuid);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorCss, lDBKey, lLuuid);
                 a.Complate(true);
 
                 #endregion
@@ -573,7 +573,7 @@ namespace Editor.Application.Command
         {
             // Pasting is tracked before the command exists, so it is counted even if no dialog
             // opens.
-            TrackingPaste(EDataType.DefinitionItem);
+            TrackingPaste(EDataType.SeniorCss);
             TaskCommand lCommand = CommandManager.CreateCommand(a, "Paste:бя╔В╣▄кй╩ь╫в╡Ый┐спЭф", DoPasteCss, ETaskType.NotSpecified, true);
             if (lCommand != null)
             {

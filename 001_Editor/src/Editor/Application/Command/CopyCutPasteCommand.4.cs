@@ -48,7 +48,7 @@ namespace Editor.Application.Command
                 // Only the key and ids are recorded, so the items are read when the paste runs.
                 // This happens after the tab switch, so an exception here leaves the paste tab
                 // shown with no data set.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.横幅组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorAndroidMulti, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)
@@ -70,7 +70,7 @@ namespace Editor.Application.Command
         {
             // Tracking is recorded before the command is created, so it counts even when no
             // command is created.
-            TrackingCopy(Domain.CommEnum.EDataType.文本组);
+            TrackingCopy(Domain.CommEnum.EDataType.SeniorBooth);
             // Every copy, cut and paste command is created as 综合型 with the flag set to true.
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "复制文本组", CopyTextGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
@@ -108,7 +108,7 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.文本组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorBooth, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)
@@ -126,7 +126,7 @@ namespace Editor.Application.Command
         /// <param name="aExportModel"></param>
         internal static void CopyExtensionsGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
-            TrackingCopy(Domain.CommEnum.EDataType.扩展组);
+            TrackingCopy(Domain.CommEnum.EDataType.SeniorBanner);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "复制扩展组", CopyExtensionsGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -160,7 +160,7 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.扩展组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorBanner, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)
@@ -181,7 +181,7 @@ namespace Editor.Application.Command
         /// <param name="aExportModel"></param>
         internal static void CutBannerGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
-            TrackingCut(Domain.CommEnum.EDataType.横幅组);
+            TrackingCut(Domain.CommEnum.EDataType.SeniorAndroidMulti);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "剪切横幅组", CutBannerGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -217,7 +217,7 @@ namespace Editor.Application.Command
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
                 // Storing 剪切 makes a successful paste clear the data afterwards, unlike a copy.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.横幅组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.SeniorAndroidMulti, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "剪切完成");
             }
             catch (Exception e)
@@ -235,7 +235,7 @@ namespace Editor.Application.Command
         /// <param name="aExportModel"></param>
         internal static void CutTextGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
-            TrackingCut(Domain.CommEnum.EDataType.文本组);
+            TrackingCut(Domain.CommEnum.EDataType.SeniorBooth);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "剪切文本组", CutTextGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -269,7 +269,7 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.文本组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.SeniorBooth, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "剪切完成");
             }
             catch (Exception e)
@@ -287,7 +287,7 @@ namespace Editor.Application.Command
         /// <param name="aExportModel"></param>
         internal static void CutExtensionsGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
-            TrackingCut(Domain.CommEnum.EDataType.扩展组);
+            TrackingCut(Domain.CommEnum.EDataType.SeniorBanner);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "剪切扩展组", CutExtensionsGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -321,7 +321,7 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.扩展组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.SeniorBanner, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "剪切完成");
             }
             catch (Exception e)
@@ -556,7 +556,7 @@ namespace Editor.Application.Command
         internal static void CopyCacheGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
             // Cache groups use the same copy flow as the other group types, with the type 缓存组.
-            TrackingCopy(Domain.CommEnum.EDataType.缓存组);
+            TrackingCopy(Domain.CommEnum.EDataType.SeniorBooking);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "复制缓存组", CopyCacheGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -593,7 +593,7 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.缓存组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorBooking, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)
@@ -618,7 +618,7 @@ namespace Editor.Application.Command
         {
             // The command is built with CutWorkeEventHandler as its task body; tracking is recorded
             // before the command is created.
-            TrackingCut(Domain.CommEnum.EDataType.缓存组);
+            TrackingCut(Domain.CommEnum.EDataType.SeniorBooking);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "剪切缓存组", CutWorkeEventHandler, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)

@@ -315,7 +315,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void CopyByFeature(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCopy(EDataType.SeniorFeature);
+            TrackingCopy(EDataType.SeniorDetail);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Copy, CopyWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -347,7 +347,7 @@ namespace Editor.Application.Command
                 }));
                 // Stores the feature selection with the Copy type; it can be pasted any number of
                 // times.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorFeature, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorDetail, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
@@ -367,7 +367,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void CutByFeature(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.SeniorFeature);
+            TrackingCut(EDataType.SeniorDetail);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Cut, CutWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -399,7 +399,7 @@ namespace Editor.Application.Command
                 }));
                 // Records the feature selection for a move; nothing changes until a paste
                 // succeeds.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorFeature, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorDetail, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
@@ -485,7 +485,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void CopyByPortal(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCopy(EDataType.SeniorPortal);
+            TrackingCopy(EDataType.SeniorIosMulti);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Copy, CopyWorkeEventHandlerByPortal, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -517,7 +517,7 @@ namespace Editor.Application.Command
                 }));
                 // Stores the entry point selection with the Copy type; the clipboard survives each
                 // paste.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorPortal, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorIosMulti, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
@@ -537,7 +537,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void CutByPortal(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.SeniorPortal);
+            TrackingCut(EDataType.SeniorIosMulti);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Cut, CutWorkeEventHandlerByPortal, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -569,7 +569,7 @@ namespace Editor.Application.Command
                 }));
                 // Records the entry point selection for a move; the entries change only when
                 // pasted.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorPortal, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorIosMulti, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
@@ -590,7 +590,7 @@ namespace Editor.Application.Command
         internal static void PasteByPortal(DBKey dbKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
             // The paste is tracked before the task is created, even if no task can be started.
-            TrackingPaste(EDataType.SeniorPortal);
+            TrackingPaste(EDataType.SeniorIosMulti);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteIosMultiWork, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {

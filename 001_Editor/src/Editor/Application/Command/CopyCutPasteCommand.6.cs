@@ -76,7 +76,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded before the task is created, so it is counted even when no task is
             // created.
-            TrackingCopy(EDataType.iOsMultiIc);
+            TrackingCopy(EDataType.SeniorHunter);
 
             //创建任务
             TaskCommand command = CommandManager.CreateCommand(currentAccessory, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119088), CopyIosMultiIcWork, ETaskType.UpdateValue, true);
@@ -93,7 +93,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void CutIosMultiIc(DBKey currentAccessory, List<long> aSelectUuids, ExportSelectModel aExportSelectModel)
         {
-            TrackingCut(EDataType.iOsMultiIc);
+            TrackingCut(EDataType.SeniorHunter);
 
             //创建任务
             TaskCommand command = CommandManager.CreateCommand(currentAccessory, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119128), CutIosMultiIcWork, ETaskType.UpdateValue, true);
@@ -129,7 +129,7 @@ namespace Editor.Application.Command
                 // Copy and cut store the same data and differ only in the type recorded. A cut
                 // removes nothing here; what happens to the source entries is decided at paste
                 // time through the options' EditType.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.iOsMultiIc, xDBKey, xCopyUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorHunter, xDBKey, xCopyUuids);
                 task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119112));
             }
             catch (Exception ex)
@@ -160,7 +160,7 @@ namespace Editor.Application.Command
 
                 // Storing Cut as the type is what makes a later successful paste clear the
                 // internal clipboard.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.iOsMultiIc, xDBKey, xCopyUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorHunter, xDBKey, xCopyUuids);
                 task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119152));
             }
             catch (Exception ex)

@@ -227,7 +227,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CopyImgLink(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.ImgLink);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.SeniorImgLink);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117936), DoCopyImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
@@ -259,7 +259,7 @@ namespace Editor.Application.Command
 				// shared between kinds.
 				object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apw ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apw = Editor.Application.Command.CopyCutPasteCommand.mp.aph.are);
 				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
-				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.ImgLink, dbKey, uuids);
+				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.SeniorImgLink, dbKey, uuids);
 				command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117960), 0);
 			}
 			catch (System.Exception ex)
@@ -272,7 +272,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CutImgLink(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.ImgLink);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.SeniorImgLink);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117976), DoCutImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
@@ -302,7 +302,7 @@ namespace Editor.Application.Command
 					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 					// The ImgLink data is marked as Cut. Pasting it later clears the clipboard on
 					// success.
-					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.ImgLink, dbKey, uuids);
+					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.SeniorImgLink, dbKey, uuids);
 					command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118000), 0);
 				}
 				catch (System.Exception ex)
@@ -371,7 +371,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CopyGolden(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.Golden);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.SeniorGolden);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118064), DoCopyGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
@@ -400,7 +400,7 @@ namespace Editor.Application.Command
 					// The delegate is built once and cached in its own field for the Golden copy.
 					object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apy ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apy = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arg);
 					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
-					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.Golden, dbKey, uuids);
+					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.SeniorGolden, dbKey, uuids);
 					command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118088), 0);
 				}
 				catch (System.Exception ex)
@@ -414,7 +414,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CutGolden(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.Golden);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.SeniorGolden);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118104), DoCutGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
@@ -445,7 +445,7 @@ namespace Editor.Application.Command
 				// The delegate is built once and cached in its own field for the Golden cut.
 				object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apz ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apz = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arh);
 				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
-				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.Golden, dbKey, uuids);
+				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.SeniorGolden, dbKey, uuids);
 				command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118128), 0);
 			}
 			catch (System.Exception ex)
@@ -512,7 +512,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CopyShape(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.Shape);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.SeniorAndroidMulti);
 			// Unlike the other kinds, the worker for Shape copy is CopyBannerGroupMethod. It still receives
 			// args in the order key, uuids, model.
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118192), CopyBannerGroupMethod, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);

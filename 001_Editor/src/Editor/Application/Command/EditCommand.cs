@@ -319,7 +319,7 @@ namespace Editor.Application.Command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Idea_Edit(DBKey aKey, System.Collections.Generic.List<long> aSelectedUuid, string aColumn, object aValue)
 		{
-			EditCommand.TrackingEdit(EDataType.Unit);
+			EditCommand.TrackingEdit(EDataType.Idea);
 			TaskCommand taskCommand = CommandManager.CreateCommand(aKey, "设置创意", new TaskCommand.WorkEventHandler(EditCommand.DoIdeaEdit), ETaskType.SwitchProgress, true);
 
 			if (taskCommand != null)
@@ -479,7 +479,7 @@ namespace Editor.Application.Command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Android_Edit(DBKey aKey, System.Collections.Generic.List<long> aSelectedUuid, string aColumn, object aValue)
 		{
-			EditCommand.TrackingEdit(EDataType.AndroidPromotion);
+			EditCommand.TrackingEdit(EDataType.Android);
 			TaskCommand taskCommand = CommandManager.CreateCommand(aKey, "设置应用推广", new TaskCommand.WorkEventHandler(EditCommand.DoAndroidEdit), ETaskType.SwitchProgress, true);
 
 			if (taskCommand != null)
@@ -548,7 +548,7 @@ namespace Editor.Application.Command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Ios_Edit(DBKey aKey, System.Collections.Generic.List<long> aSelectedUuid, string aColumn, object aValue)
 		{
-			EditCommand.TrackingEdit(EDataType.IosPromotion);
+			EditCommand.TrackingEdit(EDataType.IOS);
 			// Ios edits use the same task title as the Android edits, so the two tasks look the
 			// same in the dialog.
 			TaskCommand taskCommand = CommandManager.CreateCommand(aKey, "设置应用推广", new TaskCommand.WorkEventHandler(EditCommand.DoIosEdit), ETaskType.SwitchProgress, true);

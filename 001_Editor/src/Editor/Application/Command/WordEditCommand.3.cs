@@ -544,7 +544,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordDeleteLink(DBKey aKey, List<long> aSelectedUuid, WordDeleteEditModel aModel)
         {
-            TrackingDelete(EDataType.AndroidLinks);
+            TrackingDelete(EDataType.Sublink);
 
             // WordDeleteLinkWorkEvent receives the same three arguments in the same order as the
             // other delete events.

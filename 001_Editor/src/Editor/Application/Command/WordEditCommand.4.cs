@@ -540,7 +540,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded for the drop-words-holding-characters edit on EditAndroid content,
             // even if no command is created.
-            TrackingCommon(EDataType.EditAndroid);
+            TrackingCommon(EDataType.SeniorAndroid);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", AndroidCommonDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {

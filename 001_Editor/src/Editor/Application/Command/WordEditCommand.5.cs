@@ -543,7 +543,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordReplace_Mobl(DBKey db, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
-            TrackingReplace(EDataType.gp_old_adv);
+            TrackingReplace(EDataType.SeniorAndroidMulti);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerReplace, WordReplace_Mobl, ETaskType.WordEdit, true);
 
             if (task != null)

@@ -574,7 +574,7 @@ namespace Editor.Application.Command
         internal static void WordInsert_Banner(DBKey aCurActDK, List<long> aSelectedUuid, WordInsertEditModel aOpts)
         {
             // Banner insert is tracked with ShenmaPage, the same as banner replace.
-            TrackingInsert(Domain.CommEnum.EDataType.ShenmaPage);
+            TrackingInsert(Domain.CommEnum.EDataType.SeniorBanner);
 
             // The delegate binds to a private WordInsert_Banner(TaskCommand, object[]) overload,
             // which must exist in another part of this partial class.

@@ -194,7 +194,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosMultiWordCommon(DBKey dbKey, List<long> aSelectedUuid, WordCommonEditModel editModel)
         {
-            TrackingCommon(EDataType.EssayIosMulti);
+            TrackingCommon(EDataType.SeniorIosMulti);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本通用编辑(IOS多写)", IosMultiWordCommonCommand, ETaskType.ModalTask, true);
 

@@ -82,7 +82,7 @@ namespace Editor.Application.MainWindow
             List<long> Result = new List<long>();
             try
             {
-                var obj = TreeHelper.GetSelectIndex(Domain.CommEnum.EDataType.MediaGroup);
+                var obj = TreeHelper.GetSelectIndex(Domain.CommEnum.EDataType.Group);
                 if (obj == null)
                 {
                     return Result;

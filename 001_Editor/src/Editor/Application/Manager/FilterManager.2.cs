@@ -44,7 +44,7 @@ namespace Editor.Application.Manager
                     // Wheres. It is given no table, column or value of its own. It is added to the
                     // result only after at least one child has been put in.
                     SqlWhere where = new SqlWhere();
-                    where.Connection = ESqlConnectionSign.OR;
+                    where.Connection = ESqlConnectionSign.Or;
                     where.Search = ESqlSearchSign.Equal;
                     where.Wheres = new List<SqlWhere>();
                     // SearchIsAccurate picks between the two strategies. When it is set, each
@@ -67,7 +67,7 @@ namespace Editor.Application.Manager
                                 // Like and Value = "spring sale" on the Name column.
                                 if (mtextSearch.SearchText.Count == 1)
                                 {
-                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Plan.TableName, ColumnName = nameof(JW_Plan.Name), Value = mtextSearch.SearchText[0], Connection = ESqlConnectionSign.OR, Search = ESqlSearchSign.Like });
+                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Plan.TableName, ColumnName = nameof(JW_Plan.Name), Value = mtextSearch.SearchText[0], Connection = ESqlConnectionSign.Or, Search = ESqlSearchSign.Like });
                                     wheres.Add(where);
                                 }
                                 // Example: SearchText ["a", "b", "c"] adds one child with Search =
@@ -75,7 +75,7 @@ namespace Editor.Application.Manager
                                 // later edits to SearchText do not change the condition.
                                 if (mtextSearch.SearchText.Count > 1)
                                 {
-                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Plan.TableName, ColumnName = nameof(JW_Plan.Name), Value = mtextSearch.SearchText.ToArray(), Connection = ESqlConnectionSign.OR, Search = ESqlSearchSign.In });
+                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Plan.TableName, ColumnName = nameof(JW_Plan.Name), Value = mtextSearch.SearchText.ToArray(), Connection = ESqlConnectionSign.Or, Search = ESqlSearchSign.In });
                                     wheres.Add(where);
                                 }
                                 break;
@@ -84,12 +84,12 @@ namespace Editor.Application.Manager
                                     return wheres;
                                 if (mtextSearch.SearchText.Count == 1)
                                 {
-                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Group.TableName, ColumnName = nameof(JW_Group.Name), Value = mtextSearch.SearchText[0], Connection = ESqlConnectionSign.OR, Search = ESqlSearchSign.Like });
+                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Group.TableName, ColumnName = nameof(JW_Group.Name), Value = mtextSearch.SearchText[0], Connection = ESqlConnectionSign.Or, Search = ESqlSearchSign.Like });
                                     wheres.Add(where);
                                 }
                                 if (mtextSearch.SearchText.Count > 1)
                                 {
-                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Group.TableName, ColumnName = nameof(JW_Group.Name), Value = mtextSearch.SearchText.ToArray(), Connection = ESqlConnectionSign.OR, Search = ESqlSearchSign.In });
+                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Group.TableName, ColumnName = nameof(JW_Group.Name), Value = mtextSearch.SearchText.ToArray(), Connection = ESqlConnectionSign.Or, Search = ESqlSearchSign.In });
                                     wheres.Add(where);
                                 }
                                 break;
@@ -98,12 +98,12 @@ namespace Editor.Application.Manager
                                     return wheres;
                                 if (mtextSearch.SearchText.Count == 1)
                                 {
-                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Keyword.TableName, ColumnName = nameof(JW_Keyword.Name), Value = mtextSearch.SearchText[0], Connection = ESqlConnectionSign.OR, Search = ESqlSearchSign.Like });
+                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Keyword.TableName, ColumnName = nameof(JW_Keyword.Name), Value = mtextSearch.SearchText[0], Connection = ESqlConnectionSign.Or, Search = ESqlSearchSign.Like });
                                     wheres.Add(where);
                                 }
                                 if (mtextSearch.SearchText.Count > 1)
                                 {
-                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Keyword.TableName, ColumnName = nameof(JW_Keyword.Name), Value = mtextSearch.SearchText.ToArray(), Connection = ESqlConnectionSign.OR, Search = ESqlSearchSign.In });
+                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Keyword.TableName, ColumnName = nameof(JW_Keyword.Name), Value = mtextSearch.SearchText.ToArray(), Connection = ESqlConnectionSign.Or, Search = ESqlSearchSign.In });
                                     wheres.Add(where);
                                 }
                                 break;
@@ -130,7 +130,7 @@ namespace Editor.Application.Manager
                                     wheres.Add(where);
                                 }
                                 break;
-                            case CommEnum.EDataType.UrlAndroid:
+                            case CommEnum.EDataType.Android:
                                 if (mtextSearch.SearchText.Count == 0)
                                     return wheres;
                                 if (mtextSearch.SearchText.Count == 1)
@@ -144,7 +144,7 @@ namespace Editor.Application.Manager
                                     wheres.Add(where);
                                 }
                                 break;
-                            case CommEnum.EDataType.UrlIOS:
+                            case CommEnum.EDataType.IOS:
                                 if (mtextSearch.SearchText.Count == 0)
                                     return wheres;
                                 if (mtextSearch.SearchText.Count == 1)
@@ -158,7 +158,7 @@ namespace Editor.Application.Manager
                                     wheres.Add(where);
                                 }
                                 break;
-                            case CommEnum.EDataType.UrlPhone:
+                            case CommEnum.EDataType.Phone:
                                 if (mtextSearch.SearchText.Count == 0)
                                     return wheres;
                                 if (mtextSearch.SearchText.Count == 1)
@@ -457,21 +457,21 @@ namespace Editor.Application.Manager
                                     wheres.Add(where);
                                 }
                                 break;
-                            case CommEnum.EDataType.UrlAndroid:
+                            case CommEnum.EDataType.Android:
                                 if (mtextSearch.SearchText.Count != 0)
                                 {
                                     changeFilterDefItem(ref where, JW_Android.TableName, new string[] { nameof(JW_Android.LinkUrl) }, mtextSearch.SearchText);
                                     wheres.Add(where);
                                 }
                                 break;
-                            case CommEnum.EDataType.UrlIOS:
+                            case CommEnum.EDataType.IOS:
                                 if (mtextSearch.SearchText.Count != 0)
                                 {
                                     changeFilterDefItem(ref where, JW_Ios.TableName, new string[] { nameof(JW_Ios.LinkUrl) }, mtextSearch.SearchText);
                                     wheres.Add(where);
                                 }
                                 break;
-                            case CommEnum.EDataType.UrlPhone:
+                            case CommEnum.EDataType.Phone:
                                 if (mtextSearch.SearchText.Count != 0)
                                 {
                                     changeFilterDefItem(ref where, JW_Phone.TableName, new string[] { nameof(JW_Phone.LinkUrl) }, mtextSearch.SearchText);

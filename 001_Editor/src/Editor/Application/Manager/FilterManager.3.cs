@@ -168,7 +168,7 @@ namespace Editor.Application.Manager
             {
                 where.Wheres = new List<SqlWhere>();
                 where.Search = ESqlSearchSign.Base;
-                where.Connection = ESqlConnectionSign.AND;
+                where.Connection = ESqlConnectionSign.And;
 
                 //对ValueList 大于500  增加OR
 
@@ -179,18 +179,18 @@ namespace Editor.Application.Manager
                     var SqlWhere1 = new SqlWhere();
                     SqlWhere1.Wheres = new List<SqlWhere>();
                     SqlWhere1.Search = ESqlSearchSign.Base;
-                    SqlWhere1.Connection = ESqlConnectionSign.OR;
+                    SqlWhere1.Connection = ESqlConnectionSign.Or;
 
                     var SqlWhere2 = new SqlWhere();
                     SqlWhere2.Wheres = new List<SqlWhere>();
                     SqlWhere2.Search = ESqlSearchSign.Base;
-                    SqlWhere2.Connection = ESqlConnectionSign.OR;
+                    SqlWhere2.Connection = ESqlConnectionSign.Or;
                     var ICurrent = 0;
                     foreach (var r in ValueList)
                     {
                         ICurrent++;
                         var SqlWhere = new SqlWhere();
-                        SqlWhere.Connection = ESqlConnectionSign.OR;
+                        SqlWhere.Connection = ESqlConnectionSign.Or;
                         SqlWhere.ColumnName = ColumnName;
                         SqlWhere.TableName = TableName;
                         SqlWhere.Search = ESqlSearchSign.IN;
@@ -204,13 +204,13 @@ namespace Editor.Application.Manager
                         if (ICurrent < 500)
                         {
                             SqlWhere1.Search = ESqlSearchSign.Base;
-                            SqlWhere1.Connection = ESqlConnectionSign.OR;
+                            SqlWhere1.Connection = ESqlConnectionSign.Or;
                             SqlWhere1.Wheres.Add(SqlWhere);
                         }
                         else
                         {
                             SqlWhere2.Search = ESqlSearchSign.Base;
-                            SqlWhere2.Connection = ESqlConnectionSign.OR;
+                            SqlWhere2.Connection = ESqlConnectionSign.Or;
                             SqlWhere2.Wheres.Add(SqlWhere);
                         }
                     }
@@ -222,7 +222,7 @@ namespace Editor.Application.Manager
                     foreach (var r in ValueList)
                     {
                         var SqlWhere = new SqlWhere();
-                        SqlWhere.Connection = ESqlConnectionSign.OR;
+                        SqlWhere.Connection = ESqlConnectionSign.Or;
                         SqlWhere.ColumnName = ColumnName;
                         SqlWhere.TableName = TableName;
                         SqlWhere.Search = ESqlSearchSign.IN;
@@ -244,7 +244,7 @@ namespace Editor.Application.Manager
         private static SqlWhere GetSqlWhereByItem(MSearchItem SearchItem, EDataType dtype)
         {
             var SqlWhere = new SqlWhere();
-            SqlWhere.Connection = ESqlConnectionSign.AND;
+            SqlWhere.Connection = ESqlConnectionSign.And;
             if (SearchItem.ValueList.Count == 0)
             { return null; }
             else if (SearchItem.ValueList.Count > 1)
@@ -313,7 +313,7 @@ namespace Editor.Application.Manager
         private static void Todaily(ref SqlWhere ss, MSearchItem searchItem)
         {
             var S1 = new SqlWhere();
-            S1.Connection = ESqlConnectionSign.AND;
+            S1.Connection = ESqlConnectionSign.And;
             S1.ColumnName = "畅销程度_";
             S1.TableName = comConfig.TableData;
             S1.Search = searchItem.Sign;
@@ -334,7 +334,7 @@ namespace Editor.Application.Manager
                         return;
                     case ESqlSearchSign.NoEQ:
                     case ESqlSearchSign.EQ:
-                        ss.Connection = ESqlConnectionSign.AND;
+                        ss.Connection = ESqlConnectionSign.And;
                         ss.Search = searchItem.Sign;
                         // The value is stored as the double 0.0 rather than the original text.
                         ss.Value = 0.0;
@@ -345,19 +345,19 @@ namespace Editor.Application.Manager
                         // compared with Compare_Column_. ValueIsColumn makes the second child
                         // compare against that column, not against a literal string.
                         var S01 = new SqlWhere();
-                        S01.Connection = ESqlConnectionSign.AND;
+                        S01.Connection = ESqlConnectionSign.And;
                         S01.ColumnName = "畅销程度_";
                         S01.Search = ESqlSearchSign.EQ;
                         S01.Value = 0;
 
                         var S02 = new SqlWhere();
-                        S02.Connection = ESqlConnectionSign.AND;
+                        S02.Connection = ESqlConnectionSign.And;
                         S02.ColumnName = "畅销程度_";
                         S02.Search = searchItem.Sign;
                         S02.Value = "Compare_Column_";
                         S02.ValueIsColumn = true;
 
-                        ss.Connection = ESqlConnectionSign.AND;
+                        ss.Connection = ESqlConnectionSign.And;
                         ss.Search = ESqlSearchSign.Base;
                         ss.Wheres = new List<SqlWhere>() { S01, S02 };
                         break;
@@ -366,19 +366,19 @@ namespace Editor.Application.Manager
                         // The strict signs use an OR pair instead: the column is not 0, or the
                         // column compared with Compare_Column_.
                         var S03 = new SqlWhere();
-                        S03.Connection = ESqlConnectionSign.OR;
+                        S03.Connection = ESqlConnectionSign.Or;
                         S03.ColumnName = "畅销程度_";
                         S03.Search = ESqlSearchSign.NoEQ;
                         S03.Value = 0;
 
                         var S04 = new SqlWhere();
-                        S04.Connection = ESqlConnectionSign.OR;
+                        S04.Connection = ESqlConnectionSign.Or;
                         S04.ColumnName = "畅销程度_";
                         S04.Search = searchItem.Sign;
                         S04.Value = "Compare_Column_";
                         S04.ValueIsColumn = true;
 
-                        ss.Connection = ESqlConnectionSign.AND;
+                        ss.Connection = ESqlConnectionSign.And;
                         ss.Search = ESqlSearchSign.Base;
                         ss.Wheres = new List<SqlWhere>() { S03, S04 };
                         break;
@@ -395,32 +395,32 @@ namespace Editor.Application.Manager
                 // SKU_ID_ compared with the same value. How each pair is joined follows the
                 // Connection flags set on the children.
                 var S091 = new SqlWhere();
-                S091.Connection = ESqlConnectionSign.AND;
+                S091.Connection = ESqlConnectionSign.And;
                 S091.ColumnName = "畅销程度_";
                 S091.Search = ESqlSearchSign.NoEQ;
                 S091.Value = 0;
 
                 var LS = new SqlWhere();
                 LS.Wheres = new List<SqlWhere>() { S1, S091 };
-                LS.Connection = ESqlConnectionSign.OR;
+                LS.Connection = ESqlConnectionSign.Or;
 
                 var SKU = new SqlWhere();
-                SKU.Connection = ESqlConnectionSign.AND;
+                SKU.Connection = ESqlConnectionSign.And;
                 SKU.ColumnName = "SKU_ID_";
                 SKU.Search = ESqlSearchSign.EQ;
                 SKU.Value = 0;
 
                 var S02 = new SqlWhere();
-                S02.Connection = ESqlConnectionSign.AND;
+                S02.Connection = ESqlConnectionSign.And;
                 S02.ColumnName = "SKU_ID_";
                 S02.Search = searchItem.Sign;
                 S02.Value = searchItem.ValueList[0];
 
                 var SKUS = new SqlWhere();
                 SKUS.Wheres = new List<SqlWhere>() { SKU, S02 };
-                SKUS.Connection = ESqlConnectionSign.OR;
+                SKUS.Connection = ESqlConnectionSign.Or;
 
-                ss.Connection = ESqlConnectionSign.AND;
+                ss.Connection = ESqlConnectionSign.And;
                 ss.Search = ESqlSearchSign.Base;
                 ss.Wheres = new List<SqlWhere>() { LS, SKUS };
             }
@@ -443,7 +443,7 @@ namespace Editor.Application.Manager
             {
                 case ESqlSearchSign.NoEQ:
                     var SW01 = new SqlWhere();
-                    SW01.Connection = ESqlConnectionSign.AND;
+                    SW01.Connection = ESqlConnectionSign.And;
                     SW01.ColumnName = searchItem.ColumnName;
                     SW01.Search = ESqlSearchSign.NotBETWEEN;
                     // Not-equal passes the two strings as the bounds of a NOT BETWEEN range.
@@ -454,13 +454,13 @@ namespace Editor.Application.Manager
                     var S01 = new SqlWhere();
                     // Equal is built as two OR-connected children: the column is at or after Td1,
                     // and the column is at or before Td2.
-                    S01.Connection = ESqlConnectionSign.OR;
+                    S01.Connection = ESqlConnectionSign.Or;
                     S01.ColumnName = searchItem.ColumnName;
                     S01.Search = ESqlSearchSign.GreaterContains;
                     S01.Value = Td1;
 
                     var S02 = new SqlWhere();
-                    S02.Connection = ESqlConnectionSign.OR;
+                    S02.Connection = ESqlConnectionSign.Or;
                     S02.ColumnName = searchItem.ColumnName;
                     S02.Search = ESqlSearchSign.LessContains;
                     S02.Value = Td2;
@@ -469,7 +469,7 @@ namespace Editor.Application.Manager
                     break;
                 case ESqlSearchSign.GreaterContains:
                     var G01 = new SqlWhere();
-                    G01.Connection = ESqlConnectionSign.AND;
+                    G01.Connection = ESqlConnectionSign.And;
                     G01.ColumnName = searchItem.ColumnName;
                     G01.Search = searchItem.Sign;
                     // "At or after" compares with the day-only string, while "after" below
@@ -480,7 +480,7 @@ namespace Editor.Application.Manager
                     break;
                 case ESqlSearchSign.GreaterThan:
                     var G02 = new SqlWhere();
-                    G02.Connection = ESqlConnectionSign.AND;
+                    G02.Connection = ESqlConnectionSign.And;
                     G02.ColumnName = searchItem.ColumnName;
                     G02.Search = searchItem.Sign;
                     G02.Value = Td2;
@@ -489,7 +489,7 @@ namespace Editor.Application.Manager
                     break;
                 case ESqlSearchSign.LessContains:
                     var L01 = new SqlWhere();
-                    L01.Connection = ESqlConnectionSign.AND;
+                    L01.Connection = ESqlConnectionSign.And;
                     L01.ColumnName = searchItem.ColumnName;
                     L01.Search = searchItem.Sign;
                     // "At or before" uses the full timestamp, while "before" below uses the
@@ -500,7 +500,7 @@ namespace Editor.Application.Manager
                     break;
                 case ESqlSearchSign.LessThan:
                     var L02 = new SqlWhere();
-                    L02.Connection = ESqlConnectionSign.AND;
+                    L02.Connection = ESqlConnectionSign.And;
                     L02.ColumnName = searchItem.ColumnName;
                     L02.Search = searchItem.Sign;
                     L02.Value = Td1;
@@ -510,7 +510,7 @@ namespace Editor.Application.Manager
             }
             // Whatever the sign, ss becomes an AND-connected Base group. A sign not listed above
             // keeps ss.Wheres as it was before the call.
-            ss.Connection = ESqlConnectionSign.AND;
+            ss.Connection = ESqlConnectionSign.And;
             ss.Search = ESqlSearchSign.Base;
         }
         #endregion

@@ -291,7 +291,7 @@ namespace Editor.Application.Manager
 
                 // Only non-null results from GetSqlWhere are kept, so the list can be shorter than
                 // SearchsItems.
-                rnbSqlWhere = GetSqlWhere(itemnext, dt);
+                rnbSqlWhere = GetSqlWhereByItem(itemnext, dt);
                 if (rnbSqlWhere != null)
                 {
                     rnbSqlWhereList.Add(rnbSqlWhere);
@@ -349,7 +349,7 @@ namespace Editor.Application.Manager
                 }
 
 
-                rnbSqlWhere = GetSqlWhere(itemnext, dt);
+                rnbSqlWhere = GetSqlWhereByItem(itemnext, dt);
                 if (rnbSqlWhere != null)
                 {
                     rnbSqlWhereList.Add(rnbSqlWhere);

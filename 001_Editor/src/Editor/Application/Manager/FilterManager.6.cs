@@ -76,7 +76,7 @@ namespace Editor.Application.Manager
                     var seniorAndroidWhere = DalFactory.EditorDB.SeniorAndroid.GetWhereBetweenAnd(ESqlConnectionSign.And, "seniorandroid_state", 1, 3);
                     sqlWhereList.Add(seniorAndroidWhere);
                     break;
-                case EDataType.SeniorLandingURL:
+                case EDataType.SeniorImgLink:
                     // SeniorLandingURL reads from the SeniorImgLink table and its
                     // seniorimglink_state column, not from a table named after the enum value.
                     var seniorLandingWithLinkwhere = DalFactory.EditorDB.SeniorImgLink.GetWhereBetweenAnd(ESqlConnectionSign.And, "seniorimglink_state", 1, 3);
@@ -236,7 +236,7 @@ namespace Editor.Application.Manager
                 setting = new Domain.Setting.DelRepeatKeywordSetting();
                 setting.IsSameMode = false;
                 setting.IsSamePhrash = false;
-                setting.TargetType = EDataType.SingleKeyword;
+                setting.TargetType = EDataType.Keyword;
                 setting.IsUnShowDeleatedKeyword = false;
                 setting.IsUnShowPausedKeyword = false;
             }
@@ -307,7 +307,7 @@ namespace Editor.Application.Manager
                     var groupWhere = DalFactory.EditorDB.Keyword.GetWhereCustom(ESqlConnectionSign.And, groupWher);
                     sqlWhereList.Add(groupWhere);
                     break;
-                case EDataType.SingleKeyword:
+                case EDataType.Keyword:
                     string keyWher = string.Empty;
                     if (setting.IsSameMode)
                     {

@@ -29,7 +29,7 @@ namespace Editor.Application.Manager
         {
             // Duplicate-keyword conditions apply only to the target keyword grid. Every other grid
             // gets an empty list, and that also skips the Tag filter at the end.
-            if (!type.Equals(EDataType.TargetKeyword))
+            if (!type.Equals(EDataType.Keyword))
                 return new List<SqlWhere>();
 
             var where = new List<SqlWhere>();
@@ -395,23 +395,23 @@ namespace Editor.Application.Manager
                 CloseAll(EDataType.Group);
                 CloseAll(EDataType.Keyword);
                 CloseAll(EDataType.Idea);
-                CloseAll(EDataType.TargetKeyword);
-                CloseAll(EDataType.NegativeKeyword);
-                CloseAll(EDataType.Copy);
-                CloseAll(EDataType.AddKeyword);
-                CloseAll(EDataType.ATMatch);
-                CloseAll(EDataType.EditAttribute);
-                CloseAll(EDataType.Superscript);
-                CloseAll(EDataType.URL);
-                CloseAll(EDataType.Desc);
-                CloseAll(EDataType.CreativeTitle);
-                CloseAll(EDataType.FunctionSuperscript);
-                CloseAll(EDataType.MobileMonitors);
-                CloseAll(EDataType.DyOption);
-                CloseAll(EDataType.PlaceHolder);
-                CloseAll(EDataType.PriceOption);
-                CloseAll(EDataType.CommonSuperscript);
-                CloseAll(EDataType.CreativeV2);
+                CloseAll(EDataType.Android);
+                CloseAll(EDataType.IOS);
+                CloseAll(EDataType.Phone);
+                CloseAll(EDataType.Sublink);
+                CloseAll(EDataType.Highlight);
+                CloseAll(EDataType.SeniorCss);
+                CloseAll(EDataType.SeniorAndroid);
+                CloseAll(EDataType.SeniorImgLink);
+                CloseAll(EDataType.SeniorGolden);
+                CloseAll(EDataType.SeniorAndroidMulti);
+                CloseAll(EDataType.SeniorBooth);
+                CloseAll(EDataType.SeniorBanner);
+                CloseAll(EDataType.SeniorBooking);
+                CloseAll(EDataType.SeniorDetail);
+                CloseAll(EDataType.SeniorIos);
+                CloseAll(EDataType.SeniorIosMulti);
+                CloseAll(EDataType.SeniorHunter);
             }
             catch (Exception ex)
             {

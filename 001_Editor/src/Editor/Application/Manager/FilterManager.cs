@@ -99,7 +99,7 @@ namespace Editor.Application.Manager
                 var tSqls = GetTreeSql(gridType);
                 if (tSqls != null && tSqls.Count > 0)
                     sqlWheres.AddRange(tSqls);
-                var tTextSqls = GetTextSearchSql(gridType);
+                var tTextSqls = buildSqlWhereForSearch(gridType);
                 if (tTextSqls != null && tTextSqls.Count > 0)
                     sqlWheres.AddRange(tTextSqls);
                 var hSqls = GetHeaderSql(gridType);

@@ -319,7 +319,7 @@ namespace Editor.Application.Search
                         case EDataType.Sublink:
                             mylist = CommonDataSource.SearchItemsSublink;
                             break;
-                        case EDataType.SeniorHightLight:
+                        case EDataType.Highlight:
                             mylist = CommonDataSource.SearchItemsHighlight;
                             break;
                         case EDataType.SeniorCss:
@@ -355,7 +355,7 @@ namespace Editor.Application.Search
                         case EDataType.SeniorIosMulti:
                             mylist = CommonDataSource.SearchItemsSeniorIosMulti;
                             break;
-                        case EDataType.Hunter:
+                        case EDataType.SeniorHunter:
                             mylist = CommonDataSource.SearchItemsSeniorHunter;
                             break;
                     }
@@ -709,7 +709,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14886))
                     {
                         // 特色属性推广-highLight
-                        if (SelectedTab != EDataType.SeniorHightLight)
+                        if (SelectedTab != EDataType.Highlight)
                         {
                             return;
                         }
@@ -1067,7 +1067,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15230))
                     {
                         // 嵌入搜索
-                        if (SelectedTab != EDataType.Hunter)
+                        if (SelectedTab != EDataType.SeniorHunter)
                         {
                             return;
                         }

@@ -349,7 +349,7 @@ namespace Editor.Application.Search
                 switch (this.SelectedTab)
                 {
                     //计划
-                    case EDataType.Panel:
+                    case EDataType.Plan:
                         this.Columns = CommonDataSource.SearchItemsPanl;
                         break;
                     //单元
@@ -516,7 +516,7 @@ namespace Editor.Application.Search
                         // A saved condition for a different table is ignored, and the row keeps
                         // the default column chosen at construction. Each table name below is
                         // accepted only on its own tab.
-                        if (SelectedTab != EDataType.Panel) return;
+                        if (SelectedTab != EDataType.Plan) return;
                         switch (modelValue.ColumnName)
                         {
                             case "Online_Status":

@@ -261,7 +261,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                             break;
 
                         //设备
-                        case EDataType.EventSource:
+                        case EDataType.Keyword:
                             {
                                 break;
                             }
@@ -653,7 +653,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                             }
                             break;
 
-                        case EDataType.Group:
+                        case EDataType.Keyword:
 
                             if (SelectIndexMultiDict.Count > 0)
                             {
@@ -771,7 +771,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                             return GetPlanSelectStatus(node);
                         case EDataType.Group:
                             return GetGroupSelectStatus(node);
-                        case EDataType.EventSource:
+                        case EDataType.Keyword:
                             return GetDeviceSelectStatus(node);
                     }
                 }
@@ -990,7 +990,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                             }
                             break;
 
-                        case EDataType.EventSource:
+                        case EDataType.Keyword:
                             status = GetDeviceSelectStatus(node);
                             if (status.GetValueOrDefault() == false && status.HasValue)
                             {
@@ -1051,7 +1051,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                                 SelectIndexMultiDict.TryRemove(node.Data.UUID, out removed);
                                 break;
 
-                            case EDataType.EventSource:
+                            case EDataType.Keyword:
                                 long parentIndex = node.Parent.Data.UUID;
                                 long childIndex = node.Data.UUID;
 
@@ -1114,7 +1114,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                             GroupSelectChanged(ClickType, node, selected);
                             break;
 
-                        case EDataType.EventSource:
+                        case EDataType.Keyword:
                             DeviceSelectChanged(ClickType, node, selected);
                             break;
                     }
@@ -1169,7 +1169,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                                             // The walk follows Next from the group's first child
                                             // and stops at the first node that is not a device,
                                             // which marks the end of that group's span.
-                                            while (deviceNode != null&&deviceNode.Data.ItemType==EDataType.EventSource)
+                                            while (deviceNode != null&&deviceNode.Data.ItemType==EDataType.Keyword)
                                             {
                                                 SelectIndexMultiDict[s][deviceNode.Data.UUID] = deviceNode.Data.UUID;
                                                 deviceNode = deviceNode.Next;
@@ -1316,7 +1316,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                                 // The group's entry is filled with its devices up to the first
                                 // node that is not a device. A group with no loaded children gets
                                 // an empty entry, which stands for the whole group.
-                                while (selectNode != null && selectNode.Data.ItemType == EDataType.EventSource)
+                                while (selectNode != null && selectNode.Data.ItemType == EDataType.Keyword)
                                 {
                                     SelectIndexMultiDict[index][selectNode.Data.UUID] = selectNode.Data.UUID;
                                     selectNode = selectNode.Next;
@@ -1905,7 +1905,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         result = TempPost;
                         break;
 
-                    case EDataType.EventSource:
+                    case EDataType.Keyword:
 
                         // A device's row is its group's row plus one, plus one for each device
                         // sibling linked before it. For example, if the group is at 5 and the
@@ -1921,7 +1921,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         {
                             // The walk also stops at the first node that is not a device. This
                             // marks the end of the group's child span in the shared list.
-                            if (p.Data.UUID == index || p.Data.ItemType != EDataType.EventSource)
+                            if (p.Data.UUID == index || p.Data.ItemType != EDataType.Keyword)
                             {
                                 break;
                             }
@@ -2054,7 +2054,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                                     RemoveGroup(node);
                                     break;
 
-                                case EDataType.EventSource:
+                                case EDataType.Keyword:
                                     RemoveDevice(node);
                                     break;
                             }
@@ -2267,7 +2267,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         childRemoveNode = removeNode.Child.Head;
                         // Device keys are removed from IndexDict first, while the group's child
                         // links are still intact enough to walk them.
-                        while (childRemoveNode != null && childRemoveNode.Data.ItemType == EDataType.EventSource)
+                        while (childRemoveNode != null && childRemoveNode.Data.ItemType == EDataType.Keyword)
                         {
                             TreeViewNode result = null;
                             IndexDict.TryRemove(childRemoveNode.Data.UUID, out result);

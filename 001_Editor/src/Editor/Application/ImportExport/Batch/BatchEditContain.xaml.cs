@@ -67,7 +67,7 @@ namespace Editor.Application.ImportExport.Batch
                         break;
                     // The Word type is paired with the group column source and, below, with the
                     // group exporter, not with a keyword source.
-                    case Domain.CommEnum.EDataType.Word:
+                    case Domain.CommEnum.EDataType.Group:
                         this.CheckBox_Replace.Content = "用批量修改替换原有数据";
                         foreach (Editor.BLL.ImportExport.Batch.BatchColumnItem Item in Editor.BLL.ImportExport.Batch.BatchColumnSource.Contain_Group_Source)
                         {
@@ -119,7 +119,7 @@ namespace Editor.Application.ImportExport.Batch
                         progress.ShowDialog(new Object[] { model });
                     }
                     break;
-                case Domain.CommEnum.EDataType.Word:
+                case Domain.CommEnum.EDataType.Group:
                     Domain.Common.TaskCommand tcWord = Manager.CommandManager.CreateCommand(
                         this.mDBKey, "批量修改导出", source_ExportWordData, Domain.CommEnum.ETaskType.SubSelect, true);
                     if (tcWord != null)

@@ -803,7 +803,7 @@ namespace Editor.Application.ImportExport.Import {
                         } else {
                             SqlWhere lWhereMain = new SqlWhere();
                             lWhereMain.ColumnName = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103090);
-                            lWhereMain.Connection = ESqlConnectionSign.SQL_AND;
+                            lWhereMain.Connection = ESqlConnectionSign.And;
                             lWhereMain.Search = ESqlSearchSign.ST_Contains;
                             lWhereMain.TableName = ImportPlanViewModel.TableName;
                             // The search text is wrapped with fixed strings on both sides before

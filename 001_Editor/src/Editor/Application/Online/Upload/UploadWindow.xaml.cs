@@ -139,7 +139,7 @@ namespace Editor.Application.Online.Upload
 
                 // TEXT data goes through the select page first. Any other type skips selection and
                 // checks the given UUID list directly, so the Previous button is hidden.
-                if (mSelectInfo.DataType == EDataType.TEXT)
+                if (mSelectInfo.DataType == EDataType.Account)
                 {
                     mCurrentUploadStep = EUploadStep.Edition_Text;
                     ToSetSelectStep();

@@ -157,19 +157,19 @@ namespace Editor.Application.Operate.Advanced
         {
             Action action = delegate
             {
-                if (aDataType == EDataType.AndroidViewImageInsert)
+                if (aDataType == EDataType.Android)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.AndroidImageEditSource;
                 }
-                else if (aDataType == EDataType.IosViewImageInsert)
+                else if (aDataType == EDataType.IOS)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.IosImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorCssImage)
+                else if (aDataType == EDataType.SeniorCss)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorCssImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageAndroid)
+                else if (aDataType == EDataType.SeniorAndroid)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidImageEditSource;
                 }
@@ -177,35 +177,35 @@ namespace Editor.Application.Operate.Advanced
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorImgLinkImageEditSource;
                 }                
-                else if (aDataType == EDataType.SeniorImgGolden)
+                else if (aDataType == EDataType.SeniorGolden)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorGoldenImageEditSource;
                 } 
-                else if (aDataType == EDataType.SeniorImageMultiAndroid)
+                else if (aDataType == EDataType.SeniorAndroidMulti)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidMultiImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageBooth)
+                else if (aDataType == EDataType.SeniorBooth)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorBoothImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageBanner)
+                else if (aDataType == EDataType.SeniorBanner)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorBannerImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageBooking)
+                else if (aDataType == EDataType.SeniorBooking)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorBookingImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageDetail)
+                else if (aDataType == EDataType.SeniorDetail)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorDetailImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageIos)
+                else if (aDataType == EDataType.SeniorIos)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorIosImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageMultiIos)
+                else if (aDataType == EDataType.SeniorIosMulti)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorIosMultiImageEditSource;
                 }

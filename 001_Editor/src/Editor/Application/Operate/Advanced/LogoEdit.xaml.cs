@@ -149,7 +149,7 @@ namespace Editor.Application.Operate.Advanced
         {
             InvokeHelper.Invoke(this, () =>
             {
-                if (aDataType == EDataType.Project_Word)
+                if (aDataType == EDataType.Highlight)
                 {
                     this.ComboBox_Range.ItemsSource = CommonDataSource.HighlightLogoEditSource;
                 }

@@ -163,7 +163,7 @@ namespace Editor.Application.Operate.Advanced
 
                 // The tip is shown only for keyword data and hidden for every other type, so it
                 // must be set on every call rather than only once.
-                if (aDataType == EDataType.KeywordInfo)
+                if (aDataType == EDataType.Keyword)
                 {
                     Label_Tip.Visibility = Visibility.Visible;
                 }

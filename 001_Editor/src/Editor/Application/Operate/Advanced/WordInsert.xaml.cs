@@ -157,7 +157,7 @@ namespace Editor.Application.Operate.Advanced {
 
                 // The tip row is shown only for keyword data and hidden again for every other
                 // type.
-                if (aDataType == EDataType.KEYWORDWORD) {
+                if (aDataType == EDataType.Keyword) {
                     this.Label_Tip.Visibility = Visibility.Visible;
                 }
                 else {

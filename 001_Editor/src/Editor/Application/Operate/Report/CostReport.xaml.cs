@@ -166,7 +166,7 @@ namespace Editor.Application.Operate.Report
 
                 var _Conn = Factory.DalFactory.DBManager.DBConn.GetConn(aReportKey);
                 List<SqlWhere> _Wheres = new List<SqlWhere>();
-                SqlWhere _Where = Factory.DalFactory.EditorReport.AccountDailyRpt.GetWhereBetweenAnd(ESqlConnectionSign.AND, "Cost", aStartDate, aEndDate);
+                SqlWhere _Where = Factory.DalFactory.EditorReport.AccountDailyRpt.GetWhereBetweenAnd(ESqlConnectionSign.And, "Cost", aStartDate, aEndDate);
                 _Wheres.Add(_Where);
 
                 var _AccountDailyRptList = Editor.BLL.EditorReport.BAccountDailyRpt.GetList(_Conn,

@@ -182,7 +182,7 @@ namespace Editor.Application.Operate.Report
                 Dictionary<long, Editor.Domain.Common.Report.RegionReportModel> dicResult = new Dictionary<long, Editor.Domain.Common.Report.RegionReportModel>();
                 var dbConn = Editor.BLL.Factory.DalFactory.DBManager.DBConn.GetConn(aReportKey);
                 List<SqlWhere> listSqlWhere = new List<Editor.Domain.SQL.Model.SqlWhere>();
-                Domain.SQL.Model.SqlWhere sqlWhere = Editor.BLL.Factory.DalFactory.EditorReport.RegionRpt.GetWhereBetweenAnd(Domain.SQL.Enum.ESqlConnectionSign.AND, "CDate", aStartDate, aEndDate);
+                Domain.SQL.Model.SqlWhere sqlWhere = Editor.BLL.Factory.DalFactory.EditorReport.RegionRpt.GetWhereBetweenAnd(Domain.SQL.Enum.ESqlConnectionSign.And, "CDate", aStartDate, aEndDate);
                 listSqlWhere.Add(sqlWhere);
                 List<Editor.Domain.EditorReport.MRegionRpt> listModel = Editor.BLL.EditorReport.BRegionRpt.GetList(dbConn, listSqlWhere, null, null);
                 

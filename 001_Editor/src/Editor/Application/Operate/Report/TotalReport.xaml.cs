@@ -111,7 +111,7 @@ namespace Editor.Application.Operate.Report
                 System.Data.Common.DbConnection rptconn = Editor.BLL.Factory.DalFactory.DBManager.DBConn.GetConn(aReportKey);
                 List<SqlWhere> rptwheres = new List<SqlWhere>();
                 // The rows are filtered only on Date, between aStartDate and aEndDate.
-                SqlWhere rgp1 = DalFactory.EditorReport.AccountDailyRpt.GetWhereBetweenAnd(ESqlConnectionSign.AND, MAccountDailyRpt.Field.Date, aStartDate, aEndDate);
+                SqlWhere rgp1 = DalFactory.EditorReport.AccountDailyRpt.GetWhereBetweenAnd(ESqlConnectionSign.And, MAccountDailyRpt.Field.Date, aStartDate, aEndDate);
                 rptwheres.Add(rgp1);
 
                 List<MAccountDailyRpt> lst = Editor.BLL.EditorReport.BAccountDailyRpt.GetList(rptconn, rptwheres);
