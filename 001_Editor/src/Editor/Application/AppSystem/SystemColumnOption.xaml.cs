@@ -116,7 +116,7 @@ namespace Editor.Application.AppSystem
                 }
                 // The hit can land on any element inside a row, so the code walks up to the
                 // containing row to find the target item.
-                DataGridRow row = UiTreeHelper.FindParent<DataGridRow>(result.VisualHit);
+                DataGridRow row = Helpers.VisualTreeHelperExtensions.FindVisualParent<DataGridRow>(result.VisualHit);
                 if (row == null)
                 {
                     return;
@@ -162,12 +162,12 @@ namespace Editor.Application.AppSystem
                    {
                        return;
                    }
-                   DataGridCell cell = UiTreeHelper.FindParent<DataGridCell>(result.VisualHit);
+                   DataGridCell cell = Helpers.VisualTreeHelperExtensions.FindVisualParent<DataGridCell>(result.VisualHit);
                    if (cell == null || cell.IsEditing)
                    {
                        return;
                    }
-                   DataGridRow row = UiTreeHelper.FindParent<DataGridRow>(result.VisualHit);
+                   DataGridRow row = Helpers.VisualTreeHelperExtensions.FindVisualParent<DataGridRow>(result.VisualHit);
                    if (row == null|| row.DataContext!=DataGrid_Columns.SelectedItem)
                    {
                        return;

@@ -125,7 +125,7 @@ namespace Editor.Application.Operate.TemplateControls
                 }
                 if (this.TabItemAuto2.IsSelected)
                 {
-                    var addData = AndroidAuto2.GetAddData();
+                    var addData = AndroidAuto2.GetDataModel();
                     if (addData.App != null && addData.Package != null)
                     {
                         model.Appname2H1 = addData.App.appName;
@@ -152,7 +152,7 @@ namespace Editor.Application.Operate.TemplateControls
                 }
                 if (this.TabItemAuto3.IsSelected)
                 {
-                    var addData = AndroidAuto3.GetAddData();
+                    var addData = AndroidAuto3.GetDataModel();
                     if (addData.App != null && addData.Package != null)
                     {
                         model.Appname3H1 = addData.App.appName;

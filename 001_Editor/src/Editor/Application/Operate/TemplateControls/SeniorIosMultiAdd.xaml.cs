@@ -108,7 +108,7 @@ namespace Editor.Application.Operate.TemplateControls
 				}
 				if (TabItemAuto2.IsSelected)
 				{
-					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto2.Auto_GetDataModel();
+					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto2.GetIosAutoInfo();
 					if (Temp != null && Temp.App != null)
 					{
 						Result.Appname2H1 = Temp.App.appName;
@@ -134,7 +134,7 @@ namespace Editor.Application.Operate.TemplateControls
 				}
 				if (TabItemAuto3.IsSelected)
 				{
-					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto3.Auto_GetDataModel();
+					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto3.GetIosAutoInfo();
 					if (Temp != null && Temp.App != null)
 					{
 						Result.Appname3H1 = Temp.App.appName;
