@@ -9,8 +9,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Editor.Application.CustomControls.CustomProgressBar;
-using Jwsem.Tracking;
-using Jwsem.Tracking.model;
+using Privonex.Tracking;
+using Privonex.Tracking.model;
 using Pro.Common;
 namespace Editor.Application.Command
 {

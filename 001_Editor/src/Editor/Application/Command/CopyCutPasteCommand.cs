@@ -9,7 +9,7 @@ using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.BLL.EditorDB;
 using Editor.BLL.ImportExport.Export;
 using Pro.Common;
-using Jwsem.Tracking;
+using Privonex.Tracking;
 
 namespace Editor.Application.Command
 {
@@ -24,8 +24,8 @@ namespace Editor.Application.Command
         {
             // Click id 160 marks the copy button. The data type's binder text is appended so one
             // id covers every data type.
-            TrackingManager.Click(Jwsem.Tracking.model.EModuleCode.MODULE_GROUP, 160, "数据管理-复制按钮" + eDataType.GetAttachBinderData()
-                                , Jwsem.Tracking.EDepth.CLICK, "");
+            TrackingManager.Click(Privonex.Tracking.model.EModuleCode.MODULE_GROUP, 160, "数据管理-复制按钮" + eDataType.GetAttachBinderData()
+                                , Privonex.Tracking.EDepth.CLICK, "");
         }
 
         /// <summary>
@@ -36,8 +36,8 @@ namespace Editor.Application.Command
         {
             // Click id 161 marks the cut button. The label follows the same pattern as copy and
             // paste.
-            TrackingManager.Click(Jwsem.Tracking.model.EModuleCode.MODULE_GROUP, 161, "数据管理-剪切按钮" + eDataType.GetAttachBinderData()
-                                , Jwsem.Tracking.EDepth.CLICK, "");
+            TrackingManager.Click(Privonex.Tracking.model.EModuleCode.MODULE_GROUP, 161, "数据管理-剪切按钮" + eDataType.GetAttachBinderData()
+                                , Privonex.Tracking.EDepth.CLICK, "");
         }
 
         /// <summary>
@@ -47,8 +47,8 @@ namespace Editor.Application.Command
         public static void TrackingPaste(EDataType eDataType)
         {
             // Click id 162 marks the paste button.
-            TrackingManager.Click(Jwsem.Tracking.model.EModuleCode.MODULE_GROUP, 162, "数据管理-粘贴按钮" + eDataType.GetAttachBinderData()
-                                , Jwsem.Tracking.EDepth.CLICK, "");
+            TrackingManager.Click(Privonex.Tracking.model.EModuleCode.MODULE_GROUP, 162, "数据管理-粘贴按钮" + eDataType.GetAttachBinderData()
+                                , Privonex.Tracking.EDepth.CLICK, "");
         }
         #endregion
 

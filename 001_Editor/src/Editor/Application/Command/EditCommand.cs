@@ -29,7 +29,7 @@ namespace Editor.Application.Command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void TrackingEdit(EDataType eDataType)
 		{
-			Jwsem.Tracking.TrackingManager.Click((Jwsem.Tracking.model.EModuleCode)201, 164L, "2,4," + Pro.Common.EnumExtensions.GetAttachBinderData(eDataType), (Jwsem.Tracking.EDepth)0, "");
+			Privonex.Tracking.TrackingManager.Click((Privonex.Tracking.model.EModuleCode)201, 164L, "2,4," + Pro.Common.EnumExtensions.GetAttachBinderData(eDataType), (Privonex.Tracking.EDepth)0, "");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -653,7 +653,7 @@ namespace Editor.Application.Command
 				{
 					// Unlike the string-based workers, non-pause phone edits carry a PhoneLibItem.
 					// Any other type reaches EditDefault as null, and no column name is passed.
-					Jwsem.shenmaapi.Model.PhoneLibItem phone = value as Jwsem.shenmaapi.Model.PhoneLibItem;
+					Privonex.shenmaapi.Model.PhoneLibItem phone = value as Privonex.shenmaapi.Model.PhoneLibItem;
 					// No column argument is given, so every non-pause column on this path is
 					// applied the same way with the chosen phone item.
 					result = BPhone.EditDefault(aTask, aKey, aSelectedUuid, phone);
@@ -781,7 +781,7 @@ namespace Editor.Application.Command
 				{
 					// Non-pause edits here carry a LogoLibItem. A value of another type reaches
 					// EditDefault as null, and the column name is not passed on.
-					Jwsem.shenmaapi.Model.LogoLibItem logo = value as Jwsem.shenmaapi.Model.LogoLibItem;
+					Privonex.shenmaapi.Model.LogoLibItem logo = value as Privonex.shenmaapi.Model.LogoLibItem;
 					result = BHighlight.EditDefault(aTask, aKey, aSelectedUuid, logo);
 				}
 				MainManager.ToDisplayCenter(aKey);

@@ -30,7 +30,7 @@ namespace Editor.Application.Command
             // The click label is built by appending the bound data of the given style to a fixed
             // table string. Each style therefore shows up as its own entry in the usage
             // statistics.
-            Jwsem.Tracking.TrackingManager.Click((Jwsem.Tracking.model.EModuleCode)201, 168, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123574) + eDataType.GetAttachBinderData(), 0, "");
+            Privonex.Tracking.TrackingManager.Click((Privonex.Tracking.model.EModuleCode)201, 168, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123574) + eDataType.GetAttachBinderData(), 0, "");
         }
         /// <summary>
         /// 生成安卓图片编辑

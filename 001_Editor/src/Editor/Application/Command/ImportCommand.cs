@@ -4,7 +4,7 @@ using Editor.Application.ImportExport.Import;
 using Editor.Application.Manager;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
-using Jwsem.Tracking;
+using Privonex.Tracking;
 using Pro.Common;
 using System.Windows;
 using System.Windows.Threading;

@@ -6,7 +6,7 @@ using Editor.BLL.EditorDB;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Pro.Common;
-using Jwsem.Tracking;
+using Privonex.Tracking;
 
 namespace Editor.Application.Command
 {

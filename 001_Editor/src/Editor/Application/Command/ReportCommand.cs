@@ -6,8 +6,8 @@ using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Pro.Common;
 using Pro.Common.Extension;
-using Jwsem.Tracking;
-using EModuleCode = Jwsem.Tracking.model.EModuleCode;
+using Privonex.Tracking;
+using EModuleCode = Privonex.Tracking.model.EModuleCode;
 
 namespace Editor.Application.Command
 {

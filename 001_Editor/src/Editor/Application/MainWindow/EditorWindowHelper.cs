@@ -46,7 +46,7 @@ namespace Editor.Application.MainWindow
         /// </summary>
         /// <param name="aUser"></param>
         /// <param name="aSelectIndex"></param>
-        public void ToLoadAccountData(Jwsem.MainSDK.Models.ResGetAccList aUser, List<long> aSelectIndex)
+        public void ToLoadAccountData(Privonex.MainSDK.Models.ResGetAccList aUser, List<long> aSelectIndex)
         {
             try
             {
@@ -76,7 +76,7 @@ namespace Editor.Application.MainWindow
         /// </summary>
         /// <param name="a"></param>
         /// <param name="aIndexs"></param>
-        private void ToAccountLoading(Jwsem.MainSDK.Models.ResGetAccList a, List<long> aIndexs)
+        private void ToAccountLoading(Privonex.MainSDK.Models.ResGetAccList a, List<long> aIndexs)
         {
             try
             {
@@ -97,7 +97,7 @@ namespace Editor.Application.MainWindow
                     }
 
                     DBKey key = new DBKey();
-                    key.DBType = EDBType.Account;
+                    key.DBType = EDBType.AccountDB;
                     key.Key = a.AccID.ToString();
                     // Account data is initialised before the cache preload and tree load, because
                     // both of those use the key built here.
@@ -191,7 +191,7 @@ namespace Editor.Application.MainWindow
                     // TaskParam is expected to be an object array holding the account at index 0
                     // and the index list at index 1. The `as` casts turn a wrong element type into
                     // null, and ToAccountLoading then skips a null account.
-                    Jwsem.MainSDK.Models.ResGetAccList user = ((object[])state.TaskParam)[0] as Jwsem.MainSDK.Models.ResGetAccList;
+                    Privonex.MainSDK.Models.ResGetAccList user = ((object[])state.TaskParam)[0] as Privonex.MainSDK.Models.ResGetAccList;
                     List<long> indexs = ((object[])state.TaskParam)[1] as List<long>;
                     ToAccountLoading(user, indexs);
                 }

@@ -78,7 +78,7 @@ namespace Editor.Application.Manager
                 Pro.PlatformShenma.CheckLoginResult arg = Editor.BLL.Factory.AccountManager.CheckClientLoginStatus(a, false);
 
                 Domain.Common.DBKey tKey = new Domain.Common.DBKey();
-                tKey.DBType = Domain.CommEnum.EDBType.MsAccess;
+                tKey.DBType = Domain.CommEnum.EDBType.AccountDB;
                 tKey.Key = a.ToString();
                 // TipInfo counts as a usable login, just like Success.
                 if (arg.ResultType != Pro.PlatformShenma.LoginResultType.Success && arg.ResultType != Pro.PlatformShenma.LoginResultType.TipInfo)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Editor.Domain.Common;
 using Editor.Domain.Config;
 using Editor.Domain.Setting;
-using Jwsem.MainSDK.Model.Logger;
+using Privonex.MainSDK.Model.Logger;
 using Pro.Common;
 using Pro.Common.FileHelper;
 using Pro.Common.WPF;

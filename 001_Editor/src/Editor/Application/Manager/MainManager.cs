@@ -118,7 +118,7 @@ namespace Editor.Application.Manager
             CurrentDBKey = null;
             if (CurrentUser != null)
             {
-                CurrentDBKey = new DBKey() { DBType = EDBType.Account, Key = CurrentUser.AccID.ToString() };
+                CurrentDBKey = new DBKey() { DBType = EDBType.AccountDB, Key = CurrentUser.AccID.ToString() };
                 EditorSettingManager.SaveIsSelectSetting(aAccID);
             }
             mHelper.ToLoadAccountData(CurrentUser, aSelectIndex);

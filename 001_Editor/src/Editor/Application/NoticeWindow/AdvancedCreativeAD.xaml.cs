@@ -11,7 +11,7 @@ namespace Editor.Application.NoticeWindow
     {
         #region 属性
 
-        Jwsem.Ads.RollAdsControl m_ad;
+        Privonex.Ads.RollAdsControl m_ad;
 
         /// <summary>
         /// 计时器 用于检测广告位初始化
@@ -45,11 +45,11 @@ namespace Editor.Application.NoticeWindow
                 m_timer.Tick += OnTimerCheckAdTick;
 
                 // Step 4: 添加广告控件
-                m_ad = new Jwsem.Ads.RollAdsControl();
+                m_ad = new Privonex.Ads.RollAdsControl();
                 // Category and type are set before the control joins the visual tree, so it is
                 // configured before it appears.
-                m_ad.AdCategory = Jwsem.Ads.EAdCategory.AdvancedAd;
-                m_ad.AdType = Jwsem.Ads.EAdType.Pop;
+                m_ad.AdCategory = Privonex.Ads.EAdCategory.AdvancedAd;
+                m_ad.AdType = Privonex.Ads.EAdType.Pop;
 
                 // A click on the loaded ad opens the same payment window as the background image,
                 // tagged with a different source name.

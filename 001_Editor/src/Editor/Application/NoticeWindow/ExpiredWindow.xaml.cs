@@ -1,4 +1,4 @@
-using Jwsem.Ads;
+using Privonex.Ads;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
@@ -45,7 +45,7 @@ namespace Editor.Application.NoticeWindow
             try
             {
                 // 跳转到购买界面提示
-                Jwsem.Tracking.TrackingManager.Show(Jwsem.Tracking.model.EModuleCode.PolymerizationEditorClient, 203, "账号过期提示", Jwsem.Tracking.EDepth.First);
+                Privonex.Tracking.TrackingManager.Show(Privonex.Tracking.model.EModuleCode.PolymerizationEditorClient, 203, "账号过期提示", Privonex.Tracking.EDepth.First);
 
                 // true shows "立即付费" and opens the in-app payment window; false shows "立即续费" and
                 // opens the web page.
@@ -88,7 +88,7 @@ namespace Editor.Application.NoticeWindow
             {
                 // Show and Click use the same ids 203/204 in every notice window; only the text
                 // label tells them apart.
-                Jwsem.Tracking.TrackingManager.Click(Jwsem.Tracking.model.EModuleCode.PolymerizationEditorClient, 204, "账号过期提示按钮", Jwsem.Tracking.EDepth.Normal);
+                Privonex.Tracking.TrackingManager.Click(Privonex.Tracking.model.EModuleCode.PolymerizationEditorClient, 204, "账号过期提示按钮", Privonex.Tracking.EDepth.Normal);
 
                 if (this.IsIntoPay)
                 {

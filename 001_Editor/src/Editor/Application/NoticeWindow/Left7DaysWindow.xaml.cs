@@ -1,4 +1,4 @@
-using Jwsem.Ads;
+using Privonex.Ads;
 using System;
 using System.Windows;
 using System.Windows.Input;
@@ -45,7 +45,7 @@ namespace Editor.Application.NoticeWindow
             try
             {
                 //跳转到购买界面提示
-                Jwsem.Tracking.TrackingManager.Show(Jwsem.Tracking.model.EModuleCode.PolymerizationEditorClient, 203, "账号即将到期提示", Jwsem.Tracking.EDepth.First);
+                Privonex.Tracking.TrackingManager.Show(Privonex.Tracking.model.EModuleCode.PolymerizationEditorClient, 203, "账号即将到期提示", Privonex.Tracking.EDepth.First);
 
                 if (this.IsIntoPay)
                 {
@@ -86,7 +86,7 @@ namespace Editor.Application.NoticeWindow
         {
             try
             {
-                Jwsem.Tracking.TrackingManager.Click(Jwsem.Tracking.model.EModuleCode.PolymerizationEditorClient, 204, "账号即将到期提示按钮", Jwsem.Tracking.EDepth.Normal);
+                Privonex.Tracking.TrackingManager.Click(Privonex.Tracking.model.EModuleCode.PolymerizationEditorClient, 204, "账号即将到期提示按钮", Privonex.Tracking.EDepth.Normal);
 
                 if (this.IsIntoPay)
                 {

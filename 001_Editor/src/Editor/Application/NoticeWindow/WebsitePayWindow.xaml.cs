@@ -32,7 +32,7 @@ namespace Editor.Application.NoticeWindow
             try
             {
                 //跳转到购买界面提示
-                Jwsem.Tracking.TrackingManager.Show(Jwsem.Tracking.model.EModuleCode.PolymerizationEditorClient, 203, "网站付费提示", Jwsem.Tracking.EDepth.First);
+                Privonex.Tracking.TrackingManager.Show(Privonex.Tracking.model.EModuleCode.PolymerizationEditorClient, 203, "网站付费提示", Privonex.Tracking.EDepth.First);
 
                 // 绑定立即改善事件
                 Button_Go.Click += OnButtonGoClick;
@@ -63,7 +63,7 @@ namespace Editor.Application.NoticeWindow
             {
                 // The click is logged before opening the browser, so it is counted even if
                 // Process.Start throws.
-                Jwsem.Tracking.TrackingManager.Click(Jwsem.Tracking.model.EModuleCode.PolymerizationEditorClient, 204, "网站付费提示按钮", Jwsem.Tracking.EDepth.Normal);
+                Privonex.Tracking.TrackingManager.Click(Privonex.Tracking.model.EModuleCode.PolymerizationEditorClient, 204, "网站付费提示按钮", Privonex.Tracking.EDepth.Normal);
 
                 // The window stays open after the browser launches; a failed launch is only
                 // logged.

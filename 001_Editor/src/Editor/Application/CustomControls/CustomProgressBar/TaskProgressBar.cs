@@ -263,7 +263,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
                     MainManager.AddBackTask(mCommand);
                     // After the current task moves to the background, the task belonging to the
                     // chosen account is brought back to the foreground if one exists.
-                    TaskCommand command = CommandManager.GetCommand(new DBKey() { Key = accountId.ToString(), DBType = EDBType.Account });
+                    TaskCommand command = CommandManager.GetCommand(new DBKey() { Key = accountId.ToString(), DBType = EDBType.AccountDB });
                     if (command != null)
                         MainManager.ReturenBackTask(command);
                 }

@@ -425,7 +425,7 @@ namespace Editor.Application.Online.Download
                     TaskCommand command = CommandManager.GetCommand(new DBKey
                     {
                         Key = value.ToString(),
-                        DBType = EDBType.TSharingDB
+                        DBType = EDBType.AccountDB
                     });
                     if (command != null)
                     {

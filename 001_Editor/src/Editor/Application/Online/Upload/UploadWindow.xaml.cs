@@ -15,8 +15,8 @@ using Editor.Domain.Common.Tracking;
 using Editor.Domain.Config;
 using Editor.BLL.Online.Upload;
 using Editor.Application.Manager;
-using Jwsem.Tracking;
-using Jwsem.Tracking.model;
+using Privonex.Tracking;
+using Privonex.Tracking.model;
 
 namespace Editor.Application.Online.Upload
 {
@@ -371,7 +371,7 @@ namespace Editor.Application.Online.Upload
                     //任务添加到账户
                     MainManager.AddBackTask(this.mWorkTask);
                     //对应完成当前任务
-                    var work = CommandManager.GetCommand(new DBKey() { Key = outAccid.ToString(), DBType = EDBType.MYSQL });
+                    var work = CommandManager.GetCommand(new DBKey() { Key = outAccid.ToString(), DBType = EDBType.AccountDB });
                     if (work != null)
                     {
                         MainManager.ReturenBackTask(work);

@@ -42,7 +42,7 @@ namespace Editor.Application.Operate.Report
             // change in CheckReload.
             _ReportKey = new Domain.Common.DBKey()
             {
-                DBType = Domain.CommEnum.EDBType.SqlserverDB
+                DBType = Domain.CommEnum.EDBType.Report
             };
 
             this._control = aControl;
@@ -160,7 +160,7 @@ namespace Editor.Application.Operate.Report
                     // A new key is built here so the comparison below runs against _ReportKey
                     // before _ReportKey is overwritten.
                     Domain.Common.DBKey tCurrentDBKey = new Domain.Common.DBKey();
-                    tCurrentDBKey.DBType = Domain.CommEnum.EDBType.SqlserverDB;
+                    tCurrentDBKey.DBType = Domain.CommEnum.EDBType.Report;
                     tCurrentDBKey.Key = Manager.MainManager.CurrentDBKey.Key;
 
                     //开始日期

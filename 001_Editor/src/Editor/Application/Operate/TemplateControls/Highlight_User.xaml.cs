@@ -9,9 +9,9 @@ using Editor.BLL;
 using Editor.BLL.Factory;
 using System.Collections.ObjectModel;
 using Editor.Domain.EditorDB;
-using Jwsem.shenmaapi;
-using Jwsem.shenmaapi.Model;
-using EditorStore = Jwsem.MainSDK;
+using Privonex.shenmaapi;
+using Privonex.shenmaapi.Model;
+using EditorStore = Privonex.MainSDK;
 using Editor.Domain.DB;
 using Pro.Common;
 

@@ -9,8 +9,8 @@ using Editor.Application.Properties;
 using Editor.Domain.DB;
 using Editor.BLL;
 using Editor.Application.Operate.TemplateControls.Common;
-using EditorStore = Jwsem.MainSDK;
-using Jwsem.shenmaapi.Model;
+using EditorStore = Privonex.MainSDK;
+using Privonex.shenmaapi.Model;
 
 namespace Editor.Application.Operate.TemplateControls
 {

@@ -4,7 +4,7 @@ using Editor.Domain.Common;
 using System.Windows.Media.Imaging;
 using System.Windows.Controls;
 using Editor.BLL.Factory;
-using Jwsem.shenmaapi.Model;
+using Privonex.shenmaapi.Model;
 using System.Collections.ObjectModel;
 using Editor.Application.CustomControls;
 using System.Threading;

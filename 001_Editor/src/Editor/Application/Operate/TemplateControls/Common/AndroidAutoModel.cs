@@ -1,4 +1,4 @@
-using Jwsem.shenmaapi.Model;
+using Privonex.shenmaapi.Model;
 
 namespace Editor.Application.Operate.TemplateControls.Common
 {

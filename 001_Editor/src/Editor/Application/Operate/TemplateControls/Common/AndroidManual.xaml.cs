@@ -3,11 +3,11 @@ using System.Windows;
 using Editor.Domain.Common;
 using System.Windows.Controls;
 using Editor.BLL.Factory;
-using Jwsem.shenmaapi.Model;
+using Privonex.shenmaapi.Model;
 using Editor.Application.CustomControls;
 using Editor.Application.CustomControls.JwImageItem;
 using Editor.Bussiness.Access;
-using Jwsem.MainSDK.Models;
+using Privonex.MainSDK.Models;
 
 namespace Editor.Application.Operate.TemplateControls.Common
 {

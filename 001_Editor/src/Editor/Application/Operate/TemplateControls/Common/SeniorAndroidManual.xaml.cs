@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Editor.Application.CustomControls.JwImageItem;
 using Editor.Domain.Common;
-using Jwsem.Tracking;
+using Privonex.Tracking;
 
 namespace Editor.Application.Operate.TemplateControls.Common
 {

@@ -5,7 +5,7 @@ using Editor.Application.CustomControls.JwImageItem;
 using Editor.Application.CustomControls.SyteNor;
 using Editor.Domain.Common;
 using Pro.Common;
-using Jwsem.Tracking;
+using Privonex.Tracking;
 
 namespace Editor.Application.Operate.TemplateControls.Common
 {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using Editor.Application.CustomControls.JwImageItem;
 using Editor.Domain.Common;
 using Pro.Common;
-using Jwsem.Tracking;
+using Privonex.Tracking;
 
 namespace Editor.Application.Operate.TemplateControls.Common
 {
