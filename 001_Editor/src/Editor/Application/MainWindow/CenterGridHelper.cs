@@ -672,6 +672,24 @@ namespace Editor.Application.MainWindow {
             }
         }
 
+        /// <summary>
+        /// The remote remark of some rows of aType changed: that grid reloads and shows it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void ToStandardRemarkChanged(Editor.Domain.Common.DBKey aKey, EDataType aType, List<long> aUuids) {
+            SetNeedReload(aType);
+            ToDisplayCenter(aKey);
+        }
+
+        /// <summary>
+        /// The remote default bid of some rows of aType changed: that grid reloads and shows it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void ToStandardDefaultBidChanged(Editor.Domain.Common.DBKey aKey, EDataType aType, List<long> aUuids) {
+            SetNeedReload(aType);
+            ToDisplayCenter(aKey);
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetNeedReload(EDataType aType) {
             try {
