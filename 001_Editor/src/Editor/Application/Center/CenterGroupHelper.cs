@@ -1261,19 +1261,19 @@ namespace Editor.Application.Center
             // registered.
             switch (aGener)
             {
-                case ESqlSearchSign.Empty:
+                case ESqlSearchSign.IsNull:
                     if (aHeader.ValueList.Count >= 1)
                     {
                         aSearchString = string.Format(CommonStr.Filter_HeaderSearch_Empty, aTitle, aHeader.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.NotEmpty:
+                case ESqlSearchSign.IsNotNull:
                     if (aHeader.ValueList.Count >= 1)
                     {
                         aSearchString = string.Format(CommonStr.Filter_HeaderSearch_NotEmpty, aTitle, aHeader.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.InRange:
+                case ESqlSearchSign.Between:
                     if (aHeader.ValueList.Count > 1)
                     {
                         aSearchString = string.Format(CommonStr.Filter_HeaderSearch_InRange, aTitle, aHeader.TextList[0], aHeader.TextList[1]);

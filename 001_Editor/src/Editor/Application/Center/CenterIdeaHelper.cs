@@ -725,7 +725,7 @@ namespace Editor.Application.Center
                         }
                     }
                     break;
-                case ESqlSearchSign.BetWeen:
+                case ESqlSearchSign.Between:
                     {
                         if (searchItem.ValueList.Count > 1)
                         {

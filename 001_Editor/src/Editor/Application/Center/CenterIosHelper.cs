@@ -1322,13 +1322,13 @@ namespace Editor.Application.Center
             string tSearchName = "";
             switch (tSearchSign)
             {
-                case ESqlSearchSign.Empty:
+                case ESqlSearchSign.IsNull:
                     if (tColumnSearch.ValueList.Count >= 1)
                     {
                         tSearchName = aHeader + "=空";
                     }
                     break;
-                case ESqlSearchSign.NotEmpty:
+                case ESqlSearchSign.IsNotNull:
                     if (tColumnSearch.ValueList.Count >= 1)
                     {
                         tSearchName = aHeader + "!=空";

@@ -927,19 +927,19 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             string text = "";
             switch (searchSign)
             {
-                case ESqlSearchSign.LIKE:
+                case ESqlSearchSign.Like:
                     if (((List<object>)item.ValueList).Count >= 1)
                     {
                         text = string.Format("{0} : {1}", name, item.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.NOT_LIKE:
+                case ESqlSearchSign.NotLike:
                     if (((List<object>)item.ValueList).Count >= 1)
                     {
                         text = string.Format("{0} : 排除 {1}", name, item.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.BETWEEN:
+                case ESqlSearchSign.Between:
                     if (((List<object>)item.ValueList).Count > 1)
                     {
                         text = string.Format("{0} :  {1} 到 {2}", name, item.TextList[0], item.TextList[1]);

@@ -1248,7 +1248,7 @@ namespace Editor.Application.Center
                         }
                     }
                     break;
-                case ESqlSearchSign.介于:
+                case ESqlSearchSign.Between:
                     {
                         // A range needs two values. The first and second texts become the lower
                         // and upper bounds shown in the label.

@@ -1124,13 +1124,13 @@ namespace Editor.Application.Center
 						headerSearchStr = string.Format("【{0}】包含--{1}", aText, item.TextList[0]);
 					}
 					break;
-				case ESqlSearchSign.HEqual:
+				case ESqlSearchSign.Equal:
 					if (item.ValueList.Count >= 1)
 					{
 						headerSearchStr = string.Format("【{0}】包含--{1}", aText, item.TextList[0]);
 					}
 					break;
-				case ESqlSearchSign.Range:
+				case ESqlSearchSign.Between:
 					if (item.ValueList.Count > 1)
 					{
 						headerSearchStr = string.Format("【{0}】在{1}和{2}之间", aText, item.TextList[0], item.TextList[1]);

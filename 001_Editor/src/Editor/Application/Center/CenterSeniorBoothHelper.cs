@@ -1402,7 +1402,7 @@ namespace Editor.Application.Center
                         message = String.Format("{0} 不为空", header, tHeaderItem.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.NoNull:
+                case ESqlSearchSign.IsNotNull:
                     if (tHeaderItem.ValueList.Count >= 1)
                     {
                         message = String.Format("{0} 为空", header, tHeaderItem.TextList[0]);

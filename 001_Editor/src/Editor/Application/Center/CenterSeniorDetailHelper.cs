@@ -1443,7 +1443,7 @@ namespace Editor.Application.Center
                 string strHeader = "";
                 switch (tSqlSearchSign)
                 {
-                    case ESqlSearchSign.Contains:
+                    case ESqlSearchSign.Like:
                         // Contains and LeftLike use only the first value. Between needs at least
                         // two values and shows the first two. Any other sign joins all texts with
                         // " 或 ". For example, the texts A and B give "name <sign text> 'A 或 B'".

@@ -733,19 +733,19 @@ namespace Editor.Application.Center {
             }
             string aName = "";
             switch (SQLSearchSign) {
-                case ESqlSearchSign.Less_Than:
+                case ESqlSearchSign.Less:
                     // Less-than and greater-than use only the first value. With no values the
                     // label stays empty, but the filter is still stored.
                     if (mSearchFilter.ValueList.Count >= 1) {
                         aName = string.Format(Consts.MainWindow_Filter_HeadNameFormat, aCNName, mSearchFilter.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.Greater_Than:
+                case ESqlSearchSign.Greater:
                     if (mSearchFilter.ValueList.Count >= 1) {
                         aName = string.Format(Consts.MainWindow_Filter_HeadNameFormat, aCNName, mSearchFilter.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.Between_And:
+                case ESqlSearchSign.Between:
                     // Between needs two values, for example 5 and 20, which are formatted as the
                     // range label. With only one value the label stays empty.
                     if (mSearchFilter.ValueList.Count > 1) {

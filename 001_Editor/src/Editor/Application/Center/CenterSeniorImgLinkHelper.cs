@@ -1346,7 +1346,7 @@ namespace Editor.Application.Center
 						textValue = string.Format("{0}:不为空", header, headerSearchItem.TextList[0]);
 					}
 					break;
-				case ESqlSearchSign.ToRange:
+				case ESqlSearchSign.Between:
 					if (headerSearchItem.ValueList.Count > 1)
 					{
 						textValue = string.Format("{0}:在{1}和{2}之间", header, headerSearchItem.TextList[0], headerSearchItem.TextList[1]);

@@ -1306,7 +1306,7 @@ namespace Editor.Application.Center
                         }
                         break;
                     }
-                case ESqlSearchSign.Range:
+                case ESqlSearchSign.Between:
                     {
                         if (sValueList.Count > 1)
                         {

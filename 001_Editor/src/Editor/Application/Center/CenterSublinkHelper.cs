@@ -1342,7 +1342,7 @@ namespace Editor.Application.Center
                         name = string.Format(name, title, BaseInfoFilter.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.BETWEEN:
+                case ESqlSearchSign.Between:
                     if (BaseInfoFilter.ValueList.Count > 1)
                     {
                         name = "{0}:{1}-{2}";

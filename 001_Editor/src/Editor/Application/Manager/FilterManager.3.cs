@@ -193,7 +193,7 @@ namespace Editor.Application.Manager
                         SqlWhere.Connection = ESqlConnectionSign.Or;
                         SqlWhere.ColumnName = ColumnName;
                         SqlWhere.TableName = TableName;
-                        SqlWhere.Search = ESqlSearchSign.IN;
+                        SqlWhere.Search = ESqlSearchSign.In;
                         // Each value is trimmed, its single quotes are doubled and it is wrapped
                         // in quotes, so a value like O'Neil becomes 'O''Neil' before it reaches
                         // the SQL text.
@@ -225,7 +225,7 @@ namespace Editor.Application.Manager
                         SqlWhere.Connection = ESqlConnectionSign.Or;
                         SqlWhere.ColumnName = ColumnName;
                         SqlWhere.TableName = TableName;
-                        SqlWhere.Search = ESqlSearchSign.IN;
+                        SqlWhere.Search = ESqlSearchSign.In;
                         SqlWhere.Value = "'" + r.Trim().Replace("'", "''") + "'";
                         where.Wheres.Add(SqlWhere);
                     }
@@ -254,18 +254,18 @@ namespace Editor.Application.Manager
                 SqlWhere.Search = SearchItem.Sign;
                 switch (SearchItem.Sign)
                 {
-                    case ESqlSearchSign.NoEQ:
-                        SqlWhere.Search = ESqlSearchSign.NoContainsParameterBracket;
+                    case ESqlSearchSign.NotEqual:
+                        SqlWhere.Search = ESqlSearchSign.NotLike;
                         break;
-                    case ESqlSearchSign.EQ:
-                        SqlWhere.Search = ESqlSearchSign.ContainsParameterBracket;
+                    case ESqlSearchSign.Equal:
+                        SqlWhere.Search = ESqlSearchSign.Like;
                         break;
                 }
                 // With several values the whole array is passed on, and the values are not trimmed
                 // here, unlike the single-value path.
                 SqlWhere.Value = SearchItem.ValueList.ToArray();
 
-                if (SearchItem.Sign == ESqlSearchSign.IN || SearchItem.Sign == ESqlSearchSign.NotIN)
+                if (SearchItem.Sign == ESqlSearchSign.In || SearchItem.Sign == ESqlSearchSign.NotIn)
                     MulitySearch(ref SqlWhere, SearchItem);
                 return SqlWhere;
             }
@@ -277,16 +277,16 @@ namespace Editor.Application.Manager
             }
             switch (SearchItem.Sign)
             {
-                case ESqlSearchSign.NoContainsParameterBracket:
-                    SqlWhere.Search = ESqlSearchSign.NoEQ;
+                case ESqlSearchSign.NotLike:
+                    SqlWhere.Search = ESqlSearchSign.NotEqual;
                     break;
-                case ESqlSearchSign.ContainsParameterBracket:
-                    SqlWhere.Search = ESqlSearchSign.EQ;
+                case ESqlSearchSign.Like:
+                    SqlWhere.Search = ESqlSearchSign.Equal;
                     break;
             }
             // Only the first value is used on the single-value path, and it is trimmed.
             SqlWhere.Value = SearchItem.ValueList[0].Trim();
-            if (SearchItem.Sign == ESqlSearchSign.IN || SearchItem.Sign == ESqlSearchSign.NotIN)
+            if (SearchItem.Sign == ESqlSearchSign.In || SearchItem.Sign == ESqlSearchSign.NotIn)
             {
                 MulitySearch(ref SqlWhere, SearchItem);
             }
@@ -324,16 +324,16 @@ namespace Editor.Application.Manager
             {
                 switch (searchItem.Sign)
                 {
-                    case ESqlSearchSign.NotIN:
-                    case ESqlSearchSign.ContainsParameterBracket:
-                    case ESqlSearchSign.IN:
-                    case ESqlSearchSign.NoContainsParameterBracket:
+                    case ESqlSearchSign.NotIn:
+                    case ESqlSearchSign.Like:
+                    case ESqlSearchSign.In:
+                    case ESqlSearchSign.NotLike:
                     case ESqlSearchSign.NotBETWEEN:
                         // For these signs with a zero value, ss is left exactly as the caller
                         // passed it.
                         return;
-                    case ESqlSearchSign.NoEQ:
-                    case ESqlSearchSign.EQ:
+                    case ESqlSearchSign.NotEqual:
+                    case ESqlSearchSign.Equal:
                         ss.Connection = ESqlConnectionSign.And;
                         ss.Search = searchItem.Sign;
                         // The value is stored as the double 0.0 rather than the original text.
@@ -347,7 +347,7 @@ namespace Editor.Application.Manager
                         var S01 = new SqlWhere();
                         S01.Connection = ESqlConnectionSign.And;
                         S01.ColumnName = "畅销程度_";
-                        S01.Search = ESqlSearchSign.EQ;
+                        S01.Search = ESqlSearchSign.Equal;
                         S01.Value = 0;
 
                         var S02 = new SqlWhere();
@@ -361,14 +361,14 @@ namespace Editor.Application.Manager
                         ss.Search = ESqlSearchSign.Base;
                         ss.Wheres = new List<SqlWhere>() { S01, S02 };
                         break;
-                    case ESqlSearchSign.LessThan:
-                    case ESqlSearchSign.GreaterThan:
+                    case ESqlSearchSign.Less:
+                    case ESqlSearchSign.Greater:
                         // The strict signs use an OR pair instead: the column is not 0, or the
                         // column compared with Compare_Column_.
                         var S03 = new SqlWhere();
                         S03.Connection = ESqlConnectionSign.Or;
                         S03.ColumnName = "畅销程度_";
-                        S03.Search = ESqlSearchSign.NoEQ;
+                        S03.Search = ESqlSearchSign.NotEqual;
                         S03.Value = 0;
 
                         var S04 = new SqlWhere();
@@ -397,7 +397,7 @@ namespace Editor.Application.Manager
                 var S091 = new SqlWhere();
                 S091.Connection = ESqlConnectionSign.And;
                 S091.ColumnName = "畅销程度_";
-                S091.Search = ESqlSearchSign.NoEQ;
+                S091.Search = ESqlSearchSign.NotEqual;
                 S091.Value = 0;
 
                 var LS = new SqlWhere();
@@ -407,7 +407,7 @@ namespace Editor.Application.Manager
                 var SKU = new SqlWhere();
                 SKU.Connection = ESqlConnectionSign.And;
                 SKU.ColumnName = "SKU_ID_";
-                SKU.Search = ESqlSearchSign.EQ;
+                SKU.Search = ESqlSearchSign.Equal;
                 SKU.Value = 0;
 
                 var S02 = new SqlWhere();
@@ -441,7 +441,7 @@ namespace Editor.Application.Manager
             var Td2 = ftTime.ToString("yyyy-MM-dd HH:mm:ss");
             switch (searchItem.Sign)
             {
-                case ESqlSearchSign.NoEQ:
+                case ESqlSearchSign.NotEqual:
                     var SW01 = new SqlWhere();
                     SW01.Connection = ESqlConnectionSign.And;
                     SW01.ColumnName = searchItem.ColumnName;
@@ -450,7 +450,7 @@ namespace Editor.Application.Manager
                     SW01.Value = new string[] { Td1, Td2 };
                     ss.Wheres = new List<SqlWhere>() { SW01 };
                     break;
-                case ESqlSearchSign.EQ:
+                case ESqlSearchSign.Equal:
                     var S01 = new SqlWhere();
                     // Equal is built as two OR-connected children: the column is at or after Td1,
                     // and the column is at or before Td2.
@@ -478,7 +478,7 @@ namespace Editor.Application.Manager
                     ss.Wheres = new List<SqlWhere>() { G01 };
 
                     break;
-                case ESqlSearchSign.GreaterThan:
+                case ESqlSearchSign.Greater:
                     var G02 = new SqlWhere();
                     G02.Connection = ESqlConnectionSign.And;
                     G02.ColumnName = searchItem.ColumnName;
@@ -498,7 +498,7 @@ namespace Editor.Application.Manager
                     ss.Wheres = new List<SqlWhere>() { L01 };
 
                     break;
-                case ESqlSearchSign.LessThan:
+                case ESqlSearchSign.Less:
                     var L02 = new SqlWhere();
                     L02.Connection = ESqlConnectionSign.And;
                     L02.ColumnName = searchItem.ColumnName;

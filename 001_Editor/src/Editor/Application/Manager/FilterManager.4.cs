@@ -26,7 +26,7 @@ namespace Editor.Application.Manager
             sqlWhere.Value = "";
 
 
-            if (item.Sign == ESqlSearchSign.In_of)
+            if (item.Sign == ESqlSearchSign.In)
             {
                 // Lists over 500 values are split into two nested OR groups instead of one flat
                 // list. With 600 values, items 1 to 499 go to the first group and items 500 to 600
@@ -49,7 +49,7 @@ namespace Editor.Application.Manager
                         SqlWhere itemSqlWhere = new SqlWhere();
                         itemSqlWhere.Connection = ESqlConnectionSign.Or;
                         itemSqlWhere.ColumnName = item.ColumnName;
-                        itemSqlWhere.Search = ESqlSearchSign.In_of;
+                        itemSqlWhere.Search = ESqlSearchSign.In;
                         // Each value is trimmed and wrapped in double quotes, so the condition
                         // carries a quoted literal rather than the raw text.
                         itemSqlWhere.Value = "\"" + whereStr.Trim() + "\"";
@@ -81,13 +81,13 @@ namespace Editor.Application.Manager
                         itemSqlWhere.Connection = ESqlConnectionSign.Or;
                         itemSqlWhere.ColumnName = item.ColumnName;
                         itemSqlWhere.TableName = item.TableName.ToString();
-                        itemSqlWhere.Search = ESqlSearchSign.In_of;
+                        itemSqlWhere.Search = ESqlSearchSign.In;
                         itemSqlWhere.Value = "\"" + whereStr.Trim() + "\"";
                         sqlWhere.Wheres.Add(itemSqlWhere);
                     }
                 }
             }
-            if (item.Sign == ESqlSearchSign.NotIn_of)
+            if (item.Sign == ESqlSearchSign.NotIn)
             {
                 // Lists over 500 values are split into two nested AND groups. With 600 values,
                 // items 1 to 499 go to the first group and items 500 to 600 go to the second.
@@ -111,7 +111,7 @@ namespace Editor.Application.Manager
                         SqlWhere itemSqlWhere = new SqlWhere();
                         itemSqlWhere.Connection = ESqlConnectionSign.And;
                         itemSqlWhere.ColumnName = item.ColumnName;
-                        itemSqlWhere.Search = ESqlSearchSign.NotIn_of;
+                        itemSqlWhere.Search = ESqlSearchSign.NotIn;
                         // Unlike the In_of branches, this value is wrapped in quotes without
                         // trimming.
                         itemSqlWhere.Value = "\"" + whereStr + "\"";
@@ -140,7 +140,7 @@ namespace Editor.Application.Manager
                         itemSqlWhere.Connection = ESqlConnectionSign.And;
                         itemSqlWhere.ColumnName = item.ColumnName;
                         itemSqlWhere.TableName = item.TableName;
-                        itemSqlWhere.Search = ESqlSearchSign.NotIn_of;
+                        itemSqlWhere.Search = ESqlSearchSign.NotIn;
                         itemSqlWhere.Value = "\"" + whereStr + "\"";
                         sqlWhere.Wheres.Add(itemSqlWhere);
                     }
@@ -195,7 +195,7 @@ namespace Editor.Application.Manager
                             itemSqlWhere.Connection = ESqlConnectionSign.Or;
                             itemSqlWhere.ColumnName = columnNameString;
                             itemSqlWhere.TableName = tableName;
-                            itemSqlWhere.Search = ESqlSearchSign.In_of;
+                            itemSqlWhere.Search = ESqlSearchSign.In;
                             itemSqlWhere.Value = "\"" + whereStr.Trim() + "\"";
 
                             if (count < 500)
@@ -224,7 +224,7 @@ namespace Editor.Application.Manager
                             itemSqlWhere.Connection = ESqlConnectionSign.Or;
                             itemSqlWhere.ColumnName = columnNameString;
                             itemSqlWhere.TableName = tableName;
-                            itemSqlWhere.Search = ESqlSearchSign.In_of;
+                            itemSqlWhere.Search = ESqlSearchSign.In;
                             itemSqlWhere.Value = "\"" + whereStr.Trim() + "\"";
                             sqlWhereItems.Wheres.Add(itemSqlWhere);
                         }

@@ -22,7 +22,7 @@ namespace Editor.Application.Manager
             // The outer group uses EqualTo as its search sign and Or as its connection to sibling
             // conditions. The two children inside it are joined with And, so a row passes only
             // when both key fields are non-empty and non-zero.
-            sqlWhere.Search = ESqlSearchSign.EqualTo;
+            sqlWhere.Search = ESqlSearchSign.Equal;
             sqlWhere.Connection = ESqlConnectionSign.Or;
             switch (dataType)
             {

@@ -395,7 +395,7 @@ namespace Editor.Application.Manager
                     //日期范围特殊处理
                     if (t.SearchName == EPerformance.DDisplayDate.ToString())
                         SetDateRangeSql(tWhere, t);
-                    if (t.SearchSign == ESqlSearchSign.Contain || t.SearchSign == ESqlSearchSign.NotContain)
+                    if (t.SearchSign == ESqlSearchSign.Like || t.SearchSign == ESqlSearchSign.NotLike)
                         setMultTextSearch(tWhere, t);
                 }
                 else
@@ -418,7 +418,7 @@ namespace Editor.Application.Manager
                     // Only the first value is used here; ValueList has exactly one entry on this
                     // branch.
                     tWhere.Value = t.ValueList[0];
-                    if (t.SearchSign == ESqlSearchSign.Contain || t.SearchSign == ESqlSearchSign.NotContain)
+                    if (t.SearchSign == ESqlSearchSign.Like || t.SearchSign == ESqlSearchSign.NotLike)
                         setMultTextSearch(tWhere, t);
                 }
                 // Each header item is wrapped in an And-connected outer node holding the single
@@ -449,7 +449,7 @@ namespace Editor.Application.Manager
                 tWhere.Connection = ESqlConnectionSign.And;
                 tWhere.Value = "";
                 //存在一个多关键词匹配问题
-                if (t.SearchSign == ESqlSearchSign.Contain)
+                if (t.SearchSign == ESqlSearchSign.Like)
                 {
                     // Above 500 values, the Contain terms are split into two OR-connected groups
                     // inside tWhere. The first group takes items 1 to 499 and the second takes the
@@ -476,7 +476,7 @@ namespace Editor.Application.Manager
                                 Connection = ESqlConnectionSign.Or,
                                 ColumnName = t.SearchName,
                                 TableName = t.TableName,
-                                Search = ESqlSearchSign.Contain,
+                                Search = ESqlSearchSign.Like,
                                 Value = "\t" + value.Trim() + "\t",
                             };
                             if (index < 500)
@@ -506,7 +506,7 @@ namespace Editor.Application.Manager
                                 Connection = ESqlConnectionSign.Or,
                                 ColumnName = t.SearchName,
                                 TableName = t.TableName,
-                                Search = ESqlSearchSign.Contain,
+                                Search = ESqlSearchSign.Like,
                                 Value = "\t" + value.Trim() + "\t",
                             };
                             tWhere.Wheres.Add(itemWhere);
@@ -516,7 +516,7 @@ namespace Editor.Application.Manager
                 }
 
                 //存在一个多关键词匹配问题
-                if (t.SearchSign == ESqlSearchSign.NotContain)
+                if (t.SearchSign == ESqlSearchSign.NotLike)
                 {
                     // NotContain mirrors the Contain split, but every link is And, so a row must
                     // avoid every value. With more than 500 values, items 1 to 499 go to the first
@@ -543,7 +543,7 @@ namespace Editor.Application.Manager
                                 Connection = ESqlConnectionSign.And,
                                 ColumnName = t.SearchName,
                                 TableName = t.TableName,
-                                Search = ESqlSearchSign.NotContain,
+                                Search = ESqlSearchSign.NotLike,
                                 Value = "\t" + value + "\t",
                             };
                             if (index < 500)
@@ -573,7 +573,7 @@ namespace Editor.Application.Manager
                                 Connection = ESqlConnectionSign.And,
                                 ColumnName = t.SearchName,
                                 TableName = t.TableName,
-                                Search = ESqlSearchSign.NotContain,
+                                Search = ESqlSearchSign.NotLike,
                                 Value = "\t" + value + "\t",
                             };
                             tWhere.Wheres.Add(itemWhere);
