@@ -9,9 +9,9 @@ namespace Editor.Application.Manager
     public partial class FilterManager
     {
         /// <summary>
-        /// The conditions of the template search set for the grid: the saved advanced search
-        /// applies at once, the custom one being built in the template panel, or the
-        /// duplicate-keyword check. Other kinds add none.
+        /// The conditions of the template search set for the grid: a saved template (Custom)
+        /// applies at once, the new search in the template panel (AddSearch) when it is taken, or
+        /// the duplicate-keyword check. Other kinds add none.
         /// </summary>
         private static List<SqlWhere> GetTemplateSql(EDataType gridType)
         {
@@ -20,9 +20,9 @@ namespace Editor.Application.Manager
             {
                 switch (lSearch.SearchType)
                 {
-                    case ETemplateSearch.AdvancedSearch:
-                        return GetAlwaySqlWhereList(gridType);
                     case ETemplateSearch.Custom:
+                        return GetAlwaySqlWhereList(gridType);
+                    case ETemplateSearch.AddSearch:
                         return GetLateSqlWhereList(gridType);
                     case ETemplateSearch.重复关键词:
                         return GetDelRepeatKeywordWhere(gridType);

@@ -44,7 +44,7 @@ namespace Editor.Application.Search
                 SetNewAdvancedWindows(mTemSearchAdd, selectType, out isTemporaryPanel, out isTemplateSce);
                 if (isTemporaryPanel)//临时
                 {
-                    ETemplateSearch eSearch = ETemplateSearch.TemplateSearchTemporary;
+                    ETemplateSearch eSearch = ETemplateSearch.AddSearch;
                     MAdSearch mTempPanle = new MAdSearch();
                     // If no temporary panel is stored for this type, TryGetValue sets mTempPanle
                     // to null and the next line throws, which is logged and returns false.
@@ -54,7 +54,7 @@ namespace Editor.Application.Search
                 }
                 else if (isTemplateSce)
                 {
-                    ETemplateSearch eSearch = ETemplateSearch.TemplateSearchTemplate;
+                    ETemplateSearch eSearch = ETemplateSearch.Custom;
                     string filterName = mTemSearchAdd.Tag.Name;
                     MAdSearch madSearch;
                     // Remove then add replaces the selected template for this type; TryAdd alone
@@ -164,7 +164,7 @@ namespace Editor.Application.Search
                         c1.Text = item.Name;
                         // Value marks these entries as saved templates, telling them apart from
                         // the fixed search options.
-                        c1.Value = ETemplateSearch.TemplateSearchTemplate;
+                        c1.Value = ETemplateSearch.Custom;
                         c1.AdSearch = item;
                         te.Add(c1);
                     }

@@ -577,11 +577,11 @@ namespace Editor.Application.Operate.ActionPanel
                     // null and the next line throws, which is caught and logged.
                     CommonControlItem item = _control.comboBox_Search.SelectedItem as CommonControlItem;
                     ETemplateSearch value = (ETemplateSearch)item.Value;
-                    if (value == ETemplateSearch.ALL)
+                    if (value == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.Group);
                     }
-                    else if (value == ETemplateSearch.Custom)
+                    else if (value == ETemplateSearch.AdvancedSearch)
                     {
                         // Detach this handler before the custom-search window opens and before the
                         // index is reset, otherwise setting SelectedIndex below would re-enter

@@ -416,11 +416,11 @@ namespace Editor.Application.Operate.ActionPanel
                     // The cast throws if the item is not a CommonControlItem. That exception is
                     // caught and logged below.
                     ETemplateSearch _ETemplateSearch = (ETemplateSearch)item.Value;
-                    if (_ETemplateSearch == ETemplateSearch.AdSearch)
+                    if (_ETemplateSearch == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.Keyword);
                     }
-                    else if (_ETemplateSearch == ETemplateSearch.NewSearch)
+                    else if (_ETemplateSearch == ETemplateSearch.AdvancedSearch)
                     {
                         //防止ComboBox的值提前改变，这里提前去掉事件，然后以前的老值去执行搜索
                         MainControl.comboBox_Search.SelectionChanged -= OnSelectionChanged;

@@ -285,7 +285,7 @@ namespace Editor.Application.Operate.ActionPanel
                     var Value = _ActionControl.comboBox_Search.SelectedItem as CommonControlItem;
                     ETemplateSearch SearchType = (ETemplateSearch)Value.Value;
                     //关闭模板查询
-                    if (SearchType == ETemplateSearch.NoSearch)
+                    if (SearchType == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.Idea);
                     }

@@ -728,11 +728,11 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     CommonControlItem cci = this.control.comboBox_Search.SelectedItem as CommonControlItem;
                     ETemplateSearch searchType = (ETemplateSearch)cci.Value;
-                    if (searchType == ETemplateSearch.NoSearch)
+                    if (searchType == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.Keyword);
                     }
-                    else if (searchType == ETemplateSearch.AddSearch)
+                    else if (searchType == ETemplateSearch.AdvancedSearch)
                     {
                         // The handler is detached while the advanced-search window runs and the
                         // selection is reset, so restoring SelectedIndex does not re-enter this

@@ -746,11 +746,11 @@ namespace Editor.Application.Operate.ActionPanel
                     // holds an ETemplateSearch. Any other item throws, and the catch only logs it.
                     Editor.Domain.CommEnum.ETemplateSearch _ETemplateSearch = (Editor.Domain.CommEnum.ETemplateSearch)selectItem.Value;
 
-                    if (_ETemplateSearch == Editor.Domain.CommEnum.ETemplateSearch.关闭搜索)
+                    if (_ETemplateSearch == Editor.Domain.CommEnum.ETemplateSearch.All)
                     {
                         Editor.Application.Manager.FilterManager.CloseTemplateSearch(Editor.Domain.CommEnum.EDataType.Keyword);
                     }
-                    else if (_ETemplateSearch == Editor.Domain.CommEnum.ETemplateSearch.高级搜索)
+                    else if (_ETemplateSearch == Editor.Domain.CommEnum.ETemplateSearch.AdvancedSearch)
                     {
                         // Detach this handler before changing SelectedIndex below. Otherwise the
                         // programmatic reset would raise SelectionChanged again and re-enter this

@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.ActionPanel
                 _aControl.comboBox_Search.ItemsSource = CommonDataSource.PhoneSearchSource;
                 // Assigned before SelectionChanged is attached so the initial selection does not
                 // run the handler.
-                _aControl.comboBox_Search.SelectedItem = ETemplateSearch.Default;
+                _aControl.comboBox_Search.SelectedItem = ETemplateSearch.All;
                 _aControl.comboBox_Search.SelectionChanged += comboBox_Search_SelectionChanged;
             }
             catch (Exception ex)
@@ -434,13 +434,13 @@ namespace Editor.Application.Operate.ActionPanel
                     // is an ETemplateSearch; any other item type makes aItem null and the cast
                     // throws, which is caught and logged below.
                     ETemplateSearch key = (ETemplateSearch)aItem.Value;
-                    if (key == ETemplateSearch.AdvancedSearch)
+                    if (key == ETemplateSearch.All)
                     {
                         // Choosing AdvancedSearch closes the template search for phone items and
                         // then only redraws the grid.
                         Manager.FilterManager.CloseTemplateSearch(EDataType.Phone);
                     }
-                    else if (key == ETemplateSearch.Default)
+                    else if (key == ETemplateSearch.AdvancedSearch)
                     {
                         // Handler is detached so that resetting SelectedIndex below does not
                         // re-enter this method; it is re-attached after the reset, so the Default

@@ -542,11 +542,11 @@ namespace Editor.Application.Operate.ActionPanel
                     // A selected item that is not a CommonControlItem makes item null, and reading
                     // Value throws; the catch below logs it.
                     ETemplateSearch eSearch = (ETemplateSearch)item.Value;
-                    if (eSearch == ETemplateSearch.关闭)
+                    if (eSearch == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.Plan);
                     }
-                    else if (eSearch == ETemplateSearch.添加新搜索)
+                    else if (eSearch == ETemplateSearch.AdvancedSearch)
                     {
                         // The handler is detached while the selection is reset, so setting
                         // SelectedIndex does not re-enter this method and open the window again.

@@ -650,7 +650,7 @@ namespace Editor.Application.Operate.ActionPanel
                         CommonControlItem item = (uControl.comboBox_Search.SelectedItem) as CommonControlItem;
                         ETemplateSearch search = (ETemplateSearch)item.Value;
                         // Custom clears the template search for ads instead of setting a new one.
-                        if (search == ETemplateSearch.Custom)
+                        if (search == ETemplateSearch.All)
                         {
                             FilterManager.CloseTemplateSearch(EDataType.SeniorAndroid);
                         }

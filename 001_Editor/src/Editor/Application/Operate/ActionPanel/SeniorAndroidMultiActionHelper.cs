@@ -949,13 +949,13 @@ namespace Editor.Application.Operate.ActionPanel
                     CommonControlItem item = this.actionControl.comboBox_Search.SelectedItem as CommonControlItem;
 
                     ETemplateSearch searchType = (ETemplateSearch)item.Value;
-                    if (searchType == Domain.CommEnum.ETemplateSearch.NoneSearch)
+                    if (searchType == Domain.CommEnum.ETemplateSearch.All)
                     {
                         // The "none" entry closes the template search for this data type instead
                         // of setting an empty one.
                         FilterManager.CloseTemplateSearch(EDataType.SeniorAndroidMulti);
                     }
-                    else if (searchType == Domain.CommEnum.ETemplateSearch.Advanced)
+                    else if (searchType == Domain.CommEnum.ETemplateSearch.AdvancedSearch)
                     {
                         // The handler is detached before SelectedIndex is reset below. Otherwise
                         // restoring the index would raise SelectionChanged again and re-enter this

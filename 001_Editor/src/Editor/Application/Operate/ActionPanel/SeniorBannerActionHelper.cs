@@ -875,7 +875,7 @@ namespace Editor.Application.Operate.ActionPanel
                     var searchtype = (ETemplateSearch)itemmodel.Value;
 
                     //判断是不是打开选择框架
-                    if (searchtype == ETemplateSearch.MadSearch)
+                    if (searchtype == ETemplateSearch.All)
                     {
                         // Choosing this entry closes the template search for banners instead of
                         // applying a new filter.

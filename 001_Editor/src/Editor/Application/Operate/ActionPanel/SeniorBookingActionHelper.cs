@@ -166,7 +166,7 @@ namespace Editor.Application.Operate.ActionPanel
                     var aCItem = _control.comboBox_Search.SelectedItem as CommonControlItem;
 
                     var aValue = (ETemplateSearch)aCItem.Value;
-                    if (aValue == ETemplateSearch.Common)
+                    if (aValue == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.SeniorBooking);
                     }

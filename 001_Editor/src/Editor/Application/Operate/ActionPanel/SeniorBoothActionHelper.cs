@@ -658,11 +658,11 @@ namespace Editor.Application.Operate.ActionPanel
                     // makes the cast yield null, and the next line throws; that exception is
                     // caught and logged below.
                     ETemplateSearch searchType = (ETemplateSearch)commonControlItem.Value;
-                    if (searchType == ETemplateSearch.Clean)
+                    if (searchType == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.SeniorBooth);
                     }
-                    else if (searchType == ETemplateSearch.Custom)
+                    else if (searchType == ETemplateSearch.AdvancedSearch)
                     {
                         // Detached first, because setting SelectedIndex back below would otherwise
                         // raise this handler again while the custom search window has just closed;

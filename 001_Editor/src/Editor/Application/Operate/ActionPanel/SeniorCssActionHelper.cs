@@ -672,12 +672,12 @@ namespace Editor.Application.Operate.ActionPanel
                     // hold an ETemplateSearch, or if the selected item is not a CommonControlItem.
                     // Both cases are only logged.
                     ETemplateSearch etype = (ETemplateSearch)(object)curItem.Value;
-                    if (etype == ETemplateSearch.Nothing)
+                    if (etype == ETemplateSearch.All)
                     {
                         // Choosing Nothing clears the template search for type C.
                         FilterManager.CloseTemplateSearch(EDataType.SeniorCss);
                     }
-                    else if (etype == ETemplateSearch.Custom)
+                    else if (etype == ETemplateSearch.AdvancedSearch)
                     {
                         // The handler is detached while the index is reset, so restoring the old
                         // index does not re-enter this method and open the tool again.

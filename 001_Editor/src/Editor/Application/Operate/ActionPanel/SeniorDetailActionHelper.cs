@@ -834,11 +834,11 @@ namespace Editor.Application.Operate.ActionPanel
                     ETemplateSearch seachKey = (ETemplateSearch)controlItem.Value;
                     // The Advanced entry drops the template search, so the list shows rows under
                     // the advanced filter alone.
-                    if (seachKey == ETemplateSearch.Advanced)
+                    if (seachKey == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.SeniorDetail);
                     }
-                    else if (seachKey == ETemplateSearch.AddSearch)
+                    else if (seachKey == ETemplateSearch.AdvancedSearch)
                     {
                         // AddSearch is an action, not a filter, so the box must go back to the
                         // previous entry. The handler is detached first because setting

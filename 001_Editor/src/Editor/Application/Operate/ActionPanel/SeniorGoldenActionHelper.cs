@@ -769,7 +769,7 @@ namespace Editor.Application.Operate.ActionPanel
                 var searchType = (CommEnum.ETemplateSearch)value.Value;
 
                 //鍙栨秷鎼滅储
-                if (searchType == CommEnum.ETemplateSearch.HideSearch)
+                if (searchType == CommEnum.ETemplateSearch.All)
                 {
                     Manager.FilterManager.CloseTemplateSearch(CommEnum.EDataType.SeniorGolden);
                 }

@@ -684,11 +684,11 @@ namespace Editor.Application.Operate.ActionPanel
 					// CommonControlItem whose Value is an ETemplateSearch. Any other item type
 					// throws here, and the exception is caught and logged.
 					ETemplateSearch summary = (ETemplateSearch)commonControlItem.Value;
-					if (summary == ETemplateSearch.None)
+					if (summary == ETemplateSearch.All)
 					{
 						FilterManager.CloseTemplateSearch(EDataType.SeniorHunter);
 					}
-					else if (summary == ETemplateSearch.Add)
+					else if (summary == ETemplateSearch.AdvancedSearch)
 					{
 						// Detach the handler before changing SelectedIndex, so putting the
 						// previous template back does not re-enter this method and open the

@@ -779,11 +779,11 @@ namespace Editor.Application.Operate.ActionPanel
                     // This cast assumes every item in SeniorImgLinkSearchSource is a
                     // CommonControlItem whose Value is an ETemplateSearch.
                     ETemplateSearch newSearch = (ETemplateSearch)item.Value;
-                    if (newSearch == ETemplateSearch.Close)
+                    if (newSearch == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.SeniorImgLink);
                     }
-                    else if (newSearch == ETemplateSearch.SelfAdvanced)
+                    else if (newSearch == ETemplateSearch.AdvancedSearch)
                     {
                         // Detaches this handler before opening the advanced-search window, because
                         // setting SelectedIndex below raises SelectionChanged again and would

@@ -205,7 +205,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // below.
                     var tmp = mAction.comboBox_Search.SelectedItem as CommonControlItem;
                     var tmp2 = (ETemplateSearch)tmp.Value;
-                    if (tmp2 == ETemplateSearch.ClearSearch)
+                    if (tmp2 == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.SeniorIos);
                     }

@@ -557,13 +557,13 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     CommonControlItem item = mainControl.comboBox_Search.SelectedItem as CommonControlItem;
                     ETemplateSearch value = (ETemplateSearch)item.Value;
-                    if (value == ETemplateSearch.Search)
+                    if (value == ETemplateSearch.All)
                     {
                         // Choosing the plain search entry closes the template search for IosMulti
                         // instead of applying a filter.
                         FilterManager.CloseTemplateSearch(EDataType.SeniorIosMulti);
                     }
-                    else if (value == ETemplateSearch.All)//点击选择框，而且是全部时
+                    else if (value == ETemplateSearch.AdvancedSearch)//点击选择框，而且是全部时
                     {
                         // Detach the handler before opening the advanced search window, because
                         // resetting SelectedIndex below would otherwise re-enter this method and

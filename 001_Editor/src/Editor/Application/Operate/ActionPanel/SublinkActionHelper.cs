@@ -814,12 +814,12 @@ namespace Editor.Application.Operate.ActionPanel
                     // ETemplateSearch value. Any other item makes this cast throw, and the catch
                     // below only logs it.
                     ETemplateSearch tType = (Editor.Domain.CommEnum.ETemplateSearch)_DataItem.Value;
-                    if (tType == ETemplateSearch.Standard)
+                    if (tType == ETemplateSearch.All)
                     {
                         // 关闭模版筛选
                         FilterManager.CloseTemplateSearch(EDataType.Sublink);
                     }
-                    else if (tType == ETemplateSearch.Advanced)
+                    else if (tType == ETemplateSearch.AdvancedSearch)
                     {
                         // 打开高级筛选窗口
                         this._SublinkAction.comboBox_Search.SelectionChanged -= this.OnSearchChangeHandler;

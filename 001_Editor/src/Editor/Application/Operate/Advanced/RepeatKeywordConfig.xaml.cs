@@ -205,8 +205,8 @@ namespace Editor.Application.Operate.Advanced
 
                 // The filter value comes from data attached to the Repeate enum member, not from
                 // this dialog.
-                string lValue = EnumExtensions.GetAttachBinderData(CommEnum.ETemplateSearch.Repeate);
-                FilterManager.SetTemplateSearch(CommEnum.EDataType.Keyword, CommEnum.ETemplateSearch.Repeate,lValue);
+                string lValue = EnumExtensions.GetAttachBinderData(CommEnum.ETemplateSearch.重复关键词);
+                FilterManager.SetTemplateSearch(CommEnum.EDataType.Keyword, CommEnum.ETemplateSearch.重复关键词,lValue);
 
                 if (mSelectKey != null)
                 {
