@@ -1693,7 +1693,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error(ex, "自定义表头");
+                LogHelper.Log.Print.Error("自定义表头", ex);
             }
         }
         #endregion
