@@ -25,6 +25,17 @@ namespace Editor.Application.AppSystem
         /// </summary>
         private ObservableCollection<ColumnItem> mItemCollection;
 
+        /// <summary>
+        /// The dialog edits the caller's items in place; the caller reads them back when
+        /// ShowDialog returns true.
+        /// </summary>
+        public SystemColumnOption(ref ObservableCollection<ColumnItem> aItems)
+        {
+            InitializeComponent();
+            mItemCollection = aItems;
+            DataGrid_Columns.ItemsSource = mItemCollection;
+        }
+
         private void Label_Warning_MouseLeftButtonDown(object sender, RoutedEventArgs e)
         {
             Label_Warning.Content = "";
@@ -84,7 +95,7 @@ namespace Editor.Application.AppSystem
             }
             catch(Exception ex)
             {
-                EditorLogHelper.Handler.Print.Error("columnsOption Item mouse Release error :",ex);
+                LogHelper.Log.Print.Error("columnsOption Item mouse Release error :",ex);
             }
         }
 
@@ -105,7 +116,7 @@ namespace Editor.Application.AppSystem
                 }
                 // The hit can land on any element inside a row, so the code walks up to the
                 // containing row to find the target item.
-                DataGridRow row = UiTreeHelper.FindParent<DataGridRow>(result.VisualHit);
+                DataGridRow row = Helpers.VisualTreeHelperExtensions.FindVisualParent<DataGridRow>(result.VisualHit);
                 if (row == null)
                 {
                     return;
@@ -131,7 +142,7 @@ namespace Editor.Application.AppSystem
             }
             catch(Exception ex)
             {
-                EditorLogHelper.Handler.Print.Error("columnsOption drop over error :",ex);
+                LogHelper.Log.Print.Error("columnsOption drop over error :",ex);
             }
         }
 
@@ -151,12 +162,12 @@ namespace Editor.Application.AppSystem
                    {
                        return;
                    }
-                   DataGridCell cell = UiTreeHelper.FindParent<DataGridCell>(result.VisualHit);
+                   DataGridCell cell = Helpers.VisualTreeHelperExtensions.FindVisualParent<DataGridCell>(result.VisualHit);
                    if (cell == null || cell.IsEditing)
                    {
                        return;
                    }
-                   DataGridRow row = UiTreeHelper.FindParent<DataGridRow>(result.VisualHit);
+                   DataGridRow row = Helpers.VisualTreeHelperExtensions.FindVisualParent<DataGridRow>(result.VisualHit);
                    if (row == null|| row.DataContext!=DataGrid_Columns.SelectedItem)
                    {
                        return;
@@ -172,7 +183,7 @@ namespace Editor.Application.AppSystem
             }
             catch(Exception ex)
             {
-                EditorLogHelper.Handler.Print.Error("columnsOption mouse move error :",ex);
+                LogHelper.Log.Print.Error("columnsOption mouse move error :",ex);
             }
         }
 

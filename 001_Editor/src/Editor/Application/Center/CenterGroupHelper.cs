@@ -308,7 +308,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -347,7 +347,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -362,7 +362,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -377,7 +377,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -392,7 +392,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -407,7 +407,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -422,7 +422,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -437,7 +437,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -452,7 +452,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -467,7 +467,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -482,7 +482,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -497,7 +497,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -512,7 +512,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -527,7 +527,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -638,7 +638,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -653,7 +653,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -668,7 +668,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -685,7 +685,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -705,7 +705,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -732,7 +732,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -754,7 +754,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -778,7 +778,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -882,7 +882,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -928,7 +928,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -962,7 +962,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -977,11 +977,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.CopyToCampaign();
+                mGroupActionHelper.Button_BatchPaste();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -992,11 +992,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuCopy();
+                mGroupActionHelper.Button_Copy();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1007,11 +1007,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuCut();
+                mGroupActionHelper.Button_Cut();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1022,11 +1022,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuDelete();
+                mGroupActionHelper.Button_Delete();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1037,11 +1037,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuPaste();
+                mGroupActionHelper.Button_Paste();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1056,7 +1056,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1071,7 +1071,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1143,7 +1143,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1172,7 +1172,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1261,19 +1261,19 @@ namespace Editor.Application.Center
             // registered.
             switch (aGener)
             {
-                case ESqlSearchSign.Empty:
+                case ESqlSearchSign.IsNull:
                     if (aHeader.ValueList.Count >= 1)
                     {
                         aSearchString = string.Format(CommonStr.Filter_HeaderSearch_Empty, aTitle, aHeader.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.NotEmpty:
+                case ESqlSearchSign.IsNotNull:
                     if (aHeader.ValueList.Count >= 1)
                     {
                         aSearchString = string.Format(CommonStr.Filter_HeaderSearch_NotEmpty, aTitle, aHeader.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.InRange:
+                case ESqlSearchSign.Between:
                     if (aHeader.ValueList.Count > 1)
                     {
                         aSearchString = string.Format(CommonStr.Filter_HeaderSearch_InRange, aTitle, aHeader.TextList[0], aHeader.TextList[1]);
@@ -1335,7 +1335,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1349,13 +1349,13 @@ namespace Editor.Application.Center
                 // After a refresh with no request, the edit panel is emptied, the action counts
                 // are reset to zero, and the select-all box is cleared.
                 mGroupEditHelper.ToLoadData(null);
-                mGroupActionHelper.GridSelectCountChanged(0, 0);
+                mGroupActionHelper.ShowSelectCount(0, 0);
                 //无需请求，清空全选
                 SelectAllCheckAsync(false);
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1377,7 +1377,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1397,7 +1397,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1426,7 +1426,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.GridSelectCountChanged(selectCount, totalCount);
+                mGroupActionHelper.ShowSelectCount(selectCount, totalCount);
                 //全选设置
                 if (totalCount == 0 || selectCount == 0)
                 {
@@ -1443,7 +1443,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1466,7 +1466,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1542,7 +1542,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1562,7 +1562,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1573,11 +1573,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.GridSelectCountChanged(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
+                mGroupActionHelper.ShowSelectCount(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1592,7 +1592,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1607,11 +1607,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuCopy();
+                mGroupActionHelper.Button_Copy();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1622,11 +1622,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuCut();
+                mGroupActionHelper.Button_Cut();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1637,11 +1637,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuDelete();
+                mGroupActionHelper.Button_Delete();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1652,11 +1652,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuDeleteRebuild();
+                mGroupActionHelper.Button_DeleteReAdd();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1667,11 +1667,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuExportReport();
+                mGroupActionHelper.Button_Export();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1682,11 +1682,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuPaste();
+                mGroupActionHelper.Button_Paste();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1701,7 +1701,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1716,7 +1716,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1727,11 +1727,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mGroupActionHelper.MenuUpload();
+                mGroupActionHelper.Button_Upload();
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1809,7 +1809,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                SystemParameters.SystemPrint.Error("列表自定义项初始化异常", ex);
+                LogHelper.Log.Print.Error("列表自定义项初始化异常", ex);
             }
         }
 

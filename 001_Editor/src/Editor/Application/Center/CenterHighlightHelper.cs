@@ -1,9 +1,6 @@
-using Editor.Application.Base.Interface;
 using Editor.Application.CustomControls.CustomDataGrid;
-using Editor.Application.CustomControls.MenuItems;
 using Editor.Application.Operate.ActionPanel;
 using Editor.Application.Operate.EditPanel;
-using Editor.Application.UserControls;
 using Editor.BLL.EditorDB;
 using Editor.BLL.System;
 using Editor.Domain.Common;
@@ -30,10 +27,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Editor.Application.UserControls.MenuItems;
 using Editor.Application.Manager;
 using Editor.Application.Center.Convert;
-using Editor.Application.UserControls.ActionsPanel;
 using Editor.Application.AppSystem;
 using System.Linq;
 
@@ -223,7 +218,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
         #endregion
@@ -308,7 +303,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error("配置失败", ex);
+                LogHelper.Log.Print.Error("配置失败", ex);
             }
 
 
@@ -337,7 +332,7 @@ namespace Editor.Application.Center
             {
                 needLoadData = true;
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -356,7 +351,7 @@ namespace Editor.Application.Center
                     centerDataLoad.AddTask(state);
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 显示记录
@@ -381,7 +376,7 @@ namespace Editor.Application.Center
                     }
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 同步清空显示
@@ -398,7 +393,7 @@ namespace Editor.Application.Center
                     System.Threading.Thread.Sleep(10);
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 清空显示
@@ -419,7 +414,7 @@ namespace Editor.Application.Center
 
                 gridHelper.ToBindingDataClear();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -525,7 +520,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -578,7 +573,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -622,7 +617,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception exp)
                 {
-                    LogHelper.Instance.Print.Error(exp);
+                    LogHelper.Log.Print.Error(exp);
                 }
             }
         }
@@ -639,9 +634,9 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.CopyData();
+                actionHelper.Copy();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 粘贴
@@ -652,9 +647,9 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.PasteData();
+                actionHelper.Paste();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 剪切
@@ -665,9 +660,9 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.CutData();
+                actionHelper.Cut();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 还原
@@ -680,7 +675,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.Restore();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 删除并屏蔽
@@ -691,9 +686,9 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.DeleteData();
+                actionHelper.Delete();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -707,9 +702,9 @@ namespace Editor.Application.Center
             {
                 // This hotkey handler calls RfoTJ, while the upload menu item calls Resume through
                 // ToResume.
-                actionHelper.RfoTJ();
+                actionHelper.Upload();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -726,7 +721,7 @@ namespace Editor.Application.Center
             {
                 ToCopyData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 菜单-剪切
@@ -739,7 +734,7 @@ namespace Editor.Application.Center
             {
                 ToCutData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 删除并屏蔽
@@ -752,7 +747,7 @@ namespace Editor.Application.Center
             {
                 ToDeleteData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 删除并重建
@@ -765,7 +760,7 @@ namespace Editor.Application.Center
             {
                 ToReBuild();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 粘贴
@@ -778,7 +773,7 @@ namespace Editor.Application.Center
             {
                 ToPasteData();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 还原记录
@@ -791,7 +786,7 @@ namespace Editor.Application.Center
             {
                 ToRestore();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 菜单-提交任务
@@ -804,7 +799,7 @@ namespace Editor.Application.Center
             {
                 ToResume();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 全选
@@ -817,7 +812,7 @@ namespace Editor.Application.Center
             {
                 Gridhelper_SelectAll();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 全选
@@ -833,7 +828,7 @@ namespace Editor.Application.Center
                 // SetSelectAllCheck.
                 SelectAllCheck_Checked_WithOverwrite();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -847,7 +842,7 @@ namespace Editor.Application.Center
             {
                 FilterClear();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 筛选-表头筛选，关闭单个列
@@ -860,7 +855,7 @@ namespace Editor.Application.Center
             {
                 FilterHeaderClose(sender.ToString());
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 筛选-表头搜索关闭
@@ -873,7 +868,7 @@ namespace Editor.Application.Center
             {
                 FilterTextClose();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 筛选-模板选择关闭
@@ -886,7 +881,7 @@ namespace Editor.Application.Center
             {
                 FilterTemplateClose();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1017,7 +1012,7 @@ namespace Editor.Application.Center
                 }
             }
 
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 头部筛选
@@ -1133,7 +1128,7 @@ namespace Editor.Application.Center
                 // been loaded.
                 if(key!= null) MainManager.ToDisplayCenter(key);
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1146,12 +1141,12 @@ namespace Editor.Application.Center
                 //清单个词数据 
                 editHelper.ToLoadData(null);
                 //清操作菜单
-                actionHelper.SetSelectedCount(0, 0);
+                actionHelper.UpdateRecordCount(0, 0);
                 // Clearing the grid also empties the edit panel, zeroes the action counts and
                 // unticks select-all.
                 SetSelectAllCheck(false);
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 用于GridSetSelectValue时的标记，防止强制触发Checked或Unchecked的事件
@@ -1171,7 +1166,7 @@ namespace Editor.Application.Center
                 // This copies the fields of arg into sender. Both are expected to be MHighlight.
                 two.Copy(one);
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1191,7 +1186,7 @@ namespace Editor.Application.Center
 
 
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 编辑改变事件
@@ -1222,7 +1217,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.SetSelectedCount(aCount, aMaxCount);
+                actionHelper.UpdateRecordCount(aCount, aMaxCount);
                 // The header checkbox has three states: unchecked when there are no rows or
                 // nothing is selected, checked when every row is selected, and null
                 // (indeterminate) for a partial selection. For example, 3 of 10 selected gives
@@ -1240,7 +1235,7 @@ namespace Editor.Application.Center
                     SetSelectAllCheck(null);
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 表格中点击全部数据中的需要数据
@@ -1263,7 +1258,7 @@ namespace Editor.Application.Center
             {
                 (aItem as MHighlight).ProSelected = value;
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1346,7 +1341,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception e)
                 {
-                    LogHelper.Instance.Print.Error(e);
+                    LogHelper.Log.Print.Error(e);
                 }
             }
         }
@@ -1364,7 +1359,7 @@ namespace Editor.Application.Center
                     editHelper.ToLoadData(null);
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         /// <summary>
         /// 设置选中的数量
@@ -1375,9 +1370,9 @@ namespace Editor.Application.Center
             {
                 // The action panel counts are updated from the grid: the number selected and the
                 // total index size.
-                actionHelper.SetSelectedCount(gridHelper.ToGetSelectCount(), gridHelper.ToGetIndexCount());
+                actionHelper.UpdateRecordCount(gridHelper.ToGetSelectCount(), gridHelper.ToGetIndexCount());
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -1391,7 +1386,7 @@ namespace Editor.Application.Center
             {
                 editHelper.ToLoadData(mDataKey);
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1401,9 +1396,9 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.CopyData();
+                actionHelper.Copy();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1413,9 +1408,9 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.CutData();
+                actionHelper.Cut();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1425,9 +1420,9 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.DeleteData();
+                actionHelper.Delete();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1437,9 +1432,9 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.ReBuild();
+                actionHelper.DeleteReAdd();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1449,9 +1444,9 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.PasteData();
+                actionHelper.Paste();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1463,7 +1458,7 @@ namespace Editor.Application.Center
             {
                 actionHelper.Restore();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1473,9 +1468,9 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Resume();
+                actionHelper.Upload();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
 
         /// <summary>
@@ -1487,7 +1482,7 @@ namespace Editor.Application.Center
             {
                 SelectAllCheck_Checked_WithOverwrite();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -1499,7 +1494,7 @@ namespace Editor.Application.Center
             {
                 SelectAllCheck_Checked_WithOverwrite();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         private void SelectAllCheck_Unchecked(object sender, RoutedEventArgs e)
         {
@@ -1507,7 +1502,7 @@ namespace Editor.Application.Center
             {
                 SelectAllCheck_Unchecked_WithOverwrite();
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 
@@ -1555,7 +1550,7 @@ namespace Editor.Application.Center
                         SetSelectAllCheck();
                     }
                 }
-                catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+                catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
             }
         }
         /// <summary>
@@ -1582,7 +1577,7 @@ namespace Editor.Application.Center
                     SetSelectAllCheck(false);
                 }
             }
-            catch (Exception exp) { LogHelper.Instance.Print.Error(exp); }
+            catch (Exception exp) { LogHelper.Log.Print.Error(exp); }
         }
         #endregion
 

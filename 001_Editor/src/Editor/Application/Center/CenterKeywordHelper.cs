@@ -3,7 +3,6 @@ using Editor.Application.Command;
 using Editor.Application.Center.Convert;
 using Editor.Application.CustomControls.CustomDataGrid;
 using Editor.Application.ExControls.UserControls.Filter;
-using Editor.Application.ExControls.UserControls.LeftTree;
 using Editor.Application.Manager;
 using Editor.Application.Operate.ActionPanel;
 using Editor.Application.Operate.EditPanel;
@@ -100,7 +99,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -111,7 +110,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(_control.Filter_LabelControl, new Action(delegate ()
+                InvokeHelper.Invoke(_control.Filter_LabelControl, new Action(delegate ()
                 {
                     // The delete-keyword button shows only while a filter template is visible and
                     // its text contains both "ID" and "别称".
@@ -127,7 +126,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -139,14 +138,14 @@ namespace Editor.Application.Center
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(_control.FilterDelKeyword, new Action(delegate ()
+                InvokeHelper.Invoke(_control.FilterDelKeyword, new Action(delegate ()
                 {
                     _control.FilterDelKeyword.Visibility = aVisibility;
                 }), DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -165,7 +164,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -197,7 +196,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -219,7 +218,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -238,7 +237,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -345,7 +344,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -363,7 +362,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this._control, new Action(delegate ()
+                InvokeHelper.InvokeOnCheck(this._control, new Action(delegate ()
                 {
                     Visibility aShowColumn = Visibility.Collapsed;
                     if (aShow)
@@ -403,7 +402,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -415,7 +414,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -451,7 +450,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -464,7 +463,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -482,7 +481,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -494,7 +493,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -506,7 +505,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -518,7 +517,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -530,7 +529,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -542,7 +541,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -554,7 +553,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -566,7 +565,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -578,7 +577,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -597,7 +596,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -614,7 +613,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -627,7 +626,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -639,7 +638,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -741,7 +740,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -760,7 +759,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -777,7 +776,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -809,7 +808,7 @@ namespace Editor.Application.Center
         {
             if (this._control != null)
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(_control, new Action(delegate ()
+                InvokeHelper.Invoke(_control, new Action(delegate ()
                 {
                     //全选状态中状态设置为真的
                     isSelectAllLock = true;
@@ -858,7 +857,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -880,7 +879,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1046,7 +1045,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1066,7 +1065,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1077,14 +1076,14 @@ namespace Editor.Application.Center
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(_control.pop, new Action(delegate ()
+                InvokeHelper.Invoke(_control.pop, new Action(delegate ()
                 {
                     this._control.pop.IsOpen = false;
                 }), DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1113,7 +1112,7 @@ namespace Editor.Application.Center
                         setting = new DelRepeatKeywordSetting();
                         setting.IsSameMode = false;
                         setting.IsSamePhrash = false;
-                        setting.TargetType = EDataType.Qualification;
+                        setting.TargetType = EDataType.Keyword;
                         setting.IsUnShowDeleatedKeyword = false;
                         setting.IsUnShowPausedKeyword = false;
                     }
@@ -1124,12 +1123,12 @@ namespace Editor.Application.Center
                     }
                     // Uses the current key, report filter and header wheres, so deletion follows
                     // what the grid last loaded.
-                    Editor.Application.Command.DeleteCommand.dIy4Sd0u8pn(this.oldKey, mRecordReportFilter, this.oldWheres, aDelType, setting);
+                    Editor.Application.Command.DeleteCommand.FilterDeleteKeyword(this.oldKey, mRecordReportFilter, this.oldWheres, aDelType, setting);
                 }
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1141,12 +1140,12 @@ namespace Editor.Application.Center
             try
             {
                 _editHelper.ToLoadData(null);
-                _actionHelper.fpNyvpude6(0, 0);
+                _actionHelper.UpdateSelectedCount(0, 0);
                 SetSelect_State(false);
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1165,7 +1164,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1184,7 +1183,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1217,7 +1216,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.fpNyvpude6(aSelectCount, aTotalCount);
+                _actionHelper.UpdateSelectedCount(aSelectCount, aTotalCount);
                 // Zero rows or zero selected gives unchecked, all selected gives checked, anything
                 // else gives indeterminate.
                 if (aTotalCount == 0 || aSelectCount == 0)
@@ -1235,7 +1234,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1265,7 +1264,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1342,7 +1341,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1353,11 +1352,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.fpNyvpude6(_dataGridHelper.ToGetSelectCount(), _dataGridHelper.ToGetIndexCount());
+                _actionHelper.UpdateSelectedCount(_dataGridHelper.ToGetSelectCount(), _dataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1375,7 +1374,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1390,7 +1389,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1414,11 +1413,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.JijyUA9BRp();
+                _actionHelper.Copy();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1429,11 +1428,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.YBEyLl45u6();
+                _actionHelper.Cut();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1444,11 +1443,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.GOZyun1kuv();
+                _actionHelper.Delete();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1456,11 +1455,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.jRmyF194iU();
+                _actionHelper.DeleteReAdd();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1471,11 +1470,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.OI7yAYBw7K();
+                _actionHelper.Export();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1483,11 +1482,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.VCyy1WnxVo();
+                _actionHelper.Pasted();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1502,7 +1501,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1514,7 +1513,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1525,11 +1524,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.X2iyNhaHj9();
+                _actionHelper.Upload();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1694,7 +1693,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1711,7 +1710,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1725,11 +1724,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.Ij7yG0RDBh();
+                _actionHelper.Copy();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1742,11 +1741,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.JijyUA9BRp();
+                _actionHelper.Cut();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1759,11 +1758,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.YBEyLl45u6();
+                _actionHelper.Delete();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1772,11 +1771,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.GOZyun1kuv();
+                _actionHelper.DeleteReAdd();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1793,7 +1792,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1804,11 +1803,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _actionHelper.VCyy1WnxVo();
+                _actionHelper.Pasted();
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1887,7 +1886,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.PeldaliaLogger.Error("打印", ex);
+                LogHelper.Log.Print.Error("打印", ex);
             }
         }
     }

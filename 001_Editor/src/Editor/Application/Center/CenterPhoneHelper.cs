@@ -220,7 +220,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -253,7 +253,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -265,7 +265,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -277,7 +277,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -289,7 +289,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -301,7 +301,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -313,7 +313,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -325,7 +325,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -337,7 +337,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -349,7 +349,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -361,7 +361,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -373,7 +373,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -385,7 +385,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -474,7 +474,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -486,7 +486,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -498,7 +498,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -514,7 +514,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -533,7 +533,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -561,7 +561,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -581,7 +581,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -602,7 +602,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -700,7 +700,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -754,7 +754,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -790,7 +790,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -798,11 +798,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Copy();
+				ActionHelper.ToClickCopy();
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -810,11 +810,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Paste();
+				ActionHelper.ToClickPaste();
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -822,11 +822,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Cut();
+				ActionHelper.ToClickCut();
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -834,11 +834,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Del();
+				ActionHelper.ToClickDelete();
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -846,11 +846,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Add();
+				ActionHelper.ToClickAdd();
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -862,7 +862,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -874,7 +874,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -936,7 +936,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -962,7 +962,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1104,7 +1104,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1116,7 +1116,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1135,7 +1135,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1148,7 +1148,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1161,12 +1161,12 @@ namespace Editor.Application.Center
 			try
 			{
 				EditHelper.ToLoadData(null);
-				ActionHelper.RefreshSelectInfo(0, 0);
+				ActionHelper.ChangedCount(0, 0);
 				Center_SetSelectAll(false);
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1193,7 +1193,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.RefreshSelectInfo(aSelect, aIndex);
+				ActionHelper.ChangedCount(aSelect, aIndex);
 				if (aIndex == 0 || aSelect == 0)
 				{
 					Center_SetSelectAll(false);
@@ -1209,7 +1209,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1281,7 +1281,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1299,7 +1299,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1307,11 +1307,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.RefreshSelectInfo(CenterHelper.ToGetSelectCount(), CenterHelper.ToGetIndexCount());
+				ActionHelper.ChangedCount(CenterHelper.ToGetSelectCount(), CenterHelper.ToGetIndexCount());
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1323,7 +1323,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1331,11 +1331,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Copy();
+				ActionHelper.ToClickCopy();
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1343,11 +1343,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Cut();
+				ActionHelper.ToClickCut();
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1355,11 +1355,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Paste();
+				ActionHelper.ToClickPaste();
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1367,11 +1367,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Del();
+				ActionHelper.ToClickDelete();
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1379,11 +1379,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.DelReAdd();
+				ActionHelper.ToClickDeleteReAdd();
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1395,7 +1395,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1403,11 +1403,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				ActionHelper.Upload();
+				ActionHelper.ToClickUpload();
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error(exception);
+				LogHelper.Log.Print.Error(exception);
 			}
 		}
 
@@ -1473,7 +1473,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception exception)
 			{
-				LogHelper.Instance().Print.Error("CenterColumnConfig", exception);
+				LogHelper.Log.Print.Error("CenterColumnConfig", exception);
 			}
 		}
 	}

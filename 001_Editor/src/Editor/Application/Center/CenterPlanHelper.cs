@@ -246,7 +246,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -261,7 +261,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Cut_Click(object sender, RoutedEventArgs e)
@@ -272,7 +272,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Delete_Click(object sender, RoutedEventArgs e)
@@ -283,7 +283,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_DeleteReAdd_Click(object sender, RoutedEventArgs e)
@@ -294,7 +294,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Upload_Click(object sender, RoutedEventArgs e)
@@ -305,7 +305,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Export_Click(object sender, RoutedEventArgs e)
@@ -316,7 +316,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Paste_Click(object sender, RoutedEventArgs e)
@@ -327,7 +327,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Restore_Click(object sender, RoutedEventArgs e)
@@ -338,7 +338,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_SelectAll_Click(object sender, RoutedEventArgs e)
@@ -349,7 +349,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -477,7 +477,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -491,7 +491,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -503,7 +503,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -526,7 +526,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -545,7 +545,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -574,7 +574,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -586,7 +586,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(m_Panel, delegate () {
+                InvokeHelper.InvokeOnCheck(m_Panel, delegate () {
                     if (aShow)
                     {
                         m_Panel.RCost.Visibility = m_Panel.RClick.Visibility = m_Panel.RImpression.Visibility = m_Panel.RCtr.Visibility = m_Panel.RCpc.Visibility = Visibility.Visible;
@@ -602,7 +602,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -633,7 +633,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -644,11 +644,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                m_ActionHelper.ToCopyPlan();
+                m_ActionHelper.DoSingleCopyAdd();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -662,7 +662,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -672,11 +672,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                m_ActionHelper.DeletePlan();
+                m_ActionHelper.DoSingleCutAdd();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -686,11 +686,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                m_ActionHelper.CopyPlan();
+                m_ActionHelper.DoDelete();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -700,11 +700,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                m_ActionHelper.PastePlan();
+                m_ActionHelper.Restore();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -718,7 +718,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -729,11 +729,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                m_ActionHelper.CutPlan();
+                m_ActionHelper.DoUpload();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -741,7 +741,7 @@ namespace Editor.Application.Center
         {
             if (this.m_Panel != null)
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(m_Panel, delegate () {
+                InvokeHelper.Invoke(m_Panel, delegate () {
                     // Setting IsChecked raises the Checked or Unchecked handler. While this flag
                     // is true, PlanSelectIndexAll and PlanSelectIndexClear return at once, so
                     // updating the checkbox to match the grid does not change the selection again.
@@ -793,7 +793,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -820,7 +820,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -835,7 +835,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -850,7 +850,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -864,7 +864,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -878,7 +878,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
             }
         }
@@ -927,19 +927,19 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             string text = "";
             switch (searchSign)
             {
-                case ESqlSearchSign.LIKE:
+                case ESqlSearchSign.Like:
                     if (((List<object>)item.ValueList).Count >= 1)
                     {
                         text = string.Format("{0} : {1}", name, item.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.NOT_LIKE:
+                case ESqlSearchSign.NotLike:
                     if (((List<object>)item.ValueList).Count >= 1)
                     {
                         text = string.Format("{0} : 排除 {1}", name, item.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.BETWEEN:
+                case ESqlSearchSign.Between:
                     if (((List<object>)item.ValueList).Count > 1)
                     {
                         text = string.Format("{0} :  {1} 到 {2}", name, item.TextList[0], item.TextList[1]);
@@ -1001,7 +1001,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -1054,13 +1054,13 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
                 // A null key empties the edit panel.
                 this.m_EditHelper.ToLoadData(null);
                 // Zero selected and zero total is reported while the grid association is cleared.
-                this.m_ActionHelper.SetSelectCountAndAllCount(0, 0);
+                this.m_ActionHelper.DoUpdateTotal(0, 0);
                 UpdateLabelFilter(false);
 
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1078,7 +1078,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1098,7 +1098,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1113,7 +1113,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1134,7 +1134,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                this.m_ActionHelper.SetSelectCountAndAllCount(aSelectCount, aIndexCount);
+                this.m_ActionHelper.DoUpdateTotal(aSelectCount, aIndexCount);
 
                 // The checkbox mirrors the selection. No rows or no selection gives false, all
                 // rows selected gives true, and anything else gives null. For example, 3 selected
@@ -1154,7 +1154,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1180,7 +1180,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1256,7 +1256,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1276,7 +1276,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1287,11 +1287,11 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                this.m_ActionHelper.SetSelectCountAndAllCount(m_DataGridHelper.ToGetSelectCount(), m_DataGridHelper.ToGetIndexCount());
+                this.m_ActionHelper.DoUpdateTotal(m_DataGridHelper.ToGetSelectCount(), m_DataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1302,11 +1302,11 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.CopyPlan();
+                m_ActionHelper.DoSingleCopyAdd();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1314,11 +1314,11 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.CutPlan();
+                m_ActionHelper.DoSingleCutAdd();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1326,11 +1326,11 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.DeletePlan();
+                m_ActionHelper.DoDelete();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1338,11 +1338,11 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.DeleteReAddPlan();
+                m_ActionHelper.DoDeleteAdd();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1350,11 +1350,11 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.ExportPlanCsv();
+                m_ActionHelper.DoExport();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1362,11 +1362,11 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.PastePlan();
+                m_ActionHelper.DoPaste();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1378,7 +1378,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1390,7 +1390,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1398,11 +1398,11 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
         {
             try
             {
-                m_ActionHelper.UploadPlan();
+                m_ActionHelper.DoUpload();
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1525,7 +1525,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1554,7 +1554,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1576,7 +1576,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1655,7 +1655,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
             }
             catch (Exception ex)
             {
-                AppLog.Log.Error("显示选项列表配置出错", ex);
+                LogHelper.Log.Print.Error("显示选项列表配置出错", ex);
             }
         }
 

@@ -232,7 +232,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -269,7 +269,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -281,7 +281,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -293,7 +293,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -305,7 +305,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -317,7 +317,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -329,7 +329,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -341,7 +341,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -353,7 +353,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -365,7 +365,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -378,7 +378,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -390,7 +390,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -402,7 +402,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -414,7 +414,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -576,7 +576,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -593,7 +593,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -610,7 +610,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -627,7 +627,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -648,7 +648,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -678,7 +678,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -699,7 +699,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -724,7 +724,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -859,7 +859,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -925,7 +925,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -963,7 +963,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -979,7 +979,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -987,11 +987,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.CopyMultiCampaignOrAcount();
+                this.mActionHelper.Delete();
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1003,7 +1003,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1015,7 +1015,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1027,7 +1027,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1039,7 +1039,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1051,7 +1051,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1119,7 +1119,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1147,7 +1147,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1248,7 +1248,7 @@ namespace Editor.Application.Center
                         }
                     }
                     break;
-                case ESqlSearchSign.介于:
+                case ESqlSearchSign.Between:
                     {
                         // A range needs two values. The first and second texts become the lower
                         // and upper bounds shown in the label.
@@ -1324,7 +1324,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1346,13 +1346,13 @@ namespace Editor.Application.Center
                 // zero.
                 this.mEditHelper.ToLoadData(null);
 
-                this.mActionHelper.SetRecordCount(0, 0);
+                this.mActionHelper.ShowRecord(0, 0);
 
                 SetSelectAllCheck(false);
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1367,7 +1367,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1385,7 +1385,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1411,7 +1411,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.SetRecordCount(aSelected, aAllCount);
+                this.mActionHelper.ShowRecord(aSelected, aAllCount);
 
                 // The box mirrors the selection. With 0 of 10 rows selected it shows unchecked,
                 // with 10 of 10 checked, and with 3 of 10 indeterminate. An empty grid always
@@ -1431,7 +1431,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1449,7 +1449,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1520,7 +1520,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1540,7 +1540,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1550,11 +1550,11 @@ namespace Editor.Application.Center
             {
                 // The count is recomputed from the grid helper, in the form selected rows and
                 // total indexed rows.
-                this.mActionHelper.SetRecordCount(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
+                this.mActionHelper.ShowRecord(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1567,7 +1567,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1581,11 +1581,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.CopyMultiCampaignOrAcount();
+                this.mActionHelper.Copy();
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1597,7 +1597,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1605,11 +1605,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.DelMultiCampaignOrAcount();
+                this.mActionHelper.Delete();
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1617,11 +1617,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.DelAndReAdd();
+                this.mActionHelper.DeleteReAdd();
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1633,7 +1633,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1648,7 +1648,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1663,7 +1663,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -1675,7 +1675,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
         #endregion
@@ -1688,11 +1688,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.ExportShenma();
+                this.mActionHelper.Export();
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
         #endregion
@@ -1764,7 +1764,7 @@ namespace Editor.Application.Center
             }
             catch (Exception exp)
             {
-                SpLog.Log.GetLog(this.GetType()).Print.Error("列表列设置错误", exp);
+                LogHelper.Log.Print.Error("列表列设置错误", exp);
             }
 
         }

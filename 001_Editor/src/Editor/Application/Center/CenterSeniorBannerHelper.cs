@@ -1,4 +1,3 @@
-using Editor.Application.AdsEditor;
 using Editor.Application.AppSystem;
 using Editor.Application.Center.Convert;
 using Editor.Application.CustomControls.CustomDataGrid;
@@ -339,7 +338,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 
@@ -384,7 +383,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -400,7 +399,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -416,7 +415,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -432,7 +431,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -448,7 +447,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -464,7 +463,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -480,7 +479,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -496,7 +495,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -512,7 +511,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 
@@ -532,7 +531,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 
@@ -549,7 +548,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		#endregion
@@ -575,7 +574,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -598,7 +597,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -627,7 +626,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -648,7 +647,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -674,7 +673,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -685,7 +684,7 @@ namespace Editor.Application.Center
 		{
 			// Nothing is reloaded once the application is shutting down. This matters because
 			// queued tasks can still fire while the window is closing.
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -787,7 +786,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -856,7 +855,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 
@@ -865,7 +864,7 @@ namespace Editor.Application.Center
 		/// </summary>
 		public void ClearReportSortAndHeader()
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -897,7 +896,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -916,7 +915,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -932,7 +931,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -944,11 +943,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.zMlpHSPVvx();
+				this.mActionPanelHelper.Restore();
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -964,7 +963,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -980,7 +979,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -996,7 +995,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -1012,7 +1011,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -1080,7 +1079,7 @@ namespace Editor.Application.Center
 		/// <param name="aText">列标题</param>
 		private void MainFilter_Sure(string aProColumn, FilterSign aKind, List<FilterItem> aValues, FilterEnum aEnum, string aText)
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -1125,13 +1124,13 @@ namespace Editor.Application.Center
 						headerSearchStr = string.Format("【{0}】包含--{1}", aText, item.TextList[0]);
 					}
 					break;
-				case ESqlSearchSign.HEqual:
+				case ESqlSearchSign.Equal:
 					if (item.ValueList.Count >= 1)
 					{
 						headerSearchStr = string.Format("【{0}】包含--{1}", aText, item.TextList[0]);
 					}
 					break;
-				case ESqlSearchSign.Range:
+				case ESqlSearchSign.Between:
 					if (item.ValueList.Count > 1)
 					{
 						headerSearchStr = string.Format("【{0}】在{1}和{2}之间", aText, item.TextList[0], item.TextList[1]);
@@ -1192,7 +1191,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception el)
 			{
-				Print.Error(el);
+				LogHelper.Log.Print.Error(el);
 			}
 		}
 		/// <summary>
@@ -1208,7 +1207,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception el)
 			{
-				Print.Error(el);
+				LogHelper.Log.Print.Error(el);
 			}
 		}
 		/// <summary>
@@ -1226,7 +1225,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception el)
 			{
-				Print.Error(el);
+				LogHelper.Log.Print.Error(el);
 			}
 		}
 		/// <summary>
@@ -1242,7 +1241,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		/// <summary>
@@ -1258,7 +1257,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 		#endregion
@@ -1271,7 +1270,7 @@ namespace Editor.Application.Center
 		/// <param name="e"></param>
 		private void Center_CommomGrid_Filter(object sender, RoutedEventArgs e)
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -1383,7 +1382,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -1391,7 +1390,7 @@ namespace Editor.Application.Center
 		/// </summary>
 		private void SelectAllItems()
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -1428,7 +1427,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1454,7 +1453,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1475,7 +1474,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1509,7 +1508,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.znupJSJIlr(a, b);
+				this.mActionPanelHelper.ChangeSelectCount(a, b);
 				// a is the selected count and b the total index count, the same pair
 				// Center_UpdateRecordCount passes. Zero of either shows unchecked, equal counts
 				// show checked, and anything else shows the indeterminate state. For example, 3 of
@@ -1529,7 +1528,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1559,7 +1558,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1569,7 +1568,7 @@ namespace Editor.Application.Center
 		/// <param name="sortDirection">排序方式</param>
 		private void Center_SortBindingDataIndex(string columnName, ListSortDirection? sortDirection)
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -1636,7 +1635,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1655,7 +1654,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1665,11 +1664,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.znupJSJIlr(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
+				this.mActionPanelHelper.ChangeSelectCount(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1680,12 +1679,12 @@ namespace Editor.Application.Center
 			try
 			{
 				this.mEditPanelHelper.ToLoadData(null);
-				this.mActionPanelHelper.znupJSJIlr(0, 0);
+				this.mActionPanelHelper.ChangeSelectCount(0, 0);
 				SetAllCheck(false);
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -1702,7 +1701,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1721,7 +1720,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		#endregion
@@ -1734,11 +1733,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.GI6peQte31();
+				this.mActionPanelHelper.CopyBanner();
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1749,11 +1748,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.BDGpvr2VVZ();
+				this.mActionPanelHelper.CutBanner();
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 		/// <summary>
@@ -1763,11 +1762,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.d59ppTijGY();
+				this.mActionPanelHelper.DeleteBanner();
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1778,11 +1777,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.iLdpTEM59t();
+				this.mActionPanelHelper.DeleteAndAddBanner();
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1793,11 +1792,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.Fj1pyh6byy();
+				this.mActionPanelHelper.PasteBanner();
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1812,7 +1811,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1827,7 +1826,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1842,7 +1841,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error(ee);
+				LogHelper.Log.Print.Error(ee);
 			}
 		}
 		/// <summary>
@@ -1852,11 +1851,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.HhSprilyEa();
+				this.mActionPanelHelper.UploadBanner();
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1867,11 +1866,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this.mActionPanelHelper.q1wphCT88K();
+				this.mActionPanelHelper.ExportBanner();
 			}
 			catch (Exception e)
 			{
-				Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 
 		}
@@ -1885,7 +1884,7 @@ namespace Editor.Application.Center
 		/// <param name="e"></param>
 		private void mControl_Column_Config(object sender, RoutedEventArgs e)
 		{
-			if (App.Instance.GetHasShutDown())
+			if (App.IsClosing)
 			{
 				return;
 			}
@@ -1948,7 +1947,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ee)
 			{
-				Print.Error("CenterSeniorBannerHelper_mControl_Column_Config", ee);
+				LogHelper.Log.Print.Error("CenterSeniorBannerHelper_mControl_Column_Config", ee);
 			}
 		}
 		#endregion

@@ -288,7 +288,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -332,7 +332,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -349,7 +349,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -366,7 +366,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -383,7 +383,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -400,7 +400,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -417,7 +417,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -434,7 +434,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -451,7 +451,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -468,7 +468,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -485,7 +485,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -502,7 +502,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -519,7 +519,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -536,7 +536,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -581,7 +581,7 @@ namespace Editor.Application.Center
                 var currentHeaderSearch = new ConcurrentDictionary<string, MHeaderSearch>();
                 // At most four header filters can be active at once for this grid. Opening a fifth
                 // shows only a tip popup, and no filter is applied.
-                if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.EDTSeniorBooking, out currentHeaderSearch))
+                if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.SeniorBooking, out currentHeaderSearch))
                 {
                     if (currentHeaderSearch != null && currentHeaderSearch.Count >= 4)
                     {
@@ -694,7 +694,7 @@ namespace Editor.Application.Center
             }
             catch (Exception w)
             {
-                LogHelper.GetInstance().Print.Error(w);
+                LogHelper.Log.Print.Error(w);
             }
         }
 
@@ -726,7 +726,7 @@ namespace Editor.Application.Center
             }
 
             headerSearch.SearchName = aKey;
-            headerSearch.SearchType = EDataType.EDTSeniorBooking;
+            headerSearch.SearchType = EDataType.SeniorBooking;
             headerSearch.SearchSign = lKey;
             headerSearch.ValueList = new List<object>();
             headerSearch.TextList = new List<string>();
@@ -797,7 +797,7 @@ namespace Editor.Application.Center
 
             // The filter is stored first and then a redisplay is queued. The timer callback sees
             // the changed where list and reloads the index.
-            FilterManager.SetHeaderSearch(EDataType.EDTSeniorBooking, search, aKey, text);
+            FilterManager.SetHeaderSearch(EDataType.SeniorBooking, search, aKey, text);
             MainManager.ToDisplayCenter(this.mInfoKey);
         }
 
@@ -828,11 +828,11 @@ namespace Editor.Application.Center
                 // clearing the box lifts the filter.
                 if (input != null && input.Count > 0)
                 {
-                    FilterManager.SetTextSearch(EDataType.EDTSeniorBooking, input, lSignSource);
+                    FilterManager.SetTextSearch(EDataType.SeniorBooking, input, lSignSource);
                 }
                 else
                 {
-                    FilterManager.CloseTextSearch(EDataType.EDTSeniorBooking);
+                    FilterManager.CloseTextSearch(EDataType.SeniorBooking);
                 }
 
                 var lKey = this.GetInfoKey();
@@ -845,7 +845,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -924,7 +924,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error("ReportColumnSetting", ex);
+                LogHelper.Log.Print.Error("ReportColumnSetting", ex);
             }
         }
 
@@ -941,7 +941,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -958,7 +958,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -973,7 +973,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -995,7 +995,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1026,7 +1026,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1050,7 +1050,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1076,7 +1076,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1163,7 +1163,7 @@ namespace Editor.Application.Center
                     this.mLastSqlSorts = this.mSorts;
 
                     // 判断筛选条件是否有更新
-                    var lWheres = FilterManager.GetFilterSql(EDataType.EDTSeniorBooking);
+                    var lWheres = FilterManager.GetFilterSql(EDataType.SeniorBooking);
 
                     // 判断是否需要更新
                     if (!lNeedReset && !DataGridCompare.CompareSqlWhere(this.mLastSqlWheres, lWheres))
@@ -1203,7 +1203,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1228,7 +1228,7 @@ namespace Editor.Application.Center
             {
                 // Report column visibility can change from a non-UI thread, so the update goes
                 // through the control's dispatcher.
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this.mControl, () =>
+                InvokeHelper.InvokeOnCheck(this.mControl, () =>
                 {
                     Visibility lShowReport = Visibility.Collapsed;
 
@@ -1275,7 +1275,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1301,22 +1301,22 @@ namespace Editor.Application.Center
                 }
 
                 //Clear HeaderSearch Report Cache
-                if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.EDTSeniorBooking) && FilterManager.MainFilter.HeaderSearch[EDataType.EDTSeniorBooking] != null)
+                if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.SeniorBooking) && FilterManager.MainFilter.HeaderSearch[EDataType.SeniorBooking] != null)
                 {
                     // Only report columns that currently have a header search are closed. Other
                     // header filters stay active.
                     foreach (string item in DataGridConfig.SeniorBooking.ReportColumns)
                     {
-                        if (FilterManager.MainFilter.HeaderSearch[EDataType.EDTSeniorBooking].ContainsKey(item))
+                        if (FilterManager.MainFilter.HeaderSearch[EDataType.SeniorBooking].ContainsKey(item))
                         {
-                            FilterManager.CloseHeaderSearch(EDataType.EDTSeniorBooking, item);
+                            FilterManager.CloseHeaderSearch(EDataType.SeniorBooking, item);
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1329,11 +1329,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotCopy();
+                this.mActionHelper.CopyCutPasteCopyClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1346,11 +1346,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotPaste();
+                this.mActionHelper.PasteClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1363,11 +1363,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotDelete();
+                this.mActionHelper.DeleteClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1384,7 +1384,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1401,7 +1401,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1414,11 +1414,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotAdd();
+                this.mActionHelper.AddClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1431,11 +1431,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotCut();
+                this.mActionHelper.CopyCutPasteCutClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1488,7 +1488,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1518,7 +1518,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1529,7 +1529,7 @@ namespace Editor.Application.Center
         {
             // Header, text and template searches are all closed in one step, followed by one
             // redisplay.
-            FilterManager.CloseAll(EDataType.EDTSeniorBooking);
+            FilterManager.CloseAll(EDataType.SeniorBooking);
 
             MainManager.ToDisplayCenter(this.mInfoKey);
         }
@@ -1540,7 +1540,7 @@ namespace Editor.Application.Center
         /// <param name="aSearchColumn">aSearchColumn</param>
         private void HeaderFilterClose(string aSearchColumn)
         {
-            FilterManager.CloseHeaderSearch(EDataType.EDTSeniorBooking, aSearchColumn);
+            FilterManager.CloseHeaderSearch(EDataType.SeniorBooking, aSearchColumn);
 
             MainManager.ToDisplayCenter(this.mInfoKey);
         }
@@ -1550,7 +1550,7 @@ namespace Editor.Application.Center
         /// </summary>
         private void TextSearchClose()
         {
-            FilterManager.CloseTextSearch(EDataType.EDTSeniorBooking);
+            FilterManager.CloseTextSearch(EDataType.SeniorBooking);
 
             MainManager.ToDisplayCenter(this.mInfoKey);
         }
@@ -1560,7 +1560,7 @@ namespace Editor.Application.Center
         /// </summary>
         private void TemplateFilterClose()
         {
-            FilterManager.CloseTemplateSearch(EDataType.EDTSeniorBooking);
+            FilterManager.CloseTemplateSearch(EDataType.SeniorBooking);
 
             MainManager.ToDisplayCenter(this.mInfoKey);
         }
@@ -1578,13 +1578,13 @@ namespace Editor.Application.Center
 
                 // With the index cleared, the action panel shows zero selected out of zero loaded,
                 // and the select-all box is unchecked.
-                this.mActionHelper.SeniorBooking_AverageIndex(0, 0);
+                this.mActionHelper.SetBottomRecordCountText(0, 0);
 
                 this.SynCenterSelectAllState(false);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1605,7 +1605,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1626,7 +1626,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1661,7 +1661,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.SeniorBooking_AverageIndex(aSelect, aIndex);
+                this.mActionHelper.SetBottomRecordCountText(aSelect, aIndex);
 
                 // The select-all box follows the counts. Nothing loaded or nothing selected gives
                 // unchecked. All loaded rows selected, for example 5 of 5, gives checked. Anything
@@ -1681,7 +1681,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1713,7 +1713,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1798,7 +1798,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1818,7 +1818,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1831,11 +1831,11 @@ namespace Editor.Application.Center
             {
                 // The action panel shows the selected count against the indexed count, for example
                 // 3 of 120.
-                this.mActionHelper.SeniorBooking_AverageIndex(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
+                this.mActionHelper.SetBottomRecordCountText(this.mGridHelper.ToGetSelectCount(), this.mGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1850,7 +1850,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1861,11 +1861,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotCopy();
+                this.mActionHelper.CopyCutPasteCopyClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1876,11 +1876,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotCut();
+                this.mActionHelper.CopyCutPasteCutClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1891,11 +1891,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotDelete();
+                this.mActionHelper.DeleteClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1910,7 +1910,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1921,11 +1921,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotPaste();
+                this.mActionHelper.PasteClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1940,7 +1940,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1951,11 +1951,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotDeleteReAdd();
+                this.mActionHelper.DeleteReAddClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1966,11 +1966,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.HotPush();
+                this.mActionHelper.UploadClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1981,11 +1981,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.WishGroup_Export();
+                this.mActionHelper.ExportFileClick();
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -2002,7 +2002,7 @@ namespace Editor.Application.Center
             {
                 // The check box is set on the UI thread. The suppress flag is raised only around
                 // the assignment, so the Checked and Unchecked handlers this raises do nothing.
-                Editor.Domain.Common.InvokeHelper.Invoke(this.mControl, () =>
+                InvokeHelper.Invoke(this.mControl, () =>
                 {
                     this.mSuppressSelectEvent = true;
                     // null puts the three-state check box into its indeterminate state.

@@ -256,7 +256,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -290,7 +290,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -303,7 +303,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -316,7 +316,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -329,7 +329,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -342,7 +342,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -355,7 +355,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -368,7 +368,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -381,7 +381,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -394,7 +394,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -408,7 +408,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -422,7 +422,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -435,7 +435,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -572,7 +572,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -586,7 +586,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -599,7 +599,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -631,7 +631,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -652,7 +652,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -680,7 +680,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -704,7 +704,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -728,7 +728,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -817,7 +817,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -863,7 +863,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -901,7 +901,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -921,11 +921,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateCopy();
+                mActionPanelHelper.Copy();
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -934,11 +934,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateCuted();
+                mActionPanelHelper.Cut();
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -947,11 +947,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperatePaste();
+                mActionPanelHelper.Paste();
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -960,11 +960,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateDelete();
+                mActionPanelHelper.Delete();
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -977,7 +977,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -990,7 +990,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -1052,7 +1052,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1079,7 +1079,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1229,7 +1229,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -1242,12 +1242,12 @@ namespace Editor.Application.Center
             try
             {
                 mEditPanelHelper.ToLoadData(null);
-                mActionPanelHelper.ToLoad(0, 0);
+                mActionPanelHelper.UpdateCountTextBlock(0, 0);
                 UpdateCheckState(false);
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1265,7 +1265,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1283,7 +1283,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1308,7 +1308,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.ToLoad(obj1, obj2);
+                mActionPanelHelper.UpdateCountTextBlock(obj1, obj2);
                 // update
                 if (obj2 == 0 || obj1 == 0)
                 {
@@ -1325,7 +1325,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1348,7 +1348,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1417,7 +1417,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1437,7 +1437,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1450,11 +1450,11 @@ namespace Editor.Application.Center
             try
             {
                 // Shows the selected count against the total number of rows in the index.
-                mActionPanelHelper.ToLoad(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
+                mActionPanelHelper.UpdateCountTextBlock(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -1470,7 +1470,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1479,11 +1479,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateCopy();
+                mActionPanelHelper.Copy();
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1492,11 +1492,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateCuted();
+                mActionPanelHelper.Cut();
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1505,11 +1505,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperatePaste();
+                mActionPanelHelper.Paste();
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1518,11 +1518,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateDelete();
+                mActionPanelHelper.Delete();
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1535,7 +1535,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1548,7 +1548,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1562,7 +1562,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1571,11 +1571,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.SetUpModel();
+                mActionPanelHelper.Upload();
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1588,7 +1588,7 @@ namespace Editor.Application.Center
             }
             catch (Exception e)
             {
-                BLL.Print.Print.Instance.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -1597,11 +1597,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateAdd();
+                mActionPanelHelper.Add();
             }
             catch (Exception e1)
             {
-                BLL.Print.Print.Instance.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -1670,7 +1670,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                BLL.Print.Print.Instance.Error("列表设置失败", ex);
+                LogHelper.Log.Print.Error("列表设置失败", ex);
             }
         }
         #endregion

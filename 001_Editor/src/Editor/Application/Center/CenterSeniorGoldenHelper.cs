@@ -355,7 +355,7 @@ namespace Editor.Application.Center
             {
                 // A failure anywhere in setup is only logged. Handlers and shortcuts after the
                 // failing step stay unbound.
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -396,7 +396,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -409,11 +409,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDeleteRestore();
+                mActionHelper.Restore();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -427,11 +427,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataDelete();
+                mActionHelper.DeleteClick();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -461,11 +461,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataCopy();
+                mActionHelper.CopyClick();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -478,11 +478,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataPaste();
+                mActionHelper.PasteClick();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         /// <summary>
@@ -494,11 +494,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataCut();
+                mActionHelper.CutClick();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         #endregion
@@ -517,7 +517,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -534,7 +534,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -551,7 +551,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -568,7 +568,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -585,7 +585,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -602,7 +602,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -620,7 +620,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -637,7 +637,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -655,7 +655,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -712,7 +712,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -746,7 +746,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -767,7 +767,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -787,7 +787,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -805,7 +805,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -823,7 +823,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -952,7 +952,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1089,7 +1089,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         #endregion
@@ -1105,13 +1105,13 @@ namespace Editor.Application.Center
                 // Loading with a null key empties the edit panel, and the select counters are
                 // reset to 0 of 0.
                 mEditHelper.ToLoadData(null);
-                mActionHelper.ToUpdateSelectCount(0, 0);
+                mActionHelper.SetShowCount(0, 0);
 
                 SetSelectAllCheck(false);
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1132,7 +1132,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         /// <summary>
@@ -1152,7 +1152,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1188,7 +1188,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToUpdateSelectCount(select, total);
+                mActionHelper.SetShowCount(select, total);
 
                 // Tri-state mapping: no rows or no selection gives unchecked, all rows selected
                 // gives checked, and a partial selection gives indeterminate. For example, 3 of 10
@@ -1211,7 +1211,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1245,7 +1245,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         /// <summary>
@@ -1322,7 +1322,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1344,7 +1344,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1359,11 +1359,11 @@ namespace Editor.Application.Center
             {
                 // Reports the current selected count against the total number of indexes, not just
                 // the rows on screen.
-                mActionHelper.ToUpdateSelectCount(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
+                mActionHelper.SetShowCount(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         #endregion
@@ -1380,7 +1380,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
 
@@ -1392,11 +1392,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataCopy();
+                mActionHelper.CopyClick();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1407,11 +1407,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataCut();
+                mActionHelper.CutClick();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1422,11 +1422,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataDelete();
+                mActionHelper.DeleteClick();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1437,11 +1437,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDeleteReWrite();
+                mActionHelper.DeleteReAddClick();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1452,11 +1452,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataPaste();
+                mActionHelper.PasteClick();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1471,7 +1471,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1487,7 +1487,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1498,11 +1498,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataUpload();
+                mActionHelper.UploadClick();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1513,11 +1513,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.ToDataExport();
+                mActionHelper.ExportClick();
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1531,7 +1531,7 @@ namespace Editor.Application.Center
         {
             if (this.mControl != null)
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(mControl, () =>
+                InvokeHelper.Invoke(mControl, () =>
                 {
                     // Raise the flag before setting IsChecked so the Checked and Unchecked
                     // handlers return at once. Otherwise a change of the checkbox state made in
@@ -1606,7 +1606,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1642,7 +1642,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1658,7 +1658,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1680,7 +1680,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1710,7 +1710,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1728,7 +1728,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
 
@@ -1749,7 +1749,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
         }
         /// <summary>
@@ -1871,7 +1871,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error(ae);
+                LogHelper.Log.Print.Error(ae);
             }
 
         }
@@ -1951,7 +1951,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ae)
             {
-                XLogSys.Print.Error("点击设置表头：", ae);
+                LogHelper.Log.Print.Error("点击设置表头：", ae);
             }
         }
     }

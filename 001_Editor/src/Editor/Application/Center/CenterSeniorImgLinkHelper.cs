@@ -257,7 +257,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception e)
 			{
-				MainManager.MainModel.Debugger.Print.Error(e);
+				LogHelper.Log.Print.Error(e);
 			}
 		}
 
@@ -305,7 +305,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -322,7 +322,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -339,7 +339,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -356,7 +356,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -373,7 +373,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -390,7 +390,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -407,7 +407,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -424,7 +424,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -441,7 +441,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -459,7 +459,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -477,7 +477,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -494,7 +494,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -511,7 +511,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -641,7 +641,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -658,7 +658,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -675,7 +675,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -700,7 +700,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -721,7 +721,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -749,7 +749,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -771,7 +771,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -794,7 +794,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -912,7 +912,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -980,7 +980,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1019,7 +1019,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1037,7 +1037,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1050,11 +1050,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionCopy();
+				this._ActionHelper.view_Copy_Click();
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1067,11 +1067,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionCut();
+				this._ActionHelper.view_Cut_Click();
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1084,11 +1084,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionDelete();
+				this._ActionHelper.view_Delete_Click();
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1101,11 +1101,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionPaste();
+				this._ActionHelper.view_Paste_Click();
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1122,7 +1122,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1139,7 +1139,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1210,7 +1210,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1239,7 +1239,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1346,7 +1346,7 @@ namespace Editor.Application.Center
 						textValue = string.Format("{0}:不为空", header, headerSearchItem.TextList[0]);
 					}
 					break;
-				case ESqlSearchSign.ToRange:
+				case ESqlSearchSign.Between:
 					if (headerSearchItem.ValueList.Count > 1)
 					{
 						textValue = string.Format("{0}:在{1}和{2}之间", header, headerSearchItem.TextList[0], headerSearchItem.TextList[1]);
@@ -1411,7 +1411,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1431,12 +1431,12 @@ namespace Editor.Application.Center
 				this._EditHelper.ToLoadData(null);
 				// Counts are reset to zero and the header box unchecked together with the edit
 				// panel.
-				this._ActionHelper.UpdateSelectCount(0, 0);
+				this._ActionHelper.SetSelectRecordCount(0, 0);
 				this.DataGridSelectAllChange(false);
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1455,7 +1455,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1477,7 +1477,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1510,7 +1510,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.UpdateSelectCount(y, z);
+				this._ActionHelper.SetSelectRecordCount(y, z);
 				// The header box is tri-state: false when nothing is selected or the grid is
 				// empty, true when every row is selected, and null otherwise. For example, 3 of 10
 				// selected gives null, 10 of 10 gives true, and 0 of 0 gives false.
@@ -1531,7 +1531,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1561,7 +1561,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1634,7 +1634,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1654,7 +1654,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1665,11 +1665,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.UpdateSelectCount(this._Helper.ToGetSelectCount(), this._Helper.ToGetIndexCount());
+				this._ActionHelper.SetSelectRecordCount(this._Helper.ToGetSelectCount(), this._Helper.ToGetIndexCount());
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1684,7 +1684,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1695,11 +1695,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionCopy();
+				this._ActionHelper.view_Copy_Click();
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1710,11 +1710,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionCut();
+				this._ActionHelper.view_Cut_Click();
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1725,11 +1725,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionPaste();
+				this._ActionHelper.view_Paste_Click();
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1740,11 +1740,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionDelete();
+				this._ActionHelper.view_Delete_Click();
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1755,11 +1755,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionDeleteReAdd();
+				this._ActionHelper.view_DeleteReAdd_Click();
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1774,7 +1774,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1789,7 +1789,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1800,11 +1800,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ActionBatchSubmitIndex();
+				this._ActionHelper.view_Upload_Click();
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1815,11 +1815,11 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.Export();
+				this._ActionHelper.view_Export_Click();
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 			}
 		}
 
@@ -1894,7 +1894,7 @@ namespace Editor.Application.Center
 			}
 			catch (Exception ex)
 			{
-				MainManager.MainModel.Debugger.Print.Error("PlatformDataGridHelper.ViewLayoutLoaded", ex);
+				LogHelper.Log.Print.Error("PlatformDataGridHelper.ViewLayoutLoaded", ex);
 			}
 		}
 	}

@@ -276,7 +276,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -315,7 +315,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -331,7 +331,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -347,7 +347,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -363,7 +363,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -379,7 +379,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -395,7 +395,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -411,7 +411,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -427,7 +427,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -440,7 +440,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -456,7 +456,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -471,7 +471,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -484,7 +484,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -497,7 +497,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -534,7 +534,7 @@ namespace Editor.Application.Center
                     // At most 4 header filters can be active on this data type. When 4 already
                     // exist, a tip popup is shown instead of a filter editor, and no Sure callback
                     // is set for it.
-                    if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.高级IOS, out sHeaderSearch) && sHeaderSearch != null)
+                    if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.SeniorIos, out sHeaderSearch) && sHeaderSearch != null)
                     {
                         if (sHeaderSearch.Count >= 4)
                         {
@@ -617,7 +617,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -634,7 +634,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -650,7 +650,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -667,7 +667,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -690,7 +690,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -717,7 +717,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -741,7 +741,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -766,7 +766,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -846,7 +846,7 @@ namespace Editor.Application.Center
                     // The where list is rebuilt from the filter manager on every task, so header,
                     // text and template filters all take effect here without any separate
                     // notification.
-                    List<SqlWhere> sWheres = FilterManager.GetFilterSql(EDataType.高级IOS);
+                    List<SqlWhere> sWheres = FilterManager.GetFilterSql(EDataType.SeniorIos);
                     if (!IsNeedReload && !DataGridCompare.CompareSqlWhere(mWheres1, sWheres))
                     {
                         IsNeedReload = true;
@@ -879,7 +879,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -936,7 +936,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -966,22 +966,22 @@ namespace Editor.Application.Center
                     mSorts1 = Editor.Domain.Config.DataGridConfig.SeniorIos.DefaultSort;
                 }
                 //清除表头的过率条件
-                if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.高级IOS) && FilterManager.MainFilter.HeaderSearch[EDataType.高级IOS] != null)
+                if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.SeniorIos) && FilterManager.MainFilter.HeaderSearch[EDataType.SeniorIos] != null)
                 {
                     // Only report columns that actually have a header filter are closed. Other
                     // columns' filters are left alone.
                     foreach (string skey in Editor.Domain.Config.DataGridConfig.SeniorIos.ReportColumns)
                     {
-                        if (FilterManager.MainFilter.HeaderSearch[EDataType.高级IOS].ContainsKey(skey))
+                        if (FilterManager.MainFilter.HeaderSearch[EDataType.SeniorIos].ContainsKey(skey))
                         {
-                            FilterManager.CloseHeaderSearch(EDataType.高级IOS, skey);
+                            FilterManager.CloseHeaderSearch(EDataType.SeniorIos, skey);
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -992,11 +992,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.BoardCopy();
+                mActionHelper.CopyData();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1005,11 +1005,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.BoardCut();
+                mActionHelper.CutData();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1017,11 +1017,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.BoardPaste();
+                mActionHelper.PasteData();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1036,11 +1036,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.BoardDelete();
+                mActionHelper.DeleteCompletely();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1051,11 +1051,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.DeleteReAdd();
+                mActionHelper.DeleteAndReAdd();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1070,7 +1070,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1085,7 +1085,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1162,7 +1162,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1191,7 +1191,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1205,7 +1205,7 @@ namespace Editor.Application.Center
         private void FilterClear()
         {
             //清除所有的过滤条件
-            FilterManager.CloseAll(EDataType.高级IOS);
+            FilterManager.CloseAll(EDataType.SeniorIos);
             //显示界面
             MainManager.ToDisplayCenter(mKey);
         }
@@ -1216,7 +1216,7 @@ namespace Editor.Application.Center
         private void FilterHeaderClose(string columnName)
         {
             //将表头中此过滤关闭
-            FilterManager.CloseHeaderSearch(EDataType.高级IOS, columnName);
+            FilterManager.CloseHeaderSearch(EDataType.SeniorIos, columnName);
             //显示界面
             MainManager.ToDisplayCenter(mKey);
         }
@@ -1227,7 +1227,7 @@ namespace Editor.Application.Center
         private void FilterTextClose()
         {
             //关闭文本搜索
-            FilterManager.CloseTextSearch(EDataType.高级IOS);
+            FilterManager.CloseTextSearch(EDataType.SeniorIos);
             //显示界面
             MainManager.ToDisplayCenter(mKey);
         }
@@ -1239,7 +1239,7 @@ namespace Editor.Application.Center
         private void FilterTemplateClose()
         {
             //关闭模板搜索
-            FilterManager.CloseTemplateSearch(EDataType.高级IOS);
+            FilterManager.CloseTemplateSearch(EDataType.SeniorIos);
             //显示界面
             MainManager.ToDisplayCenter(mKey);
         }
@@ -1266,7 +1266,7 @@ namespace Editor.Application.Center
                 ss.TableName = Editor.Domain.EditorDB.JW_SeniorIos.TableName;
             }
             ss.SearchName = aColumnName;
-            ss.SearchType = EDataType.高级IOS;
+            ss.SearchType = EDataType.SeniorIos;
             ss.SearchSign = sSign;
             List<object> sValueList = new List<object>();
             ss.ValueList = sValueList;
@@ -1306,7 +1306,7 @@ namespace Editor.Application.Center
                         }
                         break;
                     }
-                case ESqlSearchSign.Range:
+                case ESqlSearchSign.Between:
                     {
                         if (sValueList.Count > 1)
                         {
@@ -1332,7 +1332,7 @@ namespace Editor.Application.Center
             // The column name is used as the filter's uuid, so a second filter on the same column
             // replaces the first rather than adding to it.
             sHeaderSearch.Uuid = aColumnName;
-            FilterManager.SetHeaderSearch(EDataType.高级IOS, sHeaderSearch, aColumnName, sname);
+            FilterManager.SetHeaderSearch(EDataType.SeniorIos, sHeaderSearch, aColumnName, sname);
             //显示界面
             MainManager.ToDisplayCenter(mKey);
         }
@@ -1358,11 +1358,11 @@ namespace Editor.Application.Center
                 // An empty search closes the text filter rather than setting an empty one.
                 if (sLines != null && sLines.Count > 0)
                 {
-                    FilterManager.SetTextSearch(EDataType.高级IOS, sLines, sIsExact);
+                    FilterManager.SetTextSearch(EDataType.SeniorIos, sLines, sIsExact);
                 }
                 else
                 {
-                    FilterManager.CloseTextSearch(EDataType.高级IOS);
+                    FilterManager.CloseTextSearch(EDataType.SeniorIos);
                 }
                 DBKey sDBKey = GetNodeInfo();
                 // Redisplay happens only once a node has been loaded. Before that, the filter is
@@ -1374,7 +1374,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1393,12 +1393,12 @@ namespace Editor.Application.Center
                 // After the grid data is cleared, the edit panel is emptied, the selection counter
                 // reset to 0 of 0 and the check box cleared.
                 mEditHelper.ToLoadData(null);
-                mActionHelper.UpdateSelectInfo(0, 0);
+                mActionHelper.RefreshCount(0, 0);
                 SetCheckAllState(false);
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1416,7 +1416,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1438,7 +1438,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1468,7 +1468,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.UpdateSelectInfo(reSelectCount, recordCount);
+                mActionHelper.RefreshCount(reSelectCount, recordCount);
                 // Check box state follows the counts. With 0 of N selected, or 0 records, the box
                 // is cleared. With N of N it is checked. Anything in between, for example 3 of 10,
                 // sets it to null, which is the indeterminate state.
@@ -1487,7 +1487,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1516,7 +1516,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1587,7 +1587,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1605,7 +1605,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1615,11 +1615,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.UpdateSelectInfo(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
+                mActionHelper.RefreshCount(mDataGridHelper.ToGetSelectCount(), mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1640,7 +1640,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1657,11 +1657,11 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardCopy();
+                mActionHelper.CopyData();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1674,11 +1674,11 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardCut();
+                mActionHelper.CutData();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1691,11 +1691,11 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardDelete();
+                mActionHelper.DeleteCompletely();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1708,11 +1708,11 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardDeleteReAdd();
+                mActionHelper.DeleteAndReAdd();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1725,11 +1725,11 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardPaste();
+                mActionHelper.PasteData();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1746,7 +1746,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1763,7 +1763,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1776,11 +1776,11 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.BoardUpload();
+                mActionHelper.UploadSOP();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1793,11 +1793,11 @@ namespace Editor.Application.Center
 
             try
             {
-                mActionHelper.ExportCurrent();
+                mActionHelper.ExportSOP();
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1869,7 +1869,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error("列设置异常", ex);
+                LogHelper.Log.Print.Error("列设置异常", ex);
             }
         }
     }

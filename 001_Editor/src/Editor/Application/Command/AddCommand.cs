@@ -9,8 +9,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Editor.Application.CustomControls.CustomProgressBar;
-using Jwsem.Tracking;
-using Jwsem.Tracking.model;
+using Privonex.Tracking;
+using Privonex.Tracking.model;
 using Pro.Common;
 namespace Editor.Application.Command
 {
@@ -31,7 +31,7 @@ namespace Editor.Application.Command
         {
             // Every add records one click event under the add module. The label is a localized
             // prefix plus the data type's binder text.
-            TrackingManager.Click(EModuleCode.新增, 168L, StringTable.Get(115412) + eDataType.GetAttachBinderData(), EDepth.无, "");
+            TrackingManager.Click(EModuleCode.新增, 168L, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115412) + eDataType.GetAttachBinderData(), EDepth.无, "");
         }
 
         /// <summary>
@@ -44,10 +44,10 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.线上计划);
+                TrackingAdd(EDataType.Plan);
                 // The trailing true and the queue task type are passed the same way for every
                 // kind, so all adds share one task queue.
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115420), AddPlanWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115420), AddPlanWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     // The three flags are identical across every add here. Changing them for one
@@ -60,7 +60,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // Only setup errors are caught here. Work errors are handled inside the worker.
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -92,7 +92,7 @@ namespace Editor.Application.Command
                 // not rely on it always firing.
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115436));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115436));
                     return;
                 }
                 // The "as" casts turn a wrong or missing argument into null instead of throwing. A
@@ -113,7 +113,7 @@ namespace Editor.Application.Command
                     // Complete the task before invoking the callback, so the dialog's state is
                     // final when the caller reacts. A throwing callback then lands in the catch
                     // and completes the task a second time with a null result.
-                    task.Complate(true, null, StringTable.Get(115444));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115444));
                     if (callback != null)
                     {
                         // Plans report their own new id. Most other kinds report the parent ids
@@ -123,7 +123,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115452));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115452));
                     if (callback != null)
                     {
                         // Failure is signalled to the callback by null, never by an empty list.
@@ -135,8 +135,8 @@ namespace Editor.Application.Command
             {
                 // Any exception, including one from the callback, is logged and the task is
                 // completed with a null result, so the dialog never stays open waiting.
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115460));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115460));
             }
         }
         #endregion
@@ -149,8 +149,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.分组);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115468), AddGroupWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.Group);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115468), AddGroupWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -159,7 +159,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -182,7 +182,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115484));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115484));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -199,7 +199,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(115492));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115492));
                     if (callback != null)
                     {
                         callback(newIds);
@@ -207,7 +207,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115500));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115500));
                     if (callback != null)
                     {
                         callback(null);
@@ -216,8 +216,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115508));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115508));
             }
         }
         #endregion
@@ -230,8 +230,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.创意);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115516), AddIdeaWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.Idea);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115516), AddIdeaWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -240,7 +240,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -261,7 +261,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115532));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115532));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -273,7 +273,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(115540));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115540));
                     if (callback != null)
                     {
                         // Success passes back the parent list that was given, not new idea ids.
@@ -283,7 +283,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115548));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115548));
                     if (callback != null)
                     {
                         callback(null);
@@ -292,8 +292,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115556));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115556));
             }
         }
         #endregion
@@ -307,8 +307,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.关键词);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115564), AddKeywordWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.Keyword);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115564), AddKeywordWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -317,7 +317,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -341,7 +341,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115580));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115580));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -356,7 +356,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(115588));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115588));
                     if (callback != null)
                     {
                         // As with ideas, the parent ids are reported, not the new keyword ids.
@@ -365,7 +365,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115596));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115596));
                     if (callback != null)
                     {
                         callback(null);
@@ -374,8 +374,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115604));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115604));
             }
         }
         #endregion
@@ -388,8 +388,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.安卓);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115612), AddAndroidWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.Android);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115612), AddAndroidWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -398,7 +398,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -419,7 +419,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115628));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115628));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -431,7 +431,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(115636));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115636));
                     if (callback != null)
                     {
                         callback(parents);
@@ -439,7 +439,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115644));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115644));
                     if (callback != null)
                     {
                         callback(null);
@@ -448,8 +448,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115652));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115652));
             }
         }
         #endregion
@@ -462,8 +462,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.Ios);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115660), AddIosWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.IOS);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115660), AddIosWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -472,7 +472,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -493,7 +493,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115676));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115676));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -505,7 +505,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(115684));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115684));
                     if (callback != null)
                     {
                         callback(parents);
@@ -513,7 +513,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115692));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115692));
                     if (callback != null)
                     {
                         callback(null);
@@ -522,8 +522,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115700));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115700));
             }
         }
         #endregion
@@ -536,8 +536,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.手机);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115708), AddPhoneWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.Phone);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115708), AddPhoneWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -546,7 +546,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -567,7 +567,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115724));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115724));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -579,7 +579,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(115732));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115732));
                     if (callback != null)
                     {
                         callback(parents);
@@ -587,7 +587,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115740));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115740));
                     if (callback != null)
                     {
                         callback(null);
@@ -596,8 +596,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115748));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115748));
             }
         }
         #endregion
@@ -610,8 +610,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.超链);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115756), AddSublinkWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.Sublink);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115756), AddSublinkWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -620,7 +620,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -641,7 +641,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115772));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115772));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -653,7 +653,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(115780));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115780));
                     if (callback != null)
                     {
                         callback(parents);
@@ -661,7 +661,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115788));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115788));
                     if (callback != null)
                     {
                         callback(null);
@@ -670,8 +670,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115796));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115796));
             }
         }
         #endregion
@@ -684,8 +684,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.关联);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115804), AddHighlightWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.Highlight);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115804), AddHighlightWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -694,7 +694,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -715,7 +715,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115820));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115820));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -727,7 +727,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(115828));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115828));
                     if (callback != null)
                     {
                         callback(parents);
@@ -735,7 +735,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115836));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115836));
                     if (callback != null)
                     {
                         callback(null);
@@ -744,8 +744,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115844));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115844));
             }
         }
         #endregion
@@ -758,8 +758,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级Css);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115852), AddSeniorCssWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorCss);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115852), AddSeniorCssWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -768,7 +768,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -789,7 +789,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115868));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115868));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -801,7 +801,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(115876));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115876));
                     if (callback != null)
                     {
                         callback(parents);
@@ -809,7 +809,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115884));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115884));
                     if (callback != null)
                     {
                         callback(null);
@@ -818,8 +818,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115892));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115892));
             }
         }
         #endregion
@@ -832,8 +832,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级安卓);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115900), AddSeniorAndroidWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorAndroid);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115900), AddSeniorAndroidWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -842,7 +842,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -863,7 +863,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115916));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115916));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -875,7 +875,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(115924));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115924));
                     if (callback != null)
                     {
                         callback(parents);
@@ -883,7 +883,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115932));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115932));
                     if (callback != null)
                     {
                         callback(null);
@@ -892,8 +892,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115940));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115940));
             }
         }
         #endregion
@@ -906,8 +906,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级超链图);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115948), AddSeniorImgLinkWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorImgLink);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115948), AddSeniorImgLinkWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -916,7 +916,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -937,7 +937,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(115964));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115964));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -949,7 +949,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(115972));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115972));
                     if (callback != null)
                     {
                         callback(parents);
@@ -957,7 +957,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(115980));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115980));
                     if (callback != null)
                     {
                         callback(null);
@@ -966,8 +966,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(115988));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115988));
             }
         }
         #endregion
@@ -980,8 +980,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级黄金线索);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(115996), AddSeniorGoldenWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorGolden);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115996), AddSeniorGoldenWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -990,7 +990,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1011,7 +1011,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(116012));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116012));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1023,7 +1023,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(116020));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116020));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1031,7 +1031,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(116028));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116028));
                     if (callback != null)
                     {
                         callback(null);
@@ -1040,8 +1040,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(116036));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116036));
             }
         }
         #endregion
@@ -1054,8 +1054,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级并列安卓);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(116044), AddSeniorAndroidMultiWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorAndroidMulti);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116044), AddSeniorAndroidMultiWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1064,7 +1064,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1085,7 +1085,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(116060));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116060));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1097,7 +1097,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(116068));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116068));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1105,7 +1105,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(116076));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116076));
                     if (callback != null)
                     {
                         callback(null);
@@ -1114,8 +1114,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(116084));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116084));
             }
         }
         #endregion
@@ -1128,8 +1128,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.展会窗);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(116092), AddSeniorBoothWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorBooth);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116092), AddSeniorBoothWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1138,7 +1138,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1159,7 +1159,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(116108));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116108));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1171,7 +1171,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(116116));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116116));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1179,7 +1179,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(116124));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116124));
                     if (callback != null)
                     {
                         callback(null);
@@ -1188,8 +1188,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(116132));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116132));
             }
         }
         #endregion
@@ -1202,8 +1202,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.横幅);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(116140), AddSeniorBannerWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorBanner);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116140), AddSeniorBannerWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1212,7 +1212,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1233,7 +1233,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(116156));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116156));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1245,7 +1245,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(116164));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116164));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1253,7 +1253,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(116172));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116172));
                     if (callback != null)
                     {
                         callback(null);
@@ -1262,8 +1262,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(116180));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116180));
             }
         }
         #endregion
@@ -1276,8 +1276,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级预约卡);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(116188), AddSeniorBookingWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorBooking);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116188), AddSeniorBookingWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1286,7 +1286,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1307,7 +1307,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(116204));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116204));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1319,7 +1319,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(116212));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116212));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1327,7 +1327,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(116220));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116220));
                     if (callback != null)
                     {
                         callback(null);
@@ -1336,8 +1336,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(116228));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116228));
             }
         }
         #endregion
@@ -1350,8 +1350,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级详情);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(116236), AddSeniorDetailWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorDetail);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116236), AddSeniorDetailWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1360,7 +1360,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1381,7 +1381,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(116252));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116252));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1393,7 +1393,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(116260));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116260));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1401,7 +1401,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(116268));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116268));
                     if (callback != null)
                     {
                         callback(null);
@@ -1410,8 +1410,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(116276));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116276));
             }
         }
         #endregion
@@ -1424,8 +1424,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级Ios);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(116284), AddSeniorIosWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorIos);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116284), AddSeniorIosWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1434,7 +1434,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1455,7 +1455,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(116300));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116300));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1467,7 +1467,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(116308));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116308));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1475,7 +1475,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(116316));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116316));
                     if (callback != null)
                     {
                         callback(null);
@@ -1484,8 +1484,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(116324));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116324));
             }
         }
         #endregion
@@ -1498,8 +1498,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级并列IOS);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(116332), AddSeniorIosMultiWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorIosMulti);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116332), AddSeniorIosMultiWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1508,7 +1508,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1529,7 +1529,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(116348));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116348));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1541,7 +1541,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(116356));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116356));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1549,7 +1549,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(116364));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116364));
                     if (callback != null)
                     {
                         callback(null);
@@ -1558,8 +1558,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(116372));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116372));
             }
         }
         #endregion
@@ -1573,8 +1573,8 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingAdd(EDataType.高级黄金线索);
-                TaskCommand command = CommandManager.CreateCommand(key, StringTable.Get(116380), AddSeniorHunterWork, ETaskType.任务队列, true);
+                TrackingAdd(EDataType.SeniorGolden);
+                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116380), AddSeniorHunterWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1583,7 +1583,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1604,7 +1604,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, StringTable.Get(116396));
+                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116396));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1616,7 +1616,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, StringTable.Get(116404));
+                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116404));
                     if (callback != null)
                     {
                         // Success reports the given parent ids. Null on failure is the same
@@ -1626,7 +1626,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, StringTable.Get(116412));
+                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116412));
                     if (callback != null)
                     {
                         callback(null);
@@ -1635,8 +1635,8 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Global.Instance.Print.Error(ex);
-                task.Complate(default(bool?), null, StringTable.Get(116420));
+                LogHelper.Log.Print.Error(ex);
+                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116420));
             }
         }
         #endregion

@@ -9,7 +9,7 @@ using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.BLL.EditorDB;
 using Editor.BLL.ImportExport.Export;
 using Pro.Common;
-using Jwsem.Tracking;
+using Privonex.Tracking;
 
 namespace Editor.Application.Command
 {
@@ -24,8 +24,8 @@ namespace Editor.Application.Command
         {
             // Click id 160 marks the copy button. The data type's binder text is appended so one
             // id covers every data type.
-            TrackingManager.Click(Jwsem.Tracking.model.EModuleCode.MODULE_GROUP, 160, "数据管理-复制按钮" + eDataType.GetAttachBinderData()
-                                , Jwsem.Tracking.EDepth.CLICK, "");
+            TrackingManager.Click(Privonex.Tracking.model.EModuleCode.MODULE_GROUP, 160, "数据管理-复制按钮" + eDataType.GetAttachBinderData()
+                                , Privonex.Tracking.EDepth.CLICK, "");
         }
 
         /// <summary>
@@ -36,8 +36,8 @@ namespace Editor.Application.Command
         {
             // Click id 161 marks the cut button. The label follows the same pattern as copy and
             // paste.
-            TrackingManager.Click(Jwsem.Tracking.model.EModuleCode.MODULE_GROUP, 161, "数据管理-剪切按钮" + eDataType.GetAttachBinderData()
-                                , Jwsem.Tracking.EDepth.CLICK, "");
+            TrackingManager.Click(Privonex.Tracking.model.EModuleCode.MODULE_GROUP, 161, "数据管理-剪切按钮" + eDataType.GetAttachBinderData()
+                                , Privonex.Tracking.EDepth.CLICK, "");
         }
 
         /// <summary>
@@ -47,8 +47,8 @@ namespace Editor.Application.Command
         public static void TrackingPaste(EDataType eDataType)
         {
             // Click id 162 marks the paste button.
-            TrackingManager.Click(Jwsem.Tracking.model.EModuleCode.MODULE_GROUP, 162, "数据管理-粘贴按钮" + eDataType.GetAttachBinderData()
-                                , Jwsem.Tracking.EDepth.CLICK, "");
+            TrackingManager.Click(Privonex.Tracking.model.EModuleCode.MODULE_GROUP, 162, "数据管理-粘贴按钮" + eDataType.GetAttachBinderData()
+                                , Privonex.Tracking.EDepth.CLICK, "");
         }
         #endregion
 
@@ -59,7 +59,7 @@ namespace Editor.Application.Command
         {
             // Tracking is recorded before the task is created, so the click is counted even when
             // CreateCommand returns null and no dialog opens.
-            TrackingCopy(Domain.CommEnum.EDataType.PLAN);
+            TrackingCopy(Domain.CommEnum.EDataType.Plan);
 
             // CreateCommand may return null, and the caller then shows nothing. The callback
             // receives the arguments given to ShowDialog as its state array.
@@ -103,7 +103,7 @@ namespace Editor.Application.Command
                 {
                     // Records which operation, data type, database and ids the clipboard holds,
                     // which is what a later paste reads to decide copy or move.
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.PLAN, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Plan, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopySuccess);
                     task.Complate(true, null, successMsg);
@@ -118,7 +118,7 @@ namespace Editor.Application.Command
             {
                 // The exception is logged, then reported as a failure so the progress dialog can
                 // close.
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CopyFaild);
                 // Complate with null here, unlike false for an ordinary failure, separates an
@@ -130,7 +130,7 @@ namespace Editor.Application.Command
         //计划剪切
         internal static void PlanCut(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCut(Domain.CommEnum.EDataType.PLAN);
+            TrackingCut(Domain.CommEnum.EDataType.Plan);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutData),
                 PlanCutWorkEvent, ETaskType.CopyCutPaste, true);
@@ -162,7 +162,7 @@ namespace Editor.Application.Command
                 {
                     // Cut only tags the clipboard data; the source rows stay in place until a
                     // paste succeeds.
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.PLAN, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Plan, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutSuccess);
                     task.Complate(true, null, successMsg);
@@ -175,7 +175,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CutFaild);
                 task.Complate(null, null, faild);
@@ -185,7 +185,7 @@ namespace Editor.Application.Command
         //计划粘贴
         internal static void PlanPaste(DBKey key, CopyCutPasteModel dataSelect)
         {
-            TrackingPaste(Domain.CommEnum.EDataType.PLAN);
+            TrackingPaste(Domain.CommEnum.EDataType.Plan);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_PasteData),
                 PlanPasteWorkEvent, ETaskType.CopyCutPaste, true);
@@ -241,7 +241,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_PasteFaild);
                 task.Complate(null, null, faild);
@@ -254,7 +254,7 @@ namespace Editor.Application.Command
         //单元复制
         internal static void GroupCopy(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCopy(Domain.CommEnum.EDataType.GROUP);
+            TrackingCopy(Domain.CommEnum.EDataType.Group);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopyData),
                 GroupCopyWorkEvent, ETaskType.CopyCutPaste, true);
@@ -280,7 +280,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new GroupExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.GROUP, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Group, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopySuccess);
                     task.Complate(true, null, successMsg);
@@ -293,7 +293,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CopyFaild);
                 task.Complate(null, null, faild);
@@ -303,7 +303,7 @@ namespace Editor.Application.Command
         //单元剪切
         internal static void GroupCut(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCut(Domain.CommEnum.EDataType.GROUP);
+            TrackingCut(Domain.CommEnum.EDataType.Group);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_CutData ),
                 GroupCutWorkEvent, ETaskType.CopyCutPaste, true);
@@ -329,7 +329,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new GroupExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.GROUP, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Group, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutSuccess);
                     task.Complate(true, null, successMsg);
@@ -342,7 +342,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CutFaild);
                 task.Complate(null, null, faild);
@@ -352,7 +352,7 @@ namespace Editor.Application.Command
         //单元粘贴
         internal static void GroupPaste(DBKey key, List<long> aParentUuidList, CopyCutPasteModel dataSelect)
         {
-            TrackingPaste(Domain.CommEnum.EDataType.GROUP);
+            TrackingPaste(Domain.CommEnum.EDataType.Group);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_PasteData),
                 GroupPasteWorkEvent, ETaskType.CopyCutPaste, true);
@@ -405,7 +405,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_PasteFaild);
                 task.Complate(null, null, faild);
@@ -418,7 +418,7 @@ namespace Editor.Application.Command
         //关键词复制
         internal static void KeywordCopy(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCopy(Domain.CommEnum.EDataType.KEYWORD);
+            TrackingCopy(Domain.CommEnum.EDataType.Keyword);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopyData),
                 KeywordCopyWorkEvent, ETaskType.CopyCutPaste, true);
@@ -444,7 +444,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new KeywordExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.KEYWORD, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Keyword, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopySuccess);
                     task.Complate(true, null, successMsg);
@@ -457,7 +457,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CopyFaild);
                 task.Complate(null, null, faild);
@@ -467,7 +467,7 @@ namespace Editor.Application.Command
         //关键词剪切
         internal static void KeywordCut(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCut(Domain.CommEnum.EDataType.KEYWORD);
+            TrackingCut(Domain.CommEnum.EDataType.Keyword);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_CutData ),
                 KeywordCutWorkEvent, ETaskType.CopyCutPaste, true);
@@ -493,7 +493,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new KeywordExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.KEYWORD, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Keyword, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutSuccess);
                     task.Complate(true, null, successMsg);
@@ -506,7 +506,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CutFaild);
                 task.Complate(null, null, faild);
@@ -516,7 +516,7 @@ namespace Editor.Application.Command
         //关键词粘贴
         internal static void KeywordPaste(DBKey key, List<long> aParentUuidList, CopyCutPasteModel dataSelect)
         {
-            TrackingPaste(Domain.CommEnum.EDataType.KEYWORD);
+            TrackingPaste(Domain.CommEnum.EDataType.Keyword);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_PasteData),
                 KeywordPasteWorkEvent, ETaskType.CopyCutPaste, true);
@@ -564,7 +564,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_PasteFaild);
                 task.Complate(null, null, faild);
@@ -577,10 +577,10 @@ namespace Editor.Application.Command
         //创意复制
         internal static void CreativeCopy(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCopy(Domain.CommEnum.EDataType.CREATIVE);
+            TrackingCopy(Domain.CommEnum.EDataType.Idea);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_CopyData),
-                CreativeCopyWorkEvent, ETaskType.CopyCutPaste, true);
+                complate, ETaskType.CopyCutPaste, true);
             if (taskCommand != null)
             {
                 TaskProgressBar pb = new TaskProgressBar(taskCommand, true);
@@ -588,6 +588,7 @@ namespace Editor.Application.Command
             }
         }
 
+#if false // repeat of the Idea copy worker, cut and paste in CopyCutPasteCommand.2.cs (complate, CutIdea, PasteIdea), built there
         static void CreativeCopyWorkEvent(TaskCommand task, Object[] state)
         {
             // While the offline database path is active, this returns before the cancel check and
@@ -608,7 +609,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new CreativeExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.CREATIVE, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Idea, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CopySuccess);
                     task.Complate(true, null, successMsg);
@@ -621,7 +622,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CopyFaild);
                 task.Complate(null, null, faild);
@@ -632,7 +633,7 @@ namespace Editor.Application.Command
         //创意剪切
         internal static void CreativeCut(DBKey key, List<long> aSelectUuids, ExportSelectModel dataSelect)
         {
-            TrackingCut(Domain.CommEnum.EDataType.CREATIVE);
+            TrackingCut(Domain.CommEnum.EDataType.Idea);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutData),
                 CreativeCutWorkEvent, ETaskType.CreativeCut, true);
@@ -663,7 +664,7 @@ namespace Editor.Application.Command
                 ExportSelectModel dataSelect = state[2] as ExportSelectModel;
                 if (new CreativeExportClipboard(task, key, ids, dataSelect).ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.CREATIVE, key, ids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Idea, key, ids);
 
                     string successMsg = Domain.Lang.LangModelHelper.GetUiLangByKey(key, LangKey.Generic_CutSuccess);
                     task.Complate(true, null, successMsg);
@@ -676,7 +677,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CutFaild);
                 task.Complate(null, null, faild);
@@ -686,7 +687,7 @@ namespace Editor.Application.Command
         //创意粘贴
         internal static void CreativePaste(DBKey key, List<long> aParentUuidList, CopyCutPasteModel dataSelect)
         {
-            TrackingPaste(Domain.CommEnum.EDataType.CREATIVE);
+            TrackingPaste(Domain.CommEnum.EDataType.Idea);
             TaskCommand taskCommand = CommandManager.CreateCommand(key, Domain.Lang.LangModelHelper.GetUiLangByKey(key,LangKey.Generic_PasteData),
                 CreativePasteWorkEvent, ETaskType.CreativePaste, true);
             if (taskCommand != null)
@@ -737,12 +738,13 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_PasteFaild);
                 task.Complate(null, null, faild);
             }
         }
+#endif
         #endregion
 
         #region 地域
@@ -795,7 +797,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CopyFaild);
                 task.Complate(null, null, faild);
@@ -848,7 +850,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_CutFaild);
                 task.Complate(null, null, faild);
@@ -911,7 +913,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                EntManager.SystemManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 string faild = Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.Generic_PasteFaild);
                 task.Complate(null, null, faild);

@@ -29,7 +29,7 @@ namespace Editor.Application.Command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void TrackingEdit(EDataType eDataType)
 		{
-			Jwsem.Tracking.TrackingManager.Click((Jwsem.Tracking.model.EModuleCode)201, 164L, "2,4," + Pro.Common.EnumExtensions.GetAttachBinderData(eDataType), (Jwsem.Tracking.EDepth)0, "");
+			Privonex.Tracking.TrackingManager.Click((Privonex.Tracking.model.EModuleCode)201, 164L, "2,4," + Pro.Common.EnumExtensions.GetAttachBinderData(eDataType), (Privonex.Tracking.EDepth)0, "");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -128,7 +128,7 @@ namespace Editor.Application.Command
 				// Any exception from argument unpacking, the edit call or the refresh ends up
 				// here. It is logged and turned into a task completion, so it never reaches the
 				// dialog thread.
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -227,7 +227,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -311,7 +311,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -319,7 +319,7 @@ namespace Editor.Application.Command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Idea_Edit(DBKey aKey, System.Collections.Generic.List<long> aSelectedUuid, string aColumn, object aValue)
 		{
-			EditCommand.TrackingEdit(EDataType.Unit);
+			EditCommand.TrackingEdit(EDataType.Idea);
 			TaskCommand taskCommand = CommandManager.CreateCommand(aKey, "设置创意", new TaskCommand.WorkEventHandler(EditCommand.DoIdeaEdit), ETaskType.SwitchProgress, true);
 
 			if (taskCommand != null)
@@ -390,7 +390,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -471,7 +471,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -479,7 +479,7 @@ namespace Editor.Application.Command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Android_Edit(DBKey aKey, System.Collections.Generic.List<long> aSelectedUuid, string aColumn, object aValue)
 		{
-			EditCommand.TrackingEdit(EDataType.AndroidPromotion);
+			EditCommand.TrackingEdit(EDataType.Android);
 			TaskCommand taskCommand = CommandManager.CreateCommand(aKey, "设置应用推广", new TaskCommand.WorkEventHandler(EditCommand.DoAndroidEdit), ETaskType.SwitchProgress, true);
 
 			if (taskCommand != null)
@@ -540,7 +540,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -548,7 +548,7 @@ namespace Editor.Application.Command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Ios_Edit(DBKey aKey, System.Collections.Generic.List<long> aSelectedUuid, string aColumn, object aValue)
 		{
-			EditCommand.TrackingEdit(EDataType.IosPromotion);
+			EditCommand.TrackingEdit(EDataType.IOS);
 			// Ios edits use the same task title as the Android edits, so the two tasks look the
 			// same in the dialog.
 			TaskCommand taskCommand = CommandManager.CreateCommand(aKey, "设置应用推广", new TaskCommand.WorkEventHandler(EditCommand.DoIosEdit), ETaskType.SwitchProgress, true);
@@ -604,7 +604,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -653,7 +653,7 @@ namespace Editor.Application.Command
 				{
 					// Unlike the string-based workers, non-pause phone edits carry a PhoneLibItem.
 					// Any other type reaches EditDefault as null, and no column name is passed.
-					Jwsem.shenmaapi.Model.PhoneLibItem phone = value as Jwsem.shenmaapi.Model.PhoneLibItem;
+					Privonex.shenmaapi.Model.PhoneLibItem phone = value as Privonex.shenmaapi.Model.PhoneLibItem;
 					// No column argument is given, so every non-pause column on this path is
 					// applied the same way with the chosen phone item.
 					result = BPhone.EditDefault(aTask, aKey, aSelectedUuid, phone);
@@ -670,7 +670,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -678,7 +678,7 @@ namespace Editor.Application.Command
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Sublink_Edit(DBKey aKey, System.Collections.Generic.List<long> aSelectedUuid, string aColumn, object aValue)
 		{
-			EditCommand.TrackingEdit(EDataType.SubLink);
+			EditCommand.TrackingEdit(EDataType.Sublink);
 			TaskCommand taskCommand = CommandManager.CreateCommand(aKey, "设置超链推广", new TaskCommand.WorkEventHandler(EditCommand.DoSublinkEdit), ETaskType.SwitchProgress, true);
 
 			if (taskCommand != null)
@@ -732,7 +732,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -781,7 +781,7 @@ namespace Editor.Application.Command
 				{
 					// Non-pause edits here carry a LogoLibItem. A value of another type reaches
 					// EditDefault as null, and the column name is not passed on.
-					Jwsem.shenmaapi.Model.LogoLibItem logo = value as Jwsem.shenmaapi.Model.LogoLibItem;
+					Privonex.shenmaapi.Model.LogoLibItem logo = value as Privonex.shenmaapi.Model.LogoLibItem;
 					result = BHighlight.EditDefault(aTask, aKey, aSelectedUuid, logo);
 				}
 				MainManager.ToDisplayCenter(aKey);
@@ -796,7 +796,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -858,7 +858,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -920,7 +920,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -982,7 +982,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1044,7 +1044,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1106,7 +1106,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1168,7 +1168,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1230,7 +1230,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1292,7 +1292,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1354,7 +1354,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1417,7 +1417,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1481,7 +1481,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}
@@ -1543,7 +1543,7 @@ namespace Editor.Application.Command
 			}
 			catch (Exception ex)
 			{
-				ILogger.Instence.Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				aTask.Complate(null, null, "发生错误", 0);
 			}
 		}

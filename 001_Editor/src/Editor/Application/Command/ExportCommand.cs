@@ -39,7 +39,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingExport(Domain.CommEnum.EDataType.全部数据);
+                TrackingExport(Domain.CommEnum.EDataType.Account);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "",
                                    RunAccountExport, Domain.CommEnum.ETaskType.无取消任务数量限制, true);
@@ -56,7 +56,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // Failures while setting up the task are only logged, never shown to the user.
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -94,17 +94,17 @@ namespace Editor.Application.Command
                     command.Complate(true, null, "");
                     // The dialog is raised through InvokeHelper because this runs as a background
                     // task, and WPF windows must be created on the dispatcher thread.
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
 
                 // Completing with null after an exception keeps the progress dialog from waiting
                 // forever; no message dialog is shown on this path.
@@ -123,7 +123,7 @@ namespace Editor.Application.Command
             try
             {
 
-                TrackingExport(Editor.Domain.CommEnum.EDataType.计划);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Plan);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunPlanExport,
                     Domain.CommEnum.ETaskType.无取消任务数量限制, true);
@@ -135,7 +135,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -162,17 +162,17 @@ namespace Editor.Application.Command
                 if (export.ToPlanExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }
@@ -183,7 +183,7 @@ namespace Editor.Application.Command
             try
             {
 
-                TrackingExport(Editor.Domain.CommEnum.EDataType.单元);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Group);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunGroupExport,
                         Domain.CommEnum.ETaskType.无取消任务数量限制, true);
@@ -195,7 +195,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -218,17 +218,17 @@ namespace Editor.Application.Command
                 if (export.ToGroupExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }
@@ -238,7 +238,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingExport(Editor.Domain.CommEnum.EDataType.关键词);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Keyword);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunKeywordExport,
                         Domain.CommEnum.ETaskType.无取消任务数量限制, true);
@@ -250,7 +250,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -274,17 +274,17 @@ namespace Editor.Application.Command
                 if (export.ToKeywordExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }
@@ -294,7 +294,7 @@ namespace Editor.Application.Command
         {
             try
             {
-                TrackingExport(Editor.Domain.CommEnum.EDataType.创意);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Idea);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunIdeaExport,
                         Domain.CommEnum.ETaskType.无取消任务数量限制, true);
@@ -306,7 +306,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -330,17 +330,17 @@ namespace Editor.Application.Command
                 if (export.ToIdeaExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }
@@ -352,7 +352,7 @@ namespace Editor.Application.Command
             {
                 // This logs the same tracking data type as the creative export, so sublink exports
                 // are not told apart from creative exports in the usage events.
-                TrackingExport(Editor.Domain.CommEnum.EDataType.创意);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Idea);
 
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunSublinkExport,
@@ -365,7 +365,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -389,17 +389,17 @@ namespace Editor.Application.Command
                 if (export.ToSublinkExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }
@@ -415,7 +415,7 @@ namespace Editor.Application.Command
             {
                 // The tracking event records the creative data type whatever dataType was passed,
                 // so the event does not reflect the template's chosen type.
-                TrackingExport(Editor.Domain.CommEnum.EDataType.创意);
+                TrackingExport(Editor.Domain.CommEnum.EDataType.Idea);
 
                 var command = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, "", RunTemplateExport,
                        Domain.CommEnum.ETaskType.无取消任务数量限制, true);
@@ -427,7 +427,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -459,17 +459,17 @@ namespace Editor.Application.Command
                 if (export.ToTemplateExport())
                 {
                     command.Complate(true, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
                 else
                 {
                     command.Complate(false, null, "");
-                    Domain.Common.InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(null, new Action(() => Pro.ExControls.Windows.MessageDialog.Show("")), System.Windows.Threading.DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
             {
-                LogManager.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "");
             }
         }

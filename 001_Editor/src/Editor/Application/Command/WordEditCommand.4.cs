@@ -15,7 +15,7 @@ namespace Editor.Application.Command
         /// selected ids and the delete model from parameters in that order, so ShowDialog must pass
         /// them in that same order.
         /// </summary>
-        private static void DeleteDoWork(TaskCommand command, params object[] parameters)
+        private static void WordDeleteLinkWorkEvent(TaskCommand command, params object[] parameters)
         {
             try
             {
@@ -58,7 +58,7 @@ namespace Editor.Application.Command
             {
                 // Any exception is logged and the task still completes. Without this the progress
                 // dialog would be left waiting.
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // A null status together with a failure message marks a failed run caused by an
                 // exception, not by a false result.
                 command.Complate(null, null, "关联词编辑‐删除词语失败", 0);
@@ -75,7 +75,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded before the command is created. It is counted even when
             // CreateCommand returns null and no work runs.
-            TrackingCommon(EDataType.EditSublink);
+            TrackingCommon(EDataType.Sublink);
             // CommonDoWork runs on the task with the three ShowDialog arguments as its parameters.
             // The EditMode task type is shared by every word edit here.
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", CommonDoWork, taskType: ETaskType.EditMode);
@@ -131,7 +131,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The error is logged and the task still completes, with a null status.
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐通用‐剔除含有某字符的词失败", 0);
             }
         }
@@ -147,7 +147,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded for the replace edit on EditSeniorCss content, before the command
             // exists.
-            TrackingReplace(EDataType.EditSeniorCss);
+            TrackingReplace(EDataType.SeniorCss);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐替换词语", SeniorCssReplaceDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -195,7 +195,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐替换词语失败", 0);
             }
         }
@@ -206,7 +206,7 @@ namespace Editor.Application.Command
         internal static void SeniorCssWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel wordInsert)
         {
             // Usage is recorded for insert on EditSeniorCss content.
-            TrackingInsert(EDataType.EditSeniorCss);
+            TrackingInsert(EDataType.SeniorCss);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐插入词语", SeniorCssInsertDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -249,7 +249,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐插入词语失败", 0);
             }
         }
@@ -263,7 +263,7 @@ namespace Editor.Application.Command
         internal static void SeniorCssWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel wordDelete)
         {
             // Usage is recorded for delete on EditSeniorCss content.
-            TrackingDelete(EDataType.EditSeniorCss);
+            TrackingDelete(EDataType.SeniorCss);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐删除词语", SeniorCssDeleteDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -305,7 +305,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐删除词语失败", 0);
             }
         }
@@ -319,7 +319,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded for the drop-words-holding-characters edit on EditSeniorCss
             // content.
-            TrackingCommon(EDataType.EditSeniorCss);
+            TrackingCommon(EDataType.SeniorCss);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", SeniorCssCommonDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -361,7 +361,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐通用‐剔除含有某字符的词失败", 0);
             }
         }
@@ -378,7 +378,7 @@ namespace Editor.Application.Command
         internal static void AndroidWordReplace(DBKey dbKey, List<long> aSelectedUuid, WordReplaceEditModel wordReplace)
         {
             // Usage is recorded for replace on EditAndroid content.
-            TrackingReplace(EDataType.EditAndroid);
+            TrackingReplace(EDataType.SeniorAndroid);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐替换词语", AndroidReplaceDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -420,7 +420,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐替换词语失败", 0);
             }
         }
@@ -431,7 +431,7 @@ namespace Editor.Application.Command
         internal static void AndroidWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel wordInsert)
         {
             // Usage is recorded for insert on EditAndroid content.
-            TrackingInsert(EDataType.EditAndroid);
+            TrackingInsert(EDataType.SeniorAndroid);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐插入词语", AndroidInsertDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -472,7 +472,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐插入词语失败", 0);
             }
         }
@@ -485,7 +485,7 @@ namespace Editor.Application.Command
         internal static void AndroidWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel wordDelete)
         {
             // Usage is recorded for delete on EditAndroid content.
-            TrackingDelete(EDataType.EditAndroid);
+            TrackingDelete(EDataType.SeniorAndroid);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐删除词语", AndroidDeleteDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {
@@ -528,7 +528,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                PrintHost.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 command.Complate(null, null, "关联词编辑‐删除词语失败", 0);
             }
         }
@@ -540,7 +540,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded for the drop-words-holding-characters edit on EditAndroid content,
             // even if no command is created.
-            TrackingCommon(EDataType.EditAndroid);
+            TrackingCommon(EDataType.SeniorAndroid);
             var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", AndroidCommonDoWork, taskType: ETaskType.EditMode);
             if (command != null)
             {

@@ -16,7 +16,7 @@ namespace Editor.Application.Command
         /// check, cancel test, unpack, edit, refresh both views, then Complate and the result check
         /// on success.
         /// </summary>
-        private static void WordCommon(TaskCommand manager, object[] parameters)
+        private static void AndroidCommonDoWork(TaskCommand manager, object[] parameters)
         {
             if (!AuthenticationNoDecorations.TP())
                 return;
@@ -49,7 +49,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -63,7 +63,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordReplace(DBKey db, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
-            TrackingReplace(EDataType.android_adv);
+            TrackingReplace(EDataType.SeniorImgLink);
             // The trailing true and the WordEdit task type are the same for every entry point in
             // this file. Only the command kind and the callback differ.
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerReplace, WordReplace, ETaskType.WordEdit, true);
@@ -109,7 +109,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -123,7 +123,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordInsert(DBKey db, List<long> aSelectedUuid, WordInsertEditModel model)
         {
-            TrackingInsert(EDataType.android_adv);
+            TrackingInsert(EDataType.SeniorImgLink);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerInsert, WordInsert, ETaskType.WordEdit, true);
 
             if (task != null)
@@ -165,7 +165,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -180,7 +180,7 @@ namespace Editor.Application.Command
         {
             // Usage is logged before the task is created, so it is counted even when CreateCommand
             // returns null and nothing runs.
-            TrackingDelete(EDataType.android_adv);
+            TrackingDelete(EDataType.SeniorImgLink);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerDelete, WordDelete, ETaskType.WordEdit, true);
 
             // A null task means no command was created, and then no dialog is shown and the worker
@@ -248,7 +248,7 @@ namespace Editor.Application.Command
             {
                 // The exception is logged first, then the task is completed with a null outcome
                 // and the error key so the dialog does not stay open.
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -262,7 +262,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordCommonNewGolden(DBKey db, List<long> aSelectedUuid, WordCommonEditModel model)
         {
-            TrackingCommon(EDataType.android_adv);
+            TrackingCommon(EDataType.SeniorImgLink);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerCommon, WordCommonNewGolden, ETaskType.WordEdit, true);
 
             if (task != null)
@@ -304,7 +304,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -318,7 +318,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordReplaceNewGolden(DBKey db, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
-            TrackingReplace(EDataType.gp_new_adv);
+            TrackingReplace(EDataType.SeniorGolden);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerReplace, WordReplaceNewGolden, ETaskType.WordEdit, true);
 
             if (task != null)
@@ -362,7 +362,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -376,7 +376,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordInsertNewGolden(DBKey db, List<long> aSelectedUuid, WordInsertEditModel model)
         {
-            TrackingInsert(EDataType.gp_new_adv);
+            TrackingInsert(EDataType.SeniorGolden);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerInsert, WordInsertNewGolden, ETaskType.WordEdit, true);
 
             if (task != null)
@@ -418,7 +418,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -431,7 +431,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordDeleteNewGolden(DBKey db, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
-            TrackingDelete(EDataType.gp_new_adv);
+            TrackingDelete(EDataType.SeniorGolden);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerDelete, WordDeleteNewGolden, ETaskType.WordEdit, true);
 
             if (task != null)
@@ -473,7 +473,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -487,7 +487,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordCommonOld(DBKey db, List<long> aSelectedUuid, WordCommonEditModel model)
         {
-            TrackingCommon(EDataType.gp_new_adv);
+            TrackingCommon(EDataType.SeniorGolden);
             TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerCommon, WordCommonOldGolden, ETaskType.WordEdit, true);
 
             if (task != null)
@@ -529,7 +529,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                AppBootstrap.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 manager.Complate(null, null, CommLanguageKey.Key_OfError);
             }
         }
@@ -541,10 +541,10 @@ namespace Editor.Application.Command
         /// Entry point for a word replace on gp_old_adv data. The callback passed to CreateCommand
         /// resolves to this method group by its signature.
         /// </summary>
-        internal static void WordReplaceOldGolden(DBKey db, List<long> aSelectedUuid, WordReplaceEditModel model)
+        internal static void WordReplace_Mobl(DBKey db, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
-            TrackingReplace(EDataType.gp_old_adv);
-            TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerReplace, WordReplaceOldGolden, ETaskType.WordEdit, true);
+            TrackingReplace(EDataType.SeniorAndroidMulti);
+            TaskCommand task = CommandManager.CreateCommand(db, CommEnum.ECommand.ePerReplace, WordReplace_Mobl, ETaskType.WordEdit, true);
 
             if (task != null)
             {

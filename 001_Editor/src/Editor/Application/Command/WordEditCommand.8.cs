@@ -17,7 +17,7 @@ namespace Editor.Application.Command
         /// elsewhere in this partial class, with args packed by the ShowDialog call in dbKey,
         /// selection, edit-model order.
         /// </summary>
-        private static void DetailWordDeleteCommand(TaskCommand taskCommand, object[] args)
+        private static void DealKeyDelete(TaskCommand taskCommand, object[] args)
         {
             try
             {
@@ -63,7 +63,7 @@ namespace Editor.Application.Command
                 // Any exception is logged and reported with a null status, the same status a
                 // cancelled job uses, so the job always completes and the modal dialog never waits
                 // forever.
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -75,7 +75,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void DetailWordCommon(DBKey dbKey, List<long> aSelectedUuid, WordCommonEditModel editModel)
         {
-            TrackingCommon(EDataType.EssayDetail);
+            TrackingCommon(EDataType.SeniorDetail);
 
             // CreateCommand may return null, and then nothing is shown and no edit runs.
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本通用编辑命令", DetailWordCommonCommand, ETaskType.ModalTask, true);
@@ -126,7 +126,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -137,7 +137,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosWordCommon(DBKey dbKey, List<long> aSelectedUuid, WordCommonEditModel editModel)
         {
-            TrackingCommon(EDataType.EssayIos);
+            TrackingCommon(EDataType.SeniorIos);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本通用编辑命令", IosWordCommonCommand, ETaskType.ModalTask, true);
 
@@ -183,7 +183,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -194,7 +194,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosMultiWordCommon(DBKey dbKey, List<long> aSelectedUuid, WordCommonEditModel editModel)
         {
-            TrackingCommon(EDataType.EssayIosMulti);
+            TrackingCommon(EDataType.SeniorIosMulti);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本通用编辑(IOS多写)", IosMultiWordCommonCommand, ETaskType.ModalTask, true);
 
@@ -212,7 +212,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosMultiWordReplace(DBKey dbKey, List<long> aSelectedUuid, WordReplaceEditModel editModel)
         {
-            TrackingReplace(EDataType.EssayIosMulti);
+            TrackingReplace(EDataType.SeniorIosMulti);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本批量替换(IOS多写)", IosMultiWordReplaceCommand, ETaskType.ModalTask, true);
 
@@ -260,7 +260,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -270,7 +270,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosWordReplace(DBKey dbKey, List<long> aSelectedUuid, WordReplaceEditModel editModel)
         {
-            TrackingReplace(EDataType.EssayIos);
+            TrackingReplace(EDataType.SeniorIos);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本批量替换", IosWordReplaceCommand, ETaskType.ModalTask, true);
 
@@ -316,7 +316,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -326,7 +326,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosMultiWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel editModel)
         {
-            TrackingDelete(EDataType.EssayIosMulti);
+            TrackingDelete(EDataType.SeniorIosMulti);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本删除(IOS多写)", IosMultiWordDeleteCommand, ETaskType.ModalTask, true);
 
@@ -372,7 +372,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -382,7 +382,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel editModel)
         {
-            TrackingDelete(EDataType.EssayIos);
+            TrackingDelete(EDataType.SeniorIos);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本删除", IosWordDeleteCommand, ETaskType.ModalTask, true);
 
@@ -428,7 +428,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -438,7 +438,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosMultiWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel editModel)
         {
-            TrackingInsert(EDataType.EssayIosMulti);
+            TrackingInsert(EDataType.SeniorIosMulti);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本插入(IOS多写)", IosMultiWordInsertCommand, ETaskType.ModalTask, true);
 
@@ -485,7 +485,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }
@@ -495,7 +495,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IosWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel editModel)
         {
-            TrackingInsert(EDataType.EssayIos);
+            TrackingInsert(EDataType.SeniorIos);
 
             TaskCommand command = CommandManager.CreateCommand(dbKey, "文本插入", IosWordInsertCommand, ETaskType.ModalTask, true);
 
@@ -542,7 +542,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Definition.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 taskCommand.Complate(null, null, "操作失败");
             }
         }

@@ -48,7 +48,7 @@ namespace Editor.Application.Manager
             }
             catch(Exception ex)
             {
-                BLL.DalEntity.Log4Helper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -62,7 +62,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                BLL.DalEntity.Log4Helper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -78,7 +78,7 @@ namespace Editor.Application.Manager
                 Pro.PlatformShenma.CheckLoginResult arg = Editor.BLL.Factory.AccountManager.CheckClientLoginStatus(a, false);
 
                 Domain.Common.DBKey tKey = new Domain.Common.DBKey();
-                tKey.DBType = Domain.CommEnum.EDBType.MsAccess;
+                tKey.DBType = Domain.CommEnum.EDBType.AccountDB;
                 tKey.Key = a.ToString();
                 // TipInfo counts as a usable login, just like Success.
                 if (arg.ResultType != Pro.PlatformShenma.LoginResultType.Success && arg.ResultType != Pro.PlatformShenma.LoginResultType.TipInfo)
@@ -93,7 +93,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                BLL.DalEntity.Log4Helper.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {

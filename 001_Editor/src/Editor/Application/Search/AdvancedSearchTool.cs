@@ -9,7 +9,6 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Collections.Concurrent;
 using Editor.Domain.AdTemplate.ImageAd;
-using Editor.Application.DialogBox;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Windows.Data;
@@ -45,7 +44,7 @@ namespace Editor.Application.Search
                 SetNewAdvancedWindows(mTemSearchAdd, selectType, out isTemporaryPanel, out isTemplateSce);
                 if (isTemporaryPanel)//临时
                 {
-                    ETemplateSearch eSearch = ETemplateSearch.TemplateSearchTemporary;
+                    ETemplateSearch eSearch = ETemplateSearch.AddSearch;
                     MAdSearch mTempPanle = new MAdSearch();
                     // If no temporary panel is stored for this type, TryGetValue sets mTempPanle
                     // to null and the next line throws, which is logged and returns false.
@@ -55,7 +54,7 @@ namespace Editor.Application.Search
                 }
                 else if (isTemplateSce)
                 {
-                    ETemplateSearch eSearch = ETemplateSearch.TemplateSearchTemplate;
+                    ETemplateSearch eSearch = ETemplateSearch.Custom;
                     string filterName = mTemSearchAdd.Tag.Name;
                     MAdSearch madSearch;
                     // Remove then add replaces the selected template for this type; TryAdd alone
@@ -73,7 +72,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                Log.Error("导出结果出错", ex);
+                LogHelper.Log.Print.Error("导出结果出错", ex);
                 return false;
             }
         }
@@ -113,37 +112,37 @@ namespace Editor.Application.Search
                         te = CommonDataSource.IdeaSearchSource; break;
                     case EDataType.Keyword:
                         te = CommonDataSource.KeywordSearchSource; break;
-                    case EDataType.ImageAd:
+                    case EDataType.Android:
                         te = CommonDataSource.AndRoidSearchSource; break;
-                    case EDataType.IosAd:
+                    case EDataType.IOS:
                         te = CommonDataSource.IosSearchSource; break;
-                    case EDataType.PhoneAd:
+                    case EDataType.Phone:
                         te = CommonDataSource.PhoneSearchSource; break;
-                    case EDataType.SingleSublink:
+                    case EDataType.Sublink:
                         te = CommonDataSource.SublinkSearchSource; break;
-                    case EDataType.HighlightAd:
+                    case EDataType.Highlight:
                         te = CommonDataSource.HighlightSearchSource; break;
-                    case EDataType.CssAd:
+                    case EDataType.SeniorCss:
                         te = CommonDataSource.SeniorCssSearchSource; break;
-                    case EDataType.SeniorImageAd:
+                    case EDataType.SeniorAndroid:
                         te = CommonDataSource.SeniorAndroidSearchSource; break;
-                    case EDataType.SeniorImgLinkAd:
+                    case EDataType.SeniorImgLink:
                         te = CommonDataSource.SeniorImgLinkSearchSource; break;
-                    case EDataType.SeniorGoldenLine:
+                    case EDataType.SeniorGolden:
                         te = CommonDataSource.SeniorGoldenSearchSource; break;
-                    case EDataType.SeniorMultimediaImageAd:
+                    case EDataType.SeniorAndroidMulti:
                         te = CommonDataSource.SeniorAndroidMultiSearchSource; break;
                     case EDataType.SeniorBooth:
                         te = CommonDataSource.SeniorBoothSearchSource; break;
                     case EDataType.SeniorBanner:
                         te = CommonDataSource.SeniorBannerSearchSource; break;
-                    case EDataType.SeniorBookingKeyword:
+                    case EDataType.SeniorBooking:
                         te = CommonDataSource.SeniorBookingSearchSource; break;
                     case EDataType.SeniorDetail:
                         te = CommonDataSource.SeniorDetailSearchSource; break;
-                    case EDataType.SeniorIosAd:
+                    case EDataType.SeniorIos:
                         te = CommonDataSource.SeniorIosSearchSource; break;
-                    case EDataType.SeniorMultimediaIosAd:
+                    case EDataType.SeniorIosMulti:
                         te = CommonDataSource.SeniorIosMultiSearchSource; break;
                     case EDataType.SeniorHunter:
                         te = CommonDataSource.SeniorHunterSearchSource; break;
@@ -165,7 +164,7 @@ namespace Editor.Application.Search
                         c1.Text = item.Name;
                         // Value marks these entries as saved templates, telling them apart from
                         // the fixed search options.
-                        c1.Value = ETemplateSearch.TemplateSearchTemplate;
+                        c1.Value = ETemplateSearch.Custom;
                         c1.AdSearch = item;
                         te.Add(c1);
                     }
@@ -176,7 +175,7 @@ namespace Editor.Application.Search
                 // Any failure reports that nothing was chosen, even if the dialog had already set
                 // a flag.
                 isTemporary = false; isTemplateSce = false;
-                Log.Error("设置临时面板出错", ex);
+                LogHelper.Log.Print.Error("设置临时面板出错", ex);
             }
         }
     }
@@ -211,7 +210,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                Log.Error("转换异常", ex);
+                LogHelper.Log.Print.Error("转换异常", ex);
                 return string.Empty;
             }
         }

@@ -109,7 +109,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -301,7 +301,7 @@ namespace Editor.Application.Search
                         case EDataType.Group:
                             mylist = CommonDataSource.SearchItemsGroup;
                             break;
-                        case EDataType.KeyWord:
+                        case EDataType.Keyword:
                             mylist = CommonDataSource.SearchItemsKeyWord;
                             break;
                         case EDataType.Idea:
@@ -310,7 +310,7 @@ namespace Editor.Application.Search
                         case EDataType.Android:
                             mylist = CommonDataSource.SearchItemsAndroid;
                             break;
-                        case EDataType.Ios:
+                        case EDataType.IOS:
                             mylist = CommonDataSource.SearchItemsIos;
                             break;
                         case EDataType.Phone:
@@ -319,10 +319,10 @@ namespace Editor.Application.Search
                         case EDataType.Sublink:
                             mylist = CommonDataSource.SearchItemsSublink;
                             break;
-                        case EDataType.SeniorHightLight:
+                        case EDataType.Highlight:
                             mylist = CommonDataSource.SearchItemsHighlight;
                             break;
-                        case EDataType.SeniorCSS:
+                        case EDataType.SeniorCss:
                             mylist = CommonDataSource.SearchItemsSeniorCss;
                             break;
                         case EDataType.SeniorAndroid:
@@ -349,20 +349,20 @@ namespace Editor.Application.Search
                         case EDataType.SeniorDetail:
                             mylist = CommonDataSource.SearchItemsSeniorDetail;
                             break;
-                        case EDataType.SeniorIOS:
+                        case EDataType.SeniorIos:
                             mylist = CommonDataSource.SearchItemsSeniorIos;
                             break;
-                        case EDataType.SeniorIOSMulti:
+                        case EDataType.SeniorIosMulti:
                             mylist = CommonDataSource.SearchItemsSeniorIosMulti;
                             break;
-                        case EDataType.Hunter:
+                        case EDataType.SeniorHunter:
                             mylist = CommonDataSource.SearchItemsSeniorHunter;
                             break;
                     }
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error("初始化推广类型失败", ex);
+                    LogHelper.Log.Print.Error("初始化推广类型失败", ex);
                 }
             }
         }
@@ -417,7 +417,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error("获取查询条件出错", ex);
+                    LogHelper.Log.Print.Error("获取查询条件出错", ex);
                     return null;
                 }
             }
@@ -591,7 +591,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14778))
                     {
                         // 关键词
-                        if (SelectedTab != EDataType.KeyWord)
+                        if (SelectedTab != EDataType.Keyword)
                         {
                             return;
                         }
@@ -639,7 +639,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14826))
                     {
                         // ios
-                        if (SelectedTab != EDataType.Ios)
+                        if (SelectedTab != EDataType.IOS)
                         {
                             return;
                         }
@@ -709,7 +709,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14886))
                     {
                         // 特色属性推广-highLight
-                        if (SelectedTab != EDataType.SeniorHightLight)
+                        if (SelectedTab != EDataType.Highlight)
                         {
                             return;
                         }
@@ -725,7 +725,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14914))
                     {
                         // 样式
-                        if (SelectedTab != EDataType.SeniorCSS)
+                        if (SelectedTab != EDataType.SeniorCss)
                         {
                             return;
                         }
@@ -1067,7 +1067,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15230))
                     {
                         // 嵌入搜索
-                        if (SelectedTab != EDataType.Hunter)
+                        if (SelectedTab != EDataType.SeniorHunter)
                         {
                             return;
                         }
@@ -1093,7 +1093,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15264))
                     {
                         // ios
-                        if (SelectedTab != EDataType.SeniorIOS)
+                        if (SelectedTab != EDataType.SeniorIos)
                         {
                             return;
                         }
@@ -1121,7 +1121,7 @@ namespace Editor.Application.Search
                     else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15292))
                     {
                         // ios 多应用
-                        if (SelectedTab != EDataType.SeniorIOSMulti)
+                        if (SelectedTab != EDataType.SeniorIosMulti)
                         {
                             return;
                         }
@@ -1196,7 +1196,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
 
@@ -1298,7 +1298,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20230), ex);
+                    LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20230), ex);
                 }
             }
 
@@ -1423,7 +1423,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return keys;
         }
@@ -1585,7 +1585,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-               Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(ex);
+               LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -1676,7 +1676,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    Pro.Extension.Log4NetHelp.Log4NetHelper.Instence.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20494), ex);
+                    LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20494), ex);
                 }
             }
         }

@@ -1,4 +1,3 @@
-using Editor.Application.Common;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.CommEnum;
@@ -89,7 +88,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -171,7 +170,7 @@ namespace Editor.Application.Search
             }
             catch(Exception ex)
             {
-                AppVar.MyAppVar.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -350,7 +349,7 @@ namespace Editor.Application.Search
                 switch (this.SelectedTab)
                 {
                     //计划
-                    case EDataType.Panel:
+                    case EDataType.Plan:
                         this.Columns = CommonDataSource.SearchItemsPanl;
                         break;
                     //单元
@@ -394,7 +393,7 @@ namespace Editor.Application.Search
                         this.Columns = CommonDataSource.SearchItemsSeniorAndroid;
                         break;
                     //高端推广-自定义推广图片链接
-                    case EDataType.SeniorImageLink:
+                    case EDataType.SeniorImgLink:
                         this.Columns = CommonDataSource.SearchItemsSeniorImgLink;
                         break;
                     //高端推广-全屏推广_黄金令牌
@@ -422,11 +421,11 @@ namespace Editor.Application.Search
                         this.Columns = CommonDataSource.SearchItemsSeniorDetail;
                         break;
                     //高端推广-全屏推广 ios
-                    case EDataType.SeniorIOS:
+                    case EDataType.SeniorIos:
                         this.Columns = CommonDataSource.SearchItemsSeniorIos;
                         break;
                     //高端推广-全屏推广 ios multi
-                    case EDataType.SeniorIOSMulti:
+                    case EDataType.SeniorIosMulti:
                         this.Columns = CommonDataSource.SearchItemsSeniorIosMulti;
                         break;
                     //高端推广-全景猎豹推广
@@ -439,7 +438,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error("筛选初始化", ex);
+                LogHelper.Log.Print.Error("筛选初始化", ex);
             }
 
         }
@@ -517,7 +516,7 @@ namespace Editor.Application.Search
                         // A saved condition for a different table is ignored, and the row keeps
                         // the default column chosen at construction. Each table name below is
                         // accepted only on its own tab.
-                        if (SelectedTab != EDataType.Panel) return;
+                        if (SelectedTab != EDataType.Plan) return;
                         switch (modelValue.ColumnName)
                         {
                             case "Online_Status":
@@ -777,7 +776,7 @@ namespace Editor.Application.Search
                         }
                         break;
                     case "special_css_img_cool"://高端推广-自定义推广-图片链接
-                        if (SelectedTab != EDataType.SeniorImageLink) return;
+                        if (SelectedTab != EDataType.SeniorImgLink) return;
                         switch (modelValue.ColumnName)
                         {
                             case "Online_Status":
@@ -945,7 +944,7 @@ namespace Editor.Application.Search
                         }
                         break;
                     case "cool_highlight_ios"://高端推广-全屏推广-ios
-                        if (SelectedTab != EDataType.SeniorIOS) return;
+                        if (SelectedTab != EDataType.SeniorIos) return;
                         switch (modelValue.ColumnName)
                         {
                             case "Online_Status":
@@ -969,7 +968,7 @@ namespace Editor.Application.Search
                         }
                         break;
                     case "cool_ios_printscreen_multi"://高端推广-全屏推广-iosmulti
-                        if (SelectedTab != EDataType.SeniorIOSMulti) return;
+                        if (SelectedTab != EDataType.SeniorIosMulti) return;
                         switch (modelValue.ColumnName)
                         {
                             case "Online_Status":
@@ -1061,7 +1060,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error("筛选设置右侧控制块一致", ex);
+                LogHelper.Log.Print.Error("筛选设置右侧控制块一致", ex);
             }
         }
         /// <summary>
@@ -1163,7 +1162,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error("筛选值获取", ex);
+                LogHelper.Log.Print.Error("筛选值获取", ex);
             }
         }
         /// <summary>
@@ -1271,7 +1270,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return list;
@@ -1445,7 +1444,7 @@ namespace Editor.Application.Search
             }
             catch (Exception ex)
             {
-                AppVar.MyAppVar.Print.Error("获取筛选值", ex);
+                LogHelper.Log.Print.Error("获取筛选值", ex);
             }
             return result;
         }

@@ -15,7 +15,6 @@ using Editor.Domain.TDS;
 using Editor.Application.CustomControls.JwDataGrid;
 using Editor.Application.CustomControls.MelviRix;
 using System.ComponentModel;
-using Editor.Application.CustomControls.Editor;
 using Editor.Domain.GData;
 using Editor.Domain.Config;
 using System.Collections.Concurrent;
@@ -55,7 +54,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         public void InitControl()
@@ -91,7 +90,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -203,7 +202,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -224,7 +223,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -244,7 +243,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -310,7 +309,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -326,7 +325,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return new List<long>();
             }
         }
@@ -342,7 +341,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return 0;
             }
         }
@@ -360,7 +359,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return new List<long>();
             }
         }
@@ -375,7 +374,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return 0;
             }
         }
@@ -394,7 +393,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -411,7 +410,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -523,7 +522,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -537,7 +536,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -575,7 +574,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -587,7 +586,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -609,7 +608,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -643,7 +642,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -688,14 +687,14 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                            }
                            catch (Exception ex)
                            {
-                               SoftContext.Instance().Print.Error(ex);
+                               LogHelper.Log.Print.Error(ex);
                            }
                        });
                 }
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error("GridSetSelectValueEnable", ex);
+                LogHelper.Log.Print.Error("GridSetSelectValueEnable", ex);
             }
         }
 
@@ -720,7 +719,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -748,7 +747,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return new List<long>();
             }
         }
@@ -794,7 +793,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return result;
         }
@@ -815,7 +814,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -840,7 +839,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception ex)
             {
-                SoftContext.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion

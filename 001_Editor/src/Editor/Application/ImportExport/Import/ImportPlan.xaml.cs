@@ -7,7 +7,6 @@ namespace Editor.Application.ImportExport.Import {
     using System.Windows.Controls;
     using System.Windows.Input;
     using Editor.Application.CustomControls.CustomDataGrid;
-    using Editor.Application.Import;
     using Editor.Application.Manager;
     using Editor.BLL.EditorDB;
     using Editor.BLL.Factory;
@@ -75,7 +74,7 @@ namespace Editor.Application.ImportExport.Import {
             // Every grid callback and the hotkey are wired inside this guard, so if the check
             // fails the panel stays inert: no account changes, search, select-all or row buttons
             // reach any handler.
-            if (SafeNative.JSingleton(3112)) {
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3112)) {
                 try {
                     //表格显示队列
                     this.mDisplayQueue = new LIFOTaskQueue(this.BackDisplayCenter);
@@ -132,7 +131,7 @@ namespace Editor.Application.ImportExport.Import {
                     HotkeyModel lSelectAllkey = null;
                     // The hotkey is optional: when no model is returned, neither the command nor
                     // the key binding is set, and only the header checkbox can select all.
-                    lSelectAllkey = HotkeyManager.GetHotkey(SafeNative.JStr(102936));
+                    lSelectAllkey = HotkeyManager.GetHotkey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(102936));
                     if (lSelectAllkey != null) {
                         this.CommandB_SelectAll.Command = this.mKeyCommand_SelectAll;
                         this.CommandB_SelectAll.Executed += this.SelectAll_Executed;
@@ -145,7 +144,7 @@ namespace Editor.Application.ImportExport.Import {
                     }
                 } catch (Exception ex) {
                     //写日志 
-                    ConfigModel.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -155,7 +154,7 @@ namespace Editor.Application.ImportExport.Import {
         /// </summary>
         /// <param name="aUuids"></param>
         private void GetPlans(List<long> aUuids) {
-            if (SafeNative.JSingleton(3116)) {
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3116)) {
                 try {
                     // With no account key there is nothing to query against, so the cache is left
                     // as it is rather than filled with empty names.
@@ -192,7 +191,7 @@ namespace Editor.Application.ImportExport.Import {
 
                 } catch (Exception ex) {
                     //写日志   
-                    ConfigModel.Instance.Print.Error(SafeNative.JStr(102958), ex);
+                    LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(102958), ex);
                 }
             }
         }
@@ -213,14 +212,14 @@ namespace Editor.Application.ImportExport.Import {
                     if (this.mSearchMap.ContainsKey(aUuid)) {
                         return this.mSearchMap[aUuid];
                     }
-                    ConfigModel.Instance.Print.Error(SafeNative.JStr(102986));
+                    LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(102986));
                     // Callers get an empty string rather than null, so a missing plan shows a
                     // blank name instead of failing the row.
                     return "";
                 }
             } catch (Exception ex) {
                 //写日志  
-                ConfigModel.Instance.Print.Error(SafeNative.JStr(103022), ex);
+                LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103022), ex);
                 return "";
             }
         }
@@ -245,7 +244,7 @@ namespace Editor.Application.ImportExport.Import {
             try {
                 this.SelectAll();
             } catch (Exception ex) {
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -258,7 +257,7 @@ namespace Editor.Application.ImportExport.Import {
             try {
                 this.UnselectAll();
             } catch (Exception ex) {
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -279,14 +278,14 @@ namespace Editor.Application.ImportExport.Import {
 
             // A null value leaves the header checkbox indeterminate, which represents a partial
             // selection.
-            Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this.SelectAllCheck, lMethod);
+            InvokeHelper.InvokeOnCheck(this.SelectAllCheck, lMethod);
         }
 
         /// <summary>
         /// 按“全选”按钮执行的方法
         /// </summary>
         private void SelectAll() {
-            if (SafeNative.JSingleton(3120)) {
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3120)) {
                 try {
                     // This returns when the call came from SetSelectAllCheck and not from the user
                     // or the hotkey.
@@ -319,7 +318,7 @@ namespace Editor.Application.ImportExport.Import {
                     }
                 } catch (Exception ex) {
                     //写日志 
-                    ConfigModel.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -343,7 +342,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
             } catch (Exception ex) {
                 //写日志                     
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -356,7 +355,7 @@ namespace Editor.Application.ImportExport.Import {
             try {
                 this.SelectAll();
             } catch (Exception ex) {
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -379,7 +378,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
             } catch (Exception ex) {
                 //写日志      
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -392,7 +391,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.mDisplayQueue.AddTask(obj);
             } catch (Exception ex) {
                 //写日志                               
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -422,7 +421,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.mGridHelper.ToBindingDataUpdate(this.mKey);
             } catch (Exception ex) {
                 //写日志    
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -433,8 +432,8 @@ namespace Editor.Application.ImportExport.Import {
             try {
                 // The record and selection counts are reset through the same string-parsing
                 // setters that take the live counts.
-                this.SetRecordCount(SafeNative.JStr(103048));
-                this.SetSelectCount(SafeNative.JStr(103054));
+                this.SetRecordCount(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103048));
+                this.SetSelectCount(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103054));
                 this.SetSelectAllCheck(false);
                 // Import names are keyed by plan id and belong to one account, so they are dropped
                 // together with the name cache.
@@ -443,7 +442,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.ClearDesp();
             } catch (Exception ex) {
                 //写日志                        
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -462,7 +461,7 @@ namespace Editor.Application.ImportExport.Import {
                 lCurrent.Copy(lTarget);
             } catch (Exception ex) {
                 //写日志   
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -496,7 +495,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
             } catch (Exception ex) {
                 //写日志  
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return lReturn;
         }
@@ -514,7 +513,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
             } catch (Exception ex) {
                 //写日志                     
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -537,7 +536,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
             } catch (Exception ex) {
                 //写日志                        
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -564,12 +563,12 @@ namespace Editor.Application.ImportExport.Import {
         /// <param name="b"></param>
         /// <returns></returns>
         private void MGrid_SetSelectValue(object aData, bool b) {
-            if (SafeNative.JSingleton(3124)) {
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3124)) {
                 try {
                     ImportPlanViewModel lResultView = aData as ImportPlanViewModel;
                     lResultView.ProSelected = b;
                     if (b) {
-                        lResultView.SelectStatus = SafeNative.JStr(103060);
+                        lResultView.SelectStatus = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103060);
                         lResultView.ButtonVisibility = Visibility.Visible;
                         if (this.mSelectMap.ContainsKey(lResultView.UUID)) {
                             string lImport = this.mSelectMap[lResultView.UUID];
@@ -590,7 +589,7 @@ namespace Editor.Application.ImportExport.Import {
                     }
                 } catch (Exception ex) {
                     //写日志                        
-                    ConfigModel.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -604,7 +603,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.SetRecordCount(this.mGridHelper.ToGetIndexCount().ToString());
             } catch (Exception ex) {
                 //写日志                        
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -621,10 +620,10 @@ namespace Editor.Application.ImportExport.Import {
 
             //检查UI线程
             try {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this.RecordCount, lMethod);
+                InvokeHelper.InvokeOnCheck(this.RecordCount, lMethod);
             } catch (Exception ex) {
                 //写日志 
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -639,10 +638,10 @@ namespace Editor.Application.ImportExport.Import {
 
             //检查UI线程
             try {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this.RecordCount, lMethod);
+                InvokeHelper.InvokeOnCheck(this.RecordCount, lMethod);
             } catch (Exception ex) {
                 //写日志 
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -657,7 +656,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.ToDisplayCenter(this.mKey);
             } catch (Exception ex) {
                 //写日志   
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             } finally {
                 // The timer is stopped in finally, so a failed refresh still does not repeat on
                 // every interval.
@@ -687,7 +686,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.mTextTimer.Start();
             } catch (Exception ex) {
                 //写日志 
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -709,7 +708,7 @@ namespace Editor.Application.ImportExport.Import {
                     this.SetTextBlock_Message("");
                 } else {
                     this.mKey = null;
-                    this.SetTextBlock_Message(SafeNative.JStr(103068));
+                    this.SetTextBlock_Message(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103068));
                 }
 
                 // The cache is cleared before the reload is queued, so names from the previous
@@ -718,7 +717,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.ToDisplayCenter(this.mKey);
             } catch (Exception ex) {
                 //写日志  
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -732,7 +731,7 @@ namespace Editor.Application.ImportExport.Import {
                 this.mGridHelper.ToBindingDataClear();
             } catch (Exception ex) {
                 //写日志    
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -772,7 +771,7 @@ namespace Editor.Application.ImportExport.Import {
                 return lAccountList;
             } catch (Exception ex) {
                 //写日志
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -782,7 +781,7 @@ namespace Editor.Application.ImportExport.Import {
         /// </summary>
         /// <param name="value"></param>
         private void BackDisplayCenter(LIFOTaskState value) {
-            if (SafeNative.JSingleton(3128)) {
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3128)) {
                 try {
                     // A present parameter means load the grid for an account; a missing one falls
                     // through to the clear branch.
@@ -803,13 +802,13 @@ namespace Editor.Application.ImportExport.Import {
                             lExternalWheres = null;
                         } else {
                             SqlWhere lWhereMain = new SqlWhere();
-                            lWhereMain.ColumnName = SafeNative.JStr(103090);
-                            lWhereMain.Connection = ESqlConnectionSign.SQL_AND;
+                            lWhereMain.ColumnName = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103090);
+                            lWhereMain.Connection = ESqlConnectionSign.And;
                             lWhereMain.Search = ESqlSearchSign.ST_Contains;
                             lWhereMain.TableName = ImportPlanViewModel.TableName;
                             // The search text is wrapped with fixed strings on both sides before
                             // it goes into the contains filter.
-                            lWhereMain.Value = SafeNative.JStr(103102) + this.mSearch + SafeNative.JStr(103108);
+                            lWhereMain.Value = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103102) + this.mSearch + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103108);
                             lExternalWheres.Add(lWhereMain);
                         }
 
@@ -827,7 +826,7 @@ namespace Editor.Application.ImportExport.Import {
                     }
                 } catch (Exception ex) {
                     //写日志   
-                    ConfigModel.Instance.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -850,10 +849,10 @@ namespace Editor.Application.ImportExport.Import {
             try {
                 // This uses Invoke rather than InvokeOnCheck, so it is dispatched to the control's
                 // thread even when the caller may already be on it.
-                Editor.Domain.Common.InvokeHelper.Invoke(this, lMethod);
+                InvokeHelper.Invoke(this, lMethod);
             } catch (Exception ex) {
                 //写日志    
-                ConfigModel.Instance.Print.Error(SafeNative.JStr(103114), ex);
+                LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103114), ex);
             }
         }
 
@@ -866,10 +865,10 @@ namespace Editor.Application.ImportExport.Import {
                 this.mOwnerWindow = aWindow;
             }
             try {
-                Editor.Domain.Common.InvokeHelper.Invoke(this, lMethod);
+                InvokeHelper.Invoke(this, lMethod);
             } catch (Exception ex) {
                 //写日志   
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -893,10 +892,10 @@ namespace Editor.Application.ImportExport.Import {
                 }
             }
             try {
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this.comboBox_Account, lMethod);
+                InvokeHelper.InvokeOnCheck(this.comboBox_Account, lMethod);
             } catch (Exception ex) {
                 //写日志   
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -926,7 +925,7 @@ namespace Editor.Application.ImportExport.Import {
                 }
                 return lReturn;
             } catch (Exception ex) {
-                ConfigModel.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // Null means collecting the selection failed; callers must tell it apart from a
                 // model whose selection is empty.
                 return null;

@@ -1,4 +1,3 @@
-using Editor.Application.Logging;
 using Editor.Domain.Common;
 using System;
 using System.Windows;
@@ -37,7 +36,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -54,7 +53,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -68,7 +67,7 @@ namespace Editor.Application.ImportExport.Import
                 // popup open.
                 if (string.IsNullOrEmpty(now))
                 {
-                    Pro.ExControls.Windows.MessageDialog.Show(Language.ei(103280));
+                    Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103280));
                     return;
                 }
 
@@ -79,7 +78,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -42,7 +42,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -73,7 +73,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -115,11 +115,11 @@ public class AndroidActionHelper
         if (dbKey == null)
           return;
         List<long> selectTreeGroupIndex = MainManager.GetTreeSelectGroupIndex();
-        AddCommand.Add(dbKey, selectTreeGroupIndex);
+        AddCommand.ShowAndroidAdd(dbKey, selectTreeGroupIndex);
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -148,7 +148,7 @@ public class AndroidActionHelper
         {
           List<long> longList = new List<long>();
           longList.Add(selectTreeGroupIndex[0]);
-          CopyCutPasteCommand.Paste(dbKey, longList, model);
+          CopyCutPasteCommand.AndroidPaste(dbKey, longList, model);
         }
         else
         {
@@ -167,12 +167,12 @@ public class AndroidActionHelper
           long returnGroupuuid = groupSelector.ReturnGroupuuid;
           List<long> rows = new List<long>();
           rows.Add(returnGroupuuid);
-          CopyCutPasteCommand.Paste(dbKey, rows, model);
+          CopyCutPasteCommand.AndroidPaste(dbKey, rows, model);
         }
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -197,11 +197,11 @@ public class AndroidActionHelper
         if (!treeSelector.ReturnResult)
           return;
         List<long> returnUuids = treeSelector.ReturnUuids;
-        CopyCutPasteCommand.Paste(dbKey, returnUuids, model);
+        CopyCutPasteCommand.AndroidPaste(dbKey, returnUuids, model);
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -230,11 +230,11 @@ public class AndroidActionHelper
         model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
         model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
         model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-        CopyCutPasteCommand.Copy(dbKey, selectedUuid, (IExportModel) model);
+        CopyCutPasteCommand.AndroidCopy(dbKey, selectedUuid, (IExportModel) model);
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -262,11 +262,11 @@ public class AndroidActionHelper
         model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
         model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
         model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-        CopyCutPasteCommand.Cut(dbKey, selectedUuid, (IExportModel) model);
+        CopyCutPasteCommand.AndroidCut(dbKey, selectedUuid, (IExportModel) model);
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -284,11 +284,11 @@ public class AndroidActionHelper
         // dialog.
         if (!CheckManager.SelectCheck(selectedUuid) || MessageDialog.Show("提示", "请确认您要删除当前搜索结果的数据吗?", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
           return;
-        DeleteCommand.Delete(dbKey, selectedUuid);
+        DeleteCommand.DeleteAndroid(dbKey, selectedUuid);
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -306,11 +306,11 @@ public class AndroidActionHelper
         List<long> selectedUuid = this.GetSelectedUuid();
         if (!CheckManager.SelectCheck(selectedUuid))
           return;
-        DeleteCommand.DeleteReAdd(dbKey, selectedUuid);
+        DeleteCommand.DeleteAndroidReAdd(dbKey, selectedUuid);
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -330,7 +330,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -353,11 +353,11 @@ public class AndroidActionHelper
           else
             return;
         }
-        UploadCommand.Upload(dbKey, longList);
+        UploadCommand.UploadLittleFlowUnmout(dbKey, longList);
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -380,11 +380,11 @@ public class AndroidActionHelper
         if (!instance.ReturnResult)
           return;
         URLEditModel returnData = instance.ReturnData;
-        URLEditCommand.EditURL(dbKey, selectedUuid, returnData);
+        URLEditCommand.BAndroidURLEdit(dbKey, selectedUuid, returnData);
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -413,22 +413,22 @@ public class AndroidActionHelper
           case EWordEditType.InsertEdit:
             // Each cast relies on the dialog putting the model type that matches EditType into
             // EditModel; a mismatch throws and is only logged.
-            WordEditCommand.EditInsert(dbKey, selectedUuid, (WordInsertEditModel) returnData.EditModel);
+            WordEditCommand.WordAndroidInsert(dbKey, selectedUuid, (WordInsertEditModel) returnData.EditModel);
             break;
           case EWordEditType.ReplaceEdit:
-            WordEditCommand.EditReplace(dbKey, selectedUuid, (WordReplaceEditModel) returnData.EditModel);
+            WordEditCommand.WordAndroidReplace(dbKey, selectedUuid, (WordReplaceEditModel) returnData.EditModel);
             break;
           case EWordEditType.DeleteEdit:
-            WordEditCommand.EditDelete(dbKey, selectedUuid, (WordDeleteEditModel) returnData.EditModel);
+            WordEditCommand.WordAndroidDelete(dbKey, selectedUuid, (WordDeleteEditModel) returnData.EditModel);
             break;
           case EWordEditType.RecommendWordEdit:
-            WordEditCommand.EditRecommendWord(dbKey, selectedUuid, (WordCommonEditModel) returnData.EditModel);
+            WordEditCommand.WordAndroidCommon(dbKey, selectedUuid, (WordCommonEditModel) returnData.EditModel);
             break;
         }
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -450,11 +450,11 @@ public class AndroidActionHelper
         if (!instance.ReturnResult)
           return;
         ImageEditModel returnData = instance.ReturnData;
-        ImageEditCommand.EditImage(dbKey, selectedUuid, returnData);
+        ImageEditCommand.AndroidImageEdit(dbKey, selectedUuid, returnData);
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -517,7 +517,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
 
@@ -537,7 +537,7 @@ public class AndroidActionHelper
       }
       catch (Exception ex)
       {
-        Logger.Print.Error((object) ex);
+        LogHelper.Log.Print.Error((object) ex);
       }
     }
   }

@@ -59,7 +59,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         /// <summary>
@@ -98,7 +98,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #region 按钮事件
@@ -181,11 +181,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 // Selected plans in the tree are passed along, so the add command can target them.
                 var selectUuids = MainManager.GetTreeSelectPlanIndex();
-                AddCommand.StartProcess(key, selectUuids);
+                AddCommand.ShowGroupAdd(key, selectUuids);
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -201,11 +201,11 @@ namespace Editor.Application.Operate.ActionPanel
                 DBKey key = GetKey();
                 if (key == null)
                     return;
-                BatchCommand.StartProcess(key);
+                BatchCommand.ShowWordBatch(key);
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -231,12 +231,12 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     List<long> groupUuids = selector.ReturnUuids;
                     //选定
-                    CopyCutPasteCommand.StartProcess(key, groupUuids, copyCutPasteModel);
+                    CopyCutPasteCommand.GroupPaste(key, groupUuids, copyCutPasteModel);
                 }
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -263,11 +263,11 @@ namespace Editor.Application.Operate.ActionPanel
                 // A new filter is built from the current report dates and report flag, copying the
                 // values at copy time rather than sharing the live filter object.
                 exportModel.ReportFilter = new GridReportFilter() { StartDate = FilterManager.ReportFilter.StartDate, EndDate = FilterManager.ReportFilter.EndDate, IsShowReport = FilterManager.ReportFilter.IsShowReport };
-                CopyCutPasteCommand.CopyStartProcess(key, uuids, exportModel);
+                CopyCutPasteCommand.GroupCopy(key, uuids, exportModel);
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -289,11 +289,11 @@ namespace Editor.Application.Operate.ActionPanel
                 exportModel.Key = key;
                 exportModel.NeedID = false;
                 exportModel.ReportFilter = new GridReportFilter() { StartDate = FilterManager.ReportFilter.StartDate, EndDate = FilterManager.ReportFilter.EndDate, IsShowReport = FilterManager.ReportFilter.IsShowReport };
-                CopyCutPasteCommand.CutStartProcess(key, uuids, exportModel);
+                CopyCutPasteCommand.GroupCut(key, uuids, exportModel);
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -313,12 +313,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // any other answer does nothing.
                 if (MessageDialog.Show("确认介质删除","该操作直接删除介质及介质下的广告,\n\n确认直接删除吗？\n\n", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.StartProcess(key, uuids);
+                    DeleteCommand.DeleteGroup(key, uuids);
                 }
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -338,11 +338,11 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> uuids = GetSelectedUuid();
                 if (!CheckManager.SelectCheck(uuids))
                     return;
-                DeleteCommand.DelReAddStartProcess(key, uuids);
+                DeleteCommand.DeleteGroupReAdd(key, uuids);
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -379,11 +379,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!window.ReturnResult)
                     return;
                 ExportSelectModel exportModel = window.ReturnData;
-                ExportCommand.StartProcess(key, uuids, exportModel);
+                ExportCommand.ExportGroups(key, uuids, exportModel);
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -404,7 +404,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // plan; with none or several, the user must pick a single plan in a dialog.
                     if (selectUuids != null && selectUuids.Count == 1)
                     {
-                        CopyCutPasteCommand.StartProcess(key, new List<long>() { selectUuids[0] }, copyCutPasteModel);
+                        CopyCutPasteCommand.GroupPaste(key, new List<long>() { selectUuids[0] }, copyCutPasteModel);
                     }
                     else
                     {
@@ -414,13 +414,13 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         long selectPlanUuid = selector.ReturnPlanuuid;
                         //选定
-                        CopyCutPasteCommand.StartProcess(key, new List<long>() { selectPlanUuid }, copyCutPasteModel);
+                        CopyCutPasteCommand.GroupPaste(key, new List<long>() { selectPlanUuid }, copyCutPasteModel);
                     }
                 }
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -445,11 +445,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!price.ReturnResult)
                     return;
                 PriceEditModel priceModel = price.ReturnData;
-                PriceEditCommand.StartProcess(key, uuids, priceModel);
+                PriceEditCommand.EditPriceGroup(key, uuids, priceModel);
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -469,12 +469,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // explicit Yes.
                 if (MessageDialog.Show("确认介质还原","该操作直接覆盖介质下的广告,\n\n确认直接还原吗？\n\n", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.StartProcess(key, uuids);
+                    RestoreCommand.RestoreGroup(key, uuids);
                 }
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -499,11 +499,11 @@ namespace Editor.Application.Operate.ActionPanel
                     else
                         return;
                 }
-                UploadCommand.StartProcess(key, uuids);
+                UploadCommand.UploadIdeal(key, uuids);
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -535,16 +535,16 @@ namespace Editor.Application.Operate.ActionPanel
                         case EWordEditType.Insert:
                             // The cast of EditModel must match the edit type; a mismatched model
                             // throws InvalidCastException, which is caught and logged.
-                            WordEditCommand.InsertStartProcess(key, uuids, (WordInsertEditModel)data.EditModel);
+                            WordEditCommand.GroupWordInsert(key, uuids, (WordInsertEditModel)data.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.ReplaceStartProcess(key, uuids, (WordReplaceEditModel)data.EditModel);
+                            WordEditCommand.GroupWordReplace(key, uuids, (WordReplaceEditModel)data.EditModel);
                             break;
                         case EWordEditType.Delete:
-                            WordEditCommand.DeleteStartProcess(key, uuids, (WordDeleteEditModel)data.EditModel);
+                            WordEditCommand.GroupWordDelete(key, uuids, (WordDeleteEditModel)data.EditModel);
                             break;
                         case EWordEditType.CleanAndRewrite:
-                            WordEditCommand.CleanStartProcess(key, uuids, (WordCommonEditModel)data.EditModel);
+                            WordEditCommand.GroupWordCommon(key, uuids, (WordCommonEditModel)data.EditModel);
                             break;
                         default:
                             break;
@@ -553,7 +553,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #endregion
@@ -577,11 +577,11 @@ namespace Editor.Application.Operate.ActionPanel
                     // null and the next line throws, which is caught and logged.
                     CommonControlItem item = _control.comboBox_Search.SelectedItem as CommonControlItem;
                     ETemplateSearch value = (ETemplateSearch)item.Value;
-                    if (value == ETemplateSearch.ALL)
+                    if (value == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.Group);
                     }
-                    else if (value == ETemplateSearch.Custom)
+                    else if (value == ETemplateSearch.AdvancedSearch)
                     {
                         // Detach this handler before the custom-search window opens and before the
                         // index is reset, otherwise setting SelectedIndex below would re-enter
@@ -631,7 +631,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -648,7 +648,7 @@ namespace Editor.Application.Operate.ActionPanel
             {
                 // Counts may be reported from a non-UI thread, so the update goes through the
                 // control's dispatcher instead of setting the text directly.
-                Domain.Common.InvokeHelper.Invoke(_control, () =>
+                InvokeHelper.Invoke(_control, () =>
                 {
                     _control.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     _control.RecordCount.RecordCountTextStr = aRecordCount.ToString();
@@ -656,7 +656,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                LogContext.Instance.Log.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #endregion

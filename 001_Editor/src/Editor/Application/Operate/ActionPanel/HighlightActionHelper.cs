@@ -46,7 +46,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -75,7 +75,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -103,11 +103,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (key == null) { return; }
 
                 List<long> UUIDS = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.WordsAdd(key, UUIDS);
+                AddCommand.ShowHighlightAdd(key, UUIDS);
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -135,7 +135,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // instead.
                     if (GroupUUIDs != null && GroupUUIDs.Count == 1)
                     {
-                        CopyCutPasteCommand.Paste(key, new List<long> { GroupUUIDs[0] }, model);
+                        CopyCutPasteCommand.PasteHighlight(key, new List<long> { GroupUUIDs[0] }, model);
                     }
                     else
                     {
@@ -159,13 +159,13 @@ namespace Editor.Application.Operate.ActionPanel
                         }
 
                         long GroupUUID = groupSelect.ReturnGroupuuid;
-                        CopyCutPasteCommand.Paste(key, new List<long> { GroupUUID }, model);
+                        CopyCutPasteCommand.PasteHighlight(key, new List<long> { GroupUUID }, model);
                     }
                 }
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void BatchPaste()
@@ -192,12 +192,12 @@ namespace Editor.Application.Operate.ActionPanel
                     }
 
                     List<long> GroupUUIDs = groupSelect.ReturnUuids;
-                    CopyCutPasteCommand.Paste(key, GroupUUIDs, model);
+                    CopyCutPasteCommand.PasteHighlight(key, GroupUUIDs, model);
                 }
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -229,11 +229,11 @@ namespace Editor.Application.Operate.ActionPanel
                 model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
 
-                CopyCutPasteCommand.Copy(key, TheSelectedUuids, model);
+                CopyCutPasteCommand.CopyHighlight(key, TheSelectedUuids, model);
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -261,11 +261,11 @@ namespace Editor.Application.Operate.ActionPanel
                 model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
 
-                CopyCutPasteCommand.Cut(key, TheSelectedUuids, model);
+                CopyCutPasteCommand.CutHighlight(key, TheSelectedUuids, model);
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -286,12 +286,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // leaves the records untouched.
                 if (MessageDialog.Show("确定加入回收站", "告知", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.DeleteByUuids(key, TheSelectedUuids);
+                    DeleteCommand.DeleteHighlight(key, TheSelectedUuids);
                 }
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -313,11 +313,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(TheSelectedUuids)) { return; }
 
                 // Delete-and-re-add asks for no confirmation, unlike Delete and Restore.
-                DeleteCommand.DeleteReAdd(key, TheSelectedUuids);
+                DeleteCommand.DeleteHighlightReAdd(key, TheSelectedUuids);
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -342,7 +342,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -367,11 +367,11 @@ namespace Editor.Application.Operate.ActionPanel
                     else { return; }
                 }
 
-                UploadCommand.UploadKeys(key, TheSelectedUuids);
+                UploadCommand.UploadPlanNegativeKeyword(key, TheSelectedUuids);
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -394,11 +394,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!ww.ReturnResult) { return; }
 
                 LogoEditModel SuffixEditModel = ww.ReturnData;
-                LogoEditCommand.LogoEdit(key, TheSelectedUuids, SuffixEditModel);
+                LogoEditCommand.EditLogo(key, TheSelectedUuids, SuffixEditModel);
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -416,11 +416,11 @@ namespace Editor.Application.Operate.ActionPanel
                     // The cast throws if the item is not a CommonControlItem. That exception is
                     // caught and logged below.
                     ETemplateSearch _ETemplateSearch = (ETemplateSearch)item.Value;
-                    if (_ETemplateSearch == ETemplateSearch.AdSearch)
+                    if (_ETemplateSearch == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.Keyword);
                     }
-                    else if (_ETemplateSearch == ETemplateSearch.NewSearch)
+                    else if (_ETemplateSearch == ETemplateSearch.AdvancedSearch)
                     {
                         //防止ComboBox的值提前改变，这里提前去掉事件，然后以前的老值去执行搜索
                         MainControl.comboBox_Search.SelectionChanged -= OnSelectionChanged;
@@ -465,7 +465,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         int GetIndex()
@@ -479,7 +479,7 @@ namespace Editor.Application.Operate.ActionPanel
             {
                 // The counts may come from a worker thread, so the labels are set through the
                 // control's dispatcher.
-                Editor.Domain.Common.InvokeHelper.Invoke(this.MainControl, () =>
+                InvokeHelper.Invoke(this.MainControl, () =>
                 {
                     this.MainControl.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     this.MainControl.RecordCount.RecordCountTextStr = aRecordCount.ToString();
@@ -487,7 +487,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.BLL.BLLFactory<Editor.BLL.Log>.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

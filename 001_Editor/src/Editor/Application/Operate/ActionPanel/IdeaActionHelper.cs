@@ -10,7 +10,6 @@ using Editor.Domain.Common.Take;
 using Editor.Domain.PlanLog;
 using Editor.Application.Operate.Advanced;
 using Editor.Application.Search;
-using Editor.Application.Utils;
 using Editor.Domain.Common.Tree;
 using Editor.Domain.Statistics;
 using Microsoft.Win32;
@@ -76,7 +75,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -122,7 +121,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -286,7 +285,7 @@ namespace Editor.Application.Operate.ActionPanel
                     var Value = _ActionControl.comboBox_Search.SelectedItem as CommonControlItem;
                     ETemplateSearch SearchType = (ETemplateSearch)Value.Value;
                     //关闭模板查询
-                    if (SearchType == ETemplateSearch.NoSearch)
+                    if (SearchType == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.Idea);
                     }
@@ -346,7 +345,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -378,7 +377,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -406,11 +405,11 @@ namespace Editor.Application.Operate.ActionPanel
                 //获置当前选择的文件夹
                 var CurGroup = MainManager.GetTreeSelectGroupIndex();
 
-                AddCommand.Add_Idea(Key, CurGroup);
+                AddCommand.ShowIdeaAdd(Key, CurGroup);
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -438,11 +437,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                BatchCommand.BatchAdd(Key);
+                BatchCommand.ShowPosterBatch(Key);
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -477,7 +476,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // there without a prompt.
                     if (CurGroup != null && CurGroup.Count == 1)
                     {
-                        CopyCutPasteCommand.Paste(Key, new List<long>() { CurGroup[0] }, Model);
+                        CopyCutPasteCommand.PasteIdea(Key, new List<long>() { CurGroup[0] }, Model);
                     }
                     else
                     {
@@ -502,14 +501,14 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         }
                         var aGroupuuid = GSelecor.ReturnGroupuuid;
-                        CopyCutPasteCommand.Paste(Key, new List<long>() { aGroupuuid }, Model);
+                        CopyCutPasteCommand.PasteIdea(Key, new List<long>() { aGroupuuid }, Model);
                     }
                 }
 
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -545,12 +544,12 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                     var aplansUuids = _PlanSelecor.ReturnUuids;
-                    CopyCutPasteCommand.Paste(Key, aplansUuids, Model);
+                    CopyCutPasteCommand.PasteIdea(Key, aplansUuids, Model);
                 }
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -597,11 +596,11 @@ namespace Editor.Application.Operate.ActionPanel
                 ExportTarget.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 ExportTarget.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 ExportTarget.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Copy(Key, rSelect, ExportTarget);
+                CopyCutPasteCommand.CreativeCopy(Key, rSelect, ExportTarget);
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -633,13 +632,13 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 if (MessageDialog.Show("确定要删除选中的项目吗？", "删除项", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Delete_Idea(Key, rSelect);
+                    DeleteCommand.DeleteIdea(Key, rSelect);
                 }
 
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -673,11 +672,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                DeleteCommand.DeleteReAdd_Idea(Key, rSelect);
+                DeleteCommand.DeleteIdeaReAdd(Key, rSelect);
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -722,11 +721,11 @@ namespace Editor.Application.Operate.ActionPanel
                 ExportTarget.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
 
                 //当前需要操作的战略列表
-                CopyCutPasteCommand.Cut(Key, rSelect, ExportTarget);
+                CopyCutPasteCommand.CutIdea(Key, rSelect, ExportTarget);
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -795,13 +794,13 @@ namespace Editor.Application.Operate.ActionPanel
                     ExportTarget.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     ExportTarget.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
                     //当前需要操作的战略列表
-                    ExportCommand.Export(Key, ss, ExportTarget);
+                    ExportCommand.ExportIdeas(Key, ss, ExportTarget);
                 }
 
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -833,12 +832,12 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 if (MessageDialog.Show("选中项数据将恢复成不带统计的初始状态? 这将清除掉选中项已产生的统计数据。", "恢复选中项", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.Restore_Idea(Key, rSelect);
+                    RestoreCommand.RestoreIdea(Key, rSelect);
                 }
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -874,11 +873,11 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                 }
-                UploadCommand.Upload(Key, ss);
+                UploadCommand.UploadPlan(Key, ss);
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -919,12 +918,12 @@ namespace Editor.Application.Operate.ActionPanel
                 if (URLEdit.ReturnResult == true)
                 {
                     URLEditModel URLEditModel = URLEdit.ReturnData;
-                    URLEditCommand.Edit(Key, rSelect, URLEditModel);
+                    URLEditCommand.BIdeaURLEdit(Key, rSelect, URLEditModel);
                 }
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -971,16 +970,16 @@ namespace Editor.Application.Operate.ActionPanel
                         switch (URLEditModel.EditType)
                         {
                             case EWordEditType.插入:
-                                WordEditCommand.WordInsert(Key, rSelect, (WordInsertEditModel)URLEditModel.EditModel);
+                                WordEditCommand.WordIdeaInsert(Key, rSelect, (WordInsertEditModel)URLEditModel.EditModel);
                                 break;
                             case EWordEditType.替换:
-                                WordEditCommand.WordReplace(Key, rSelect, (WordReplaceEditModel)URLEditModel.EditModel);
+                                WordEditCommand.WordIdeaReplace(Key, rSelect, (WordReplaceEditModel)URLEditModel.EditModel);
                                 break;
                             case EWordEditType.截取:
-                                WordEditCommand.WordDelete(Key, rSelect, (WordDeleteEditModel)URLEditModel.EditModel);
+                                WordEditCommand.WordIdeaDelete(Key, rSelect, (WordDeleteEditModel)URLEditModel.EditModel);
                                 break;
                             case EWordEditType.统一手动:
-                                WordEditCommand.WordCommon(Key, rSelect, (WordCommonEditModel)URLEditModel.EditModel);
+                                WordEditCommand.WordIdeaCommon(Key, rSelect, (WordCommonEditModel)URLEditModel.EditModel);
                                 break;
                             // Any other edit type is ignored without a message.
                             default:
@@ -992,7 +991,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogServerHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion

@@ -41,7 +41,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.GetInstance().Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -56,7 +56,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.GetInstance().Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -76,11 +76,11 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     return;
                 }
-                UploadCommand.UploadToDB(MainManager.CurrentDBKey);
+                UploadCommand.UploadKeyword(MainManager.CurrentDBKey);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -102,11 +102,11 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     return;
                 }
-                ImportCommand.ImportExcel(MainManager.CurrentDBKey);
+                ImportCommand.ShowImport(MainManager.CurrentDBKey);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -141,11 +141,11 @@ namespace Editor.Application.Operate.ActionPanel
                 ExportSelectModel para = exportWindow.ReturnData;
                 // The key is read again after the modal dialog closes rather than reused from
                 // before it opened.
-                ExportCommand.ExportToLocal(MainManager.CurrentDBKey, para);
+                ExportCommand.ExportAccount(MainManager.CurrentDBKey, para);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -162,11 +162,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 // Download is given the main window, while upload and import get only the key.
-                DownloadCommand.DownloadAccount(MainManager.CurrentDBKey, System.Windows.Application.Current.MainWindow);
+                DownloadCommand.CmdDownloadProject(MainManager.CurrentDBKey, System.Windows.Application.Current.MainWindow);
             }
             catch (Exception ex)
             {
-                LogHelper.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

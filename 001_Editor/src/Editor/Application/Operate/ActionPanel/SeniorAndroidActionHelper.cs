@@ -53,7 +53,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
 
@@ -177,11 +177,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (mKey == null) { return; }
 
                 List<long> aGroupuuid = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.AddForSelect(mKey, aGroupuuid);
+                AddCommand.ShowSeniorAndroidAdd(mKey, aGroupuuid);
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -201,7 +201,7 @@ namespace Editor.Application.Operate.ActionPanel
                     CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
                     // Paste acts only when the clipboard model holds ads with at least one index.
                     // Any other content is ignored without a message.
-                    if (model != null && model.DataType == EDataType.Adv && model.Indexs.Count > 0)
+                    if (model != null && model.DataType == EDataType.SeniorAndroid && model.Indexs.Count > 0)
                     {
                         List<long> aGroupuuid = MainManager.GetTreeSelectGroupIndex();
                         List<long> planuuids = MainManager.GetTreeSelectPlanIndex();
@@ -210,7 +210,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // plan when exactly one plan is selected.
                         if (aGroupuuid != null && aGroupuuid.Count == 1)
                         {
-                            CopyCutPasteCommand.PasteExecuteForSelect(mKey, new List<long>() { aGroupuuid[0] }, model);
+                            CopyCutPasteCommand.PasteAndroid(mKey, new List<long>() { aGroupuuid[0] }, model);
                         }
                         else
                         {
@@ -229,13 +229,13 @@ namespace Editor.Application.Operate.ActionPanel
                             if (!groupSelector.ReturnResult) { return; }
                             long groupuuid = groupSelector.ReturnGroupuuid;
 
-                            CopyCutPasteCommand.PasteExecuteForSelect(mKey, new List<long>() { groupuuid }, model);
+                            CopyCutPasteCommand.PasteAndroid(mKey, new List<long>() { groupuuid }, model);
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -252,7 +252,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (mKey == null) { return; }
 
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
-                if (model != null && model.DataType == EDataType.Adv && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.SeniorAndroid && model.Indexs.Count > 0)
                 {
                     // Batch paste targets plans rather than groups, and the selector can return
                     // several, so one clipboard model is pasted into each chosen plan.
@@ -262,12 +262,12 @@ namespace Editor.Application.Operate.ActionPanel
                     if (!groupSelector.ReturnResult) { return; }
                     List<long> planuuids = groupSelector.ReturnUuids;
 
-                    CopyCutPasteCommand.PasteExecuteForSelect(mKey, planuuids, model);
+                    CopyCutPasteCommand.PasteAndroid(mKey, planuuids, model);
                 }
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -303,11 +303,11 @@ namespace Editor.Application.Operate.ActionPanel
                         EndDate = FilterManager.ReportFilter.EndDate,
                         IsShowReport = FilterManager.ReportFilter.IsShowReport
                     };
-                    CopyCutPasteCommand.CopyExecuteForSelect(mKey, uuids, model);
+                    CopyCutPasteCommand.CopyAndroid(mKey, uuids, model);
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -339,11 +339,11 @@ namespace Editor.Application.Operate.ActionPanel
                         EndDate = FilterManager.ReportFilter.EndDate,
                         IsShowReport = FilterManager.ReportFilter.IsShowReport
                     };
-                    CopyCutPasteCommand.CutExecuteForSelect(mKey, uuids, model);
+                    CopyCutPasteCommand.CutAndroid(mKey, uuids, model);
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -366,12 +366,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // without asking.
                 if (MessageDialog.Show(Editor.Domain.Common.LanguageManager.GetValue(LangKey.DeleteMessage), Editor.Domain.Common.LanguageManager.GetValue(LangKey.DeleteMessageDesc), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.DelExecuteForSelect(mKey, uuids);
+                    DeleteCommand.DeleteSeniorAndroid(mKey, uuids);
                 }
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -391,11 +391,11 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> uuids = GetSelectedUuid();
                 if (!CheckManager.SelectCheck(uuids)) { return; }
 
-                DeleteCommand.DelAddExecuteForSelect(mKey, uuids);
+                DeleteCommand.DeleteSeniorAndroidReAdd(mKey, uuids);
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -415,12 +415,12 @@ namespace Editor.Application.Operate.ActionPanel
 
                 if (MessageDialog.Show(Editor.Domain.Common.LanguageManager.GetValue(LangKey.RestoreMessage), Editor.Domain.Common.LanguageManager.GetValue(LangKey.RestoreMessageDesc), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.RestoreExecuteForSelect(mKey, uuids);
+                    RestoreCommand.RestoreSeniorAndroid(mKey, uuids);
                 }
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -452,11 +452,11 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 // The list from GetAllUuid is passed on as returned, even if it is empty.
-                UploadCommand.UploadPlatformForSelect(mKey, uuids);
+                UploadCommand.UploadUnitPlanKeyword(mKey, uuids);
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -485,15 +485,15 @@ namespace Editor.Application.Operate.ActionPanel
                     // The dialog comes from GetInstance rather than a constructor. ReturnResult
                     // and ReturnData are read right after ToShowDialog returns.
                     URLEdit dialog = Editor.Application.Operate.Advanced.URLEdit.GetInstance();
-                    dialog.ToShowDialog(EDataType.Adv);
+                    dialog.ToShowDialog(EDataType.SeniorAndroid);
                     if (!dialog.ReturnResult) { return; }
 
                     URLEditModel result = dialog.ReturnData;
-                    URLEditCommand.URLExecuteForSelect(mKey, uuids, result);
+                    URLEditCommand.BSeniorAndroidURLEdit(mKey, uuids, result);
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -514,7 +514,7 @@ namespace Editor.Application.Operate.ActionPanel
                     if (!CheckManager.SelectCheck(uuids)) { return; }
 
                     WordEdit dialog = Editor.Application.Operate.Advanced.WordEdit.GetInstance();
-                    dialog.ToShowDialog(EDataType.Adv);
+                    dialog.ToShowDialog(EDataType.SeniorAndroid);
                     if (!dialog.ReturnResult) { return; }
 
                     WordEditModel result = dialog.ReturnData;
@@ -524,17 +524,17 @@ namespace Editor.Application.Operate.ActionPanel
                     {
                         switch (result.EditType)
                         {
-                            case EWordEditType.Insert: WordEditCommand.WordInsertExecuteForSelect(mKey, uuids, (WordInsertEditModel)result.EditModel); break;
-                            case EWordEditType.Replace: WordEditCommand.WordReplaceExecuteForSelect(mKey, uuids, (WordReplaceEditModel)result.EditModel); break;
-                            case EWordEditType.Delete: WordEditCommand.WordDeleteExecuteForSelect(mKey, uuids, (WordDeleteEditModel)result.EditModel); break;
-                            case EWordEditType.Snap: WordEditCommand.WordCommonExecuteForSelect(mKey, uuids, (WordCommonEditModel)result.EditModel); break;
+                            case EWordEditType.Insert: WordEditCommand.AndroidWordInsert(mKey, uuids, (WordInsertEditModel)result.EditModel); break;
+                            case EWordEditType.Replace: WordEditCommand.AndroidWordReplace(mKey, uuids, (WordReplaceEditModel)result.EditModel); break;
+                            case EWordEditType.Delete: WordEditCommand.AndroidWordDelete(mKey, uuids, (WordDeleteEditModel)result.EditModel); break;
+                            case EWordEditType.Snap: WordEditCommand.AndroidWordCommon(mKey, uuids, (WordCommonEditModel)result.EditModel); break;
                             default: break;
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -559,15 +559,15 @@ namespace Editor.Application.Operate.ActionPanel
 
                     ImageEdit dialog = Editor.Application.Operate.Advanced.ImageEdit.GetInstance();
                     // Unlike the URL and word dialogs, the image dialog also receives the key.
-                    dialog.ToShowDialog(EDataType.Adv, mKey);
+                    dialog.ToShowDialog(EDataType.SeniorAndroid, mKey);
                     if (!dialog.ReturnResult) { return; }
 
                     ImageEditModel result = dialog.ReturnData;
-                    ImageEditCommand.ImageExecuteForSelect(mKey, uuids, result);
+                    ImageEditCommand.SeniorAndroidImageEdit(mKey, uuids, result);
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -626,12 +626,12 @@ namespace Editor.Application.Operate.ActionPanel
                             };
                         // The ad data type is passed explicitly, even though the command name
                         // already refers to ads.
-                        ExportCommand.ExportAdvAllForSelect(mKey, uuids, model, EDataType.Adv);
+                        ExportCommand.ExportTemplate(mKey, uuids, model, EDataType.SeniorAndroid);
                     }
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -650,9 +650,9 @@ namespace Editor.Application.Operate.ActionPanel
                         CommonControlItem item = (uControl.comboBox_Search.SelectedItem) as CommonControlItem;
                         ETemplateSearch search = (ETemplateSearch)item.Value;
                         // Custom clears the template search for ads instead of setting a new one.
-                        if (search == ETemplateSearch.Custom)
+                        if (search == ETemplateSearch.All)
                         {
-                            FilterManager.CloseTemplateSearch(EDataType.Adv);
+                            FilterManager.CloseTemplateSearch(EDataType.SeniorAndroid);
                         }
                         else if (search == ETemplateSearch.AdvancedSearch)
                         {
@@ -662,7 +662,7 @@ namespace Editor.Application.Operate.ActionPanel
                             // is hooked back up right after.
                             uControl.comboBox_Search.SelectionChanged -= comboBox_Search_SelectionChanged;
                             AdvancedSearchTool tool = new AdvancedSearchTool();
-                            bool sresult = tool.SetNewAdvancedWindows(mAdSearchAdd, EDataType.Adv);
+                            bool sresult = tool.SetNewAdvancedWindows(mAdSearchAdd, EDataType.SeniorAndroid);
                             // Put the combo back on the last accepted entry, so the "advanced
                             // search" item never stays selected. Choosing it again will therefore
                             // raise SelectionChanged again.
@@ -682,11 +682,11 @@ namespace Editor.Application.Operate.ActionPanel
                                 MAdSearch mad;
                                 // Keep one saved search per ad data type. The old entry is removed
                                 // first because TryAdd does not overwrite an existing key.
-                                FilterManager.SelecedMadSearch.TryRemove(EDataType.Adv, out mad);
-                                FilterManager.SelecedMadSearch.TryAdd(EDataType.Adv, item.AdSearch);
+                                FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorAndroid, out mad);
+                                FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorAndroid, item.AdSearch);
                                 str = item.AdSearch.Name;
                             }
-                            FilterManager.SetTemplateSearch(EDataType.Adv, search, str);
+                            FilterManager.SetTemplateSearch(EDataType.SeniorAndroid, search, str);
                         }
 
                         if (mKey != null)
@@ -700,7 +700,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 catch (Exception ex)
                 {
-                    Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }
         }
@@ -716,7 +716,7 @@ namespace Editor.Application.Operate.ActionPanel
             {
                 // ShowRecord may be called from a non-UI thread, so the label updates go through
                 // InvokeHelper with the control.
-                Editor.Domain.Common.InvokeHelper.Invoke(uControl, () =>
+                InvokeHelper.Invoke(uControl, () =>
                 {
                     // Both counts are shown as plain integer text, for example 3 selected of 120
                     // shows "3" and "120".
@@ -726,7 +726,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Editor.Domain.BussnessLogger.LogMgr.ToLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

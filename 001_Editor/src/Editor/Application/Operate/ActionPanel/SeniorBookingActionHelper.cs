@@ -9,7 +9,6 @@ using Pro.Common;
 using Pro.ExControls.Windows;
 using Editor.Domain.CommEnum;
 using Editor.Application.Search;
-using Editor.Application.DataQuery;
 using Editor.Application.Manager;
 using Editor.Application.Command;
 using Editor.Application.Selector;
@@ -51,7 +50,7 @@ namespace Editor.Application.Operate.ActionPanel
                 Init();
             }
             catch (Exception ex)
-            { XLog.GetLogger().Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
         void Init()
         {
@@ -87,7 +86,7 @@ namespace Editor.Application.Operate.ActionPanel
                     _control.comboBox_Search.SelectionChanged += comboBox_Search_SelectionChanged;
                 }
                 catch (Exception ex)
-                { XLog.GetLogger().Print.Error(ex); }
+                { LogHelper.Log.Print.Error(ex); }
             }
         }
 
@@ -167,9 +166,9 @@ namespace Editor.Application.Operate.ActionPanel
                     var aCItem = _control.comboBox_Search.SelectedItem as CommonControlItem;
 
                     var aValue = (ETemplateSearch)aCItem.Value;
-                    if (aValue == ETemplateSearch.Common)
+                    if (aValue == ETemplateSearch.All)
                     {
-                        FilterManager.CloseTemplateSearch(EDataType.Senior);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorBooking);
                     }
                     else if (aValue == ETemplateSearch.AdvancedSearch)
                     {
@@ -180,7 +179,7 @@ namespace Editor.Application.Operate.ActionPanel
                         _control.comboBox_Search.SelectionChanged -= new SelectionChangedEventHandler(comboBox_Search_SelectionChanged);
 
                         AdvancedSearchTool tool = new AdvancedSearchTool();
-                        var getwin = tool.SetNewAdvancedWindows(_templatesearch_win, EDataType.Senior);
+                        var getwin = tool.SetNewAdvancedWindows(_templatesearch_win, EDataType.SeniorBooking);
 
                         _control.comboBox_Search.SelectedIndex = _selectindex;
                         _control.comboBox_Search.SelectionChanged += new SelectionChangedEventHandler(comboBox_Search_SelectionChanged);
@@ -197,15 +196,15 @@ namespace Editor.Application.Operate.ActionPanel
                             Domain.Common.Filter.MAdSearch aSearch;
                             // Remove any saved search for Senior before adding the new one, so the
                             // add replaces the old entry rather than meeting one already stored.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.Senior, out aSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorBooking, out aSearch);
 
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.Senior, aCItem.AdSearch);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorBooking, aCItem.AdSearch);
 
                             // A saved search's own name overrides the name bound to the template
                             // value.
                             aName = aCItem.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.Senior, aValue, aName);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorBooking, aValue, aName);
                     }
 
                     //重新设置
@@ -220,7 +219,7 @@ namespace Editor.Application.Operate.ActionPanel
                     _selectindex = GetSelectIndex();
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private Int32 GetSelectIndex()
@@ -247,7 +246,7 @@ namespace Editor.Application.Operate.ActionPanel
                     System.Windows.Threading.DispatcherPriority.Normal);
             }
             catch (Exception ex)
-            { XLog.GetLogger().Print.Error(ex); }
+            { LogHelper.Log.Print.Error(ex); }
         }
         #endregion
 
@@ -269,9 +268,9 @@ namespace Editor.Application.Operate.ActionPanel
                 var aBranch = MainManager.GetTreeSelectGroupIndex();
 
                 //添加
-                AddCommand.SeniorAdd(aKey, aBranch);
+                AddCommand.ShowSeniorBookingAdd(aKey, aBranch);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void PasteClick()
@@ -291,7 +290,7 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     // Paste acts only when the clipboard holds Senior records and at least one
                     // index. Anything else is ignored without a message.
-                    if ((aCopyCutPasteModel.DataType == EDataType.Senior) && (aCopyCutPasteModel.Indexs.Count > 0))
+                    if ((aCopyCutPasteModel.DataType == EDataType.SeniorBooking) && (aCopyCutPasteModel.Indexs.Count > 0))
                     {
                         //获取选择的台位树
                         var aSelectPlanUuids = MainManager.GetTreeSelectPlanIndex();
@@ -300,7 +299,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // With none or several, ask the user to pick one group.
                         if (aSelectGroupUuids != null && aSelectGroupUuids.Count == 1)
                         {
-                            CopyCutPasteCommand.CopyCutPasteClick(aKey, new List<Int64>() { aSelectGroupUuids[0] }, aCopyCutPasteModel);
+                            CopyCutPasteCommand.Paste(aKey, new List<Int64>() { aSelectGroupUuids[0] }, aCopyCutPasteModel);
                         }
                         else
                         {
@@ -322,12 +321,12 @@ namespace Editor.Application.Operate.ActionPanel
 
                             Int64 aGroupuuid = aWindow.ReturnGroupuuid;
 
-                            CopyCutPasteCommand.CopyCutPasteClick(aKey, new List<Int64>() { aGroupuuid }, aCopyCutPasteModel);
+                            CopyCutPasteCommand.Paste(aKey, new List<Int64>() { aGroupuuid }, aCopyCutPasteModel);
                         }
                     }
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void BatchPasteClick()
@@ -343,21 +342,21 @@ namespace Editor.Application.Operate.ActionPanel
                 var aCopyCutPasteModel = CopyCutPasteHelper.GetModel();
                 if (aCopyCutPasteModel != null)
                 {
-                    if ((aCopyCutPasteModel.DataType == EDataType.Senior) && (aCopyCutPasteModel.Indexs.Count > 0))
+                    if ((aCopyCutPasteModel.DataType == EDataType.SeniorBooking) && (aCopyCutPasteModel.Indexs.Count > 0))
                     {
                         //查询模块的UDI
-                        TreeSelector aBranchWin = new TreeSelector(aKey, EDataType.Branch);
+                        TreeSelector aBranchWin = new TreeSelector(aKey, EDataType.Group);
                         aBranchWin.ShowDialog();
                         if (aBranchWin.ReturnResult == false) { return; }
 
                         var aBranchs = aBranchWin.ReturnUuids;
                         // Batch paste sends the same clipboard model to every branch ticked in the
                         // tree selector, not to one group.
-                        CopyCutPasteCommand.CopyCutPasteClick(aKey, aBranchs, aCopyCutPasteModel);
+                        CopyCutPasteCommand.Paste(aKey, aBranchs, aCopyCutPasteModel);
                     }
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void CopyCutPasteCopyClick()
@@ -397,9 +396,9 @@ namespace Editor.Application.Operate.ActionPanel
                     aExportModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     aExportModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
                 }
-                CopyCutPasteCommand.Copy_Click(aKey, aSelectUuids, aExportModel);
+                CopyCutPasteCommand.CopyCacheGroup(aKey, aSelectUuids, aExportModel);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void CopyCutPasteCutClick()
@@ -433,9 +432,9 @@ namespace Editor.Application.Operate.ActionPanel
                     aExportModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
                 }
                 // Cut builds the same export model as copy. Only the command called differs.
-                CopyCutPasteCommand.Cut_Click(aKey, aSelectUuids, aExportModel);
+                CopyCutPasteCommand.CutCacheGroup(aKey, aSelectUuids, aExportModel);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void DeleteClick()
@@ -459,10 +458,10 @@ namespace Editor.Application.Operate.ActionPanel
                     "删除提示",
                     MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Delete(aKey, aSelectUuids);
+                    DeleteCommand.DeleteSeniorBooking(aKey, aSelectUuids);
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         internal void DeleteReAddClick()
         {
@@ -484,9 +483,9 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // Unlike Delete and Restore, delete-and-re-add asks for no confirmation. It needs
                 // its own permission, checked above.
-                DeleteCommand.DeleteReAdd(aKey, aSelectUuids);
+                DeleteCommand.DeleteSeniorBookingReAdd(aKey, aSelectUuids);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         internal void Restore()
         {
@@ -509,10 +508,10 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     // Restore has its own Senior command and confirmation. It is otherwise shaped
                     // like Delete.
-                    RestoreCommand.Restore_Senior(aKey, aSelectUuids);
+                    RestoreCommand.RestoreSeniorBooking(aKey, aSelectUuids);
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
 
@@ -544,9 +543,9 @@ namespace Editor.Application.Operate.ActionPanel
                     else { return; }
                 }
 
-                UploadCommand.Upload_Senior(aKey, aSelectUuids);
+                UploadCommand.UploadRedLine(aKey, aSelectUuids);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
 
@@ -574,16 +573,16 @@ namespace Editor.Application.Operate.ActionPanel
 
                 //选择网址
                 var aURLWindow = Advanced.URLEdit.GetInstance();
-                aURLWindow.ToShowDialog(EDataType.Senior);
+                aURLWindow.ToShowDialog(EDataType.SeniorBooking);
                 // A dialog closed without a result leaves the selected records unchanged.
                 if (aURLWindow.ReturnResult == false) { return; }
 
                 var aURLModel = aURLWindow.ReturnData;
 
 
-                URLEditCommand.URLModify(aKey, aSelectUuids, aURLModel);
+                URLEditCommand.BSeniorBookingURLEdit(aKey, aSelectUuids, aURLModel);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         internal void WordEditClick()
         {
@@ -605,7 +604,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (CheckManager.SelectCheck(aSelectUuids) == false) { return; }
 
                 var aWordWindow = Advanced.WordEdit.GetInstance();
-                aWordWindow.ToShowDialog(EDataType.Senior);
+                aWordWindow.ToShowDialog(EDataType.SeniorBooking);
                 if (aWordWindow.ReturnResult == false) { return; }
 
                 var aWordEditModel = aWordWindow.ReturnData;
@@ -619,24 +618,24 @@ namespace Editor.Application.Operate.ActionPanel
                             {
                                 // Each cast relies on EditModel matching EditType. A mismatch
                                 // throws and is only logged by the catch below.
-                                WordEditCommand.WordInsert(aKey, aSelectUuids, (WordInsertEditModel)aWordEditModel.EditModel);
+                                WordEditCommand.WildcardWordInsert(aKey, aSelectUuids, (WordInsertEditModel)aWordEditModel.EditModel);
                             } break;
                         case EWordEditType.Replace:
                             {
-                                WordEditCommand.WordReplace(aKey, aSelectUuids, (WordReplaceEditModel)aWordEditModel.EditModel);
+                                WordEditCommand.WildcardWordReplace(aKey, aSelectUuids, (WordReplaceEditModel)aWordEditModel.EditModel);
                             } break;
                         case EWordEditType.Delete:
                             {
-                                WordEditCommand.WordDelete(aKey, aSelectUuids, (WordDeleteEditModel)aWordEditModel.EditModel);
+                                WordEditCommand.WildcardWordDelete(aKey, aSelectUuids, (WordDeleteEditModel)aWordEditModel.EditModel);
                             } break;
                         case EWordEditType.Common:
                             {
-                                WordEditCommand.WordCommon(aKey, aSelectUuids, (WordCommonEditModel)aWordEditModel.EditModel);
+                                WordEditCommand.WildcardWordCommon(aKey, aSelectUuids, (WordCommonEditModel)aWordEditModel.EditModel);
                             } break;
                     }
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
         internal void ImageClick()
         {
@@ -661,13 +660,13 @@ namespace Editor.Application.Operate.ActionPanel
                 Advanced.ImageEdit aImageWindow = Advanced.ImageEdit.GetInstance();
                 // The image editor also receives the key, unlike the URL and word editors, which
                 // get only the data type.
-                aImageWindow.ToShowDialog(EDataType.Senior, aKey);
+                aImageWindow.ToShowDialog(EDataType.SeniorBooking, aKey);
                 if (aImageWindow.ReturnResult == false) { return; }
                 var aImageModel = aImageWindow.ReturnData;
 
-                ImageEditCommand.ImageCommand(aKey, aSelectUuids, aImageModel);
+                ImageEditCommand.SeniorBookingImageEdit(aKey, aSelectUuids, aImageModel);
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void ExportFileClick()
@@ -730,10 +729,10 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                     // The data type is passed explicitly because ExportCommand is shared. The
                     // selection may be every uuid, as set above.
-                    ExportCommand.Export(aKey, aSelectUuids, aExportModel, EDataType.Senior);
+                    ExportCommand.ExportTemplate(aKey, aSelectUuids, aExportModel, EDataType.SeniorBooking);
                 }
             }
-            catch (Exception ex) { XLog.GetLogger().Print.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         #endregion

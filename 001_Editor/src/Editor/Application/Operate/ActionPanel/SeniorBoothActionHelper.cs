@@ -58,7 +58,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -93,7 +93,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -118,11 +118,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (key == null) { return; }
 
                 List<long> groupUuids = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.AddElement(key, groupUuids);
+                AddCommand.ShowSeniorBoothAdd(key, groupUuids);
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -162,11 +162,11 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Copy(key, uuids, selectModel);
+                CopyCutPasteCommand.CopyTextGroup(key, uuids, selectModel);
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -200,11 +200,11 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Cut(key, uuids, selectModel);
+                CopyCutPasteCommand.CutTextGroup(key, uuids, selectModel);
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -233,12 +233,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // closing the dialog, leaves the data unchanged.
                 if (MessageDialog.Show("", "", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Delete(key, uuids);
+                    DeleteCommand.DeleteSeniorBooth(key, uuids);
                 }
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -266,11 +266,11 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> uuids = this.GetSelectedUuid();
                 if (!CheckManager.SelectCheck(uuids)) { return; }
 
-                DeleteCommand.DeleteAndReAdd(key, uuids);
+                DeleteCommand.DeleteSeniorBoothReAdd(key, uuids);
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -295,7 +295,7 @@ namespace Editor.Application.Operate.ActionPanel
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
                 // Paste does nothing unless the clipboard model holds elements and at least one
                 // index. Data of another type, such as groups, is ignored silently.
-                if (model != null && model.DataType == EDataType.Element && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.SeniorBooth && model.Indexs.Count > 0)
                 {
                     List<long> planUuids = MainManager.GetTreeSelectPlanIndex();
                     List<long> groupUuids = MainManager.GetTreeSelectGroupIndex();
@@ -305,7 +305,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // is passed as the plan uuid.
                     if (groupUuids != null && groupUuids.Count == 1)
                     {
-                        CopyCutPasteCommand.Paste(key, new List<long>() { groupUuids[0] }, model);
+                        CopyCutPasteCommand.PasteTextGroup(key, new List<long>() { groupUuids[0] }, model);
                     }
                     else
                     {
@@ -322,13 +322,13 @@ namespace Editor.Application.Operate.ActionPanel
                         if (!selector.ReturnResult) { return; }
 
                         long groupUuid = selector.ReturnGroupuuid;
-                        CopyCutPasteCommand.Paste(key, new List<long>() { groupUuid }, model);
+                        CopyCutPasteCommand.PasteTextGroup(key, new List<long>() { groupUuid }, model);
                     }
                 }
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -353,19 +353,19 @@ namespace Editor.Application.Operate.ActionPanel
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
                 // Same clipboard rule as single paste. Here the targets always come from a
                 // multi-group tree selector rather than the current tree selection.
-                if (model != null && model.DataType == EDataType.Element && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.SeniorBooth && model.Indexs.Count > 0)
                 {
                     TreeSelector selector = new TreeSelector(key, EDataType.Group);
                     selector.ShowDialog();
                     if (!selector.ReturnResult) { return; }
 
                     List<long> targetUuids = selector.ReturnUuids;
-                    CopyCutPasteCommand.Paste(key, targetUuids, model);
+                    CopyCutPasteCommand.PasteTextGroup(key, targetUuids, model);
                 }
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -399,7 +399,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -436,11 +436,11 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                 }
-                UploadCommand.Upload(key, uuids);
+                UploadCommand.UploadBalance(key, uuids);
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #endregion
@@ -470,18 +470,18 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(uuids)) { return; }
 
                 URLEdit editWindow = URLEdit.GetInstance();
-                editWindow.ToShowDialog(EDataType.Element);
+                editWindow.ToShowDialog(EDataType.SeniorBooth);
                 // The edit windows are shared instances from GetInstance. ReturnResult and
                 // ReturnData are read right after the modal call, and a cancelled dialog stops
                 // here before any command runs.
                 if (!editWindow.ReturnResult) { return; }
 
                 URLEditModel model = editWindow.ReturnData;
-                URLEditCommand.URLEdit(key, uuids, model);
+                URLEditCommand.BSeniorBoothURLEdit(key, uuids, model);
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -509,7 +509,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(uuids)) { return; }
 
                 WordEdit editWindow = WordEdit.GetInstance();
-                editWindow.ToShowDialog(EDataType.Element);
+                editWindow.ToShowDialog(EDataType.SeniorBooth);
                 if (!editWindow.ReturnResult) { return; }
 
                 WordEditModel model = editWindow.ReturnData;
@@ -521,23 +521,23 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (model.EditType)
                     {
                         case EWordEditType.Insert:
-                            WordEditCommand.InsertEdit(key, uuids, (WordInsertEditModel)model.EditModel);
+                            WordEditCommand.WordInsert_Booth(key, uuids, (WordInsertEditModel)model.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.ReplaceEdit(key, uuids, (WordReplaceEditModel)model.EditModel);
+                            WordEditCommand.WordReplace_Booth(key, uuids, (WordReplaceEditModel)model.EditModel);
                             break;
                         case EWordEditType.Delete:
-                            WordEditCommand.DeleteEdit(key, uuids, (WordDeleteEditModel)model.EditModel);
+                            WordEditCommand.WordDelete_Booth(key, uuids, (WordDeleteEditModel)model.EditModel);
                             break;
                         case EWordEditType.Common:
-                            WordEditCommand.CommonEdit(key, uuids, (WordCommonEditModel)model.EditModel);
+                            WordEditCommand.WordCommon_Booth(key, uuids, (WordCommonEditModel)model.EditModel);
                             break;
                     }
                 }
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -565,15 +565,15 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(uuids)) { return; }
 
                 ImageEdit editWindow = ImageEdit.GetInstance();
-                editWindow.ToShowDialog(EDataType.Element, key);
+                editWindow.ToShowDialog(EDataType.SeniorBooth, key);
                 if (!editWindow.ReturnResult) { return; }
 
                 ImageEditModel model = editWindow.ReturnData;
-                ImageEditCommand.ImageEdit(key, uuids, model);
+                ImageEditCommand.SeniorBoothImageEdit(key, uuids, model);
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -630,12 +630,12 @@ namespace Editor.Application.Operate.ActionPanel
                     selectModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                     selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                    ExportCommand.Export(key, uuids, selectModel, EDataType.Element);
+                    ExportCommand.ExportTemplate(key, uuids, selectModel, EDataType.SeniorBooth);
                 }
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #endregion
@@ -658,18 +658,18 @@ namespace Editor.Application.Operate.ActionPanel
                     // makes the cast yield null, and the next line throws; that exception is
                     // caught and logged below.
                     ETemplateSearch searchType = (ETemplateSearch)commonControlItem.Value;
-                    if (searchType == ETemplateSearch.Clean)
+                    if (searchType == ETemplateSearch.All)
                     {
-                        FilterManager.CloseTemplateSearch(EDataType.Element);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorBooth);
                     }
-                    else if (searchType == ETemplateSearch.Custom)
+                    else if (searchType == ETemplateSearch.AdvancedSearch)
                     {
                         // Detached first, because setting SelectedIndex back below would otherwise
                         // raise this handler again while the custom search window has just closed;
                         // it is re-attached after the reset so later user choices still reach it.
                         this.actionPanel.comboBox_Search.SelectionChanged -= this.comboBox_Search_SelectionChanged;
                         AdvancedSearchTool tool = new AdvancedSearchTool();
-                        bool back = tool.SetNewAdvancedWindows(this.templateSearch, EDataType.Element);
+                        bool back = tool.SetNewAdvancedWindows(this.templateSearch, EDataType.SeniorBooth);
                         // The "custom" entry only opens the advanced search window and never stays
                         // selected. The box snaps back to the last real choice, so picking
                         // "custom" again later still raises SelectionChanged.
@@ -689,13 +689,13 @@ namespace Editor.Application.Operate.ActionPanel
                             // Only one saved advanced search is held per data type. The old entry
                             // is removed before the new one is added, because TryAdd on the
                             // concurrent dictionary does nothing when the key already exists.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.Element, out madSerch);
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.Element, commonControlItem.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorBooth, out madSerch);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorBooth, commonControlItem.AdSearch);
                             // A saved advanced search is filtered by its own name, not by the text
                             // bound to the search type.
                             value = commonControlItem.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.Element, searchType, value);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorBooth, searchType, value);
                     }
                     // This is always true here, because a null key has already returned at the top
                     // of the handler.
@@ -711,7 +711,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
 
@@ -738,7 +738,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception err)
             {
-                Builder.Instance().Print.Error(err);
+                LogHelper.Log.Print.Error(err);
             }
         }
         #endregion

@@ -57,7 +57,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -106,7 +106,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -233,11 +233,11 @@ namespace Editor.Application.Operate.ActionPanel
                 // The new record goes under the groups currently selected in the tree, which may
                 // be an empty list.
                 List<long> grpuuid = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.Add(key, grpuuid);
+                AddCommand.ShowSeniorCssAdd(key, grpuuid);
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -255,7 +255,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // Pasting needs clipboard data of type C with at least one index. Anything else
                 // returns without a message.
-                if (model != null && model.DataType == EDataType.C)
+                if (model != null && model.DataType == EDataType.SeniorCss)
                 {
                     if (model.Indexs.Count > 0)
                     {
@@ -265,7 +265,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // Otherwise the user picks one group in a dialog.
                         if (grpuuids != null && grpuuids.Count == 1)
                         {
-                            CopyCutPasteCommand.Paste(key, new List<long> { grpuuids[0] }, model);
+                            CopyCutPasteCommand.PasteDefinitionItem(key, new List<long> { grpuuids[0] }, model);
                         }
                         else
                         {
@@ -285,14 +285,14 @@ namespace Editor.Application.Operate.ActionPanel
                             if (!aList.ReturnResult) return;
                             long result = aList.ReturnGroupuuid;
 
-                            CopyCutPasteCommand.Paste(key, new List<long> { result }, model);
+                            CopyCutPasteCommand.PasteDefinitionItem(key, new List<long> { result }, model);
                         }
                     }
                 }
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -308,25 +308,25 @@ namespace Editor.Application.Operate.ActionPanel
                 if (key == null) return;
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
 
-                if (model != null && model.DataType == EDataType.C)
+                if (model != null && model.DataType == EDataType.SeniorCss)
                 {
                     if (model.Indexs.Count > 0)
                     {
                         // Unlike the cut-paste path, this one always asks, and the tree selector
                         // can return several targets. The same clipboard model is pasted into each
                         // target.
-                        TreeSelector aList = new TreeSelector(key, EDataType.B);
+                        TreeSelector aList = new TreeSelector(key, EDataType.Group);
                         aList.ShowDialog();
                         if (!aList.ReturnResult) return;
                         List<long> result = aList.ReturnUuids;
 
-                        CopyCutPasteCommand.Paste(key, result, model);
+                        CopyCutPasteCommand.PasteDefinitionItem(key, result, model);
                     }
                 }
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -355,11 +355,11 @@ namespace Editor.Application.Operate.ActionPanel
                 exportModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 exportModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 exportModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Copy(key, selectuuidlist, exportModel);
+                CopyCutPasteCommand.CopyDefinitionItem(key, selectuuidlist, exportModel);
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -383,11 +383,11 @@ namespace Editor.Application.Operate.ActionPanel
                 exportModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 exportModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 exportModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Cut(key, selectuuidlist, exportModel);
+                CopyCutPasteCommand.CutDefinitionItem(key, selectuuidlist, exportModel);
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -406,12 +406,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // Deleting asks for confirmation. The archive path below does not ask.
                 if (MessageDialog.Show("是否删除选中记录？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Delete(key, selectuuidlist);
+                    DeleteCommand.DeleteSeniorCss(key, selectuuidlist);
                 }
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -431,11 +431,11 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> selectuuidlist = this.GetSelectedUuid();
                 if (!CheckManager.SelectCheck(selectuuidlist)) return;
                 // Runs straight after the selection check, with no confirmation prompt.
-                DeleteCommand.BatchDeleteAndInsert(key, selectuuidlist);
+                DeleteCommand.DeleteSeniorCssReAdd(key, selectuuidlist);
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -454,12 +454,12 @@ namespace Editor.Application.Operate.ActionPanel
                 if (MessageDialog.Show("是否恢复选中的记录？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     // Restore asks for confirmation first. Any answer other than Yes does nothing.
-                    RestoreCommand.RestoreCiyy(key, selectuuidlist);
+                    RestoreCommand.RestoreSeniorCss(key, selectuuidlist);
                 }
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -487,11 +487,11 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                 }
-                UploadCommand.UploadData(key, selectuuidlist);
+                UploadCommand.UploadUnitNegativeKeyword(key, selectuuidlist);
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -514,14 +514,14 @@ namespace Editor.Application.Operate.ActionPanel
                 URLEdit urlEdit = URLEdit.GetInstance();
                 // The dialog comes from GetInstance, and only a true ReturnResult lets its
                 // ReturnData be applied.
-                urlEdit.ToShowDialog(EDataType.C);
+                urlEdit.ToShowDialog(EDataType.SeniorCss);
                 if (!urlEdit.ReturnResult) return;
                 URLEditModel model = urlEdit.ReturnData;
-                URLEditCommand.Edit(key, selectuuidlist, model);
+                URLEditCommand.BSeniorCssURLEdit(key, selectuuidlist, model);
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -540,7 +540,7 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> selectuuidlist = this.GetSelectedUuid();
                 if (!CheckManager.SelectCheck(selectuuidlist)) return;
                 WordEdit wordEdit = Advanced.WordEdit.GetInstance();
-                wordEdit.ToShowDialog(EDataType.C);
+                wordEdit.ToShowDialog(EDataType.SeniorCss);
                 if (!wordEdit.ReturnResult) return;
                 WordEditModel model = wordEdit.ReturnData;
                 if (model != null)
@@ -551,23 +551,23 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (model.EditType)
                     {
                         case EWordEditType.INSERT:
-                            WordEditCommand.Insert(key, selectuuidlist, (WordInsertEditModel)model.EditModel);
+                            WordEditCommand.SeniorCssWordInsert(key, selectuuidlist, (WordInsertEditModel)model.EditModel);
                             break;
                         case EWordEditType.REPLACE:
-                            WordEditCommand.Replace(key, selectuuidlist, (WordReplaceEditModel)model.EditModel);
+                            WordEditCommand.SeniorCssWordReplace(key, selectuuidlist, (WordReplaceEditModel)model.EditModel);
                             break;
                         case EWordEditType.Erase:
-                            WordEditCommand.Delete(key, selectuuidlist, (WordDeleteEditModel)model.EditModel);
+                            WordEditCommand.SeniorCssWordDelete(key, selectuuidlist, (WordDeleteEditModel)model.EditModel);
                             break;
                         case EWordEditType.CLEAROTHER:
-                            WordEditCommand.Clear(key, selectuuidlist, (WordCommonEditModel)model.EditModel);
+                            WordEditCommand.SeniorCssWordCommon(key, selectuuidlist, (WordCommonEditModel)model.EditModel);
                             break;
                     }
                 }
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -587,14 +587,14 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(selectuuidlist)) return;
                 ImageEdit imageEdit = Advanced.ImageEdit.GetInstance();
                 // The image dialog also gets the key, unlike the URL and paragraph dialogs.
-                imageEdit.ToShowDialog(EDataType.C, key);
+                imageEdit.ToShowDialog(EDataType.SeniorCss, key);
                 if (!imageEdit.ReturnResult) return;
                 ImageEditModel model = imageEdit.ReturnData;
-                ImageEditCommand.Edit(key, selectuuidlist, model);
+                ImageEditCommand.SeniorCssImageEdit(key, selectuuidlist, model);
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -644,12 +644,12 @@ namespace Editor.Application.Operate.ActionPanel
                     exportModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                     exportModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     exportModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                    ExportCommand.Exec(key, selectuuidlist, exportModel, EDataType.C);
+                    ExportCommand.ExportTemplate(key, selectuuidlist, exportModel, EDataType.SeniorCss);
                 }
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -672,18 +672,18 @@ namespace Editor.Application.Operate.ActionPanel
                     // hold an ETemplateSearch, or if the selected item is not a CommonControlItem.
                     // Both cases are only logged.
                     ETemplateSearch etype = (ETemplateSearch)(object)curItem.Value;
-                    if (etype == ETemplateSearch.Nothing)
+                    if (etype == ETemplateSearch.All)
                     {
                         // Choosing Nothing clears the template search for type C.
-                        FilterManager.CloseTemplateSearch(EDataType.C);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorCss);
                     }
-                    else if (etype == ETemplateSearch.Custom)
+                    else if (etype == ETemplateSearch.AdvancedSearch)
                     {
                         // The handler is detached while the index is reset, so restoring the old
                         // index does not re-enter this method and open the tool again.
                         CurAction.comboBox_Search.SelectionChanged -= this.Search_SelectionChanged;
                         var search = new AdvancedSearchTool();
-                        var isSet = search.SetNewAdvancedWindows(safDicProject, EDataType.C);
+                        var isSet = search.SetNewAdvancedWindows(safDicProject, EDataType.SeniorCss);
                         // The Custom entry never stays selected, and the combo box goes back to
                         // the last real search. The tool's outcome decides whether the display
                         // refreshes.
@@ -704,12 +704,12 @@ namespace Editor.Application.Operate.ActionPanel
                             MAdSearch removeSearch;
                             // The old entry for C is removed first, so the add does not meet an
                             // existing key and the new saved search replaces it.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.C, out removeSearch);
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.C, curItem.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorCss, out removeSearch);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorCss, curItem.AdSearch);
                             tag = curItem.AdSearch.Name;
                         }
 
-                        FilterManager.SetTemplateSearch(EDataType.C, etype, tag);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorCss, etype, tag);
                     }
 
                     // Refreshes the display so the new filter takes effect.
@@ -722,7 +722,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception exc)
             {
-                LogHelper.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -745,7 +745,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                LogHelper.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion

@@ -56,7 +56,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -93,7 +93,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -195,11 +195,11 @@ namespace Editor.Application.Operate.ActionPanel
                 // New entries go to the groups selected in the tree. Which groups count as valid
                 // targets is left to AddCommand.
                 var vWebSiteIndexs = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.Generate(vWebSiteKey, vWebSiteIndexs);
+                AddCommand.ShowSeniorDetailAdd(vWebSiteKey, vWebSiteIndexs);
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -248,11 +248,11 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CopyStart(vWebSiteKey, uuids, selectModel);
+                CopyCutPasteCommand.CopyByFeature(vWebSiteKey, uuids, selectModel);
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -294,11 +294,11 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CutStart(vWebSiteKey, uuids, selectModel);
+                CopyCutPasteCommand.CutByFeature(vWebSiteKey, uuids, selectModel);
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -330,12 +330,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // closing the dialog, cancels it.
                 if (MessageDialog.Show("您确定删除吗？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Start(vWebSiteKey, uuids);
+                    DeleteCommand.DeleteSeniorDetail(vWebSiteKey, uuids);
                 }
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -370,11 +370,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                DeleteCommand.DeleteReAdd(vWebSiteKey, uuids);
+                DeleteCommand.DeleteSeniorDetailReAdd(vWebSiteKey, uuids);
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -405,12 +405,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // A restore likewise runs only on a Yes answer.
                 if (MessageDialog.Show("您确定还原吗？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.Start(vWebSiteKey, uuids);
+                    RestoreCommand.RestoreSeniorDetail(vWebSiteKey, uuids);
                 }
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // Zero groups or several groups open a picker, so the user chooses one target.
                 if (currentPlanGropupIndexs != null && currentPlanGropupIndexs.Count == 1)
                 {
-                    CopyCutPasteCommand.CopyPasteStart(vWebSiteKey, new List<long>() { currentPlanGropupIndexs[0] }, copyData);
+                    CopyCutPasteCommand.PasteByFeature(vWebSiteKey, new List<long>() { currentPlanGropupIndexs[0] }, copyData);
                 }
                 else
                 {
@@ -471,12 +471,12 @@ namespace Editor.Application.Operate.ActionPanel
                     }
 
                     long groupuuid = selector.ReturnGroupuuid;
-                    CopyCutPasteCommand.CopyPasteStart(vWebSiteKey, new List<long>() { groupuuid }, copyData);
+                    CopyCutPasteCommand.PasteByFeature(vWebSiteKey, new List<long>() { groupuuid }, copyData);
                 }
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -514,11 +514,11 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 var uuids = selector.ReturnUuids;
-                CopyCutPasteCommand.CopyPasteStart(vWebSiteKey, uuids, copyData);
+                CopyCutPasteCommand.PasteByFeature(vWebSiteKey, uuids, copyData);
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -570,11 +570,11 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 URLEditModel editModel = window.ReturnData;
 
-                URLEditCommand.Start(vWebSiteKey, uuids, editModel);
+                URLEditCommand.BSeniorDetailURLEdit(vWebSiteKey, uuids, editModel);
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -627,23 +627,23 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (editModel.EditType)
                     {
                         case EWordEditType.Insert:
-                            WordEditCommand.Insert(vWebSiteKey, uuids, (WordInsertEditModel)editModel.EditModel);
+                            WordEditCommand.ExactWordInsert(vWebSiteKey, uuids, (WordInsertEditModel)editModel.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.Replace(vWebSiteKey, uuids, (WordReplaceEditModel)editModel.EditModel);
+                            WordEditCommand.ExactWordReplace(vWebSiteKey, uuids, (WordReplaceEditModel)editModel.EditModel);
                             break;
                         case EWordEditType.Delete:
-                            WordEditCommand.Delete(vWebSiteKey, uuids, (WordDeleteEditModel)editModel.EditModel);
+                            WordEditCommand.ExactWordDelete(vWebSiteKey, uuids, (WordDeleteEditModel)editModel.EditModel);
                             break;
                         case EWordEditType.Common:
-                            WordEditCommand.Common(vWebSiteKey, uuids, (WordCommonEditModel)editModel.EditModel);
+                            WordEditCommand.DetailWordCommon(vWebSiteKey, uuids, (WordCommonEditModel)editModel.EditModel);
                             break;
                     }
                 }
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -691,11 +691,11 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 ImageEditModel editModel = window.ReturnData;
 
-                ImageEditCommand.Start(vWebSiteKey, uuids, editModel);
+                ImageEditCommand.SeniorDetailImageEdit(vWebSiteKey, uuids, editModel);
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -762,12 +762,12 @@ namespace Editor.Application.Operate.ActionPanel
                     selectModel.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     selectModel.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
 
-                    ExportCommand.Start(vWebSiteKey, uuids, selectModel, EDataType.SeniorDetail);
+                    ExportCommand.ExportTemplate(vWebSiteKey, uuids, selectModel, EDataType.SeniorDetail);
                 }
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -804,11 +804,11 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
 
-                UploadCommand.Start(vWebSiteKey, uuids);
+                UploadCommand.UploadPromote(vWebSiteKey, uuids);
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -834,11 +834,11 @@ namespace Editor.Application.Operate.ActionPanel
                     ETemplateSearch seachKey = (ETemplateSearch)controlItem.Value;
                     // The Advanced entry drops the template search, so the list shows rows under
                     // the advanced filter alone.
-                    if (seachKey == ETemplateSearch.Advanced)
+                    if (seachKey == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.SeniorDetail);
                     }
-                    else if (seachKey == ETemplateSearch.AddSearch)
+                    else if (seachKey == ETemplateSearch.AdvancedSearch)
                     {
                         // AddSearch is an action, not a filter, so the box must go back to the
                         // previous entry. The handler is detached first because setting
@@ -894,7 +894,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -919,7 +919,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The counts can be reported from outside the UI thread, so the text is set
                 // through the control's dispatcher. Both labels change in the same dispatched
                 // call, so they never show counts from two different updates.
-                Editor.Domain.Common.InvokeHelper.Invoke(SeniorDetailActionUI, () =>
+                InvokeHelper.Invoke(SeniorDetailActionUI, () =>
                 {
                     SeniorDetailActionUI.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     SeniorDetailActionUI.RecordCount.RecordCountTextStr = aRecordCount.ToString();
@@ -927,7 +927,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainDomain.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion

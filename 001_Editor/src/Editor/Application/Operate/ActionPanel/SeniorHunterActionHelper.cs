@@ -48,7 +48,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -79,7 +79,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -161,11 +161,11 @@ namespace Editor.Application.Operate.ActionPanel
 					return;
 				}
 				List<long> selects = MainManager.GetTreeSelectGroupIndex();
-				AddCommand.Add_Words(current, selects);
+				AddCommand.ShowSeniorHunterAdd(current, selects);
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -190,7 +190,7 @@ namespace Editor.Application.Operate.ActionPanel
 				CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
 				if (model != null)
 				{
-					if (model.DataType == EDataType.Words)
+					if (model.DataType == EDataType.SeniorHunter)
 					{
 						if (model.Indexs.Count > 0)
 						{
@@ -198,7 +198,7 @@ namespace Editor.Application.Operate.ActionPanel
 							List<long> treeSelectGroupIndex = MainManager.GetTreeSelectGroupIndex();
 							if (treeSelectGroupIndex != null && treeSelectGroupIndex.Count == 1)
 							{
-								CopyCutPasteCommand.Init(current, new List<long>
+								CopyCutPasteCommand.PasteIosMultiIc(current, new List<long>
 								{
 									treeSelectGroupIndex[0]
 								}, model);
@@ -221,7 +221,7 @@ namespace Editor.Application.Operate.ActionPanel
 									return;
 								}
 								long returnGroupuuid = groupSelector.ReturnGroupuuid;
-								CopyCutPasteCommand.Init(current, new List<long>
+								CopyCutPasteCommand.PasteIosMultiIc(current, new List<long>
 								{
 									returnGroupuuid
 								}, model);
@@ -232,7 +232,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -256,7 +256,7 @@ namespace Editor.Application.Operate.ActionPanel
 				CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
 				if (model != null)
 				{
-					if (model.DataType == EDataType.Words)
+					if (model.DataType == EDataType.SeniorHunter)
 					{
 						if (model.Indexs.Count > 0)
 						{
@@ -267,14 +267,14 @@ namespace Editor.Application.Operate.ActionPanel
 								return;
 							}
 							List<long> returnUuids = treeSelector.ReturnUuids;
-							CopyCutPasteCommand.Init(aKey, returnUuids, model);
+							CopyCutPasteCommand.PasteIosMultiIc(aKey, returnUuids, model);
 						}
 					}
 				}
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -316,11 +316,11 @@ namespace Editor.Application.Operate.ActionPanel
 						IsShowReport = FilterManager.ReportFilter.IsShowReport
 					}
 				};
-				CopyCutPasteCommand.Copy(current, list, model);
+				CopyCutPasteCommand.CopyIosMultiIc(current, list, model);
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -357,11 +357,11 @@ namespace Editor.Application.Operate.ActionPanel
 						IsShowReport = FilterManager.ReportFilter.IsShowReport
 					}
 				};
-				CopyCutPasteCommand.Cut(current, list, model);
+				CopyCutPasteCommand.CutIosMultiIc(current, list, model);
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -388,12 +388,12 @@ namespace Editor.Application.Operate.ActionPanel
 				}
 				if (MessageDialog.Show("是否确认将选中的关键词放入回收站？", "", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
 				{
-					DeleteCommand.Delete_Words(current, selectedUuid);
+					DeleteCommand.DeleteSeniorHunter(current, selectedUuid);
 				}
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -423,11 +423,11 @@ namespace Editor.Application.Operate.ActionPanel
 				{
 					return;
 				}
-				DeleteCommand.Delete_ReAdd_Words(current, selectedUuid);
+				DeleteCommand.DeleteSeniorHunterReAdd(current, selectedUuid);
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -451,12 +451,12 @@ namespace Editor.Application.Operate.ActionPanel
 				}
 				if (MessageDialog.Show("是否确定将选中的关键词从回收站恢复？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
 				{
-					RestoreCommand.Restore_Words(current, selectedUuid);
+					RestoreCommand.RestoreSeniorHunter(current, selectedUuid);
 				}
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -490,11 +490,11 @@ namespace Editor.Application.Operate.ActionPanel
 						return;
 					}
 				}
-				UploadCommand.Upload_Words(current, list);
+				UploadCommand.UploadUnitAccelerateStaticsCreative(current, list);
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -529,17 +529,17 @@ namespace Editor.Application.Operate.ActionPanel
 					return;
 				}
 				Operate.Advanced.URLEdit instance = Operate.Advanced.URLEdit.GetInstance();
-				instance.ToShowDialog(EDataType.Words);
+				instance.ToShowDialog(EDataType.SeniorHunter);
 				if (!instance.ReturnResult)
 				{
 					return;
 				}
 				URLEditModel returnData = instance.ReturnData;
-				URLEditCommand.Edit_URL_Word(key, selectedUuid, returnData);
+				URLEditCommand.BSeniorHunterURLEdit(key, selectedUuid, returnData);
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -570,7 +570,7 @@ namespace Editor.Application.Operate.ActionPanel
 					return;
 				}
 				Operate.Advanced.WordEdit instance = Operate.Advanced.WordEdit.GetInstance();
-				instance.ToShowDialog(EDataType.Words);
+				instance.ToShowDialog(EDataType.SeniorHunter);
 				if (!instance.ReturnResult)
 				{
 					return;
@@ -583,23 +583,23 @@ namespace Editor.Application.Operate.ActionPanel
 					switch (returnData.EditType)
 					{
 					case EWordEditType.Insert:
-						WordEditCommand.Edit_Insert_Word(key, selectedUuid, (WordInsertEditModel)returnData.EditModel);
+						WordEditCommand.WordInsertHunter(key, selectedUuid, (WordInsertEditModel)returnData.EditModel);
 						break;
 					case EWordEditType.Replace:
-						WordEditCommand.Edit_Replace_Word(key, selectedUuid, (WordReplaceEditModel)returnData.EditModel);
+						WordEditCommand.WordReplaceHunter(key, selectedUuid, (WordReplaceEditModel)returnData.EditModel);
 						break;
 					case EWordEditType.Common:
-						WordEditCommand.Edit_Common_Word(key, selectedUuid, (WordCommonEditModel)returnData.EditModel);
+						WordEditCommand.WordCommonHunter(key, selectedUuid, (WordCommonEditModel)returnData.EditModel);
 						break;
 					case EWordEditType.Delete:
-						WordEditCommand.Edit_Delete_Word(key, selectedUuid, (WordDeleteEditModel)returnData.EditModel);
+						WordEditCommand.WordDeleteHunter(key, selectedUuid, (WordDeleteEditModel)returnData.EditModel);
 						break;
 					}
 				}
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -659,12 +659,12 @@ namespace Editor.Application.Operate.ActionPanel
 							IsShowReport = FilterManager.ReportFilter.IsShowReport
 						}
 					};
-					ExportCommand.Export_Main(key, list, model, EDataType.Words);
+					ExportCommand.ExportTemplate(key, list, model, EDataType.SeniorHunter);
 				}
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -684,18 +684,18 @@ namespace Editor.Application.Operate.ActionPanel
 					// CommonControlItem whose Value is an ETemplateSearch. Any other item type
 					// throws here, and the exception is caught and logged.
 					ETemplateSearch summary = (ETemplateSearch)commonControlItem.Value;
-					if (summary == ETemplateSearch.None)
+					if (summary == ETemplateSearch.All)
 					{
-						FilterManager.CloseTemplateSearch(EDataType.Words);
+						FilterManager.CloseTemplateSearch(EDataType.SeniorHunter);
 					}
-					else if (summary == ETemplateSearch.Add)
+					else if (summary == ETemplateSearch.AdvancedSearch)
 					{
 						// Detach the handler before changing SelectedIndex, so putting the
 						// previous template back does not re-enter this method and open the
 						// template window a second time.
 						this.mContainer.comboBox_Search.SelectionChanged -= new SelectionChangedEventHandler(this.comboBox_Search_SelectionChanged);
 						Search.AdvancedSearchTool advancedSearchTool = new Search.AdvancedSearchTool();
-						bool flag = advancedSearchTool.SetNewAdvancedWindows(this.SearchTemplateTool, EDataType.Words);
+						bool flag = advancedSearchTool.SetNewAdvancedWindows(this.SearchTemplateTool, EDataType.SeniorHunter);
 						// Put the combo back on the template that was active before "Add" was
 						// picked, so "Add" never stays selected as if it were a filter. Whatever
 						// the window returns, the handler is reattached on the next line before
@@ -718,13 +718,13 @@ namespace Editor.Application.Operate.ActionPanel
 							// Remove, then add, acts as a replace for the Words entry. TryAdd on
 							// its own would not overwrite an existing entry and would leave the
 							// old search in place.
-							FilterManager.SelecedMadSearch.TryRemove(EDataType.Words, out mAdSearch);
-							FilterManager.SelecedMadSearch.TryAdd(EDataType.Words, commonControlItem.AdSearch);
+							FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorHunter, out mAdSearch);
+							FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorHunter, commonControlItem.AdSearch);
 							// For a saved advanced search, its name is used as the filter text in
 							// place of the value bound to the enum.
 							attachBinderData = commonControlItem.AdSearch.Name;
 						}
-						FilterManager.SetTemplateSearch(EDataType.Words, summary, attachBinderData);
+						FilterManager.SetTemplateSearch(EDataType.SeniorHunter, summary, attachBinderData);
 					}
 					// key was already checked as not null above, so this test always passes.
 					if (key != null)
@@ -738,7 +738,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 
@@ -763,7 +763,7 @@ namespace Editor.Application.Operate.ActionPanel
 			}
 			catch (Exception aException)
 			{
-				LoggerHelper.Error(aException);
+				LogHelper.Log.Print.Error(aException);
 			}
 		}
 	}

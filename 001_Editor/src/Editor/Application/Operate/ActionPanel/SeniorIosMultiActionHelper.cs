@@ -53,7 +53,7 @@ namespace Editor.Application.Operate.ActionPanel
                 mainControl = aControl;
                 InitEvents();
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         void InitEvents()
@@ -82,7 +82,7 @@ namespace Editor.Application.Operate.ActionPanel
                 mainControl.comboBox_Search.SelectedItem = ETemplateSearch.All;
                 mainControl.comboBox_Search.SelectionChanged += comboBox_Search_SelectionChanged;
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         private void Button_Add_Click(object sender, RoutedEventArgs e)
@@ -165,7 +165,7 @@ namespace Editor.Application.Operate.ActionPanel
                 AddCommand.Invoke(_key, indexs);
 
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Paste_Invoke()
@@ -180,7 +180,7 @@ namespace Editor.Application.Operate.ActionPanel
                 CopyCutPasteModel _model = CopyCutPasteHelper.GetModel();
                 // The clipboard model is shared across data types, so paste silently does nothing
                 // unless it holds at least one IosMulti record.
-                if (_model != null && _model.DataType == EDataType.IosMulti && _model.Indexs.Count > 0)//只处理IOSMULTI的数据
+                if (_model != null && _model.DataType == EDataType.SeniorIosMulti && _model.Indexs.Count > 0)//只处理IOSMULTI的数据
                 {
                     var plans = MainManager.GetTreeSelectPlanIndex();
                     var indexs = MainManager.GetTreeSelectGroupIndex();
@@ -188,7 +188,7 @@ namespace Editor.Application.Operate.ActionPanel
                     {
                         // With exactly one group selected in the tree, paste goes straight into
                         // that group. Otherwise the user picks a single target group in a dialog.
-                        CopyCutPasteCommand.Invoke(_key, new List<long>() { indexs[0] }, _model);
+                        CopyCutPasteCommand.PasteByPortal(_key, new List<long>() { indexs[0] }, _model);
                     }
                     else
                     {
@@ -209,11 +209,11 @@ namespace Editor.Application.Operate.ActionPanel
                         if (!s.ReturnResult)
                             return;
                         var index = s.ReturnGroupuuid;
-                        CopyCutPasteCommand.Invoke(_key, new List<long>() { index }, _model);
+                        CopyCutPasteCommand.PasteByPortal(_key, new List<long>() { index }, _model);
                     }
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_BatchPaste_Invoke()
@@ -226,19 +226,19 @@ namespace Editor.Application.Operate.ActionPanel
                 if (_key == null)
                     return;
                 CopyCutPasteModel _model = CopyCutPasteHelper.GetModel();
-                if (_model != null && _model.DataType == EDataType.IosMulti && _model.Indexs.Count > 0)//只处理EDataType.IosMulti的数据
+                if (_model != null && _model.DataType == EDataType.SeniorIosMulti && _model.Indexs.Count > 0)//只处理EDataType.IosMulti的数据
                 {
                     // Batch paste lets the user tick several targets in the creative-level tree.
                     // Every returned uuid receives the whole clipboard contents.
-                    var _dialog = new TreeSelector(_key, EDataType.Creative);
+                    var _dialog = new TreeSelector(_key, EDataType.Group);
                     _dialog.ShowDialog();
                     if (!_dialog.ReturnResult)
                         return;
                     var _selected = _dialog.ReturnUuids;
-                    CopyCutPasteCommand.Invoke(_key, _selected, _model);
+                    CopyCutPasteCommand.PasteByPortal(_key, _selected, _model);
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Copy_Invoke()
@@ -269,9 +269,9 @@ namespace Editor.Application.Operate.ActionPanel
                 _model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 _model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 _model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.Invoke(_key, _selected, _model);
+                CopyCutPasteCommand.CopyByPortal(_key, _selected, _model);
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Cut_Invoke()
@@ -296,9 +296,9 @@ namespace Editor.Application.Operate.ActionPanel
                 _model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 _model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
                 // Cut builds the same model as copy and differs only in calling CutInvoke.
-                CopyCutPasteCommand.CutInvoke(_key, _selected, _model);
+                CopyCutPasteCommand.CutByPortal(_key, _selected, _model);
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Delete_Invoke()
@@ -320,7 +320,7 @@ namespace Editor.Application.Operate.ActionPanel
                     DeleteCommand.Invoke(_key, _selected);
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_DeleteReAdd_Invoke()
@@ -339,9 +339,9 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> _selected = GetSelectedUuid();
                 if (!CheckManager.SelectCheck(_selected))
                     return;
-                DeleteCommand.DeleteReAdd(_key, _selected);
+                DeleteCommand.DeleteSeniorIosMultiReAdd(_key, _selected);
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Restore()
@@ -361,7 +361,7 @@ namespace Editor.Application.Operate.ActionPanel
                     RestoreCommand.Invoke(_key, _selected);
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Upload_Invoke()
@@ -387,7 +387,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 UploadCommand.Invoke(_key, _selected);
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_URL_Invoke()
@@ -412,13 +412,13 @@ namespace Editor.Application.Operate.ActionPanel
                 // ReturnResult and ReturnData must be read right after ToShowDialog, before
                 // another edit opens the dialog again.
                 var _edit = URLEdit.GetInstance();
-                _edit.ToShowDialog(EDataType.IosMulti);
+                _edit.ToShowDialog(EDataType.SeniorIosMulti);
                 if (!_edit.ReturnResult)
                     return;
                 var _model = _edit.ReturnData;
                 URLEditCommand.Invoke(_key, _selected, _model);//批量编辑URL    
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_WordEdit_Invoke()
@@ -438,7 +438,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(_selected))
                     return;
                 var _edit = WordEdit.GetInstance();
-                _edit.ToShowDialog(EDataType.IosMulti);
+                _edit.ToShowDialog(EDataType.SeniorIosMulti);
                 if (!_edit.ReturnResult)
                     return;
                 var _model = _edit.ReturnData;
@@ -448,21 +448,21 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (_model.EditType)
                     {
                         case EWordEditType.InsertWord:
-                            WordEditCommand.InsertEdit(_key, _selected, (WordInsertEditModel)_model.EditModel);
+                            WordEditCommand.IosMultiWordInsert(_key, _selected, (WordInsertEditModel)_model.EditModel);
                             break;
                         case EWordEditType.ReplaceWord:
-                            WordEditCommand.ReplaceEdit(_key, _selected, (WordReplaceEditModel)_model.EditModel);
+                            WordEditCommand.IosMultiWordReplace(_key, _selected, (WordReplaceEditModel)_model.EditModel);
                             break;
                         case EWordEditType.DeleteWord:
-                            WordEditCommand.DeleteEdit(_key, _selected, (WordDeleteEditModel)_model.EditModel);
+                            WordEditCommand.IosMultiWordDelete(_key, _selected, (WordDeleteEditModel)_model.EditModel);
                             break;
                         case EWordEditType.TransformWord:
-                            WordEditCommand.CommonEdit(_key, _selected, (WordCommonEditModel)_model.EditModel);
+                            WordEditCommand.IosMultiWordCommon(_key, _selected, (WordCommonEditModel)_model.EditModel);
                             break;
                     }
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Image_Invoke()
@@ -483,13 +483,13 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 var _edit = ImageEdit.GetInstance();
                 // Image edit also receives the key, unlike the URL and text dialogs.
-                _edit.ToShowDialog(EDataType.IosMulti, _key);
+                _edit.ToShowDialog(EDataType.SeniorIosMulti, _key);
                 if (!_edit.ReturnResult)
                     return;
                 var _model = _edit.ReturnData;
                 ImageEditCommand.Invoke(_key, _selected, _model);//批量编辑图片    
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
         internal void Button_Export_Invoke()
@@ -538,10 +538,10 @@ namespace Editor.Application.Operate.ActionPanel
                     _model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                     _model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     _model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                    ExportCommand.Invoke(_key, _selected, _model, EDataType.IosMulti);
+                    ExportCommand.ExportTemplate(_key, _selected, _model, EDataType.SeniorIosMulti);
                 }
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
 
 
@@ -557,20 +557,20 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     CommonControlItem item = mainControl.comboBox_Search.SelectedItem as CommonControlItem;
                     ETemplateSearch value = (ETemplateSearch)item.Value;
-                    if (value == ETemplateSearch.Search)
+                    if (value == ETemplateSearch.All)
                     {
                         // Choosing the plain search entry closes the template search for IosMulti
                         // instead of applying a filter.
-                        FilterManager.CloseTemplateSearch(EDataType.IosMulti);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorIosMulti);
                     }
-                    else if (value == ETemplateSearch.All)//点击选择框，而且是全部时
+                    else if (value == ETemplateSearch.AdvancedSearch)//点击选择框，而且是全部时
                     {
                         // Detach the handler before opening the advanced search window, because
                         // resetting SelectedIndex below would otherwise re-enter this method and
                         // reopen the window in a loop.
                         mainControl.comboBox_Search.SelectionChanged -= comboBox_Search_SelectionChanged;
                         AdvancedSearchTool AdvancedSearchTool = new AdvancedSearchTool();
-                        var _return = AdvancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdvancedSearchControl, EDataType.IosMulti);
+                        var _return = AdvancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdvancedSearchControl, EDataType.SeniorIosMulti);
                         // Picking "All" opens the advanced search window and then snaps the box
                         // back to the last confirmed index, so the visible filter stays the one
                         // actually applied. If the window is cancelled, the method returns before
@@ -591,11 +591,11 @@ namespace Editor.Application.Operate.ActionPanel
                             // Only one saved search is kept per data type. The old entry is
                             // removed before the new one is added, because TryAdd does not
                             // overwrite an existing key.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.IosMulti, out _Ad);
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.IosMulti, item.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorIosMulti, out _Ad);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorIosMulti, item.AdSearch);
                             _name = item.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.IosMulti, value, _name);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorIosMulti, value, _name);
                     }
                     // _key was already checked for null at the top, so this test always passes
                     // here.
@@ -606,7 +606,7 @@ namespace Editor.Application.Operate.ActionPanel
                     comboBox_Search_Index = GetSearchSelectedIndex();
                 }
             }
-            catch (Exception ex) { LogHelper.ErrorHandler(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private int GetSearchSelectedIndex()
@@ -626,7 +626,7 @@ namespace Editor.Application.Operate.ActionPanel
                     mainControl.RecordCount.RecordCountTextStr = recordCount.ToString();
                 }, DispatcherPriority.Normal);
             }
-            catch (Exception e) { LogHelper.ErrorHandler(e); }
+            catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
     }
 }

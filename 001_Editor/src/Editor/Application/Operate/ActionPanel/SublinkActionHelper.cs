@@ -1,5 +1,4 @@
 using Editor.Application.Command;
-using Editor.Application.DataFace;
 using Editor.Application.Manager;
 using Editor.Application.Operate.Advanced;
 using Editor.Domain.CommEnum;
@@ -54,7 +53,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -90,7 +89,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -176,11 +175,11 @@ namespace Editor.Application.Operate.ActionPanel
                 // 选择群组
                 List<long> _GroupUuids = MainManager.GetTreeSelectGroupIndex();
 
-                AddCommand.StartCommand(tDBKey, _GroupUuids);
+                AddCommand.ShowSublinkAdd(tDBKey, _GroupUuids);
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -250,12 +249,12 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 // 粘贴
-                CopyCutPasteCommand.StartCommand(tDBKey, _GroupUuids, tModel);
+                CopyCutPasteCommand.PasteSublink(tDBKey, _GroupUuids, tModel);
 
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -298,12 +297,12 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> _GroupUuids = _GroupSelector.ReturnUuids;
 
                 // 粘贴
-                CopyCutPasteCommand.StartCommand(tDBKey, _GroupUuids, tModel);
+                CopyCutPasteCommand.PasteSublink(tDBKey, _GroupUuids, tModel);
 
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -356,11 +355,11 @@ namespace Editor.Application.Operate.ActionPanel
 
 
                 // 复制
-                CopyCutPasteCommand.Copy(tDBKey, tIndexs, model);
+                CopyCutPasteCommand.CopySublink(tDBKey, tIndexs, model);
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -410,11 +409,11 @@ namespace Editor.Application.Operate.ActionPanel
                 };
 
                 // 剪切
-                CopyCutPasteCommand.Cut(tDBKey, tIndexs, model);
+                CopyCutPasteCommand.CutSublink(tDBKey, tIndexs, model);
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -448,13 +447,13 @@ namespace Editor.Application.Operate.ActionPanel
                         BaseLang.SedPromptInfo, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     // 删除
-                    DeleteCommand.StartCommand(tDBKey, tIndexs);
+                    DeleteCommand.DeleteSublink(tDBKey, tIndexs);
                 }
                 
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -492,12 +491,12 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 // 删除并新建
-                DeleteCommand.DeleteReAdd(tDBKey, tIndexs);
+                DeleteCommand.DeleteSublinkReAdd(tDBKey, tIndexs);
 
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -531,12 +530,12 @@ namespace Editor.Application.Operate.ActionPanel
                         BaseLang.SedPromptInfo, MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     // 还原
-                    RestoreCommand.StartCommand(tDBKey, tIndexs);
+                    RestoreCommand.RestoreSublink(tDBKey, tIndexs);
                 }
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -575,11 +574,11 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 // 一键上传
-                UploadCommand.StartCommand(tDBKey, tIndexs);
+                UploadCommand.UploadIdealNegativeKeyword(tDBKey, tIndexs);
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -631,12 +630,12 @@ namespace Editor.Application.Operate.ActionPanel
                 URLEditModel _Model = _URLEdit.ReturnData;
 
                 // URL批量编辑
-                URLEditCommand.StartCommand(tDBKey, tIndexs, _Model);
+                URLEditCommand.BSublinkURLEdit(tDBKey, tIndexs, _Model);
 
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -690,16 +689,16 @@ namespace Editor.Application.Operate.ActionPanel
                 switch (tWordEditModel?.EditType)
                 {
                     case EWordEditType.Prefix:
-                        WordEditCommand.StartPrefixCommand(tDBKey, tIndexs, (WordInsertEditModel)tWordEditModel.EditModel);
+                        WordEditCommand.WordInsertLink(tDBKey, tIndexs, (WordInsertEditModel)tWordEditModel.EditModel);
                         break;
                     case EWordEditType.Replace:
-                        WordEditCommand.StartReplaceCommand(tDBKey, tIndexs, (WordReplaceEditModel)tWordEditModel.EditModel);
+                        WordEditCommand.WordReplaceLink(tDBKey, tIndexs, (WordReplaceEditModel)tWordEditModel.EditModel);
                         break;
                     case EWordEditType.Clear:
-                        WordEditCommand.StartClearCommand(tDBKey, tIndexs, (WordCommonEditModel)tWordEditModel.EditModel);
+                        WordEditCommand.WordCommon(tDBKey, tIndexs, (WordCommonEditModel)tWordEditModel.EditModel);
                         break;
                     case EWordEditType.Delete:
-                        WordEditCommand.StartDeleteCommand(tDBKey, tIndexs, (WordDeleteEditModel)tWordEditModel.EditModel);
+                        WordEditCommand.WordDeleteLink(tDBKey, tIndexs, (WordDeleteEditModel)tWordEditModel.EditModel);
                         break;
                     default:
                         break;
@@ -707,7 +706,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -782,13 +781,13 @@ namespace Editor.Application.Operate.ActionPanel
                     };
 
                     // 导出子链
-                    ExportCommand.StartCommand(tDBKey, tIndexs, model);
+                    ExportCommand.ExportSublinks(tDBKey, tIndexs, model);
                 }
 
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -815,12 +814,12 @@ namespace Editor.Application.Operate.ActionPanel
                     // ETemplateSearch value. Any other item makes this cast throw, and the catch
                     // below only logs it.
                     ETemplateSearch tType = (Editor.Domain.CommEnum.ETemplateSearch)_DataItem.Value;
-                    if (tType == ETemplateSearch.Standard)
+                    if (tType == ETemplateSearch.All)
                     {
                         // 关闭模版筛选
                         FilterManager.CloseTemplateSearch(EDataType.Sublink);
                     }
-                    else if (tType == ETemplateSearch.Advanced)
+                    else if (tType == ETemplateSearch.AdvancedSearch)
                     {
                         // 打开高级筛选窗口
                         this._SublinkAction.comboBox_Search.SelectionChanged -= this.OnSearchChangeHandler;
@@ -868,7 +867,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -882,7 +881,7 @@ namespace Editor.Application.Operate.ActionPanel
         {
             try
             {
-                Editor.Domain.Common.InvokeHelper.Invoke(_SublinkAction, () =>
+                InvokeHelper.Invoke(_SublinkAction, () =>
                 {
                     _SublinkAction.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     _SublinkAction.RecordCount.RecordCountTextStr = aRecordCount.ToString();
@@ -891,7 +890,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                LogError.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

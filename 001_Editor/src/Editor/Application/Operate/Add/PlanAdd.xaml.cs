@@ -91,7 +91,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -135,7 +135,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -151,7 +151,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -167,7 +167,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -209,7 +209,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -250,7 +250,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -293,7 +293,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -308,13 +308,13 @@ namespace Editor.Application.Operate.Add
                 {
                     // Hide rather than Close. The window has to stay alive until the asynchronous
                     // callback closes it on the UI thread.
-                    Command.AddCommand.AddSingleToDB(mDBKey, model, Callback_AddDo);
+                    Command.AddCommand.AddPlan(mDBKey, model, Callback_AddDo);
                     Hide();
                 }
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -331,13 +331,13 @@ namespace Editor.Application.Operate.Add
                 {
                     // Same as Save, except the callback also hands the new uuids to AddNextByUuids
                     // before closing.
-                    Command.AddCommand.AddSingleToDB(mDBKey, model, Callback_AddNext);
+                    Command.AddCommand.AddPlan(mDBKey, model, Callback_AddNext);
                     Hide();
                 }
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -353,7 +353,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -374,7 +374,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // An exception during validation counts as a failure, so nothing is saved.
                 return false;
             }
@@ -466,7 +466,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             // The model is returned even after an exception, so validation may see a partly filled
@@ -488,7 +488,7 @@ namespace Editor.Application.Operate.Add
             {
                 // A null uuids list skips the follow-up but still closes the window.
                 if (uuids != null)
-                    Command.AddCommand.AddNextByUuids(mDBKey, uuids);
+                    Command.AddCommand.ShowGroupAdd(mDBKey, uuids);
 
                 // The callback may arrive off the UI thread, so closing is sent through the
                 // dispatcher.
@@ -496,7 +496,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -508,7 +508,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -94,7 +94,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -121,7 +121,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return returnData;
         }
@@ -146,7 +146,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -157,19 +157,19 @@ namespace Editor.Application.Operate.Advanced
         {
             Action action = delegate
             {
-                if (aDataType == EDataType.AndroidViewImageInsert)
+                if (aDataType == EDataType.Android)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.AndroidImageEditSource;
                 }
-                else if (aDataType == EDataType.IosViewImageInsert)
+                else if (aDataType == EDataType.IOS)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.IosImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorCssImage)
+                else if (aDataType == EDataType.SeniorCss)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorCssImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageAndroid)
+                else if (aDataType == EDataType.SeniorAndroid)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidImageEditSource;
                 }
@@ -177,35 +177,35 @@ namespace Editor.Application.Operate.Advanced
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorImgLinkImageEditSource;
                 }                
-                else if (aDataType == EDataType.SeniorImgGolden)
+                else if (aDataType == EDataType.SeniorGolden)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorGoldenImageEditSource;
                 } 
-                else if (aDataType == EDataType.SeniorImageMultiAndroid)
+                else if (aDataType == EDataType.SeniorAndroidMulti)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidMultiImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageBooth)
+                else if (aDataType == EDataType.SeniorBooth)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorBoothImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageBanner)
+                else if (aDataType == EDataType.SeniorBanner)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorBannerImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageBooking)
+                else if (aDataType == EDataType.SeniorBooking)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorBookingImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageDetail)
+                else if (aDataType == EDataType.SeniorDetail)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorDetailImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageIos)
+                else if (aDataType == EDataType.SeniorIos)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorIosImageEditSource;
                 }
-                else if (aDataType == EDataType.SeniorImageMultiIos)
+                else if (aDataType == EDataType.SeniorIosMulti)
                 {
                     ComboBox_Range.ItemsSource = CommonDataSource.SeniorIosMultiImageEditSource;
                 }
@@ -264,7 +264,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // Failures such as a copy error are logged and reported as an empty path, so the
                 // caller keeps the previous image.
                 return "";
@@ -291,7 +291,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(System.Windows.Application.Current.TryFindResource("SavePic_Fail"), ex);
+                LogHelper.Log.Print.Error(System.Windows.Application.Current.TryFindResource("SavePic_Fail"), ex);
             }
         }
 
@@ -309,7 +309,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -333,7 +333,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogCenter.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

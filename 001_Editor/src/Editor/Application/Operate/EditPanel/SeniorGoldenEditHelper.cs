@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Editor.Application.Controls;
 using Editor.Domain;
 using Editor.Domain.Common;
 using Editor.Domain.Common.TaskQueue;
@@ -162,7 +161,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -179,7 +178,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -222,7 +221,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -254,7 +253,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -302,7 +301,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -392,7 +391,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -436,7 +435,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return temp1;
         }
@@ -955,7 +954,7 @@ namespace Editor.Application.Operate.EditPanel
             {
                 // Any failure while sending an edit is logged and swallowed, so the control keeps
                 // the value the user typed.
-                EditorLogger.GetLogger().Print.Error("值改变出错", ex);
+                LogHelper.Log.Print.Error("值改变出错", ex);
             }
         }
 
@@ -1002,7 +1001,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return false;
             }
         }
@@ -1040,7 +1039,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1085,7 +1084,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1158,7 +1157,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1233,7 +1232,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1414,13 +1413,13 @@ namespace Editor.Application.Operate.EditPanel
                     {
                         // Errors inside the dispatched block are logged here because they would
                         // not reach the outer catch.
-                        EditorLogger.GetLogger().Print.Error("设置单选数据出错", ex);
+                        LogHelper.Log.Print.Error("设置单选数据出错", ex);
                     }
                 });
             }
             catch (Exception ex)
             {
-                EditorLogger.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>

@@ -9,8 +9,8 @@ using Editor.Application.Properties;
 using Editor.Domain.DB;
 using Editor.BLL;
 using Editor.Application.Operate.TemplateControls.Common;
-using EditorStore = Jwsem.MainSDK;
-using Jwsem.shenmaapi.Model;
+using EditorStore = Privonex.MainSDK;
+using Privonex.shenmaapi.Model;
 
 namespace Editor.Application.Operate.TemplateControls
 {
@@ -64,7 +64,7 @@ namespace Editor.Application.Operate.TemplateControls
                 //自动
                 if (TabItemAuto.IsSelected)
                 {
-                    MIosAuto aAutoModel = IosAuto1.GetDataModel();
+                    MIosAuto aAutoModel = IosAuto1.GetIosAutoInfo();
                     // Unlike the Android path, only the app is required. The source id comes
                     // separately from the auto control.
                     if (aAutoModel != null && aAutoModel.App!=null)
@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error("IosAdd.GetDataModel()", ex);
+                LogHelper.Log.Print.Error("IosAdd.GetDataModel()", ex);
                 return null;
             }
         }

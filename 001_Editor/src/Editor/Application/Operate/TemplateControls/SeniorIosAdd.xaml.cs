@@ -77,7 +77,7 @@ namespace Editor.Application.Operate.TemplateControls
 				}
 				if (TabItemAuto.IsSelected)
 				{
-					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto1.Auto_GetDataModel();
+					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto1.GetIosAutoInfo();
 					// A lookup with no app picked gives no URL, no image and no AppLibRelations.
 					if (Temp != null && Temp.App != null)
 					{
@@ -98,7 +98,7 @@ namespace Editor.Application.Operate.TemplateControls
 			}
 			catch (Exception ex)
 			{
-				LocalBaseHelper.GetHelper().Print.Error("【SeniorIosAdd.GetDataModel】", ex);
+				LogHelper.Log.Print.Error("【SeniorIosAdd.GetDataModel】", ex);
 				return null;
 			}
 		}

@@ -36,7 +36,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                Helper = new EditorSelectTreeHelper(MySelectTree, EDataType.Org, EDataType.DirectOrder, EDataType.UnionOrder);
+                Helper = new EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan, EDataType.Group);
 
                 // Checked is set before the handlers are attached, so this default selection does
                 // not start a search during construction.
@@ -62,7 +62,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (System.Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error("数据库搜索输入法异常", exp);
+                LogHelper.Log.Print.Error("数据库搜索输入法异常", exp);
             }
         }
 
@@ -101,7 +101,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
             finally
             {
@@ -134,7 +134,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -158,7 +158,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     condition.Search[TreeViewSearchType.IsNullOrEmpty] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = EDataType.Material,
+                        Type = EDataType.Android,
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)
@@ -186,7 +186,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -209,7 +209,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -223,7 +223,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (System.Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -235,7 +235,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -271,11 +271,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 var newData = CreateData(_key, data);
                 // DoAdd is the callback that closes this window once the add command finishes.
-                AddCommand.DoAdd(_key, _parents, newData, DoAdd);
+                AddCommand.AddAndroid(_key, _parents, newData, DoAdd);
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
         }
@@ -293,7 +293,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                ServiceFactory.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
             return data;
         }

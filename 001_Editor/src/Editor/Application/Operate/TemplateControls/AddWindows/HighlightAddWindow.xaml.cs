@@ -52,7 +52,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 #region 分组筛选控件选择状态
-                MySelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new[] { EDataType.Group, EDataType.Plan, EDataType.Unit });
+                MySelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new[] { EDataType.Account, EDataType.Plan, EDataType.Group });
     
                 // The default filter is checked before the Checked handlers are attached, so
                 // constructing the window starts no search; the tree is filled on Loaded instead.
@@ -84,7 +84,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        EditorInstance.Get().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                     finally
                     {
@@ -98,7 +98,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             #endregion
         }
@@ -129,7 +129,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error("textBox_Search_TextInputUpdate", ex);
+                LogHelper.Log.Print.Error("textBox_Search_TextInputUpdate", ex);
             }
         }
         #region 搜素相关
@@ -161,7 +161,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -183,7 +183,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     task.Search[TreeViewSearchType.ExistUnit] = new TreeViewSearchExist
                     {
                         ExistStatus = 0,
-                        Type = EDataType.Unit
+                        Type = EDataType.Highlight
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)
@@ -208,7 +208,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -230,7 +230,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -252,7 +252,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -269,7 +269,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -312,11 +312,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // raw input.
                 var validated = ToValidate(MyKey, highlight);
                 // OnAccept is passed as the callback that closes the window after the add.
-                AddCommand.OkU4R7oMSVm(MyKey, MyParents, validated, OnAccept);
+                AddCommand.AddHighlight(MyKey, MyParents, validated, OnAccept);
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -332,7 +332,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorInstance.Get().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return highlight;

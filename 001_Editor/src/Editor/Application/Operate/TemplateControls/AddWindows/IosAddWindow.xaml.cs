@@ -59,7 +59,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 //
                 // 文件树
                 //
-                MyTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Campaign, EDataType.AdGroup, EDataType.Creative });
+                MyTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 radioButton_All.IsChecked = true;
                 // Handlers are attached after All is checked, so setting the default does not run
                 // a search before the tree has loaded in the Loaded handler.
@@ -92,7 +92,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>停止输入</summary>
@@ -122,7 +122,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error("关键词选词问题", ex);
+                LogHelper.Log.Print.Error("关键词选词问题", ex);
             }
         }
 
@@ -136,7 +136,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -162,7 +162,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -189,7 +189,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                         MyAffairTask.Search[TreeViewSearchType.IsExist] = new TreeViewSearchExist()
                         {
                             ExistStatus = TreeSearchExistStatus.NotExist,
-                            Type = EDataType.Vcclink,
+                            Type = EDataType.IOS,
                         };
                     }
                     else if (radioButton_Effective.IsChecked == true)
@@ -219,7 +219,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -255,7 +255,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>添加的时候页面刷新</summary>
@@ -270,7 +270,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -282,7 +282,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -323,7 +323,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -348,7 +348,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // A failure here is only logged; the model is still returned and saved with
                 // whatever steps had already been applied.
-                EditorCache.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return MyAdModel;
         }

@@ -36,8 +36,6 @@ using Editor.Bll.Validate.Template;
 using Editor.BLL.Common;
 using Editor.BLL.EditorDB;
 using Editor.Application.Command;
-using Editor.Application.Util;
-using Editor.Application.Script;
 
 namespace Editor.Application.Operate.TemplateControls.AddWindows
 {
@@ -67,9 +65,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The tree offers folders, feeds and plans as targets.
                 this.myTreeHelper = new EditorSelectTreeHelper(this.MySelectTree, new EDataType[]
                 {
-                    EDataType.EFolder,
-                    EDataType.EFeed,
-                    EDataType.EPlan
+                    EDataType.Account,
+                    EDataType.Plan,
+                    EDataType.Group
                 });
                 // All is checked before the Checked handlers are attached, so building the window
                 // does not run a search.
@@ -99,7 +97,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -127,7 +125,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error("TextCompositionManager_PreviewTextInputUpdateHandler Error", exp);
+                LogHelper.Log.Print.Error("TextCompositionManager_PreviewTextInputUpdateHandler Error", exp);
             }
         }
 
@@ -143,7 +141,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
                 return;
             }
             finally
@@ -174,7 +172,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -200,7 +198,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     // Empty is expressed as an existence condition on keyword-type children.
                     task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
-                        Type = EDataType.EKeyword,
+                        Type = EDataType.SeniorDetail,
                         ExistStatus = 0
                     };
                 }
@@ -228,7 +226,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -270,7 +268,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -284,7 +282,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
         #endregion
@@ -296,7 +294,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
         private void Button_Save_Click(object sender, RoutedEventArgs e)
@@ -331,11 +329,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // user entered.
                 MSeniorDetail detail = AddSenior(myKey, Senior);
                 // The window closes only from the callback, once the command has finished.
-                AddCommand.AddSeniorDetailCommand(myKey, myParent, detail, new Action<List<long>>(AddKeyCallBack));
+                AddCommand.AddSeniorDetail(myKey, myParent, detail, new Action<List<long>>(AddKeyCallBack));
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -353,7 +351,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception exp)
             {
-                LogHelper.Logger.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
             return senior;
 

@@ -1,5 +1,4 @@
 using Editor.Application.MainWindow;
-using Editor.Application.Operate.TemplateControls.Import.SeniorImgLink;
 using Editor.BLL.EditorDB;
 using Editor.Bll.Validate.Template;
 using Editor.Application.Command;
@@ -49,7 +48,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 // The selectable tree is limited to Js, Area and Folder nodes as storage targets.
-                mSelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new Editor.Domain.CommEnum.EDataType[] { EDataType.Js, EDataType.Area, EDataType.Folder });
+                mSelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new Editor.Domain.CommEnum.EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 // The default is set before the Checked handlers are attached, so building the
                 // window does not run a search before the tree is loaded.
                 this.radioButton_All.IsChecked = true;
@@ -71,7 +70,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
 
@@ -100,7 +99,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error("Text input weidaima :", ex);
+                LogHelper.Log.Print.Error("Text input weidaima :", ex);
             }
 
         }
@@ -112,7 +111,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -139,7 +138,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
 
@@ -164,7 +163,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     Task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = EDataType.RemoteSeniorImgLink,
+                        Type = EDataType.SeniorImgLink,
                     };
                 }
                 else if (this.radioButton_Effective.IsChecked == true)
@@ -192,7 +191,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -227,7 +226,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void SeniorImgLinkAddWindow_Loaded(object sender, RoutedEventArgs e)
@@ -240,7 +239,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Button_Cancel_Click(object sender, RoutedEventArgs e)
@@ -251,7 +250,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Button_Save_Click(object sender, RoutedEventArgs e)
@@ -286,11 +285,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // Defaults are applied only after validation passes, so validation sees the values
                 // exactly as the user entered them.
                 MSeniorImgLink NewData = ToSave(MyKey, mData);
-                AddCommand.Add<MSeniorImgLink>(MyKey, MyParent, NewData, CloseWindow);
+                AddCommand.AddSeniorImgLink(MyKey, MyParent, NewData, CloseWindow);
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -312,7 +311,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                EditorLogHelper.Common.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return aModel;
