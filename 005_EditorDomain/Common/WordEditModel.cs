@@ -1,3 +1,5 @@
+using Editor.Domain.CommEnum;
+
 namespace Editor.Domain.Common
 {
     /// <summary> 词编辑的结果: which edit and its settings </summary>

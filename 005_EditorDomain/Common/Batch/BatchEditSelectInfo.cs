@@ -6,7 +6,7 @@ namespace Editor.Domain.Common.Batch
     /// <summary> 批量编辑的输入 </summary>
     public class BatchEditSelectInfo
     {
-        public Editor.Domain.Common.EBatchEditSelectType BatchType { get; set; }
+        public EBatchEditSelectType BatchType { get; set; }
 
         public EDataType DataType { get; set; }
 

@@ -9,7 +9,7 @@ namespace Editor.Domain.Common.Import
     {
         public EImportType ImportType { get; set; }
 
-        public Editor.Domain.Common.EPlatformType PlatformType { get; set; }
+        public EPlatformType PlatformType { get; set; }
 
         public string CsvPath { get; set; }
 

@@ -1,4 +1,4 @@
-namespace Editor.Domain.Common
+namespace Editor.Domain.CommEnum
 {
     /// <summary> 平台 </summary>
     public enum EPlatformType

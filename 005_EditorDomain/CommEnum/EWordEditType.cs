@@ -1,4 +1,4 @@
-namespace Editor.Domain.Common
+namespace Editor.Domain.CommEnum
 {
     /// <summary> 词编辑方式 </summary>
     public enum EWordEditType

@@ -1,4 +1,4 @@
-namespace Editor.Domain.Common
+namespace Editor.Domain.CommEnum
 {
     /// <summary> 批量编辑选择 </summary>
     public enum EBatchEditSelectType
