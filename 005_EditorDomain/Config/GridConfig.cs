@@ -6,7 +6,7 @@ namespace Editor.Domain.Config
     /// <summary>
     /// 表格配置 of one data kind: the key column, the columns read, the default order, and the
     /// columns that come from the report tables (ReportColumns) or from joins (UnionColumns),
-    /// which filters and sorts take without a table name.
+    /// which filters and sorts take without a table name. No GridShowColumns reads every column.
     /// </summary>
     public class GridConfig
     {
