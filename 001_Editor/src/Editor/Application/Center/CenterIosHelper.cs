@@ -267,7 +267,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -312,7 +312,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -329,7 +329,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -346,7 +346,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -363,7 +363,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -380,7 +380,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -397,7 +397,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -414,7 +414,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -431,7 +431,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -465,7 +465,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -482,7 +482,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -499,7 +499,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -634,7 +634,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -651,7 +651,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -668,7 +668,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -706,7 +706,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -722,7 +722,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -777,7 +777,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -812,7 +812,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -833,7 +833,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -862,7 +862,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -887,7 +887,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1008,7 +1008,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -1022,11 +1022,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.ReAddSelected();
+                this.mActionPanelHelper.DeleteAdd();
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1039,11 +1039,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.CutOrCopyToSelected();
+                this.mActionPanelHelper.Copy();
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1056,11 +1056,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.CutAndDeleteClick();
+                this.mActionPanelHelper.Cut();
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1073,11 +1073,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.PasteClick();
+                this.mActionPanelHelper.Paste();
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1090,11 +1090,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.OffLineClick();
+                this.mActionPanelHelper.Delete();
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1111,7 +1111,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1128,7 +1128,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -1201,7 +1201,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1230,7 +1230,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1322,13 +1322,13 @@ namespace Editor.Application.Center
             string tSearchName = "";
             switch (tSearchSign)
             {
-                case ESqlSearchSign.Empty:
+                case ESqlSearchSign.IsNull:
                     if (tColumnSearch.ValueList.Count >= 1)
                     {
                         tSearchName = aHeader + "=空";
                     }
                     break;
-                case ESqlSearchSign.NotEmpty:
+                case ESqlSearchSign.IsNotNull:
                     if (tColumnSearch.ValueList.Count >= 1)
                     {
                         tSearchName = aHeader + "!=空";
@@ -1407,7 +1407,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1423,12 +1423,12 @@ namespace Editor.Application.Center
                 // Clears the edit panel, sets the counts to zero and unchecks select-all, so the
                 // panels stay consistent with an empty grid.
                 this.mEditPanelHelper.ToLoadData(null);
-                this.mActionPanelHelper.ToSetSelectCountAndAllCount(0, 0);
+                this.mActionPanelHelper.SetSelectedCount(0, 0);
                 SetSelectAllCheckValue(false);
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1447,7 +1447,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1467,7 +1467,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1503,7 +1503,7 @@ namespace Editor.Application.Center
             try
             {
                 //表格选择改变
-                this.mActionPanelHelper.ToSetSelectCountAndAllCount(aSelectCount, aAllCount);
+                this.mActionPanelHelper.SetSelectedCount(aSelectCount, aAllCount);
 
                 //全选
                 if (aAllCount == 0 || aSelectCount == 0)
@@ -1521,7 +1521,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1551,7 +1551,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1628,7 +1628,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1649,7 +1649,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1661,11 +1661,11 @@ namespace Editor.Application.Center
             try
             {
                 // Both counts are read from the grid helper at the time of the call.
-                this.mActionPanelHelper.ToSetSelectCountAndAllCount(this.mDataGridHelper.ToGetSelectCount(), this.mDataGridHelper.ToGetIndexCount());
+                this.mActionPanelHelper.SetSelectedCount(this.mDataGridHelper.ToGetSelectCount(), this.mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1680,7 +1680,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1694,11 +1694,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.CutOrCopyToSelected();
+                this.mActionPanelHelper.Copy();
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1709,11 +1709,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.CutAndDeleteClick();
+                this.mActionPanelHelper.Cut();
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1725,11 +1725,11 @@ namespace Editor.Application.Center
             // The menu re-add calls ReAddClick, while the hotkey calls ReAddSelected.
             try
             {
-                this.mActionPanelHelper.ReAddClick();
+                this.mActionPanelHelper.DeleteAdd();
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1740,11 +1740,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.PasteClick();
+                this.mActionPanelHelper.Paste();
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1755,11 +1755,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionPanelHelper.OffLineClick();
+                this.mActionPanelHelper.Delete();
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1774,7 +1774,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1786,11 +1786,11 @@ namespace Editor.Application.Center
             try
             {
                 // Upload calls ToReloadData on the action panel.
-                this.mActionPanelHelper.ToReloadData();
+                this.mActionPanelHelper.Upload();
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1805,7 +1805,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1869,7 +1869,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error("keyboard_Column_Config_Click", ex);
+                LogHelper.Log.Print.Error("keyboard_Column_Config_Click", ex);
             }
         }
         #endregion

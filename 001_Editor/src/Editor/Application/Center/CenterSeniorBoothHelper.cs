@@ -22,14 +22,12 @@ using Editor.Application.CustomControls;
 using Editor.BLL.EditorDB;
 using Editor.BLL;
 using Editor.Domain.EditorDB;
-using Editor.Application.CustomControls.ColumnSearch;
 using System.Collections.ObjectModel;
 using Editor.Domain.EditorDB.Table;
 using Editor.Domain.SQL.Enum;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Threading;
-using MessageBox = Editor.Application.Base.Message.MessageBox;
 using Pro.ExControls.UserControls.Filter;
 using Editor.Application.Manager;
 using Editor.Application.Operate.ActionPanel;
@@ -329,7 +327,7 @@ namespace Editor.Application.Center
             {
                 // Any failure during setup is only logged, so later calls may run on a partly
                 // wired helper.
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -369,7 +367,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -381,7 +379,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -393,7 +391,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -405,7 +403,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -417,7 +415,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -429,7 +427,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -441,7 +439,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -453,7 +451,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Menu_Export_Click(object sender, RoutedEventArgs aEventArgs)
@@ -464,7 +462,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -477,11 +475,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Delete();
+                _mActionHelper.DeleteElement();
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -498,7 +496,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -511,11 +509,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Cut();
+                _mActionHelper.CutElement();
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -528,11 +526,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Paste();
+                _mActionHelper.PasteElement();
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -545,11 +543,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Create();
+                _mActionHelper.AddElement();
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -562,11 +560,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.CopyID();
+                _mActionHelper.CopyElement();
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -584,7 +582,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -602,7 +600,7 @@ namespace Editor.Application.Center
             }
             // The checkbox may be set from the loading thread, so the change is invoked on the
             // control's dispatcher.
-            Editor.Domain.Common.InvokeHelper.Invoke(_mControl, () =>
+            InvokeHelper.Invoke(_mControl, () =>
             {
                 // The flag is raised while IsChecked is set from code. Checked and Unchecked then
                 // fire with SelectIndexAll and CancelAll returning early, which stops select-all
@@ -627,7 +625,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -654,7 +652,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -671,7 +669,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -701,7 +699,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         public void ToClearCenter()
@@ -719,7 +717,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -743,7 +741,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -862,7 +860,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         public void ToBindingDataAddDelete(DBKey aKey, List<long> aAddDatas, List<long> aDeleteUuids)
@@ -884,7 +882,7 @@ namespace Editor.Application.Center
             {
                 // The change runs through InvokeOnCheck on the control, so this may be called from
                 // a non-UI thread.
-                Editor.Domain.Common.InvokeHelper.InvokeOnCheck(this._mControl, () =>
+                InvokeHelper.InvokeOnCheck(this._mControl, () =>
                 {
                     // When hiding, report sorts and filters are cleared first, so hidden columns
                     // no longer drive the order or filtering.
@@ -924,7 +922,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -962,7 +960,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -983,7 +981,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1028,7 +1026,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1055,7 +1053,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1073,7 +1071,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1090,7 +1088,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1105,7 +1103,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1120,7 +1118,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1358,7 +1356,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1404,7 +1402,7 @@ namespace Editor.Application.Center
                         message = String.Format("{0} 不为空", header, tHeaderItem.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.NoNull:
+                case ESqlSearchSign.IsNotNull:
                     if (tHeaderItem.ValueList.Count >= 1)
                     {
                         message = String.Format("{0} 为空", header, tHeaderItem.TextList[0]);
@@ -1479,7 +1477,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1496,7 +1494,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1510,12 +1508,12 @@ namespace Editor.Application.Center
                 this._mEditHelper.ToLoadData(null);
                 // With the grid cleared, the action panel counters are reset to zero and the
                 // select-all box to unchecked.
-                this._mActionHelper.SetRecordCount(0, 0);
+                this._mActionHelper.SetRecordCoutInfo(0, 0);
                 SetSelectControlValue(false);
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1534,7 +1532,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1556,7 +1554,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1602,7 +1600,7 @@ namespace Editor.Application.Center
             try
             {
                 // The action panel gets the total first and the selected count second.
-                this._mActionHelper.SetRecordCount(allCount, SelectedCount);
+                this._mActionHelper.SetRecordCoutInfo(allCount, SelectedCount);
 
                 // Checkbox rule: no rows or no selection shows unchecked, all rows selected shows
                 // checked, and anything in between shows indeterminate (null).
@@ -1621,7 +1619,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1698,7 +1696,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1718,7 +1716,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1731,11 +1729,11 @@ namespace Editor.Application.Center
             try
             {
                 // This passes selected count first and index count second.
-                this._mActionHelper.SetRecordCount(this._mDataGridHelper.ToGetSelectCount(), this._mDataGridHelper.ToGetIndexCount());
+                this._mActionHelper.SetRecordCoutInfo(this._mDataGridHelper.ToGetSelectCount(), this._mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1754,7 +1752,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1769,11 +1767,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Delete();
+                _mActionHelper.DeleteElement();
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1786,11 +1784,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Cut();
+                _mActionHelper.CutElement();
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1802,11 +1800,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.CopyID();
+                _mActionHelper.CopyElement();
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1818,11 +1816,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Paste();
+                _mActionHelper.PasteElement();
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1838,7 +1836,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1850,11 +1848,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.DeleteReAdd();
+                _mActionHelper.DeleteAndReAdd();
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1870,7 +1868,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1886,7 +1884,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1958,7 +1956,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error("列表自定义列菜单初始化失败！", ex);
+                LogHelper.Log.Print.Error("列表自定义列菜单初始化失败！", ex);
             }
         }
         #endregion
@@ -1974,7 +1972,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                Log4NetHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -203,7 +203,7 @@ namespace Editor.Application.Center
                         {
                             Menu_CopyClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
        
 
@@ -213,7 +213,7 @@ namespace Editor.Application.Center
                         {
                             Menu_CutClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
               
 
@@ -223,7 +223,7 @@ namespace Editor.Application.Center
                         {
                             Menu_DeleteClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
       
 
@@ -233,7 +233,7 @@ namespace Editor.Application.Center
                         {
                             Menu_DeleteReAddClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
     
 
@@ -243,7 +243,7 @@ namespace Editor.Application.Center
                         {
                             Menu_PasteClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
      
 
@@ -253,7 +253,7 @@ namespace Editor.Application.Center
                         {
                             Menu_RestoreClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
    
 
@@ -263,7 +263,7 @@ namespace Editor.Application.Center
                         {
                             Menu_SelectAllClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
 
                     mControl.Menu_Export.Click += (a, b) =>
@@ -272,7 +272,7 @@ namespace Editor.Application.Center
                         {
                             Menu_ExportClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
 
                     mControl.Menu_Upload.Click += (a, b) =>
@@ -281,7 +281,7 @@ namespace Editor.Application.Center
                         {
                             Menu_UploadClick();
                         }
-                        catch (Exception ex) { NLogManager.ILog.Error(ex); }
+                        catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
                     };
 
                     mControl.h_Column_Config.Click += (a, b) =>
@@ -395,7 +395,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
             }
         }
@@ -421,45 +421,45 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Copy();
+                mActionHelper.Button_Copy_Execute();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_CutClick()
         {
             try
             {
-                mActionHelper.Cut();
+                mActionHelper.Button_Cut_Execute();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_DeleteClick()
         {
             try
             {
-                mActionHelper.Delete();
+                mActionHelper.Button_Delete_Execute();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_DeleteReAddClick()
         {
             try
             {
-                mActionHelper.DeleteSelectReAdd();
+                mActionHelper.Button_DeleteReAdd_Execute();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_PasteClick()
         {
             try
             {
-                mActionHelper.Paste();
+                mActionHelper.Button_Paste_Execute();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_RestoreClick()
@@ -468,7 +468,7 @@ namespace Editor.Application.Center
             {
                 mActionHelper.Restore();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_SelectAllClick()
@@ -477,25 +477,25 @@ namespace Editor.Application.Center
             {
                 SelectAll();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         private void Menu_UploadClick()
         {
             try
             {
-                mActionHelper.Upload();
+                mActionHelper.Button_Upload_Execute();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         internal void Menu_ExportClick()
         {
             try
             {
-                mActionHelper.Export();
+                mActionHelper.Button_Export_Execute();
             }
-            catch (Exception ex) { NLogManager.ILog.Error(ex); }
+            catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
         }
 
         /// <summary>
@@ -572,7 +572,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error("打开【设置栏位】出错", E);
+                    LogHelper.Log.Print.Error("打开【设置栏位】出错", E);
                 }
             }
         }
@@ -623,7 +623,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -658,7 +658,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -685,7 +685,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -708,7 +708,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -730,7 +730,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -841,7 +841,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
 
             }
@@ -912,7 +912,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -955,7 +955,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
             }
         }
@@ -969,11 +969,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Add();
+                mActionHelper.Button_Add_Execute();
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -981,11 +981,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Copy();
+                mActionHelper.Button_Copy_Execute();
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -993,11 +993,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Cut();
+                mActionHelper.Button_Cut_Execute();
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1005,11 +1005,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Delete();
+                mActionHelper.Button_Delete_Execute();
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1017,11 +1017,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Paste();
+                mActionHelper.Button_Paste_Execute();
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1033,7 +1033,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1045,7 +1045,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
         #endregion
@@ -1060,7 +1060,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1072,7 +1072,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1142,7 +1142,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
             }
         }
@@ -1169,7 +1169,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1186,7 +1186,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1199,7 +1199,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1211,7 +1211,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1223,7 +1223,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1391,7 +1391,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
             }
         }
@@ -1443,7 +1443,7 @@ namespace Editor.Application.Center
                 string strHeader = "";
                 switch (tSqlSearchSign)
                 {
-                    case ESqlSearchSign.Contains:
+                    case ESqlSearchSign.Like:
                         // Contains and LeftLike use only the first value. Between needs at least
                         // two values and shows the first two. Any other sign joins all texts with
                         // " 或 ". For example, the texts A and B give "name <sign text> 'A 或 B'".
@@ -1526,7 +1526,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1537,12 +1537,12 @@ namespace Editor.Application.Center
                 // Clearing also resets the edit panel, the counts and the checkbox, so no stale
                 // selection remains shown.
                 mEditHelper.ToLoadData(null);
-                mActionHelper.SetSelectCount(0, 0);
+                mActionHelper.ChangeRecordCount(0, 0);
                 SetSelectAllValue(false);
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1564,7 +1564,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1586,7 +1586,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1614,7 +1614,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.SetSelectCount(select, count);
+                mActionHelper.ChangeRecordCount(select, count);
                 // The checkbox state is derived from the counts: 0 selected or 0 rows gives false,
                 // all rows selected gives true, and anything between gives null. For example, 3 of
                 // 10 selected gives the indeterminate state.
@@ -1633,7 +1633,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1665,7 +1665,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1749,7 +1749,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception E)
                 {
-                    NLogManager.ILog.Error(E);
+                    LogHelper.Log.Print.Error(E);
                 }
             }
         }
@@ -1770,7 +1770,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1784,11 +1784,11 @@ namespace Editor.Application.Center
             {
                 // The action panel receives the selected count together with the total index
                 // count.
-                mActionHelper.SetSelectCount(mGridHelper.ToGetSelectCount(), mGridHelper.ToGetIndexCount());
+                mActionHelper.ChangeRecordCount(mGridHelper.ToGetSelectCount(), mGridHelper.ToGetIndexCount());
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 
@@ -1803,7 +1803,7 @@ namespace Editor.Application.Center
             }
             catch (Exception E)
             {
-                NLogManager.ILog.Error(E);
+                LogHelper.Log.Print.Error(E);
             }
         }
 

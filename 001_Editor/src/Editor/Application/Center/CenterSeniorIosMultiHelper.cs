@@ -157,7 +157,7 @@ namespace Editor.Application.Center
                             var header = column.Header.ToString();
 
                             ConcurrentDictionary<string, MHeaderSearch> dic = new ConcurrentDictionary<string, MHeaderSearch>();
-                            if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.OaSeniorIosMulti, out dic))
+                            if (FilterManager.MainFilter.HeaderSearch.TryGetValue(EDataType.SeniorIosMulti, out dic))
                             {
                                 // At most four header filters may be active on this grid. When
                                 // four exist, any header button, including one already filtered,
@@ -248,7 +248,7 @@ namespace Editor.Application.Center
                     }
                     catch (Exception aex)
                     {
-                        Logger.Et.Print.Error(aex);
+                        LogHelper.Log.Print.Error(aex);
                     }
                 }));
 
@@ -348,7 +348,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -374,7 +374,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -387,7 +387,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorDelete_MouseDown(object sender, RoutedEventArgs e)
@@ -398,7 +398,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -410,7 +410,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
 
         }
@@ -423,7 +423,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -435,7 +435,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -447,7 +447,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void Upload_MouseDown(object sender, RoutedEventArgs e)
@@ -458,7 +458,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -470,7 +470,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -484,7 +484,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -497,7 +497,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
 
         }
@@ -509,7 +509,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void FilterTemplateClose_MouseEvent(object sender, RoutedEventArgs e)
@@ -520,7 +520,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         #endregion
@@ -533,7 +533,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -546,7 +546,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         #endregion
@@ -560,7 +560,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         public void ToClearDisplayCenter()
@@ -577,7 +577,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -605,7 +605,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
 
 
@@ -627,7 +627,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
 
         }
@@ -650,7 +650,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -729,7 +729,7 @@ namespace Editor.Application.Center
                         isChange = true;
                     }
                     this.mDefaultSort = this.mSqlSorts;
-                    var searchs = FilterManager.GetFilterSql(EDataType.OaSeniorIosMulti);
+                    var searchs = FilterManager.GetFilterSql(EDataType.SeniorIosMulti);
                     if (!isChange && !DataGridCompare.CompareSqlWhere(this.mSqlWheres, searchs))
                     {
                         isChange = true;
@@ -768,7 +768,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -831,7 +831,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         #region 清掉报表排序
@@ -858,21 +858,21 @@ namespace Editor.Application.Center
 
                 // Only report columns that actually have a header filter are closed. Other header
                 // filters stay active.
-                if (Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.OaSeniorIosMulti) &&
-                    Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch[EDataType.OaSeniorIosMulti] != null)
+                if (Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.SeniorIosMulti) &&
+                    Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch[EDataType.SeniorIosMulti] != null)
                 {
                     foreach (var s in DataGridConfig.SeniorIosMulti.ReportColumns)
                     {
-                        if (Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch[EDataType.OaSeniorIosMulti].ContainsKey(s))
+                        if (Editor.Application.Manager.FilterManager.MainFilter.HeaderSearch[EDataType.SeniorIosMulti].ContainsKey(s))
                         {
-                            Editor.Application.Manager.FilterManager.CloseHeaderSearch(EDataType.OaSeniorIosMulti, s);
+                            Editor.Application.Manager.FilterManager.CloseHeaderSearch(EDataType.SeniorIosMulti, s);
                         }
                     }
                 }
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         #endregion
@@ -886,7 +886,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -898,7 +898,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -906,11 +906,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.Copy();
+                this.mActionHelper.Button_Copy_Invoke();
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -918,11 +918,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.Cut();
+                this.mActionHelper.Button_Cut_Invoke();
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -930,11 +930,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.Delete();
+                this.mActionHelper.Button_Delete_Invoke();
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -942,11 +942,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.Paste();
+                this.mActionHelper.Button_Paste_Invoke();
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -958,7 +958,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         #endregion
@@ -1006,7 +1006,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1046,7 +1046,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1059,24 +1059,24 @@ namespace Editor.Application.Center
         /// </summary>
         private void FilterClear()
         {
-            FilterManager.CloseAll(EDataType.OaSeniorIosMulti);
+            FilterManager.CloseAll(EDataType.SeniorIosMulti);
             Editor.Application.Manager.MainManager.ToDisplayCenter(this.mKey);
         }
 
         private void FilterHeaderClose(string headerName)
         {
-            FilterManager.CloseHeaderSearch(EDataType.OaSeniorIosMulti, headerName);
+            FilterManager.CloseHeaderSearch(EDataType.SeniorIosMulti, headerName);
             Editor.Application.Manager.MainManager.ToDisplayCenter(this.mKey);
         }
         private void FilterTextClose()
         {
-            FilterManager.CloseTextSearch(EDataType.OaSeniorIosMulti);
+            FilterManager.CloseTextSearch(EDataType.SeniorIosMulti);
             Editor.Application.Manager.MainManager.ToDisplayCenter(this.mKey);
         }
 
         private void FilterTemplateClose()
         {
-            FilterManager.CloseTemplateSearch(EDataType.OaSeniorIosMulti);
+            FilterManager.CloseTemplateSearch(EDataType.SeniorIosMulti);
             Editor.Application.Manager.MainManager.ToDisplayCenter(this.mKey);
         }
         /// <summary>
@@ -1105,7 +1105,7 @@ namespace Editor.Application.Center
                 searchItem.TableName = Editor.Domain.EditorDB.JW_SeniorIosMulti.TableName;
             }
             searchItem.SearchName = aName;
-            searchItem.SearchType = EDataType.OaSeniorIosMulti;
+            searchItem.SearchType = EDataType.SeniorIosMulti;
             searchItem.SearchSign = sqlSearch;
             searchItem.ValueList = new List<object>();
             searchItem.TextList = new List<string>();
@@ -1160,7 +1160,7 @@ namespace Editor.Application.Center
             // Using the column name as the id makes a new filter on the same column replace the
             // old one.
             headerSearch.Uuid = aName;
-            FilterManager.SetHeaderSearch(EDataType.OaSeniorIosMulti, headerSearch, aName, tipStr);
+            FilterManager.SetHeaderSearch(EDataType.SeniorIosMulti, headerSearch, aName, tipStr);
             Editor.Application.Manager.MainManager.ToDisplayCenter(this.mKey);
 
         }
@@ -1182,12 +1182,12 @@ namespace Editor.Application.Center
                 // An empty search box removes the text filter rather than searching for nothing.
                 if (lines != null && lines.Count > 0)
                 {
-                    FilterManager.SetTextSearch(EDataType.OaSeniorIosMulti, lines, isExact);
+                    FilterManager.SetTextSearch(EDataType.SeniorIosMulti, lines, isExact);
 
                 }
                 else
                 {
-                    FilterManager.CloseTextSearch(EDataType.OaSeniorIosMulti);
+                    FilterManager.CloseTextSearch(EDataType.SeniorIosMulti);
                 }
 
                 // Without a loaded key there is nothing to query, so the stored filter waits for
@@ -1200,7 +1200,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1215,13 +1215,13 @@ namespace Editor.Application.Center
             try
             {
                 this.mEditHelper.ToLoadData(null);
-                this.mActionHelper.SetRecordCount(0, 0);
+                this.mActionHelper.UpdateRecordCount(0, 0);
                 SetSelectAllCheck(false);
 
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1239,7 +1239,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1259,7 +1259,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
 
         }
@@ -1286,7 +1286,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.SetRecordCount(aSelectCount, aIndexCount);
+                this.mActionHelper.UpdateRecordCount(aSelectCount, aIndexCount);
                 // The record count is updated first, so the panel is current even if the check box
                 // update fails.
                 if (aIndexCount == 0 || aSelectCount == 0)
@@ -1305,7 +1305,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1322,7 +1322,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1403,7 +1403,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1422,7 +1422,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1430,11 +1430,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.SetRecordCount(this.mDataGridHelper.ToGetSelectCount(), this.mDataGridHelper.ToGetIndexCount());
+                this.mActionHelper.UpdateRecordCount(this.mDataGridHelper.ToGetSelectCount(), this.mDataGridHelper.ToGetIndexCount());
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1446,7 +1446,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1457,55 +1457,55 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionHelper.Copy();
+                mActionHelper.Button_Copy_Invoke();
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorCut()
         {
             try
             {
-                mActionHelper.Cut();
+                mActionHelper.Button_Cut_Invoke();
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorDelete()
         {
             try
             {
-                mActionHelper.Delete();
+                mActionHelper.Button_Delete_Invoke();
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorDeleteReAdd()
         {
             try
             {
-                mActionHelper.DeleteReAdd();
+                mActionHelper.Button_DeleteReAdd_Invoke();
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorPaste()
         {
             try
             {
-                mActionHelper.Paste();
+                mActionHelper.Button_Paste_Invoke();
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorRestore()
@@ -1516,7 +1516,7 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorSelectAll()
@@ -1527,29 +1527,29 @@ namespace Editor.Application.Center
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         private void OperatorUpload()
         {
             try
             {
-                mActionHelper.Upload();
+                mActionHelper.Button_Upload_Invoke();
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
         internal void OperatorExport()
         {
             try
             {
-                mActionHelper.Export();
+                mActionHelper.Button_Export_Invoke();
             }
             catch (Exception aex)
             {
-                Logger.Et.Print.Error(aex);
+                LogHelper.Log.Print.Error(aex);
             }
         }
 
@@ -1628,7 +1628,7 @@ namespace Editor.Application.Center
                 }
                 catch (Exception aex)
                 {
-                    Logger.Et.Print.Error("Column_Config", aex);
+                    LogHelper.Log.Print.Error("Column_Config", aex);
                 }
             }
         }

@@ -292,7 +292,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -334,7 +334,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -348,7 +348,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -362,7 +362,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -376,7 +376,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -406,7 +406,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -421,7 +421,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -437,7 +437,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -452,7 +452,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -469,7 +469,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -485,7 +485,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -499,7 +499,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -513,7 +513,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -642,7 +642,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -655,7 +655,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -667,7 +667,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -681,7 +681,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -704,7 +704,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -731,7 +731,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -753,7 +753,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -776,7 +776,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -881,7 +881,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -944,7 +944,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -980,7 +980,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -995,7 +995,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1005,11 +1005,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.HotKeyAnd();
+                actionHelper.Button_Add_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1019,11 +1019,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Delete();
+                actionHelper.Button_Delete_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1037,7 +1037,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1048,11 +1048,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Copy();
+                actionHelper.Button_Copy_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1063,11 +1063,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Paste();
+                actionHelper.Button_Paste_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1078,11 +1078,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Cut();
+                actionHelper.Button_Cut_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1121,11 +1121,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Copy();
+                actionHelper.Button_Copy_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1135,11 +1135,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Cut();
+                actionHelper.Button_Cut_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1149,11 +1149,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.DeleteReAdd();
+                actionHelper.Button_DeleteReAdd_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1163,11 +1163,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Paste();
+                actionHelper.Button_Paste_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1182,7 +1182,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1197,7 +1197,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1208,11 +1208,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.OutputDatas();
+                actionHelper.Button_Export_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1224,11 +1224,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.Delete();
+                actionHelper.Button_Delete_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1239,11 +1239,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.ReUpload();
+                actionHelper.Button_Upload_OnClick();
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1342,7 +1342,7 @@ namespace Editor.Application.Center
                         name = string.Format(name, title, BaseInfoFilter.TextList[0]);
                     }
                     break;
-                case ESqlSearchSign.BETWEEN:
+                case ESqlSearchSign.Between:
                     if (BaseInfoFilter.ValueList.Count > 1)
                     {
                         name = "{0}:{1}-{2}";
@@ -1408,7 +1408,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1422,12 +1422,12 @@ namespace Editor.Application.Center
                 // When the grid clears its metadata, the edit panel is emptied, counts reset to 0
                 // of 0 and the header checkbox is unchecked.
                 editHelper.ToLoadData(null);
-                actionHelper.UpdateSelectInfo(0, 0);
+                actionHelper.SetSelectedAndRecordCount(0, 0);
                 SetSelectAllCheck(false);
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1448,7 +1448,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1469,7 +1469,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1504,7 +1504,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.UpdateSelectInfo(count0, count1);
+                actionHelper.SetSelectedAndRecordCount(count0, count1);
                 // Header checkbox state: unchecked when nothing is selected or there are no rows,
                 // checked when every row is selected (for example 10 of 10), otherwise
                 // indeterminate (for example 3 of 10).
@@ -1523,7 +1523,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1553,7 +1553,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1635,7 +1635,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1654,7 +1654,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1665,11 +1665,11 @@ namespace Editor.Application.Center
         {
             try
             {
-                actionHelper.UpdateSelectInfo(gridControl.ToGetSelectCount(), gridControl.ToGetIndexCount());
+                actionHelper.SetSelectedAndRecordCount(gridControl.ToGetSelectCount(), gridControl.ToGetIndexCount());
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -1684,7 +1684,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1730,7 +1730,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -1758,7 +1758,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1830,7 +1830,7 @@ namespace Editor.Application.Center
             }
             catch (Exception ex)
             {
-                EditorLogManager.ApplicationLog.Print.Error("设置表头栏出错", ex);
+                LogHelper.Log.Print.Error("设置表头栏出错", ex);
             }
         }
 

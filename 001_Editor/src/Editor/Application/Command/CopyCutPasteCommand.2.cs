@@ -43,7 +43,7 @@ namespace Editor.Application.Command
                 {
                     // The clipboard record is written only after the export succeeds, so a failed
                     // export leaves any earlier Copy or Cut record in place.
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.WinBaiduIdea, curDBKey, uuids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Idea, curDBKey, uuids);
                     cmd.Complate(true, null, "复制成功");
                 }
                 else
@@ -53,7 +53,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "复制失败");
             }
         }
@@ -64,7 +64,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void CutIdea(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.WinBaiduIdea);
+            TrackingCut(EDataType.Idea);
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "剪切任务", complateCut, ETaskType.NotMuluti,true);
             // A null command means no task was created, and nothing is shown or run.
             if (cmd != null)
@@ -94,7 +94,7 @@ namespace Editor.Application.Command
                 IdeaExportClipboard exportClipboard = new IdeaExportClipboard(cmd, curDBKey, uuids,exportSelectModel);
                 if (exportClipboard.ExportToClipboard())
                 {
-                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.WinBaiduIdea, curDBKey, uuids);
+                    CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Idea, curDBKey, uuids);
                     cmd.Complate(true, null, "剪切成功");
                 }
                 else
@@ -104,7 +104,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "剪切失败");
             }
         }
@@ -114,7 +114,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void PasteIdea(DBKey curDBKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
-            TrackingPaste(EDataType.WinBaiduIdea);
+            TrackingPaste(EDataType.Idea);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "粘贴任务", complatePaste, ETaskType.NotMuluti,true);
             if (cmd != null)
@@ -169,7 +169,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "粘贴失败");
             }
         }
@@ -179,7 +179,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void AndroidCopy(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCopy(EDataType.AndroidFile);
+            TrackingCopy(EDataType.Android);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "复制任务", complateAndroidCopy, ETaskType.NotMuluti,true);
             if (cmd != null)
@@ -209,18 +209,18 @@ namespace Editor.Application.Command
                 // The callback runs off the UI thread, so closing the right-hand panel is
                 // marshalled to the application dispatcher. The main window must be a MainView, or
                 // window is null.
-                Editor.Domain.Common.InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(()=> {
+                InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(()=> {
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
                 // The panel is closed before the record is set, so a copy from the left tree never
                 // leaves a panel open over the copied items.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.AndroidFile, curDBKey, uuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Android, curDBKey, uuids);
                 cmd.Complate(true, null, "复制成功");
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "复制失败");
             }
         }
@@ -229,7 +229,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void AndroidCut(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.AndroidFile);
+            TrackingCut(EDataType.Android);
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "剪切任务", complateAndroidCut, ETaskType.NotMuluti,true);
             if (cmd != null)
             {
@@ -254,16 +254,16 @@ namespace Editor.Application.Command
                 DBKey curDBKey = arg[0] as DBKey;
                 List<long> uuids = arg[1] as List<long>;
                 ExportSelectModel exportSelectModel = arg[2] as ExportSelectModel;
-                Editor.Domain.Common.InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
+                InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.AndroidFile, curDBKey, uuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.Android, curDBKey, uuids);
                 cmd.Complate(true, null, "剪切成功");
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "剪切失败");
             }
         }
@@ -272,7 +272,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void AndroidPaste(DBKey curDBKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
-            TrackingPaste(EDataType.AndroidFile);
+            TrackingPaste(EDataType.Android);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "粘贴任务", complateAndroidPaste, ETaskType.NotMuluti,true);
             if (cmd != null)
@@ -319,7 +319,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "粘贴失败");
             }
         }
@@ -328,7 +328,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IOSCopy(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCopy(EDataType.iOSFile);
+            TrackingCopy(EDataType.IOS);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "复制任务", complateIOSCopy, ETaskType.NotMuluti,true);
             if (cmd != null)
@@ -354,17 +354,17 @@ namespace Editor.Application.Command
                 DBKey curDBKey = arg[0] as DBKey;
                 List<long> uuids = arg[1] as List<long>;
                 //当复制左侧树结构时，关闭window容器
-                Editor.Domain.Common.InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
+                InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
                 ExportSelectModel exportSelectModel = arg[2] as ExportSelectModel;
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.iOSFile, curDBKey, uuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.IOS, curDBKey, uuids);
                 cmd.Complate(true, null, "复制成功");
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "复制失败");
             }
         }
@@ -373,7 +373,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IOSCut(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.iOSFile);
+            TrackingCut(EDataType.IOS);
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "剪切任务", complateIOSCut, ETaskType.NotMuluti,true);
             if (cmd != null)
             {
@@ -399,17 +399,17 @@ namespace Editor.Application.Command
                 List<long> uuids = arg[1] as List<long>;
                 ExportSelectModel exportSelectModel = arg[2] as ExportSelectModel;
                 //当复制左侧树结构时，关闭window容器
-                Editor.Domain.Common.InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
+                InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
 
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.iOSFile, curDBKey, uuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.IOS, curDBKey, uuids);
                 cmd.Complate(true, null, "剪切成功");
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "剪切失败");
             }
         }
@@ -418,7 +418,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void IOSPaste(DBKey curDBKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
-            TrackingPaste(EDataType.iOSFile);
+            TrackingPaste(EDataType.IOS);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "粘贴任务", complateIOSPaste, ETaskType.NotMuluti,true);
             if (cmd != null)
@@ -465,7 +465,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "粘贴失败");
             }
         }
@@ -474,7 +474,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void ShenMaAdsCopy(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCopy(EDataType.shenmaads);
+            TrackingCopy(EDataType.Phone);
 
             TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "复制任务", complateShenMaAdsCopy, ETaskType.NotMuluti,true);
             if (cmd != null)
@@ -501,16 +501,16 @@ namespace Editor.Application.Command
                 List<long> uuids = arg[1] as List<long>;
                 ExportSelectModel exportSelectModel = arg[2] as ExportSelectModel;
                 //当复制左侧树结构时，关闭window容器
-                Editor.Domain.Common.InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
+                InvokeHelper.Invoke(System.Windows.Application.Current as System.Windows.Threading.DispatcherObject, new Action(() => {
                     var window = System.Windows.Application.Current.MainWindow as Views.MainView;
                     window.CloseRightContetntPannelWindow();
                 }));
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.shenmaads, curDBKey, uuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.Phone, curDBKey, uuids);
                 cmd.Complate(true, null, "复制成功");
             }
             catch (Exception ex)
             {
-                Debug.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 cmd.Complate(null, null, "复制失败");
             }
         }
@@ -520,8 +520,8 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void ShenMaAdsCut(DBKey curDBKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.shenmaads);
-            TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "剪切任务", complateShenMaAdsCut, ETaskType.NotMuluti,true);
+            TrackingCut(EDataType.Phone);
+            TaskCommand cmd = CommandManager.CreateCommand(curDBKey, "剪切任务", PhoneWork_Cut, ETaskType.NotMuluti,true);
             if (cmd != null)
             {
                 TaskProgressBar progress = new TaskProgressBar(cmd, true);

@@ -47,7 +47,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // A null result marks an exception, as opposed to false, which marks a paste that
                 // ran and failed.
                 a.Complate(null);
@@ -119,7 +119,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // After an exception the views may not have reloaded, because the throw can come
                 // before the reload.
                 a.Complate(null, null, "FailPasteTishi", 0);
@@ -172,7 +172,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }
@@ -223,7 +223,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }
@@ -291,7 +291,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null, null, "FailPasteTishi", 0);
             }
         }
@@ -339,7 +339,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }
@@ -390,7 +390,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }
@@ -454,7 +454,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null, null, "FailPasteTishi", 0);
             }
         }
@@ -469,7 +469,7 @@ namespace Editor.Application.Command
         {
             // Copy, cut and paste for definition items follow the same pattern, with the
             // definition item data type.
-            TrackingCopy(EDataType.DefinitionItem);
+            TrackingCopy(EDataType.SeniorCss);
             TaskCommand lCommand = CommandManager.CreateCommand(a, "Copy:бя╔В╣▄кй╩ь╫в╡Ый┐спЭф", DefinitionItemWork_Copy, ETaskType.NotSpecified, true);
             if (lCommand != null)
             {
@@ -485,7 +485,7 @@ namespace Editor.Application.Command
         /// <param name="b"></param>
         internal static void CutDefinitionItem(DBKey a, List<long> aSelectUuids, ExportSelectModel b)
         {
-            TrackingCut(EDataType.DefinitionItem);
+            TrackingCut(EDataType.SeniorCss);
             // Nothing opens when CreateCommand returns null, but the cut was already tracked
             // above.
             TaskCommand lCommand = CommandManager.CreateCommand(a, "Cut:бя╔В╣▄кй╩ь╫в╡Ый┐спЭф", DefinitionItemWork_Cut, ETaskType.NotSpecified, true);
@@ -517,14 +517,14 @@ namespace Editor.Application.Command
 
                 InvokeHelper.Invoke(System.Windows.Application.Current, new Action(() => { }), DispatcherPriority.Normal);
                 // Cut type makes the paste clear this entry once it has succeeded.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.DefinitionItem, lDBKey, lLuuid);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorCss, lDBKey, lLuuid);
                 a.Complate(true);
 
                 #endregion
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }
@@ -551,14 +551,14 @@ namespace Editor.Application.Command
 
                 InvokeHelper.Invoke(System.Windows.Application.Current, new Action(() => { }), DispatcherPriority.Normal);
                 // A later copy or cut replaces this entry, whatever its data type.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.DefinitionItem, lDBKey, lLuuid);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorCss, lDBKey, lLuuid);
                 a.Complate(true);
 
                 #endregion
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 a.Complate(null);
             }
         }
@@ -573,8 +573,8 @@ namespace Editor.Application.Command
         {
             // Pasting is tracked before the command exists, so it is counted even if no dialog
             // opens.
-            TrackingPaste(EDataType.DefinitionItem);
-            TaskCommand lCommand = CommandManager.CreateCommand(a, "Paste:бя╔В╣▄кй╩ь╫в╡Ый┐спЭф", PasteWork_DefinitionItem, ETaskType.NotSpecified, true);
+            TrackingPaste(EDataType.SeniorCss);
+            TaskCommand lCommand = CommandManager.CreateCommand(a, "Paste:бя╔В╣▄кй╩ь╫в╡Ый┐спЭф", DoPasteCss, ETaskType.NotSpecified, true);
             if (lCommand != null)
             {
                 TaskProgressBar lProgressBar = new TaskProgressBar(lCommand, true, false, false);

@@ -48,14 +48,14 @@ namespace Editor.Application.Command
                 // Only the key and ids are recorded, so the items are read when the paste runs.
                 // This happens after the tab switch, so an exception here leaves the paste tab
                 // shown with no data set.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.横幅组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorAndroidMulti, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)
             {
                 // The exception is logged and the task is still completed, so the progress dialog
                 // can close instead of waiting.
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "复制失败");
             }
         }
@@ -70,7 +70,7 @@ namespace Editor.Application.Command
         {
             // Tracking is recorded before the command is created, so it counts even when no
             // command is created.
-            TrackingCopy(Domain.CommEnum.EDataType.文本组);
+            TrackingCopy(Domain.CommEnum.EDataType.SeniorBooth);
             // Every copy, cut and paste command is created as 综合型 with the flag set to true.
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "复制文本组", CopyTextGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
@@ -108,12 +108,12 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.文本组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorBooth, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "复制失败");
             }
         }
@@ -126,7 +126,7 @@ namespace Editor.Application.Command
         /// <param name="aExportModel"></param>
         internal static void CopyExtensionsGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
-            TrackingCopy(Domain.CommEnum.EDataType.扩展组);
+            TrackingCopy(Domain.CommEnum.EDataType.SeniorBanner);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "复制扩展组", CopyExtensionsGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -160,12 +160,12 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.扩展组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorBanner, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "复制失败");
             }
         }
@@ -181,7 +181,7 @@ namespace Editor.Application.Command
         /// <param name="aExportModel"></param>
         internal static void CutBannerGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
-            TrackingCut(Domain.CommEnum.EDataType.横幅组);
+            TrackingCut(Domain.CommEnum.EDataType.SeniorAndroidMulti);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "剪切横幅组", CutBannerGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -217,12 +217,12 @@ namespace Editor.Application.Command
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
                 // Storing 剪切 makes a successful paste clear the data afterwards, unlike a copy.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.横幅组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.SeniorAndroidMulti, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "剪切完成");
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "剪切失败");
             }
         }
@@ -235,7 +235,7 @@ namespace Editor.Application.Command
         /// <param name="aExportModel"></param>
         internal static void CutTextGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
-            TrackingCut(Domain.CommEnum.EDataType.文本组);
+            TrackingCut(Domain.CommEnum.EDataType.SeniorBooth);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "剪切文本组", CutTextGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -269,12 +269,12 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.文本组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.SeniorBooth, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "剪切完成");
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "剪切失败");
             }
         }
@@ -287,7 +287,7 @@ namespace Editor.Application.Command
         /// <param name="aExportModel"></param>
         internal static void CutExtensionsGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
-            TrackingCut(Domain.CommEnum.EDataType.扩展组);
+            TrackingCut(Domain.CommEnum.EDataType.SeniorBanner);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "剪切扩展组", CutExtensionsGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -321,12 +321,12 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.扩展组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.SeniorBanner, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "剪切完成");
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "剪切失败");
             }
         }
@@ -343,7 +343,7 @@ namespace Editor.Application.Command
         {
             // aParentUuidList may be null when the target is a file, holds one id for a folder, or
             // several from the edit box.
-            TrackingPaste(Domain.CommEnum.EDataType.横幅组);
+            TrackingPaste(Domain.CommEnum.EDataType.SeniorAndroidMulti);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "粘贴横幅组", PasteBannerGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -402,7 +402,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 // An exception reaching here skips the clear, so cut data stays available.
                 aTCommand.Complate(null, null, "粘贴失败");
             }
@@ -418,7 +418,7 @@ namespace Editor.Application.Command
         internal static void PasteTextGroup(DBKey aBKey, List<long> aParentUuidList, CopyCutPasteModel aPasteModel)
         {
             // Same as the banner group paste, run through BSeniorBooth.Paste.
-            TrackingPaste(Domain.CommEnum.EDataType.文本组);
+            TrackingPaste(Domain.CommEnum.EDataType.SeniorBooth);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "粘贴文本组", PasteTextGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -473,7 +473,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "粘贴失败");
             }
         }
@@ -487,7 +487,7 @@ namespace Editor.Application.Command
         internal static void PasteExtensionsGroup(DBKey aBKey, List<long> aParentUuidList, CopyCutPasteModel aPasteModel)
         {
             // Same as the banner group paste, run through BSeniorBanner.Paste.
-            TrackingPaste(Domain.CommEnum.EDataType.扩展组);
+            TrackingPaste(Domain.CommEnum.EDataType.SeniorBanner);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "粘贴扩展组", PasteExtensionsGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -539,7 +539,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "粘贴失败");
             }
         }
@@ -556,7 +556,7 @@ namespace Editor.Application.Command
         internal static void CopyCacheGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
             // Cache groups use the same copy flow as the other group types, with the type 缓存组.
-            TrackingCopy(Domain.CommEnum.EDataType.缓存组);
+            TrackingCopy(Domain.CommEnum.EDataType.SeniorBooking);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
                 aBKey, "复制缓存组", CopyCacheGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
@@ -593,12 +593,12 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.缓存组, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorBooking, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)
             {
-                App.Logger.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 aTCommand.Complate(null, null, "复制失败");
             }
         }
@@ -616,11 +616,11 @@ namespace Editor.Application.Command
         /// <param name="aExportModel"></param>
         internal static void CutCacheGroup(DBKey aBKey, List<long> aSelectUuids, ExportSelectModel aExportModel)
         {
-            // The command is built with CutCacheGroupMethod as its task body; tracking is recorded
+            // The command is built with CutWorkeEventHandler as its task body; tracking is recorded
             // before the command is created.
-            TrackingCut(Domain.CommEnum.EDataType.缓存组);
+            TrackingCut(Domain.CommEnum.EDataType.SeniorBooking);
             TaskCommand aTCommand = Editor.Application.Manager.CommandManager.CreateCommand(
-                aBKey, "剪切缓存组", CutCacheGroupMethod, Domain.CommEnum.ETaskType.综合型, true);
+                aBKey, "剪切缓存组", CutWorkeEventHandler, Domain.CommEnum.ETaskType.综合型, true);
             if (aTCommand == null)
             {
                 return;

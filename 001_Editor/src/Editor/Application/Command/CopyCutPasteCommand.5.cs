@@ -7,7 +7,6 @@ using Editor.Domain.ModelTransform;
 using Editor.Domain.ModelTransform.ModelInterface;
 using Editor.Application.Manager;
 using Editor.Application.CustomControls.CustomProgressBar;
-using Editor.Application.Texts;
 using Editor.Domain.Common.Export;
 using Editor.Domain.CommEnum;
 
@@ -55,7 +54,7 @@ namespace Editor.Application.Command
             {
                 // Errors are logged and the task is still completed, so the progress dialog always
                 // closes instead of waiting forever.
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -130,7 +129,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -144,7 +143,7 @@ namespace Editor.Application.Command
         {
             // The copy is tracked before the task is created, so it is counted even when no task
             // starts.
-            TrackingCopy(EDataType.SeniorIOS);
+            TrackingCopy(EDataType.SeniorIos);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Copy, CopyWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -178,12 +177,12 @@ namespace Editor.Application.Command
                 }));
                 // Copying stores the selection with the Copy type, so a later paste leaves the
                 // clipboard in place.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorIOS, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorIos, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -200,7 +199,7 @@ namespace Editor.Application.Command
         {
             // The cut is tracked before the task is created, so it is counted even when no task
             // starts.
-            TrackingCut(EDataType.SeniorIOS);
+            TrackingCut(EDataType.SeniorIos);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Cut, CutWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -232,12 +231,12 @@ namespace Editor.Application.Command
                 }));
                 // Only the selection is recorded; the entries are moved when the paste finishes
                 // successfully.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorIOS, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorIos, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -253,7 +252,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void PasteIos(DBKey dbKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
-            TrackingPaste(EDataType.SeniorIOS);
+            TrackingPaste(EDataType.SeniorIos);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -304,7 +303,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -316,7 +315,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void CopyByFeature(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCopy(EDataType.SeniorFeature);
+            TrackingCopy(EDataType.SeniorDetail);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Copy, CopyWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -348,12 +347,12 @@ namespace Editor.Application.Command
                 }));
                 // Stores the feature selection with the Copy type; it can be pasted any number of
                 // times.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorFeature, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorDetail, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -368,7 +367,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void CutByFeature(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.SeniorFeature);
+            TrackingCut(EDataType.SeniorDetail);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Cut, CutWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -400,12 +399,12 @@ namespace Editor.Application.Command
                 }));
                 // Records the feature selection for a move; nothing changes until a paste
                 // succeeds.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorFeature, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorDetail, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -422,7 +421,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void PasteByFeature(DBKey dbKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
-            TrackingPaste(EDataType.SeniorFeature);
+            TrackingPaste(EDataType.SeniorDetail);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -470,7 +469,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -486,7 +485,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void CopyByPortal(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCopy(EDataType.SeniorPortal);
+            TrackingCopy(EDataType.SeniorIosMulti);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Copy, CopyWorkeEventHandlerByPortal, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -518,12 +517,12 @@ namespace Editor.Application.Command
                 }));
                 // Stores the entry point selection with the Copy type; the clipboard survives each
                 // paste.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorPortal, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorIosMulti, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -538,7 +537,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void CutByPortal(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
-            TrackingCut(EDataType.SeniorPortal);
+            TrackingCut(EDataType.SeniorIosMulti);
             var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Cut, CutWorkeEventHandlerByPortal, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
@@ -570,12 +569,12 @@ namespace Editor.Application.Command
                 }));
                 // Records the entry point selection for a move; the entries change only when
                 // pasted.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorPortal, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorIosMulti, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)
             {
-                GlobalWpfMvvmSetting.LoggerContainer.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 progress.Complate(null);
             }
         }
@@ -591,12 +590,12 @@ namespace Editor.Application.Command
         internal static void PasteByPortal(DBKey dbKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
             // The paste is tracked before the task is created, even if no task can be started.
-            TrackingPaste(EDataType.SeniorPortal);
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteWorkeEventHandlerByPortal, Domain.CommEnum.ETaskType.AllTask);
+            TrackingPaste(EDataType.SeniorIosMulti);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteIosMultiWork, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);
-                // The arguments reach PasteWorkeEventHandlerByPortal as parm in this order: key,
+                // The arguments reach PasteIosMultiWork as parm in this order: key,
                 // parents, model.
                 tp.ShowDialog(dbKey, aParentUuidList, copyCutPasteModel);
             }

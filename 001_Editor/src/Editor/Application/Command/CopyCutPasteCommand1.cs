@@ -107,7 +107,7 @@ namespace Editor.Application.Command
 				// The cached action runs through the WPF dispatcher. It completes before SetData,
 				// because InvokeHelper.Invoke is given the Application to marshal onto the UI
 				// thread.
-				Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 				// The clipboard holds only the source key, the uuids, the data kind and the Copy
 				// mark. Paste later reads the rows from the source by these ids.
 				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.Android, dbKey, uuids);
@@ -137,9 +137,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCutAndroid(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The work below runs only when this check holds. Otherwise the method returns without
-			// calling Complate, so the command gets no result from this method.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3904))
+			// The work runs unless the check holds, as in the copy workers.
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3904))
 			{
 				try
 				{
@@ -153,7 +152,7 @@ namespace Editor.Application.Command
 					_ = args[2];
 					System.Windows.Application current = System.Windows.Application.Current;
 					object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apv ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apv = Editor.Application.Command.CopyCutPasteCommand.mp.aph.ard);
-					Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 					// A cut only marks the selection here. The source rows stay in place until a
 					// paste of this data succeeds.
 					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.Android, dbKey, uuids);
@@ -184,9 +183,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoPasteAndroid(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The paste runs only when this check holds. Otherwise nothing is pasted and Complate
-			// is never called here.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3908))
+			// The paste runs unless the check holds, as in the copy workers.
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3908))
 			{
 				try
 				{
@@ -229,7 +227,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CopyImgLink(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.ImgLink);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.SeniorImgLink);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117936), DoCopyImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
@@ -260,8 +258,8 @@ namespace Editor.Application.Command
 				// Each data kind uses its own cached delegate field, so these fields must not be
 				// shared between kinds.
 				object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apw ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apw = Editor.Application.Command.CopyCutPasteCommand.mp.aph.are);
-				Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
-				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.ImgLink, dbKey, uuids);
+				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.SeniorImgLink, dbKey, uuids);
 				command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117960), 0);
 			}
 			catch (System.Exception ex)
@@ -274,7 +272,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CutImgLink(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.ImgLink);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.SeniorImgLink);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117976), DoCutImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
@@ -286,9 +284,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCutImgLink(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The cut runs only when this check holds. Otherwise the clipboard helper is left
-			// unchanged and the command is not completed here.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3916))
+			// The cut runs unless the check holds, as in the copy workers.
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3916))
 			{
 				try
 				{
@@ -302,10 +299,10 @@ namespace Editor.Application.Command
 					_ = args[2];
 					System.Windows.Application current = System.Windows.Application.Current;
 					object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apx ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apx = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arf);
-					Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 					// The ImgLink data is marked as Cut. Pasting it later clears the clipboard on
 					// success.
-					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.ImgLink, dbKey, uuids);
+					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.SeniorImgLink, dbKey, uuids);
 					command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118000), 0);
 				}
 				catch (System.Exception ex)
@@ -319,7 +316,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PasteImgLink(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aParentUuidList, Editor.Domain.Common.CopyCutPasteModel pasteModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.ImgLink);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.SeniorImgLink);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118016), DoPasteImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
@@ -374,7 +371,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CopyGolden(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.Golden);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.SeniorGolden);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118064), DoCopyGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
@@ -386,9 +383,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCopyGolden(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The copy runs only when this check holds. Otherwise SetData is skipped and Complate
-			// is never called from this method.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3924))
+			// The copy runs unless the check holds, as in the other copy workers.
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3924))
 			{
 				try
 				{
@@ -403,8 +399,8 @@ namespace Editor.Application.Command
 					System.Windows.Application current = System.Windows.Application.Current;
 					// The delegate is built once and cached in its own field for the Golden copy.
 					object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apy ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apy = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arg);
-					Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
-					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.Golden, dbKey, uuids);
+					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.SeniorGolden, dbKey, uuids);
 					command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118088), 0);
 				}
 				catch (System.Exception ex)
@@ -418,7 +414,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CutGolden(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.Golden);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.SeniorGolden);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118104), DoCutGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
@@ -448,8 +444,8 @@ namespace Editor.Application.Command
 				System.Windows.Application current = System.Windows.Application.Current;
 				// The delegate is built once and cached in its own field for the Golden cut.
 				object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apz ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apz = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arh);
-				Editor.Domain.Common.InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
-				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.Golden, dbKey, uuids);
+				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.SeniorGolden, dbKey, uuids);
 				command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118128), 0);
 			}
 			catch (System.Exception ex)
@@ -462,7 +458,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PasteGolden(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aParentUuidList, Editor.Domain.Common.CopyCutPasteModel pasteModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.Golden);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.SeniorGolden);
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118144), DoPasteGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
@@ -474,10 +470,9 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoPasteGolden(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3932))
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3932))
 			{
-				// The paste runs only when this check holds. Otherwise the method exits without
-				// touching the data or the command.
+				// The paste runs unless the check holds, as in the copy workers.
 				try
 				{
 					if (command.IsCancel)
@@ -517,10 +512,10 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CopyShape(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.Shape);
-			// Unlike the other kinds, the worker for Shape copy is KGm4VIAIUVe. It still receives
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.SeniorAndroidMulti);
+			// Unlike the other kinds, the worker for Shape copy is CopyBannerGroupMethod. It still receives
 			// args in the order key, uuids, model.
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118192), KGm4VIAIUVe, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118192), CopyBannerGroupMethod, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
 				Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar(taskCommand, true, false, false);

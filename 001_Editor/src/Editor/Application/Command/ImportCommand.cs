@@ -4,7 +4,7 @@ using Editor.Application.ImportExport.Import;
 using Editor.Application.Manager;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
-using Jwsem.Tracking;
+using Privonex.Tracking;
 using Pro.Common;
 using System.Windows;
 using System.Windows.Threading;
@@ -40,7 +40,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                GlobalManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

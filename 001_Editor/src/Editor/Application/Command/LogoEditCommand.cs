@@ -6,8 +6,8 @@ using Editor.BLL.EditorDB;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Pro.Common;
-using Jwsem.Tracking;
-using EModuleCode = Jwsem.Tracking.model.EModuleCode;
+using Privonex.Tracking;
+using EModuleCode = Privonex.Tracking.model.EModuleCode;
 
 namespace Editor.Application.Command
 {
@@ -26,7 +26,7 @@ namespace Editor.Application.Command
 
         internal static void EditLogo(DBKey aKey, List<long> aSelectedUuid, LogoEditModel aLogoEdit)
         {
-            TrackingAdd(EDataType.Ad);
+            TrackingAdd(EDataType.Highlight);
             // A null command means none was created for this key, and then no dialog is shown and
             // nothing is edited.
             TaskCommand cLogoEditCommand = CommandManager.CreateCommand(aKey, LanguageShow.UpdatingRecordLogoDataTask,BatchEditLogoTask, ETaskType.BatEdit);
@@ -73,7 +73,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 // A null result marks an exception, apart from the false result of an edit that
                 // returned failure.
                 aCommand.Complate(null, null, LanguageShow.UpdateManed);

@@ -6,8 +6,8 @@ using Editor.BLL.EditorDB;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Pro.Common;
-using Jwsem.Tracking;
-using EModuleCode = Jwsem.Tracking.model.EModuleCode;
+using Privonex.Tracking;
+using EModuleCode = Privonex.Tracking.model.EModuleCode;
 
 namespace Editor.Application.Command
 {
@@ -25,7 +25,7 @@ namespace Editor.Application.Command
         internal static void EditPhone(DBKey aKey, List<long> aSelectedUuid, PhoneEditModel aPhoneEdit)
         {
             // Tracked as the Tel data type under click id 175.
-            TrackingAdd(EDataType.Tel);
+            TrackingAdd(EDataType.Phone);
             TaskCommand cPhoneEditCommand = CommandManager.CreateCommand(aKey, LanguageShow.UpdateTelephoneRecordDataTask,BatchEditPhoneTask, ETaskType.BatEdit);
             if (cPhoneEditCommand != null)
             {
@@ -67,7 +67,7 @@ namespace Editor.Application.Command
             }
             catch (Exception e)
             {
-                GlobalManager.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 // Exceptions end with a null result so the dialog shows the manual-handling
                 // message rather than a plain failure.
                 aCommand.Complate(null, null, LanguageShow.UpdateManed);

@@ -21,6 +21,7 @@ namespace Editor.Application.Command
     /// </summary>
     public partial class WordEditCommand
     {
+#if false // repeat of the Android word edits in WordEditCommand.2.cs (WordAndroid*), built there
         /// <summary>
         /// 插入的任务委托
         /// </summary>
@@ -76,7 +77,7 @@ namespace Editor.Application.Command
             {
                 // Any exception from the edit or the refresh is logged and turned into a null
                 // outcome, so the dialog still receives a result.
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -120,7 +121,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -191,7 +192,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -219,6 +220,7 @@ namespace Editor.Application.Command
                 bar.ShowDialog(aKey, aSelectedUuid, aModel);
             }
         }
+#endif
 
         private static void WordReplaceIosWorkEvent(TaskCommand aTask, object[] aArgs)
         {
@@ -257,7 +259,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // The exception message for replace is Task_faild, not task_throw_exception.
                 aTask.Complate(null, result: I18n.Translate("Task_faild"));
             }
@@ -324,7 +326,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -385,7 +387,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -446,7 +448,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -510,7 +512,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
             }
         }
@@ -520,8 +522,8 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordInsertLink(DBKey aKey, List<long> aSelectedUuid, WordInsertEditModel aModel)
         {
-            // Sub-link edits are tracked under EDataType.AndroidLinks.
-            TrackingInsert(EDataType.AndroidLinks);
+            // Sub-link edits are tracked under EDataType.Sublink.
+            TrackingInsert(EDataType.Sublink);
 
             var t = Editor.Application.Manager.CommandManager.CreateCommand(
                 aKey,
@@ -542,7 +544,7 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordDeleteLink(DBKey aKey, List<long> aSelectedUuid, WordDeleteEditModel aModel)
         {
-            TrackingDelete(EDataType.AndroidLinks);
+            TrackingDelete(EDataType.Sublink);
 
             // WordDeleteLinkWorkEvent receives the same three arguments in the same order as the
             // other delete events.
@@ -595,7 +597,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                FrameWork.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // The exception message for replace is Task_faild, matching the iOS replace.
                 aTask.Complate(null, result: I18n.Translate("Task_faild"));
             }
@@ -606,8 +608,8 @@ namespace Editor.Application.Command
         /// </summary>
         internal static void WordReplaceLink(DBKey aKey, List<long> aSelectedUuid, WordReplaceEditModel aModel)
         {
-            // Sub-link replace is tracked under EDataType.AndroidLinks.
-            TrackingReplace(EDataType.AndroidLinks);
+            // Sub-link replace is tracked under EDataType.Sublink.
+            TrackingReplace(EDataType.Sublink);
 
             var t = Editor.Application.Manager.CommandManager.CreateCommand(
                 aKey,

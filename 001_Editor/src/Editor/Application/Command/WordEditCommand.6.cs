@@ -9,13 +9,13 @@ namespace Editor.Application.Command
     public partial class WordEditCommand
     {
         /// <summary>
-        /// Worker for the mobile replace task. It runs only when BTrackingControl.Can(4732) is
+        /// Worker for the mobile replace task. It runs only when qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4732) is
         /// true. Otherwise it returns without calling Complate, so the command gets no completion
         /// status from this method. Each worker in this file has its own id for that check.
         /// </summary>
         private static void WordReplace_Mobl(TaskCommand aCommand, object[] aParams)
         {
-            if (BTrackingControl.Can(4732))
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4732))
             {
                 try
                 {
@@ -64,7 +64,7 @@ namespace Editor.Application.Command
                 {
                     // Every exception is logged and reported as a null-status completion. None of
                     // them reaches the command runner.
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordReplace.WordReplace.Failection"/*优化任务-{1}-替换词语-发生异常*/, 0);
                 }
             }
@@ -80,7 +80,7 @@ namespace Editor.Application.Command
         {
             // The usage record is written before the command is created. It is recorded even when
             // CreateCommand returns null and no dialog is shown.
-            TrackingInsert(Domain.CommEnum.EDataType.MoblPage);
+            TrackingInsert(Domain.CommEnum.EDataType.SeniorAndroidMulti);
 
             // The final true and the 优化中 task type are passed the same way by every launcher in
             // this file. The delegate points to the private overload with the same name, which
@@ -102,7 +102,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordInsert_Mobl(TaskCommand aCommand, object[] aParams)
         {
-            if (BTrackingControl.Can(4736))
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4736))
             {
                 try
                 {
@@ -135,7 +135,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordInsert.WordInsert.Failection"/*优化任务-{1}-正文中插入-发生异常*/, 0);
                 }
             }
@@ -150,7 +150,7 @@ namespace Editor.Application.Command
         internal static void WordDelete_Mobl(DBKey aCurActDK, List<long> aSelectedUuid, WordDeleteEditModel aOpts)
         {
             // Delete uses the MoblPage data type both for tracking and for the command below.
-            TrackingDelete(Domain.CommEnum.EDataType.MoblPage);
+            TrackingDelete(Domain.CommEnum.EDataType.SeniorAndroidMulti);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "删除词语-移动端", new TaskCommand.WorkEventHandler(WordDelete_Mobl), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -165,7 +165,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordDelete_Mobl(TaskCommand aCommand, object[] aParams)
         {
-            if (BTrackingControl.Can(4740))
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4740))
             {
                 try
                 {
@@ -197,7 +197,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordDelete.WordDelete.Failection"/*优化任务-{1}-删除词语-发生异常*/, 0);
                 }
             }
@@ -213,7 +213,7 @@ namespace Editor.Application.Command
         {
             // The general clean-up has its own tracking call, separate from the replace, insert
             // and delete calls.
-            TrackingCommon(Domain.CommEnum.EDataType.MoblPage);
+            TrackingCommon(Domain.CommEnum.EDataType.SeniorAndroidMulti);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "通用优化词语-移动端任务", new TaskCommand.WorkEventHandler(WordCommon_Mobl), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -227,7 +227,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordCommon_Mobl(TaskCommand aCommand, object[] aParams)
         {
-            if (BTrackingControl.Can(4744))
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4744))
             {
                 try
                 {
@@ -258,7 +258,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordCommon.WordCommon.Failection"/*优化任务-{1}-通用优化词语-发生异常*/, 0);
                 }
             }
@@ -273,7 +273,7 @@ namespace Editor.Application.Command
         internal static void WordReplace_Booth(DBKey aCurActDK, List<long> aSelectedUuid, WordReplaceEditModel aOpts)
         {
             // Bidding-page tasks are tracked as BoothPage.
-            TrackingReplace(Domain.CommEnum.EDataType.BoothPage);
+            TrackingReplace(Domain.CommEnum.EDataType.SeniorBooth);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "替换词语-竞价页面", new TaskCommand.WorkEventHandler(WordReplace_Booth), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -289,7 +289,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordReplace_Booth(TaskCommand aCommand, object[] aParams)
         {
-            if (BTrackingControl.Can(4748))
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4748))
             {
                 try
                 {
@@ -320,7 +320,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordReplace.WordReplace.Failection"/*优化任务-{1}-替换词语-发生异常*/, 0);
                 }
             }
@@ -334,7 +334,7 @@ namespace Editor.Application.Command
         /// <param name="aOpts"></param>
         internal static void WordInsert_Booth(DBKey aCurActDK, List<long> aSelectedUuid, WordInsertEditModel aOpts)
         {
-            TrackingInsert(Domain.CommEnum.EDataType.BoothPage);
+            TrackingInsert(Domain.CommEnum.EDataType.SeniorBooth);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "正文前/中插入-竞价页面", new TaskCommand.WorkEventHandler(WordInsert_Booth), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -348,7 +348,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordInsert_Booth(TaskCommand aCommand, object[] aParams)
         {
-            if (BTrackingControl.Can(4752))
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4752))
             {
                 try
                 {
@@ -379,7 +379,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordInsert.WordInsert.Failection"/*优化任务-{1}-正文中插入-发生异常*/, 0);
                 }
             }
@@ -393,7 +393,7 @@ namespace Editor.Application.Command
         /// <param name="aOpts"></param>
         internal static void WordDelete_Booth(DBKey aCurActDK, List<long> aSelectedUuid, WordDeleteEditModel aOpts)
         {
-            TrackingDelete(Domain.CommEnum.EDataType.BoothPage);
+            TrackingDelete(Domain.CommEnum.EDataType.SeniorBooth);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "删除词语-竞价页面", new TaskCommand.WorkEventHandler(WordDelete_Booth), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -407,7 +407,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordDelete_Booth(TaskCommand aCommand, object[] aParams)
         {
-            if (BTrackingControl.Can(4756))
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4756))
             {
                 try
                 {
@@ -438,7 +438,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordDelete.WordDelete.Failection"/*优化任务-{1}-删除词语-发生异常*/, 0);
                 }
             }
@@ -452,7 +452,7 @@ namespace Editor.Application.Command
         /// <param name="aOpts"></param>
         internal static void WordCommon_Booth(DBKey aCurActDK, List<long> aSelectedUuid, WordCommonEditModel aOpts)
         {
-            TrackingCommon(Domain.CommEnum.EDataType.BoothPage);
+            TrackingCommon(Domain.CommEnum.EDataType.SeniorBooth);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "通用优化词语-竞价页面", new TaskCommand.WorkEventHandler(WordCommon_Booth), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -466,7 +466,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordCommon_Booth(TaskCommand aCommand, object[] aParams)
         {
-            if (BTrackingControl.Can(4760))
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4760))
             {
                 try
                 {
@@ -497,7 +497,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordCommon.WordCommon.Failection"/*优化任务-{1}-通用优化词语-发生异常*/, 0);
                 }
             }
@@ -511,9 +511,9 @@ namespace Editor.Application.Command
         /// <param name="aOpts"></param>
         internal static void WordReplace_Banner(DBKey aCurActDK, List<long> aSelectedUuid, WordReplaceEditModel aOpts)
         {
-            // Banner tasks are tracked with EDataType.ShenmaPage, not a type named after banners.
+            // Banner tasks are tracked with EDataType.SeniorBanner, not a type named after banners.
             // The same value is used by the banner insert launcher.
-            TrackingReplace(Domain.CommEnum.EDataType.ShenmaPage);
+            TrackingReplace(Domain.CommEnum.EDataType.SeniorBanner);
 
             var _cmd = Manager.CommandManager.CreateCommand(aCurActDK, "替换词语-Banner页面", new TaskCommand.WorkEventHandler(WordReplace_Banner), Domain.CommEnum.ETaskType.优化中, true);
             if (_cmd != null)
@@ -528,7 +528,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordReplace_Banner(TaskCommand aCommand, object[] aParams)
         {
-            if (BTrackingControl.Can(4764))
+            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4764))
             {
                 try
                 {
@@ -559,7 +559,7 @@ namespace Editor.Application.Command
                 }
                 catch (Exception ex)
                 {
-                    ShareBase.App.Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                     aCommand.Complate(null, null, "EditorDB.WordReplace.WordReplace.Failection"/*优化任务-{1}-替换词语-发生异常*/, 0);
                 }
             }
@@ -574,7 +574,7 @@ namespace Editor.Application.Command
         internal static void WordInsert_Banner(DBKey aCurActDK, List<long> aSelectedUuid, WordInsertEditModel aOpts)
         {
             // Banner insert is tracked with ShenmaPage, the same as banner replace.
-            TrackingInsert(Domain.CommEnum.EDataType.ShenmaPage);
+            TrackingInsert(Domain.CommEnum.EDataType.SeniorBanner);
 
             // The delegate binds to a private WordInsert_Banner(TaskCommand, object[]) overload,
             // which must exist in another part of this partial class.

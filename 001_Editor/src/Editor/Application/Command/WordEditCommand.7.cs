@@ -18,7 +18,7 @@ namespace Editor.Application.Command
         /// </summary>
         /// <param name="aCommand"></param>
         /// <param name="aArgs"></param>
-        private static void DealInsert(TaskCommand aCommand, object[] aArgs)
+        private static void WordInsert_Banner(TaskCommand aCommand, object[] aArgs)
         {
             try
             {
@@ -67,7 +67,7 @@ namespace Editor.Application.Command
             {
                 // An exception is logged and then completed with null status and the shared edit
                 // message. If it is thrown before the refresh, the views are not refreshed.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -82,7 +82,7 @@ namespace Editor.Application.Command
         /// <param name="aDBKey"></param>
         /// <param name="aSelectedUuid"></param>
         /// <param name="aCellContentModel"></param>
-        internal static void WordDelete(DBKey aDBKey, List<Int64> aSelectedUuid, WordDeleteEditModel aCellContentModel)
+        internal static void WordDelete_Banner(DBKey aDBKey, List<Int64> aSelectedUuid, WordDeleteEditModel aCellContentModel)
         {
             // 跟踪日志
             TrackingDelete(Domain.CommEnum.EDataType.Group);
@@ -149,7 +149,7 @@ namespace Editor.Application.Command
             {
                 // The error is logged before completion, so the log entry exists even if
                 // completion is not handled.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -163,7 +163,7 @@ namespace Editor.Application.Command
         /// <param name="aDBKey"></param>
         /// <param name="aSelectedUuid"></param>
         /// <param name="aCellContentModel"></param>
-        internal static void WordCommon(DBKey aDBKey, List<Int64> aSelectedUuid, WordCommonEditModel aCellContentModel)
+        internal static void WordCommon_Banner(DBKey aDBKey, List<Int64> aSelectedUuid, WordCommonEditModel aCellContentModel)
         {
             // 跟踪日志
             TrackingCommon(Domain.CommEnum.EDataType.Group);
@@ -227,7 +227,7 @@ namespace Editor.Application.Command
             {
                 // An exception is logged, then completed with null status and the shared edit
                 // message.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -244,11 +244,11 @@ namespace Editor.Application.Command
         internal static void WildcardWordReplace(DBKey aDBKey, List<Int64> aSelectedUuid, WordReplaceEditModel aCellContentModel)
         {
             // 跟踪日志
-            TrackingReplace(Domain.CommEnum.EDataType.Ad);
+            TrackingReplace(Domain.CommEnum.EDataType.SeniorBooking);
 
             // 启动任务
             TaskCommand taskCommand = CommandManager.CreateCommand(aDBKey, "关键词编辑", DealReplace, Domain.CommEnum.ETaskType.Default, true);
-            // Tracking for this entry uses EDataType.Ad and runs even if no command is created.
+            // Tracking for this entry uses EDataType.SeniorBooking and runs even if no command is created.
             if (taskCommand != null)
             {
                 TaskProgressBar taskProgressBar = new TaskProgressBar(taskCommand, true, false, false);
@@ -302,7 +302,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // An exception is logged and completed with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -320,7 +320,7 @@ namespace Editor.Application.Command
         internal static void WildcardWordInsert(DBKey aDBKey, List<Int64> aSelectedUuid, WordInsertEditModel aCellContentModel)
         {
             // 跟踪日志
-            TrackingInsert(Domain.CommEnum.EDataType.Ad);
+            TrackingInsert(Domain.CommEnum.EDataType.SeniorBooking);
 
             // 启动任务
             TaskCommand taskCommand = CommandManager.CreateCommand(aDBKey, "关键词编辑", DealWordInsert, Domain.CommEnum.ETaskType.Default, true);
@@ -379,7 +379,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The exception is logged, then the task completes with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -397,7 +397,7 @@ namespace Editor.Application.Command
         internal static void WildcardWordDelete(DBKey aDBKey, List<Int64> aSelectedUuid, WordDeleteEditModel aCellContentModel)
         {
             // 跟踪日志
-            TrackingDelete(Domain.CommEnum.EDataType.Ad);
+            TrackingDelete(Domain.CommEnum.EDataType.SeniorBooking);
 
             // 启动任务
             TaskCommand taskCommand = CommandManager.CreateCommand(aDBKey, "关键词编辑", DealWordDelete, Domain.CommEnum.ETaskType.Default, true);
@@ -454,7 +454,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The exception is logged, then the task completes with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -471,7 +471,7 @@ namespace Editor.Application.Command
         internal static void WildcardWordCommon(DBKey aDBKey, List<Int64> aSelectedUuid, WordCommonEditModel aCellContentModel)
         {
             // 跟踪日志
-            TrackingCommon(Domain.CommEnum.EDataType.Ad);
+            TrackingCommon(Domain.CommEnum.EDataType.SeniorBooking);
 
             // 启动任务
             TaskCommand taskCommand = CommandManager.CreateCommand(aDBKey, "关键词编辑", DealWordCommon, Domain.CommEnum.ETaskType.Default, true);
@@ -529,7 +529,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The exception is logged and the task completes with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -603,7 +603,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The exception is logged, then the task completes with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }
@@ -678,7 +678,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 // The exception is logged and the task completes with null status.
-                Log.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 aCommand.Complate(null, null, MessageConsts.EditException);
             }
         }

@@ -5,7 +5,6 @@ using Editor.Application.BackTaskBar;
 using Editor.Application.Manager;
 using Editor.BaseData;
 using Editor.Api.Common;
-using Editor.Application.UI;
 using Editor.Api.Dal.OBJ;
 using Editor.BLL;
 using Editor.Application.Operate.ActionPanel;
@@ -36,7 +35,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                LogHelper.Error("EditorWindow.InitializeComponent错误###", ex);
+                LogHelper.Log.Print.Error("EditorWindow.InitializeComponent错误###", ex);
             }
         }
 

@@ -1,9 +1,4 @@
 using Editor.Application.Manager;
-using Editor.Application.Manager.Tree;
-using Editor.Application.Page;
-using Editor.Application.Page.Normal;
-using Editor.Application.Page.ShenMaPages;
-using Editor.Application.Skins;
 using Editor.Domain.Action;
 using Editor.Domain.Common;
 using Editor.Domain.Data;
@@ -35,7 +30,7 @@ namespace Editor.Application.MainWindow
             }
             catch (Exception ex)
             {
-                EditorLogServiceClass.GetInstance().Print.Error("发生异常-NavigateTree", ex);
+                LogHelper.Log.Print.Error("发生异常-NavigateTree", ex);
             }
         }
     }

@@ -29,7 +29,7 @@ namespace Editor.Application.Manager
         {
             // Duplicate-keyword conditions apply only to the target keyword grid. Every other grid
             // gets an empty list, and that also skips the Tag filter at the end.
-            if (!type.Equals(EDataType.TargetKeyword))
+            if (!type.Equals(EDataType.Keyword))
                 return new List<SqlWhere>();
 
             var where = new List<SqlWhere>();
@@ -47,7 +47,7 @@ namespace Editor.Application.Manager
                 {
                     IsSameMode = false,
                     IsSamePhrash = false,
-                    TargetType = EDataType.Campaign,
+                    TargetType = EDataType.Plan,
                     IsUnShowDeleatedKeyword = false,
                     IsUnShowPausedKeyword = false
                 };
@@ -59,7 +59,7 @@ namespace Editor.Application.Manager
             // duplicate condition.
             switch (setting.TargetType)
             {
-                case EDataType.Campaign:
+                case EDataType.Plan:
                     // The case expression returns 0 for a row with no other row matching its keys,
                     // so " 1=(case ...)" keeps only rows that have a duplicate.
                     string stringWhere = string.Empty;
@@ -143,7 +143,7 @@ namespace Editor.Application.Manager
                     SqlWhere filterKeywordSameWhere = DalFactory.EditorDB.Keyword.GetWhereCustom(ESqlConnectionSign.And, stringWhere);
                     where.Add(filterKeywordSameWhere);
                     break;
-                case EDataType.AdGroup:
+                case EDataType.Group:
                     string stringWhere1 = string.Empty;
                     // The branches mirror the campaign case, but the key drops AdgroupId and keeps
                     // CampaignId.
@@ -323,7 +323,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -358,7 +358,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -380,7 +380,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -392,30 +392,30 @@ namespace Editor.Application.Manager
             {
                 // Each type is closed in turn. The three Close methods catch their own exceptions,
                 // so one failing type does not stop the rest.
-                CloseAll(EDataType.AdGroup);
+                CloseAll(EDataType.Group);
                 CloseAll(EDataType.Keyword);
-                CloseAll(EDataType.Creative);
-                CloseAll(EDataType.TargetKeyword);
-                CloseAll(EDataType.NegativeKeyword);
-                CloseAll(EDataType.Copy);
-                CloseAll(EDataType.AddKeyword);
-                CloseAll(EDataType.ATMatch);
-                CloseAll(EDataType.EditAttribute);
-                CloseAll(EDataType.Superscript);
-                CloseAll(EDataType.URL);
-                CloseAll(EDataType.Desc);
-                CloseAll(EDataType.CreativeTitle);
-                CloseAll(EDataType.FunctionSuperscript);
-                CloseAll(EDataType.MobileMonitors);
-                CloseAll(EDataType.DyOption);
-                CloseAll(EDataType.PlaceHolder);
-                CloseAll(EDataType.PriceOption);
-                CloseAll(EDataType.CommonSuperscript);
-                CloseAll(EDataType.CreativeV2);
+                CloseAll(EDataType.Idea);
+                CloseAll(EDataType.Android);
+                CloseAll(EDataType.IOS);
+                CloseAll(EDataType.Phone);
+                CloseAll(EDataType.Sublink);
+                CloseAll(EDataType.Highlight);
+                CloseAll(EDataType.SeniorCss);
+                CloseAll(EDataType.SeniorAndroid);
+                CloseAll(EDataType.SeniorImgLink);
+                CloseAll(EDataType.SeniorGolden);
+                CloseAll(EDataType.SeniorAndroidMulti);
+                CloseAll(EDataType.SeniorBooth);
+                CloseAll(EDataType.SeniorBanner);
+                CloseAll(EDataType.SeniorBooking);
+                CloseAll(EDataType.SeniorDetail);
+                CloseAll(EDataType.SeniorIos);
+                CloseAll(EDataType.SeniorIosMulti);
+                CloseAll(EDataType.SeniorHunter);
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -455,7 +455,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
         }
@@ -514,7 +514,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -539,7 +539,7 @@ namespace Editor.Application.Manager
             }
             catch (Exception ex)
             {
-                LogHelper.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

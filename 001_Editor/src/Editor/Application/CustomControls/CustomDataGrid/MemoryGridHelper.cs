@@ -14,7 +14,6 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using System.Windows;
 using Editor.Domain.CommonEnum;
-using Editor.Application.Enums;
 
 namespace Editor.Application.CustomControls.CustomDataGrid
 {
@@ -95,7 +94,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -114,7 +113,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -157,7 +156,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -175,7 +174,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -190,7 +189,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -206,7 +205,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return 0;
             }
         }
@@ -241,7 +240,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return null;
             }
         }
@@ -295,7 +294,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -311,7 +310,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
         #endregion
@@ -342,7 +341,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -368,7 +367,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
             return source;
         }
@@ -386,7 +385,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -412,7 +411,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -433,7 +432,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -455,7 +454,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -480,7 +479,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
                 return new List<long>();
             }
         }
@@ -500,7 +499,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error(error);
+                LogHelper.Log.Print.Error(error);
             }
         }
 
@@ -529,7 +528,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
             }
             catch (Exception error)
             {
-                Log.Error("获取某个位置的内存数据:", error);
+                LogHelper.Log.Print.Error("获取某个位置的内存数据:", error);
             }
             return result;
         }

@@ -56,7 +56,7 @@ namespace Editor.Application.ImportExport.Export
                     }
                     catch (Exception ex)
                     {
-                        MainManager.Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
                 Button_Save.Click += (s, e) =>
@@ -89,13 +89,13 @@ namespace Editor.Application.ImportExport.Export
                     }
                     catch (Exception ex)
                     {
-                        MainManager.Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
             }
             catch (Exception ex)
             {
-                MainManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -147,7 +147,7 @@ namespace Editor.Application.ImportExport.Export
             }
             catch (Exception ex)
             {
-                MainManager.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return temp;

@@ -1,4 +1,3 @@
-using Editor.Application.Logging;
 using Editor.Domain;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
@@ -39,7 +38,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -67,7 +66,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -91,7 +90,7 @@ namespace Editor.Application.ImportExport.Import
                 else
                 {
                     result.ImportType = EImportType.Account;
-                    result.PlanSelect = this.MyImportPlan.GetSourceName();
+                    result.PlanSelect = this.MyImportPlan.GetSelectPlans();
                 }
 
                 result.Setting = this.MyImportSetting.GetSetting();
@@ -100,7 +99,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -123,32 +122,32 @@ namespace Editor.Application.ImportExport.Import
             {
                 case EPlatformType.Baidu:
                     {
-                        if (aCsvColumns.ContainsKey(Language.ei(103438))) return true;
-                        Pro.ExControls.Windows.MessageDialog.Show(Language.ei(103454));
+                        if (aCsvColumns.ContainsKey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103438))) return true;
+                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103454));
                         return false;
                     }
                 case EPlatformType.Shenma:
                     {
-                        if (aCsvColumns.ContainsKey(Language.ei(103484))) return true;
-                        Pro.ExControls.Windows.MessageDialog.Show(Language.ei(103500));
+                        if (aCsvColumns.ContainsKey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103484))) return true;
+                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103500));
                         return false;
                     }
                 case EPlatformType.BingPC:
                     {
-                        if (aCsvColumns.ContainsKey(Language.ei(103530))) return true;
-                        Pro.ExControls.Windows.MessageDialog.Show(Language.ei(103546));
+                        if (aCsvColumns.ContainsKey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103530))) return true;
+                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103546));
                         return false;
                     }
                 case EPlatformType.BingMobile:
                     {
-                        if (aCsvColumns.ContainsKey(Language.ei(103576))) return true;
-                        Pro.ExControls.Windows.MessageDialog.Show(Language.ei(103592));
+                        if (aCsvColumns.ContainsKey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103576))) return true;
+                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103592));
                         return false;
                     }
                 // A platform without a key-column rule is always rejected for file import.
                 default:
                     {
-                        Pro.ExControls.Windows.MessageDialog.Show(Language.ei(103622));
+                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103622));
                         return false;
                     }
             }
@@ -167,7 +166,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -185,7 +184,7 @@ namespace Editor.Application.ImportExport.Import
                 {
                     if (string.IsNullOrEmpty(result.CsvPath))
                     {
-                        Pro.ExControls.Windows.MessageDialog.Show(Language.ei(103656));
+                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103656));
                         return;
                     }
 
@@ -199,13 +198,13 @@ namespace Editor.Application.ImportExport.Import
                     }
                     catch (Exception ex)
                     {
-                        Pro.ExControls.Windows.MessageDialog.Show(Language.ei(103678) + ex.Message);
+                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103678) + ex.Message);
                         return;
                     }
 
                     if (result.CsvColumns == null || result.CsvColumns.Count == 0)
                     {
-                        Pro.ExControls.Windows.MessageDialog.Show(Language.ei(103696));
+                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103696));
                         return;
                     }
 
@@ -231,7 +230,7 @@ namespace Editor.Application.ImportExport.Import
                     // an empty dictionary all count as none.
                     if (result.PlanSelect == null || result.PlanSelect.DicSelectPlans == null || result.PlanSelect.DicSelectPlans.Count == 0)
                     {
-                        Pro.ExControls.Windows.MessageDialog.Show(Language.ei(103716));
+                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103716));
                         return;
                     }
 
@@ -245,7 +244,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -258,7 +257,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -271,7 +270,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -281,14 +280,14 @@ namespace Editor.Application.ImportExport.Import
             {
                 EPlatformType platform_Type = (EPlatformType)(this.comboBox_Platform.SelectedItem as CommonControlItem).Value;
 
-                this.MyImportPlan.ChangePlatformType(platform_Type);
+                this.MyImportPlan.SetAccountList(platform_Type);
                 // Changing the platform reloads both panels, even the one that is hidden, so
                 // switching to the other import mode shows data for the current platform.
                 this.MyImportCsv.UpdateColumnSource();
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -1,4 +1,3 @@
-using Editor.Application.Logging;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Import;
 using System;
@@ -26,7 +25,7 @@ namespace Editor.Application.ImportExport.Import
             }
             catch (Exception ex)
             {
-                AppLogger.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -136,7 +136,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -159,7 +159,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -186,7 +186,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -230,7 +230,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return;
             }
             finally
@@ -256,7 +256,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -271,7 +271,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -301,7 +301,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -319,14 +319,14 @@ namespace Editor.Application.Online.Download
         {
             try
             {
-                MyDownloadProgress.UpdateDownloadStepReport(currentDescriptionText, downloadStepCurrentValue, downloadStepMaxValue);
+                MyDownloadProgress.SetValue(currentDescriptionText, downloadStepCurrentValue, downloadStepMaxValue);
                 currentDescriptionText2 = currentDescriptionText;
                 this.currentcurrentValue = this.downloadStepCurrentValue;
                 this.currentMaxValue = this.downloadStepMaxValue;
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -334,13 +334,13 @@ namespace Editor.Application.Online.Download
         {
             try
             {
-                MyDownloadProgress.UpdateDownloadTotalReport(downloadTotalCurrentValue, downloadTotalMaxValue);
+                MyDownloadProgress.SetTotalValue(downloadTotalCurrentValue, downloadTotalMaxValue);
                 this.currentTotalcurrentValue = this.downloadTotalCurrentValue;
                 this.currentTotalMaxValue = this.downloadTotalMaxValue;
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -360,14 +360,14 @@ namespace Editor.Application.Online.Download
                         string str = this.mReportItemIndexDic[num2];
                         if (this.mReportItemDic.ContainsKey(str))
                         {
-                            MyDownloadDetails.UpdateDetails(this.mReportItemDic[str]);
+                            MyDownloadDetails.SetData(this.mReportItemDic[str]);
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -382,7 +382,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -397,7 +397,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -425,7 +425,7 @@ namespace Editor.Application.Online.Download
                     TaskCommand command = CommandManager.GetCommand(new DBKey
                     {
                         Key = value.ToString(),
-                        DBType = EDBType.TSharingDB
+                        DBType = EDBType.AccountDB
                     });
                     if (command != null)
                     {
@@ -435,7 +435,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -494,7 +494,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -511,7 +511,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -545,7 +545,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -558,7 +558,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -577,7 +577,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -592,7 +592,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -638,7 +638,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -676,7 +676,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return stringBuilder.ToString();
         }
@@ -727,8 +727,8 @@ namespace Editor.Application.Online.Download
                     Privonex.Tracking.TrackingManager.Click(Privonex.Tracking.model.EModuleCode.网页下载_批量下载窗口, 112, "下载结果-成功", default(Privonex.Tracking.EDepth), mTimerSW.ElapsedMilliseconds.ToString());
                     // On success both bars are drawn full, with current equal to max, whatever the
                     // last reported step.
-                    this.MyDownloadProgress.UpdateDownloadStepReport(DownloadReportValueStep.BuildDownloadReport.GetAttachBinderData(), 20.0, 20.0);
-                    this.MyDownloadProgress.UpdateDownloadTotalReport(70.0, 70.0);
+                    this.MyDownloadProgress.SetValue(DownloadReportValueStep.BuildDownloadReport.GetAttachBinderData(), 20.0, 20.0);
+                    this.MyDownloadProgress.SetTotalValue(70.0, 70.0);
                     this.ShowTimeText("下载完成");
                     // The main view is reloaded only when the downloaded account is the one
                     // currently open.
@@ -821,7 +821,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                KissLog.ILog.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // An exception is treated as a cancel, so the timer callbacks stop re-arming.
                 obj.IsCancel = true;
             }

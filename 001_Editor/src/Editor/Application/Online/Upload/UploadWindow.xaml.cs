@@ -15,8 +15,8 @@ using Editor.Domain.Common.Tracking;
 using Editor.Domain.Config;
 using Editor.BLL.Online.Upload;
 using Editor.Application.Manager;
-using Jwsem.Tracking;
-using Jwsem.Tracking.model;
+using Privonex.Tracking;
+using Privonex.Tracking.model;
 
 namespace Editor.Application.Online.Upload
 {
@@ -139,7 +139,7 @@ namespace Editor.Application.Online.Upload
 
                 // TEXT data goes through the select page first. Any other type skips selection and
                 // checks the given UUID list directly, so the Previous button is hidden.
-                if (mSelectInfo.DataType == EDataType.TEXT)
+                if (mSelectInfo.DataType == EDataType.Account)
                 {
                     mCurrentUploadStep = EUploadStep.Edition_Text;
                     ToSetSelectStep();
@@ -157,12 +157,12 @@ namespace Editor.Application.Online.Upload
                     selectInfo.DataType = mSelectInfo.DataType;
                     selectInfo.UuidList = new List<long>();
                     selectInfo.UuidList.AddRange(mSelectInfo.UUID);
-                    this.MyUploadCheck.ToLoadData(mDBKey, mStrRef, selectInfo);
+                    this.MyUploadCheck.StartCheck(mDBKey, mStrRef, selectInfo);
                 }
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -185,7 +185,7 @@ namespace Editor.Application.Online.Upload
                             var result = Pro.ExControls.Windows.MessageDialog.Show("数据检查进行中！\n请选择保存已检查数据或者继续数据检查!", "关闭窗口", MessageBoxButton.YesNo);
                             if (result == MessageBoxResult.Yes)
                             {
-                                this.MyUploadCheck.ToStopCheck();
+                                this.MyUploadCheck.CancelCheck();
                             }
                             else
                             {
@@ -250,7 +250,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -267,7 +267,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -284,7 +284,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -296,7 +296,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -308,7 +308,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -342,7 +342,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -371,7 +371,7 @@ namespace Editor.Application.Online.Upload
                     //任务添加到账户
                     MainManager.AddBackTask(this.mWorkTask);
                     //对应完成当前任务
-                    var work = CommandManager.GetCommand(new DBKey() { Key = outAccid.ToString(), DBType = EDBType.MYSQL });
+                    var work = CommandManager.GetCommand(new DBKey() { Key = outAccid.ToString(), DBType = EDBType.AccountDB });
                     if (work != null)
                     {
                         MainManager.ReturenBackTask(work);
@@ -380,7 +380,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -407,7 +407,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -434,7 +434,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -461,7 +461,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -480,7 +480,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -499,7 +499,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -523,7 +523,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -552,7 +552,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -570,7 +570,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -585,13 +585,13 @@ namespace Editor.Application.Online.Upload
                 {
                     if (result != null)
                     {
-                        MyUploadWork.SetTypeTotalCountData(result.DataType, result.TotalCount);
+                        MyUploadWork.SetTotalCount(result.DataType, result.TotalCount);
                     }
                 }
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -626,7 +626,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -640,11 +640,11 @@ namespace Editor.Application.Online.Upload
             {
                 this.mCurrentUploadStep = EUploadStep.Select_Text;
                 ToSetCheckStep();
-                this.MyUploadCheck.ToLoadData(this.mDBKey, this.mStrRef, aResult);
+                this.MyUploadCheck.StartCheck(this.mDBKey, this.mStrRef, aResult);
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -673,7 +673,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -689,7 +689,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -713,7 +713,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -746,7 +746,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -765,7 +765,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -849,7 +849,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -871,7 +871,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -966,7 +966,7 @@ namespace Editor.Application.Online.Upload
                             {
                                 foreach (long uuid in workHelper.mTreeModify.PlanModify)
                                 {
-                                    planEditFactory.Add(EDataType.PLAN, uuid);
+                                    planEditFactory.Add(EDataType.Plan, uuid);
                                 }
                             }
                             #endregion
@@ -979,7 +979,7 @@ namespace Editor.Application.Online.Upload
                                 foreach (KeyValuePair<long, long> kv in workHelper.mTreeModify.GroupDelete)
                                 {
                                     treeNodeFactory.Remove(kv.Key);
-                                    planEditFactory.Add(EDataType.GROUP, kv.Value);
+                                    planEditFactory.Add(EDataType.Group, kv.Value);
                                 }
                             }
                             //修改长度大于0，场景添加修改状态
@@ -987,7 +987,7 @@ namespace Editor.Application.Online.Upload
                             {
                                 foreach (KeyValuePair<long, long> kv in workHelper.mTreeModify.GroupModify)
                                 {
-                                    planEditFactory.Add(EDataType.GROUP, kv.Value);
+                                    planEditFactory.Add(EDataType.Group, kv.Value);
                                 }
                             }
                             #endregion
@@ -1051,7 +1051,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                EditorConfig.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // On an exception the task is marked cancelled before completing with false, so
                 // the progress timer stops rearming.
                 sender.IsCancel = true;

@@ -30,7 +30,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -42,7 +42,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -59,11 +59,11 @@ namespace Editor.Application.Operate.ActionPanel
                 // account is current at that moment. If there is none, the click does nothing.
                 var nowkDBKey = Manager.MainManager.CurrentDBKey;
                 if (nowkDBKey != null)
-                    Command.UploadCommand.UploadCurrentAccount(nowkDBKey);
+                    Command.UploadCommand.UploadKeyword(nowkDBKey);
             }
             catch (Exception ex)
             {
-                XLogSys.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -68,7 +68,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -212,11 +212,11 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 var planuuids = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.Add(salt, planuuids);
+                AddCommand.ShowIosAdd(salt, planuuids);
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -249,7 +249,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // only when exactly one plan is selected (0 means no plan filter).
                     if (groupuuids != null && groupuuids.Count == 1)
                     {
-                        CopyCutPasteCommand.Paste(salt, new List<long>() { groupuuids[0] }, model);
+                        CopyCutPasteCommand.IOSPaste(salt, new List<long>() { groupuuids[0] }, model);
                     }
                     else
                     {
@@ -269,13 +269,13 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         }
                         long groupuuid = gs.ReturnGroupuuid;
-                        CopyCutPasteCommand.Paste(salt, new List<long>() { groupuuid }, model);
+                        CopyCutPasteCommand.IOSPaste(salt, new List<long>() { groupuuid }, model);
                     }
                 }
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -309,12 +309,12 @@ namespace Editor.Application.Operate.ActionPanel
                     }
 
                     List<long> groupuuidList = gs.ReturnUuids;
-                    CopyCutPasteCommand.Paste(salt, groupuuidList, model);
+                    CopyCutPasteCommand.IOSPaste(salt, groupuuidList, model);
                 }
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -356,11 +356,11 @@ namespace Editor.Application.Operate.ActionPanel
                 eem.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 eem.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 eem.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CopyToClipboard(salt, uuids, eem);
+                CopyCutPasteCommand.IOSCopy(salt, uuids, eem);
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -400,11 +400,11 @@ namespace Editor.Application.Operate.ActionPanel
                 eem.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 eem.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 eem.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CutToClipboard(salt, uuids, eem);
+                CopyCutPasteCommand.IOSCut(salt, uuids, eem);
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -434,12 +434,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // does not.
                 if (MessageDialog.Show("确定要删除吗？", "询问", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Delete(salt, uuids);
+                    DeleteCommand.DeleteIos(salt, uuids);
                 }
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -472,11 +472,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                DeleteCommand.DeleteToTrash(salt, uuids);
+                DeleteCommand.DeleteIosReAdd(salt, uuids);
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -511,7 +511,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -546,11 +546,11 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
 
-                UploadCommand.UploadByGroup(salt, uuids);
+                UploadCommand.UploadUnit(salt, uuids);
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -595,11 +595,11 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 URLEditModel UEM = ue.ReturnData;
 
-                URLEditCommand.URLEdit(salt, uuids, UEM);
+                URLEditCommand.BIosURLEdit(salt, uuids, UEM);
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -647,23 +647,23 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (wem.EditType)
                     {
                         case EWordEditType.Insert:
-                            WordEditCommand.WordInsert(salt, uuids, (WordInsertEditModel)wem.EditModel);
+                            WordEditCommand.WordInsertIos(salt, uuids, (WordInsertEditModel)wem.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.WordReplace(salt, uuids, (WordReplaceEditModel)wem.EditModel);
+                            WordEditCommand.WordReplaceIos(salt, uuids, (WordReplaceEditModel)wem.EditModel);
                             break;
                         case EWordEditType.Delete:
-                            WordEditCommand.WordDelete(salt, uuids, (WordDeleteEditModel)wem.EditModel);
+                            WordEditCommand.WordDeleteIos(salt, uuids, (WordDeleteEditModel)wem.EditModel);
                             break;
                         case EWordEditType.None:
-                            WordEditCommand.WordNone(salt, uuids, (WordCommonEditModel)wem.EditModel);
+                            WordEditCommand.WordCommonIos(salt, uuids, (WordCommonEditModel)wem.EditModel);
                             break;
                     }
                 }
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -705,11 +705,11 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 ImageEditModel wem = we.ReturnData;
 
-                ImageEditCommand.Edit(salt, uuids, wem);
+                ImageEditCommand.IosImageEdit(salt, uuids, wem);
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -728,11 +728,11 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     CommonControlItem cci = this.control.comboBox_Search.SelectedItem as CommonControlItem;
                     ETemplateSearch searchType = (ETemplateSearch)cci.Value;
-                    if (searchType == ETemplateSearch.NoSearch)
+                    if (searchType == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.Keyword);
                     }
-                    else if (searchType == ETemplateSearch.AddSearch)
+                    else if (searchType == ETemplateSearch.AdvancedSearch)
                     {
                         // The handler is detached while the advanced-search window runs and the
                         // selection is reset, so restoring SelectedIndex does not re-enter this
@@ -784,7 +784,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -807,7 +807,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                Pro.PlatformShenma.Platform.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

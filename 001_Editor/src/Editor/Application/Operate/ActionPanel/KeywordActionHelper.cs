@@ -6,7 +6,6 @@ using System.Windows;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Windows.Threading;
-using Editor.Application.View.Controls;
 using Pro.Common;
 
 namespace Editor.Application.Operate.ActionPanel
@@ -46,7 +45,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -116,7 +115,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -239,11 +238,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
 
                 System.Collections.Generic.List<long> GroupIndex = Editor.Application.Manager.MainManager.GetTreeSelectGroupIndex();
-                Editor.Application.Command.AddCommand.Add(Key, GroupIndex, false);
+                Editor.Application.Command.AddCommand.ShowKeywordAdd(Key, GroupIndex, false);
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -264,11 +263,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (Key == null)
                     return;
 
-                Editor.Application.Command.BatchCommand.BatchAdd(Key);
+                Editor.Application.Command.BatchCommand.ShowVideoBatch(Key);
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -288,21 +287,21 @@ namespace Editor.Application.Operate.ActionPanel
                 Editor.Domain.Common.CopyCutPasteModel Model = Editor.Domain.Common.CopyCutPasteHelper.GetModel();
                 // Paste only when the clipboard model holds keyword data with at least one index.
                 // Any other content makes the click do nothing, with no message.
-                if (Model != null && Model.DataType == Editor.Domain.CommEnum.EDataType.词数据 && Model.Indexs.Count > 0)
+                if (Model != null && Model.DataType == Editor.Domain.CommEnum.EDataType.Keyword && Model.Indexs.Count > 0)
                 {
                     // Batch paste lets the user pick unit-level targets in a tree, so one
                     // clipboard can be pasted into several groups at once.
-                    Editor.Application.Selector.TreeSelector Selector = new Editor.Application.Selector.TreeSelector(Key, Editor.Domain.CommEnum.EDataType.单元数据);
+                    Editor.Application.Selector.TreeSelector Selector = new Editor.Application.Selector.TreeSelector(Key, Editor.Domain.CommEnum.EDataType.Keyword);
                     Selector.ShowDialog();
                     if (!Selector.ReturnResult)
                         return;
                     System.Collections.Generic.List<long> Uuids = Selector.ReturnUuids;
-                    Editor.Application.Command.CopyCutPasteCommand.Paste(Key, Uuids, Model);
+                    Editor.Application.Command.CopyCutPasteCommand.KeywordPaste(Key, Uuids, Model);
                 }
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -340,11 +339,11 @@ namespace Editor.Application.Operate.ActionPanel
                 SelectModel.ReportFilter.StartDate = Editor.Application.Manager.FilterManager.ReportFilter.StartDate;
                 SelectModel.ReportFilter.EndDate = Editor.Application.Manager.FilterManager.ReportFilter.EndDate;
                 SelectModel.ReportFilter.IsShowReport = Editor.Application.Manager.FilterManager.ReportFilter.IsShowReport;
-                Editor.Application.Command.CopyCutPasteCommand.Copy(Key, Uuids, SelectModel);
+                Editor.Application.Command.CopyCutPasteCommand.KeywordCopy(Key, Uuids, SelectModel);
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -375,11 +374,11 @@ namespace Editor.Application.Operate.ActionPanel
                 SelectModel.ReportFilter.StartDate = Editor.Application.Manager.FilterManager.ReportFilter.StartDate;
                 SelectModel.ReportFilter.EndDate = Editor.Application.Manager.FilterManager.ReportFilter.EndDate;
                 SelectModel.ReportFilter.IsShowReport = Editor.Application.Manager.FilterManager.ReportFilter.IsShowReport;
-                Editor.Application.Command.CopyCutPasteCommand.Cut(Key, Uuids, SelectModel);
+                Editor.Application.Command.CopyCutPasteCommand.KeywordCut(Key, Uuids, SelectModel);
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -403,12 +402,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // Nothing is deleted unless the user answers Yes.
                 if (Pro.ExControls.Windows.MessageDialog.Show("确定要删除选中的关键词吗？", "提示", System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
                 {
-                    Editor.Application.Command.DeleteCommand.Delete(Key, Uuids);
+                    Editor.Application.Command.DeleteCommand.DeleteKeyword(Key, Uuids);
                 }
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -433,11 +432,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!Editor.Application.Manager.CheckManager.SelectCheck(Uuids))
                     return;
 
-                Editor.Application.Command.DeleteCommand.DeleteReAdd(Key, Uuids);
+                Editor.Application.Command.DeleteCommand.DeleteKeywordReAdd(Key, Uuids);
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -488,12 +487,12 @@ namespace Editor.Application.Operate.ActionPanel
                     SelectModel.ReportFilter.StartDate = Editor.Application.Manager.FilterManager.ReportFilter.StartDate;
                     SelectModel.ReportFilter.EndDate = Editor.Application.Manager.FilterManager.ReportFilter.EndDate;
                     SelectModel.ReportFilter.IsShowReport = Editor.Application.Manager.FilterManager.ReportFilter.IsShowReport;
-                    Editor.Application.Command.ExportCommand.Export(Key, Uuids, SelectModel);
+                    Editor.Application.Command.ExportCommand.ExportKeywords(Key, Uuids, SelectModel);
                 }
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -511,7 +510,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
 
                 Editor.Domain.Common.CopyCutPasteModel Model = Editor.Domain.Common.CopyCutPasteHelper.GetModel();
-                if (Model != null && Model.DataType == Editor.Domain.CommEnum.EDataType.词数据 && Model.Indexs.Count > 0)
+                if (Model != null && Model.DataType == Editor.Domain.CommEnum.EDataType.Keyword && Model.Indexs.Count > 0)
                 {
                     System.Collections.Generic.List<long> PlanIndex = Editor.Application.Manager.MainManager.GetTreeSelectPlanIndex();
                     System.Collections.Generic.List<long> GroupIndex = Editor.Application.Manager.MainManager.GetTreeSelectGroupIndex();
@@ -519,7 +518,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // zero or several groups selected, ask the user to choose one.
                     if (GroupIndex != null && GroupIndex.Count == 1)
                     {
-                        Editor.Application.Command.CopyCutPasteCommand.Paste(Key, new System.Collections.Generic.List<long>() { GroupIndex[0] }, Model);
+                        Editor.Application.Command.CopyCutPasteCommand.KeywordPaste(Key, new System.Collections.Generic.List<long>() { GroupIndex[0] }, Model);
                     }
                     else
                     {
@@ -535,13 +534,13 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         // Even when the dialog is used, the paste always targets a single group.
                         long GroupUuid = Selector.ReturnGroupuuid;
-                        Editor.Application.Command.CopyCutPasteCommand.Paste(Key, new System.Collections.Generic.List<long>() { GroupUuid }, Model);
+                        Editor.Application.Command.CopyCutPasteCommand.KeywordPaste(Key, new System.Collections.Generic.List<long>() { GroupUuid }, Model);
                     }
                 }
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -573,11 +572,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!Edit.ReturnResult)
                     return;
                 Editor.Domain.Common.PriceEditModel Data = Edit.ReturnData;
-                Editor.Application.Command.PriceEditCommand.PriceEdit(Key, Uuids, Data);
+                Editor.Application.Command.PriceEditCommand.EditPriceKeyword(Key, Uuids, Data);
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -606,7 +605,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -633,11 +632,11 @@ namespace Editor.Application.Operate.ActionPanel
                     else
                         return;
                 }
-                Editor.Application.Command.UploadCommand.Upload(Key, Uuids);
+                Editor.Application.Command.UploadCommand.UploadCreative(Key, Uuids);
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -663,15 +662,15 @@ namespace Editor.Application.Operate.ActionPanel
                 Editor.Application.Operate.Advanced.URLEdit Edit = Editor.Application.Operate.Advanced.URLEdit.GetInstance();
                 // The URL editor is told it works on keyword data, so it shows the options for
                 // that data type.
-                Edit.ToShowDialog(Editor.Domain.CommEnum.EDataType.词数据);
+                Edit.ToShowDialog(Editor.Domain.CommEnum.EDataType.Keyword);
                 if (!Edit.ReturnResult)
                     return;
                 Editor.Domain.Common.URLEditModel Data = Edit.ReturnData;
-                Editor.Application.Command.URLEditCommand.URLEdit(Key, Uuids, Data);
+                Editor.Application.Command.URLEditCommand.KeywordURLEdit(Key, Uuids, Data);
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -695,7 +694,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
 
                 Editor.Application.Operate.Advanced.WordEdit Edit = Editor.Application.Operate.Advanced.WordEdit.GetInstance();
-                Edit.ToShowDialog(Editor.Domain.CommEnum.EDataType.词数据);
+                Edit.ToShowDialog(Editor.Domain.CommEnum.EDataType.Keyword);
                 if (!Edit.ReturnResult)
                     return;
                 Editor.Domain.Common.WordEditModel Data = Edit.ReturnData;
@@ -707,23 +706,23 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (Data.EditType)
                     {
                         case Editor.Domain.CommEnum.EWordEditType.插入:
-                            Editor.Application.Command.WordEditCommand.Insert(Key, Uuids, (Editor.Domain.Common.WordInsertEditModel)Data.EditModel);
+                            Editor.Application.Command.WordEditCommand.WordKeywordInsert(Key, Uuids, (Editor.Domain.Common.WordInsertEditModel)Data.EditModel);
                             break;
                         case Editor.Domain.CommEnum.EWordEditType.替换:
-                            Editor.Application.Command.WordEditCommand.Replace(Key, Uuids, (Editor.Domain.Common.WordReplaceEditModel)Data.EditModel);
+                            Editor.Application.Command.WordEditCommand.WordKeywordReplace(Key, Uuids, (Editor.Domain.Common.WordReplaceEditModel)Data.EditModel);
                             break;
                         case Editor.Domain.CommEnum.EWordEditType.删除:
-                            Editor.Application.Command.WordEditCommand.Delete(Key, Uuids, (Editor.Domain.Common.WordDeleteEditModel)Data.EditModel);
+                            Editor.Application.Command.WordEditCommand.WordKeywordDelete(Key, Uuids, (Editor.Domain.Common.WordDeleteEditModel)Data.EditModel);
                             break;
                         case Editor.Domain.CommEnum.EWordEditType.通用:
-                            Editor.Application.Command.WordEditCommand.Common(Key, Uuids, (Editor.Domain.Common.WordCommonEditModel)Data.EditModel);
+                            Editor.Application.Command.WordEditCommand.WordKeywordCommon(Key, Uuids, (Editor.Domain.Common.WordCommonEditModel)Data.EditModel);
                             break;
                     }
                 }
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -747,11 +746,11 @@ namespace Editor.Application.Operate.ActionPanel
                     // holds an ETemplateSearch. Any other item throws, and the catch only logs it.
                     Editor.Domain.CommEnum.ETemplateSearch _ETemplateSearch = (Editor.Domain.CommEnum.ETemplateSearch)selectItem.Value;
 
-                    if (_ETemplateSearch == Editor.Domain.CommEnum.ETemplateSearch.关闭搜索)
+                    if (_ETemplateSearch == Editor.Domain.CommEnum.ETemplateSearch.All)
                     {
-                        Editor.Application.Manager.FilterManager.CloseTemplateSearch(Editor.Domain.CommEnum.EDataType.词数据);
+                        Editor.Application.Manager.FilterManager.CloseTemplateSearch(Editor.Domain.CommEnum.EDataType.Keyword);
                     }
-                    else if (_ETemplateSearch == Editor.Domain.CommEnum.ETemplateSearch.高级搜索)
+                    else if (_ETemplateSearch == Editor.Domain.CommEnum.ETemplateSearch.AdvancedSearch)
                     {
                         // Detach this handler before changing SelectedIndex below. Otherwise the
                         // programmatic reset would raise SelectionChanged again and re-enter this
@@ -759,7 +758,7 @@ namespace Editor.Application.Operate.ActionPanel
                         control.comboBox_Search.SelectionChanged -= new System.Windows.Controls.SelectionChangedEventHandler(comboBox_Search_SelectionChanged);
 
                         Editor.Application.Search.AdvancedSearchTool AdvancedSearchTool = new Search.AdvancedSearchTool();
-                        bool IsReast = AdvancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdd, Editor.Domain.CommEnum.EDataType.词数据);
+                        bool IsReast = AdvancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdd, Editor.Domain.CommEnum.EDataType.Keyword);
 
                         // Put the combo box back on the last applied search, so the
                         // advanced-search entry never stays selected after its window closes.
@@ -783,13 +782,13 @@ namespace Editor.Application.Operate.ActionPanel
                             // Remove any previous saved search for keyword data before adding the
                             // new one. TryAdd does not overwrite an existing key, so calling it
                             // alone would keep the old search.
-                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryRemove(Editor.Domain.CommEnum.EDataType.词数据, out OutData);
-                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryAdd(Editor.Domain.CommEnum.EDataType.词数据, selectItem.AdSearch);
+                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryRemove(Editor.Domain.CommEnum.EDataType.Keyword, out OutData);
+                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryAdd(Editor.Domain.CommEnum.EDataType.Keyword, selectItem.AdSearch);
                             // A saved search filters by its own name, which replaces the field
                             // name bound to the enum value.
                             FieldName = selectItem.AdSearch.Name;
                         }
-                        Editor.Application.Manager.FilterManager.SetTemplateSearch(Editor.Domain.CommEnum.EDataType.词数据, _ETemplateSearch, FieldName);
+                        Editor.Application.Manager.FilterManager.SetTemplateSearch(Editor.Domain.CommEnum.EDataType.Keyword, _ETemplateSearch, FieldName);
                     }
                     // Redisplay the center grid with the key, so the new filter takes effect
                     // immediately.
@@ -803,7 +802,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -827,7 +826,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // so its selection and SelectIndex keep the previous search.
                 string FieldName = Editor.Domain.CommEnum.ETemplateSearch.重复关键词.GetAttachBinderData();
 
-                Editor.Application.Manager.FilterManager.SetTemplateSearch(Editor.Domain.CommEnum.EDataType.词数据, Editor.Domain.CommEnum.ETemplateSearch.重复关键词, FieldName);
+                Editor.Application.Manager.FilterManager.SetTemplateSearch(Editor.Domain.CommEnum.EDataType.Keyword, Editor.Domain.CommEnum.ETemplateSearch.重复关键词, FieldName);
                 // Clear the stored data type so ReturnEDataType reports null after a duplicate
                 // search.
                 if (edataType != null)
@@ -837,7 +836,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -862,7 +861,7 @@ namespace Editor.Application.Operate.ActionPanel
                 edataType = null;
                 // Opening the config window is marshalled through the control's dispatcher. Its
                 // owner is the main window, so it is modal to the whole editor and centered on it.
-                Editor.Domain.Common.InvokeHelper.Invoke(control ,()=> {
+                InvokeHelper.Invoke(control ,()=> {
                     Editor.Application.Operate.Advanced.RepeatKeywordConfig RepeatKeyword = new Advanced.RepeatKeywordConfig(Key);
                     RepeatKeyword.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
                     RepeatKeyword.Owner = System.Windows.Application.Current.MainWindow;
@@ -872,7 +871,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                Editor.Application.EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -903,7 +902,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorCommon.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
           
         }

@@ -64,7 +64,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         } 
         #endregion
@@ -89,12 +89,12 @@ namespace Editor.Application.Operate.ActionPanel
                 _aControl.comboBox_Search.ItemsSource = CommonDataSource.PhoneSearchSource;
                 // Assigned before SelectionChanged is attached so the initial selection does not
                 // run the handler.
-                _aControl.comboBox_Search.SelectedItem = ETemplateSearch.Default;
+                _aControl.comboBox_Search.SelectedItem = ETemplateSearch.All;
                 _aControl.comboBox_Search.SelectionChanged += comboBox_Search_SelectionChanged;
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Button_Add_Click(object sender, RoutedEventArgs e)
@@ -149,11 +149,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (aKey == null) { return; }
                 List<long> groupIndex = Manager.MainManager.GetTreeSelectGroupIndex();
                 //打开子窗口
-                AddCommand.BusinessAdd(aKey, groupIndex);
+                AddCommand.ShowPhoneAdd(aKey, groupIndex);
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickPaste()
@@ -167,7 +167,7 @@ namespace Editor.Application.Operate.ActionPanel
                 //数据模型
                 CopyCutPasteModel aModel = CopyCutPasteHelper.GetModel();
                 //判断复制的数据类型是否符合
-                if (aModel == null || aModel.DataType != EDataType.AdPhone)
+                if (aModel == null || aModel.DataType != EDataType.Phone)
                 { return; }
                 //目前数据中的数据集
                 if (aModel.Indexs.Count <= 0)
@@ -178,7 +178,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // a group picker instead.
                 if (groupUuids != null && groupUuids.Count == 1)
                 {
-                    CopyCutPasteCommand.PasteData(aKey, new List<long>() { groupUuids[0] }, aModel);
+                    CopyCutPasteCommand.PastePhone(aKey, new List<long>() { groupUuids[0] }, aModel);
                 }
                 else//如果未选择树形节点，需要打开树形窗口
                 {
@@ -199,12 +199,12 @@ namespace Editor.Application.Operate.ActionPanel
                     // ReturnGroupuuid is read only after ReturnResult confirms the user picked a
                     // group.
                     long aGroupUuid = aSelector.ReturnGroupuuid;//eTable_2_Group.uuid
-                    CopyCutPasteCommand.PasteData(aKey, new List<long>() { aGroupUuid }, aModel);
+                    CopyCutPasteCommand.PastePhone(aKey, new List<long>() { aGroupUuid }, aModel);
                 }
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickBatchPaste()
@@ -218,23 +218,23 @@ namespace Editor.Application.Operate.ActionPanel
                 //数据模型
                 CopyCutPasteModel aModel = CopyCutPasteHelper.GetModel();
                 //判断复制的数据类型是否符合
-                if (aModel == null || aModel.DataType != EDataType.AdPhone)
+                if (aModel == null || aModel.DataType != EDataType.Phone)
                 { return; }
                 //目前数据中的数据集
                 if (aModel.Indexs.Count <= 0)
                 { return; }
                 // Batch paste targets whatever the tree selector returns, so the same copied items
                 // can be pasted into several destinations at once.
-                TreeSelector aSelector = new TreeSelector(aKey, EDataType.AdTrade);
+                TreeSelector aSelector = new TreeSelector(aKey, EDataType.Group);
                 aSelector.ShowDialog();
                 if (!aSelector.ReturnResult)
                 { return; }
                 List<long> itemUuids = aSelector.ReturnUuids;
-                CopyCutPasteCommand.PasteData(aKey, itemUuids, aModel);
+                CopyCutPasteCommand.PastePhone(aKey, itemUuids, aModel);
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickCopy()
@@ -261,11 +261,11 @@ namespace Editor.Application.Operate.ActionPanel
                 aModel.ReportFilter.StartDate = Manager.FilterManager.ReportFilter.StartDate;
                 aModel.ReportFilter.EndDate = Manager.FilterManager.ReportFilter.EndDate;
                 aModel.ReportFilter.IsShowReport = Manager.FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CopyDatas(aKey, uuids, aModel);
+                CopyCutPasteCommand.ShenMaAdsCopy(aKey, uuids, aModel);
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickCut()
@@ -289,11 +289,11 @@ namespace Editor.Application.Operate.ActionPanel
                 aModel.ReportFilter.StartDate = Manager.FilterManager.ReportFilter.StartDate;
                 aModel.ReportFilter.EndDate = Manager.FilterManager.ReportFilter.EndDate;
                 aModel.ReportFilter.IsShowReport = Manager.FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CutDatas(aKey, uuids, aModel);
+                CopyCutPasteCommand.ShenMaAdsCut(aKey, uuids, aModel);
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickDelete()
@@ -313,12 +313,12 @@ namespace Editor.Application.Operate.ActionPanel
                     LanguageHelper.Message_DeleteBegin + uuids.Count + LanguageHelper.Message_DeleteEnd,
                     MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.DelNoHtmlData(aKey, uuids);
+                    DeleteCommand.DeletePhone(aKey, uuids);
                 }
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickDeleteReAdd()
@@ -335,11 +335,11 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> uuids = GetSelectedUuid();
                 if (!Editor.Application.Manager.CheckManager.SelectCheck(uuids))
                 { return; }
-                DeleteCommand.Del_ReAddNoHtmlData(aKey, uuids);
+                DeleteCommand.DeletePhoneReAdd(aKey, uuids);
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void Restore()
@@ -364,7 +364,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickUpload()
@@ -387,11 +387,11 @@ namespace Editor.Application.Operate.ActionPanel
                     else
                     { return; }
                 }
-                UploadCommand.Upload(aKey, uuids);
+                UploadCommand.UploadPromoteUnmout(aKey, uuids);
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         internal void ToClickPhoneEdit()
@@ -409,15 +409,15 @@ namespace Editor.Application.Operate.ActionPanel
                 // The editor dialog comes from GetInstance; its ReturnResult and ReturnData are
                 // read right after ToShowDialog and before any later use of the dialog.
                 PhoneEdit aPhoneEdit = PhoneEdit.GetInstance();
-                aPhoneEdit.ToShowDialog(EDataType.AdPhone, aKey);
+                aPhoneEdit.ToShowDialog(EDataType.Phone, aKey);
                 if (!aPhoneEdit.ReturnResult)
                 { return; }
                 PhoneEditModel aModel = aPhoneEdit.ReturnData;
-                PhoneEditCommand.BatchEdit(aKey, uuids, aModel);
+                PhoneEditCommand.EditPhone(aKey, uuids, aModel);
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void comboBox_Search_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -434,13 +434,13 @@ namespace Editor.Application.Operate.ActionPanel
                     // is an ETemplateSearch; any other item type makes aItem null and the cast
                     // throws, which is caught and logged below.
                     ETemplateSearch key = (ETemplateSearch)aItem.Value;
-                    if (key == ETemplateSearch.AdvancedSearch)
+                    if (key == ETemplateSearch.All)
                     {
                         // Choosing AdvancedSearch closes the template search for phone items and
                         // then only redraws the grid.
-                        Manager.FilterManager.CloseTemplateSearch(EDataType.AdPhone);
+                        Manager.FilterManager.CloseTemplateSearch(EDataType.Phone);
                     }
-                    else if (key == ETemplateSearch.Default)
+                    else if (key == ETemplateSearch.AdvancedSearch)
                     {
                         // Handler is detached so that resetting SelectedIndex below does not
                         // re-enter this method; it is re-attached after the reset, so the Default
@@ -448,7 +448,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // template index.
                         _aControl.comboBox_Search.SelectionChanged -= comboBox_Search_SelectionChanged;
                         AdvancedSearchTool aTool = new AdvancedSearchTool();
-                        bool success = aTool.SetNewAdvancedWindows(ASearchAdd, EDataType.AdPhone);
+                        bool success = aTool.SetNewAdvancedWindows(ASearchAdd, EDataType.Phone);
                         // Default opens the advanced search window instead of applying a filter,
                         // so the combo box is put back to the template that was active before;
                         // _preTempateSearchIndex must therefore hold a valid index.
@@ -468,13 +468,13 @@ namespace Editor.Application.Operate.ActionPanel
                             // TryRemove then TryAdd replaces any search already stored for
                             // AdPhone; TryAdd alone would fail when a key is already present and
                             // keep the older search.
-                            Manager.FilterManager.SelecedMadSearch.TryRemove(EDataType.AdPhone, out aSearch);
-                            Manager.FilterManager.SelecedMadSearch.TryAdd(EDataType.AdPhone, aItem.AdSearch);
+                            Manager.FilterManager.SelecedMadSearch.TryRemove(EDataType.Phone, out aSearch);
+                            Manager.FilterManager.SelecedMadSearch.TryAdd(EDataType.Phone, aItem.AdSearch);
                             // A saved search's own name takes precedence over the name bound to
                             // the enum value.
                             name = aItem.AdSearch.Name;
                         }
-                        Manager.FilterManager.SetTemplateSearch(EDataType.AdPhone, key, name);
+                        Manager.FilterManager.SetTemplateSearch(EDataType.Phone, key, name);
                     }
                     // aKey cannot be null here because of the return above.
                     if (aKey != null)
@@ -486,7 +486,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         } 
         #endregion
@@ -500,7 +500,7 @@ namespace Editor.Application.Operate.ActionPanel
             {
                 // Count updates may come from off the UI thread, so they are marshalled through
                 // the control's dispatcher at Normal priority.
-                Editor.Domain.Common.InvokeHelper.Invoke(_aControl, () =>
+                InvokeHelper.Invoke(_aControl, () =>
                 {
                     _aControl.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     _aControl.RecordCount.RecordCountTextStr = aRecordCount.ToString();
@@ -508,7 +508,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                CoreOperation.Instance.LogModel.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         } 
         #endregion

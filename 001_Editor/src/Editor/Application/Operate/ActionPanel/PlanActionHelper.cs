@@ -97,7 +97,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -195,11 +195,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (dbKey == null)
                     return;
 
-                AddCommand.Add_RSA(dbKey);
+                AddCommand.ShowPlanAdd(dbKey);
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -221,13 +221,13 @@ namespace Editor.Application.Operate.ActionPanel
                 var model = CopyCutPasteHelper.GetModel();
                 if (model != null)
                 {
-                    if (model.DataType == EDataType.方案 && model.Indexs.Count > 0)
-                        CopyCutPasteCommand.PasteToWithT_LSC_001(dbKey, model);
+                    if (model.DataType == EDataType.Plan && model.Indexs.Count > 0)
+                        CopyCutPasteCommand.PlanPaste(dbKey, model);
                 }
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -261,11 +261,11 @@ namespace Editor.Application.Operate.ActionPanel
                 model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CopyToWithT_LSC_001(dbKey, selectUuids, model);
+                CopyCutPasteCommand.PlanCopy(dbKey, selectUuids, model);
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -296,11 +296,11 @@ namespace Editor.Application.Operate.ActionPanel
                 model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.CutToWithT_LSC_001(dbKey, selectUuids, model);
+                CopyCutPasteCommand.PlanCut(dbKey, selectUuids, model);
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -323,11 +323,11 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // Deletion needs an explicit Yes; any other answer leaves the plans untouched.
                 if (MessageDialog.Show("确定删除选中计划?", "删除计划", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
-                    DeleteCommand.DeleteListWithT_LSC_001(dbKey, selectUuids);
+                    DeleteCommand.DeleteAd(dbKey, selectUuids);
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -353,11 +353,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(selectUuids))
                     return;
 
-                DeleteCommand.DeleteAddWithT_LSC_001(dbKey, selectUuids);
+                DeleteCommand.DeleteReAddAd(dbKey, selectUuids);
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -397,11 +397,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
 
                 ExportSelectModel model = dialog.ReturnData;
-                ExportCommand.DoExportWithT_LSC_001(dbKey, selectUuids, model);
+                ExportCommand.ExportPlans(dbKey, selectUuids, model);
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -424,11 +424,11 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // Restore also needs a Yes in the confirmation dialog.
                 if (MessageDialog.Show("确定恢复选中计划?恢复时，请注意关闭网页，避免出现网页保存导致恢复失效", "恢复计划", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
-                    RestoreCommand.DoRestoreListWithT_LSC_001(dbKey, selectUuids);
+                    RestoreCommand.Restore(dbKey, selectUuids);
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -456,11 +456,11 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                 }
 
-                UploadCommand.DoUploadWithT_LSC_001(dbKey, selectUuids);
+                UploadCommand.UploadBuild(dbKey, selectUuids);
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -488,7 +488,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The dialog comes from GetInstance, so ReturnResult and ReturnData belong to the
                 // latest showing.
                 WordEdit dialog = WordEdit.GetInstance();
-                dialog.ToShowDialog(EDataType.方案);
+                dialog.ToShowDialog(EDataType.Plan);
 
                 if (!dialog.ReturnResult)
                     return;
@@ -504,22 +504,22 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     case EWordEditType.插入:
                         // Insert edits expect a WordInsertEditModel.
-                        WordEditCommand.WordInsertWithT_LSC_001(dbKey, selectUuids, (WordInsertEditModel)model.EditModel);
+                        WordEditCommand.PlanWordInsert(dbKey, selectUuids, (WordInsertEditModel)model.EditModel);
                         break;
                     case EWordEditType.插入替换:
-                        WordEditCommand.WordInsertReplaceWithT_LSC_001(dbKey, selectUuids, (WordReplaceEditModel)model.EditModel);
+                        WordEditCommand.PlanWordReplace(dbKey, selectUuids, (WordReplaceEditModel)model.EditModel);
                         break;
                     case EWordEditType.替换:
-                        WordEditCommand.ReplaceWithT_LSC_001(dbKey, selectUuids, (WordCommonEditModel)model.EditModel);
+                        WordEditCommand.PlanWordCommon(dbKey, selectUuids, (WordCommonEditModel)model.EditModel);
                         break;
                     case EWordEditType.删除:
-                        WordEditCommand.DeleteWithT_LSC_001(dbKey, selectUuids, (WordDeleteEditModel)model.EditModel);
+                        WordEditCommand.PlanWordDelete(dbKey, selectUuids, (WordDeleteEditModel)model.EditModel);
                         break;
                 }
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -542,18 +542,18 @@ namespace Editor.Application.Operate.ActionPanel
                     // A selected item that is not a CommonControlItem makes item null, and reading
                     // Value throws; the catch below logs it.
                     ETemplateSearch eSearch = (ETemplateSearch)item.Value;
-                    if (eSearch == ETemplateSearch.关闭)
+                    if (eSearch == ETemplateSearch.All)
                     {
-                        FilterManager.CloseTemplateSearch(EDataType.方案);
+                        FilterManager.CloseTemplateSearch(EDataType.Plan);
                     }
-                    else if (eSearch == ETemplateSearch.添加新搜索)
+                    else if (eSearch == ETemplateSearch.AdvancedSearch)
                     {
                         // The handler is detached while the selection is reset, so setting
                         // SelectedIndex does not re-enter this method and open the window again.
                         m_PlanActions.comboBox_Search.SelectionChanged -= comboBox_Search_SelectionChanged;
 
                         AdvancedSearchTool advancedSearchTool = new AdvancedSearchTool();
-                        var sresult = advancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdd, EDataType.方案);
+                        var sresult = advancedSearchTool.SetNewAdvancedWindows(TemplateSearchAdd, EDataType.Plan);
 
                         // Goes back to the previous entry whatever the window returned; the new
                         // search is never left selected.
@@ -574,11 +574,11 @@ namespace Editor.Application.Operate.ActionPanel
                             MAdSearch value;
                             // Remove then add, so at most one saved search per data type stays
                             // registered and the latest choice wins.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.方案, out value);
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.方案, item.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.Plan, out value);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.Plan, item.AdSearch);
                             content = item.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.方案, eSearch, content);
+                        FilterManager.SetTemplateSearch(EDataType.Plan, eSearch, content);
                     }
                     // dbKey was null-checked on entry, so this test always passes.
                     if (dbKey != null)
@@ -591,7 +591,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -620,7 +620,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                MainManager.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

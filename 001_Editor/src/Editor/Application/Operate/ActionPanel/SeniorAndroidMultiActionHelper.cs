@@ -78,7 +78,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -119,7 +119,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -278,11 +278,11 @@ namespace Editor.Application.Operate.ActionPanel
                 // New items are added under the groups currently selected in the tree.
                 List<long> parentsList = MainManager.GetTreeSelectGroupIndex();
 
-                AddCommand.AddSelect(key, parentsList);
+                AddCommand.ShowSeniorAndroidMultiAdd(key, parentsList);
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -310,7 +310,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // Pasting only goes ahead when the clipboard model holds items of this same
                     // data type and at least one index. Any other clipboard content is ignored
                     // without a message.
-                    if (model.DataType == EDataType.Android_MultipleKeyword && model.Indexs.Count > 0)
+                    if (model.DataType == EDataType.SeniorAndroidMulti && model.Indexs.Count > 0)
                     {
                         TreeSelector tselector = new TreeSelector(key, EDataType.Group);
 
@@ -326,7 +326,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                         List<long> targetUuids = tselector.ReturnUuids;
 
-                        CopyCutPasteCommand.PasteTo(
+                        CopyCutPasteCommand.PasteBannerGroup(
                             key,
                             targetUuids,
                             model);
@@ -335,7 +335,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -375,11 +375,11 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
 
-                UploadCommand.UploadAndEdit(key, uuids);
+                UploadCommand.UploadPlanNegativeLimitMap(key, uuids);
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -452,12 +452,12 @@ namespace Editor.Application.Operate.ActionPanel
                     export.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                     export.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
 
-                    ExportCommand.ExportSelect(key, uuids, export, EDataType.Android_MultipleKeyword);
+                    ExportCommand.ExportTemplate(key, uuids, export, EDataType.SeniorAndroidMulti);
                 }
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -493,11 +493,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                DeleteCommand.DeleteAddSelect(key, uuids);
+                DeleteCommand.DeleteSeniorAndroidMultiReAdd(key, uuids);
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -529,12 +529,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // items untouched.
                 if (MessageBoxResult.Yes == MessageDialog.Show(Domain.StringResources.DeleteAsking, Domain.StringResources.DeleteAskingDetail, MessageBoxButton.YesNo))
                 {
-                    DeleteCommand.DeleteSelect(key, uuids);
+                    DeleteCommand.DeleteSeniorAndroidMulti(key, uuids);
                 }
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -580,11 +580,11 @@ namespace Editor.Application.Operate.ActionPanel
                 export.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 export.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 export.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.ToCopy(key, uuids, export);
+                CopyCutPasteCommand.CopyShape(key, uuids, export);
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -625,11 +625,11 @@ namespace Editor.Application.Operate.ActionPanel
                 export.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
                 export.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
                 export.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-                CopyCutPasteCommand.ToCut(key, uuids, export);
+                CopyCutPasteCommand.CutBannerGroup(key, uuids, export);
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -665,7 +665,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -690,7 +690,7 @@ namespace Editor.Application.Operate.ActionPanel
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
                 if (model != null)
                 {
-                    if (model.DataType == EDataType.Android_MultipleKeyword && model.Indexs.Count > 0)
+                    if (model.DataType == EDataType.SeniorAndroidMulti && model.Indexs.Count > 0)
                     {
                         // Both tree selections are read up front. The group selection decides
                         // where to paste; the plan selection only narrows the group picker.
@@ -701,7 +701,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // there without a dialog.
                         if (selectGroup != null && selectGroup.Count == 1)
                         {
-                            CopyCutPasteCommand.PasteTo(
+                            CopyCutPasteCommand.PasteBannerGroup(
                                 key,
                                 new List<long> { selectGroup[0] },
                                 model);
@@ -730,7 +730,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                             long targetUuid = gselector.ReturnGroupuuid;
 
-                            CopyCutPasteCommand.PasteTo(
+                            CopyCutPasteCommand.PasteBannerGroup(
                                 key,
                                 new List<long> { targetUuid },
                                 model);
@@ -740,7 +740,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -784,7 +784,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // GetInstance returns a shared dialog object. Its result and data are read right
                 // after ToShowDialog returns, before anything else can reuse it.
                 WordEdit wordEdit = Advanced.WordEdit.GetInstance();
-                wordEdit.ToShowDialog(EDataType.Android_MultipleKeyword);
+                wordEdit.ToShowDialog(EDataType.SeniorAndroidMulti);
                 if (!wordEdit.ReturnResult)
                 {
                     return;
@@ -798,16 +798,16 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (edit.EditType)
                     {
                         case EWordEditType.Insert:
-                            WordEditCommand.ToInsert(key, uuids, (WordInsertEditModel)edit.EditModel);
+                            WordEditCommand.WordInsert_Mobl(key, uuids, (WordInsertEditModel)edit.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.ToReplace(key, uuids, (WordReplaceEditModel)edit.EditModel);
+                            WordEditCommand.WordReplace_Mobl(key, uuids, (WordReplaceEditModel)edit.EditModel);
                             break;
                         case EWordEditType.Common:
-                            WordEditCommand.ToCommon(key, uuids, (WordCommonEditModel)edit.EditModel);
+                            WordEditCommand.WordCommon_Mobl(key, uuids, (WordCommonEditModel)edit.EditModel);
                             break;
                         case EWordEditType.Delete:
-                            WordEditCommand.ToDelete(key, uuids, (WordDeleteEditModel)edit.EditModel);
+                            WordEditCommand.WordDelete_Mobl(key, uuids, (WordDeleteEditModel)edit.EditModel);
                             break;
                         // Edit types not listed here do nothing.
                         default:
@@ -817,7 +817,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -857,7 +857,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // The link edit dialog is also a shared instance, opened for this data type.
                 URLEdit urlEdit = Advanced.URLEdit.GetInstance();
-                urlEdit.ToShowDialog(EDataType.Android_MultipleKeyword);
+                urlEdit.ToShowDialog(EDataType.SeniorAndroidMulti);
                 if (!urlEdit.ReturnResult)
                 {
                     return;
@@ -866,11 +866,11 @@ namespace Editor.Application.Operate.ActionPanel
                 URLEditModel edit = urlEdit.ReturnData;
                 // The returned edit is passed through as it is; the command applies it to every
                 // selected item.
-                URLEditCommand.Edit(key, uuids, edit);
+                URLEditCommand.BSeniorAndroidMultiURLEdit(key, uuids, edit);
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -911,7 +911,7 @@ namespace Editor.Application.Operate.ActionPanel
                 ImageEdit imageEdit = Advanced.ImageEdit.GetInstance();
                 // Unlike the word and link dialogs, the image dialog also receives the key, so it
                 // can work against the current list.
-                imageEdit.ToShowDialog(EDataType.Android_MultipleKeyword, key);
+                imageEdit.ToShowDialog(EDataType.SeniorAndroidMulti, key);
                 if (!imageEdit.ReturnResult)
                 {
                     return;
@@ -919,11 +919,11 @@ namespace Editor.Application.Operate.ActionPanel
 
                 ImageEditModel edit = imageEdit.ReturnData;
                 // The image edit is applied to every selected item in one command.
-                ImageEditCommand.Edit(key, uuids, edit);
+                ImageEditCommand.SeniorAndroidMultiImageEdit(key, uuids, edit);
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -949,13 +949,13 @@ namespace Editor.Application.Operate.ActionPanel
                     CommonControlItem item = this.actionControl.comboBox_Search.SelectedItem as CommonControlItem;
 
                     ETemplateSearch searchType = (ETemplateSearch)item.Value;
-                    if (searchType == Domain.CommEnum.ETemplateSearch.NoneSearch)
+                    if (searchType == Domain.CommEnum.ETemplateSearch.All)
                     {
                         // The "none" entry closes the template search for this data type instead
                         // of setting an empty one.
-                        FilterManager.CloseTemplateSearch(EDataType.Android_MultipleKeyword);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorAndroidMulti);
                     }
-                    else if (searchType == Domain.CommEnum.ETemplateSearch.Advanced)
+                    else if (searchType == Domain.CommEnum.ETemplateSearch.AdvancedSearch)
                     {
                         // The handler is detached before SelectedIndex is reset below. Otherwise
                         // restoring the index would raise SelectionChanged again and re-enter this
@@ -966,7 +966,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // The advanced search window is configured through the tool. The stored
                         // adsWindow is passed along, so the same window instance can be reused
                         // across openings.
-                        bool result = tool.SetNewAdvancedWindows(this.adsWindow, Domain.CommEnum.EDataType.Android_MultipleKeyword);
+                        bool result = tool.SetNewAdvancedWindows(this.adsWindow, Domain.CommEnum.EDataType.SeniorAndroidMulti);
                         // "Advanced" acts as a command entry, not a lasting filter. The combo
                         // snaps back to the last real search choice (selectIndex) instead of
                         // staying on it.
@@ -993,14 +993,14 @@ namespace Editor.Application.Operate.ActionPanel
                             // The entry for this data type is removed before the new one is added.
                             // TryAdd does not overwrite an existing key, so adding alone would
                             // keep the old saved search.
-                            FilterManager.SelecedMadSearch.TryRemove(Domain.CommEnum.EDataType.Android_MultipleKeyword, out outAdd);
-                            FilterManager.SelecedMadSearch.TryAdd(Domain.CommEnum.EDataType.Android_MultipleKeyword, item.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(Domain.CommEnum.EDataType.SeniorAndroidMulti, out outAdd);
+                            FilterManager.SelecedMadSearch.TryAdd(Domain.CommEnum.EDataType.SeniorAndroidMulti, item.AdSearch);
                             searchName = item.AdSearch.Name;
                         }
 
                         // The search type and its resolved name are stored for this data type
                         // only. Other data types keep their own searches.
-                        FilterManager.SetTemplateSearch(EDataType.Android_MultipleKeyword, searchType, searchName);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorAndroidMulti, searchType, searchName);
                     }
 
                     if (key != null)
@@ -1018,7 +1018,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1053,7 +1053,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                UtilConfig.Logger.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -57,7 +57,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch(Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -96,7 +96,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -224,11 +224,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 var groupuuids = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.AddBanner(key, groupuuids);
+                AddCommand.ShowSeniorBannerAdd(key, groupuuids);
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -255,7 +255,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The clipboard model is shared by copy and cut. Paste runs only when it holds at
                 // least one banner, so copied groups or other types are ignored here.
                 var copymodel = Editor.Domain.Common.CopyCutPasteHelper.GetModel();
-                if (copymodel != null && copymodel.DataType == EDataType.Banner && copymodel.Indexs.Count > 0)
+                if (copymodel != null && copymodel.DataType == EDataType.SeniorBanner && copymodel.Indexs.Count > 0)
                 {
                     var planuuids = MainManager.GetTreeSelectPlanIndex();
                     var groupuuids = MainManager.GetTreeSelectGroupIndex();
@@ -263,7 +263,7 @@ namespace Editor.Application.Operate.ActionPanel
                     // With none or several selected, the user must pick one target group.
                     if (groupuuids != null && groupuuids.Count == 1)
                     {
-                        CopyCutPasteCommand.Paste(key, new List<long>() { groupuuids[0] }, copymodel);
+                        CopyCutPasteCommand.PasteExtensionsGroup(key, new List<long>() { groupuuids[0] }, copymodel);
                     }
                     else
                     {
@@ -287,7 +287,7 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         }
                         var newgroupuuid = groupselect.ReturnGroupuuid;
-                        CopyCutPasteCommand.Paste(key, new List<long>() { newgroupuuid }, copymodel);
+                        CopyCutPasteCommand.PasteExtensionsGroup(key, new List<long>() { newgroupuuid }, copymodel);
                     }
 
                 }
@@ -295,7 +295,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -317,7 +317,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 var copymodel = Editor.Domain.Common.CopyCutPasteHelper.GetModel();
-                if (copymodel != null && copymodel.DataType == EDataType.Banner && copymodel.Indexs.Count > 0)
+                if (copymodel != null && copymodel.DataType == EDataType.SeniorBanner && copymodel.Indexs.Count > 0)
                 {
                     // Batch paste always asks for the target groups, even if some are selected in
                     // the tree, and pastes the same clipboard into every group returned.
@@ -328,13 +328,13 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                     var groupuuids = selector.ReturnUuids;
-                    CopyCutPasteCommand.Paste(key, groupuuids, copymodel);
+                    CopyCutPasteCommand.PasteExtensionsGroup(key, groupuuids, copymodel);
                 }
 
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -382,11 +382,11 @@ namespace Editor.Application.Operate.ActionPanel
                         IsShowReport = FilterManager.ReportFilter.IsShowReport
                     },
                 };
-                CopyCutPasteCommand.Copy(key, uuids, filter);
+                CopyCutPasteCommand.CopyExtensionsGroup(key, uuids, filter);
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -434,11 +434,11 @@ namespace Editor.Application.Operate.ActionPanel
                         IsShowReport = FilterManager.ReportFilter.IsShowReport
                     },
                 };
-                CopyCutPasteCommand.Cut(key, uuids, filter);
+                CopyCutPasteCommand.CutExtensionsGroup(key, uuids, filter);
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -472,12 +472,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // instead. The rebuild path below has its own permission check and no prompt.
                 if (MessageBoxResult.Yes == MessageDialog.Show("删除不可恢复，请考虑删除重建，确认要删除?", "删除确认", MessageBoxButton.YesNo))
                 {
-                    DeleteCommand.DeleteBanners(key, uuids);
+                    DeleteCommand.DeleteSeniorBanner(key, uuids);
                 }
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -510,11 +510,11 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     return;
                 }
-                DeleteCommand.DeleteAndAddBanners(key, uuids);
+                DeleteCommand.DeleteSeniorBannerReAdd(key, uuids);
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -544,13 +544,13 @@ namespace Editor.Application.Operate.ActionPanel
                 // deleted state.
                 if (MessageBoxResult.Yes == MessageDialog.Show("撤销删除，恢复推广单元到上次删除状态，确认要执行吗?", "撤销删除确认", MessageBoxButton.YesNo))
                 {
-                    RestoreCommand.RestoreBanners(key, uuids);
+                    RestoreCommand.RestoreSeniorBanner(key, uuids);
                 }
 
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -592,12 +592,12 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
 
-                UploadCommand.UploadBanners(key, uuids);
+                UploadCommand.UploadStabilize(key, uuids);
 
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -639,7 +639,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The editor is a shared instance. ReturnResult and ReturnData are read right
                 // after the modal dialog closes, before anything else can open it again.
                 URLEdit urleditor = URLEdit.GetInstance();
-                urleditor.ToShowDialog(EDataType.Banner);
+                urleditor.ToShowDialog(EDataType.SeniorBanner);
 
                 if (!urleditor.ReturnResult)
                 {
@@ -647,12 +647,12 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 URLEditModel returnModel = urleditor.ReturnData;
-                URLEditCommand.ChangeBanners(key, uuids, returnModel);
+                URLEditCommand.BSeniorBannerURLEdit(key, uuids, returnModel);
 
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -691,7 +691,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 WordEdit worditor = WordEdit.GetInstance();
-                worditor.ToShowDialog(EDataType.Banner);
+                worditor.ToShowDialog(EDataType.SeniorBanner);
 
                 if (!worditor.ReturnResult)
                 {
@@ -706,16 +706,16 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (returnModel.EditType)
                     {
                         case EWordEditType.Insert:
-                            WordEditCommand.EditBannersByInsert(key, uuids, (WordInsertEditModel)returnModel.EditModel);
+                            WordEditCommand.WordInsert_Banner(key, uuids, (WordInsertEditModel)returnModel.EditModel);
                             break;
                         case EWordEditType.Replace:
-                            WordEditCommand.EditBannersByReplace(key, uuids, (WordReplaceEditModel)returnModel.EditModel);
+                            WordEditCommand.WordReplace_Banner(key, uuids, (WordReplaceEditModel)returnModel.EditModel);
                             break;
                         case EWordEditType.Del:
-                            WordEditCommand.EditBannersByDelete(key, uuids, (WordDeleteEditModel)returnModel.EditModel);
+                            WordEditCommand.WordDelete_Banner(key, uuids, (WordDeleteEditModel)returnModel.EditModel);
                             break;
                         case EWordEditType.Common:
-                            WordEditCommand.EditBannersByCommon(key, uuids, (WordCommonEditModel)returnModel.EditModel);
+                            WordEditCommand.WordCommon_Banner(key, uuids, (WordCommonEditModel)returnModel.EditModel);
                             break;
                         default:
                             break;
@@ -725,7 +725,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -765,7 +765,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 ImageEdit worditor = ImageEdit.GetInstance();
                 // The image editor is given the key, unlike the URL and word editors.
-                worditor.ToShowDialog(EDataType.Banner, key);
+                worditor.ToShowDialog(EDataType.SeniorBanner, key);
 
                 if (!worditor.ReturnResult)
                 {
@@ -773,12 +773,12 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 ImageEditModel returnModel = worditor.ReturnData;
-                ImageEditCommand.EditBanners(key, uuids, returnModel);
+                ImageEditCommand.SeniorBannerImageEdit(key, uuids, returnModel);
 
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
         #endregion
@@ -840,14 +840,14 @@ namespace Editor.Application.Operate.ActionPanel
                         },
 
                     };
-                    ExportCommand.Export(key, uuids, filter, EDataType.Banner);
+                    ExportCommand.ExportTemplate(key, uuids, filter, EDataType.SeniorBanner);
                 }
 
 
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
 
         }
@@ -875,11 +875,11 @@ namespace Editor.Application.Operate.ActionPanel
                     var searchtype = (ETemplateSearch)itemmodel.Value;
 
                     //判断是不是打开选择框架
-                    if (searchtype == ETemplateSearch.MadSearch)
+                    if (searchtype == ETemplateSearch.All)
                     {
                         // Choosing this entry closes the template search for banners instead of
                         // applying a new filter.
-                        Editor.Application.Manager.FilterManager.CloseTemplateSearch(EDataType.Banner);
+                        Editor.Application.Manager.FilterManager.CloseTemplateSearch(EDataType.SeniorBanner);
                     }
                     else if (searchtype == ETemplateSearch.AdvancedSearch)
                     {
@@ -889,7 +889,7 @@ namespace Editor.Application.Operate.ActionPanel
                         this.control.comboBox_Search.SelectionChanged -= this.ComboBox_Search_SelectionChanged;
 
                         AdvancedSearchTool tool = new AdvancedSearchTool();
-                        bool result = tool.SetNewAdvancedWindows(this.templateSearchAdd, EDataType.Banner);
+                        bool result = tool.SetNewAdvancedWindows(this.templateSearchAdd, EDataType.SeniorBanner);
                         // The combo box always goes back to the last applied search, whether or
                         // not the advanced window succeeded. So "AdvancedSearch" never stays shown
                         // as the current choice; the window's result is applied through
@@ -914,13 +914,13 @@ namespace Editor.Application.Operate.ActionPanel
                             // Drop any saved search stored for Banner before adding the new one.
                             // TryAdd does not overwrite an existing key, so without this removal
                             // the earlier saved search would stay in effect.
-                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryRemove(EDataType.Banner, out oldmodel);
-                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryAdd(EDataType.Banner, itemmodel.AdSearch);
+                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorBanner, out oldmodel);
+                            Editor.Application.Manager.FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorBanner, itemmodel.AdSearch);
                             // For a saved search item, its name replaces the text bound to the
                             // search type. That name is what gets passed to SetTemplateSearch.
                             aSeachString = itemmodel.AdSearch.Name;
                         }
-                        Editor.Application.Manager.FilterManager.SetTemplateSearch(EDataType.Banner, searchtype, aSeachString);
+                        Editor.Application.Manager.FilterManager.SetTemplateSearch(EDataType.SeniorBanner, searchtype, aSeachString);
                         
                     }
                     if (planuuid != null)
@@ -934,7 +934,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -954,7 +954,7 @@ namespace Editor.Application.Operate.ActionPanel
             {
                 // Can be called from a non-UI thread; InvokeHelper runs the text updates on the
                 // control's dispatcher.
-                Editor.Domain.Common.InvokeHelper.Invoke(this.control, (Action)(() =>
+                InvokeHelper.Invoke(this.control, (Action)(() =>
                 {
                     this.control.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     this.control.RecordCount.RecordCountTextStr = aRecordCount.ToString();
@@ -962,7 +962,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                AppLog.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
     }

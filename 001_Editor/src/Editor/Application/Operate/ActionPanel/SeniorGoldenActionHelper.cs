@@ -49,7 +49,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -88,7 +88,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 #endif
         }
@@ -228,11 +228,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 List<long> groupIndexs = Manager.MainManager.GetTreeSelectGroupIndex();
-                Command.AddCommand.Add(key, groupIndexs);
+                Command.AddCommand.ShowSeniorGoldenAdd(key, groupIndexs);
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -253,13 +253,13 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
-                if (model != null && model.DataType == CommEnum.EDataType.Material && model.Indexs.Count > 0)
+                if (model != null && model.DataType == CommEnum.EDataType.SeniorGolden && model.Indexs.Count > 0)
                 {
                     List<long> planIndexs = Manager.MainManager.GetTreeSelectPlanIndex();
                     List<long> groupIndexs = Manager.MainManager.GetTreeSelectGroupIndex();
                     if (groupIndexs != null && groupIndexs.Count == 1)
                     {
-                        Command.CopyCutPasteCommand.Paste(key, new List<long>() { groupIndexs[0] }, model);
+                        Command.CopyCutPasteCommand.PasteGolden(key, new List<long>() { groupIndexs[0] }, model);
                     }
                     else
                     {
@@ -278,13 +278,13 @@ namespace Editor.Application.Operate.ActionPanel
                             return;
                         }
                         long groupUuid = selector.ReturnGroupuuid;
-                        Command.CopyCutPasteCommand.Paste(key, new List<long>() { groupUuid }, model);
+                        Command.CopyCutPasteCommand.PasteGolden(key, new List<long>() { groupUuid }, model);
                     }
                 }
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -305,7 +305,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
-                if (model != null && model.DataType == CommEnum.EDataType.Material && model.Indexs.Count > 0)
+                if (model != null && model.DataType == CommEnum.EDataType.SeniorGolden && model.Indexs.Count > 0)
                 {
                     Selector.TreeSelector selector = new Selector.TreeSelector(key, CommEnum.EDataType.Group);
                     selector.ShowDialog();
@@ -314,12 +314,12 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                     List<long> targetUuids = selector.ReturnUuids;
-                    Command.CopyCutPasteCommand.Paste(key, targetUuids, model);
+                    Command.CopyCutPasteCommand.PasteGolden(key, targetUuids, model);
                 }
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -355,11 +355,11 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = Manager.FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = Manager.FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = Manager.FilterManager.ReportFilter.IsShowReport;
-                Command.CopyCutPasteCommand.Copy(key, selected, selectModel);
+                Command.CopyCutPasteCommand.CopyGolden(key, selected, selectModel);
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -395,11 +395,11 @@ namespace Editor.Application.Operate.ActionPanel
                 selectModel.ReportFilter.StartDate = Manager.FilterManager.ReportFilter.StartDate;
                 selectModel.ReportFilter.EndDate = Manager.FilterManager.ReportFilter.EndDate;
                 selectModel.ReportFilter.IsShowReport = Manager.FilterManager.ReportFilter.IsShowReport;
-                Command.CopyCutPasteCommand.Cut(key, selected, selectModel);
+                Command.CopyCutPasteCommand.CutGolden(key, selected, selectModel);
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -426,12 +426,12 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 if (MessageDialog.Show("Delete the selected items?", "Confirm", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    Command.DeleteCommand.Delete(key, selected);
+                    Command.DeleteCommand.DeleteSeniorGolden(key, selected);
                 }
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -460,11 +460,11 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     return;
                 }
-                Command.DeleteCommand.DeleteReAdd(key, selected);
+                Command.DeleteCommand.DeleteSeniorGoldenReAdd(key, selected);
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -496,7 +496,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -528,11 +528,11 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                 }
-                Command.UploadCommand.Upload(key, selected);
+                Command.UploadCommand.UploadUnitKeywordLimit(key, selected);
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -566,17 +566,17 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 Advanced.URLEdit urlEdit = Advanced.URLEdit.GetInstance();
-                urlEdit.ToShowDialog(CommEnum.EDataType.Material);
+                urlEdit.ToShowDialog(CommEnum.EDataType.SeniorGolden);
                 if (!urlEdit.ReturnResult)
                 {
                     return;
                 }
                 URLEditModel editModel = urlEdit.ReturnData;
-                Command.URLEditCommand.Edit(key, selected, editModel);
+                Command.URLEditCommand.BSeniorGoldenURLEdit(key, selected, editModel);
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -610,7 +610,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 Advanced.WordEdit wordEdit = Advanced.WordEdit.GetInstance();
-                wordEdit.ToShowDialog(CommEnum.EDataType.Material);
+                wordEdit.ToShowDialog(CommEnum.EDataType.SeniorGolden);
                 if (!wordEdit.ReturnResult)
                 {
                     return;
@@ -621,23 +621,23 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (editModel.EditType)
                     {
                         case CommEnum.EWordEditType.Insert:
-                            Command.WordEditCommand.InsertEdit(key, selected, (WordInsertEditModel)editModel.EditModel);
+                            Command.WordEditCommand.WordInsertNewGolden(key, selected, (WordInsertEditModel)editModel.EditModel);
                             break;
                         case CommEnum.EWordEditType.Replace:
-                            Command.WordEditCommand.ReplaceEdit(key, selected, (WordReplaceEditModel)editModel.EditModel);
+                            Command.WordEditCommand.WordReplaceNewGolden(key, selected, (WordReplaceEditModel)editModel.EditModel);
                             break;
                         case CommEnum.EWordEditType.Delete:
-                            Command.WordEditCommand.DeleteEdit(key, selected, (WordDeleteEditModel)editModel.EditModel);
+                            Command.WordEditCommand.WordDeleteNewGolden(key, selected, (WordDeleteEditModel)editModel.EditModel);
                             break;
                         case CommEnum.EWordEditType.Common:
-                            Command.WordEditCommand.CommonEdit(key, selected, (WordCommonEditModel)editModel.EditModel);
+                            Command.WordEditCommand.WordCommonOld(key, selected, (WordCommonEditModel)editModel.EditModel);
                             break;
                     }
                 }
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -671,17 +671,17 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 Advanced.ImageEdit imageEdit = Advanced.ImageEdit.GetInstance();
-                imageEdit.ToShowDialog(CommEnum.EDataType.Material, key);
+                imageEdit.ToShowDialog(CommEnum.EDataType.SeniorGolden, key);
                 if (!imageEdit.ReturnResult)
                 {
                     return;
                 }
                 ImageEditModel editModel = imageEdit.ReturnData;
-                Command.ImageEditCommand.Edit(key, selected, editModel);
+                Command.ImageEditCommand.SeniorGoldenImageEdit(key, selected, editModel);
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -733,12 +733,12 @@ namespace Editor.Application.Operate.ActionPanel
                     selectModel.ReportFilter.StartDate = Manager.FilterManager.ReportFilter.StartDate;
                     selectModel.ReportFilter.EndDate = Manager.FilterManager.ReportFilter.EndDate;
                     selectModel.ReportFilter.IsShowReport = Manager.FilterManager.ReportFilter.IsShowReport;
-                    Command.ExportCommand.Export(key, selected, selectModel, CommEnum.EDataType.Material);
+                    Command.ExportCommand.ExportTemplate(key, selected, selectModel, CommEnum.EDataType.SeniorGolden);
                 }
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -769,9 +769,9 @@ namespace Editor.Application.Operate.ActionPanel
                 var searchType = (CommEnum.ETemplateSearch)value.Value;
 
                 //鍙栨秷鎼滅储
-                if (searchType == CommEnum.ETemplateSearch.HideSearch)
+                if (searchType == CommEnum.ETemplateSearch.All)
                 {
-                    Manager.FilterManager.CloseTemplateSearch(CommEnum.EDataType.Material);
+                    Manager.FilterManager.CloseTemplateSearch(CommEnum.EDataType.SeniorGolden);
                 }
                 //楂樼骇鎼滅储
                 else if (searchType == CommEnum.ETemplateSearch.AdvancedSearch)
@@ -780,7 +780,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                     Search.AdvancedSearchTool ast = new Search.AdvancedSearchTool();
 
-                    var fuse = ast.SetNewAdvancedWindows(_templateSearchAdd, CommEnum.EDataType.Material);
+                    var fuse = ast.SetNewAdvancedWindows(_templateSearchAdd, CommEnum.EDataType.SeniorGolden);
 
                     this.ActionControl.comboBox_Search.SelectedIndex = _lastIndex;
                     this.ActionControl.comboBox_Search.SelectionChanged += MadSearchCombox_SelectionChanged;
@@ -797,12 +797,12 @@ namespace Editor.Application.Operate.ActionPanel
                     if (value.AdSearch != null)
                     {
                         Domain.Common.Filter.MAdSearch viewModel;
-                        Manager.FilterManager.SelecedMadSearch.TryRemove(CommEnum.EDataType.Material, out viewModel);
-                        Manager.FilterManager.SelecedMadSearch.TryAdd(CommEnum.EDataType.Material, value.AdSearch);
+                        Manager.FilterManager.SelecedMadSearch.TryRemove(CommEnum.EDataType.SeniorGolden, out viewModel);
+                        Manager.FilterManager.SelecedMadSearch.TryAdd(CommEnum.EDataType.SeniorGolden, value.AdSearch);
                         showStr = value.AdSearch.Name;
                     }
 
-                    Manager.FilterManager.SetTemplateSearch(CommEnum.EDataType.Material, searchType, showStr);
+                    Manager.FilterManager.SetTemplateSearch(CommEnum.EDataType.SeniorGolden, searchType, showStr);
                 }
 
                 if (nowplan != null)
@@ -814,7 +814,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 #endif
 
@@ -837,7 +837,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception ex)
             {
-                APIContext.Current.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

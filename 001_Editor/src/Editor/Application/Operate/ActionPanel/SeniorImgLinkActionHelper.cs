@@ -72,7 +72,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -105,7 +105,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -192,11 +192,11 @@ namespace Editor.Application.Operate.ActionPanel
                 // as is, even when it is empty or null.
                 List<long> selectSrcUuid = MainManager.GetTreeSelectGroupIndex();
 
-                Editor.Application.Command.AddCommand.AddImgLinkZero(key, selectSrcUuid);
+                Editor.Application.Command.AddCommand.ShowSeniorImgLinkAdd(key, selectSrcUuid);
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -227,7 +227,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // several groups, the user picks one in a dialog.
                         if (uuids != null && uuids.Count == 1)
                         {
-                            Editor.Application.Command.CopyCutPasteCommand.ToSeniorImgLinkPaste(key, new List<long>() { uuids[0] }, clipboardModel);
+                            Editor.Application.Command.CopyCutPasteCommand.PasteImgLink(key, new List<long>() { uuids[0] }, clipboardModel);
                         }
                         else
                         {
@@ -251,14 +251,14 @@ namespace Editor.Application.Operate.ActionPanel
                                 return;
                             }
                             long selectUuid = selector.ReturnGroupuuid;
-                            Editor.Application.Command.CopyCutPasteCommand.ToSeniorImgLinkPaste(key, new List<long>() { selectUuid }, clipboardModel);
+                            Editor.Application.Command.CopyCutPasteCommand.PasteImgLink(key, new List<long>() { selectUuid }, clipboardModel);
                         }
                     }
                 }
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -282,20 +282,20 @@ namespace Editor.Application.Operate.ActionPanel
                     {
                         // Unlike a normal paste, the user picks any number of target nodes here.
                         // The same clipboard content is pasted into each of them.
-                        TreeSelector selector = new TreeSelector(key, EDataType.URLExtractor);
+                        TreeSelector selector = new TreeSelector(key, EDataType.Group);
                         selector.ShowDialog();
                         if (!selector.ReturnResult)
                         {
                             return;
                         }
                         List<long> selectUuid = selector.ReturnUuids;
-                        Editor.Application.Command.CopyCutPasteCommand.ToSeniorImgLinkPaste(key, selectUuid, clipboardModel);
+                        Editor.Application.Command.CopyCutPasteCommand.PasteImgLink(key, selectUuid, clipboardModel);
                     }
                 }
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -336,11 +336,11 @@ namespace Editor.Application.Operate.ActionPanel
                     EndDate = FilterManager.ReportFilter.EndDate,
                     IsShowReport = FilterManager.ReportFilter.IsShowReport
                 };
-                Editor.Application.Command.CopyCutPasteCommand.ToCopy(key, uuids, model);
+                Editor.Application.Command.CopyCutPasteCommand.CopyImgLink(key, uuids, model);
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -381,11 +381,11 @@ namespace Editor.Application.Operate.ActionPanel
                     EndDate = FilterManager.ReportFilter.EndDate,
                     IsShowReport = FilterManager.ReportFilter.IsShowReport
                 };
-                Editor.Application.Command.CopyCutPasteCommand.ToCut(key, uuids, model);
+                Editor.Application.Command.CopyCutPasteCommand.CutImgLink(key, uuids, model);
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -414,12 +414,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // untouched.
                 if (MessageDialog.Show("DelSelectItem", "Prompt", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    Editor.Application.Command.DeleteCommand.DeleteFromGridSelected(key, uuids);
+                    Editor.Application.Command.DeleteCommand.DeleteSeniorImgLink(key, uuids);
                 }
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -450,11 +450,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
 
-                Editor.Application.Command.DeleteCommand.DeleteReAdd_INTERN(key, uuids);
+                Editor.Application.Command.DeleteCommand.DeleteSeniorImgLinkReAdd(key, uuids);
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -482,12 +482,12 @@ namespace Editor.Application.Operate.ActionPanel
                 // Restoring discards local edits, so the user must confirm it first.
                 if (MessageDialog.Show("ConfirmRestore", "Prompt", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    Editor.Application.Command.RestoreCommand.ToRestore(key, uuids);
+                    Editor.Application.Command.RestoreCommand.RestoreSeniorImglink(key, uuids);
                 }
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -523,11 +523,11 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 }
 
-                Editor.Application.Command.UploadCommand.AllDataUpload(key, uuids);
+                Editor.Application.Command.UploadCommand.UploadNegativeKeyword(key, uuids);
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -573,11 +573,11 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 URLEditModel model = panel.ReturnData;
-                Editor.Application.Command.URLEditCommand.URLEditImgUrl(key, uuids, model);
+                Editor.Application.Command.URLEditCommand.BSeniorImgLinkURLEdit(key, uuids, model);
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -630,22 +630,22 @@ namespace Editor.Application.Operate.ActionPanel
                 switch (model.EditType)
                 {
                     case EWordEditType.Insert:
-                        Editor.Application.Command.WordEditCommand.ImgLinkImgUrlWordInsert(key, uuids, (WordInsertEditModel)model.EditModel);
+                        Editor.Application.Command.WordEditCommand.WordInsert(key, uuids, (WordInsertEditModel)model.EditModel);
                         break;
                     case EWordEditType.Replace:
-                        Editor.Application.Command.WordEditCommand.ImgLinkImgUrlWordReplace(key, uuids, (WordReplaceEditModel)model.EditModel);
+                        Editor.Application.Command.WordEditCommand.WordReplace(key, uuids, (WordReplaceEditModel)model.EditModel);
                         break;
                     case EWordEditType.Delete:
-                        Editor.Application.Command.WordEditCommand.ImgLinkImgUrlWordDelete(key, uuids, (WordDeleteEditModel)model.EditModel);
+                        Editor.Application.Command.WordEditCommand.WordDelete(key, uuids, (WordDeleteEditModel)model.EditModel);
                         break;
                     case EWordEditType.Common:
-                        Editor.Application.Command.WordEditCommand.ImgLinkImgUrlCommEdit(key, uuids, (WordCommonEditModel)model.EditModel);
+                        Editor.Application.Command.WordEditCommand.WordCommonNewGolden(key, uuids, (WordCommonEditModel)model.EditModel);
                         break;
                 }
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -688,11 +688,11 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 ImageEditModel model = panel.ReturnData;
 
-                Editor.Application.Command.ImageEditCommand.ImgLinkImgUrlWith(key, uuids, model);
+                Editor.Application.Command.ImageEditCommand.SeniorImgLinkImageEdit(key, uuids, model);
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -755,12 +755,12 @@ namespace Editor.Application.Operate.ActionPanel
                         EndDate = FilterManager.ReportFilter.EndDate,
                         IsShowReport = FilterManager.ReportFilter.IsShowReport
                     };
-                    Editor.Application.Command.ExportCommand.SelectExport(key, uuids, model, EDataType.SeniorImgLink);
+                    Editor.Application.Command.ExportCommand.ExportTemplate(key, uuids, model, EDataType.SeniorImgLink);
                 }
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -779,11 +779,11 @@ namespace Editor.Application.Operate.ActionPanel
                     // This cast assumes every item in SeniorImgLinkSearchSource is a
                     // CommonControlItem whose Value is an ETemplateSearch.
                     ETemplateSearch newSearch = (ETemplateSearch)item.Value;
-                    if (newSearch == ETemplateSearch.Close)
+                    if (newSearch == ETemplateSearch.All)
                     {
                         FilterManager.CloseTemplateSearch(EDataType.SeniorImgLink);
                     }
-                    else if (newSearch == ETemplateSearch.SelfAdvanced)
+                    else if (newSearch == ETemplateSearch.AdvancedSearch)
                     {
                         // Detaches this handler before opening the advanced-search window, because
                         // setting SelectedIndex below raises SelectionChanged again and would
@@ -835,7 +835,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception exc)
             {
-                EditorApp.Instance.Print.Error(exc);
+                LogHelper.Log.Print.Error(exc);
             }
         }
 
@@ -858,7 +858,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception e)
             {
-                EditorApp.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
     }

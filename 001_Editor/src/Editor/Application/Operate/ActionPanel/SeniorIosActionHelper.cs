@@ -71,7 +71,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -95,8 +95,8 @@ namespace Editor.Application.Operate.ActionPanel
                 mAction.Button_WordEdit.Click += Button_WordEdit_Click;
                 mAction.Button_Image.Click += Button_Image_Click;
                 mAction.Button_Export.Click += Button_Export_Click;
-                mAction.comboBox_Search.SelectedValuePath = CommonDataSource.GetWord(75651);
-                mAction.comboBox_Search.DisplayMemberPath = CommonDataSource.GetWord(75605);
+                mAction.comboBox_Search.SelectedValuePath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75651);
+                mAction.comboBox_Search.DisplayMemberPath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75605);
                 mAction.comboBox_Search.ItemsSource = CommonDataSource.SeniorIosSearchSource;
                 // This assigns the object 0 to SelectedItem, not an index. Because the handler is
                 // attached only on the next line, whatever this does cannot trigger a search
@@ -106,7 +106,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -205,9 +205,9 @@ namespace Editor.Application.Operate.ActionPanel
                     // below.
                     var tmp = mAction.comboBox_Search.SelectedItem as CommonControlItem;
                     var tmp2 = (ETemplateSearch)tmp.Value;
-                    if (tmp2 == ETemplateSearch.ClearSearch)
+                    if (tmp2 == ETemplateSearch.All)
                     {
-                        FilterManager.CloseTemplateSearch(EDataType.ESeniorIOS);
+                        FilterManager.CloseTemplateSearch(EDataType.SeniorIos);
                     }
                     else if (tmp2 == ETemplateSearch.AdvancedSearch)
                     {
@@ -217,7 +217,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // combo box stops filtering for good.
                         mAction.comboBox_Search.SelectionChanged -= comboBox_Search_SelectionChanged;
                         AdvancedSearchTool filter = new AdvancedSearchTool();
-                        bool hasSeleced = filter.SetNewAdvancedWindows(mAdvSearch, EDataType.ESeniorIOS);
+                        bool hasSeleced = filter.SetNewAdvancedWindows(mAdvSearch, EDataType.SeniorIos);
                         // Put the combo box back on the last real search, because "advanced
                         // search" is an action rather than a state the box should keep showing.
                         // Example: with the second entry active (index 1), choosing the advanced
@@ -237,13 +237,13 @@ namespace Editor.Application.Operate.ActionPanel
                             // SelecedMadSearch holds at most one saved search per data type. The
                             // old entry is removed first because TryAdd does not overwrite an
                             // existing key and would leave the old search in place.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.ESeniorIOS, out madSerach);
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.ESeniorIOS, tmp.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.SeniorIos, out madSerach);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.SeniorIos, tmp.AdSearch);
                             // A saved search shows under its own name instead of the name bound to
                             // the enum value.
                             strFilterName = tmp.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.ESeniorIOS, tmp2, strFilterName);
+                        FilterManager.SetTemplateSearch(EDataType.SeniorIos, tmp2, strFilterName);
                     }
 
                     // key was already checked for null at the top, so this test is always true
@@ -262,7 +262,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
 
         }
@@ -291,11 +291,11 @@ namespace Editor.Application.Operate.ActionPanel
                 if (key == null)
                     return;
                 var groupSeltect = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.AddHandle(key, groupSeltect);
+                AddCommand.ShowSeniorIosAdd(key, groupSeltect);
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -316,7 +316,7 @@ namespace Editor.Application.Operate.ActionPanel
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
                 // Paste only items copied or cut from this same data type. A clipboard holding
                 // another type, or an empty clipboard, does nothing and shows no message.
-                if (model != null && model.DataType == EDataType.ESeniorIOS && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.SeniorIos && model.Indexs.Count > 0)
                 {
                     var planSeltect = MainManager.GetTreeSelectPlanIndex();
                     var groupSeltect = MainManager.GetTreeSelectGroupIndex();
@@ -328,7 +328,7 @@ namespace Editor.Application.Operate.ActionPanel
                         List<long> newUuids = new List<long>() { groupSeltect[0] };
 
                         //粘贴配置到选择的组，出循环后将当前组跳转至新选择的组；
-                        CopyCutPasteCommand.PasteHandle(key, newUuids, model);
+                        CopyCutPasteCommand.PasteIos(key, newUuids, model);
                     }
                     else
                     {
@@ -353,13 +353,13 @@ namespace Editor.Application.Operate.ActionPanel
                         List<long> newUuids = new List<long>() { newUuid };
 
                         //粘贴配置到选择的组，出循环后将当前组跳转至新选择的组；
-                        CopyCutPasteCommand.PasteHandle(key, newUuids, model);
+                        CopyCutPasteCommand.PasteIos(key, newUuids, model);
                     }
                 }
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -378,23 +378,23 @@ namespace Editor.Application.Operate.ActionPanel
                 if (key == null)
                     return;
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
-                if (model != null && model.DataType == EDataType.ESeniorIOS && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.SeniorIos && model.Indexs.Count > 0)
                 {
                     // Batch paste lets the user choose several targets from the plan tree and
                     // pastes the same model into each returned uuid.
-                    Selector.TreeSelector tree = new Selector.TreeSelector(key, EDataType.EPlan);
+                    Selector.TreeSelector tree = new Selector.TreeSelector(key, EDataType.Plan);
                     tree.ShowDialog();
                     if (!tree.ReturnResult)
                     {
                         return;
                     }
                     var newUuids = tree.ReturnUuids;
-                    CopyCutPasteCommand.PasteHandle(key, newUuids, model);
+                    CopyCutPasteCommand.PasteIos(key, newUuids, model);
                 }
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -435,11 +435,11 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 };
 
-                CopyCutPasteCommand.CopyHandle(key, uuids, tmp);
+                CopyCutPasteCommand.CopyIos(key, uuids, tmp);
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -478,11 +478,11 @@ namespace Editor.Application.Operate.ActionPanel
                     }
                 };
 
-                CopyCutPasteCommand.CutHandle(key, uuids, tmp);
+                CopyCutPasteCommand.CutIos(key, uuids, tmp);
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -507,14 +507,14 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 // Permanent deletion runs only after an explicit Yes. Any other answer leaves the
                 // items alone.
-                if (MessageBoxResult.Yes == MessageDialog.Show(CommonDataSource.GetWord(75681), CommonDataSource.GetWord(75692), MessageBoxButton.YesNo))
+                if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75681), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75692), MessageBoxButton.YesNo))
                 {
-                    DeleteCommand.DeleteAdFullHandle(key, uuids);
+                    DeleteCommand.DeleteSeniorIos(key, uuids);
                 }
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -543,11 +543,11 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 // Delete-and-recreate has its own permission check and asks for no confirmation,
                 // unlike permanent delete.
-                DeleteCommand.DeleteAdHandle(key, uuids);
+                DeleteCommand.DeleteSeniorIosReAdd(key, uuids);
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -570,14 +570,14 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     return;
                 }
-                if (MessageBoxResult.Yes == MessageDialog.Show(CommonDataSource.GetWord(75700), CommonDataSource.GetWord(75716), MessageBoxButton.YesNo))
+                if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75700), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75716), MessageBoxButton.YesNo))
                 {
-                    RestoreCommand.RestoreHandle(key, uuids);
+                    RestoreCommand.RestoreSeniorIos(key, uuids);
                 }
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -600,7 +600,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // A No cancels the action instead of uploading nothing.
                 if (uuids == null || uuids.Count == 0)
                 {
-                    if (MessageBoxResult.Yes == MessageDialog.Show(CommonDataSource.GetWord(75724), CommonDataSource.GetWord(75762), MessageBoxButton.YesNo))
+                    if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75724), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75762), MessageBoxButton.YesNo))
                     {
                         uuids = GetAllUuid();
                     }
@@ -609,11 +609,11 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                     }
                 }
-                UploadCommand.UploadHandle(key, uuids);
+                UploadCommand.UploadCreativeAccelerate(key, uuids);
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -651,17 +651,17 @@ namespace Editor.Application.Operate.ActionPanel
                 // The edit dialogs come from GetInstance and are read through ReturnResult and
                 // ReturnData, so only results of the latest ShowDialog are used.
                 Editor.Application.Operate.Advanced.URLEdit serach = Operate.Advanced.URLEdit.GetInstance();
-                serach.ToShowDialog(EDataType.ESeniorIOS);
+                serach.ToShowDialog(EDataType.SeniorIos);
                 if (!serach.ReturnResult)
                 {
                     return;
                 }
                 URLEditModel model = serach.ReturnData;
-                URLEditCommand.SeniorIOSHandle(key, uuids, model);
+                URLEditCommand.BSeniorIosURLEdit(key, uuids, model);
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -694,7 +694,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 Editor.Application.Operate.Advanced.WordEdit serach = Operate.Advanced.WordEdit.GetInstance();
-                serach.ToShowDialog(EDataType.ESeniorIOS);
+                serach.ToShowDialog(EDataType.SeniorIos);
                 if (!serach.ReturnResult)
                 {
                     return;
@@ -707,26 +707,26 @@ namespace Editor.Application.Operate.ActionPanel
                     switch (model.EditType)
                     {
                         case EWordEditType.EWEInsert:
-                            WordEditCommand.IOSHandle(key, uuids, (WordInsertEditModel)model.EditModel);
+                            WordEditCommand.IosWordInsert(key, uuids, (WordInsertEditModel)model.EditModel);
                             break;
 
                         case EWordEditType.EWEReplace:
-                            WordEditCommand.IOSHandle(key, uuids, (WordReplaceEditModel)model.EditModel);
+                            WordEditCommand.IosWordReplace(key, uuids, (WordReplaceEditModel)model.EditModel);
                             break;
 
                         case EWordEditType.EWECommon:
-                            WordEditCommand.IOSHandle(key, uuids, (WordCommonEditModel)model.EditModel);
+                            WordEditCommand.IosWordCommon(key, uuids, (WordCommonEditModel)model.EditModel);
                             break;
 
                         case EWordEditType.EWEDelete:
-                            WordEditCommand.IOSHandle(key, uuids, (WordDeleteEditModel)model.EditModel);
+                            WordEditCommand.IosWordDelete(key, uuids, (WordDeleteEditModel)model.EditModel);
                             break;
                     }
                 }
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -759,17 +759,17 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 Editor.Application.Operate.Advanced.ImageEdit serach = Operate.Advanced.ImageEdit.GetInstance();
-                serach.ToShowDialog(EDataType.ESeniorIOS, key);
+                serach.ToShowDialog(EDataType.SeniorIos, key);
                 if (!serach.ReturnResult)
                 {
                     return;
                 }
                 ImageEditModel model = serach.ReturnData;
-                ImageEditCommand.IOSHandle(key, uuids, model);
+                ImageEditCommand.SeniorIosImageEdit(key, uuids, model);
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -796,7 +796,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // group only after confirmation.
                 if (uuids == null || uuids.Count == 0)
                 {
-                    if (MessageBoxResult.Yes == MessageDialog.Show(CommonDataSource.GetWord(75770), CommonDataSource.GetWord(75808), MessageBoxButton.YesNo))
+                    if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75770), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75808), MessageBoxButton.YesNo))
                     {
                         uuids = GetAllUuid();
                     }
@@ -809,9 +809,9 @@ namespace Editor.Application.Operate.ActionPanel
                 dlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 // The default file name is the account name, a fixed word and the current time, so
                 // repeated exports do not overwrite each other by default.
-                dlg.FileName = $"{MainManager.CurrentUser.AccName}{CommonDataSource.GetWord(75816)}{DateTime.Now.ToString(CommonDataSource.GetWord(75822))}";
-                dlg.DefaultExt = CommonDataSource.GetWord(75852); ;
-                dlg.Filter = CommonDataSource.GetWord(75864);
+                dlg.FileName = $"{MainManager.CurrentUser.AccName}{qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75816)}{DateTime.Now.ToString(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75822))}";
+                dlg.DefaultExt = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75852); ;
+                dlg.Filter = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75864);
                 // RestoreDirectory makes the dialog put the process's current directory back after
                 // closing, so later relative paths are not affected.
                 dlg.RestoreDirectory = true;
@@ -830,13 +830,13 @@ namespace Editor.Application.Operate.ActionPanel
                         }
                     };
 
-                    ExportCommand.IOSHandle(key, uuids, exportModel, EDataType.ESeniorIOS);
+                    ExportCommand.ExportTemplate(key, uuids, exportModel, EDataType.SeniorIos);
 
                 }
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
 
@@ -862,7 +862,7 @@ namespace Editor.Application.Operate.ActionPanel
             }
             catch (Exception er)
             {
-                LogHelper.GetInstance().Print.Error(er);
+                LogHelper.Log.Print.Error(er);
             }
         }
         #endregion

@@ -78,7 +78,7 @@ namespace Editor.Application.Operate.Add
                 // Only plan and unit nodes are shown, so the selection read at save time is always
                 // made up of plans or units.
                 mHelper = new EditorSelectTreeHelper(MySelectTree
-                                , new EDataType[] { EDataType.计划, EDataType.单元 }
+                                , new EDataType[] { EDataType.Account, EDataType.Plan }
                     );
 
                 #endregion
@@ -151,7 +151,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception e)
             {
-                LogHelper.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
 
             #endregion
@@ -189,7 +189,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error("TextInputUpdate", ex);
+                LogHelper.Log.Print.Error("TextInputUpdate", ex);
             }
         }
 
@@ -201,7 +201,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -235,7 +235,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception ex)
             {
-                LogHelper.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -261,7 +261,7 @@ namespace Editor.Application.Operate.Add
                 else if (radioButton_Empty.IsChecked == true)
                 {
                     // The "empty unit" filter matches nodes where keywords exist zero times.
-                    task.Search[TreeViewSearchType.Empty] = (new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.关键词 }) as object;
+                    task.Search[TreeViewSearchType.Empty] = (new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.Keyword }) as object;
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
@@ -287,7 +287,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
             #endregion
@@ -318,7 +318,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception e)
             {
-                LogHelper.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
                 return false;
             }
 
@@ -394,7 +394,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception e)
             {
-                LogHelper.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
 
             return model;
@@ -423,7 +423,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -451,7 +451,7 @@ namespace Editor.Application.Operate.Add
                     // The add runs with a completion callback. The dialog hides right away, and
                     // the callback closes it through the dispatcher, because the callback may not
                     // run on the UI thread.
-                    AddCommand.To(mKey, mParentPlanIndexs, model, (Uuids) =>
+                    AddCommand.AddGroup(mKey, mParentPlanIndexs, model, (Uuids) =>
                     {
                         try
                         {
@@ -463,7 +463,7 @@ namespace Editor.Application.Operate.Add
                         }
                         catch (Exception e1)
                         {
-                            LogHelper.Instance.Print.Error(e1);
+                            LogHelper.Log.Print.Error(e1);
                         }
                     }
                     );
@@ -475,7 +475,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
             #endregion
@@ -500,14 +500,14 @@ namespace Editor.Application.Operate.Add
                 MGroup model = CreateObject(mKey);
                 if (ToValidation(model))
                 {
-                    AddCommand.To(mKey, mParentPlanIndexs, model, (Uuids) =>
+                    AddCommand.AddGroup(mKey, mParentPlanIndexs, model, (Uuids) =>
                     {
                         try
                         {
                             //添加成功需要置为enable
                             if (Uuids != null)
                             {
-                                AddCommand.Add(mKey, Uuids, true);
+                                AddCommand.ShowKeywordAdd(mKey, Uuids, true);
                             }
 
                             //主线程
@@ -518,7 +518,7 @@ namespace Editor.Application.Operate.Add
                         }
                         catch (Exception e1)
                         {
-                            LogHelper.Instance.Print.Error(e1);
+                            LogHelper.Log.Print.Error(e1);
                         }
                     }
                     );
@@ -528,7 +528,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
             #endregion
@@ -544,7 +544,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
         }
 
@@ -594,7 +594,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
             #endregion
@@ -635,7 +635,7 @@ namespace Editor.Application.Operate.Add
             }
             catch (Exception exp)
             {
-                LogHelper.Instance.Print.Error(exp);
+                LogHelper.Log.Print.Error(exp);
             }
 
             #endregion

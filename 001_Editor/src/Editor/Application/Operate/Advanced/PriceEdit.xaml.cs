@@ -5,7 +5,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Editor.Domain.Common;
-using Editor.Application.LogAndMessage;
 using Pro.Common;
 using Editor.Application.Manager;
 
@@ -77,7 +76,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         
@@ -98,7 +97,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -147,7 +146,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -267,7 +266,7 @@ namespace Editor.Application.Operate.Advanced
             {
                 // On a failure the partly filled model is still returned, and Save still reports
                 // success.
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return PriceEditModel1;
@@ -311,7 +310,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using Editor.Domain.Setting;
 using Editor.Application.Manager;
 using Editor.Domain.Common;
-using Editor.Application.LogAndMessage;
 using Pro.Common;
 using Editor.Domain.Cache;
 
@@ -157,7 +156,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch(Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -177,7 +176,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch(Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -206,8 +205,8 @@ namespace Editor.Application.Operate.Advanced
 
                 // The filter value comes from data attached to the Repeate enum member, not from
                 // this dialog.
-                string lValue = EnumExtensions.GetAttachBinderData(CommEnum.ETemplateSearch.Repeate);
-                FilterManager.SetTemplateSearch(CommEnum.EDataType.Keyword, CommEnum.ETemplateSearch.Repeate,lValue);
+                string lValue = EnumExtensions.GetAttachBinderData(CommEnum.ETemplateSearch.重复关键词);
+                FilterManager.SetTemplateSearch(CommEnum.EDataType.Keyword, CommEnum.ETemplateSearch.重复关键词,lValue);
 
                 if (mSelectKey != null)
                 {
@@ -216,7 +215,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -237,7 +236,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -302,7 +301,7 @@ namespace Editor.Application.Operate.Advanced
             catch (Exception ex)
             {
                 // On a failure the partly filled setting is still returned and saved.
-                DBLogAndMessage.LogAbnormal.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return lDelRepeatKeywordSetting0;

@@ -91,7 +91,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception exception)
             {
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
 
@@ -142,7 +142,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception exception)
             {
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
             return dataModel;
         }
@@ -166,7 +166,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception exception)
             {
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
 
@@ -181,19 +181,19 @@ namespace Editor.Application.Operate.Advanced
             {
                 switch (aDataType)
                 {
-                    case EDataType.IdeaInfo:
+                    case EDataType.Idea:
                         ComboBox_Range.ItemsSource = CommonDataSource.IdeaURLEditSource;
                         break;
-                    case EDataType.KeywordInfo:
+                    case EDataType.Keyword:
                         ComboBox_Range.ItemsSource = CommonDataSource.KeywordURLEditSource;
                         break;
-                    case EDataType.AndroidInfo:
+                    case EDataType.Android:
                         ComboBox_Range.ItemsSource = CommonDataSource.AndroidURLEditSource;
                         break;
-                    case EDataType.IosInfo:
+                    case EDataType.IOS:
                         ComboBox_Range.ItemsSource = CommonDataSource.IosURLEditSource;
                         break;
-                    case EDataType.SublinkThree:
+                    case EDataType.Sublink:
                         ComboBox_Range.ItemsSource = CommonDataSource.SublinkURLEditSource;
                         break;
                     case EDataType.SeniorCss:
@@ -202,13 +202,13 @@ namespace Editor.Application.Operate.Advanced
                     case EDataType.SeniorAndroid:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidURLEditSource;
                         break;
-                    case EDataType.SeniorImgText:
+                    case EDataType.SeniorImgLink:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorImgLinkURLEditSource;
                         break;
                     case EDataType.SeniorGolden:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorGoldenURLEditSource;
                         break;
-                    case EDataType.SeniorAndroid2:
+                    case EDataType.SeniorAndroidMulti:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidMultiURLEditSource;
                         break;
                     case EDataType.SeniorBooth:
@@ -261,7 +261,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception exception)
             {
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
 
@@ -283,7 +283,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception exception)
             {
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
 

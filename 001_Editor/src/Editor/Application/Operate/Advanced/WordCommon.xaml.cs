@@ -66,7 +66,7 @@ namespace Editor.Application.Operate.Advanced
             catch (Exception exception)
             {
 
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
             return dataModel;
         }
@@ -85,7 +85,7 @@ namespace Editor.Application.Operate.Advanced
             catch (Exception exception)
             {
 
-                AppLog.Log.Print.Error(exception);
+                LogHelper.Log.Print.Error(exception);
             }
         }
 
@@ -101,25 +101,25 @@ namespace Editor.Application.Operate.Advanced
             {
                 switch (aDataType)
                 {
-                    case EDataType.PlanInfo:
+                    case EDataType.Plan:
                         ComboBox_Range.ItemsSource = CommonDataSource.PlanWordEditSource;
                         break;
-                    case EDataType.GroupInfo:
+                    case EDataType.Group:
                         ComboBox_Range.ItemsSource = CommonDataSource.GroupWordEditSource;
                         break;
-                    case EDataType.IdeaInfo:
+                    case EDataType.Idea:
                         ComboBox_Range.ItemsSource = CommonDataSource.IdeaWordEditSource;
                         break;
-                    case EDataType.KeywordInfo:
+                    case EDataType.Keyword:
                         ComboBox_Range.ItemsSource = CommonDataSource.KeywordWordEditSource;
                         break;
-                    case EDataType.AndroidInfo:
+                    case EDataType.Android:
                         ComboBox_Range.ItemsSource = CommonDataSource.AndroidWordEditSource;
                         break;
-                    case EDataType.IosInfo:
+                    case EDataType.IOS:
                         ComboBox_Range.ItemsSource = CommonDataSource.IosWordEditSource;
                         break;
-                    case EDataType.SublinkThree:
+                    case EDataType.Sublink:
                         ComboBox_Range.ItemsSource = CommonDataSource.SublinkWordEditSource;
                         break;
                     case EDataType.SeniorCss:
@@ -128,13 +128,13 @@ namespace Editor.Application.Operate.Advanced
                     case EDataType.SeniorAndroid:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidWordEditSource;
                         break;
-                    case EDataType.SeniorImgText:
+                    case EDataType.SeniorImgLink:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorImgLinkWordEditSource;
                         break;
                     case EDataType.SeniorGolden:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorGoldenWordEditSource;
                         break;
-                    case EDataType.SeniorAndroid2:
+                    case EDataType.SeniorAndroidMulti:
                         ComboBox_Range.ItemsSource = CommonDataSource.SeniorAndroidMultiWordEditSource;
                         break;
                     case EDataType.SeniorBooth:
@@ -163,7 +163,7 @@ namespace Editor.Application.Operate.Advanced
 
                 // The tip is shown only for keyword data and hidden for every other type, so it
                 // must be set on every call rather than only once.
-                if (aDataType == EDataType.KeywordInfo)
+                if (aDataType == EDataType.Keyword)
                 {
                     Label_Tip.Visibility = Visibility.Visible;
                 }

@@ -56,7 +56,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                GlobalVariable.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return dataModel;
         }
@@ -78,7 +78,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                GlobalVariable.GetInstance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -108,10 +108,10 @@ namespace Editor.Application.Operate.Advanced
                     case EDataType.Android:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.AndroidWordEditSource;
                         break;
-                    case EDataType.Ios:
+                    case EDataType.IOS:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.IosWordEditSource;
                         break;
-                    case EDataType.SubLink:
+                    case EDataType.Sublink:
                         this.ComboBox_Range.ItemsSource = CommonDataSource.SublinkWordEditSource;
                         break;
                     case EDataType.SeniorCss:

@@ -1,6 +1,5 @@
 using Editor.Application.Command;
 using Editor.Application.Converter;
-using Editor.Application.CustomControls.SelectorControl;
 using Editor.Application.Manager;
 using Editor.Application.Operate.Advanced;
 using Editor.Application.Selector;
@@ -58,7 +57,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -95,7 +94,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -112,12 +111,12 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     // Asks for confirmation first because the reset acts on the whole account
                     // through its key.
-                    RestoreCommand.BatchAccount_Restore(ID);
+                    RestoreCommand.Restore(ID);
                 }
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -136,7 +135,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -172,7 +171,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -199,7 +198,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -225,7 +224,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -361,7 +360,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -396,7 +395,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -423,7 +422,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -440,7 +439,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception ex)
             {
-                AppHelper.WriteLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 

@@ -1,6 +1,4 @@
 using Editor.Application.Command;
-using Editor.Application.Command.System;
-using Editor.Application.Panel;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Base;
 using Editor.Domain.Common;
@@ -102,7 +100,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e)
             {
-                EditorApplication.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -114,7 +112,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e2)
             {
-                EditorApplication.Instance.Print.Error(e2);
+                LogHelper.Log.Print.Error(e2);
             }
         }
 
@@ -152,7 +150,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e2)
             {
-                EditorApplication.Instance.Print.Error(e2);
+                LogHelper.Log.Print.Error(e2);
             }
         }
 
@@ -184,7 +182,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e)
             {
-                EditorApplication.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -230,7 +228,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e)
             {
-                EditorApplication.Instance.Print.Error(e);
+                LogHelper.Log.Print.Error(e);
             }
         }
 
@@ -309,7 +307,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
 
@@ -340,7 +338,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
             return tOut;
         }
@@ -511,7 +509,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error("I don't know. The Code need to modify.", e1);
+                LogHelper.Log.Print.Error("I don't know. The Code need to modify.", e1);
             }
         }
 
@@ -539,7 +537,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
                 return false;
             }
         }
@@ -576,7 +574,7 @@ namespace Editor.Application.Operate.EditPanel
             }
             catch (Exception e1)
             {
-                EditorApplication.Instance.Print.Error(e1);
+                LogHelper.Log.Print.Error(e1);
             }
         }
        

@@ -52,7 +52,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -72,7 +72,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -149,7 +149,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -168,7 +168,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -182,7 +182,7 @@ namespace Editor.Application.Operate.Report
                 Dictionary<long, Editor.Domain.Common.Report.RegionReportModel> dicResult = new Dictionary<long, Editor.Domain.Common.Report.RegionReportModel>();
                 var dbConn = Editor.BLL.Factory.DalFactory.DBManager.DBConn.GetConn(aReportKey);
                 List<SqlWhere> listSqlWhere = new List<Editor.Domain.SQL.Model.SqlWhere>();
-                Domain.SQL.Model.SqlWhere sqlWhere = Editor.BLL.Factory.DalFactory.EditorReport.RegionRpt.GetWhereBetweenAnd(Domain.SQL.Enum.ESqlConnectionSign.AND, "CDate", aStartDate, aEndDate);
+                Domain.SQL.Model.SqlWhere sqlWhere = Editor.BLL.Factory.DalFactory.EditorReport.RegionRpt.GetWhereBetweenAnd(Domain.SQL.Enum.ESqlConnectionSign.And, "CDate", aStartDate, aEndDate);
                 listSqlWhere.Add(sqlWhere);
                 List<Editor.Domain.EditorReport.MRegionRpt> listModel = Editor.BLL.EditorReport.BRegionRpt.GetList(dbConn, listSqlWhere, null, null);
                 
@@ -214,7 +214,7 @@ namespace Editor.Application.Operate.Report
             }
             catch (Exception ex)
             {
-                FactoryPublic.EditorLog.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

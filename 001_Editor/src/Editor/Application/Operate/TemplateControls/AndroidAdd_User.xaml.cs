@@ -9,8 +9,8 @@ using Editor.Application.Properties;
 using Editor.Domain.DB;
 using Editor.BLL;
 using Editor.Application.Operate.TemplateControls.Common;
-using EditorStore = Jwsem.MainSDK;
-using Jwsem.shenmaapi.Model;
+using EditorStore = Privonex.MainSDK;
+using Privonex.shenmaapi.Model;
 
 namespace Editor.Application.Operate.TemplateControls
 {
@@ -92,7 +92,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception ex)
             {
-                Log.GetInstance().Print.Error("AndroidAdd.GetDataModel()", ex);
+                LogHelper.Log.Print.Error("AndroidAdd.GetDataModel()", ex);
                 return null;
             }
         }

@@ -80,7 +80,7 @@ namespace Editor.Application.Operate.TemplateControls
 				}
 				if (TabItemAuto1.IsSelected)
 				{
-					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto1.Auto_GetDataModel();
+					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto1.GetIosAutoInfo();
 					// A lookup with no app picked leaves this slot's name, URL and image unset and
 					// adds no relation.
 					if (Temp != null && Temp.App != null)
@@ -108,7 +108,7 @@ namespace Editor.Application.Operate.TemplateControls
 				}
 				if (TabItemAuto2.IsSelected)
 				{
-					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto2.Auto_GetDataModel();
+					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto2.GetIosAutoInfo();
 					if (Temp != null && Temp.App != null)
 					{
 						Result.Appname2H1 = Temp.App.appName;
@@ -134,7 +134,7 @@ namespace Editor.Application.Operate.TemplateControls
 				}
 				if (TabItemAuto3.IsSelected)
 				{
-					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto3.Auto_GetDataModel();
+					Editor.Application.Operate.TemplateControls.Common.MIosAuto Temp = IosAuto3.GetIosAutoInfo();
 					if (Temp != null && Temp.App != null)
 					{
 						Result.Appname3H1 = Temp.App.appName;
@@ -156,7 +156,7 @@ namespace Editor.Application.Operate.TemplateControls
 			}
 			catch (Exception ex)
 			{
-				LocalBaseHelper.GetHelper().Print.Error("【SeniorIosMultiAdd.GetDataModel】", ex);
+				LogHelper.Log.Print.Error("【SeniorIosMultiAdd.GetDataModel】", ex);
 				return null;
 			}
 		}

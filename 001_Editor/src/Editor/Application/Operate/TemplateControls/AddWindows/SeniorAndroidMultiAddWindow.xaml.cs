@@ -44,7 +44,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 // The tree offers only the listed data types for selecting target ad groups.
-                MyTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.SeniorBaidu, EDataType.SeniorQihu, EDataType.SeniorShenma });
+                MyTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 // Checked is set before the handlers are attached, so the initial selection does
                 // not start a search before the tree is loaded.
                 radioButton_All.IsChecked = true;
@@ -66,7 +66,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -98,7 +98,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error("文本更新发生了错误", ex);
+                LogHelper.Log.Print.Error("文本更新发生了错误", ex);
             }
         }
         private void OnSearchTimerTick(object sender, EventArgs e)
@@ -109,7 +109,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -141,7 +141,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -164,7 +164,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 else if (radioButton_Empty.IsChecked == true)
                 {
                     //空单元组
-                    Root.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.AdUnit };
+                    Root.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.SeniorAndroidMulti };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
@@ -189,7 +189,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -221,7 +221,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -237,7 +237,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -250,7 +250,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private void Button_Save_Click(object sender, RoutedEventArgs e)
@@ -282,11 +282,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // Defaults and derived fields are filled only after validation passes, so
                 // validation checks what the user entered.
                 MSeniorAndroidMulti NewModel = InitModel(BindKey, MyModel);
-                AddCommand.SeniorAndroidMultiAdd(BindKey, BindParents, NewModel, InvokeClose);
+                AddCommand.AddSeniorAndroidMulti(BindKey, BindParents, NewModel, InvokeClose);
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         private MSeniorAndroidMulti InitModel(DBKey aKey, MSeniorAndroidMulti aModel)
@@ -301,7 +301,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                DBManager.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return aModel;
         }

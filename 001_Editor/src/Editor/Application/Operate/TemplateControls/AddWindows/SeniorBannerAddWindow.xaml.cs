@@ -38,7 +38,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                SelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.PlanGroup, EDataType.Tracking, EDataType.MobileTracking });
+                SelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 // Checked before the handlers are attached, so no search runs during construction;
                 // the tree is filled by the Loaded handler instead.
                 radioButton_All.IsChecked = true;
@@ -63,7 +63,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                AppSystemOperate.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -93,7 +93,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                AppSystemOperate.Instance.Print.Error("未知的构成编辑", ex);
+                LogHelper.Log.Print.Error("未知的构成编辑", ex);
             }
         }
 
@@ -105,7 +105,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                AppSystemOperate.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -136,7 +136,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                AppSystemOperate.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -157,7 +157,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 else if (radioButton_Empty.IsChecked == true)
                 {
                     // Empty means groups with no PlanChannel child (ExistStatus 0).
-                    tTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.PlanChannel };
+                    tTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.SeniorBanner };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
@@ -181,7 +181,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                AppSystemOperate.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -218,7 +218,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                AppSystemOperate.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -235,7 +235,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                AppSystemOperate.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -247,7 +247,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                AppSystemOperate.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -278,11 +278,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // selected group.
                 var tResult = SetDefault(AKey, tModel);
                 // The window closes only when the add completes, through Add_Completed.
-                Command.AddCommand.WordAdCIafter(AKey, AParents, tResult, Add_Completed);
+                Command.AddCommand.AddSeniorBanner(AKey, AParents, tResult, Add_Completed);
             }
             catch (Exception ex)
             {
-                AppSystemOperate.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -299,7 +299,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                AppSystemOperate.Instance.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return aModel;
         }

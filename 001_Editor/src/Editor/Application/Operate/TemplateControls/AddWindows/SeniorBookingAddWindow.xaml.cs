@@ -71,9 +71,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 #region 绑定设置列表
                 MyEidtorSelect = new EditorSelectTreeHelper(MySelectTree, new EDataType[]
                 {  
-                    EDataType.Device, //设备模板
-                    EDataType.DeviceGroup,  //设备组模板
-                    EDataType.Organizationalstructure  // 组织树模板
+                    EDataType.Account, //设备模板
+                    EDataType.Plan,  //设备组模板
+                    EDataType.Group  // 组织树模板
                 });
                 radioButton_All.IsChecked = true;
                 // Setting IsChecked before the Checked handlers are attached means the first
@@ -107,7 +107,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -143,7 +143,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (System.Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error("[methodFail]", ex);
+                LogHelper.Log.Print.Error("[methodFail]", ex);
             }
         }
         /// <summary>
@@ -157,7 +157,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -193,7 +193,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -256,7 +256,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -308,7 +308,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -335,7 +335,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         #endregion
@@ -352,7 +352,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -395,12 +395,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorBooking aScreen = Add(MyKey, aModel);
                 // The window closes only through the AddSuccess callback, so it stays open if the
                 // bind never reports success.
-                AddCommand.AddBindCommand(MyKey, MyKeyIndex, aScreen, AddSuccess);
+                AddCommand.AddSeniorBooking(MyKey, MyKeyIndex, aScreen, AddSuccess);
                 #endregion
             }
             catch (Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
         /// <summary>
@@ -421,7 +421,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (System.Exception ex)
             {
-                IOperationTrace.InitOperationTrace().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return aReb;
         }

@@ -9,7 +9,6 @@ using Pro.Common.Config;
 using Pro.ExControls.Windows;
 using Editor.Application.MainWindow;
 using Editor.Domain.Config;
-using Editor.Application.Common;
 using Editor.Domain.CommEnum;
 using Editor.BLL.User;
 using Editor.BLL.EditorDB;
@@ -48,7 +47,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The tree helper is limited to these three data types; folders are picked from
                 // them.
-                m_SelectHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.DtWiFi, EDataType.DtWiFi_Sensitive, EDataType.DtBLE_iBeacon });
+                m_SelectHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
 
                 radioButton_All.IsChecked = true;
                 // The default radio button is checked before the Checked handlers are attached, so
@@ -76,7 +75,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -113,7 +112,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error("维护站点的查询输入框候选字段输入开始事件：OnPreviewTextInputUpdateHandler:", ex);
+                LogHelper.Log.Print.Error("维护站点的查询输入框候选字段输入开始事件：OnPreviewTextInputUpdateHandler:", ex);
             }
         }
 
@@ -127,7 +126,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -161,7 +160,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -191,10 +190,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     TreeViewSearchExist a_Exist = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = EDataType.DtBooth
+                        Type = EDataType.SeniorBooth
                     };
                     // Empty folders are those where no booth item exists (ExistStatus 0 for
-                    // EDataType.DtBooth).
+                    // EDataType.SeniorBooth).
                     a_Task.Search[TreeViewSearchType.Exist] = a_Exist;
                 }
                 else if (radioButton_Effective.IsChecked == true)
@@ -224,7 +223,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -245,7 +244,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -260,7 +259,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -274,7 +273,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -312,11 +311,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 // One item is generated in each chosen folder; the window stays open until
                 // OnCompleted closes it.
-                AddCommand.ToGenerate<MSeniorBooth>(m_Key, m_Parents, a_NewModel, OnCompleted);
+                AddCommand.AddSeniorBooth(m_Key, m_Parents, a_NewModel, OnCompleted);
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -334,7 +333,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Core.Instance.AppCore.CoreLog().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return aModel;

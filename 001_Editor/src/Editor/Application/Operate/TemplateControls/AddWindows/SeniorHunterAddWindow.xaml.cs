@@ -74,7 +74,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 _selectTreeHelper = new EditorSelectTreeHelper(MySelectTree,
-                    new EDataType[] { EDataType.Campaign, EDataType.Group, EDataType.RegionGroup });
+                    new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 //增加事件
                 radioButton_All.IsChecked = true;
                 radioButton_All.Checked += radioButton_All_Checked;
@@ -112,7 +112,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -147,7 +147,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error("TextBox_TextChanged_PreviewTextStepThree", ex);
+                LogHelper.Log.Print.Error("TextBox_TextChanged_PreviewTextStepThree", ex);
             }
         }
 
@@ -162,7 +162,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -199,7 +199,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -225,7 +225,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         ExistStatus = TreeViewSearchExistType.NoExist,
-                        Type = EDataType.RegionWord
+                        Type = EDataType.SeniorHunter
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)
@@ -253,7 +253,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -293,14 +293,14 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The callback may arrive off the UI thread, so Close is marshalled onto the
                 // window's dispatcher.
-                Domain.Common.InvokeHelper.InvokeOnCheck(this, () =>
+                InvokeHelper.InvokeOnCheck(this, () =>
                 {
                     Close();
                 });
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -315,7 +315,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -334,7 +334,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -381,11 +381,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorHunter newData = SetData(_key, data);
 
                 //添加
-                AddCommand.Add(_key, _parents, newData, AddCompleted);
+                AddCommand.AddSeniorHunter(_key, _parents, newData, AddCompleted);
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -405,7 +405,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                Pro.Common.MyLog.Log.LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return aData;
         }

@@ -58,7 +58,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The tree shows groups, iOS ads and media. The search and save code below rely on
                 // this helper.
-                Selecthelper = new Editor.Application.MainWindow.EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.editor_group, EDataType.editor_senior_ios, EDataType.editor_media });
+                Selecthelper = new Editor.Application.MainWindow.EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
                 // IsChecked is set before the Checked handlers are attached, so this default
                 // choice does not run a search before the tree has loaded.
                 radioButton_All.IsChecked = true;
@@ -87,7 +87,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -132,7 +132,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error("搜索异常：", ex);
+                LogHelper.Log.Print.Error("搜索异常：", ex);
             }
         }
 
@@ -149,7 +149,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -190,7 +190,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -212,7 +212,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     if (radioButton_Empty.IsChecked == true)
                     {
-                        task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist { Type = EDataType.editor_senior_ios, ExistStatus = 0 };
+                        task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist { Type = EDataType.SeniorIos, ExistStatus = 0 };
                     }
                     else if (radioButton_Effective.IsChecked == true)
                     {
@@ -237,7 +237,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -298,7 +298,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -317,7 +317,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -335,7 +335,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -380,11 +380,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorIos bean = AddItem(Key, item);
                 // Finish is passed as the callback and closes the window, so the dialog closes
                 // only through that callback.
-                Command.AddCommand.Add<MSeniorIos>(Key, Group, bean, Finish);
+                Command.AddCommand.AddSeniorIos(Key, Group, bean, Finish);
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -405,7 +405,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogManager.GetLogger().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return model;
         }

@@ -4,10 +4,8 @@ using Editor.Domain.Common;
 using Editor.Domain.Config;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Events.DBEvent;
-using Editor.Application.DI.Event;
 using Editor.Application.MainWindow;
 using Editor.Application.Command;
-using Editor.Application.Log;
 using System.Collections.Concurrent;
 using System.Runtime.CompilerServices;
 using log4net;
@@ -50,7 +48,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The tree shows campaigns, groups and Res nodes. Only group indexes are read back
                 // in Save.
-                mSelectTreeHelper    = new EditorSelectTreeHelper(MySelectTree, new[] {EDataType.Campaign, EDataType.Group, EDataType.Res});
+                mSelectTreeHelper    = new EditorSelectTreeHelper(MySelectTree, new[] {EDataType.Account, EDataType.Plan, EDataType.Group});
                 // This is set before the Checked handlers are attached, so the initial check does
                 // not start a search before the tree is loaded.
                 radioButton_All.IsChecked = true;
@@ -73,7 +71,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Instance().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
 
@@ -86,7 +84,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Instance().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
 
@@ -118,7 +116,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Instance().Print.Error("", ex);
+                        LogHelper.Log.Print.Error("", ex);
                     }
                 });
 
@@ -132,7 +130,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Instance().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                     finally
                     {
@@ -165,13 +163,13 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     catch (Exception ex)
                     {
-                        LogHelper.Instance().Print.Error(ex);
+                        LogHelper.Log.Print.Error(ex);
                     }
                 };
             }
             catch (Exception ex)
             {
-                LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -225,7 +223,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -269,12 +267,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 // The dialog is not closed here. It closes only when the add command calls
                 // OnAdded.
-                AddCommand.Run(mAdd, mFolder, mNew, OnAdded);
+                AddCommand.AddSeniorIosMulti(mAdd, mFolder, mNew, OnAdded);
 
             }
             catch (Exception ex)
             {
-                LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -289,7 +287,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -307,7 +305,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                LogHelper.Instance().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return mCurr;

@@ -3,11 +3,11 @@ using System.Windows;
 using Editor.Domain.Common;
 using System.Windows.Controls;
 using Editor.BLL.Factory;
-using Jwsem.shenmaapi.Model;
+using Privonex.shenmaapi.Model;
 using Editor.Application.CustomControls;
 using Editor.Application.CustomControls.JwImageItem;
 using Editor.Bussiness.Access;
-using Jwsem.MainSDK.Models;
+using Privonex.MainSDK.Models;
 
 namespace Editor.Application.Operate.TemplateControls.Common
 {
@@ -53,7 +53,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 				HttpUrlItem_Download.InitControl(aKey, aOwner);
 				HttpUrlItem_Detail.InitControl(aKey, aOwner);
 			} catch(Exception ex) {
-				Handler.GetInstance().Print.Error(Protection.Strings.Move(31928), ex);
+				LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31928), ex);
 			}
 		}
 
@@ -70,7 +70,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 					DetailUrl = HttpUrlItem_Detail.GetUrl()
 				};
 			} catch(Exception ex) {
-				Handler.GetInstance().Print.Error(Protection.Strings.Move(31954), ex);
+				LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31954), ex);
 				return null;
 			}
 		}
