@@ -285,20 +285,22 @@ namespace Editor.BLL.EditorDB
             List<TModel> tModels = aModels.ToList();
             return ForEach(aTask, aKey, aParents ?? new List<long> { 0 }, (c, t, p) =>
             {
-                long[] tIds = ParentIds(c, p);
-                foreach (TModel m in tModels)
-                {
-                    long tUuid = NewUuid(c);
-                    Set(m, "UUID", tUuid);
-                    if (K.Level > 0) { Set(m, "PlanUUID", tIds[0]); Set(m, "PlanID", tIds[1]); }
-                    if (K.Level > 1) { Set(m, "GroupUUID", tIds[2]); Set(m, "GroupID", tIds[3]); }
-                    TEntity e = Copy<TEntity>(m);
-                    Set(e, "LocalStatus", EditLocalStatus.Added);
-                    DbCommand tComm = D.GetReplaceCommand(c);
-                    D.SetParameter(tComm, e);
-                    Exec(tComm, t);
-                }
+                foreach (TModel m in tModels) AddRow(c, t, p, m);
             });
+        }
+
+        /// <summary> Inserts aModel as a new, locally added row under the parent aParent. </summary>
+        protected static void AddRow(DbConnection aConn, DbTransaction aTran, long aParent, TModel aModel)
+        {
+            long[] tIds = ParentIds(aConn, aParent);
+            Set(aModel, "UUID", NewUuid(aConn));
+            if (K.Level > 0) { Set(aModel, "PlanUUID", tIds[0]); Set(aModel, "PlanID", tIds[1]); }
+            if (K.Level > 1) { Set(aModel, "GroupUUID", tIds[2]); Set(aModel, "GroupID", tIds[3]); }
+            TEntity e = Copy<TEntity>(aModel);
+            Set(e, "LocalStatus", EditLocalStatus.Added);
+            DbCommand tComm = D.GetReplaceCommand(aConn);
+            D.SetParameter(tComm, e);
+            Exec(tComm, aTran);
         }
 
         /// <summary> Marks the rows deleted (Restore brings them back; upload deletes them online). </summary>

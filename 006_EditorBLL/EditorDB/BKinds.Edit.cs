@@ -4,6 +4,8 @@ using System.Linq;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
+using Newtonsoft.Json;
+using Privonex.shenmaapi.Model;
 
 namespace Editor.BLL.EditorDB
 {
@@ -21,6 +23,18 @@ namespace Editor.BLL.EditorDB
 
     public partial class BGroup
     {
+        /// <summary> Adds the group under each plan; aNewUuids gets the new groups' uuids. </summary>
+        public static bool Add(TaskCommand aTask, DBKey aKey, List<long> aParents, MGroup aModel, ref List<long> aNewUuids)
+        {
+            List<MGroup> tGroups = (aParents ?? new List<long>()).Select(p => Clone(aModel)).ToList();
+            bool tOk = aParents != null && Write(aKey, (c, t) =>
+            {
+                for (int i = 0; i < aParents.Count; i++) AddRow(c, t, aParents[i], tGroups[i]);
+            });
+            aNewUuids = tOk ? tGroups.Select(g => g.UUID).ToList() : new List<long>();
+            return tOk;
+        }
+
         public static bool EditPrice(TaskCommand aTask, DBKey aKey, List<long> aUuids, double aPrice) { return EditDefault(aTask, aKey, aUuids, aPrice, "Price"); }
         public static bool EditName(TaskCommand aTask, DBKey aKey, List<long> aUuids, string aName) { return EditDefault(aTask, aKey, aUuids, aName, "Name"); }
         public static bool EditAdPlatformOS(TaskCommand aTask, DBKey aKey, List<long> aUuids, EAdPlatformOS aOS) { return EditDefault(aTask, aKey, aUuids, aOS, "AdPlatformOS"); }
@@ -52,6 +66,13 @@ namespace Editor.BLL.EditorDB
 
     public partial class BPhone
     {
+        /// <summary> Gives the rows the library's phone, and the relation to it. </summary>
+        public static bool EditDefault(TaskCommand aTask, DBKey aKey, List<long> aUuids, PhoneLibItem aPhone)
+        {
+            string tRelations = JsonConvert.SerializeObject(new List<PhoneLibRelation> { new PhoneLibRelation { phoneId = aPhone.phoneId, index = 1 } });
+            return EditRows(aTask, aKey, aUuids, m => { Set(m, "Phone", aPhone.phone); Set(m, "PhoneLibRelations", tRelations); return true; }, "Phone", "PhoneLibRelations").Result;
+        }
+
         public static AdvEditResult PhoneEdit(TaskCommand aTask, DBKey aKey, List<long> aUuids, PhoneEditModel aModel)
         {
             return EditText(aTask, aKey, aUuids, aModel.Coloums, false, s => aModel.Phone ?? "");
@@ -60,6 +81,13 @@ namespace Editor.BLL.EditorDB
 
     public partial class BHighlight
     {
+        /// <summary> Gives the rows the library's logo, and the relation to it. </summary>
+        public static bool EditDefault(TaskCommand aTask, DBKey aKey, List<long> aUuids, LogoLibItem aLogo)
+        {
+            string tRelations = JsonConvert.SerializeObject(new List<ImageLibRelation> { new ImageLibRelation { libId = aLogo.logoId, indexInMaterial = 1 } });
+            return EditRows(aTask, aKey, aUuids, m => { Set(m, "Logo", aLogo.logoUrl); Set(m, "ImageLibRelations", tRelations); return true; }, "Logo", "ImageLibRelations").Result;
+        }
+
         public static AdvEditResult LogoEdit(TaskCommand aTask, DBKey aKey, List<long> aUuids, LogoEditModel aModel)
         {
             return EditText(aTask, aKey, aUuids, aModel.Coloums, false, s => aModel.Source ?? "");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Editor.BLL.Factory;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
 using Newtonsoft.Json;
@@ -46,25 +45,22 @@ namespace Editor.BLL.EditorDB
             return tCommon.Count == 0 ? "" : JsonConvert.SerializeObject(tCommon);
         }
 
-        /// <summary> Words the negative word uuids stand for, and back. </summary>
-        protected static List<string> Words(DBKey aKey, List<long> aUuids)
-        {
-            return aUuids?.Select(u => NegativeWordFactory.GetNegativeWord(aKey, u)).ToList();
-        }
-
-        /// <summary> The negative and exact negative words of each row, edited as aModel says. </summary>
+        /// <summary>
+        /// The negative and exact negative words of each row (JSON lists of negative word uuids),
+        /// edited as aModel says.
+        /// </summary>
         protected static bool EditNegative(TaskCommand aTask, DBKey aKey, List<long> aUuids, NegativeWordModel aModel)
         {
             bool tReplace = aModel.EditType == NegativeWordEditType.Replace;
-            return EditList(aTask, aKey, aUuids, "Negative", tReplace, Words(aKey, aModel.ReplaceNegative), Words(aKey, aModel.CommonNegativeAdd), Words(aKey, aModel.CommonNegativeDelete))
-                && EditList(aTask, aKey, aUuids, "ExactNegative", tReplace, Words(aKey, aModel.ReplaceExactNegative), Words(aKey, aModel.CommonExactNegativeAdd), Words(aKey, aModel.CommonExactNegativeDelete));
+            return EditList(aTask, aKey, aUuids, "Negative", tReplace, aModel.ReplaceNegative, aModel.CommonNegativeAdd, aModel.CommonNegativeDelete)
+                && EditList(aTask, aKey, aUuids, "ExactNegative", tReplace, aModel.ReplaceExactNegative, aModel.CommonExactNegativeAdd, aModel.CommonExactNegativeDelete);
         }
 
-        /// <summary> The negative and exact negative words all the rows share, as uuids. </summary>
+        /// <summary> The negative and exact negative word uuids all the rows share. </summary>
         protected static void SameNegative(DBKey aKey, List<long> aUuids, ref List<long> aNegative, ref List<long> aExactNegative)
         {
-            aNegative = (JsonConvert.DeserializeObject<List<string>>(CommonList<string>(aKey, aUuids, "Negative")) ?? new List<string>()).Select(w => NegativeWordFactory.GetNegativeUUID(aKey, w)).ToList();
-            aExactNegative = (JsonConvert.DeserializeObject<List<string>>(CommonList<string>(aKey, aUuids, "ExactNegative")) ?? new List<string>()).Select(w => NegativeWordFactory.GetNegativeUUID(aKey, w)).ToList();
+            aNegative = JsonConvert.DeserializeObject<List<long>>(CommonList<long>(aKey, aUuids, "Negative")) ?? new List<long>();
+            aExactNegative = JsonConvert.DeserializeObject<List<long>>(CommonList<long>(aKey, aUuids, "ExactNegative")) ?? new List<long>();
         }
     }
 

@@ -29,9 +29,7 @@ namespace Editor.BLL.Factory
             return AccountService.GetAccList();
         }
 
-        public static ResGetAccList GetAccountByID(long aAccountId)
-        {
-            return GetAccountList().FirstOrDefault(a => a.AccID == aAccountId);
-        }
+        /// <summary> The account of that id in the list, or null; the host may answer it otherwise. </summary>
+        public static Func<long, ResGetAccList> GetAccountByID = aAccountId => GetAccountList().FirstOrDefault(a => a.AccID == aAccountId);
     }
 }

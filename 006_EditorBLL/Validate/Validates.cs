@@ -16,7 +16,6 @@ namespace Editor.Bll.Validate.Template
     public static class SeniorCssValidate { public static ValidResult Validate(DBKey aKey, MSeniorCss aModel) { return BSeniorCss.Validate(aKey, aModel); } }
     public static class SeniorDetailValidate { public static ValidResult Validate(DBKey aKey, MSeniorDetail aModel) { return BSeniorDetail.Validate(aKey, aModel); } }
     public static class SeniorGoldenValidate { public static ValidResult Validate(DBKey aKey, MSeniorGolden aModel) { return BSeniorGolden.Validate(aKey, aModel); } }
-    public static class SeniorHunterValidate { public static ValidResult Validate(DBKey aKey, MSeniorHunter aModel) { return BSeniorHunter.Validate(aKey, aModel); } }
     public static class SeniorImgLinkValidate { public static ValidResult Validate(DBKey aKey, MSeniorImgLink aModel) { return BSeniorImgLink.Validate(aKey, aModel); } }
     public static class SeniorIosValidate { public static ValidResult Validate(DBKey aKey, MSeniorIos aModel) { return BSeniorIos.Validate(aKey, aModel); } }
     public static class SeniorIosMultiValidate { public static ValidResult Validate(DBKey aKey, MSeniorIosMulti aModel) { return BSeniorIosMulti.Validate(aKey, aModel); } }
@@ -25,6 +24,8 @@ namespace Editor.Bll.Validate.Template
 
 namespace Editor.BLL.Validate.Template
 {
+    // The senior hunter and senior Android multi add windows name this namespace.
+    public static class SeniorHunterValidate { public static ValidResult Validate(DBKey aKey, MSeniorHunter aModel) { return BSeniorHunter.Validate(aKey, aModel); } }
     public static class SeniorAndroidMultiValidate { public static ValidResult Validate(DBKey aKey, MSeniorAndroidMulti aModel) { return BSeniorAndroidMulti.Validate(aKey, aModel); } }
 }
 
