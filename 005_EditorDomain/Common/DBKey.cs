@@ -11,6 +11,11 @@ namespace Editor.Domain.Common
 
         public EDBType DBType { get; set; }
 
+        public EDBType GetDBType()
+        {
+            return DBType;
+        }
+
         public override bool Equals(object obj)
         {
             return obj is DBKey other && other.Key == Key && other.DBType == DBType;

@@ -31,8 +31,8 @@ namespace Editor.Domain.EditorDB
         public string PackageNameH1Bak { get; set; }
         public string PackageVersionH1 { get; set; }
         public string PackageVersionH1Bak { get; set; }
-        public bool Pause { get; set; }
-        public bool PauseBak { get; set; }
+        public EPause Pause { get; set; }
+        public EPause PauseBak { get; set; }
         public string PhoneLibRelations { get; set; }
         public string PhoneLibRelationsBak { get; set; }
         public string PicImg { get; set; }

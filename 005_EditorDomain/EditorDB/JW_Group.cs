@@ -8,8 +8,8 @@ namespace Editor.Domain.EditorDB
     {
         public const string TableName = "JW_Group";
 
-        public string AdPlatformOS { get; set; }
-        public string AdPlatformOSBak { get; set; }
+        public EAdPlatformOS AdPlatformOS { get; set; }
+        public EAdPlatformOS AdPlatformOSBak { get; set; }
         public double BroadRatio { get; set; }
         public double BroadRatioBak { get; set; }
         public long ChildStatus { get; set; }
@@ -26,8 +26,8 @@ namespace Editor.Domain.EditorDB
         public string Negative { get; set; }
         public string NegativeBak { get; set; }
         public EOnlineStatus OnlineStatus { get; set; }
-        public bool Pause { get; set; }
-        public bool PauseBak { get; set; }
+        public EPause Pause { get; set; }
+        public EPause PauseBak { get; set; }
         public double PhraseRatio { get; set; }
         public double PhraseRatioBak { get; set; }
         public string PinYin { get; set; }

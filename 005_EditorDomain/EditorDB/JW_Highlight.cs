@@ -8,16 +8,21 @@ namespace Editor.Domain.EditorDB
     {
         public const string TableName = "JW_Highlight";
 
+        public long ConflictsStatus { get; set; }
         public long GroupID { get; set; }
         public long GroupUUID { get; set; }
         public long ID { get; set; }
+        public string ImageLibRelations { get; set; }
         public long IsDefault { get; set; }
         public DateTime LastUpdateTime { get; set; }
         public EditLocalStatus LocalStatus { get; set; }
+        public string LogoImg { get; set; }
         public string Name { get; set; }
         public EOnlineStatus OnlineStatus { get; set; }
+        public EPause Pause { get; set; }
         public long PlanID { get; set; }
         public long PlanUUID { get; set; }
+        public long RepeatStatus { get; set; }
         public string Tag { get; set; }
         public long UUID { get; set; }
         public long highlight_state { get; set; }

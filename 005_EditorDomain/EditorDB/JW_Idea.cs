@@ -8,6 +8,7 @@ namespace Editor.Domain.EditorDB
     {
         public const string TableName = "JW_Idea";
 
+        public string Desc1 { get; set; }
         public string Description { get; set; }
         public long GroupID { get; set; }
         public long GroupUUID { get; set; }
@@ -16,11 +17,14 @@ namespace Editor.Domain.EditorDB
         public DateTime LastUpdateTime { get; set; }
         public EditLocalStatus LocalStatus { get; set; }
         public EOnlineStatus OnlineStatus { get; set; }
+        public EPause Pause { get; set; }
         public long PlanID { get; set; }
         public long PlanUUID { get; set; }
+        public string ShowUrl { get; set; }
         public string Tag { get; set; }
         public string Title { get; set; }
         public long UUID { get; set; }
+        public string VisitUrl { get; set; }
         public long idea_state { get; set; }
     }
 }

@@ -8,16 +8,23 @@ namespace Editor.Domain.EditorDB
     {
         public const string TableName = "JW_Ios";
 
+        public string AppLibRelations { get; set; }
+        public string AppnameH1 { get; set; }
+        public long ConflictsStatus { get; set; }
         public long GroupID { get; set; }
         public long GroupUUID { get; set; }
         public long ID { get; set; }
+        public string IosdownloadUrl { get; set; }
         public long IsDefault { get; set; }
         public DateTime LastUpdateTime { get; set; }
         public string LinkUrl { get; set; }
         public EditLocalStatus LocalStatus { get; set; }
         public EOnlineStatus OnlineStatus { get; set; }
+        public EPause Pause { get; set; }
+        public string PicImg { get; set; }
         public long PlanID { get; set; }
         public long PlanUUID { get; set; }
+        public long RepeatStatus { get; set; }
         public string Tag { get; set; }
         public long UUID { get; set; }
         public long ios_state { get; set; }

@@ -8,6 +8,11 @@ namespace Editor.Domain.EditorDB
     {
         public const string TableName = "JW_SeniorAndroid";
 
+        public string AndroiddownloadUrl { get; set; }
+        public string AppLibRelations { get; set; }
+        public string AppdescText { get; set; }
+        public string AppnameH1 { get; set; }
+        public long ConflictsStatus { get; set; }
         public string Field { get; set; }
         public long GroupID { get; set; }
         public long GroupUUID { get; set; }
@@ -17,9 +22,14 @@ namespace Editor.Domain.EditorDB
         public DateTime LastUpdateTime { get; set; }
         public EditLocalStatus LocalStatus { get; set; }
         public EOnlineStatus OnlineStatus { get; set; }
+        public EPause Pause { get; set; }
+        public string PicImg { get; set; }
         public long PlanID { get; set; }
         public long PlanUUID { get; set; }
+        public long RepeatStatus { get; set; }
+        public string ShowUrl { get; set; }
         public string Tag { get; set; }
+        public string TargetUrl { get; set; }
         public string Title { get; set; }
         public long UUID { get; set; }
         public long seniorandroid_state { get; set; }

@@ -8,6 +8,14 @@ namespace Editor.Domain.EditorDB
     {
         public const string TableName = "JW_SeniorAndroidMulti";
 
+        public string AndroiddownloadUrl1 { get; set; }
+        public string AndroiddownloadUrl2 { get; set; }
+        public string AndroiddownloadUrl3 { get; set; }
+        public string AppLibRelations { get; set; }
+        public string Appname1H1 { get; set; }
+        public string Appname2H1 { get; set; }
+        public string Appname3H1 { get; set; }
+        public long ConflictsStatus { get; set; }
         public string FieldHorizontal { get; set; }
         public long GroupID { get; set; }
         public long GroupUUID { get; set; }
@@ -18,9 +26,16 @@ namespace Editor.Domain.EditorDB
         public DateTime LastUpdateTime { get; set; }
         public EditLocalStatus LocalStatus { get; set; }
         public EOnlineStatus OnlineStatus { get; set; }
+        public EPause Pause { get; set; }
+        public string Pic1Img { get; set; }
+        public string Pic2Img { get; set; }
+        public string Pic3Img { get; set; }
         public long PlanID { get; set; }
         public long PlanUUID { get; set; }
+        public long RepeatStatus { get; set; }
+        public string ShowUrl { get; set; }
         public string Tag { get; set; }
+        public string TargetUrl { get; set; }
         public string Title { get; set; }
         public long UUID { get; set; }
         public long seniorandroidmulti_state { get; set; }

@@ -8,6 +8,8 @@ namespace Editor.Domain.EditorDB
     {
         public const string TableName = "JW_SeniorBooking";
 
+        public long ConflictsStatus { get; set; }
+        public string DescText { get; set; }
         public long GroupID { get; set; }
         public long GroupUUID { get; set; }
         public long ID { get; set; }
@@ -16,9 +18,23 @@ namespace Editor.Domain.EditorDB
         public DateTime LastUpdateTime { get; set; }
         public EditLocalStatus LocalStatus { get; set; }
         public EOnlineStatus OnlineStatus { get; set; }
+        public EPause Pause { get; set; }
+        public string PicImg { get; set; }
         public long PlanID { get; set; }
         public long PlanUUID { get; set; }
+        public long RepeatStatus { get; set; }
+        public string ShowUrl { get; set; }
+        public string SubpathH11 { get; set; }
+        public string SubpathH12 { get; set; }
+        public string SubpathH13 { get; set; }
+        public string SubpathPrice1 { get; set; }
+        public string SubpathPrice2 { get; set; }
+        public string SubpathPrice3 { get; set; }
+        public string SubpathUrl1 { get; set; }
+        public string SubpathUrl2 { get; set; }
+        public string SubpathUrl3 { get; set; }
         public string Tag { get; set; }
+        public string TargetUrl { get; set; }
         public string Title { get; set; }
         public long UUID { get; set; }
         public long seniorbooking_state { get; set; }

@@ -24,8 +24,8 @@ namespace Editor.Domain.EditorDB
         public EditLocalStatus LocalStatus { get; set; }
         public string Name { get; set; }
         public EOnlineStatus OnlineStatus { get; set; }
-        public bool Pause { get; set; }
-        public bool PauseBak { get; set; }
+        public EPause Pause { get; set; }
+        public EPause PauseBak { get; set; }
         public string PhoneLibRelations { get; set; }
         public string PhoneLibRelationsBak { get; set; }
         public string PicImg { get; set; }

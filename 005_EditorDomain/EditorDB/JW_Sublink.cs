@@ -21,8 +21,8 @@ namespace Editor.Domain.EditorDB
         public DateTime LastUpdateTime { get; set; }
         public EditLocalStatus LocalStatus { get; set; }
         public EOnlineStatus OnlineStatus { get; set; }
-        public bool Pause { get; set; }
-        public bool PauseBak { get; set; }
+        public EPause Pause { get; set; }
+        public EPause PauseBak { get; set; }
         public string PhoneLibRelations { get; set; }
         public string PhoneLibRelationsBak { get; set; }
         public long PlanID { get; set; }

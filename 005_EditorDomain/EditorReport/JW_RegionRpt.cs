@@ -8,8 +8,11 @@ namespace Editor.Domain.EditorReport
         public const string TableName = "JW_RegionRpt";
 
         public long UUID { get; set; }
-        public DateTime Date { get; set; }
+        /// <summary> The report day; the region report selects its days by this column. </summary>
+        public DateTime CDate { get; set; }
         public string Region { get; set; }
+        /// <summary> The platform's area code of the region. </summary>
+        public long RegionID { get; set; }
         public long Impression { get; set; }
         public long Click { get; set; }
         public double Cost { get; set; }
