@@ -8,8 +8,7 @@ namespace Editor.Domain.EditorReport
         public const string TableName = "JW_RegionRpt";
 
         public long UUID { get; set; }
-        /// <summary> The report day; the region report selects its days by this column. </summary>
-        public DateTime CDate { get; set; }
+        public DateTime Date { get; set; }
         public string Region { get; set; }
         /// <summary> The platform's area code of the region. </summary>
         public long RegionID { get; set; }

@@ -25,8 +25,10 @@ namespace Editor.DalSQLite.Basic
             string text = aSql.ToString().ToUpperInvariant().TrimEnd();
             int from = text.LastIndexOf(" FROM ");
             bool hasWhere = text.IndexOf("WHERE ", from < 0 ? 0 : from) >= 0;
+            string conditions = Conditions(aWhere, aParameters);
+            if (conditions.Length == 0) return;
             aSql.Append(text.EndsWith("WHERE") ? " (" : hasWhere ? " " + Sign(aWhere[0].Connection) + " (" : " WHERE (");
-            aSql.Append(Conditions(aWhere, aParameters)).Append(") ");
+            aSql.Append(conditions).Append(") ");
         }
 
         public static void AppendSort(StringBuilder aSql, List<SqlSort> aSorts)
@@ -54,17 +56,23 @@ namespace Editor.DalSQLite.Basic
         private static string Conditions<T>(List<SqlWhere> aWhere, List<T> aParameters) where T : DbParameter
         {
             StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < aWhere.Count; i++)
+            foreach (SqlWhere where in aWhere)
             {
-                if (i > 0) sb.Append(" " + Sign(aWhere[i].Connection) + " ");
-                sb.Append(Condition(aWhere[i], aParameters));
+                string condition = Condition(where, aParameters);
+                if (condition.Length == 0) continue;
+                if (sb.Length > 0) sb.Append(" " + Sign(where.Connection) + " ");
+                sb.Append(condition);
             }
             return sb.ToString();
         }
 
         private static string Condition<T>(SqlWhere aWhere, List<T> aParameters) where T : DbParameter
         {
-            if (aWhere.Wheres != null && aWhere.Wheres.Count > 0) return "(" + Conditions(aWhere.Wheres, aParameters) + ")";
+            if (aWhere.Wheres != null || aWhere.Search == ESqlSearchSign.Base)
+            {
+                string group = aWhere.Wheres == null ? "" : Conditions(aWhere.Wheres, aParameters);
+                return group.Length == 0 ? "" : "(" + group + ")";
+            }
             string col = Column(aWhere.TableName, aWhere.ColumnName);
             switch (aWhere.Search)
             {
@@ -75,12 +83,15 @@ namespace Editor.DalSQLite.Basic
                 case ESqlSearchSign.Like: return col + " LIKE " + Value(aWhere, Wild(aWhere.Value), aParameters);
                 case ESqlSearchSign.NotLike: return col + " NOT LIKE " + Value(aWhere, Wild(aWhere.Value), aParameters);
                 case ESqlSearchSign.Between:
+                case ESqlSearchSign.NotBETWEEN:
                     object[] range = (object[])aWhere.Value;
-                    return col + " BETWEEN " + Add(range[0], aParameters) + " AND " + Add(range[1], aParameters);
+                    return col + (aWhere.Search == ESqlSearchSign.NotBETWEEN ? " NOT" : "") + " BETWEEN " + Add(range[0], aParameters) + " AND " + Add(range[1], aParameters);
                 case ESqlSearchSign.In:
                 case ESqlSearchSign.NotIn:
                     string not = aWhere.Search == ESqlSearchSign.NotIn ? " NOT" : "";
-                    if (!(aWhere.Value is IEnumerable values) || aWhere.Value is string) return col + not + " IN (" + aWhere.Tag + ")";
+                    // A string is one value the caller wrote as a quoted literal ('a''b' or "ab"): it goes in unquoted.
+                    if (aWhere.Value is string literal) return col + not + " IN (" + Add(Unquote(literal), aParameters) + ")";
+                    if (!(aWhere.Value is IEnumerable values)) return col + not + " IN (" + aWhere.Tag + ")";
                     List<string> names = values.Cast<object>().Select(v => Add(v, aParameters)).ToList();
                     // An empty list matches nothing (IN) or everything (NOT IN).
                     if (names.Count == 0) return not.Length == 0 ? "1 = 0" : "1 = 1";
@@ -106,6 +117,13 @@ namespace Editor.DalSQLite.Basic
         {
             string text = aValue as string ?? "";
             return text.Contains("%") ? text : "%" + text + "%";
+        }
+
+        private static string Unquote(string aLiteral)
+        {
+            if (aLiteral.Length < 2 || (aLiteral[0] != '\'' && aLiteral[0] != '"') || aLiteral[aLiteral.Length - 1] != aLiteral[0]) return aLiteral;
+            string quote = aLiteral[0].ToString();
+            return aLiteral.Substring(1, aLiteral.Length - 2).Replace(quote + quote, quote);
         }
 
         private static string Value<T>(SqlWhere aWhere, object aValue, List<T> aParameters) where T : DbParameter

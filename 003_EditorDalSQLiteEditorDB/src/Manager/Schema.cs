@@ -75,7 +75,7 @@ namespace Editor.DalSQLite.Manager
                 "JW_KeywordRpt(UUID INTEGER,Date DATETIME,Impression INTEGER,Click INTEGER,Cost REAL)",
                 "JW_LogRpt(Date DATETIME,Type INTEGER,Status INTEGER)",
                 "JW_QuerywordRpt(UUID INTEGER,Date DATETIME,Queryword TEXT,Impression INTEGER,Click INTEGER,Cost REAL)",
-                "JW_RegionRpt(UUID INTEGER,CDate DATETIME,Region TEXT,RegionID INTEGER,Impression INTEGER,Click INTEGER,Cost REAL)"
+                "JW_RegionRpt(UUID INTEGER,Date DATETIME,Region TEXT,RegionID INTEGER,Impression INTEGER,Click INTEGER,Cost REAL)"
             },
             [EDBType.CSQL] = new[]
             {

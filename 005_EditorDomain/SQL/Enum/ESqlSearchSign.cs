@@ -14,9 +14,13 @@ namespace Editor.Domain.SQL.Enum
         In,
         NotIn,
         Between,
+        /// <summary> Outside the two values of an array (a date's first and last moment). </summary>
+        NotBETWEEN,
         IsNull,
         IsNotNull,
         NotExists,
-        Custom
+        Custom,
+        /// <summary> A bracketed group: the Wheres only, no condition of its own; an empty group adds nothing. </summary>
+        Base
     }
 }

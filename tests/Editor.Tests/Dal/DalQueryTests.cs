@@ -56,9 +56,12 @@ namespace Editor.Tests.Dal
             { "Like", new long[] { 3 } },
             { "NotLike", new long[] { 1, 2, 4, 5 } },
             { "Between", new long[] { 2, 3, 4 } },
+            { "NotBetween", new long[] { 1, 5 } },
+            { "QuotedLiteral", new long[] { 2 } },
             { "Custom", new long[] { 1, 3, 5 } },
             { "NotExists", new long[] { 1, 2, 3, 4, 5 } },
-            { "OrGroup", new long[] { 1, 5 } }
+            { "OrGroup", new long[] { 1, 5 } },
+            { "EmptyGroup", new long[] { 1 } }
         };
 
         [Theory]
@@ -77,6 +80,11 @@ namespace Editor.Tests.Dal
                 case "NotLike": where = mKeyword.GetWhereNotLike(ESqlConnectionSign.And, "Name", "k3"); break;
                 case "Between": where = mKeyword.GetWhereBetweenAnd(ESqlConnectionSign.And, "UUID", 2, 4); break;
                 case "Custom": where = mKeyword.GetWhereCustom(ESqlConnectionSign.And, "GroupUUID = 1"); break;
+                case "NotBetween": where = new SqlWhere { ColumnName = "UUID", Search = ESqlSearchSign.NotBETWEEN, Value = new[] { "2", "4" } }; break;
+                case "QuotedLiteral": where = new SqlWhere { ColumnName = "Name", Search = ESqlSearchSign.In, Value = "'k2'" }; break;
+                case "EmptyGroup":
+                    where = new SqlWhere { Search = ESqlSearchSign.Base, Wheres = new List<SqlWhere> { mKeyword.GetWhereEqual(ESqlConnectionSign.Or, "UUID", 1L), new SqlWhere { Search = ESqlSearchSign.Base, Connection = ESqlConnectionSign.Or, Wheres = new List<SqlWhere>() } } };
+                    break;
                 case "NotExists": where = mKeyword.GetWhereNotExists(ESqlConnectionSign.And, "UUID", "SELECT 1 FROM JW_Plan"); break;
                 default:
                     where = new SqlWhere { Wheres = new List<SqlWhere> { mKeyword.GetWhereEqual(ESqlConnectionSign.And, "UUID", 1L), mKeyword.GetWhereEqual(ESqlConnectionSign.Or, "Name", "k5") } };

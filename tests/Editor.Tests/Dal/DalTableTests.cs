@@ -36,20 +36,20 @@ namespace Editor.Tests.Dal
         /// <summary> The D* class, its write command, the key column, a column to change, whether its restore undoes a local delete. </summary>
         public static TheoryData<Type, string, string, string, bool> Kinds => new TheoryData<Type, string, string, string, bool>
         {
-            { typeof(DAccount), "Replace", "UUID", "Name", true },
-            { typeof(DPlan), "Replace", "UUID", "Name", true },
-            { typeof(DKeyword), "Replace", "UUID", "Name", true },
+            { typeof(DAccount), "Replace", "UUID", "Balance", true },
+            { typeof(DPlan), "Replace", "UUID", "Budget", true },
+            { typeof(DKeyword), "Replace", "UUID", "Word", true },
             { typeof(DIdea), "Replace", "UUID", "Title", true },
-            { typeof(DIos), "Replace", "UUID", "LinkUrl", true },
-            { typeof(DPhone), "Replace", "UUID", "LinkUrl", true },
-            { typeof(DHighlight), "Replace", "UUID", "Name", true },
+            { typeof(DIos), "Replace", "UUID", "IosdownloadUrl", true },
+            { typeof(DPhone), "Replace", "UUID", "TelPhone", true },
+            { typeof(DHighlight), "Replace", "UUID", "LogoImg", true },
             { typeof(DNegativeWord), "Insert", "UUID", "Name", true },
-            { typeof(DSeniorHunter), "Replace", "UUID", "ArticleTitle", true },
-            { typeof(DSeniorAndroid), "Insert", "UUID", "Title", false },
-            { typeof(DSeniorAndroidMulti), "Insert", "UUID", "Title", true },
+            { typeof(DSeniorHunter), "Replace", "UUID", "H11", true },
+            { typeof(DSeniorAndroid), "Insert", "UUID", "AppnameH1", false },
+            { typeof(DSeniorAndroidMulti), "Insert", "UUID", "Pic1Img", true },
             { typeof(DSeniorBanner), "Insert", "ID", "Title", false },
-            { typeof(DSeniorBooking), "Insert", "ID", "Title", false },
-            { typeof(DSeniorCss), "Insert", "UUID", "SectionA", false },
+            { typeof(DSeniorBooking), "Insert", "ID", "SubpathPrice1", false },
+            { typeof(DSeniorCss), "Insert", "UUID", "Desc1Text", false },
             { typeof(DSeniorGolden), "Replace", "ID", "Tag", false },
             { typeof(DSeniorIos), "Insert", "UUID", "Title", false },
             { typeof(DKeywordRpt), "Replace", "UUID", "Click", false },
@@ -58,7 +58,7 @@ namespace Editor.Tests.Dal
             { typeof(Editor.DalSQLite.EditorDB.DDBInfo), "Replace", "Name", "Value", false },
             { typeof(Rpt.DAccountDailyRpt), "Replace", "UUID", "Click", false },
             { typeof(Rpt.DQuerywordRpt), "Insert", "UUID", "Queryword", false },
-            { typeof(Rpt.DRegionRpt), "Replace", "UUID", "Region", false },
+            { typeof(Rpt.DRegionRpt), "Replace", "UUID", "RegionID", false },
             { typeof(Rpt.DDBInfo), "Insert", "Name", "Value", false },
             { typeof(User.DUser), "Replace", "UUID", "Name", true },
             { typeof(User.DDBInfo), "Replace", "Name", "Value", false }
@@ -118,7 +118,7 @@ namespace Editor.Tests.Dal
         public static TheoryData<Type, string, bool> HandWritten => new TheoryData<Type, string, bool>
         {
             { typeof(DSeniorBooth), "Title", true },
-            { typeof(DSeniorImgLink), "Link", false },
+            { typeof(DSeniorImgLink), "SubpathUrl1", false },
             { typeof(DSeniorIosMulti), "Title", true },
             { typeof(DSublink), "SubpathText1", true }
         };
