@@ -94,6 +94,12 @@ namespace Editor.Domain.EditorDB
         public const string FieldModifyTime = "FieldModifyTime";
         public const string FieldUUid = "FieldUUid";
 
+        // The grid's hotkey names (HotkeyManager keys by the command's name).
+        public const string ctl_全选 = "全选", ctl_删除 = "删除", ctl_剪切 = "剪切", ctl_复制 = "复制", ctl_彻底删除 = "彻底删除", ctl_撤销 = "撤销", ctl_粘贴 = "粘贴";
+
+        // Sorting by the image column sorts by the image, then by the creative's title.
+        public const string KeyCol14 = "PicImg", ImageUrllCol15 = "PicImg", CreativeTitlelCol8 = "Title";
+
         public enum CheckTypes
         {
             Nornal
