@@ -10,6 +10,8 @@ namespace Editor.Domain.EditorReport
         public long UUID { get; set; }
         public DateTime Date { get; set; }
         public string Region { get; set; }
+        /// <summary> The platform's area code of the region. </summary>
+        public long RegionID { get; set; }
         public long Impression { get; set; }
         public long Click { get; set; }
         public double Cost { get; set; }
