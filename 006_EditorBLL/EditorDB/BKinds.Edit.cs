@@ -103,7 +103,7 @@ namespace Editor.BLL.EditorDB
 
         /// <summary>
         /// Sets each row's price: to the value, or up or down by the value in yuan or percent,
-        /// held at the limit (-1: none) in that direction; prices keep two decimals.
+        /// held at the limit in that direction (none when not above 0); prices keep two decimals.
         /// </summary>
         protected static AdvEditResult EditPrice(TaskCommand aTask, DBKey aKey, List<long> aUuids, PriceEditModel aModel)
         {
@@ -116,8 +116,8 @@ namespace Editor.BLL.EditorDB
                     : aModel.Value;
                 if (aModel.Unit == PriceUnit.Percent || aModel.Unit == PriceUnit.Yuan)
                 {
-                    if (aModel.Direction == PriceStepDirection.Raise && aModel.MaxValue != -1) tNew = Math.Min(tNew, aModel.MaxValue);
-                    if (aModel.Direction == PriceStepDirection.Reduce && aModel.MinValue != -1) tNew = Math.Max(tNew, aModel.MinValue);
+                    if (aModel.Direction == PriceStepDirection.Raise && aModel.MaxValue > 0) tNew = Math.Min(tNew, aModel.MaxValue);
+                    if (aModel.Direction == PriceStepDirection.Reduce && aModel.MinValue > 0) tNew = Math.Max(tNew, aModel.MinValue);
                 }
                 tNew = Math.Round(tNew, 2);
                 if (tNew == tOld) return false;

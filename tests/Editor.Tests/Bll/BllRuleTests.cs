@@ -58,6 +58,19 @@ namespace Editor.Tests.Bll
         }
 
         [Theory]
+        [InlineData(PriceUnit.Percent, PriceStepDirection.Raise, 10, 0, 0, 2.2)]
+        [InlineData(PriceUnit.Percent, PriceStepDirection.Raise, 50, 2.5, 0, 2.5)]
+        [InlineData(PriceUnit.Yuan, PriceStepDirection.Reduce, 1.5, 0, 0, 0.5)]
+        [InlineData(PriceUnit.Yuan, PriceStepDirection.Reduce, 1.5, 0, 1, 1)]
+        public void PriceEdit_StepsByYuanOrPercentWithinTheLimit(PriceUnit aUnit, PriceStepDirection aDirection, double aValue, double aMax, double aMin, double aExpected)
+        {
+            long tUuid = Keyword("k");
+            BKeyword.EditPrice(Task(mKey), mKey, new List<long> { tUuid }, 2.0);
+            BKeyword.PriceEdit(Task(mKey), mKey, new List<long> { tUuid }, new PriceEditModel { Unit = aUnit, Direction = aDirection, Value = aValue, MaxValue = aMax, MinValue = aMin });
+            Assert.Equal(aExpected, BKeyword.GetByIndex(mKey, tUuid).Price, 2);
+        }
+
+        [Theory]
         [InlineData(EditLocalStatus.Added, EditLocalStatus.Added)]
         [InlineData(EditLocalStatus.Normal, EditLocalStatus.Modified)]
         public void Edit_MarksAnUploadedRowModifiedButKeepsAnAddedOneAdded(EditLocalStatus aBefore, EditLocalStatus aAfter)
