@@ -156,10 +156,10 @@ namespace Editor.BLL.EditorDB
             return GetList(aKey, new List<long> { aUuid }).FirstOrDefault();
         }
 
-        /// <summary> Rows of the grid for the given uuids, as models. </summary>
+        /// <summary> Rows of the grid for the given uuids, as models, in the order asked for. </summary>
         public static List<object> GridLoadData(DBKey aKey, List<long> aUUIDs, object aReportFilter, params SqlColumn[] aColumns)
         {
-            return GetList(aKey, aUUIDs, aColumns).Cast<object>().ToList();
+            return GetList(aKey, aUUIDs, aColumns).OrderBy(m => aUUIDs.IndexOf(Convert.ToInt64(Get(m, "UUID")))).Cast<object>().ToList();
         }
 
         /// <summary> The command that selects the grid's uuids under the filters and sorts. </summary>
