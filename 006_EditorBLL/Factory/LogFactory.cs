@@ -12,13 +12,4 @@ namespace Editor.BLL.Factory
             return sLog;
         }
     }
-
-    /// <summary> 001 asks for the same logger under this name. </summary>
-    public static class LoggerFactory
-    {
-        public static MyLogParent GetLogger()
-        {
-            return LogFactory.GetLogger();
-        }
-    }
 }
