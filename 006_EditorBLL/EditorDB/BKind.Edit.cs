@@ -105,7 +105,7 @@ namespace Editor.BLL.EditorDB
                 foreach (long p in aParents ?? new List<long> { 0 })
                 {
                     long[] tIds = ParentIds(c, p);
-                    foreach (long s in aModel.Indexs) CopyRow(c, t, s, tIds, false);
+                    foreach (long s in aModel.Indexs) CopyChildren(c, t, s, CopyRow(c, t, s, tIds, false));
                 }
             }) && (!tCut || Delete(null, aKey, aModel.Indexs));
         }

@@ -260,8 +260,8 @@ namespace Editor.BLL.EditorDB
                 : new[] { L(p, "PlanUUID"), L(p, "PlanID"), aParentUuid, L(p, "ID") };
         }
 
-        /// <summary> Copies row aSUuid under the parent ids to a new uuid; the copy or the re-add. </summary>
-        protected static void CopyRow(DbConnection aConn, DbTransaction aTran, long aSUuid, long[] aIds, bool aReAdd)
+        /// <summary> Copies row aSUuid under the parent ids to a new uuid (the copy or the re-add); gives the new uuid. </summary>
+        protected static long CopyRow(DbConnection aConn, DbTransaction aTran, long aSUuid, long[] aIds, bool aReAdd)
         {
             long tNew = NewUuid(aConn);
             DbCommand tComm;
@@ -272,6 +272,13 @@ namespace Editor.BLL.EditorDB
             else
                 tComm = aReAdd ? D.GetDeleteReAddCommand(aConn, aSUuid, aIds[0], aIds[1], aIds[2], aIds[3], tNew) : D.GetCopyCommand(aConn, aSUuid, aIds[0], aIds[1], aIds[2], aIds[3], tNew);
             Exec(tComm, aTran);
+            return tNew;
+        }
+
+        /// <summary> Copies what lies under the plan or group aSource to the new one aNew: its groups, and the rows under those. </summary>
+        protected static void CopyChildren(DbConnection aConn, DbTransaction aTran, long aSource, long aNew)
+        {
+            foreach (IKind k in Kinds.All) if (k.Level == K.Level + 1) k.CopyUnder(aConn, aTran, aSource, aNew);
         }
 
         private static long L(Dictionary<string, object> aRow, string aColumn)

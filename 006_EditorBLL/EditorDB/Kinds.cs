@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
+using Editor.Domain.EditorDB;
 using System.Linq;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
@@ -21,6 +23,8 @@ namespace Editor.BLL.EditorDB
         bool AddUnder(TaskCommand aTask, DBKey aKey, long aParent, List<object> aModels);
         bool Update(TaskCommand aTask, DBKey aKey, long aUuid, object aModel, string[] aColumns);
         ValidResult Valid(DBKey aKey, object aModel);
+        /// <summary> Copies this kind's rows under the parent aSource (with what lies under them) to the parent aNew. </summary>
+        void CopyUnder(DbConnection aConn, DbTransaction aTran, long aSource, long aNew);
     }
 
     public abstract partial class BKind<TModel, TEntity, TKind> : IKind
@@ -43,6 +47,18 @@ namespace Editor.BLL.EditorDB
         }
 
         ValidResult IKind.Valid(DBKey aKey, object aModel) => Validate(aKey, (TModel)aModel);
+
+        void IKind.CopyUnder(DbConnection aConn, DbTransaction aTran, long aSource, long aNew)
+        {
+            List<SqlWhere> tWheres = new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, Level == 1 ? "PlanUUID" : "GroupUUID", aSource) };
+            long[] tIds = ParentIds(aConn, aNew);
+            foreach (TModel m in GetList(aConn, tWheres))
+            {
+                if (Convert.ToInt32(Get(m, "LocalStatus")) == (int)EditLocalStatus.Deleted) continue;
+                long tUuid = Convert.ToInt64(Get(m, "UUID"));
+                CopyChildren(aConn, aTran, tUuid, CopyRow(aConn, aTran, tUuid, tIds, false));
+            }
+        }
 
         bool IKind.Update(TaskCommand aTask, DBKey aKey, long aUuid, object aModel, string[] aColumns)
         {
