@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Editor.BLL.Factory;
 using Editor.Domain.Common;
+using Editor.Domain.Common.Report;
 using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
@@ -157,15 +158,21 @@ namespace Editor.BLL.EditorDB
         }
 
         /// <summary> Rows of the grid for the given uuids, as models, in the order asked for. </summary>
-        public static List<object> GridLoadData(DBKey aKey, List<long> aUUIDs, object aReportFilter, params SqlColumn[] aColumns)
+        public static List<object> GridLoadData(DBKey aKey, List<long> aUUIDs, GridReportFilter aReportFilter, params SqlColumn[] aColumns)
         {
             return GetList(aKey, aUUIDs, aColumns).OrderBy(m => aUUIDs.IndexOf(Convert.ToInt64(Get(m, "UUID")))).Cast<object>().ToList();
         }
 
-        /// <summary> The command that selects the grid's uuids under the filters and sorts. </summary>
-        public static DbCommand GridSelectIndexCommand(DBKey aKey, object aReportFilter, List<SqlWhere> aWheres, List<SqlSort> aSorts, SqlColumn aColumn)
+        /// <summary>
+        /// The command that selects the grid's uuids under the filters and sorts; with the report
+        /// shown, over the rows joined with their figures of the report's days (so they sort by them).
+        /// </summary>
+        public static DbCommand GridSelectIndexCommand(DBKey aKey, GridReportFilter aReportFilter, List<SqlWhere> aWheres, List<SqlSort> aSorts, SqlColumn aColumn)
         {
-            return D.GetSelectCommand(DalFactory.DBManager.DBConn.GetConn(aKey), aWheres, aSorts, null, new[] { aColumn });
+            DbConnection tConn = DalFactory.DBManager.DBConn.GetConn(aKey);
+            return aReportFilter != null && aReportFilter.IsShowReport
+                ? D.GetSelectFullCommand(tConn, aReportFilter.StartDate, aReportFilter.EndDate, aWheres, aSorts, null, new[] { aColumn })
+                : D.GetSelectCommand(tConn, aWheres, aSorts, null, new[] { aColumn });
         }
 
         /// <summary> The uuids among aUuids whose rows exist. </summary>
