@@ -98,9 +98,9 @@ namespace Editor.BLL.Online.Upload
     }
 
     /// <summary>
-    /// Finds what the chosen plans hold that changed locally and checks it: rows that break a
-    /// rule of their kind are reported and left out. The result holds, by kind, the rows to send
-    /// under each plan.
+    /// Finds what changed locally in the chosen plans (and the account's own row when chosen) and
+    /// checks it: rows that break a rule of their kind are reported and left out. The result
+    /// holds, by kind, the rows to send under each plan.
     /// </summary>
     public class UploadCheckData
     {
@@ -117,7 +117,7 @@ namespace Editor.BLL.Online.Upload
         {
             UploadCheckResult tResult = new UploadCheckResult();
             List<long> tPlans = mSelect?.UuidList;
-            foreach (IKind k in Kinds.All)
+            foreach (IKind k in (mSelect != null && mSelect.HasAccount ? new IKind[] { new BAccount() } : new IKind[0]).Concat(Kinds.All))
             {
                 EUploadDataType tType = (EUploadDataType)Enum.Parse(typeof(EUploadDataType), k.DataType.ToString());
                 List<object> tRows = k.Rows(mTask.Key, k.Level == 0 ? "UUID" : "PlanUUID", tPlans)
@@ -170,7 +170,7 @@ namespace Editor.BLL.Online.Upload
         {
             ShenmaApi tApi = Platform.Api(mKey);
             bool tAllOk = true;
-            foreach (IKind k in Kinds.All)
+            foreach (IKind k in new IKind[] { new BAccount() }.Concat(Kinds.All))
             {
                 EUploadDataType tType = (EUploadDataType)Enum.Parse(typeof(EUploadDataType), k.DataType.ToString());
                 if (!mCheck.Result.TryGetValue(tType, out Dictionary<long, List<long>> tByPlan)) continue;
