@@ -20,7 +20,7 @@ namespace Editor.BLL.EditorDB
         /// <summary> Takes the platform's online status of this kind's rows into the local ones. </summary>
         int DownloadStatus(DBKey aKey, ShenmaApi aApi);
 
-        /// <summary> Sends one changed row; gives its local status before, or throws with the platform's reason. </summary>
+        /// <summary> Sends one changed row (one without a platform id gets one); gives its local status before, or throws with the platform's reason. </summary>
         EditLocalStatus Upload(DBKey aKey, ShenmaApi aApi, long aUuid);
     }
 
@@ -100,7 +100,8 @@ namespace Editor.BLL.EditorDB
                 if (tStatus == EditLocalStatus.Normal) return;
                 long tPlanId = Level > 0 ? L(Row(c, DalFactory.EditorDB.Plan, L(r, "PlanUUID")), "ID") : 0;
                 long tGroupId = Level > 1 ? L(Row(c, DalFactory.EditorDB.Group, L(r, "GroupUUID")), "ID") : 0;
-                if (tStatus == EditLocalStatus.Added)
+                bool tNew = tId == 0;
+                if (tNew)
                 {
                     tId = Platform.List<TEntity>(aApi, PlatformKind).Select(x => Convert.ToInt64(Get(x, "ID"))).DefaultIfEmpty(0).Max() + 1;
                     Set(e, "ID", tId);
@@ -109,7 +110,7 @@ namespace Editor.BLL.EditorDB
                 Set(e, "GroupID", tGroupId);
                 Set(e, "LocalStatus", EditLocalStatus.Normal);
                 Check(aApi.Upload(PlatformKind, new Dictionary<long, TEntity> { { tId, e } }));
-                DbCommand tComm = tStatus == EditLocalStatus.Modified ? D.GetUploadUpdateCommand(c, aUuid)
+                DbCommand tComm = !tNew ? D.GetUploadUpdateCommand(c, aUuid)
                     : Level == 0 ? D.GetUploadAddCommand(c, aUuid, tId)
                     : Level == 1 ? D.GetUploadAddCommand(c, aUuid, tId, tPlanId)
                     : D.GetUploadAddCommand(c, aUuid, tId, tPlanId, tGroupId);

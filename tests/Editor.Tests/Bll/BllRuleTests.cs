@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Editor.BLL.EditorDB;
 using Editor.BLL.Factory;
+using Editor.BLL.Online.Upload;
+using Editor.Domain.Common.Upload;
+using Privonex.shenmaapi;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
 using Xunit;
@@ -117,6 +120,21 @@ namespace Editor.Tests.Bll
             List<string> tExclude = aExclude == null ? null : new List<string> { aExclude };
             List<ValidResult> tErrors = BKeyword.ToValid(mKey, new MKeyword { Name = aName, GroupUUID = tGroup }, tExclude, false);
             Assert.Equal(aMessage, tErrors.SingleOrDefault()?.Message);
+        }
+
+        [Fact]
+        public void Upload_GivesARestoredNewRowAPlatformId()
+        {
+            MPlan tPlan = new MPlan { Name = "P" };
+            BPlan.Add(Task(mKey), mKey, tPlan);
+            BPlan.Delete(Task(mKey), mKey, new List<long> { tPlan.UUID });
+            BPlan.Restore(Task(mKey), mKey, new List<long> { tPlan.UUID });
+
+            UploadCheckResult tCheck = new UploadCheckData(Task(mKey), null, new UploadSelectResult()).Check();
+            Assert.True(new UploadWorkHelper(Task(mKey), mKey, tCheck, null).Upload());
+
+            Assert.Equal(1, BPlan.GetByIndex(mKey, tPlan.UUID).ID);
+            Assert.Single(ApiStore.Read<JW_Plan>(long.Parse(mKey.Key), "plan"));
         }
 
         [Fact]
