@@ -1,8 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Editor.BLL.EditorDB;
 using Editor.BLL.Factory;
 using Editor.BLL.Online.Upload;
+using Editor.BLL.Report;
+using Editor.Domain.CommEnum;
 using Editor.Domain.Common.Upload;
 using Privonex.shenmaapi;
 using Editor.Domain.Common;
@@ -135,6 +138,36 @@ namespace Editor.Tests.Bll
 
             Assert.Equal(1, BPlan.GetByIndex(mKey, tPlan.UUID).ID);
             Assert.Single(ApiStore.Read<JW_Plan>(long.Parse(mKey.Key), "plan"));
+        }
+
+        [Fact]
+        public void EditorReport_SkipsADayAlreadyInUnlessForced()
+        {
+            DBKey tReport = new DBKey { DBType = EDBType.Report, Key = mKey.Key };
+            mKeys.Add(tReport);
+            DateTime tDay = new DateTime(2026, 1, 5);
+            void Online(int aCount) => ApiStore.Write(long.Parse(mKey.Key), "keywordRpt", Enumerable.Range(1, aCount).ToDictionary(i => (long)i, i => new Editor.Domain.EditorReport.JW_KeywordRpt { UUID = i, Date = tDay }));
+            int Local() => KeywordReportRows(tReport);
+
+            Online(1);
+            new BEditorReport(Task(mKey)).Download(tDay, tDay, false);
+            Online(2);
+            new BEditorReport(Task(mKey)).Download(tDay, tDay, false);
+            Assert.Equal(1, Local());
+            new BEditorReport(Task(mKey)).Download(tDay, tDay, true);
+            Assert.Equal(2, Local());
+        }
+
+        private static int KeywordReportRows(DBKey aReport)
+        {
+            var tConn = DalFactory.DBManager.DBConn.GetConn(aReport);
+            using (var tComm = DalFactory.EditorReport.KeywordRpt.GetSelectCommand(tConn, new List<Editor.Domain.SQL.Model.SqlWhere>(), null, null))
+            using (var r = tComm.ExecuteReader())
+            {
+                int n = 0;
+                while (r.Read()) n++;
+                return n;
+            }
         }
 
         [Fact]
