@@ -9,7 +9,6 @@ using Pro.ExControls.Windows;
 using System.Collections.ObjectModel;
 using Pro.ExControls.Controls;
 using Editor.Domain.Common;
-using Pro.Extension.ObjectValueHelper;
 using System.ComponentModel;
 
 namespace Editor.Application.AppSystem

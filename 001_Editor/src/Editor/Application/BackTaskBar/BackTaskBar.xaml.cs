@@ -7,24 +7,10 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Pro.Common;
 using Editor.Application.Manager;
-using Editor.BLL.Contact;
-using Editor.BLL.Contact.AccCheckRootLogin;
-using Editor.BLL.Contact.AddAccount;
-using Editor.BLL.Contact.CareOn;
-using Editor.BLL.Contact.GetAccount;
-using Editor.BLL.Contact.GroupSend;
-using Editor.BLL.Contact.ImportAccount;
-using Editor.BLL.Contact.ModuleSend;
-using Editor.BLL.Contact.ModuleSendSingle;
-using Editor.BLL.Contact.ShowDakaResult;
-using Editor.BLL.Contact.SurpportModules;
-using Editor.BLL.Contact.TranSetUserPwd;
 using Editor.BLL.Factory;
 using Editor.Domain;
 using Editor.Domain.Common;
 using Editor.Domain.Config;
-using Editor.Domain.Entity;
-using Editor.Domain.HttpMode;
 
 namespace Editor.Application.BackTaskBar
 {

@@ -1,13 +1,4 @@
-using Common;
-using Editor.Domain.Commands;
-using Editor.Domain.Helpers;
-using Editor.Domain.Interfaces;
-using Editor.Domain.LocalItems;
-using Editor.Domain.Models;
-using Editor.Domain.Models.ModelDicts;
 using Pro.ExControls.UserControls.Filter;
-using Pro.Extension.ViewExtension;
-using Pro.Statistics;
 using System.Windows;
 using System.Windows.Controls;
 

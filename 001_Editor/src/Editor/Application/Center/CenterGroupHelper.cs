@@ -24,7 +24,6 @@ using Editor.Domain.Common.Report;
 using Editor.Domain.Common.TaskQueue;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Config;
-using Editor.Domain.DataTransfer;
 using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;

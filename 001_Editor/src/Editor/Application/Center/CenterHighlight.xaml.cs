@@ -2,28 +2,14 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Cpc.FilterSDK;
 using Editor.Application.CustomControls.CustomDataGrid;
-using Editor.Domain.ViewModelCommon;
 using Editor.BLL;
-using Editor.BLL.Interface;
-using Editor.DalInterface.Model.Show;
 using Editor.Domain;
-using Editor.Domain.CustomNotify;
-using Editor.Domain.Model;
-using Editor.Domain.Model_Sys;
-using Editor.Domain.ViewModel;
-using Editor.Domain.ViewModel.CenterItemViewModel;
 using Privonex.MainSDK;
-using Pro.ExMessageBox;
-using Pro.ModelBase;
 using System.Windows.Threading;
 using Pro.Common;
 using Pro.ExControls.Controls;
 using Pro.ExControls.UserControls.Filter;
-using Pro.ExControls.UserControls.ExGrid;
-using Pro.ExControls.UserControls.ExGrid.Events;
-using Pro.ExControls.UserControls.ExGrid.EventHandlers;
 
 namespace Editor.Application.Center
 {

@@ -2,9 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Editor.Application.CustomControls.CustomDataGrid;
 using Editor.Domain;
-using Editor.Domain.BingReport;
-using Editor.Domain.Idea;
-using Editor.Domain.Tracking;
 using Pro.ExControls.Controls;
 using Pro.ExControls.UserControls.Filter;
 using Editor.Application.Operate.EditPanel;
@@ -12,12 +9,9 @@ using System.Windows.Controls.Primitives;
 using Editor.Application.Operate.ActionPanel;
 using System.Windows.Threading;
 using Editor.Application.CustomControls.MelviRix;
-using Editor.Domain.SystemState;
-using Editor.Domain.Operate;
 using System.ComponentModel;
 using System.Windows.Media.Animation;
 using System.Windows.Shell;
-using Editor.Domain.Report.Data;
 
 namespace Editor.Application.Center
 {

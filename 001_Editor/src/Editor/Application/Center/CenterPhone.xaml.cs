@@ -5,16 +5,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Editor.BLL;
-using Editor.BLL.CommonManagement;
-using Editor.BLL.PhoneManagement.PhoneBll;
-using Editor.Domain.ClassArtificialAssist;
-using Editor.Domain.ClassKeyWordAnalysis;
-using Editor.Domain.Tools;
 using Editor.Domain;
 using Pro.Common;
 using Editor.Application.CustomControls.MelviRix;
 using Editor.Application.CustomControls.CustomDataGrid;
-using Editor.BLL.PhoneManagement;
 
 namespace Editor.Application.Center
 {

@@ -16,7 +16,6 @@ using Editor.Domain.SQL.Model;
 using Pro.Common;
 using Pro.ExControls;
 using Pro.ExControls.UserControls;
-using Pro.ExControls.UserControls.Common;
 using Pro.ExControls.UserControls.Filter;
 using System;
 using System.Collections.Concurrent;

@@ -5,13 +5,7 @@ using Editor.Application.CustomControls.MelviRix;
 using Editor.Application.Operate.ActionPanel;
 using Editor.Application.Operate.EditPanel;
 using Pro.Common;
-using Pro.Common.Enums;
-using Pro.Framework.CustomTableControlId;
-using Pro.Framework.DataHandler;
 using Pro.ExControls.Controls;
-using Pro.ExControls.Delegates;
-using Pro.ExControls.Models.Filter;
-using Pro.ExControls.MsgControls;
 
 namespace Editor.Application.Center
 {

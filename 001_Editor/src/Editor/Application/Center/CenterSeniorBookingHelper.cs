@@ -15,7 +15,6 @@ namespace Editor.Application.Center
     using Editor.Domain.EditorDB;
     using Editor.Domain.SQL.Enum;
     using Editor.Domain.SQL.Model;
-    using Editor.Domain.System;
     using Editor.Domain.Config;
     using Pro.Common;
     using Pro.ExControls.UserControls.Filter;

@@ -7,19 +7,12 @@ using Editor.Application.Manager;
 using Editor.Application.Operate;
 using Editor.Application.Operate.ActionPanel;
 using Editor.Application.Operate.EditPanel;
-using Editor.Domain.BasePo;
-using Editor.Domain.ClassPo;
 using Editor.Domain.Config;
 using Pro.ExControls;
 using Pro.ExControls.Controls;
-using Pro.ExControls.Themes;
 using Privonex.Tracking;
 using BLL=Editor.BLL;
-using Privonex.MainSDK.Sdk;
 using System.ComponentModel;
-using Privonex.Shenma;
-using Editor.Domain.BaseDic;
-using Editor.Domain.Tools;
 
 namespace Editor.Application.Center
 {

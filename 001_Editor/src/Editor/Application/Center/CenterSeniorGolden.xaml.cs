@@ -3,17 +3,10 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Editor.Application.Operate.EditPanel;
 using Editor.BLL;
-using Editor.BLL.Entity;
 using Editor.DalInterface;
 using Editor.Domain;
 using Editor.Domain.Common;
-using Editor.Domain.Google;
-using Editor.Domain.Interface;
-using Editor.Domain.Tencent;
-using Editor.Domain.Unit;
-using Editor.IBLL;
 using Pro.Common;
-using Editor.Domain.Tencent.Models;
 using System.ComponentModel;
 using Pro.ExControls;
 

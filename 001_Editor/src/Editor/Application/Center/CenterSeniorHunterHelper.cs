@@ -23,7 +23,6 @@ using Editor.Domain.Common.TaskQueue;
 using Editor.Domain.Config;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
-using Editor.Domain.Common.Log;
 using Editor.Domain.EditorDB;
 using Pro.Common;
 using Pro.ExControls.UserControls.Filter;

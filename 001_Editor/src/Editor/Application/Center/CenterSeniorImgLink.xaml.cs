@@ -1,19 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using Editor.Application.CustomControls.CustomDataGrid;
-using Editor.BLL.Services;
-using Editor.BLL.ShareMethods;
-using Editor.BLL.TransferServices;
 using Editor.Domain;
-using Editor.Domain.EntityTypes;
 using Pro.ExControls.UserControls.Filter;
 using log4net;
-using Pro.Common.Output;
-using Pro.Common.Work;
 using Pro.ExControls.Controls;
-using Pro.PlatformShenma.BLL.Service;
-using Pro.PlatformShenma.Domain.Dto;
-using Ranker.Domain.DbDomain;
 
 namespace Editor.Application.Center
 {

@@ -4,7 +4,6 @@ using System.Windows.Threading;
 using Editor.Application.ImportExport.Batch;
 using Editor.Domain.Common;
 using Editor.Domain.CommEnum;
-using Editor.Domain.Project;
 using Pro.Common;
 
 namespace Editor.Application.Command

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 
 using Editor.Domain.Common;
-using Editor.Domain.ModelTransform;
-using Editor.Domain.ModelTransform.ModelInterface;
 using Editor.Application.Manager;
 using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.Domain.Common.Export;

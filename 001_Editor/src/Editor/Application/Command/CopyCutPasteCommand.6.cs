@@ -1,15 +1,11 @@
-using ICSharpCode.AvalonEdit.Utils;
 using System;
 using System.Collections.Generic;
 using System.Windows.Threading;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Common;
-using Editor.Domain.Infos;
-using Editor.Domain.Models;
 using Editor.Domain;
 using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.Application.Manager;
-using Editor.Domain.iOS;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common.Export;
 

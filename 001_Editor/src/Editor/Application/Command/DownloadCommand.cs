@@ -2,10 +2,8 @@ using System;
 
 using Editor.Domain;
 using Editor.Domain.Common;
-using Editor.Domain.Project;
 using Editor.Domain.Common.Download;
 using Pro.Common;
-using Pro.PlatformShenma;
 using Editor.BLL;
 using Editor.Application.Online.Download;
 

@@ -8,7 +8,6 @@ using Privonex.Tracking;
 using Pro.Common;
 using System.Windows;
 using System.Windows.Threading;
-using Pro.Common.IO;
 
 namespace Editor.Application.Command
 {

@@ -5,7 +5,6 @@ using Editor.BLL.Report;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Pro.Common;
-using Pro.Common.Extension;
 using Privonex.Tracking;
 using EModuleCode = Privonex.Tracking.model.EModuleCode;
 

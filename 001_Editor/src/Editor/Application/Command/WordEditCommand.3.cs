@@ -1,18 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Editor.BLL.EditorDB;
-using Editor.BLL.i18n;
 using Editor.Domain.Common;
-using Editor.BLL.EModule;
 using Editor.Domain;
-using Editor.Domain.CE;
-using Editor.BLL.RedisDB;
 using Editor.Domain.CommEnum;
 using System.Windows;
-using Editor.BLL.Config;
-using Editor.BLL.Function;
 using Editor.BLL;
-using Editor.Domain.Common.UI;
 
 namespace Editor.Application.Command
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Editor.Application.Manager;
 using Editor.Domain.Common;
-using Editor.BLL.Extract;
 using Editor.Domain.CommEnum;
 using Editor.Domain;
 using Editor.BLL.EditorDB;

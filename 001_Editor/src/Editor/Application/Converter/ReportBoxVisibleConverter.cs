@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Data;
 using System.Windows;
-using Editor.Domain.Entity.CommonEntity;
 
 namespace Editor.Application.Converter
 {

@@ -1,7 +1,6 @@
 using Editor.Domain.Common;
 using System.Windows;
 using System.Windows.Threading;
-using xLogger;
 using Editor.Application.Manager;
 using System.Windows.Controls;
 using System.Runtime.CompilerServices;

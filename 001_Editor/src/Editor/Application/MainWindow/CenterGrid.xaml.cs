@@ -4,9 +4,6 @@ using System.Windows.Threading;
 
 using Editor.Domain;
 using Editor.Domain.Common;
-using Editor.Domain.Models;
-using xLogger;
-using Editor.EditorToolBLL;
 
 using Microsoft.Win32;
 using System.Runtime.CompilerServices;

@@ -8,7 +8,6 @@ using Editor.Application.Command;
 using Editor.Application.Manager;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
-using Editor.Domain.Extensions;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.SQL.Model;
 using LogHQ = XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S;

@@ -1,5 +1,3 @@
-using Editor.Api.Common;
-using Editor.Api.Dal.OBJ;
 using Editor.Application.Manager;
 using Editor.Domain.Config;
 using Pro.Common;

@@ -16,7 +16,6 @@ using Editor.Domain.SQL.Model;
 using Editor.Domain.Common.TaskQueue;
 using System.Windows.Threading;
 using Editor.Domain.Common.Filter;
-using Editor.BLL.EditorDB.BData;
 
 namespace Editor.Application.MainWindow
 {

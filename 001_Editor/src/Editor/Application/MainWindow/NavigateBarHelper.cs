@@ -1,5 +1,4 @@
 using Editor.Application.Manager;
-using Editor.Domain.Assistant;
 using Editor.Domain.Common;
 using System;
 using System.Windows;

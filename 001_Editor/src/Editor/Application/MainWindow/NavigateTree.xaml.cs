@@ -1,13 +1,10 @@
 using Editor.Application.Manager;
-using Editor.Domain.Action;
 using Editor.Domain.Common;
-using Editor.Domain.Data;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using Editor.Domain.Config;
-using Editor.Domain.Defines;
 
 namespace Editor.Application.MainWindow
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using Editor.Domain.Common;
 using Editor.Domain.CommEnum;
-using Privonex.MainSDK.Model.Logger;
 using Pro.Common;
 
 namespace Editor.Application.Manager

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using Editor.Domain.Common;
 using Editor.Domain.Config;
 using Editor.Domain.Setting;
-using Privonex.MainSDK.Model.Logger;
 using Pro.Common;
-using Pro.Common.FileHelper;
-using Pro.Common.WPF;
 
 namespace Editor.Application.Manager
 {

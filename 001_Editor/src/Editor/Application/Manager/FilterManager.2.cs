@@ -2,16 +2,9 @@ using Editor.BLL;
 using Editor.Domain;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Filter;
-using Editor.Domain.Common.Filter.Param;
-using Editor.Domain.CommStrut;
-using Editor.Domain.CommStrut.Dtos;
-using Editor.Domain.CommStrut.Model;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
-using Editor.Domain.Common.Filter.Model;
 using Editor.Domain.EditorDB;
-using Editor.Domain.Other.Model;
-using Editor.Domain.Common.Filter.ParamPanel;
 using System;
 using System.Collections.Generic;
 

@@ -2,13 +2,11 @@ using Editor.Domain.Common.Filter;
 using System;
 using System.Collections.Generic;
 using Editor.Domain.SQL.Model;
-using Editor.Domain.DAL;
 using Editor.Domain.CommEnum;
 using Editor.BLL;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.Common;
 using System.Windows;
-using Pro.Common.Encapsulation;
 
 namespace Editor.Application.Manager
 {

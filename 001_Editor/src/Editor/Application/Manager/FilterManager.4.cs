@@ -1,5 +1,4 @@
 using Editor.BLL;
-using Editor.Domain.COM;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;

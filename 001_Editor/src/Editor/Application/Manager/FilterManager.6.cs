@@ -7,7 +7,6 @@ using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
 
 using Editor.BLL.Factory;
-using Editor.Domain.SQL.Model.Join;
 
 namespace Editor.Application.Manager
 {

@@ -8,20 +8,10 @@ using Editor.Domain.CommEnum;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Collections.Concurrent;
-using Editor.Domain.AdTemplate.ImageAd;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Windows.Data;
 using System.Globalization;
-using Editor.Domain.AdTemplate.GoldenLine;
-using Editor.Domain.AdTemplate.MultiRMD;
-using Editor.Domain.AdTemplate.Munike;
-using Editor.Domain.Common.StringLoad;
-using Editor.Domain.AdTemplate.Booth;
-using Editor.Domain.AdTemplate;
-using Editor.Domain.AdTemplate.HotWord;
-using Editor.Domain.AdTemplate.ApplicationIcon;
-using Editor.Domain.AdTemplate.PreTransit;
 
 namespace Editor.Application.Search
 {

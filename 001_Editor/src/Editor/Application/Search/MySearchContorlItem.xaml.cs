@@ -1,7 +1,6 @@
 using Editor.Domain.Common;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.SQL.Enum;
-using Pro.Extension.PageForm;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using System.Windows.Effects;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;

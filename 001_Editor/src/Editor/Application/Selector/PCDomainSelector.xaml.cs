@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Pro.ExControls.Windows;
-using Pro.ExControls.FormPages;
-using Editor.Domain.Views;
 using Editor.Domain;
 using Editor.Domain.Common;
 using Editor.BLL.Factory;

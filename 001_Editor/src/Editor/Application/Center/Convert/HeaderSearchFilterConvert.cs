@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using Editor.Domain;
 using Editor.Domain.Common;
-using Editor.Domain.Entity;
 using Pro.ExControls.UserControls.Filter;
 
 namespace Editor.Application.Center.Convert

@@ -11,11 +11,9 @@ using System.Windows.Threading;
 using Pro.Common;
 using Editor.Domain.Common;
 using Editor.Domain.SQL.Model;
-using Editor.Domain.TDS;
 using Editor.Application.CustomControls.JwDataGrid;
 using Editor.Application.CustomControls.MelviRix;
 using System.ComponentModel;
-using Editor.Domain.GData;
 using Editor.Domain.Config;
 using System.Collections.Concurrent;
 

@@ -13,7 +13,6 @@ using static Pro.Common.Log4NetHelper;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using System.Windows;
-using Editor.Domain.CommonEnum;
 
 namespace Editor.Application.CustomControls.CustomDataGrid
 {

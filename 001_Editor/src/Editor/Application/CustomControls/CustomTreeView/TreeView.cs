@@ -1,6 +1,5 @@
 using Editor.BLL;
 using Editor.Domain.CommEnum;
-using Editor.DomainBIZ;
 using System.Windows.Controls;
 using System.Windows;
 

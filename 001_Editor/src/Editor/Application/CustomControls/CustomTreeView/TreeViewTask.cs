@@ -5,7 +5,6 @@ using Editor.Domain.Common;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
 using Pro.Common;
-using Pro.Common.Helper;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

@@ -2,8 +2,6 @@ using Editor.Application.CustomControls.MelviRix;
 using Editor.BLL.Factory;
 using Editor.Domain.Common;
 using Editor.Domain.Config;
-using Editor.Domain.Device;
-using Editor.Domain.Op.Sys.Base;
 using Microsoft.Win32;
 using Pro.Common;
 using System;

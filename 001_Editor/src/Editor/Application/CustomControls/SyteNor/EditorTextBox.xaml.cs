@@ -1,5 +1,4 @@
 using Editor.Domain.Common;
-using Editor.Domain.Common.Algorithm;
 using Pro.ExControls.AttachedProperty;
 using System;
 using System.ComponentModel;

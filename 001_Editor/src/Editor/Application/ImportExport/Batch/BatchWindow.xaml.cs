@@ -10,25 +10,9 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using Editor.Domain.Common;
 using Editor.Domain.Common.StringCache;
-using Editor.Domain.Configuration;
 using Editor.Domain.CommEnum;
-using Editor.Domain.Common.ControlHelper;
-using Editor.Domain.Model;
 using Editor.Domain.Setting;
-using Billy;
-using Editor.Domain.Project;
-using Editor.Domain.Setting.Property.Check;
-using Editor.Domain.Common.DataAccess.Helper;
-using Editor.Domain.Issue;
-using Editor.Domain.Common.DataAccess.ExtHelper;
-using Editor.BLL.OcrReader;
 using Editor.DalInterface;
-using Editor.BLL.Term;
-using Editor.Domain.Project.Parse.Orc;
-using Editor.Domain.Common.FileOp.API;
-using Editor.Domain.Common.DataAccess;
-using Editor.Domain.Common.FileOp.API.User;
-using Editor.Domain.Common.Helper;
 using Pro.ExControls.Windows;
 namespace Editor.Application.ImportExport.Batch
 {

@@ -18,7 +18,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 
 using System.Windows.Threading;
-using Pro.Common.Logging;
 
 namespace Editor.Application.ImportExport.Export
 {

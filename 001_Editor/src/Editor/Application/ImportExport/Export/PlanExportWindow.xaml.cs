@@ -7,9 +7,7 @@ using Editor.Domain.Common;
 using Editor.Domain.Common.Export;
 using Editor.Domain.Common.Report;
 using Editor.Domain.CommEnum;
-using Editor.Domain.Entity;
 using log4net;
-using Editor.BLL.Catalog;
 
 namespace Editor.Application.ImportExport.Export
 {

@@ -1,4 +1,3 @@
-using Pro.ExControls.LabControls;
 using Pro.ExControls.Windows;
 using System;
 using System.Windows.Controls;

@@ -11,7 +11,6 @@ using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Upload;
 using Editor.Domain.Common.StringCache;
-using Editor.Domain.Common.Tracking;
 using Editor.Domain.Config;
 using Editor.BLL.Online.Upload;
 using Editor.Application.Manager;

@@ -1,18 +1,12 @@
-using Editor.BLL.T_Platform;
-using Editor.BLL.T_Platform_Android;
 using Editor.BLL;
 using Editor.DalInterface;
 using Pro.Common;
 using System.Windows;
 using System.Windows.Controls;
-using Pro.ExControls.MessageBox;
 using Editor.Domain;
-using Editor.BLL.General;
 using Pro.ExControls.UserControls;
 using System.Windows.Threading;
-using Editor.Domain.Responses;
 using System.Diagnostics.CodeAnalysis;
-using Editor.Domain.Params.BaiduPlatform;
 
 namespace Editor.Application.Operate.ActionPanel
 {

@@ -3,7 +3,6 @@ namespace Editor.Application.Operate.ActionPanel
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Threading;
-    using MainSolution.Utils;
 
     public partial class GroupAction : UserControl
     {

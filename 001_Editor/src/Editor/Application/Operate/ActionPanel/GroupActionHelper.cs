@@ -14,7 +14,6 @@ using Editor.Domain.Common.Export;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.Common.Report;
 using Editor.Domain.CommEnum;
-using Editor.Domain.Context;
 using Pro.Common;
 using Pro.ExControls.Windows;
 namespace Editor.Application.Operate.ActionPanel

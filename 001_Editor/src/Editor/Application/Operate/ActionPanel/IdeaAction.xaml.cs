@@ -1,19 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
-using DicParser;
 using Editor.Domain;
-using Editor.Domain.Plat;
-using Editor.BLL.APICore;
 using log4net;
 using System.Windows.Threading;
-using Editor.Domain.Shenma;
-using Editor.BLL.Plat;
-using Editor.DalInterface.EntityTools;
-using Editor.Domain.Word;
-using Editor.Domain.Words.DicParser;
-using Editor.Domain.Words.DicParser.Idea;
-using Privonex.MainSDK.Common.Editor;
-using Pro.PlatformShenma.BLL;
 
 namespace Editor.Application.Operate.ActionPanel
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Editor.Domain;
-using Editor.Domain.Websites;
 using Pro.Common;
 
 namespace Editor.Application.Operate.ActionPanel

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Pro.ExControls.UserControls;
 using Editor.BLL;
 using Privonex.MainSDK;
-using Editor.CommonData;
 using Privonex.Ads;
 using Editor.Domain;
 using Microsoft.Win32;

@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Log;
 using Editor.Domain.Common.Export;
 using Editor.Domain.Common.Report;
 using Pro.Common;

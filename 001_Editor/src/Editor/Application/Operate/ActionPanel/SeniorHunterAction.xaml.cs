@@ -3,14 +3,8 @@ using System.Windows.Controls;
 using Pro.Common;
 using Editor.Domain;
 using ICSharpCode.AvalonEdit;
-using Pro.ExControls.EXViewer;
-using Editor.BLL.Senior;
-using Editor.BLL.ETC;
-using Editor.DalInterface.Senior;
 using Editor.DalInterface;
 using Newtonsoft.Json;
-using Editor.DalInterface.Search;
-using Pro.Csv;
 
 namespace Editor.Application.Operate.ActionPanel
 {

@@ -5,7 +5,6 @@ using Editor.Domain.Common.Export;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.Common.Report;
 using Editor.Domain.CommEnum;
-using Editor.Domain.FileIo;
 using Microsoft.Win32;
 using Pro.Common;
 using Pro.ExControls.Windows;

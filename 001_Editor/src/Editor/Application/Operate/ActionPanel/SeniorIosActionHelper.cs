@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Editor.Domain.Model;
 using Editor.Application.Search;
 
 namespace Editor.Application.Operate.ActionPanel

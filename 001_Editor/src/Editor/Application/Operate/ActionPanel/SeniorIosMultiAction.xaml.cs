@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using Editor.BLL;
 using Editor.Domain;
-using Pro.Extensions;
-using Privonex.SmartBLL;
 using Editor.Application.Operate;
 
 namespace Editor.Application.Operate.ActionPanel

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Editor.BLL;
 using Editor.Domain;
 
-using FontAwesome.WPF;
 using Pro.ExControls.UserControls;
 
 namespace Editor.Application.Operate.ActionPanel;

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Privonex.Debug;
 using Pro.ExControls.Windows;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Common;

@@ -17,7 +17,6 @@ using Editor.Domain.Error;
 using ICSharpCode.AvalonEdit.Document;
 using Pro.Common;
 using Pro.ExControls.Windows;
-using Pro.Log;
 
 namespace Editor.Application.Operate.Add
 {

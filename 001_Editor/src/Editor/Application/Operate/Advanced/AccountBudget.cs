@@ -3,8 +3,6 @@ using Pro.ExControls.Windows;
 using Editor.BLL;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
-using Editor.Domain.Interfaces;
-using Editor.Domain.Model;
 using System;
 using System.Data;
 using System.Windows;

@@ -14,7 +14,6 @@ using Editor.BLL;
 using Editor.BLL.Factory;
 using Pro.ExControls.Windows;
 using Pro.Common;
-using Pro.Extension.Mvc;
 
 namespace Editor.Application.Operate.Advanced
 {

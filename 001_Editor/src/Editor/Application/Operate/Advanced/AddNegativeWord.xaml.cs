@@ -9,7 +9,6 @@ using System.Text.RegularExpressions;
 using System;
 using System.Windows.Controls;
 using Editor.BLL.Factory;
-using Editor.Domain.Api.Api.WebXMLAPI;
 using Editor.Domain.Common;
 using Editor.Domain.Error;
 using Pro.ExControls.Controls;

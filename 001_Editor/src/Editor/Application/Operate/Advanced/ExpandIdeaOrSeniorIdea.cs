@@ -1,4 +1,3 @@
-using Pro.CommForml;
 using Pro.Common;
 using Pro.ExControls.Windows;
 using Editor.BLL;
@@ -6,12 +5,8 @@ using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using CsvHelper;
 using CsvHelper.Configuration;
-using Editor.Domain.Model;
 using Privonex.Tracking;
-using Privonex.Tracking.Funcs;
 using Microsoft.Win32;
-using Pro.Lib.Shenma;
-using Pro.Lib.BaiduEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;

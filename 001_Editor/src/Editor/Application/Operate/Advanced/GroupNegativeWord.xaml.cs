@@ -2,7 +2,6 @@ using Editor.BLL.EditorDB;
 using Editor.BLL.Factory;
 using Editor.Domain.Common;
 using Editor.Domain.Error;
-using Editor.Domain.Tree;
 using Pro.ExControls.Windows;
 using System;
 using System.Collections.Concurrent;

@@ -7,7 +7,6 @@ using System.Windows.Threading;
 using Editor.Domain.Common;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Config;
-using Editor.Domain.LogBLL;
 using Microsoft.Win32;
 using Pro.Common;
 using Pro.ExControls.Windows;

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Editor.Domain.Model;
 using Editor.Domain.Error;
 using Editor.Domain.Common;
 using Editor.BLL.EditorDB;

@@ -17,7 +17,6 @@ using System.Windows.Controls.Primitives;
 using System.Threading;
 using Editor.BLL.EditorDB;
 using System.Windows.Threading;
-using Editor.Common;
 using Editor.BLL;
 using System.Linq;
 

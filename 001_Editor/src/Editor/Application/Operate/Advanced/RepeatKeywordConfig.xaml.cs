@@ -8,7 +8,6 @@ using Editor.Domain.Setting;
 using Editor.Application.Manager;
 using Editor.Domain.Common;
 using Pro.Common;
-using Editor.Domain.Cache;
 
 namespace Editor.Application.Operate.Advanced
 {

@@ -1,7 +1,5 @@
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
-using Editor.Domain.DependencyObjects;
-using Editor.Domain.UniqueCode;
 using System;
 using System.Collections.Generic;
 using System.Windows;

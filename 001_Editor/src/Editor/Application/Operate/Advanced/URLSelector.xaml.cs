@@ -1,6 +1,4 @@
 using Editor.Domain.CommEnum;
-using Editor.Domain.DependencyObjects;
-using Editor.Domain.UniqueCode;
 using System.Windows;
 using System.Windows.Controls;
 

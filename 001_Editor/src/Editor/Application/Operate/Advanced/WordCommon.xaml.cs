@@ -1,6 +1,5 @@
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
-using Editor.Domain.UniqueCode;
 using log4net;
 using System;
 using System.Collections.Generic;

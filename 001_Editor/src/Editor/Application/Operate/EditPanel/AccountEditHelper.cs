@@ -8,7 +8,6 @@ using Editor.BLL.Factory;
 using Editor.Domain.Common;
 using Editor.Domain.CommEnum;
 using Editor.Domain.EditorDB;
-using Editor.Domain.Model;
 using Editor.Domain.SQL.Model;
 using Privonex.MainSDK.Models;
 using Pro.Common;

@@ -4,7 +4,6 @@ using Editor.BLL.EditorDB;
 using Editor.Domain.Common;
 using Editor.Domain.CommEnum;
 using Editor.Domain.EditorDB;
-using Editor.Domain.Model;
 using Editor.Domain.SQL.Model;
 using Pro.Common;
 using Pro.ExControls.Windows;

@@ -1,7 +1,5 @@
 using Editor.Domain;
-using Pro.Extension.TreeViewExtend;
 using Pro.ExControls;
-using Pro.ExControls.ExBase;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -15,8 +15,6 @@ using Editor.Domain.Common.TaskQueue;
 using Editor.Domain.CommEnum;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Error;
-using Editor.Domain.HM.Common;
-using Editor.Domain.JsonParam;
 using Privonex.shenmaapi.Model;
 using Privonex.Tracking;
 using Pro.Common;

@@ -1,8 +1,5 @@
 using Editor.BLL;
-using Editor.Domain.Tables.SensitiveWord;
-using Editor.Domain.ViewModels;
 using Privonex.Tracking;
-using Pro.PlatformShenma.UI.Model;
 using System.Windows;
 using System.Windows.Controls;
 

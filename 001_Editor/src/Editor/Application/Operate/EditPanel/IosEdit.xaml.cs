@@ -1,14 +1,5 @@
 using Editor.Application.CustomControls.JwImageItem;
 using Editor.Application.CustomControls.SyteNor;
-using Editor.BLL.FileTaskBLL;
-using Editor.BLL.JwExport;
-using Editor.BLL.JwTaskManager;
-using Editor.Domain.JwModel;
-using Editor.Domain.JwObject;
-using Editor.Domain.JwResult;
-using Editor.Domain.JwTaskRecord;
-using Loger;
-using Pro.Common.Configuration;
 using Pro.ExControls.UserControls; 
 using System.Windows;
 using System.Windows.Controls;

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using ICSharpCode.AvalonEdit;
-using Editor.DataLibrary.Model;
-using Editor.Log;
 using Editor.Domain;
 
 namespace Editor.Application.Operate.EditPanel

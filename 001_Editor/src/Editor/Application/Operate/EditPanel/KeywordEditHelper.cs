@@ -5,7 +5,6 @@ using Editor.Domain.Common;
 using Editor.Domain.Common.TaskQueue;
 using Editor.Domain.EditorDB;
 using Pro.Common;
-using Pro.Common.Extension;
 using System;
 using System.Collections.Generic;
 using System.Windows;

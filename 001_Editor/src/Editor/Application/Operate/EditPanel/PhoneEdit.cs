@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Pro.IControls;
 
 namespace Editor.Application.Operate.EditPanel
 {

@@ -4,7 +4,6 @@ using Editor.Domain.Common.TaskQueue;
 using Editor.Domain.CommEnum;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Error;
-using Editor.Domain.Logging;
 using Editor.Domain.SQL.Model;
 using Editor.BLL.Factory;
 using Editor.BLL.EditorDB;

@@ -2,10 +2,8 @@ using System.ComponentModel;
 using System.Windows;
 using Editor.Application.CustomControls.SyteNor;
 
-using FontAwesome.WPF;
 using Editor.Application.CustomControls.JwImageItem;
 
-using Pro.Extension;
 
 namespace Editor.Application.Operate.EditPanel
 {

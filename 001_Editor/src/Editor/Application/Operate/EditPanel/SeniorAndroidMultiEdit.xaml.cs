@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Editor.Domain;
 using Editor.BLL;
-using Editor.Domain.CreatorCodeInfo;
 
 namespace Editor.Application.Operate.EditPanel
 {

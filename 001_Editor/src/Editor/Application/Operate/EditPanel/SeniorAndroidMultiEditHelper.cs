@@ -8,23 +8,15 @@ using System.Windows.Media.Effects;
 using System.Windows.Threading;
 
 using ICSharpCode.AvalonEdit;
-using ICSharpCode.AvalonEdit.CodeCompletion;
-using ICSharpCode.AvalonEdit.Highlighting;
-using ICSharpCode.AvalonEdit.Highlighting.Xshd;
-using ICSharpCode.AvalonEdit.Indentation.CSharp;
 
 using Pro.Common;
-using Pro.Extension.WindowKits;
 
 using Editor.Domain.Common;
 using Editor.Domain.Common.TaskQueue;
 using Editor.Domain.CommEnum;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Error;
-using Editor.Domain.HelpStructure;
 using Editor.Domain.SQL.Model;
-using Editor.Domain.SQL.Parser;
-using Editor.Domain.StateAndOperate;
 
 using Editor.BLL.EditorDB;
 

@@ -19,7 +19,6 @@ using Editor.Domain.Error;
 using Pro.Common;
 using Editor.Application;
 using Editor.Domain.SQL.Model;
-using Editor.Domain.Common.UnitTypeConverter;
 using Editor.Domain.SQL;
 
 namespace Editor.Application.Operate.EditPanel

@@ -1,6 +1,4 @@
 using Editor.Domain;
-using Pro.Common.Mvvm;
-using Pro.Model;
 using System.Windows;
 using System.Windows.Controls;
 

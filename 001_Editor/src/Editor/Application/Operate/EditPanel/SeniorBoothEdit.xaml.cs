@@ -3,7 +3,6 @@ using Editor.Application.CustomControls.JwImageItem;
 using Editor.Application.CustomControls.SyteNor;
 using Editor.Domain;
 using Pro.Common;
-using Pro.ExControls.JwUpload;
 
 namespace Editor.Application.Operate.EditPanel
 {

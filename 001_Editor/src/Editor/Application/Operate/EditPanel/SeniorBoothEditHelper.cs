@@ -9,10 +9,7 @@ using Editor.Domain.Common;
 using Editor.Domain.Common.TaskQueue;
 using Editor.Domain.CommEnum;
 using Editor.Domain.EditorDB;
-using Editor.Domain.Tracking;
-using Editor.Domain.Query.Model;
 using Editor.Domain.SQL.Model;
-using Editor.Domain.Base.Control;
 using Editor.Domain.Error;
 
 using Editor.BLL;
@@ -20,7 +17,6 @@ using Editor.BLL.EditorDB;
 using Editor.Application;
 using Editor.Application.Command;
 using Editor.Application.Operate;
-using Page1Work.Common;
 using Pro.Common;
 
 namespace Editor.Application.Operate.EditPanel

@@ -1,7 +1,6 @@
 using Editor.BLL;
 using Editor.Domain;
 using Pro.Common;
-using Pro.Common.Extension;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -12,7 +12,6 @@ using Editor.Domain.CommEnum;
 using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Model;
 using Pro.Common;
-using Editor.Domain.Global;
 using Editor.Application.Operate.EditPanel;
 
 namespace Editor.Application.Operate.EditPanel

@@ -8,13 +8,11 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using Editor.BLL.EditorDB;
 using Editor.Domain.SQL.Model;
-using Editor.DalInterface.Contract;
 using System.Windows.Input;
 using System.Windows;
 using Editor.Domain.Common.TaskQueue;
 using Editor.Application.Command;
 using Pro.Common;
-using Pro.Log;
 
 namespace Editor.Application.Operate.EditPanel
 {

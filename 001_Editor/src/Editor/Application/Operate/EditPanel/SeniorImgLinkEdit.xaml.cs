@@ -1,4 +1,3 @@
-using Pro.Extension.StringExtension;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,6 +1,5 @@
 using Editor.Application.Command;
 using Editor.BLL.EditorDB;
-using Editor.Domain.Base;
 using Editor.Domain.Common;
 using Editor.Domain.Common.TaskQueue;
 using Editor.Domain.CommEnum;

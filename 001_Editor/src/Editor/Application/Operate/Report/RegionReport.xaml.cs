@@ -12,7 +12,6 @@ using Editor.Domain.EditorReport;
 using Editor.Domain.SQL.Model;
 using Editor.Domain.Common;
 using LiveCharts;
-using LiveCharts.Charts;
 using LiveCharts.Wpf;
 
 namespace Editor.Application.Operate.Report

@@ -9,7 +9,6 @@ using Editor.Domain.Common;
 using Editor.Domain.EditorReport;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
-using Editor.BLL.Connection;
 using Editor.BLL.Factory;
 
 namespace Editor.Application.Operate.Report

@@ -12,7 +12,6 @@ using Editor.Domain.EditorDB;
 using Privonex.shenmaapi;
 using Privonex.shenmaapi.Model;
 using EditorStore = Privonex.MainSDK;
-using Editor.Domain.DB;
 using Pro.Common;
 
 namespace Editor.Application.Operate.TemplateControls

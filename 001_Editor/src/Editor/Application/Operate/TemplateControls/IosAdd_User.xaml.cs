@@ -6,7 +6,6 @@ using System.Windows.Documents;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
 using Editor.Application.Properties;
-using Editor.Domain.DB;
 using Editor.BLL;
 using Editor.Application.Operate.TemplateControls.Common;
 using EditorStore = Privonex.MainSDK;

@@ -2,7 +2,6 @@ using Editor.Application.CustomControls.SyteNor;
 using Editor.BLL.Factory;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
-using Editor.Domain.Properties;
 using Privonex.shenmaapi.Model;
 
 using Pro.Common;

@@ -2,13 +2,10 @@ using Editor.Application.CustomControls.JwImageItem;
 using Editor.Application.Operate.TemplateControls.Common;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
-using Editor.Domain.State;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Privonex.MainSDK.ImportTool;
 using Editor.Application.CustomControls.SyteNor;
-using Editor.BLL.System;
 
 namespace Editor.Application.Operate.TemplateControls
 {

@@ -4,7 +4,6 @@ using Editor.Application.Operate.TemplateControls.Common;
 using Editor.Domain;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
-using Privonex.Common.LogHelper;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows;

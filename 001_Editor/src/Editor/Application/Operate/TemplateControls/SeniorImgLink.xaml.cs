@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using Editor.BLL;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
-using Editor.BLL.Common;
 
 namespace Editor.Application.Operate.TemplateControls
 {

@@ -10,7 +10,6 @@ using System.Windows.Documents;
 using Editor.BLL;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
-using Editor.BLL.Common;
 
 namespace Editor.Application.Operate.TemplateControls
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Editor.Domain.Entity;
 
 namespace Editor.Application.CustomControls.CustomTreeView.Converter
 {

@@ -13,7 +13,6 @@ using Editor.Domain.CommEnum;
 using Editor.Domain.Config;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Error;
-using Editor.Domain.Log;
 using log4net;
 using Pro.ExControls.Windows;
 

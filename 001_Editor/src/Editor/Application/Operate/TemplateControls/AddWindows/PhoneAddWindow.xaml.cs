@@ -20,7 +20,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
     using System.Runtime.CompilerServices;
     using Editor.Domain.EditorDB;
     using Editor.Domain.Error;
-    using Editor.Domain.Log;
 
     public partial class PhoneAddWindow : PopupWindow
     {

@@ -11,8 +11,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
     using Editor.Bll.Validate.Template;
     using Editor.BLL.EditorDB;
     using Editor.Domain.EditorDB;
-    using Privonex.Base.Common;
-    using Privonex.Base.Log;
     using Pro.ExControls.Windows;
     using System.Windows.Threading;
     using Editor.Domain.Config;

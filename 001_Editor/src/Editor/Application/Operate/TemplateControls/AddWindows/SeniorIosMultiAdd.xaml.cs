@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Editor.Domain.Common;
 using Editor.Domain.Config;
 using Editor.Domain.EditorDB;
-using Editor.Domain.Events.DBEvent;
 using Editor.Application.MainWindow;
 using Editor.Application.Command;
 using System.Collections.Concurrent;
@@ -14,7 +13,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using Editor.Domain.CommEnum;
-using Editor.Domain.RightNav;
 
 namespace Editor.Application.Operate.TemplateControls.AddWindows
 {

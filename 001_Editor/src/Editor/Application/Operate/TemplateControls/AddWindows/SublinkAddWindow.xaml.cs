@@ -8,7 +8,6 @@ using Editor.Application.Command;
 using Editor.Application.MainWindow;
 
 using Editor.BLL.EditorDB;
-using Editor.Bll.Log;
 
 using Editor.Bll.Validate.Template;
 

@@ -6,7 +6,6 @@ using Editor.BLL.Factory;
 using Privonex.shenmaapi.Model;
 using Editor.Application.CustomControls;
 using Editor.Application.CustomControls.JwImageItem;
-using Editor.Bussiness.Access;
 using Privonex.MainSDK.Models;
 
 namespace Editor.Application.Operate.TemplateControls.Common

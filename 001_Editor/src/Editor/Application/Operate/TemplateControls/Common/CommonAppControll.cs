@@ -9,9 +9,7 @@ using System.Windows.Media.Imaging;
 using Editor.BLL.Factory;
 using Editor.Domain;
 using Editor.Domain.Common;
-using Editor.Domain.ModelViews;
 using Editor.Domain.Config;
-using Editor.Domain.Global;
 
 namespace Editor.Application.Operate.TemplateControls.Common
 {
