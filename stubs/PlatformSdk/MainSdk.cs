@@ -51,12 +51,6 @@ namespace Privonex.MainSDK.Models
         Forever
     }
 
-    public enum EProductUserType
-    {
-        Individual,
-        Agent
-    }
-
     public class ResGetAccList
     {
         public long AccID { get; set; }

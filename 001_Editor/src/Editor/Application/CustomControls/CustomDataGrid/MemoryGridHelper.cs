@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
-using static Pro.Common.Log4NetHelper;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using System.Windows;

@@ -13,7 +13,7 @@ using Editor.Domain.Config;
 
 
 using wc=System.Windows.Controls;
-using System.Runtime.CompilerServices;using Editor.Domain.Hinter;using System.Threading;using System.Windows;using System.Diagnostics;
+using System.Runtime.CompilerServices;using System.Threading;using System.Windows;using System.Diagnostics;
 
 namespace Editor.Application.ImportExport.Import
 {

@@ -11,7 +11,6 @@ using Pro.ExControls.Windows;
 using Editor.Application.Command;
 using Editor.Domain.Common.Export;
 using Pro.Common;
-using Editor.Domain.Entities.暂时;
 using Editor.Application.Search;
 using Editor.Domain.Common.Filter;
 using System.Linq;
