@@ -5,6 +5,7 @@ using Editor.Domain.Common;
 using Editor.Domain.CommEnum;
 using System;
 using System.Collections.Generic;
+using CommEnum = Editor.Domain.CommEnum;
 
 namespace Editor.Application.Command
 {

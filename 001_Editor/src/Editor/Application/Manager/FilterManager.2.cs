@@ -7,6 +7,7 @@ using Editor.Domain.SQL.Model;
 using Editor.Domain.EditorDB;
 using System;
 using System.Collections.Generic;
+using CommEnum = Editor.Domain.CommEnum;
 
 namespace Editor.Application.Manager
 {
@@ -20,7 +21,7 @@ namespace Editor.Application.Manager
         /// when there is no entry for the type, the entry has no search terms, the type is not
         /// handled, or building failed.
         /// </summary>
-        static List<SqlWhere> buildSqlWhereForSearch(Domain.CommEnum.EDataType type)
+        static List<SqlWhere> buildSqlWhereForSearch(CommEnum.EDataType type)
         {
             // Every path returns this list. It only ever gets an element at the very end of a
             // branch, so an early return or a caught exception leaves it empty rather than

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using CommEnum = Editor.Domain.CommEnum;
 
 namespace Editor.Application.Operate.ActionPanel
 {

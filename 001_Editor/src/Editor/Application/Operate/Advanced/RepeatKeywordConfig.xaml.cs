@@ -8,6 +8,7 @@ using Editor.Domain.Setting;
 using Editor.Application.Manager;
 using Editor.Domain.Common;
 using Pro.Common;
+using CommEnum = Editor.Domain.CommEnum;
 
 namespace Editor.Application.Operate.Advanced
 {
