@@ -11,6 +11,12 @@ namespace Editor.Domain.Common
 
         public EDBType DBType { get; set; }
 
+        /// <summary> The kind of database the key names. </summary>
+        public EDBType GetDBType()
+        {
+            return DBType;
+        }
+
         public override bool Equals(object obj)
         {
             return obj is DBKey other && other.Key == Key && other.DBType == DBType;

@@ -17,6 +17,8 @@ namespace Editor.Domain.SQL.Enum
         IsNull,
         IsNotNull,
         NotExists,
-        Custom
+        Custom,
+        /// <summary> A group of Wheres: no sign of its own. </summary>
+        Unkown
     }
 }

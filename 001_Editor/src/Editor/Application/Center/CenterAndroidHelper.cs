@@ -1420,14 +1420,14 @@ namespace Editor.Application.Center
                     // held by tempItemSqlSorts then differs, and ClearDisplayTimer sees the sort
                     // change.
                     this.itemSqlSorts = new List<SqlSort>();
-                    ESqlOrder tempOrder = ESqlOrder.ASC;
+                    ESqlOrder tempOrder = ESqlOrder.Asc;
                     switch (sortDirection)
                     {
                         case ListSortDirection.Ascending:
-                            tempOrder = ESqlOrder.ASC;
+                            tempOrder = ESqlOrder.Asc;
                             break;
                         case ListSortDirection.Descending:
-                            tempOrder = ESqlOrder.DESC;
+                            tempOrder = ESqlOrder.Desc;
                             break;
                         default:
                             break;

@@ -1378,15 +1378,15 @@ namespace Editor.Application.Center
                 else
                 {
                     _sqlNowSort = new List<SqlSort>();
-                    // Any direction other than Ascending or Descending keeps OrderBy.
-                    ESqlOrder sef = ESqlOrder.OrderBy;
+                    // Any direction other than Ascending or Descending keeps Asc.
+                    ESqlOrder sef = ESqlOrder.Asc;
                     switch (sortDirection.Value)
                     {
                         case ListSortDirection.Ascending:
-                            sef = ESqlOrder.OrderBy;
+                            sef = ESqlOrder.Asc;
                             break;
                         case ListSortDirection.Descending:
-                            sef = ESqlOrder.OrderRbd;
+                            sef = ESqlOrder.Desc;
                             break;
                     }
                     // The IdeaStyle column has no single backing column. It sorts by IdeaType and

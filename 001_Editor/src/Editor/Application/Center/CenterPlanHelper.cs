@@ -1199,17 +1199,17 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
                 else
                 {
                     this.m_Sorts = new List<SqlSort>();
-                    ESqlOrder order = ESqlOrder.ASC;
+                    ESqlOrder order = ESqlOrder.Asc;
                     switch (sortDirection)
                     {
                         case ListSortDirection.Ascending:
-                            order = ESqlOrder.ASC;
+                            order = ESqlOrder.Asc;
                             break;
                         case ListSortDirection.Descending:
-                            order = ESqlOrder.DESC;
+                            order = ESqlOrder.Desc;
                             break;
                         default:
-                            order = ESqlOrder.ASC;
+                            order = ESqlOrder.Asc;
                             break;
                     }
                     // Sorting by update date orders by ProUpdateIndex first and then by

@@ -1466,17 +1466,17 @@ namespace Editor.Application.Center
                 else
                 {
                     this.mWantSorts = new List<SqlSort>();
-                    ESqlOrder aSqlOrder = ESqlOrder.正序;
+                    ESqlOrder aSqlOrder = ESqlOrder.Asc;
                     switch (sortDirection)
                     {
                         case ListSortDirection.Ascending:
                             {
-                                aSqlOrder = ESqlOrder.正序;
+                                aSqlOrder = ESqlOrder.Asc;
                             }
                             break;
                         case ListSortDirection.Descending:
                             {
-                                aSqlOrder = ESqlOrder.倒序;
+                                aSqlOrder = ESqlOrder.Desc;
                             }
                             break;
                     }

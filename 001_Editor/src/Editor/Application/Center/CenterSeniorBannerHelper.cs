@@ -1584,17 +1584,17 @@ namespace Editor.Application.Center
 				{
 					this.mUserSorts = new List<SqlSort>();
 					//刷新
-					ESqlOrder order = ESqlOrder.ASC;
+					ESqlOrder order = ESqlOrder.Asc;
 					switch (sortDirection)
 					{
 						case ListSortDirection.Ascending:
-							order = ESqlOrder.ASC;
+							order = ESqlOrder.Asc;
 							break;
 						case ListSortDirection.Descending:
-							order = ESqlOrder.DESC;
+							order = ESqlOrder.Desc;
 							break;
 						default:
-							order = ESqlOrder.ASC;
+							order = ESqlOrder.Asc;
 							break;
 					}
 					// The "Order" column sorts by N_Order and then by M_Order, both in the same

@@ -1638,17 +1638,17 @@ namespace Editor.Application.Center
                 else
                 {
                     _mGridSqlSorts = new List<SqlSort>();
-                    ESqlOrder order = ESqlOrder.UP;
+                    ESqlOrder order = ESqlOrder.Asc;
                     switch (sortDirection)
                     {
                         case ListSortDirection.Ascending:
-                            order = ESqlOrder.UP;
+                            order = ESqlOrder.Asc;
                             break;
                         case ListSortDirection.Descending:
-                            order = ESqlOrder.DOWN;
+                            order = ESqlOrder.Desc;
                             break;
                         default:
-                            order = ESqlOrder.UP;
+                            order = ESqlOrder.Asc;
                             break;
                     }
                     // A creation-time sort adds adduid in the same direction as a tie-breaker, so

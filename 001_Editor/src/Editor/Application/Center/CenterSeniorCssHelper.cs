@@ -1369,17 +1369,17 @@ namespace Editor.Application.Center
                 else
                 {
                     mOrderByArray = new List<SqlSort>();
-                    var col_order = ESqlOrder.Ascending;
+                    var col_order = ESqlOrder.Asc;
                     switch (sortDirection.Value)
                     {
                         case ListSortDirection.Ascending:
-                            col_order = ESqlOrder.Ascending;
+                            col_order = ESqlOrder.Asc;
                             break;
                         case ListSortDirection.Descending:
-                            col_order = ESqlOrder.Desending;
+                            col_order = ESqlOrder.Desc;
                             break;
                         default:
-                            col_order = ESqlOrder.Ascending;
+                            col_order = ESqlOrder.Asc;
                             break;
                     }
 

@@ -1268,14 +1268,14 @@ namespace Editor.Application.Center
                     mSortColumn = new List<SqlSort>();
 
                     // Ascending stays the value used for any direction not listed in the switch.
-                    ESqlOrder orderModel = ESqlOrder.Ascending;
+                    ESqlOrder orderModel = ESqlOrder.Asc;
                     switch (sortDirection)
                     {
                         case ListSortDirection.Ascending:
-                            orderModel = ESqlOrder.Ascending;
+                            orderModel = ESqlOrder.Asc;
                             break;
                         case ListSortDirection.Descending:
-                            orderModel = ESqlOrder.Descending;
+                            orderModel = ESqlOrder.Desc;
                             break;
                     }
 

@@ -1583,17 +1583,17 @@ namespace Editor.Application.Center
 				else//如果排序的值不为空
 				{
 					this._DataGridSorts = new List<SqlSort>();//创建新的排序
-					ESqlOrder selectimg = ESqlOrder.ASC;
+					ESqlOrder selectimg = ESqlOrder.Asc;
 					switch (sortDirection)
 					{
 						case ListSortDirection.Ascending:
-							selectimg = ESqlOrder.ASC;
+							selectimg = ESqlOrder.Asc;
 							break;
 						case ListSortDirection.Descending:
-							selectimg = ESqlOrder.DESC;
+							selectimg = ESqlOrder.Desc;
 							break;
 						default:
-							selectimg = ESqlOrder.ASC;
+							selectimg = ESqlOrder.Asc;
 							break;
 					}
 					// A creation-time sort adds Status as a second key in the same direction.
@@ -1602,7 +1602,7 @@ namespace Editor.Application.Center
 					{
 						SqlSort asc1 = new SqlSort();
 						asc1.ColumnName = "CreateTime";
-						asc1.Order = selectimg;//将排序方向传入ESqlOrder.ASC/ESqlOrder.DESC
+						asc1.Order = selectimg;//将排序方向传入ESqlOrder.Asc/ESqlOrder.Desc
 						asc1.TableName = JW_SeniorImgLink.TableName;
 						this._DataGridSorts.Add(asc1);
 						SqlSort asc2 = new SqlSort();

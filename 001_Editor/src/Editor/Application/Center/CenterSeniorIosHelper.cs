@@ -1533,21 +1533,21 @@ namespace Editor.Application.Center
                 else
                 {
                     mSorts = new List<SqlSort>();
-                    ESqlOrder order = ESqlOrder.ASC;
+                    ESqlOrder order = ESqlOrder.Asc;
                     switch (sortDirection)
                     {
                         case ListSortDirection.Ascending:
                             {
-                                order = ESqlOrder.ASC;
+                                order = ESqlOrder.Asc;
                                 break;
                             }
                         case ListSortDirection.Descending:
                             {
-                                order = ESqlOrder.DESC;
+                                order = ESqlOrder.Desc;
                                 break;
                             }
                         default:
-                            order = ESqlOrder.ASC;
+                            order = ESqlOrder.Asc;
                             break;
                     }
                     // Sorting by this key column is expanded into two real sorts, image URL first

@@ -1574,18 +1574,18 @@ namespace Editor.Application.Center
                 else
                 {
                     gridSorts = new List<SqlSort>();
-                    ESqlOrder order = ESqlOrder.ASC;
+                    ESqlOrder order = ESqlOrder.Asc;
 
                     switch (sortDirection)
                     {
                         case ListSortDirection.Ascending:
-                            order = ESqlOrder.ASC;
+                            order = ESqlOrder.Asc;
                             break;
                         case ListSortDirection.Descending:
-                            order = ESqlOrder.DESC;
+                            order = ESqlOrder.Desc;
                             break;
                         default:
-                            order = ESqlOrder.ASC;
+                            order = ESqlOrder.Asc;
                             break;
                     }
                     // The OnOff column has no single sort field; it sorts on IsPause then

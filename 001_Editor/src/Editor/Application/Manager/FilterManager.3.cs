@@ -165,7 +165,7 @@ namespace Editor.Application.Manager
             try
             {
                 where.Wheres = new List<SqlWhere>();
-                where.Search = ESqlSearchSign.Base;
+                where.Search = ESqlSearchSign.Unkown;
                 where.Connection = ESqlConnectionSign.And;
 
                 //对ValueList 大于500  增加OR
@@ -176,12 +176,12 @@ namespace Editor.Application.Manager
                     // the AND parent rather than one flat list.
                     var SqlWhere1 = new SqlWhere();
                     SqlWhere1.Wheres = new List<SqlWhere>();
-                    SqlWhere1.Search = ESqlSearchSign.Base;
+                    SqlWhere1.Search = ESqlSearchSign.Unkown;
                     SqlWhere1.Connection = ESqlConnectionSign.Or;
 
                     var SqlWhere2 = new SqlWhere();
                     SqlWhere2.Wheres = new List<SqlWhere>();
-                    SqlWhere2.Search = ESqlSearchSign.Base;
+                    SqlWhere2.Search = ESqlSearchSign.Unkown;
                     SqlWhere2.Connection = ESqlConnectionSign.Or;
                     var ICurrent = 0;
                     foreach (var r in ValueList)
@@ -201,13 +201,13 @@ namespace Editor.Application.Manager
                         // values split into 499 and 701.
                         if (ICurrent < 500)
                         {
-                            SqlWhere1.Search = ESqlSearchSign.Base;
+                            SqlWhere1.Search = ESqlSearchSign.Unkown;
                             SqlWhere1.Connection = ESqlConnectionSign.Or;
                             SqlWhere1.Wheres.Add(SqlWhere);
                         }
                         else
                         {
-                            SqlWhere2.Search = ESqlSearchSign.Base;
+                            SqlWhere2.Search = ESqlSearchSign.Unkown;
                             SqlWhere2.Connection = ESqlConnectionSign.Or;
                             SqlWhere2.Wheres.Add(SqlWhere);
                         }
@@ -356,7 +356,7 @@ namespace Editor.Application.Manager
                         S02.ValueIsColumn = true;
 
                         ss.Connection = ESqlConnectionSign.And;
-                        ss.Search = ESqlSearchSign.Base;
+                        ss.Search = ESqlSearchSign.Unkown;
                         ss.Wheres = new List<SqlWhere>() { S01, S02 };
                         break;
                     case ESqlSearchSign.Less:
@@ -377,7 +377,7 @@ namespace Editor.Application.Manager
                         S04.ValueIsColumn = true;
 
                         ss.Connection = ESqlConnectionSign.And;
-                        ss.Search = ESqlSearchSign.Base;
+                        ss.Search = ESqlSearchSign.Unkown;
                         ss.Wheres = new List<SqlWhere>() { S03, S04 };
                         break;
                     // Any other sign with a zero value leaves ss unchanged.
@@ -419,7 +419,7 @@ namespace Editor.Application.Manager
                 SKUS.Connection = ESqlConnectionSign.Or;
 
                 ss.Connection = ESqlConnectionSign.And;
-                ss.Search = ESqlSearchSign.Base;
+                ss.Search = ESqlSearchSign.Unkown;
                 ss.Wheres = new List<SqlWhere>() { LS, SKUS };
             }
         }
@@ -509,7 +509,7 @@ namespace Editor.Application.Manager
             // Whatever the sign, ss becomes an AND-connected Base group. A sign not listed above
             // keeps ss.Wheres as it was before the call.
             ss.Connection = ESqlConnectionSign.And;
-            ss.Search = ESqlSearchSign.Base;
+            ss.Search = ESqlSearchSign.Unkown;
         }
         #endregion
     }
