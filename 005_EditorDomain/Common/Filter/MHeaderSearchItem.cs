@@ -15,7 +15,7 @@ namespace Editor.Domain.Common.Filter
 
         public ESqlSearchSign SearchSign { get; set; }
 
-        public List<string> ValueList { get; set; }
+        public List<object> ValueList { get; set; }
 
         public List<string> TextList { get; set; }
     }
