@@ -164,7 +164,7 @@ namespace Editor.Application.Center
                                 // opens a tip popup instead of the filter editor.
                                 if (dic != null && dic.Count >= 4)
                                 {
-                                    mPopupFilter.Popup("", header, tbtn, FilterEnum.TipFilter, placement: 2);
+                                    mPopupFilter.Popup("", header, tbtn, FilterEnum.TipFilter, DecimalDigits: 2);
                                     return;
                                 }
                             }
@@ -179,25 +179,25 @@ namespace Editor.Application.Center
                             {
                                 case "是否在线":
                                     mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.EnumFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.EnumFilter, DecimalDigits: 2);
                                     break;
                                 case "推广状态":
                                     mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.EnumFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.EnumFilter, DecimalDigits: 2);
                                     break;
                                 case "计划名称":
                                     mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, DecimalDigits: 2);
                                     break;
                                 case "推广组名称":
                                     mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, DecimalDigits: 2);
                                     break;
                                 case "生效日期":
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.DateFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.DateFilter, DecimalDigits: 2);
                                     break;
                                 case "花费":
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.DigitFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.DigitFilter, DecimalDigits: 2);
                                     break;
                                 case "点击":
                                     mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.DigitFilter, 0);
@@ -213,35 +213,35 @@ namespace Editor.Application.Center
                                     break;
                                 case "关键词":
                                     mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, DecimalDigits: 2);
                                     break;
                                 case "匹配方式":
                                     mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, DecimalDigits: 2);
                                     break;
                                 case "链接地址":
                                     mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, DecimalDigits: 2);
                                     break;
                                 case "标题":
                                     mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, DecimalDigits: 2);
                                     break;
                                 case "描述行一":
                                     mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, DecimalDigits: 2);
                                     break;
                                 case "描述行二":
                                     mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, DecimalDigits: 2);
                                     break;
                                 case "备注":
                                     mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, placement: 2);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.TextFilter, DecimalDigits: 2);
                                     break;
                                 case "标签":
                                     mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.EditStateFilter, placement: 0, multiSelect: true);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.EditStateFilter, DecimalDigits: 0, multiSelect: true);
                                     break;
                             }
                         }

@@ -59,6 +59,13 @@ namespace Editor.Application.Search
             InitializeComponent();
         }
 
+        /// <summary> The window for one data type: its temporary panel and its templates. </summary>
+        public TemplateSearchAdd(EDataType aDataType) : this()
+        {
+            SelectTab = aDataType;
+            SetPanel(aDataType);
+        }
+
         /// <summary>
         /// Any exception is logged and swallowed, which can leave the panel partly built and the
         /// baseline unset.
