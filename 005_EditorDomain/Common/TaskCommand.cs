@@ -48,7 +48,7 @@ namespace Editor.Domain.Common
 
         public bool IsExcute { get; private set; }
 
-        public bool IsCancel { get; private set; }
+        public bool IsCancel { get; set; }
 
         public bool IsComplate { get; private set; }
 

@@ -48,7 +48,7 @@ namespace Editor.Application.Command
                 // Only the key and ids are recorded, so the items are read when the paste runs.
                 // This happens after the tab switch, so an exception here leaves the paste tab
                 // shown with no data set.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorAndroidMulti, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, Domain.CommEnum.EDataType.SeniorAndroidMulti, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)
@@ -108,7 +108,7 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorBooth, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, Domain.CommEnum.EDataType.SeniorBooth, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)
@@ -160,7 +160,7 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorBanner, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, Domain.CommEnum.EDataType.SeniorBanner, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)
@@ -217,7 +217,7 @@ namespace Editor.Application.Command
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
                 // Storing 剪切 makes a successful paste clear the data afterwards, unlike a copy.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.SeniorAndroidMulti, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, Domain.CommEnum.EDataType.SeniorAndroidMulti, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "剪切完成");
             }
             catch (Exception e)
@@ -269,7 +269,7 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.SeniorBooth, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, Domain.CommEnum.EDataType.SeniorBooth, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "剪切完成");
             }
             catch (Exception e)
@@ -321,7 +321,7 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.剪切, Domain.CommEnum.EDataType.SeniorBanner, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, Domain.CommEnum.EDataType.SeniorBanner, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "剪切完成");
             }
             catch (Exception e)
@@ -387,7 +387,7 @@ namespace Editor.Application.Command
                 {
                     // Only a successful cut clears the data. A copy keeps it so it can be pasted
                     // again, and a failed cut keeps it so the paste can be retried.
-                    if (aCutPasteModel.EditType == CopyCutPasteType.剪切)
+                    if (aCutPasteModel.EditType == CopyCutPasteType.Cut)
                     {
                         CopyCutPasteHelper.Clear();//剪切之后要清空残留数据
                     }
@@ -460,7 +460,7 @@ namespace Editor.Application.Command
                 {
                     // Data is cleared only after a successful cut; copied data stays for further
                     // pastes.
-                    if (aCutPasteModel.EditType == CopyCutPasteType.剪切)
+                    if (aCutPasteModel.EditType == CopyCutPasteType.Cut)
                     {
                         CopyCutPasteHelper.Clear();//剪切之后要清空残留数据
                     }
@@ -526,7 +526,7 @@ namespace Editor.Application.Command
                 if (isOk)
                 {
                     // Only a successful cut empties the data.
-                    if (aCutPasteModel.EditType == CopyCutPasteType.剪切)
+                    if (aCutPasteModel.EditType == CopyCutPasteType.Cut)
                     {
                         CopyCutPasteHelper.Clear();//剪切之后要清空残留数据
                     }
@@ -593,7 +593,7 @@ namespace Editor.Application.Command
                 {
                     MainWindow.GetWindow().TabControls.SelectedIndex = 1;
                 });
-                CopyCutPasteHelper.SetData(CopyCutPasteType.复制, Domain.CommEnum.EDataType.SeniorBooking, aBKey, aSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, Domain.CommEnum.EDataType.SeniorBooking, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
             }
             catch (Exception e)

@@ -78,7 +78,7 @@ namespace Editor.Application.Command
             TrackingCommon(EDataType.Sublink);
             // CommonDoWork runs on the task with the three ShowDialog arguments as its parameters.
             // The EditMode task type is shared by every word edit here.
-            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", CommonDoWork, taskType: ETaskType.EditMode);
+            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", CommonDoWork, aTaskType: ETaskType.EditMode);
             // A null command means no task was created. In that case no dialog opens and nothing
             // is edited.
             if (command != null)
@@ -148,7 +148,7 @@ namespace Editor.Application.Command
             // Usage is recorded for the replace edit on EditSeniorCss content, before the command
             // exists.
             TrackingReplace(EDataType.SeniorCss);
-            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐替换词语", SeniorCssReplaceDoWork, taskType: ETaskType.EditMode);
+            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐替换词语", SeniorCssReplaceDoWork, aTaskType: ETaskType.EditMode);
             if (command != null)
             {
                 // A null command skips the dialog. The usage record above still stands.
@@ -207,7 +207,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded for insert on EditSeniorCss content.
             TrackingInsert(EDataType.SeniorCss);
-            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐插入词语", SeniorCssInsertDoWork, taskType: ETaskType.EditMode);
+            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐插入词语", SeniorCssInsertDoWork, aTaskType: ETaskType.EditMode);
             if (command != null)
             {
                 var progressBar = new TaskProgressBar(command, true, false, false);
@@ -264,7 +264,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded for delete on EditSeniorCss content.
             TrackingDelete(EDataType.SeniorCss);
-            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐删除词语", SeniorCssDeleteDoWork, taskType: ETaskType.EditMode);
+            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐删除词语", SeniorCssDeleteDoWork, aTaskType: ETaskType.EditMode);
             if (command != null)
             {
                 var progressBar = new TaskProgressBar(command, true, false, false);
@@ -320,7 +320,7 @@ namespace Editor.Application.Command
             // Usage is recorded for the drop-words-holding-characters edit on EditSeniorCss
             // content.
             TrackingCommon(EDataType.SeniorCss);
-            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", SeniorCssCommonDoWork, taskType: ETaskType.EditMode);
+            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", SeniorCssCommonDoWork, aTaskType: ETaskType.EditMode);
             if (command != null)
             {
                 var progressBar = new TaskProgressBar(command, true, false, false);
@@ -379,7 +379,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded for replace on EditAndroid content.
             TrackingReplace(EDataType.SeniorAndroid);
-            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐替换词语", AndroidReplaceDoWork, taskType: ETaskType.EditMode);
+            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐替换词语", AndroidReplaceDoWork, aTaskType: ETaskType.EditMode);
             if (command != null)
             {
                 var progressBar = new TaskProgressBar(command, true, false, false);
@@ -432,7 +432,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded for insert on EditAndroid content.
             TrackingInsert(EDataType.SeniorAndroid);
-            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐插入词语", AndroidInsertDoWork, taskType: ETaskType.EditMode);
+            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐插入词语", AndroidInsertDoWork, aTaskType: ETaskType.EditMode);
             if (command != null)
             {
                 var progressBar = new TaskProgressBar(command, true, false, false);
@@ -486,7 +486,7 @@ namespace Editor.Application.Command
         {
             // Usage is recorded for delete on EditAndroid content.
             TrackingDelete(EDataType.SeniorAndroid);
-            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐删除词语", AndroidDeleteDoWork, taskType: ETaskType.EditMode);
+            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐删除词语", AndroidDeleteDoWork, aTaskType: ETaskType.EditMode);
             if (command != null)
             {
                 var progressBar = new TaskProgressBar(command, true, false, false);
@@ -541,7 +541,7 @@ namespace Editor.Application.Command
             // Usage is recorded for the drop-words-holding-characters edit on EditAndroid content,
             // even if no command is created.
             TrackingCommon(EDataType.SeniorAndroid);
-            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", AndroidCommonDoWork, taskType: ETaskType.EditMode);
+            var command = CommandManager.CreateCommand(dbKey, "关联词编辑‐通用‐剔除含有某字符的词", AndroidCommonDoWork, aTaskType: ETaskType.EditMode);
             if (command != null)
             {
                 // The same dialog flags are used as for the other edits. The order of the

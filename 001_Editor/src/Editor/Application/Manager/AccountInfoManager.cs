@@ -35,11 +35,11 @@ namespace Editor.Application.Manager
                             return;
                         else
                         {
-                            if (m_TaskStatusCD[aAccountID] != Domain.CommEnum.ETaskStatus.Finish)
+                            if (m_TaskStatusCD[aAccountID] != Domain.CommEnum.ETaskStatus.End)
                                 return;
                         }
                     }
-                    m_TaskStatusCD[aAccountID] = Domain.CommEnum.ETaskStatus.Process;
+                    m_TaskStatusCD[aAccountID] = Domain.CommEnum.ETaskStatus.Run;
                 }
                 ThreadPool.QueueUserWorkItem((o) =>
                 {
@@ -101,7 +101,7 @@ namespace Editor.Application.Manager
                 {
                     // Set in finally so both the offline path and an exception release the account
                     // for later forced calls.
-                    m_TaskStatusCD[a] = Domain.CommEnum.ETaskStatus.Finish;
+                    m_TaskStatusCD[a] = Domain.CommEnum.ETaskStatus.End;
                 }
             }
         }

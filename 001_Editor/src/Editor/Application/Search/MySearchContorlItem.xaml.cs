@@ -119,7 +119,7 @@ namespace Editor.Application.Search
             if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(340))
             {
             }
-            else if (MyColumn.AttachSearchColumnData().ValueType == SearchColumnValueType.Check)
+            else if (MyColumn.AttachSearchColumnData().ValueType == SearchColumnValueType.CheckBox)
             {
                 // Columns with no case here get no check boxes, so GetValueList returns an empty
                 // list for them and MySearchModel returns null.
@@ -1215,7 +1215,7 @@ namespace Editor.Application.Search
                 {
                     switch (a.ValueType)
                     {
-                        case SearchColumnValueType.Check:
+                        case SearchColumnValueType.CheckBox:
                             foreach (UIElement item in StackPanelContent.Children)
                             {
                                 if (item.GetType() == typeof(CheckBox))
@@ -1234,7 +1234,7 @@ namespace Editor.Application.Search
                                 }
                             }
                             break;
-                        case SearchColumnValueType.Digital:
+                        case SearchColumnValueType.Number:
                             foreach (UIElement item in StackPanelContent.Children)
                             {
                                 if (item.GetType() == typeof(MyTextBox))
@@ -1254,7 +1254,7 @@ namespace Editor.Application.Search
                                 }
                             }
                             break;
-                        case SearchColumnValueType.Free:
+                        case SearchColumnValueType.TextBox:
                             foreach (UIElement item in StackPanelContent.Children)
                             {
                                 if (item.GetType() == typeof(MyTextBox))
@@ -1281,7 +1281,7 @@ namespace Editor.Application.Search
                                 }
                             }
                             break;
-                        case SearchColumnValueType.Date:
+                        case SearchColumnValueType.DatePicker:
                             foreach (UIElement item in StackPanelContent.Children)
                             {
                                 // Only the first DatePicker is filled. Convert.ToDateTime throws
@@ -1317,7 +1317,7 @@ namespace Editor.Application.Search
                 switch (tag)
                 {
                     //选择
-                    case SearchColumnValueType.Check:
+                    case SearchColumnValueType.CheckBox:
                         foreach (UIElement item in StackPanelContent.Children)
                         {
                             // The value comes from the check box Tag, not from its displayed
@@ -1333,7 +1333,7 @@ namespace Editor.Application.Search
                         }
                         break;
                     //数值
-                    case SearchColumnValueType.Digital:
+                    case SearchColumnValueType.Number:
                         foreach (UIElement item in StackPanelContent.Children)
                         {
                             if (item.GetType() == typeof(MyTextBox))
@@ -1362,7 +1362,7 @@ namespace Editor.Application.Search
                         }
                         break;
                     //自由输入
-                    case SearchColumnValueType.Free:
+                    case SearchColumnValueType.TextBox:
                         foreach (UIElement item in StackPanelContent.Children)
                         {
                             if (item.GetType() == typeof(MyTextBox))
@@ -1404,7 +1404,7 @@ namespace Editor.Application.Search
                         }
                         break;
                     //日期
-                    case SearchColumnValueType.Date:
+                    case SearchColumnValueType.DatePicker:
                         foreach (UIElement item in StackPanelContent.Children)
                         {
                             if (item.GetType() == typeof(DatePicker))
@@ -1507,7 +1507,7 @@ namespace Editor.Application.Search
                 switch (tag)
                 {
                     //选择
-                    case SearchColumnValueType.Check:
+                    case SearchColumnValueType.CheckBox:
                         foreach (UIElement item in StackPanelContent.Children)
                         {
                             if (item.GetType() == typeof(CheckBox))
@@ -1527,7 +1527,7 @@ namespace Editor.Application.Search
                         }
                         break;
                     //数值
-                    case SearchColumnValueType.Digital:
+                    case SearchColumnValueType.Number:
                         foreach (UIElement item in StackPanelContent.Children)
                         {
                             if ( item.GetType() == typeof(TextBox)|| item.GetType() == typeof(MyTextBox))
@@ -1545,7 +1545,7 @@ namespace Editor.Application.Search
 
                         break;
                     //自由输入
-                    case SearchColumnValueType.Free:
+                    case SearchColumnValueType.TextBox:
                         foreach (UIElement item in StackPanelContent.Children)
                         {
                             if (item.GetType() == typeof(MyTextBox))
@@ -1569,7 +1569,7 @@ namespace Editor.Application.Search
 
                         break;
                     //日期：范围
-                    case SearchColumnValueType.Date:
+                    case SearchColumnValueType.DatePicker:
                         foreach (UIElement item in StackPanelContent.Children)
                         {
                             if (item.GetType() == typeof(DatePicker))
@@ -1632,7 +1632,7 @@ namespace Editor.Application.Search
                     switch (MyColumn.AttachSearchColumnData().ValueType)
                     {
                         //文本框
-                        case SearchColumnValueType.Free:
+                        case SearchColumnValueType.TextBox:
                             MyTextBox box = new MyTextBox();
                             box.IsDigitalText = false;
                             box.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
@@ -1643,10 +1643,10 @@ namespace Editor.Application.Search
                             box.Height = 80;
                             StackPanelContent.Children.Add(box);
                             break;
-                        case SearchColumnValueType.Check:
+                        case SearchColumnValueType.CheckBox:
                             AddCheckItems();
                             break;
-                        case SearchColumnValueType.Digital:
+                        case SearchColumnValueType.Number:
                             MyTextBox textDigital = new MyTextBox();
                             textDigital.IsDigitalText = true;
                             // Two specific columns get their own placeholder text. GetValueList
@@ -1663,7 +1663,7 @@ namespace Editor.Application.Search
                             textDigital.Height = 25;
                             StackPanelContent.Children.Add(textDigital);
                             break;
-                        case SearchColumnValueType.Date:
+                        case SearchColumnValueType.DatePicker:
                             DatePicker date = new DatePicker();
                             // The Long format also sets the text the summary shows for this row.
                             date.SelectedDateFormat = DatePickerFormat.Long;

@@ -179,7 +179,7 @@ namespace Editor.Application.ImportExport.Batch
                 {
                     switch (this.mTaskStatus)
                     {
-                        case ETaskStatus.Not:
+                        case ETaskStatus.None:
                             {
                                 // Nothing ran yet, so the command is completed as not successful.
                                 this.mCheckCommand.Complate(false, null);
@@ -281,13 +281,13 @@ namespace Editor.Application.ImportExport.Batch
                 // before and the completion call below may use a stale or null result.
                 switch (this.mSelectInfo.BatchType)
                 {
-                    case EBatchEditSelectType.SelectedQ:
+                    case EBatchEditSelectType.All:
                         {
                             BatchCheckSelect aWorkCore = new BatchCheckSelect(aCommand, this.mSameString, this.mSelectInfo);
                             this.mCheckResult = aWorkCore.Check();
                         }
                         break;
-                    case EBatchEditSelectType.ContainQ:
+                    case EBatchEditSelectType.Copy:
                         {
                             BatchCheckContain aWorkCore = new BatchCheckContain(aCommand, this.mSameString, this.mSelectInfo);
                             this.mCheckResult = aWorkCore.Check();
@@ -313,7 +313,7 @@ namespace Editor.Application.ImportExport.Batch
         {
             try
             {
-                this.mTaskStatus = ETaskStatus.Not;
+                this.mTaskStatus = ETaskStatus.None;
 
                 this.mCompleteProgress = 0;
                 this.mTotalProgress = 0;
@@ -547,7 +547,7 @@ namespace Editor.Application.ImportExport.Batch
                 if (mCheckCommand.IsCancel || mCheckCommand.IsComplate)
                 { return; }
 
-                if (this.mTaskStatus == ETaskStatus.Not)
+                if (this.mTaskStatus == ETaskStatus.None)
                 {
                     return;
                 }

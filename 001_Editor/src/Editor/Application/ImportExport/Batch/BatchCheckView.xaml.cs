@@ -104,7 +104,7 @@ namespace Editor.Application.ImportExport.Batch
                 //初始化内容
                 mBatchCheckHelper = new BatchCheckHelper();
                 // Ready keeps the heartbeat timer from updating the label until the state changes.
-                mTaskStatus = ETaskStatus.Ready;
+                mTaskStatus = ETaskStatus.None;
                 // Closing marks the task as Cancel so the timer stops re-arming after the window
                 // is gone; the loader thread itself is not stopped.
                 this.Closing += Closing_Func;
@@ -146,7 +146,7 @@ namespace Editor.Application.ImportExport.Batch
                         // rescheduling itself; mTaskStatus is never set away from Ready before the
                         // loader sets Cancel, so the label never shows progress text in the shown
                         // code.
-                        if (mTaskStatus == ETaskStatus.Ready)
+                        if (mTaskStatus == ETaskStatus.None)
                         {
                             return;
                         }

@@ -79,7 +79,7 @@ namespace Editor.Application.ImportExport.Batch
                 if (this.TabItem_Select.IsSelected)
                 {
                     //先校验是否选中计划/分组
-                    info.BatchType = EBatchEditSelectType.select;//按照树型结构选择
+                    info.BatchType = EBatchEditSelectType.All;//按照树型结构选择
                     List<long> mPlanIndex = null; 
                     if (this.mDataType == EDataType.Plan)
                     {
@@ -136,7 +136,7 @@ namespace Editor.Application.ImportExport.Batch
                 {
                     // Containment mode sets no SelectParent, so it stays at whatever
                     // BatchEditSelectInfo defaults to.
-                    info.BatchType = EBatchEditSelectType.contain;
+                    info.BatchType = EBatchEditSelectType.Copy;
                     if (this.MyBatchEditContain.MyTextEditor.Text.Trim() == "")
                     {
                         MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(337));

@@ -147,7 +147,7 @@ namespace Editor.Application.ImportExport.Batch
                 }
                 Editor.Domain.Common.CopyCutPasteModel model = argObject[0] as Editor.Domain.Common.CopyCutPasteModel;
                 Editor.BLL.ImportExport.Export.KeywordExportBatch import = new Editor.BLL.ImportExport.Export.KeywordExportBatch(
-                    argTask, this.mDBKey, model.Indexs, Editor.Domain.CommEnum.EBatchEditSelectType.SelectGrid);
+                    argTask, this.mDBKey, model.Indexs, Editor.Domain.CommEnum.EBatchEditSelectType.Copy);
                 String oBatchText = "";
                 Boolean bResult = import.ExportToBatch(ref oBatchText);
                 // The task is completed before the text is put into the editor, so the result
@@ -180,7 +180,7 @@ namespace Editor.Application.ImportExport.Batch
                 }
                 Editor.Domain.Common.CopyCutPasteModel model = argObject[0] as Editor.Domain.Common.CopyCutPasteModel;
                 Editor.BLL.ImportExport.Export.IdeaExportBatch import = new Editor.BLL.ImportExport.Export.IdeaExportBatch(
-                    argTask, this.mDBKey, model.Indexs, Editor.Domain.CommEnum.EBatchEditSelectType.SelectGrid);
+                    argTask, this.mDBKey, model.Indexs, Editor.Domain.CommEnum.EBatchEditSelectType.Copy);
                 String oBatchText = "";
                 Boolean bResult = import.ExportToBatch(ref oBatchText);
                 argTask.Complate(bResult, null, "", 0);
@@ -208,7 +208,7 @@ namespace Editor.Application.ImportExport.Batch
                 }
                 Editor.Domain.Common.CopyCutPasteModel model = argObject[0] as Editor.Domain.Common.CopyCutPasteModel;
                 Editor.BLL.ImportExport.Export.GroupExportBatch import = new Editor.BLL.ImportExport.Export.GroupExportBatch(
-                    argTask, this.mDBKey, model.Indexs, Editor.Domain.CommEnum.EBatchEditSelectType.SelectGrid);
+                    argTask, this.mDBKey, model.Indexs, Editor.Domain.CommEnum.EBatchEditSelectType.Copy);
                 String oBatchText = "";
                 Boolean bResult = import.ExportToBatch(ref oBatchText);
                 argTask.Complate(bResult, null, "", 0);

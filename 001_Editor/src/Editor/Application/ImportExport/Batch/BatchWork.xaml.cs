@@ -151,12 +151,12 @@ namespace Editor.Application.ImportExport.Batch
                 {
                     switch (mTaskStatus)
                     {
-                        case ETaskStatus._NULL:
+                        case ETaskStatus.None:
                             {
                                 m_WorkTask.Complate(false);
                             }
                             break;
-                        case ETaskStatus._RUNING:
+                        case ETaskStatus.Run:
                             {
                                 // While a cancel is already in progress, closing is refused, so
                                 // the window stays open until the task finishes cancelling.
@@ -168,7 +168,7 @@ namespace Editor.Application.ImportExport.Batch
                                         // The user may answer the dialog after the task has
                                         // completed. In that case the task is closed as a success
                                         // instead of being cancelled.
-                                        if (mTaskStatus == ETaskStatus._FINISH)
+                                        if (mTaskStatus == ETaskStatus.End)
                                         {
                                             m_WorkTask.Complate(true);
                                         }
@@ -190,7 +190,7 @@ namespace Editor.Application.ImportExport.Batch
                                 }
                             }
                             break;
-                        case ETaskStatus._FINISH:
+                        case ETaskStatus.End:
                             {
                                 m_WorkTask.Complate(true);
                             }
@@ -256,7 +256,7 @@ namespace Editor.Application.ImportExport.Batch
                 #region 创建操作任务
                 // The status must be _RUNING before AsynExcute. The report and complete handlers
                 // ignore events in any other state, so early progress would otherwise be lost.
-                mTaskStatus = ETaskStatus._RUNING;
+                mTaskStatus = ETaskStatus.Run;
 
                 m_WorkTask = new TaskCommand(m_ParentKey, "批量改值", WorkTask, ETaskType.ImportExport_Batch, true);
                 m_WorkTask.CancelEvent += WorkTask_CancelEvent;
@@ -485,7 +485,7 @@ namespace Editor.Application.ImportExport.Batch
                     return;
                 }
 
-                if (mTaskStatus == ETaskStatus._NULL)
+                if (mTaskStatus == ETaskStatus.None)
                 {
                     return;
                 }
@@ -566,7 +566,7 @@ namespace Editor.Application.ImportExport.Batch
                 // _FINISH at the end, so a repeated CompleteEvent does nothing. The handlers are
                 // unhooked first so that late progress or cancel callbacks cannot change the
                 // finished display.
-                if (mTaskStatus == ETaskStatus._RUNING)
+                if (mTaskStatus == ETaskStatus.Run)
                 {
                     m_WorkTask.CancelEvent -= WorkTask_CancelEvent;
                     m_WorkTask.CompleteEvent -= WorkTask_CompleteEvent;
@@ -584,7 +584,7 @@ namespace Editor.Application.ImportExport.Batch
 
                     SetEX();
 
-                    mTaskStatus = ETaskStatus._FINISH;
+                    mTaskStatus = ETaskStatus.End;
                 }
             }
             catch (Exception ex)
@@ -611,7 +611,7 @@ namespace Editor.Application.ImportExport.Batch
                     // cannot overwrite the final 100% that the complete handler sets.
                     return;
                 }
-                if (mTaskStatus == ETaskStatus._RUNING)
+                if (mTaskStatus == ETaskStatus.Run)
                 {
                     if (aTag != null)
                     {

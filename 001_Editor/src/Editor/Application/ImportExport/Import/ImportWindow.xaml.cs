@@ -91,8 +91,8 @@ namespace Editor.Application.ImportExport.Import
                 {
                     // Wait means the user never confirmed a selection, so the command is completed
                     // as unsuccessful.
-                    case ETaskStatus.Wait: this.mCommand.Complate(false); break;
-                    case ETaskStatus.Running:
+                    case ETaskStatus.None: this.mCommand.Complate(false); break;
+                    case ETaskStatus.Run:
                         if (!this.mCommand.IsCancel)
                         {
                             if (MessageDialog.Show("提示", "否立即停止导入操作？", System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
@@ -553,7 +553,7 @@ namespace Editor.Application.ImportExport.Import
                     this.aProgressBar.Value = 2;
                     this.MyImportWork.Visibility = Visibility.Visible;
                     this.MyImportSelect.Visibility = Visibility.Hidden;
-                    this.mTaskStatus = Editor.Domain.CommEnum.ETaskStatus.Running;
+                    this.mTaskStatus = Editor.Domain.CommEnum.ETaskStatus.Run;
                     // The status becomes Running before the task starts, so closing during the
                     // import asks for confirmation.
                     this.mCommand.AsynExcute(info);

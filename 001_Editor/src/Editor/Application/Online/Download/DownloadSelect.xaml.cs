@@ -158,7 +158,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -176,7 +176,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error("【Plan_Click】", ex);
+                LogHelper.Log.Print.Error("【Plan_Click】", ex);
             }
         }
 
@@ -266,7 +266,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -323,7 +323,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -353,7 +353,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -428,7 +428,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -489,7 +489,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // A plan whose check throws is left out of the filtered list.
                 return false;
             }
@@ -503,7 +503,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -515,7 +515,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -610,7 +610,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -636,7 +636,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return tSV;
@@ -690,7 +690,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -725,7 +725,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -755,7 +755,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -785,7 +785,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -801,7 +801,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -847,7 +847,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -864,7 +864,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -876,7 +876,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -934,7 +934,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -962,7 +962,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

@@ -29,7 +29,7 @@ namespace Editor.Application.Online.Download
 
         private DownloadSelectInfo mSelectInfo;
 
-        public ETaskStatus mTaskStatus = ETaskStatus.NoReady;
+        public ETaskStatus mTaskStatus = ETaskStatus.None;
 
         public EDownloadResult mTaskResult;
 
@@ -449,10 +449,10 @@ namespace Editor.Application.Online.Download
             {
                 switch (this.mTaskStatus)
                 {
-                case ETaskStatus.NoReady:
+                case ETaskStatus.None:
                     this.mCommand.Complate(false, null, "", 0);
                     break;
-                case ETaskStatus.Working:
+                case ETaskStatus.Run:
                     if (!this.mCommand.IsCancel)
                     {
                         if (MessageDialog.Show("是否取消下载？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
@@ -460,7 +460,7 @@ namespace Editor.Application.Online.Download
                             // The task can finish while the dialog is open, so the status is
                             // checked again. A finished task is completed as not successful and
                             // the window may close.
-                            if (this.mTaskStatus == ETaskStatus.Complete)
+                            if (this.mTaskStatus == ETaskStatus.End)
                             {
                                 this.mCommand.Complate(false, null, "", 0);
                             }
@@ -487,7 +487,7 @@ namespace Editor.Application.Online.Download
                         e.Cancel = true;
                     }
                     break;
-                case ETaskStatus.Complete:
+                case ETaskStatus.End:
                     this.mCommand.Complate(true, null, "", 0);
                     break;
                 }
@@ -506,7 +506,7 @@ namespace Editor.Application.Online.Download
         {
             try
             {
-                this.mTaskStatus = ETaskStatus.Working;
+                this.mTaskStatus = ETaskStatus.Run;
                 this.mCommand.AsynExcute(this.mInstance, this.mSelectInfo);
             }
             catch (Exception ex)
@@ -721,7 +721,7 @@ namespace Editor.Application.Online.Download
                 this.UpdateDownloadWorkStepReport();
                 this.UpdateDownloadWorkTotalReport();
                 this.UpdateDownloadDetailsReport();
-                this.mTaskStatus = ETaskStatus.Complete;
+                this.mTaskStatus = ETaskStatus.End;
                 if (this.mTaskResult == EDownloadResult.Success)
                 {
                     Privonex.Tracking.TrackingManager.Click(Privonex.Tracking.model.EModuleCode.网页下载_批量下载窗口, 112, "下载结果-成功", default(Privonex.Tracking.EDepth), mTimerSW.ElapsedMilliseconds.ToString());
@@ -827,7 +827,7 @@ namespace Editor.Application.Online.Download
             }
             finally
             {
-                this.mTaskStatus = ETaskStatus.Complete;
+                this.mTaskStatus = ETaskStatus.End;
             }
         }
     }

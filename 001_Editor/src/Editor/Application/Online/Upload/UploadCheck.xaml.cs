@@ -230,7 +230,7 @@ namespace Editor.Application.Online.Upload
             {
                 // Resets status and counters before a new run so that counts and rows left from an
                 // earlier check don't carry over.
-                mTaskStatus = ETaskStatus.Initial;
+                mTaskStatus = ETaskStatus.None;
                 mCurrentValue = 0.0;
                 mTotalValue = 0.0;
                 mProgressResults.Clear();
@@ -260,7 +260,7 @@ namespace Editor.Application.Online.Upload
                 SetCheckStart();
                 // Set before the task starts so that CancelCheck, called as soon as this returns,
                 // can already cancel it.
-                mTaskStatus = ETaskStatus.Uploading;
+                mTaskStatus = ETaskStatus.Run;
                 mTask = new TaskCommand(dbKey, aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78366), CheckWork, ETaskType.PreviousOfUpload, true);
                 mTask.CancelEvent += Task_Cancel;
                 mTask.CompleteEvent += Task_Complete;
@@ -280,10 +280,10 @@ namespace Editor.Application.Online.Upload
             {
                 // Only a running check is cancelled; calling again, or after completion, does
                 // nothing.
-                if (mTaskStatus == ETaskStatus.Uploading)
+                if (mTaskStatus == ETaskStatus.Run)
                 {
                     mTask.Cancel();
-                    mTaskStatus = ETaskStatus.Finished;
+                    mTaskStatus = ETaskStatus.End;
                 }
             }
             catch (Exception ex)
@@ -415,7 +415,7 @@ namespace Editor.Application.Online.Upload
                 SetCheckComplate();
                 // Set last so CancelCheck still cancels during the final refresh; after this point
                 // it does nothing.
-                mTaskStatus = ETaskStatus.Finished;
+                mTaskStatus = ETaskStatus.End;
             }
             catch (Exception ex)
             {

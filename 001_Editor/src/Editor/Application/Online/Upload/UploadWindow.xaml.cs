@@ -215,7 +215,7 @@ namespace Editor.Application.Online.Upload
                                         // Otherwise closing is cancelled and the task is asked to
                                         // stop, with the buttons disabled so it cannot be
                                         // restarted or cancelled twice.
-                                        if (mTaskStatus == ETaskStatus.Compate)
+                                        if (mTaskStatus == ETaskStatus.End)
                                         {
                                             mWorkTask.Complate(mTaskResult, null, "");
                                         }
@@ -240,7 +240,7 @@ namespace Editor.Application.Online.Upload
                                     break;
                                 }
                                 break;
-                            case ETaskStatus.Compate:
+                            case ETaskStatus.End:
                                 mWorkTask.Complate(mTaskResult, null, "");
                                 break;
                         }
@@ -1029,7 +1029,7 @@ namespace Editor.Application.Online.Upload
                 #endregion
 
                 #region 完成读取
-                this.mTaskStatus = ETaskStatus.Compate;
+                this.mTaskStatus = ETaskStatus.End;
                 this.MyUploadWork.SetComplate();
                 // If the task was cancelled, closing runs through UploadWindow_Closing, which now
                 // sees Compate. Otherwise the command is completed with true whatever mTaskResult

@@ -410,15 +410,15 @@ public class AndroidActionHelper
           return;
         switch (returnData.EditType)
         {
-          case EWordEditType.InsertEdit:
+          case EWordEditType.Insert:
             // Each cast relies on the dialog putting the model type that matches EditType into
             // EditModel; a mismatch throws and is only logged.
             WordEditCommand.WordAndroidInsert(dbKey, selectedUuid, (WordInsertEditModel) returnData.EditModel);
             break;
-          case EWordEditType.ReplaceEdit:
+          case EWordEditType.Replace:
             WordEditCommand.WordAndroidReplace(dbKey, selectedUuid, (WordReplaceEditModel) returnData.EditModel);
             break;
-          case EWordEditType.DeleteEdit:
+          case EWordEditType.Delete:
             WordEditCommand.WordAndroidDelete(dbKey, selectedUuid, (WordDeleteEditModel) returnData.EditModel);
             break;
           case EWordEditType.RecommendWordEdit:

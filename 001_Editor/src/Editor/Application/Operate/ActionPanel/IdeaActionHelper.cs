@@ -965,10 +965,10 @@ namespace Editor.Application.Operate.ActionPanel
                         // and logged below, and nothing is edited.
                         switch (URLEditModel.EditType)
                         {
-                            case EWordEditType.插入:
+                            case EWordEditType.Insert:
                                 WordEditCommand.WordIdeaInsert(Key, rSelect, (WordInsertEditModel)URLEditModel.EditModel);
                                 break;
-                            case EWordEditType.替换:
+                            case EWordEditType.Replace:
                                 WordEditCommand.WordIdeaReplace(Key, rSelect, (WordReplaceEditModel)URLEditModel.EditModel);
                                 break;
                             case EWordEditType.截取:

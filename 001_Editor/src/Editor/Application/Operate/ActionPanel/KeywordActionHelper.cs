@@ -705,16 +705,16 @@ namespace Editor.Application.Operate.ActionPanel
                     // Each cast must match EditType, or the InvalidCastException is only logged.
                     switch (Data.EditType)
                     {
-                        case Editor.Domain.CommEnum.EWordEditType.插入:
+                        case Editor.Domain.CommEnum.EWordEditType.Insert:
                             Editor.Application.Command.WordEditCommand.WordKeywordInsert(Key, Uuids, (Editor.Domain.Common.WordInsertEditModel)Data.EditModel);
                             break;
-                        case Editor.Domain.CommEnum.EWordEditType.替换:
+                        case Editor.Domain.CommEnum.EWordEditType.Replace:
                             Editor.Application.Command.WordEditCommand.WordKeywordReplace(Key, Uuids, (Editor.Domain.Common.WordReplaceEditModel)Data.EditModel);
                             break;
-                        case Editor.Domain.CommEnum.EWordEditType.删除:
+                        case Editor.Domain.CommEnum.EWordEditType.Delete:
                             Editor.Application.Command.WordEditCommand.WordKeywordDelete(Key, Uuids, (Editor.Domain.Common.WordDeleteEditModel)Data.EditModel);
                             break;
-                        case Editor.Domain.CommEnum.EWordEditType.通用:
+                        case Editor.Domain.CommEnum.EWordEditType.Common:
                             Editor.Application.Command.WordEditCommand.WordKeywordCommon(Key, Uuids, (Editor.Domain.Common.WordCommonEditModel)Data.EditModel);
                             break;
                     }

@@ -502,17 +502,17 @@ namespace Editor.Application.Operate.ActionPanel
                 // InvalidCastException, which is caught and logged. Types not listed are ignored.
                 switch (model.EditType)
                 {
-                    case EWordEditType.插入:
+                    case EWordEditType.Insert:
                         // Insert edits expect a WordInsertEditModel.
                         WordEditCommand.PlanWordInsert(dbKey, selectUuids, (WordInsertEditModel)model.EditModel);
                         break;
                     case EWordEditType.插入替换:
                         WordEditCommand.PlanWordReplace(dbKey, selectUuids, (WordReplaceEditModel)model.EditModel);
                         break;
-                    case EWordEditType.替换:
+                    case EWordEditType.Replace:
                         WordEditCommand.PlanWordCommon(dbKey, selectUuids, (WordCommonEditModel)model.EditModel);
                         break;
-                    case EWordEditType.删除:
+                    case EWordEditType.Delete:
                         WordEditCommand.PlanWordDelete(dbKey, selectUuids, (WordDeleteEditModel)model.EditModel);
                         break;
                 }

@@ -711,7 +711,7 @@ namespace Editor.Application.Operate.ActionPanel
                         case EWordEditType.Replace:
                             WordEditCommand.WordReplace_Banner(key, uuids, (WordReplaceEditModel)returnModel.EditModel);
                             break;
-                        case EWordEditType.Del:
+                        case EWordEditType.Delete:
                             WordEditCommand.WordDelete_Banner(key, uuids, (WordDeleteEditModel)returnModel.EditModel);
                             break;
                         case EWordEditType.Common:

@@ -550,10 +550,10 @@ namespace Editor.Application.Operate.ActionPanel
                     // nothing.
                     switch (model.EditType)
                     {
-                        case EWordEditType.INSERT:
+                        case EWordEditType.Insert:
                             WordEditCommand.SeniorCssWordInsert(key, selectuuidlist, (WordInsertEditModel)model.EditModel);
                             break;
-                        case EWordEditType.REPLACE:
+                        case EWordEditType.Replace:
                             WordEditCommand.SeniorCssWordReplace(key, selectuuidlist, (WordReplaceEditModel)model.EditModel);
                             break;
                         case EWordEditType.Erase:

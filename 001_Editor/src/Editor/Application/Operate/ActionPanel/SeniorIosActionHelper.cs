@@ -705,19 +705,19 @@ namespace Editor.Application.Operate.ActionPanel
                     // EditType. An unlisted type falls through and applies nothing.
                     switch (model.EditType)
                     {
-                        case EWordEditType.EWEInsert:
+                        case EWordEditType.Insert:
                             WordEditCommand.IosWordInsert(key, uuids, (WordInsertEditModel)model.EditModel);
                             break;
 
-                        case EWordEditType.EWEReplace:
+                        case EWordEditType.Replace:
                             WordEditCommand.IosWordReplace(key, uuids, (WordReplaceEditModel)model.EditModel);
                             break;
 
-                        case EWordEditType.EWECommon:
+                        case EWordEditType.Common:
                             WordEditCommand.IosWordCommon(key, uuids, (WordCommonEditModel)model.EditModel);
                             break;
 
-                        case EWordEditType.EWEDelete:
+                        case EWordEditType.Delete:
                             WordEditCommand.IosWordDelete(key, uuids, (WordDeleteEditModel)model.EditModel);
                             break;
                     }

@@ -444,13 +444,13 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     switch (_model.EditType)
                     {
-                        case EWordEditType.InsertWord:
+                        case EWordEditType.Insert:
                             WordEditCommand.IosMultiWordInsert(_key, _selected, (WordInsertEditModel)_model.EditModel);
                             break;
-                        case EWordEditType.ReplaceWord:
+                        case EWordEditType.Replace:
                             WordEditCommand.IosMultiWordReplace(_key, _selected, (WordReplaceEditModel)_model.EditModel);
                             break;
-                        case EWordEditType.DeleteWord:
+                        case EWordEditType.Delete:
                             WordEditCommand.IosMultiWordDelete(_key, _selected, (WordDeleteEditModel)_model.EditModel);
                             break;
                         case EWordEditType.TransformWord:

@@ -143,12 +143,12 @@ namespace Editor.Application.Operate.EditPanel
                     {
                         if (this._Data.Pause != NewValue)
                         {
-                            EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: "Pause", _value: NewValue);
+                            EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: "Pause", aValue: NewValue);
                         }
                     }
                     else
                     {
-                        EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: "Pause", _value: NewValue);
+                        EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: "Pause", aValue: NewValue);
                     }
                 }
             }
@@ -356,84 +356,84 @@ namespace Editor.Application.Operate.EditPanel
                             if (this._Data.Title!= newValue)
                             {
                                 this._Data.Title = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_TargetUrl":
                             if (this._Data.TargetUrl!= newValue)
                             {
                                 this._Data.TargetUrl = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_ShowUrl":
                             if (this._Data.ShowUrl!= newValue)
                             {
                                 this._Data.ShowUrl = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_Appname1H1":
                             if (this._Data.Appname1H1!= newValue)
                             {
                                 this._Data.Appname1H1 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.ImageItem_Pic1Img":
                             if (this._Data.Pic1Img!= newValue)
                             {
                                 this._Data.Pic1Img = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_IosdownloadUrl1":
                             if (this._Data.IosdownloadUrl1!= newValue)
                             {
                                 this._Data.IosdownloadUrl1 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_Appname2H1":
                             if (this._Data.Appname2H1!= newValue)
                             {
                                 this._Data.Appname2H1 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.ImageItem_Pic2Img":
                             if (this._Data.Pic2Img!= newValue)
                             {
                                 this._Data.Pic2Img = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_IosdownloadUrl2":
                             if (this._Data.IosdownloadUrl2!= newValue)
                             {
                                 this._Data.IosdownloadUrl2 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_Appname3H1":
                             if (this._Data.Appname3H1!= newValue)
                             {
                                 this._Data.Appname3H1 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.ImageItem_Pic3Img":
                             if (this._Data.Pic3Img!= newValue)
                             {
                                 this._Data.Pic3Img = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_IosdownloadUrl3":
                             if (this._Data.IosdownloadUrl3!= newValue)
                             {
                                 this._Data.IosdownloadUrl3 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                     }
@@ -448,84 +448,84 @@ namespace Editor.Application.Operate.EditPanel
                             if (this._MultiInfo.Title != newValue)
                             {
                                 this._MultiInfo.Title = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_TargetUrl":
                             if (this._MultiInfo.TargetUrl != newValue)
                             {
                                 this._MultiInfo.TargetUrl = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_ShowUrl":
                             if (this._MultiInfo.ShowUrl != newValue)
                             {
                                 this._MultiInfo.ShowUrl = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_Appname1H1":
                             if (this._MultiInfo.Appname1H1 != newValue)
                             {
                                 this._MultiInfo.Appname1H1 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.ImageItem_Pic1Img":
                             if (this._MultiInfo.Pic1Img != newValue)
                             {
                                 this._MultiInfo.Pic1Img = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_IosdownloadUrl1":
                             if (this._MultiInfo.IosdownloadUrl1 != newValue)
                             {
                                 this._MultiInfo.IosdownloadUrl1 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_Appname2H1":
                             if (this._MultiInfo.Appname2H1 != newValue)
                             {
                                 this._MultiInfo.Appname2H1 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.ImageItem_Pic2Img":
                             if (this._MultiInfo.Pic2Img != newValue)
                             {
                                 this._MultiInfo.Pic2Img = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_IosdownloadUrl2":
                             if (this._MultiInfo.IosdownloadUrl2 != newValue)
                             {
                                 this._MultiInfo.IosdownloadUrl2 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_Appname3H1":
                             if (this._MultiInfo.Appname3H1 != newValue)
                             {
                                 this._MultiInfo.Appname3H1 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.ImageItem_Pic3Img":
                             if (this._MultiInfo.Pic3Img != newValue)
                             {
                                 this._MultiInfo.Pic3Img = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                         case "_control.TextBox_IosdownloadUrl3":
                             if (this._MultiInfo.IosdownloadUrl3 != newValue)
                             {
                                 this._MultiInfo.IosdownloadUrl3 = newValue;
-                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, _name: name, _value: newValue);
+                                EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
                     }
