@@ -97,7 +97,7 @@ namespace Editor.Domain.Common
         /// Ends the task: true succeeded, false failed, null cancelled or broken. aDelay (ms) lets
         /// the last report reach the screen before the listeners close.
         /// </summary>
-        public void Complate(bool? aRes, object aWorkData = null, string aWorkMsg = null, int aDelay = 0)
+        public void Complate(bool? aRes = null, object aWorkData = null, string aWorkMsg = null, int aDelay = 0)
         {
             if (aDelay > 0)
                 Thread.Sleep(aDelay);

@@ -57,13 +57,13 @@ namespace Editor.Application.Command
                 {
                     // Complate is called with true for success, false for a reported failure and
                     // null for an exception. Each outcome has its own localised message.
-                    aTask.Complate(true, result: I18n.Translate("task_insertwordcomplate"));
+                    aTask.Complate(true, aWorkMsg: I18n.Translate("task_insertwordcomplate"));
                     // The result check runs only on success, after the task has been completed.
                     Manager.CheckManager.AdvEditResultCheck(aResult);
                 }
                 else
                 {
-                    aTask.Complate(false, result: I18n.Translate("task_word_update_failed"));
+                    aTask.Complate(false, aWorkMsg: I18n.Translate("task_word_update_failed"));
                 }
             }
             catch (Exception ex)
@@ -71,7 +71,7 @@ namespace Editor.Application.Command
                 // Any exception from the edit or the refresh is logged and turned into a null
                 // outcome, so the dialog still receives a result.
                 LogHelper.Log.Print.Error(ex);
-                aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
+                aTask.Complate(null, aWorkMsg: I18n.Translate("task_throw_exception"));
             }
         }
 
@@ -104,18 +104,18 @@ namespace Editor.Application.Command
                 {
                     // The success key is task_insertcomplate and the failure key is
                     // task_delete_failed. Changing either changes the text the user sees.
-                    aTask.Complate(true, result: I18n.Translate("task_insertcomplate"));
+                    aTask.Complate(true, aWorkMsg: I18n.Translate("task_insertcomplate"));
                     Manager.CheckManager.AdvEditResultCheck(aResult);
                 }
                 else
                 {
-                    aTask.Complate(false, result: I18n.Translate("task_delete_failed"));
+                    aTask.Complate(false, aWorkMsg: I18n.Translate("task_delete_failed"));
                 }
             }
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
+                aTask.Complate(null, aWorkMsg: I18n.Translate("task_throw_exception"));
             }
         }
 
@@ -175,18 +175,18 @@ namespace Editor.Application.Command
                 {
                     // Standardising uses the task_common_success and task_common_fail keys, not
                     // the insert or delete ones.
-                    aTask.Complate(true, result: I18n.Translate("task_common_success"));
+                    aTask.Complate(true, aWorkMsg: I18n.Translate("task_common_success"));
                     Manager.CheckManager.AdvEditResultCheck(aResult);
                 }
                 else
                 {
-                    aTask.Complate(false, result: I18n.Translate("task_common_fail"));
+                    aTask.Complate(false, aWorkMsg: I18n.Translate("task_common_fail"));
                 }
             }
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
+                aTask.Complate(null, aWorkMsg: I18n.Translate("task_throw_exception"));
             }
         }
 
@@ -242,19 +242,19 @@ namespace Editor.Application.Command
                 {
                     // The replace edits use the Task_complate, Task_complate_fail and Task_faild
                     // keys. These differ from the keys used by the other edits.
-                    aTask.Complate(true, result: I18n.Translate("Task_complate"));
+                    aTask.Complate(true, aWorkMsg: I18n.Translate("Task_complate"));
                     Manager.CheckManager.AdvEditResultCheck(aResult);
                 }
                 else
                 {
-                    aTask.Complate(false, result: I18n.Translate("Task_complate_fail"));
+                    aTask.Complate(false, aWorkMsg: I18n.Translate("Task_complate_fail"));
                 }
             }
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
                 // The exception message for replace is Task_faild, not task_throw_exception.
-                aTask.Complate(null, result: I18n.Translate("Task_faild"));
+                aTask.Complate(null, aWorkMsg: I18n.Translate("Task_faild"));
             }
         }
 
@@ -309,18 +309,18 @@ namespace Editor.Application.Command
                 Application.Manager.MainManager.ToDisplayTree(aKey);
                 if (aResult.Result)
                 {
-                    aTask.Complate(true, result: I18n.Translate("task_insertwordcomplate"));
+                    aTask.Complate(true, aWorkMsg: I18n.Translate("task_insertwordcomplate"));
                     Manager.CheckManager.AdvEditResultCheck(aResult);
                 }
                 else
                 {
-                    aTask.Complate(false, result: I18n.Translate("task_word_update_failed"));
+                    aTask.Complate(false, aWorkMsg: I18n.Translate("task_word_update_failed"));
                 }
             }
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
+                aTask.Complate(null, aWorkMsg: I18n.Translate("task_throw_exception"));
             }
         }
 
@@ -370,18 +370,18 @@ namespace Editor.Application.Command
                 Application.Manager.MainManager.ToDisplayTree(aKey);
                 if (aResult.Result)
                 {
-                    aTask.Complate(true, result: I18n.Translate("task_insertcomplate"));
+                    aTask.Complate(true, aWorkMsg: I18n.Translate("task_insertcomplate"));
                     Manager.CheckManager.AdvEditResultCheck(aResult);
                 }
                 else
                 {
-                    aTask.Complate(false, result: I18n.Translate("task_delete_failed"));
+                    aTask.Complate(false, aWorkMsg: I18n.Translate("task_delete_failed"));
                 }
             }
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
+                aTask.Complate(null, aWorkMsg: I18n.Translate("task_throw_exception"));
             }
         }
 
@@ -431,18 +431,18 @@ namespace Editor.Application.Command
                 Application.Manager.MainManager.ToDisplayTree(aKey);
                 if (aResult.Result)
                 {
-                    aTask.Complate(true, result: I18n.Translate("task_common_success"));
+                    aTask.Complate(true, aWorkMsg: I18n.Translate("task_common_success"));
                     Manager.CheckManager.AdvEditResultCheck(aResult);
                 }
                 else
                 {
-                    aTask.Complate(false, result: I18n.Translate("task_common_fail"));
+                    aTask.Complate(false, aWorkMsg: I18n.Translate("task_common_fail"));
                 }
             }
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
+                aTask.Complate(null, aWorkMsg: I18n.Translate("task_throw_exception"));
             }
         }
 
@@ -495,18 +495,18 @@ namespace Editor.Application.Command
                 Application.Manager.MainManager.ToDisplayTree(aKey);
                 if (aResult.Result)
                 {
-                    aTask.Complate(true, result: I18n.Translate("task_insertwordcomplate"));
+                    aTask.Complate(true, aWorkMsg: I18n.Translate("task_insertwordcomplate"));
                     Manager.CheckManager.AdvEditResultCheck(aResult);
                 }
                 else
                 {
-                    aTask.Complate(false, result: I18n.Translate("task_word_update_failed"));
+                    aTask.Complate(false, aWorkMsg: I18n.Translate("task_word_update_failed"));
                 }
             }
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                aTask.Complate(null, result: I18n.Translate("task_throw_exception"));
+                aTask.Complate(null, aWorkMsg: I18n.Translate("task_throw_exception"));
             }
         }
 
@@ -580,19 +580,19 @@ namespace Editor.Application.Command
                 Application.Manager.MainManager.ToDisplayTree(aKey);
                 if (aResult.Result)
                 {
-                    aTask.Complate(true, result: I18n.Translate("Task_complate"));
+                    aTask.Complate(true, aWorkMsg: I18n.Translate("Task_complate"));
                     Manager.CheckManager.AdvEditResultCheck(aResult);
                 }
                 else
                 {
-                    aTask.Complate(false, result: I18n.Translate("Task_complate_fail"));
+                    aTask.Complate(false, aWorkMsg: I18n.Translate("Task_complate_fail"));
                 }
             }
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
                 // The exception message for replace is Task_faild, matching the iOS replace.
-                aTask.Complate(null, result: I18n.Translate("Task_faild"));
+                aTask.Complate(null, aWorkMsg: I18n.Translate("Task_faild"));
             }
         }
 

@@ -306,7 +306,7 @@ namespace Editor.Application.ImportExport.Batch
                 }
                 // Completion is reported even when BatchWork returns false, so the UI always
                 // reaches its finished state. The 200 passed as delay goes to Complate.
-                arg1.Complate(tComplate, message: string.Empty, delay: 200);
+                arg1.Complate(tComplate, aWorkMsg: string.Empty, aDelay: 200);
             }
             catch (Exception ex)
             {

@@ -125,12 +125,12 @@ namespace Editor.Application.Operate.EditPanel
                         // item programmatically.
                         if (m_source.Pause!=status)
                         {
-                            EditCommand.SeniorAndroid_Edit(m_searchKey, m_selectedUuid, JWConstant.FProperty_Pause,status);
+                            EditCommand.SeniorAndroid_Edit(m_searchKey, m_selectedUuid, nameof(MSeniorAndroid.Pause),status);
                         }
                     }
                     else
                     {
-                        EditCommand.SeniorAndroid_Edit(m_searchKey, m_selectedUuid, JWConstant.FName_Pause, status);
+                        EditCommand.SeniorAndroid_Edit(m_searchKey, m_selectedUuid, nameof(MSeniorAndroid.Pause), status);
                     }
                 }
             }
@@ -163,7 +163,7 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     switch (name)
                     {
-                        case JWConstant.FName_Title:
+                        case nameof(MSeniorAndroid.Title):
                             if (m_source.Title != input)
                             {
                                 // The cached value is updated before the command is sent. If the
@@ -174,7 +174,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_AppnameH1:
+                        case nameof(MSeniorAndroid.AppnameH1):
                             if (m_source.AppnameH1 != input)
                             {
                                 m_source.AppnameH1 = input;
@@ -182,7 +182,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_AppdescText:
+                        case nameof(MSeniorAndroid.AppdescText):
                             if (m_source.AppdescText != input)
                             {
                                 m_source.AppdescText = input;
@@ -190,7 +190,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_TargetUrl:
+                        case nameof(MSeniorAndroid.TargetUrl):
                             if (m_source.TargetUrl != input)
                             {
                                 m_source.TargetUrl = input;
@@ -198,7 +198,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_ShowUrl:
+                        case nameof(MSeniorAndroid.ShowUrl):
                             if (m_source.ShowUrl != input)
                             {
                                 m_source.ShowUrl = input;
@@ -206,7 +206,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_PicImg:
+                        case nameof(MSeniorAndroid.PicImg):
                             if (m_source.PicImg != input)
                             {
                                 m_source.PicImg = input;
@@ -214,7 +214,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_AndroiddownloadUrl:
+                        case nameof(MSeniorAndroid.AndroiddownloadUrl):
                             if (m_source.AndroiddownloadUrl != input)
                             {
                                 m_source.AndroiddownloadUrl = input;
@@ -229,7 +229,7 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     switch (name)
                     {
-                        case JWConstant.FName_Title:
+                        case nameof(MSeniorAndroid.Title):
                             if (m_target.Title != input)
                             {
                                 m_target.Title = input;
@@ -237,7 +237,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_AppnameH1:
+                        case nameof(MSeniorAndroid.AppnameH1):
                             if (m_target.AppnameH1 != input)
                             {
                                 m_target.AppnameH1 = input;
@@ -245,7 +245,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_AppdescText:
+                        case nameof(MSeniorAndroid.AppdescText):
                             if (m_target.AppdescText != input)
                             {
                                 m_target.AppdescText = input;
@@ -253,7 +253,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_ShowUrl:
+                        case nameof(MSeniorAndroid.ShowUrl):
                             if (m_target.ShowUrl != input)
                             {
                                 m_target.ShowUrl = input;
@@ -261,7 +261,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_PicImg:
+                        case nameof(MSeniorAndroid.PicImg):
                             if (m_target.PicImg != input)
                             {
                                 m_target.PicImg = input;
@@ -269,7 +269,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_AndroiddownloadUrl:
+                        case nameof(MSeniorAndroid.AndroiddownloadUrl):
                             if (m_target.AndroiddownloadUrl != input)
                             {
                                 m_target.AndroiddownloadUrl = input;
@@ -277,7 +277,7 @@ namespace Editor.Application.Operate.EditPanel
 
                             }
                             break;
-                        case JWConstant.FName_TargetUrl:
+                        case nameof(MSeniorAndroid.TargetUrl):
                             if (m_target.TargetUrl != input)
                             {
                                 m_target.TargetUrl = input;

@@ -210,12 +210,12 @@ namespace Editor.Application.Operate.EditPanel
                     {
                         if (_Object.Pause != value)
                         {
-                            Editor.Application.Command.EditCommand.SeniorBanner_Edit(_Key, _Ids, PubField.cPause.ObjectFieldChk(), value);
+                            Editor.Application.Command.EditCommand.SeniorBanner_Edit(_Key, _Ids, nameof(MSeniorBanner.Pause), value);
                         }
                     }
                     else
                     {
-                        Editor.Application.Command.EditCommand.SeniorBanner_Edit(_Key, _Ids, PubField.cPause.ObjectFieldChk(), value);
+                        Editor.Application.Command.EditCommand.SeniorBanner_Edit(_Key, _Ids, nameof(MSeniorBanner.Pause), value);
                     }
                 }
             }
@@ -470,7 +470,7 @@ namespace Editor.Application.Operate.EditPanel
                 }
                 switch (field)
                 {
-                    case PubField.cTitle:
+                    case nameof(MSeniorBanner.Title):
                         if(_Object != null)
                         {
                             if(_Object.Title != newValue)
@@ -494,7 +494,7 @@ namespace Editor.Application.Operate.EditPanel
                             }
                         }
                         break;
-                    case PubField.cDescText:
+                    case nameof(MSeniorBanner.DescText):
                         if(_Object != null)
                         {
                             if(_Object.DescText != newValue)
@@ -512,7 +512,7 @@ namespace Editor.Application.Operate.EditPanel
                             }
                         }
                         break;
-                    case PubField.cTargetUrl:
+                    case nameof(MSeniorBanner.TargetUrl):
                         if(_Object != null)
                         {
                             if(_Object.TargetUrl != newValue)
@@ -530,7 +530,7 @@ namespace Editor.Application.Operate.EditPanel
                             }
                         }
                         break;
-                    case PubField.cShowUrl:
+                    case nameof(MSeniorBanner.ShowUrl):
                         if(_Object != null)
                         {
                             if(_Object.ShowUrl != newValue)
@@ -548,7 +548,7 @@ namespace Editor.Application.Operate.EditPanel
                             }
                         }
                         break;
-                    case PubField.cPicImg:
+                    case nameof(MSeniorBanner.PicImg):
                         if(_Object != null)
                         {
                             if(_Object.PicImg != newValue)
@@ -566,7 +566,7 @@ namespace Editor.Application.Operate.EditPanel
                             }
                         }
                         break;
-                    case PubField.cSubpathH1:
+                    case nameof(MSeniorBanner.SubpathH11):
                         if(_Object != null)
                         {
                             if(_Object.SubpathH11 != newValue)
@@ -584,7 +584,7 @@ namespace Editor.Application.Operate.EditPanel
                             }
                         }
                         break;
-                    case PubField.cSubpathUrl:
+                    case nameof(MSeniorBanner.SubpathUrl1):
                         if(_Object != null)
                         {
                             if(_Object.SubpathUrl1 != newValue)
@@ -602,7 +602,7 @@ namespace Editor.Application.Operate.EditPanel
                             }
                         }
                         break;
-                    case PubField.cSubpathH2:
+                    case nameof(MSeniorBanner.SubpathH12):
                         if(_Object != null)
                         {
                             if(_Object.SubpathH12 != newValue)
@@ -620,7 +620,7 @@ namespace Editor.Application.Operate.EditPanel
                             }
                         }
                         break;
-                    case PubField.cSubpathUrl2:
+                    case nameof(MSeniorBanner.SubpathUrl2):
                         if(_Object != null)
                         {
                             if(_Object.SubpathUrl2 != newValue)
@@ -638,7 +638,7 @@ namespace Editor.Application.Operate.EditPanel
                             }
                         }
                         break;
-                    case PubField.cSubpathH3:
+                    case nameof(MSeniorBanner.SubpathH13):
                         if(_Object != null)
                         {
                             if(_Object.SubpathH13 != newValue)
@@ -656,7 +656,7 @@ namespace Editor.Application.Operate.EditPanel
                             }
                         }
                         break;
-                    case PubField.cSubpathUrl3:
+                    case nameof(MSeniorBanner.SubpathUrl3):
                         if(_Object != null)
                         {
                             if(_Object.SubpathUrl3 != newValue)

@@ -338,28 +338,28 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     switch (_ControlName)
                     {
-                        case KeyHelper._KeyName_Title:
+                        case nameof(MSeniorCss.Title):
                             // The cached copy is updated before the command is sent. A second
                             // ValueChanged with the same text is then ignored rather than
                             // producing a duplicate edit.
                             if (SelectData.Title != _NewValue) { SelectData.Title = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_TargetUrl:
+                        case nameof(MSeniorCss.TargetUrl):
                             if (SelectData.TargetUrl != _NewValue) { SelectData.TargetUrl = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_ShowUrl:
+                        case nameof(MSeniorCss.ShowUrl):
                             if (SelectData.ShowUrl != _NewValue) { SelectData.ShowUrl = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_PicImg:
+                        case nameof(MSeniorCss.PicImg):
                             if (SelectData.PicImg != _NewValue) { SelectData.PicImg = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_Desc1Text:
+                        case nameof(MSeniorCss.Desc1Text):
                             if (SelectData.Desc1Text != _NewValue) { SelectData.Desc1Text = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_Desc2Text:
+                        case nameof(MSeniorCss.Desc2Text):
                             if (SelectData.Desc2Text != _NewValue) { SelectData.Desc2Text = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_Desc3Text:
+                        case nameof(MSeniorCss.Desc3Text):
                             if (SelectData.Desc3Text != _NewValue) { SelectData.Desc3Text = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
                     }
@@ -369,28 +369,28 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     switch (_ControlName)
                     {
-                        case KeyHelper._KeyName_Title:
+                        case nameof(MSeniorCss.Title):
                             // MultiSelect_Data is non-null here only after the multi-select branch
                             // of LoadData has run. EditCheck requires IsCreate, which LoadData
                             // sets in that same branch.
                             if (MultiSelect_Data.Title != _NewValue) { MultiSelect_Data.Title = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_TargetUrl:
+                        case nameof(MSeniorCss.TargetUrl):
                             if (MultiSelect_Data.TargetUrl != _NewValue) { MultiSelect_Data.TargetUrl = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_ShowUrl:
+                        case nameof(MSeniorCss.ShowUrl):
                             if (MultiSelect_Data.ShowUrl != _NewValue) { MultiSelect_Data.ShowUrl = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_PicImg:
+                        case nameof(MSeniorCss.PicImg):
                             if (MultiSelect_Data.PicImg != _NewValue) { MultiSelect_Data.PicImg = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_Desc1Text:
+                        case nameof(MSeniorCss.Desc1Text):
                             if (MultiSelect_Data.Desc1Text != _NewValue) { MultiSelect_Data.Desc1Text = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_Desc2Text:
+                        case nameof(MSeniorCss.Desc2Text):
                             if (MultiSelect_Data.Desc2Text != _NewValue) { MultiSelect_Data.Desc2Text = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
-                        case KeyHelper._KeyName_Desc3Text:
+                        case nameof(MSeniorCss.Desc3Text):
                             if (MultiSelect_Data.Desc3Text != _NewValue) { MultiSelect_Data.Desc3Text = _NewValue; EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, _ControlName, _NewValue); }
                             break;
                     }

@@ -143,7 +143,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     else
                     {
-                        EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, SeniorImgLinkSql.Pause, ePause);
+                        EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, nameof(MSeniorImgLink.Pause), ePause);
                     }
                 }
             }
@@ -371,63 +371,63 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     switch (PropertyName)
                     {
-                        case SeniorImgLinkSql.Title:
+                        case nameof(MSeniorImgLink.Title):
                             if (this.m_Model.Title != PropertyValue)
                             {
                                 this.m_Model.Title = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.DescText:
+                        case nameof(MSeniorImgLink.DescText):
                             if (this.m_Model.DescText != PropertyValue)
                             {
                                 this.m_Model.DescText = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.TargetUrl:
+                        case nameof(MSeniorImgLink.TargetUrl):
                             if (this.m_Model.TargetUrl != PropertyValue)
                             {
                                 this.m_Model.TargetUrl = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.ShowUrl:
+                        case nameof(MSeniorImgLink.ShowUrl):
                             if (this.m_Model.ShowUrl != PropertyValue)
                             {
                                 this.m_Model.ShowUrl = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.PicImg:
+                        case nameof(MSeniorImgLink.PicImg):
                             if (this.m_Model.PicImg != PropertyValue)
                             {
                                 this.m_Model.PicImg = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.SubpathText1:
+                        case nameof(MSeniorImgLink.SubpathText1):
                             if (this.m_Model.SubpathText1 != PropertyValue)
                             {
                                 this.m_Model.SubpathText1 = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.SubpathUrl1:
+                        case nameof(MSeniorImgLink.SubpathUrl1):
                             if (this.m_Model.SubpathUrl1 != PropertyValue)
                             {
                                 this.m_Model.SubpathUrl1 = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.SubpathText2:
+                        case nameof(MSeniorImgLink.SubpathText2):
                             if (this.m_Model.SubpathText2 != PropertyValue)
                             {
                                 this.m_Model.SubpathText2 = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.SubpathUrl2:
+                        case nameof(MSeniorImgLink.SubpathUrl2):
                             if (this.m_Model.SubpathUrl2 != PropertyValue)
                             {
                                 this.m_Model.SubpathUrl2 = PropertyValue;
@@ -440,63 +440,63 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     switch (PropertyName)
                     {
-                        case SeniorImgLinkSql.Title:
+                        case nameof(MSeniorImgLink.Title):
                             if (this.m_Model_Last.Title != PropertyValue)
                             {
                                 this.m_Model_Last.Title = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.DescText:
+                        case nameof(MSeniorImgLink.DescText):
                             if (this.m_Model_Last.DescText != PropertyValue)
                             {
                                 this.m_Model_Last.DescText = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.TargetUrl:
+                        case nameof(MSeniorImgLink.TargetUrl):
                             if (this.m_Model_Last.TargetUrl != PropertyValue)
                             {
                                 this.m_Model_Last.TargetUrl = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.ShowUrl:
+                        case nameof(MSeniorImgLink.ShowUrl):
                             if (this.m_Model_Last.ShowUrl != PropertyValue)
                             {
                                 this.m_Model_Last.ShowUrl = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.PicImg:
+                        case nameof(MSeniorImgLink.PicImg):
                             if (this.m_Model_Last.PicImg != PropertyValue)
                             {
                                 this.m_Model_Last.PicImg = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.SubpathText1:
+                        case nameof(MSeniorImgLink.SubpathText1):
                             if (this.m_Model_Last.SubpathText1 != PropertyValue)
                             {
                                 this.m_Model_Last.SubpathText1 = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.SubpathUrl1:
+                        case nameof(MSeniorImgLink.SubpathUrl1):
                             if (this.m_Model_Last.SubpathUrl1 != PropertyValue)
                             {
                                 this.m_Model_Last.SubpathUrl1 = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.SubpathText2:
+                        case nameof(MSeniorImgLink.SubpathText2):
                             if (this.m_Model_Last.SubpathText2 != PropertyValue)
                             {
                                 this.m_Model_Last.SubpathText2 = PropertyValue;
                                 EditCommand.SeniorImgLink_Edit(this.DBKey, this.SelectedUuid, PropertyName, PropertyValue);
                             }
                             break;
-                        case SeniorImgLinkSql.SubpathUrl2:
+                        case nameof(MSeniorImgLink.SubpathUrl2):
                             if (this.m_Model_Last.SubpathUrl2 != PropertyValue)
                             {
                                 this.m_Model_Last.SubpathUrl2 = PropertyValue;
