@@ -11,7 +11,10 @@ namespace Editor.Domain.Common
 
         public EDBType DBType { get; set; }
 
+<<<<<<< HEAD
         /// <summary> The kind of database the key names. </summary>
+=======
+>>>>>>> main
         public EDBType GetDBType()
         {
             return DBType;

@@ -339,7 +339,7 @@ namespace Editor.Application.Manager
             var sqlWhere = new SqlWhere
             {
                 Connection = ESqlConnectionSign.And,
-                Search = ESqlSearchSign.Unkown
+                Search = ESqlSearchSign.Base
             };
             try
             {
@@ -431,7 +431,7 @@ namespace Editor.Application.Manager
                 //重新赋值
                 tWhere.Wheres = new List<SqlWhere>();
                 tWhere.ColumnName = "";
-                tWhere.Search = ESqlSearchSign.Unkown;
+                tWhere.Search = ESqlSearchSign.Base;
                 tWhere.Connection = ESqlConnectionSign.And;
                 tWhere.Value = "";
                 //存在一个多关键词匹配问题
@@ -444,12 +444,12 @@ namespace Editor.Application.Manager
                     {
                         var otherTextWhere = new SqlWhere();
                         otherTextWhere.Wheres = new List<SqlWhere>();
-                        otherTextWhere.Search = ESqlSearchSign.Unkown;
+                        otherTextWhere.Search = ESqlSearchSign.Base;
                         otherTextWhere.Connection = ESqlConnectionSign.Or;
 
                         var otherTextWhere2 = new SqlWhere();
                         otherTextWhere2.Wheres = new List<SqlWhere>();
-                        otherTextWhere2.Search = ESqlSearchSign.Unkown;
+                        otherTextWhere2.Search = ESqlSearchSign.Base;
                         otherTextWhere2.Connection = ESqlConnectionSign.Or;
 
 
@@ -467,13 +467,13 @@ namespace Editor.Application.Manager
                             };
                             if (index < 500)
                             {
-                                otherTextWhere.Search = ESqlSearchSign.Unkown;
+                                otherTextWhere.Search = ESqlSearchSign.Base;
                                 otherTextWhere.Connection = ESqlConnectionSign.Or;
                                 otherTextWhere.Wheres.Add(itemWhere);
                             }
                             else
                             {
-                                otherTextWhere2.Search = ESqlSearchSign.Unkown;
+                                otherTextWhere2.Search = ESqlSearchSign.Base;
                                 otherTextWhere2.Connection = ESqlConnectionSign.Or;
                                 otherTextWhere2.Wheres.Add(itemWhere);
                             }
@@ -511,12 +511,12 @@ namespace Editor.Application.Manager
                     {
                         var otherTextWhere = new SqlWhere();
                         otherTextWhere.Wheres = new List<SqlWhere>();
-                        otherTextWhere.Search = ESqlSearchSign.Unkown;
+                        otherTextWhere.Search = ESqlSearchSign.Base;
                         otherTextWhere.Connection = ESqlConnectionSign.And;
 
                         var otherTextWhere2 = new SqlWhere();
                         otherTextWhere2.Wheres = new List<SqlWhere>();
-                        otherTextWhere2.Search = ESqlSearchSign.Unkown;
+                        otherTextWhere2.Search = ESqlSearchSign.Base;
                         otherTextWhere2.Connection = ESqlConnectionSign.And;
 
 
@@ -534,13 +534,13 @@ namespace Editor.Application.Manager
                             };
                             if (index < 500)
                             {
-                                otherTextWhere.Search = ESqlSearchSign.Unkown;
+                                otherTextWhere.Search = ESqlSearchSign.Base;
                                 otherTextWhere.Connection = ESqlConnectionSign.And;
                                 otherTextWhere.Wheres.Add(itemWhere);
                             }
                             else
                             {
-                                otherTextWhere2.Search = ESqlSearchSign.Unkown;
+                                otherTextWhere2.Search = ESqlSearchSign.Base;
                                 otherTextWhere2.Connection = ESqlConnectionSign.And;
                                 otherTextWhere2.Wheres.Add(itemWhere);
                             }
@@ -643,7 +643,7 @@ namespace Editor.Application.Manager
 
                 // This replaces the In/NotIn built by the caller with the two-branch structure.
                 tWhere.Connection = ESqlConnectionSign.And;
-                tWhere.Search = ESqlSearchSign.Unkown;
+                tWhere.Search = ESqlSearchSign.Base;
                 tWhere.Wheres = new List<SqlWhere> { firstWhere, secondWhere };
             }
             catch (Exception ex)
@@ -694,7 +694,7 @@ namespace Editor.Application.Manager
                 // table.
                 tWhere.Wheres = new List<SqlWhere> { rangeWhere };
                 tWhere.Connection = ESqlConnectionSign.And;
-                tWhere.Search = ESqlSearchSign.Unkown;
+                tWhere.Search = ESqlSearchSign.Base;
 
             }
             catch (Exception ex)
