@@ -11,10 +11,7 @@ namespace Editor.Domain.Common
 
         public EDBType DBType { get; set; }
 
-<<<<<<< HEAD
         /// <summary> The kind of database the key names. </summary>
-=======
->>>>>>> main
         public EDBType GetDBType()
         {
             return DBType;
