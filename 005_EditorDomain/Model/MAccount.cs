@@ -1,4 +1,3 @@
-using Editor.Domain.CommEnum;
 using System.ComponentModel;
 
 namespace Editor.Domain.EditorDB
@@ -22,14 +21,5 @@ namespace Editor.Domain.EditorDB
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
             }
         }
-
-        // The fields the editor's panels and grids read and write.
-        public double Balance { get; set; }
-        public double Budget { get; set; }
-        public EBudgetType BudgetType { get; set; }
-        public string Domain { get; set; }
-        public string ExcludeIps { get; set; }
-        public string OpenDomain { get; set; }
-        public string Regions { get; set; }
     }
 }

@@ -1,4 +1,3 @@
-using Editor.Domain.CommEnum;
 using System.ComponentModel;
 
 namespace Editor.Domain.EditorDB
@@ -22,12 +21,5 @@ namespace Editor.Domain.EditorDB
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
             }
         }
-
-        // The fields the editor's panels and grids read and write.
-        public long ConflictsStatus { get; set; }
-        public string ImageLibRelations { get; set; }
-        public string LogoImg { get; set; }
-        public EPause Pause { get; set; }
-        public long RepeatStatus { get; set; }
     }
 }

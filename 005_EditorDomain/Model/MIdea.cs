@@ -1,4 +1,3 @@
-using Editor.Domain.CommEnum;
 using System.ComponentModel;
 
 namespace Editor.Domain.EditorDB
@@ -22,11 +21,5 @@ namespace Editor.Domain.EditorDB
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
             }
         }
-
-        // The fields the editor's panels and grids read and write.
-        public string Desc1 { get; set; }
-        public EPause Pause { get; set; }
-        public string ShowUrl { get; set; }
-        public string VisitUrl { get; set; }
     }
 }

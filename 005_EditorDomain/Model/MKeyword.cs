@@ -1,4 +1,3 @@
-using Editor.Domain.CommEnum;
 using System.ComponentModel;
 
 namespace Editor.Domain.EditorDB
@@ -22,14 +21,5 @@ namespace Editor.Domain.EditorDB
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
             }
         }
-
-        // The fields the editor's panels and grids read and write.
-        public long ConflictsStatus { get; set; }
-        public EMatchType MatchType { get; set; }
-        public EPause Pause { get; set; }
-        public double Price { get; set; }
-        public long RepeatStatus { get; set; }
-        public string VisitUrl { get; set; }
-        public string Word { get; set; }
     }
 }

@@ -1,4 +1,3 @@
-using Editor.Domain.CommEnum;
 using System.ComponentModel;
 
 namespace Editor.Domain.EditorDB
@@ -22,17 +21,5 @@ namespace Editor.Domain.EditorDB
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
             }
         }
-
-        // The fields the editor's panels and grids read and write.
-        public double Budget { get; set; }
-        public long ConflictsStatus { get; set; }
-        public string ExactNegative { get; set; }
-        public string ExcludeIps { get; set; }
-        public string Negative { get; set; }
-        public EPause Pause { get; set; }
-        public string Regions { get; set; }
-        public long RepeatStatus { get; set; }
-        public string Schedule { get; set; }
-        public EShowProb ShowProb { get; set; }
     }
 }

@@ -1,4 +1,3 @@
-using Editor.Domain.CommEnum;
 using System.ComponentModel;
 
 namespace Editor.Domain.EditorDB
@@ -22,17 +21,5 @@ namespace Editor.Domain.EditorDB
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
             }
         }
-
-        // The fields the editor's panels and grids read and write.
-        public string AndroiddownloadUrl { get; set; }
-        public string AppLibRelations { get; set; }
-        public string AppdescText { get; set; }
-        public string AppnameH1 { get; set; }
-        public long ConflictsStatus { get; set; }
-        public EPause Pause { get; set; }
-        public string PicImg { get; set; }
-        public long RepeatStatus { get; set; }
-        public string ShowUrl { get; set; }
-        public string TargetUrl { get; set; }
     }
 }

@@ -1,4 +1,3 @@
-using Editor.Domain.CommEnum;
 using System.ComponentModel;
 
 namespace Editor.Domain.EditorDB
@@ -22,23 +21,5 @@ namespace Editor.Domain.EditorDB
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
             }
         }
-
-        // The fields the editor's panels and grids read and write.
-        public long ConflictsStatus { get; set; }
-        public string DescText { get; set; }
-        public EPause Pause { get; set; }
-        public string PicImg { get; set; }
-        public long RepeatStatus { get; set; }
-        public string ShowUrl { get; set; }
-        public string SubpathH11 { get; set; }
-        public string SubpathH12 { get; set; }
-        public string SubpathH13 { get; set; }
-        public string SubpathPrice1 { get; set; }
-        public string SubpathPrice2 { get; set; }
-        public string SubpathPrice3 { get; set; }
-        public string SubpathUrl1 { get; set; }
-        public string SubpathUrl2 { get; set; }
-        public string SubpathUrl3 { get; set; }
-        public string TargetUrl { get; set; }
     }
 }

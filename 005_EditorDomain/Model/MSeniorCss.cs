@@ -1,4 +1,3 @@
-using Editor.Domain.CommEnum;
 using System.ComponentModel;
 
 namespace Editor.Domain.EditorDB
@@ -22,17 +21,5 @@ namespace Editor.Domain.EditorDB
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
             }
         }
-
-        // The fields the editor's panels and grids read and write.
-        public long ConflictsStatus { get; set; }
-        public string Desc1Text { get; set; }
-        public string Desc2Text { get; set; }
-        public string Desc3Text { get; set; }
-        public EPause Pause { get; set; }
-        public string PicImg { get; set; }
-        public long RepeatStatus { get; set; }
-        public string ShowUrl { get; set; }
-        public string TargetUrl { get; set; }
-        public string Title { get; set; }
     }
 }
