@@ -7,6 +7,7 @@ using Editor.Domain.Common;
 using Editor.Application.Manager;
 using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.BLL.EditorDB;
+using EditorDB = Editor.BLL.EditorDB;
 using Editor.BLL.ImportExport.Export;
 using Pro.Common;
 using Privonex.Tracking;

@@ -4,6 +4,7 @@ using Editor.Domain;
 using Editor.Domain.CommEnum;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
+using EditorDB = Editor.Domain.EditorDB;
 
 namespace Editor.Application.Manager
 {
