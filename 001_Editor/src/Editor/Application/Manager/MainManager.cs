@@ -10,6 +10,7 @@ using Editor.Domain.Common;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.Common.TaskQueue;
 using Editor.Domain.SQL.Model;
+using Editor.Domain.Setting;
 using Privonex.MainSDK;
 using Privonex.MainSDK.Models;
 
@@ -41,11 +42,15 @@ namespace Editor.Application.Manager
         #region  * The start
 
         /// <summary>
-        /// Loads the settings the controls are built on (the hotkeys of aUserIndex).
+        /// Loads the settings the controls are built on (the hotkeys of aUserIndex) and starts
+        /// with no filter in force.
         /// </summary>
         public static void ToLoadConfig(string aUserIndex)
         {
             HotkeyManager.LoadConfig(aUserIndex);
+            FilterManager.MainFilter = new EditorFilter();
+            FilterManager.ReportFilter = new Domain.Common.Report.GridReportFilter();
+            FilterManager.SelecedMadSearch = new System.Collections.Concurrent.ConcurrentDictionary<EDataType, MAdSearch>();
         }
 
         public static void ToInitControl(EditorWindow aControl)
