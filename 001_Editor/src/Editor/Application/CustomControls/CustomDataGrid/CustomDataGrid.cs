@@ -1382,7 +1382,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                 // The short sleep and DoEvent let the UI thread handle pending input between
                 // consecutive loads.
                 Thread.Sleep(1);
-                Editor.Domain.Common.DoEventHelper.DoEvent();
+                DoEventHelper.DoEvent();
             }
             catch (Exception ex)
             {

@@ -54,7 +54,7 @@ namespace Editor.Application.Operate.EditPanel
         {
             // In the designer no timer or handlers are set up, and tEditVaild stays false, so
             // EditCheck always refuses.
-            if (ProcessWpf.IsDesignerMode) return;
+            if (ExInterface.IsDesigner) return;
             
             try
             {
@@ -120,7 +120,7 @@ namespace Editor.Application.Operate.EditPanel
         
         private void Pause_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (ProcessWpf.IsDesignerMode) return;
+            if (ExInterface.IsDesigner) return;
             
             try
             {
@@ -190,7 +190,7 @@ namespace Editor.Application.Operate.EditPanel
         /// </summary>
         private void TaskAction(LIFOTaskState state)
         {
-            if (ProcessWpf.IsDesignerMode) return;
+            if (ExInterface.IsDesigner) return;
             
             try
             {
@@ -245,7 +245,7 @@ namespace Editor.Application.Operate.EditPanel
             // Called under the lock from TaskAction. Each branch decides whether the panel shows
             // nothing, a blank multi-edit form, or one record, and only the last two turn editing
             // back on.
-            if (!ProcessWpf.IsDesignerMode)
+            if (!ExInterface.IsDesigner)
             {
                 try
                 {
@@ -360,7 +360,7 @@ namespace Editor.Application.Operate.EditPanel
         /// </summary>
         private void NewValueChanged(object sender, string e)
         {
-            if (!ProcessWpf.IsDesignerMode)
+            if (!ExInterface.IsDesigner)
             {
                 try
                 {
@@ -577,7 +577,7 @@ namespace Editor.Application.Operate.EditPanel
         /// </summary>
         private void SetRecord(MSublink item = null)
         {
-            if (ProcessWpf.IsDesignerMode) return;
+            if (ExInterface.IsDesigner) return;
             
             try
             {
@@ -629,7 +629,7 @@ namespace Editor.Application.Operate.EditPanel
             {
                 InvokeHelper.Invoke(this.tool, delegate
                 {
-                    if (!ProcessWpf.IsDesignerMode)
+                    if (!ExInterface.IsDesigner)
                     {
                         this.tool.TextBox_SubpathText1.Text = "";
                         this.tool.TextBox_SubpathUrl1.Text = "";
@@ -669,7 +669,7 @@ namespace Editor.Application.Operate.EditPanel
             {
                 InvokeHelper.Invoke(this.tool, delegate
                 {
-                    if (ProcessWpf.IsDesignerMode) return;
+                    if (ExInterface.IsDesigner) return;
 
                     this.tool.TextBox_SubpathText1.Text = "";
                     this.tool.TextBox_SubpathUrl1.Text = "";
@@ -707,7 +707,7 @@ namespace Editor.Application.Operate.EditPanel
             {
                 InvokeHelper.Invoke(this.tool, delegate
                 {
-                    if (!ProcessWpf.IsDesignerMode)
+                    if (!ExInterface.IsDesigner)
                     {
                         try
                         {
