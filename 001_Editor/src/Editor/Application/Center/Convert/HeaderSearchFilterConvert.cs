@@ -14,7 +14,7 @@ namespace Editor.Application.Center.Convert
     /// and the shared model; every failure is logged and a partial or default result is returned
     /// instead of throwing.
     /// </summary>
-    public class HeaderSearchFilterConvert
+    public static class HeaderSearchFilterConvert
     {
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace Editor.Application.Center.Convert
         /// <param name="items"></param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static ObservableCollection<FilterItem> ControlItemToHeaderItem(Collection<CommonControlItem> items)
+        public static ObservableCollection<FilterItem> ControlItemToHeaderItem(this Collection<CommonControlItem> items)
         {
             // Created before the try so callers always get a collection, empty for null or empty
             // input, never null.
@@ -124,7 +124,7 @@ namespace Editor.Application.Center.Convert
         /// stops the loop and the signs added before it are kept.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static ObservableCollection<FilterSign> SearchSignToHeaderSign(Collection<Domain.SQL.Enum.ESqlSearchSign> searchSign)
+        public static ObservableCollection<FilterSign> SearchSignToHeaderSign(this Collection<Domain.SQL.Enum.ESqlSearchSign> searchSign)
         {
             ObservableCollection<FilterSign> filterSigns = new ObservableCollection<FilterSign>();
             try
