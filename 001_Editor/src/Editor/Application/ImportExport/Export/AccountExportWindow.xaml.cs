@@ -256,7 +256,7 @@ namespace Editor.Application.ImportExport.Export
                 tTask.Key = mKey;
 
                 string tSearch = this.textBox_Search.Text.Trim();
-                tTask.Search[TreeViewSearchType.Search] = tSearch;
+                tTask.Search[TreeViewSearchType.Text] = tSearch;
 
                 if (this.comboBox_Search.SelectedItem != null)
                 {
@@ -266,7 +266,7 @@ namespace Editor.Application.ImportExport.Export
                     switch (tSearchValue)
                     {
                         case 1://暂停
-                            tTask.Search[TreeViewSearchType.Condition] = EPause.否;
+                            tTask.Search[TreeViewSearchType.Pause] = EPause.Off;
                             break;
                         default:
                             break;

@@ -261,15 +261,15 @@ namespace Editor.Application.Operate.Add
                 else if (radioButton_Empty.IsChecked == true)
                 {
                     // The "empty unit" filter matches nodes where keywords exist zero times.
-                    task.Search[TreeViewSearchType.Empty] = (new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.Keyword }) as object;
+                    task.Search[TreeViewSearchType.Exist] = (new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.Keyword }) as object;
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.OnlineStatus] = (EOnlineStatus.有效);
+                    task.Search[TreeViewSearchType.OnlineStatus] = (EOnlineStatus.Effective);
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.Pause] = (EPause.暂停);
+                    task.Search[TreeViewSearchType.Pause] = (EPause.Pause);
                 }
 
                 //加载、搜索不加载文本框
@@ -369,7 +369,7 @@ namespace Editor.Application.Operate.Add
                 CommonControlItem metaPause = null;
                 // If no item is selected, the state falls back to 启用 and the device falls back to
                 // 所有.
-                EPause pause = EPause.启用;
+                EPause pause = EPause.Off;
                 metaPause = ComboBox_Pause.SelectedItem as CommonControlItem;
                 if (metaPause != null)
                 {

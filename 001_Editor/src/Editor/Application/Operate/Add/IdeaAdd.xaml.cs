@@ -222,7 +222,7 @@ namespace Editor.Application.Operate.Add
 
                 // Keywords are trimmed, so leading and trailing spaces do not change the result.
                 string KeyWords = textBox_Search.Text.Trim();
-                Task.Search[TreeViewSearchType.SearchWords] = KeyWords;
+                Task.Search[TreeViewSearchType.Text] = KeyWords;
                 // "All" adds no filter beyond the keywords.
                 if (radioButton_All.IsChecked == true)
                 {
@@ -231,7 +231,7 @@ namespace Editor.Application.Operate.Add
                 {
                     // Per the inline note, ExistStatus 0 with the Idea type selects the empty
                     // groups, meaning groups without ideas.
-                    Task.Search[TreeViewSearchType.SearchExist] = new TreeViewSearchExist()
+                    Task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,//刷新所有空目录使用
                         Type = EDataType.Idea
@@ -239,7 +239,7 @@ namespace Editor.Application.Operate.Add
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    Task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Online;
+                    Task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {

@@ -205,7 +205,7 @@ namespace Editor.Application.Operate.Add
                 var mTask = new TreeViewSearchTask();
                 mTask.Key = _Key;
                 var mSearchText = textBox_Search.Text.Trim();
-                mTask.Search[TreeViewSearchType.Keyword] = mSearchText;
+                mTask.Search[TreeViewSearchType.Text] = mSearchText;
                 //
                 var mStatus = radioButton_All.IsChecked;
                 // The radio buttons are checked in order: All adds no filter, Empty filters groups
@@ -231,7 +231,7 @@ namespace Editor.Application.Operate.Add
                         mStatus = radioButton_Effective.IsChecked;
                         if (mStatus == true)
                         {
-                            mTask.Search[TreeViewSearchType.Status] = EOnlineStatus.Accept;
+                            mTask.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                         }
                         else
                         {

@@ -449,7 +449,7 @@ namespace Editor.Application.Operate.Add
                 model.ShowProb = showprob;
 
                 //暂停
-                EPause pause = EPause.Disable;
+                EPause pause = EPause.Pause;
                 CommonControlItem pauseItem = null;
                 pauseItem = ComboBox_Pause.SelectedItem as CommonControlItem;
                 if (null != pauseItem)

@@ -145,7 +145,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 var condition = new TreeViewSearchTask();
                 condition.Key = _key;
                 var value = textBox_Search.Text.Trim();
-                condition.Search[TreeViewSearchType.ID] = value;
+                condition.Search[TreeViewSearchType.Text] = value;
 
                 // "All" adds no extra condition, so only the ID text filters the tree.
                 if (radioButton_All.IsChecked == true)
@@ -155,7 +155,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     // ExistStatus 0 with type Material asks the tree for groups holding no
                     // material.
-                    condition.Search[TreeViewSearchType.IsNullOrEmpty] = new TreeViewSearchExist()
+                    condition.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
                         Type = EDataType.Android,
@@ -163,7 +163,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    condition.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.ONLINE;
+                    condition.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {

@@ -179,7 +179,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 else if (radioButton_Empty.IsChecked == true)
                 {
                     // The "empty" filter matches entries whose Unit existence status is 0.
-                    task.Search[TreeViewSearchType.ExistUnit] = new TreeViewSearchExist
+                    task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist
                     {
                         ExistStatus = 0,
                         Type = EDataType.Highlight
@@ -187,7 +187,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.OnLineStatus] = EOnlineStatus.Valid;
+                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {

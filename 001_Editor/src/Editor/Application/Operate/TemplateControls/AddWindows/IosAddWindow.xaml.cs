@@ -182,7 +182,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     if (radioButton_Empty.IsChecked == true)
                     {
                         //空的
-                        MyAffairTask.Search[TreeViewSearchType.IsExist] = new TreeViewSearchExist()
+                        MyAffairTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                         {
                             ExistStatus = TreeSearchExistStatus.NotExist,
                             Type = EDataType.IOS,
@@ -191,12 +191,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     else if (radioButton_Effective.IsChecked == true)
                     {
                         //有效
-                        MyAffairTask.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.OnOnline;
+                        MyAffairTask.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                     }
                     else if (radioButton_Pause.IsChecked == true)
                     {
                         //暂停
-                        MyAffairTask.Search[TreeViewSearchType.IsPause] = EPause.Yes;
+                        MyAffairTask.Search[TreeViewSearchType.Pause] = EPause.Yes;
                     }
                 }
 

@@ -159,7 +159,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 TreeViewSearchTask task = new TreeViewSearchTask();
                 task.Key = mKey;
                 string value = textBox_Search.Text.Trim();
-                task.Search[TreeViewSearchType.PhoneTag] = value;
+                task.Search[TreeViewSearchType.Text] = value;
                 // "All" adds no status filter, so only the phone text narrows the tree.
                 if (radioButton_All.IsChecked == true)
                 {
@@ -168,7 +168,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     // ExistStatus 0 on PHONE_TAG is the filter applied when the "Empty" option is
                     // selected.
-                    task.Search[TreeViewSearchType.ExistStatus] = new TreeViewSearchExist()
+                    task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
                         Type = EDataType.Phone
@@ -176,11 +176,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.EffectiveStatus] = EOnlineStatus.EFFECTIVE;
+                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.PauseStatus] = EPause.PAUSE;
+                    task.Search[TreeViewSearchType.Pause] = EPause.Pause;
                 }
                 // Focus is recorded before disabling, because disabling the box drops its keyboard
                 // focus; it is given back after the search so the user can keep typing.

@@ -126,7 +126,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 var task = new TreeViewSearchTask();
                 task.Key = _dbKey;
                 var key = (textBox_Search.Text).Trim();
-                task.Search[TreeViewSearchType.Key] = key;
+                task.Search[TreeViewSearchType.Text] = key;
 
                 var aStatus = radioButton_All.IsChecked;
                 // "All" adds no status filter, so only the text key narrows the tree.
@@ -136,18 +136,18 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     var aStatus1 = radioButton_Empty.IsChecked;
                     if ((aStatus1 == true))
-                        task.Search[TreeViewSearchType.ExistStatus] =
+                        task.Search[TreeViewSearchType.Exist] =
                             new TreeViewSearchExist { ExistStatus = 0, Type = EDataType.SeniorAndroid };
                     else
                     {
                         var aStatus2 = radioButton_Effective.IsChecked;
                         if ((aStatus2 == true))
-                            task.Search[TreeViewSearchType.EffectiveStatus] = EOnlineStatus.Normal;
+                            task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Normal;
                         else
                         {
                             var aStatus3 = radioButton_Pause.IsChecked;
                             if ((aStatus3 == true))
-                                task.Search[TreeViewSearchType.PauseStatus] = EPause.Pause;
+                                task.Search[TreeViewSearchType.Pause] = EPause.Pause;
                         }
                     }
                 }

@@ -169,7 +169,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 else if (radioButton_Effective.IsChecked == true)
                 {
                     //有效
-                    Root.Search[TreeViewSearchType.Online] = EOnlineStatus.Effective;
+                    Root.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {

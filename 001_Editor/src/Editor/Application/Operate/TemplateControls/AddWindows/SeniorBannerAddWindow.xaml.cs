@@ -161,11 +161,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    tTask.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.正在投放;
+                    tTask.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {
-                    tTask.Search[TreeViewSearchType.Pause] = EPause.投放中暂停;
+                    tTask.Search[TreeViewSearchType.Pause] = EPause.Pause;
                 }
 
                 // The box is disabled during the search, which drops keyboard focus; focus is

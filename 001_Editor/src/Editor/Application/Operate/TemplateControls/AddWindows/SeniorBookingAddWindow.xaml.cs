@@ -207,7 +207,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 string searchString = this.textBox_Search.Text.Trim();
                 // The trimmed text is always set, even when it is empty. The status filters below
                 // are combined with it, so the text and the radio choice both apply.
-                searchTask.Search[TreeViewSearchType.Macth] = searchString;
+                searchTask.Search[TreeViewSearchType.Text] = searchString;
 
                 //存在，未添加，无关
                 if (radioButton_All.IsChecked == true)

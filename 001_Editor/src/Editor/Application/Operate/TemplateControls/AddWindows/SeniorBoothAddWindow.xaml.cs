@@ -196,11 +196,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    a_Task.Search[TreeViewSearchType.OnlineType] = EOnlineStatus.Effect;
+                    a_Task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {
-                    a_Task.Search[TreeViewSearchType.Paused] = EPause.Paused;
+                    a_Task.Search[TreeViewSearchType.Pause] = EPause.Pause;
                 }
 
                 // Focus is captured before disabling, because a disabled TextBox loses keyboard

@@ -179,11 +179,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Empty.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.Created] = new TreeViewSearchExist() { ExistStatus = (int)ETextDisplay.Include, Type = EDataType.SeniorCss };
+                    task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = (int)ETextDisplay.Include, Type = EDataType.SeniorCss };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.Status] = EOnlineStatus.Running;
+                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {

@@ -169,7 +169,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 TreeViewSearchTask task = new TreeViewSearchTask();
                 task.Key = myKey;
                 string text = textBox_Search.Text.Trim();
-                task.Search[TreeViewSearchType.KeyWord] = text;
+                task.Search[TreeViewSearchType.Text] = text;
                 // All adds no status condition, so only the keyword filters.
                 if (radioButton_All.IsChecked == true)
                 {
@@ -190,7 +190,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.Pause] = EPause.ECanUse;
+                    task.Search[TreeViewSearchType.Pause] = EPause.Off;
                 }
 
                 bool isFocus = textBox_Search.IsFocused;

@@ -130,7 +130,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 var parames = new Editor.Domain.Common.TreeViewSearchTask();
                 parames.Key = CurrentKey;
                 var searchValue = textBox_Search.Text.Trim();
-                parames.Search[TreeViewSearchType.SearchKey] = searchValue;
+                parames.Search[TreeViewSearchType.Text] = searchValue;
 
                 // The All option adds no filter beyond the search text; each other option adds
                 // exactly one status condition.
@@ -141,7 +141,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     // ExistStatus 0 on Folder selects groups with no children, for the Empty
                     // option.
-                    parames.Search[TreeViewSearchType.SearchExists] = new TreeViewSearchExist
+                    parames.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist
                     {
                         ExistStatus = 0,
                         Type = EDataType.SeniorGolden
@@ -153,7 +153,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {
-                    parames.Search[TreeViewSearchType.Pause] = EPause.Unusable;
+                    parames.Search[TreeViewSearchType.Pause] = EPause.Pause;
                 }
 
                 // Focus is read before disabling the box, because disabling it drops keyboard

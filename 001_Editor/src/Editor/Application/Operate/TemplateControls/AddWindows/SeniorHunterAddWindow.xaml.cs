@@ -211,7 +211,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 TreeViewSearchTask task = new TreeViewSearchTask();
                 task.Key = _key;
                 string word = textBox_Search.Text.Trim();
-                task.Search[TreeViewSearchType.Title] = word;
+                task.Search[TreeViewSearchType.Name] = word;
                 // "All" adds no filter beyond the title. The other choices each add exactly one
                 // condition, because the radio buttons are exclusive.
                 if (radioButton_All.IsChecked == true)
@@ -228,7 +228,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.Show] = (EOnlineStatus.Effective);
+                    task.Search[TreeViewSearchType.OnlineStatus] = (EOnlineStatus.Effective);
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {

@@ -203,7 +203,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 task.Key = Key;
                 // The name is trimmed, so text made only of spaces searches with an empty name.
                 string x = textBox_Search.Text.Trim();
-                task.Search[TreeViewSearchType.TargetName] = x;
+                task.Search[TreeViewSearchType.Name] = x;
 
                 //状态检索
                 if (radioButton_All.IsChecked != true)
@@ -214,7 +214,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     else if (radioButton_Effective.IsChecked == true)
                     {
-                        task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.effective;
+                        task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                     }
                     else if (radioButton_Pause.IsChecked == true)
                     {

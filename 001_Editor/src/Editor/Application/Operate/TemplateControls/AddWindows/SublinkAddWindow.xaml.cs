@@ -228,7 +228,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 task.Key = this._Key;
                 //搜索词
                 string str = this.textBox_Search.Text.Trim();
-                task.Search[TreeViewSearchType.Title] = str;
+                task.Search[TreeViewSearchType.Name] = str;
                 // "All" adds no status filter, so the search is by title alone; an empty title
                 // then matches by title only.
                 if (this.radioButton_All.IsChecked == true)
@@ -247,7 +247,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 else if (this.radioButton_Effective.IsChecked == true)
                 {
                     //有效
-                    task.Search[TreeViewSearchType.OnLine] = EOnlineStatus.Effective;
+                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (this.radioButton_Pause.IsChecked == true)
                 {
