@@ -10,6 +10,8 @@ using Editor.Application.Online.Download;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
+using Pro.PlatformShenma;
+using Factory = Editor.BLL.Factory;
 
 namespace Editor.Application.Command
 {
@@ -30,7 +32,7 @@ namespace Editor.Application.Command
                 CheckLoginResult status = Factory.AccountManager.CheckClientLoginStatus(MyConvert.ToLong(aKey.Key), true);
                 // Any result other than CommandWorkOk or VerifyOk ends the command silently, so no
                 // window opens and nothing is logged.
-                if (status.ResultType != LoginResultType.CommandWorkOk && status.ResultType != LoginResultType.VerifyOk)
+                if (status.ResultType != LoginResultType.Success && status.ResultType != LoginResultType.auth0Success)
                     return;
 
                 // The window is created inside the delegate so it belongs to the UI dispatcher;
@@ -62,7 +64,7 @@ namespace Editor.Application.Command
             try
             {
                 CheckLoginResult status = Factory.AccountManager.CheckClientLoginStatus(MyConvert.ToLong(aKey.Key), true);
-                if (status.ResultType != LoginResultType.CommandWorkOk && status.ResultType != LoginResultType.VerifyOk)
+                if (status.ResultType != LoginResultType.Success && status.ResultType != LoginResultType.auth0Success)
                     return;
 
                 // Unlike the first overload, this one skips the selection window and opens the
@@ -90,7 +92,7 @@ namespace Editor.Application.Command
             try
             {
                 CheckLoginResult status = Factory.AccountManager.CheckClientLoginStatus(MyConvert.ToLong(aKey.Key), true);
-                if (status.ResultType != LoginResultType.CommandWorkOk && status.ResultType != LoginResultType.VerifyOk)
+                if (status.ResultType != LoginResultType.Success && status.ResultType != LoginResultType.auth0Success)
                     return;
 
                 // Material download opens the same DownloadWork window as the project overload;

@@ -16,6 +16,7 @@ using Editor.Domain.SQL.Model;
 using Editor.Domain.Common.TaskQueue;
 using System.Windows.Threading;
 using Editor.Domain.Common.Filter;
+using Factory = Editor.BLL.Factory;
 
 namespace Editor.Application.MainWindow
 {

@@ -90,7 +90,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -145,7 +145,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -167,7 +167,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -210,7 +210,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -271,7 +271,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -321,7 +321,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -356,7 +356,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -382,7 +382,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -457,7 +457,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -505,7 +505,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -530,7 +530,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -575,7 +575,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -613,7 +613,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
                 // A row whose test throws is hidden rather than shown.
                 return false;
             }

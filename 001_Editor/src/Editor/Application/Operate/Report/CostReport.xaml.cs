@@ -14,6 +14,7 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
+using Factory = Editor.BLL.Factory;
 
 namespace Editor.Application.Operate.Report
 {
