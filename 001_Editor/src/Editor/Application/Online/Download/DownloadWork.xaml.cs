@@ -105,10 +105,12 @@ namespace Editor.Application.Online.Download
         /// </summary>
         private int mReportItemIndex = 0;
 
-        public DownloadWork()
+        public DownloadWork(DBKey aKey, DownloadSelectInfo aSelectInfo)
         {
             try
             {
+                mInstance = aKey;
+                mSelectInfo = aSelectInfo;
                 InitializeComponent();
                 this.Closing += DownloadWork_Closing;
                 this.Loaded += DownloadWork_Loaded;
