@@ -218,11 +218,11 @@ namespace Editor.Application.Online.Download
 
                 // Only the ID column is read back, because the local query only needs to know
                 // which online plan IDs already exist in the local database.
-                var tColumns = new List<SqlColumn> { new SqlColumn { ColumnName = JW_Plan.FN_ID } };
+                var tColumns = new List<SqlColumn> { new SqlColumn { ColumnName = nameof(JW_Plan.ID) } };
 
                 var tWheres = new List<SqlWhere>();
                 var tSqlWhere = new SqlWhere();
-                tSqlWhere.ColumnName = JW_Plan.FN_ID;
+                tSqlWhere.ColumnName = nameof(JW_Plan.ID);
                 tSqlWhere.Connection = ESqlConnectionSign.And;
                 tSqlWhere.Search = ESqlSearchSign.In;
                 tSqlWhere.TableName = JW_Plan.TableName;
@@ -235,7 +235,7 @@ namespace Editor.Application.Online.Download
                 {
                     while (reader.Read())
                     {
-                        var tId = reader[JW_Plan.FN_ID].ToLong();
+                        var tId = reader[nameof(JW_Plan.ID)].ToLong();
                         dicLocalPlans[tId] = "";
                     }
                 }, tColumns.ToArray());

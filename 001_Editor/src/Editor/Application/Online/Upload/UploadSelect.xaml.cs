@@ -425,8 +425,8 @@ namespace Editor.Application.Online.Upload
                 }
 
                 List<SqlColumn> sqlColumns = new List<SqlColumn>();
-                sqlColumns.Add(new SqlColumn { ColumnName = JW_Plan.CID, TableName = JW_Plan.TableName });
-                sqlColumns.Add(new SqlColumn { ColumnName = JW_Plan.CName, TableName = JW_Plan.TableName });
+                sqlColumns.Add(new SqlColumn { ColumnName = JW_Plan.Key_UUID, TableName = JW_Plan.TableName });
+                sqlColumns.Add(new SqlColumn { ColumnName = nameof(JW_Plan.Name), TableName = JW_Plan.TableName });
 
                 // Only the ID and name columns are requested. Each row is read inside the callback
                 // while the reader is still open.
@@ -437,8 +437,8 @@ namespace Editor.Application.Online.Upload
                         var plan = new UploadSelectView();
                         plan.DataType = EDataType.Plan;
                         plan.VDataType = EDataType.Plan.GetAttachBinderData();
-                        plan.Name = reader[JW_Plan.CName].ToString();
-                        plan.Uuid = (reader[JW_Plan.CID]).ToLong();
+                        plan.Name = reader[nameof(JW_Plan.Name)].ToString();
+                        plan.Uuid = (reader[JW_Plan.Key_UUID]).ToLong();
                         // Plans whose edit status is 无 are skipped, so only plans with edits can
                         // be chosen for upload.
                         if (TreeEditStatusHelper.GetTreeStatus(_Key, EDataType.Plan, plan.Uuid) != ETagType.无)

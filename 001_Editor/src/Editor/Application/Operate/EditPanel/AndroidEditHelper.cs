@@ -165,7 +165,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     else
                     {
-                        EditCommand.Android_Edit(_CurSrcKey, _CurUuids, MAndroid.SMProperty.Pause, aPause);
+                        EditCommand.Android_Edit(_CurSrcKey, _CurUuids, nameof(MAndroid.Pause), aPause);
                     }
                 }
             }
@@ -242,7 +242,7 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     switch (aProperty)
                     {
-                        case MAndroid.SMProperty.AppnameH1:
+                        case nameof(MAndroid.AppnameH1):
                             {
                                 if (_CurChangeAndroid.AppnameH1 != aValue)
                                 {
@@ -251,7 +251,7 @@ namespace Editor.Application.Operate.EditPanel
                                 }
                             }
                             break;
-                        case MAndroid.SMProperty.AndroiddownloadUrl:
+                        case nameof(MAndroid.AndroiddownloadUrl):
                             {
                                 if (_CurChangeAndroid.AndroiddownloadUrl != aValue)
                                 {
@@ -260,7 +260,7 @@ namespace Editor.Application.Operate.EditPanel
                                 }
                             }
                             break;
-                        case MAndroid.SMProperty.AndroiddetailUrl:
+                        case nameof(MAndroid.AndroiddetailUrl):
                             {
                                 if (_CurChangeAndroid.AndroiddetailUrl != aValue)
                                 {
@@ -269,7 +269,7 @@ namespace Editor.Application.Operate.EditPanel
                                 }
                             }
                             break;
-                        case MAndroid.SMProperty.PicImg:
+                        case nameof(MAndroid.PicImg):
                             {
                                 if (_CurChangeAndroid.PicImg != aValue)
                                 {
