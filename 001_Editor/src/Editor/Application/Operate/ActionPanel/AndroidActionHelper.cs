@@ -230,7 +230,7 @@ public class AndroidActionHelper
         model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
         model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
         model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-        CopyCutPasteCommand.AndroidCopy(dbKey, selectedUuid, (IExportModel) model);
+        CopyCutPasteCommand.AndroidCopy(dbKey, selectedUuid, model);
       }
       catch (Exception ex)
       {
@@ -262,7 +262,7 @@ public class AndroidActionHelper
         model.ReportFilter.StartDate = FilterManager.ReportFilter.StartDate;
         model.ReportFilter.EndDate = FilterManager.ReportFilter.EndDate;
         model.ReportFilter.IsShowReport = FilterManager.ReportFilter.IsShowReport;
-        CopyCutPasteCommand.AndroidCut(dbKey, selectedUuid, (IExportModel) model);
+        CopyCutPasteCommand.AndroidCut(dbKey, selectedUuid, model);
       }
       catch (Exception ex)
       {
