@@ -12,6 +12,11 @@ namespace Editor.Domain.CommEnum
         Generic_CutFaild,
         Generic_PasteData,
         Generic_PasteSuccess,
-        Generic_PasteFaild
+        Generic_PasteFaild,
+        IsAllXTip,
+        DeleteMessage,
+        DeleteMessageDesc,
+        RestoreMessage,
+        RestoreMessageDesc
     }
 }

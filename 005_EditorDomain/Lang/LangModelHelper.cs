@@ -18,7 +18,12 @@ namespace Editor.Domain.Lang
             { LangKey.Generic_CutFaild, "剪切失败" },
             { LangKey.Generic_PasteData, "粘贴数据" },
             { LangKey.Generic_PasteSuccess, "粘贴成功" },
-            { LangKey.Generic_PasteFaild, "粘贴失败" }
+            { LangKey.Generic_PasteFaild, "粘贴失败" },
+            { LangKey.IsAllXTip, "没有选中数据，是否对全部数据执行？" },
+            { LangKey.DeleteMessage, "确定删除选中的数据？" },
+            { LangKey.DeleteMessageDesc, "删除确认" },
+            { LangKey.RestoreMessage, "确定还原选中的数据？" },
+            { LangKey.RestoreMessageDesc, "还原确认" }
         };
 
         public static string GetUiLangByKey(LangKey aKey)

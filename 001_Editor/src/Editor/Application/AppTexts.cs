@@ -116,7 +116,11 @@ namespace Editor.Application
             { "task_common_fail", "执行失败" },
             { "Task_faild", "任务失败" },
             { "Task_complate", "任务完成" },
-            { "Task_complate_fail", "任务完成，部分失败" }
+            { "Task_complate_fail", "任务完成，部分失败" },
+            { "NegativeWordView_UserWordCount", "已使用 {0} 个" },
+            { "Word_ValidationOnly_Negative_Tips_PCSearch_Edit", "第{0}个否定关键词：" },
+            { "Word_ValidationOnly_Negative_Tips_PPCSearch_Rows", "第{0}行第{1}个否定关键词：" },
+            { "NewDataSheetView_NegativeWordGv_TIP_RepeatRow", "（重复）" }
         };
 
         public static string Translate(string aKey)

@@ -361,7 +361,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // Delete and restore ask for confirmation before running. Delete-and-re-add runs
                 // without asking.
-                if (MessageDialog.Show(Editor.Domain.Common.LanguageManager.GetValue(LangKey.DeleteMessage), Editor.Domain.Common.LanguageManager.GetValue(LangKey.DeleteMessageDesc), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                if (MessageDialog.Show(Editor.Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.DeleteMessage), Editor.Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.DeleteMessageDesc), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     DeleteCommand.DeleteSeniorAndroid(mKey, uuids);
                 }
@@ -410,7 +410,7 @@ namespace Editor.Application.Operate.ActionPanel
                 List<long> uuids = GetSelectedUuid();
                 if (!CheckManager.SelectCheck(uuids)) { return; }
 
-                if (MessageDialog.Show(Editor.Domain.Common.LanguageManager.GetValue(LangKey.RestoreMessage), Editor.Domain.Common.LanguageManager.GetValue(LangKey.RestoreMessageDesc), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                if (MessageDialog.Show(Editor.Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.RestoreMessage), Editor.Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.RestoreMessageDesc), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     RestoreCommand.RestoreSeniorAndroid(mKey, uuids);
                 }
@@ -438,7 +438,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // a feature flag, unlike export.
                 if (uuids == null || uuids.Count == 0)
                 {
-                    if (MessageBoxResult.Yes == MessageDialog.Show(Editor.Domain.Common.LanguageManager.GetValue(LangKey.IsAllXTip), Editor.Domain.Common.LanguageManager.GetValue(LangKey.IsAllXTip), MessageBoxButton.YesNo))
+                    if (MessageBoxResult.Yes == MessageDialog.Show(Editor.Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.IsAllXTip), Editor.Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.IsAllXTip), MessageBoxButton.YesNo))
                     {
                         uuids = GetAllUuid();
                     }
@@ -585,7 +585,7 @@ namespace Editor.Application.Operate.ActionPanel
                     List<long> uuids = GetSelectedUuid();
                     if (uuids == null || uuids.Count == 0)
                     {
-                        if (MessageBoxResult.Yes == MessageDialog.Show(LanguageManager.GetValue(LangKey.IsAllXTip), LanguageManager.GetValue(LangKey.IsAllXTip), MessageBoxButton.YesNo))
+                        if (MessageBoxResult.Yes == MessageDialog.Show(Editor.Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.IsAllXTip), Editor.Domain.Lang.LangModelHelper.GetUiLangByKey(LangKey.IsAllXTip), MessageBoxButton.YesNo))
                         {
                             uuids = GetAllUuid();
                         }

@@ -66,8 +66,8 @@ namespace Editor.Application.Operate.Advanced
                  TextEditor_Negative.TextChanged += TextEditor_Negative_TextChanged;
                  TextEditor_ExactNegative.TextChanged += TextEditor_ExactNegative_TextChanged;
 
-                 Record_Negative.RecordCountTextStr = Domain.DomainConstant.LanguageManager.Translate("NegativeWordView_UserWordCount");
-                 Record_ExactNegative.RecordCountTextStr = Domain.DomainConstant.LanguageManager.Translate("NegativeWordView_UserWordCount");
+                 Record_Negative.RecordCountTextStr = I18n.Translate("NegativeWordView_UserWordCount");
+                 Record_ExactNegative.RecordCountTextStr = I18n.Translate("NegativeWordView_UserWordCount");
 
                  workerSearch.ProgressChanged += workerSearch_ProgressChanged;
                  workerSearch.DoWork += workerSearch_DoWork;
@@ -538,7 +538,7 @@ namespace Editor.Application.Operate.Advanced
                         }
                         foreach (ValidResult validResult in ErrorsList)
                         {
-                            string _keyXmlName = string.Format(Domain.DomainConstant.LanguageManager.Translate("Word_ValidationOnly_Negative_Tips_PCSearch_Edit"), a);
+                            string _keyXmlName = string.Format(I18n.Translate("Word_ValidationOnly_Negative_Tips_PCSearch_Edit"), a);
                             _keyXmlName = string.Format(_keyXmlName, a);
                             b.Text = _keyXmlName + validResult.Message;
                             break;
@@ -572,9 +572,9 @@ namespace Editor.Application.Operate.Advanced
                         }
                         foreach (ValidResult validResult in ErrorsList)
                         {
-                            string _keyXmlName = string.Format(Domain.DomainConstant.LanguageManager.Translate("Word_ValidationOnly_Negative_Tips_PPCSearch_Rows"), a, b);
+                            string _keyXmlName = string.Format(I18n.Translate("Word_ValidationOnly_Negative_Tips_PPCSearch_Rows"), a, b);
                             _keyXmlName += validResult.Message;
-                            _keyXmlName += Domain.DomainConstant.LanguageManager.Translate("NewDataSheetView_NegativeWordGv_TIP_RepeatRow");
+                            _keyXmlName += I18n.Translate("NewDataSheetView_NegativeWordGv_TIP_RepeatRow");
                             c.Text = c.Text + _keyXmlName;
                         }
                     });
