@@ -40,6 +40,11 @@ namespace Pro.Common
             Interlocked.Increment(ref aCount);
         }
 
+        public static void CountIncrement(ref long aCount)
+        {
+            Interlocked.Increment(ref aCount);
+        }
+
         /// <summary> Whether the URL names its protocol (http:// or https://). </summary>
         public static bool CheckURLHttpHeader(string aUrl)
         {

@@ -30,7 +30,7 @@ namespace Editor.Application.Selector
         public Int64 ReturnPlanuuid = 0;
         public Boolean ReturnResult = false;
 
-        public GroupSelector(DBKey aKey, Int64 aPlanUuid)
+        public GroupSelector(DBKey aKey, Int64 aPlanUuid = 0)
         {
             MDBKey = aKey;
             MPlanUuid = aPlanUuid;

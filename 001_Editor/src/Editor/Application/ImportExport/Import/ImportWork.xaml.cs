@@ -105,7 +105,7 @@ namespace Editor.Application.ImportExport.Import
             }
         }
 
-        public void SetProgressData(Domain.CommEnum.EDataType aDataType, int aSuccessCount, int aFailCount)
+        public void SetProgressData(Domain.CommEnum.EDataType aDataType, long aSuccessCount, long aFailCount)
         {
             try
             {

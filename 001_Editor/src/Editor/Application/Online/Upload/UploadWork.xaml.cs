@@ -104,7 +104,7 @@ public partial class UploadWork : UserControl
     /// <param name="aDataType"></param>
     /// <param name="aSuccessCount"></param>
     /// <param name="aFailCount"></param>
-    public void SetProgressData(EUploadDataType aDataType, int aSuccessCount, int aFailCount, int aIgnoreCount)
+    public void SetProgressData(EUploadDataType aDataType, long aSuccessCount, long aFailCount, long aIgnoreCount)
     {
         try
         {
