@@ -173,7 +173,7 @@ public partial class UploadWork : UserControl
     /// </summary>
     /// <param name="aDataType"></param>
     /// <param name="aTotalCount"></param>
-    internal void SetTotalCount(EUploadDataType aDataType, int aTotalCount)
+    internal void SetTotalCount(EUploadDataType aDataType, long aTotalCount)
     {
         try
         {
