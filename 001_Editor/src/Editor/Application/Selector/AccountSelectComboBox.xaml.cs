@@ -2,6 +2,7 @@ using Editor.Domain.Common;
 using System;
 using System.Collections.Generic;
 using System.Windows;
+using System.Windows.Media.Effects;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;

@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
+using Privonex.MainSDK.Models;
 
 namespace Editor.Application.CustomControls.CustomTreeView
 {
@@ -180,7 +181,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 // aIndexDatas and PlanSelfIndex, the second only PlanRelateIndex, so neither
                 // touches the other's collection. The removal step below must wait until both
                 // branches are done, because it reads both dictionaries.
-                NewParallel.Invoke(() =>
+                System.Threading.Tasks.Parallel.Invoke(() =>
                 {
                     //获取计划集合
                     List<SqlWhere> planWheres = BPlan.GetPlanSearchWheres(aLoadingModel);

@@ -113,7 +113,7 @@ namespace Editor.Application.Operate.Add
 
                 var data = win.ReturnData;
                 if (data.ReplaceExcludeIps != null && data.ReplaceExcludeIps.Count > 0)
-                    mExcludeIps = Pro.Common.MyJson.SerializeObject(data.ReplaceExcludeIps);
+                    mExcludeIps = Editor.Domain.Common.JsonHelper.SerializeObject(data.ReplaceExcludeIps);
                 else
                     mExcludeIps = "";
 

@@ -159,7 +159,7 @@ namespace Editor.Application.Operate.EditPanel
                 string _ReplaceExcludeIpsMemoryStr = "";
                 if (returnData.ReplaceExcludeIps != null && returnData.ReplaceExcludeIps.Count > 0)
                 {
-                    _ReplaceExcludeIpsMemoryStr = MyJson.SerializeObject(returnData.ReplaceExcludeIps);
+                    _ReplaceExcludeIpsMemoryStr = Editor.Domain.Common.JsonHelper.SerializeObject(returnData.ReplaceExcludeIps);
                 }
                 // Only a changed serialized string is sent, so confirming without changes issues
                 // no edit.

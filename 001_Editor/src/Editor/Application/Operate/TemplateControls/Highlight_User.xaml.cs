@@ -204,7 +204,7 @@ namespace Editor.Application.Operate.TemplateControls
                 // The saved URL is previewed even when the logo no longer exists in the loaded
                 // list. In that case the selection just stays as it is.
                 Image_Logo.Source = new BitmapImage(new Uri(aModel.LogoImg));
-                List<ImageLibRelation> aImageRelations = Pro.Common.MyJson.Deserialize<List<ImageLibRelation>>(aModel.ImageLibRelations);
+                List<ImageLibRelation> aImageRelations = Editor.Domain.Common.JsonHelper.Deserialize<List<ImageLibRelation>>(aModel.ImageLibRelations);
                 // Only the first relation is used to find the logo. An empty or missing relation
                 // list restores the preview but not the combo selection.
                 if (aImageRelations != null && aImageRelations.Count > 0)

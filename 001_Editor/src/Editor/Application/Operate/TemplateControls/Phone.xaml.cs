@@ -171,7 +171,7 @@ namespace Editor.Application.Operate.TemplateControls
                     return;
                 }
 
-                List<PhoneLibRelation> list = MyJson.Deserialize<List<PhoneLibRelation>>(md.PhoneLibRelations);
+                List<PhoneLibRelation> list = Editor.Domain.Common.JsonHelper.Deserialize<List<PhoneLibRelation>>(md.PhoneLibRelations);
                 if (list != null && list.Count > 0)
                 {
                     PhoneLibRelation rla = list[0];

@@ -357,7 +357,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 //获取数据
                 MSeniorIos item = MyControl.GetDataModel();
                 //验证数据
-                Domain.Error.ValidResult result = SeniorIosValidate.Validate(Key, item);
+                Domain.Common.ValidResult result = SeniorIosValidate.Validate(Key, item);
                 // A null result counts as valid. Only a result flagged as an error blocks the
                 // save.
                 if (result != null && result.IsError)
