@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Windows.Threading;
 
 namespace Editor.Application
@@ -45,6 +46,22 @@ namespace Editor.Application
         {
             ((DispatcherFrame)aFrame).Continue = false;
             return null;
+        }
+    }
+
+    /// <summary> The protocol heads a URL starts with. </summary>
+    public static class StringHelper
+    {
+        public const string HTTP_HEAD = "http://";
+        public const string HTTPS_HEAD = "https://";
+    }
+
+    public static class ProcessHelper
+    {
+        /// <summary> Opens the address in the system's browser. </summary>
+        public static void ProcessExplorer(string aUrl)
+        {
+            Process.Start(new ProcessStartInfo(aUrl) { UseShellExecute = true });
         }
     }
 }
