@@ -397,9 +397,9 @@ namespace Editor.Application.Operate.Add
 
                 //创意投放状态
                 CommonControlItem pauseItem = null;
-                // Stays NoSet when the combo box has no selected item; OnCreat selects index 0, so
+                // Stays Off when the combo box has no selected item; OnCreat selects index 0, so
                 // normally the first pause option is used.
-                EPause pause = EPause.NoSet;
+                EPause pause = EPause.Off;
                 pauseItem = ComboBox_Pause.SelectedItem as CommonControlItem;
                 if (pauseItem != null)
                 {

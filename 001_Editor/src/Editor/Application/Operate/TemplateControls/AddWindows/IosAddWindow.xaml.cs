@@ -196,7 +196,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     else if (radioButton_Pause.IsChecked == true)
                     {
                         //暂停
-                        MyAffairTask.Search[TreeViewSearchType.Pause] = EPause.Yes;
+                        MyAffairTask.Search[TreeViewSearchType.Pause] = EPause.Pause;
                     }
                 }
 

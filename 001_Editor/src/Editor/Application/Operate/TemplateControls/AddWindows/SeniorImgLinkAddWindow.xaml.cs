@@ -168,11 +168,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (this.radioButton_Effective.IsChecked == true)
                 {
-                    Task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.AllValue;
+                    Task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (this.radioButton_Pause.IsChecked == true)
                 {
-                    Task.Search[TreeViewSearchType.Pause] = EPause.Player;
+                    Task.Search[TreeViewSearchType.Pause] = EPause.Pause;
                 }
                 //遍历展开搜索
                 bool textFocus = this.textBox_Search.IsFocused;

@@ -218,7 +218,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     else if (radioButton_Pause.IsChecked == true)
                     {
-                        task.Search[TreeViewSearchType.Pause] = EPause.yes;
+                        task.Search[TreeViewSearchType.Pause] = EPause.Pause;
                     }
                 }
 
