@@ -284,7 +284,7 @@ namespace Editor.Application.Manager
             // Rows tagged Deleated are always excluded, for every TargetType, once the type is
             // TargetKeyword.
             SqlWhere filterTagTypeWhere = DalFactory.EditorDB.Keyword.GetWhereNotEqual(
-                ESqlConnectionSign.And, nameof(JW_Keyword.Tag), ETagType.Deleated);
+                ESqlConnectionSign.And, nameof(JW_Keyword.Tag), ETagType.Del);
 
             where.Add(filterTagTypeWhere);
             return where;

@@ -441,7 +441,7 @@ namespace Editor.Application.Online.Upload
                         plan.Uuid = (reader[JW_Plan.Key_UUID]).ToLong();
                         // Plans whose edit status is 无 are skipped, so only plans with edits can
                         // be chosen for upload.
-                        if (TreeEditStatusHelper.GetTreeStatus(_Key, EDataType.Plan, plan.Uuid) != ETagType.无)
+                        if (TreeEditStatusHelper.GetTreeStatus(_Key, EDataType.Plan, plan.Uuid) != ETagType.None)
                         {
                             psPlanList.Add(plan);
                         }

@@ -93,7 +93,7 @@ namespace Editor.Application.Operate.Advanced
                 // sent, so words held by just some plans are left alone.
                 if (CheckBox_Replace.IsChecked == true)
                 {
-                    ReturnData.EditType = Domain.Common.NegativeWordEditType.EReplace;
+                    ReturnData.EditType = Domain.Common.NegativeWordEditType.Replace;
                     ReturnData.ReplaceNegative = new List<long>();
                     ReturnData.ReplaceExactNegative = new List<long>();
 
@@ -121,7 +121,7 @@ namespace Editor.Application.Operate.Advanced
                 {
                     // Diff mode. Example: shared {A,B}, edited {B,C} gives delete {A} and add {C};
                     // B is untouched.
-                    this.ReturnData.EditType = Domain.Common.NegativeWordEditType.EAdd;
+                    this.ReturnData.EditType = Domain.Common.NegativeWordEditType.Add;
                     //共用的单匹配行
                     List<long> resultNegative = new List<long>();
                     foreach (string item in nagativeDictionary.Keys)
