@@ -3,7 +3,7 @@ using Editor.Domain.CommEnum;
 namespace Editor.Domain.Common.Batch
 {
     /// <summary> 检查页的一行 </summary>
-    public class BatchEditCheckView : NotifyModel
+    public partial class BatchEditCheckView : NotifyModel
     {
         public EBatchDataType DataType { get; set; }
 

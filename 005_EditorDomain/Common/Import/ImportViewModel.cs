@@ -4,7 +4,7 @@ using Editor.Domain.CommEnum;
 namespace Editor.Domain.Common.Import
 {
     /// <summary> 导入页的一行 </summary>
-    public class ImportViewModel : NotifyModel
+    public partial class ImportViewModel : NotifyModel
     {
         public EDataType DataType { get; set; }
 

@@ -4,7 +4,7 @@ using Editor.Domain.CommEnum;
 namespace Editor.Domain.Common.Upload
 {
     /// <summary> 检查页的一行 </summary>
-    public class UploadCheckView : NotifyModel
+    public partial class UploadCheckView : NotifyModel
     {
         public EUploadDataType DataType { get; set; }
 

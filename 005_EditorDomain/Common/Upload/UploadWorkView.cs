@@ -3,7 +3,7 @@ using Editor.Domain.CommEnum;
 namespace Editor.Domain.Common.Upload
 {
     /// <summary> 上传页的一行: one data type's counts, updated while the upload runs. </summary>
-    public class UploadWorkView : NotifyModel
+    public partial class UploadWorkView : NotifyModel
     {
         private long mTotalCount;
         private long mSuccessCount;
