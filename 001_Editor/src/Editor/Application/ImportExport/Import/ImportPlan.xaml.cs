@@ -804,7 +804,7 @@ namespace Editor.Application.ImportExport.Import {
                             SqlWhere lWhereMain = new SqlWhere();
                             lWhereMain.ColumnName = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103090);
                             lWhereMain.Connection = ESqlConnectionSign.And;
-                            lWhereMain.Search = ESqlSearchSign.ST_Contains;
+                            lWhereMain.Search = ESqlSearchSign.Like;
                             lWhereMain.TableName = ImportPlanViewModel.TableName;
                             // The search text is wrapped with fixed strings on both sides before
                             // it goes into the contains filter.

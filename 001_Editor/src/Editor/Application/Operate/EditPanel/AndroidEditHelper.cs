@@ -63,7 +63,7 @@ namespace Editor.Application.Operate.EditPanel
         {
             // In the designer no timer or handlers are set up, and _Inited stays false, so
             // EditCheck rejects every edit.
-            if (JWTransformer.IsDesign()) return;
+            if (ExInterface.IsDesigner) return;
             try
             {
                 // Load requests go through a last-in-first-out timer, so rapid selection changes
@@ -145,7 +145,7 @@ namespace Editor.Application.Operate.EditPanel
         #region 下拉框:选项/取消选项时 执行参数修改
         private void SelectionChanged_Handle(object sender, SelectionChangedEventArgs e)
         {
-            if (JWTransformer.IsDesign()) return;
+            if (ExInterface.IsDesigner) return;
             try
             {
                 if (!EditCheck()) return;
@@ -179,7 +179,7 @@ namespace Editor.Application.Operate.EditPanel
         #region 基础框:数值改变时 执行参数修改
         private void ValueChanged_Handle(object sender, string value)
         {
-            if (JWTransformer.IsDesign()) return;
+            if (ExInterface.IsDesigner) return;
             try
             {
                 if (!EditCheck()) return;
