@@ -19,6 +19,16 @@ namespace Privonex.Tracking
         管理台页面_推广管理_导出_数据 = 1
     }
 
+    /// <summary> One data type's upload counts, as a tracked click carries them (as JSON). </summary>
+    public class TrackingUploadModel
+    {
+        public string DT { get; set; }
+        public long F { get; set; }
+        public long I { get; set; }
+        public long S { get; set; }
+        public long T { get; set; }
+    }
+
     public static class TrackingManager
     {
         public static void Click(model.EModuleCode aModule, long aCode, string aDesc, EDepth aDepth = default(EDepth), string aData = "")
