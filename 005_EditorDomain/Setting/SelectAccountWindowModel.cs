@@ -11,8 +11,10 @@ namespace Editor.Domain.Setting
 
         public string Remark { get; set; }
 
-        public bool Common { get; set; }
+        /// <summary> The mark shown for a frequently used account; empty otherwise. </summary>
+        public string Common { get; set; }
 
-        public bool IsCloud { get; set; }
+        /// <summary> As the account service gives it: 0 for a local account. </summary>
+        public int IsCloud { get; set; }
     }
 }

@@ -898,7 +898,7 @@ namespace Editor.Application.Online.Download
 
             if (this != null)
             {
-                _ = InvokeHelper.InvokeOnCheck(SelectAllCheck, tAction);
+                InvokeHelper.InvokeOnCheck(SelectAllCheck, tAction);
             }
         }
 
