@@ -11,7 +11,8 @@ namespace Editor.Domain.Common
 
         public List<long> SelectIndex { get; set; }
 
-        public object Tag { get; set; }
+        /// <summary> Which search this is (the tree numbers its searches; only the latest applies). </summary>
+        public long Tag { get; set; }
 
         public System.Action<DBKey> LoadCallback { get; set; }
     }

@@ -1,14 +1,12 @@
 namespace Editor.Domain.Common.Download
 {
     /// <summary> 下载报告的一行 </summary>
-    public class DownloadReportDetailItemModel
+    public partial class DownloadReportDetailItemModel
     {
         public string Title { get; set; }
 
         public string Content { get; set; }
 
         public string Desc { get; set; }
-
-        public object TextColor { get; set; }
     }
 }

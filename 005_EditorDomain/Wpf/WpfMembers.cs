@@ -1,6 +1,6 @@
 using System.Windows;
 
-// The WPF build only (the editor): whether a progress row shows its details button.
+// The WPF build only (the editor): what the editor's rows bind to (details buttons, text colours).
 namespace Editor.Domain.Common.Import
 {
     public partial class ImportViewModel
@@ -51,5 +51,14 @@ namespace Editor.Domain.Common.Batch
             get { return mButtonVisibility; }
             set { Set(ref mButtonVisibility, value); }
         }
+    }
+}
+
+namespace Editor.Domain.Common.Download
+{
+    public partial class DownloadReportDetailItemModel
+    {
+        /// <summary> The colour the row's texts take; null keeps the current one. </summary>
+        public System.Windows.Media.Brush TextColor { get; set; }
     }
 }
