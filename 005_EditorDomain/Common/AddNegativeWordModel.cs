@@ -5,8 +5,8 @@ namespace Editor.Domain.Common
     /// <summary> 添加否定关键词 </summary>
     public class AddNegativeWordModel
     {
-        public List<string> Negative { get; set; }
+        public List<long> Negative { get; set; }
 
-        public List<string> ExactNegative { get; set; }
+        public List<long> ExactNegative { get; set; }
     }
 }
