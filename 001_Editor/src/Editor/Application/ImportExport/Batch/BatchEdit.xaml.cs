@@ -168,7 +168,7 @@ namespace Editor.Application.ImportExport.Batch
 
                 //调入校验方法
                 this.mOwnerWindow.SetStep(EBatchStep.check);
-                this.mOwnerWindow.MyBatchCheck.InitControl(info);
+                this.mOwnerWindow.MyBatchCheck.Check(info);
             }
             catch (Exception ex)
             {
