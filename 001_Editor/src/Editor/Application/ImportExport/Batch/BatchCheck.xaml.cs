@@ -125,7 +125,7 @@ namespace Editor.Application.ImportExport.Batch
             {
                 // Switches step first, then hands over the result; Next is enabled only after
                 // completion, so the result is the finished one.
-                this.OwnerWindow.SetStep(EBatchStep.Replace);
+                this.OwnerWindow.SetStep(EBatchStep.Work);
 
                 this.OwnerWindow.MyBatchWork.InitLabel(this.mCheckResult);
             }

@@ -167,7 +167,7 @@ namespace Editor.Application.ImportExport.Batch
                 }
 
                 //调入校验方法
-                this.mOwnerWindow.SetStep(EBatchStep.check);
+                this.mOwnerWindow.SetStep(EBatchStep.Check);
                 this.mOwnerWindow.MyBatchCheck.Check(info);
             }
             catch (Exception ex)

@@ -147,7 +147,7 @@ namespace Editor.Application.ImportExport.Batch
             {
                 // Closing rules apply only while the window is at the value-setting step. Closing
                 // at earlier steps is not intercepted.
-                if (m_OwnerWindow.m_ECurrentBatchStep == EBatchStep.SetValue)
+                if (m_OwnerWindow.m_ECurrentBatchStep == EBatchStep.Work)
                 {
                     switch (mTaskStatus)
                     {
