@@ -17,6 +17,17 @@ namespace Editor.Domain.CommEnum
         DeleteMessage,
         DeleteMessageDesc,
         RestoreMessage,
-        RestoreMessageDesc
+        RestoreMessageDesc,
+        AdvancedSchedule,
+        RegionsRange,
+        NegativeWord,
+        exclude_ip_address,
+        Plan_Create_ExcludeIpsTitle,
+        RelevantContentCount,
+        TabGroupPromptField,
+        TabIdeaPromptField,
+        TabKeywordPromptField,
+        TxtPromptSupportedFieldUnit,
+        FileFilterTxt
     }
 }

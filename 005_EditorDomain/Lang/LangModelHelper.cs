@@ -23,7 +23,18 @@ namespace Editor.Domain.Lang
             { LangKey.DeleteMessage, "确定删除选中的数据？" },
             { LangKey.DeleteMessageDesc, "删除确认" },
             { LangKey.RestoreMessage, "确定还原选中的数据？" },
-            { LangKey.RestoreMessageDesc, "还原确认" }
+            { LangKey.RestoreMessageDesc, "还原确认" },
+            { LangKey.AdvancedSchedule, "推广时段" },
+            { LangKey.RegionsRange, "推广地域" },
+            { LangKey.NegativeWord, "否定关键词" },
+            { LangKey.exclude_ip_address, "IP排除" },
+            { LangKey.Plan_Create_ExcludeIpsTitle, "IP排除（{0}/{1}）" },
+            { LangKey.RelevantContentCount, "否定关键词（{0}）精确否定关键词（{1}）" },
+            { LangKey.TabGroupPromptField, "替换同名单元" },
+            { LangKey.TabIdeaPromptField, "替换同名创意" },
+            { LangKey.TabKeywordPromptField, "替换同名关键词" },
+            { LangKey.TxtPromptSupportedFieldUnit, "支持的字段：{0}" },
+            { LangKey.FileFilterTxt, "文本文件(*.txt)|*.txt" }
         };
 
         public static string GetUiLangByKey(LangKey aKey)

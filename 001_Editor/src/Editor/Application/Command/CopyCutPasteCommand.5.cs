@@ -69,7 +69,7 @@ namespace Editor.Application.Command
             // CreateCommand returns null and no dialog is shown.
             TrackingPaste(EDataType.SeniorDetail);
             // CreateCommand may return null; in that case nothing runs and no dialog is shown.
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteWorkeEventHandler, Domain.CommEnum.ETaskType.AllTask);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.Generic_PasteData), PasteWorkeEventHandler, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);
@@ -142,7 +142,7 @@ namespace Editor.Application.Command
             // The copy is tracked before the task is created, so it is counted even when no task
             // starts.
             TrackingCopy(EDataType.SeniorIos);
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Copy, CopyWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.Generic_CopyData), CopyWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);
@@ -198,7 +198,7 @@ namespace Editor.Application.Command
             // The cut is tracked before the task is created, so it is counted even when no task
             // starts.
             TrackingCut(EDataType.SeniorIos);
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Cut, CutWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.Generic_CutData), CutWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);
@@ -251,7 +251,7 @@ namespace Editor.Application.Command
         internal static void PasteIos(DBKey dbKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
             TrackingPaste(EDataType.SeniorIos);
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.Generic_PasteData), PasteWorkeEventHandlerIos, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);
@@ -314,7 +314,7 @@ namespace Editor.Application.Command
         internal static void CopyByFeature(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
             TrackingCopy(EDataType.SeniorDetail);
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Copy, CopyWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.Generic_CopyData), CopyWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);
@@ -366,7 +366,7 @@ namespace Editor.Application.Command
         internal static void CutByFeature(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
             TrackingCut(EDataType.SeniorDetail);
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Cut, CutWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.Generic_CutData), CutWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);
@@ -420,7 +420,7 @@ namespace Editor.Application.Command
         internal static void PasteByFeature(DBKey dbKey, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
             TrackingPaste(EDataType.SeniorDetail);
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.Generic_PasteData), PasteWorkeEventHandlerByFeature, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);
@@ -484,7 +484,7 @@ namespace Editor.Application.Command
         internal static void CopyByPortal(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
             TrackingCopy(EDataType.SeniorIosMulti);
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Copy, CopyWorkeEventHandlerByPortal, Domain.CommEnum.ETaskType.AllTask);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.Generic_CopyData), CopyWorkeEventHandlerByPortal, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);
@@ -536,7 +536,7 @@ namespace Editor.Application.Command
         internal static void CutByPortal(DBKey dbKey, List<long> aSelectUuids, ExportSelectModel exportSelectModel)
         {
             TrackingCut(EDataType.SeniorIosMulti);
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Cut, CutWorkeEventHandlerByPortal, Domain.CommEnum.ETaskType.AllTask);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.Generic_CutData), CutWorkeEventHandlerByPortal, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);
@@ -589,7 +589,7 @@ namespace Editor.Application.Command
         {
             // The paste is tracked before the task is created, even if no task can be started.
             TrackingPaste(EDataType.SeniorIosMulti);
-            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Res.Language.CopyCutPasteCommand_Paste, PasteIosMultiWork, Domain.CommEnum.ETaskType.AllTask);
+            var taskCommand = Manager.CommandManager.CreateCommand(dbKey, Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.Generic_PasteData), PasteIosMultiWork, Domain.CommEnum.ETaskType.AllTask);
             if (taskCommand != null)
             {
                 TaskProgressBar tp = new TaskProgressBar(taskCommand);

@@ -62,7 +62,7 @@ namespace Editor.Application.ImportExport.Batch
                     case EDataType.Group:
                         {
                             mTreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan);
-                            CheckBox_Replace.Content = ControlLan.Current.TabGroupPromptField;
+                            CheckBox_Replace.Content = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.TabGroupPromptField);
 
                             foreach (var item in BatchColumnSource.Select_Group_Source)
                             {
@@ -77,7 +77,7 @@ namespace Editor.Application.ImportExport.Batch
                     case EDataType.Idea:
                         {
                             mTreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan, EDataType.Group);
-                            CheckBox_Replace.Content = ControlLan.Current.TabIdeaPromptField;
+                            CheckBox_Replace.Content = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.TabIdeaPromptField);
 
                             foreach (var item in BatchColumnSource.Select_Idea_Source)
                             {
@@ -92,7 +92,7 @@ namespace Editor.Application.ImportExport.Batch
                     case EDataType.Keyword:
                         {
                             mTreeHelper = new EditorSelectTreeHelper(MySelectTree, EDataType.Account, EDataType.Plan, EDataType.Group);
-                            CheckBox_Replace.Content = ControlLan.Current.TabKeywordPromptField;
+                            CheckBox_Replace.Content = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.TabKeywordPromptField);
 
                             foreach (var item in BatchColumnSource.Select_Keyword_Source)
                             {
@@ -106,7 +106,7 @@ namespace Editor.Application.ImportExport.Batch
                         break;
                 }
 
-                this.Label_Format.Content = string.Format(ControlLan.Current.TxtPromptSupportedFieldUnit, tips);
+                this.Label_Format.Content = string.Format(Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.TxtPromptSupportedFieldUnit), tips);
 
                 mTreeHelper.ToLoadAsyn(mKey, null);
 
@@ -389,7 +389,7 @@ namespace Editor.Application.ImportExport.Batch
                 openFileDialog.DereferenceLinks = false;
                 openFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 openFileDialog.DefaultExt = ".txt";
-                openFileDialog.Filter = ControlLan.Current.FileFilterTxt; ;
+                openFileDialog.Filter = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.FileFilterTxt); ;
                 openFileDialog.RestoreDirectory = true;
                 if (openFileDialog.ShowDialog() == true)
                 {

@@ -80,10 +80,10 @@ namespace Editor.Application.Operate.Add
                 ComboBox_ShowProb.SelectedIndex = 0;
 
 
-                Button_Schedule.Content = Lang.LRes.AdvancedSchedule;
-                Button_Regions.Content = Lang.LRes.RegionsRange;
-                Button_NegativeWork.Content = Lang.LRes.NegativeWord;
-                Button_ExcludeIps.Content = Lang.LRes.exclude_ip_address;
+                Button_Schedule.Content = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.AdvancedSchedule);
+                Button_Regions.Content = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.RegionsRange);
+                Button_NegativeWork.Content = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.NegativeWord);
+                Button_ExcludeIps.Content = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.exclude_ip_address);
 
                 // Set after the Checked handler is attached so the handler runs now. That disables
                 // the budget box and puts "0" in it, making unlimited the starting state.
@@ -122,13 +122,13 @@ namespace Editor.Application.Operate.Add
                 var ipsList = JsonHelper.Deserialize<List<string>>(mExcludeIps);
                 if (ipsList == null || ipsList.Count == 0)
                 {
-                    Button_ExcludeIps.Content = Lang.LRes.exclude_ip_address;
+                    Button_ExcludeIps.Content = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.exclude_ip_address);
                 }
                 else
                 {
                     // The second argument is a fixed 100. For example, 3 IPs fill the format as
                     // (3, 100).
-                    string content = string.Format(Lang.LRes.Plan_Create_ExcludeIpsTitle, ipsList.Count, 100);
+                    string content = string.Format(Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.Plan_Create_ExcludeIpsTitle), ipsList.Count, 100);
 
                     Button_ExcludeIps.Content = content;
                 }
@@ -199,11 +199,11 @@ namespace Editor.Application.Operate.Add
 
                 if (0 == negativeCount && 0 == exactNegativeCount)
                 {
-                    Button_NegativeWork.Content = Lang.LRes.NegativeWord;
+                    Button_NegativeWork.Content = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.NegativeWord);
                 }
                 else
                 {
-                    string content = string.Format(Lang.LRes.RelevantContentCount, negativeCount, exactNegativeCount);
+                    string content = string.Format(Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.RelevantContentCount), negativeCount, exactNegativeCount);
                     Button_NegativeWork.Content = content;
                 }
             }
@@ -241,7 +241,7 @@ namespace Editor.Application.Operate.Add
                 }
                 else if (string.IsNullOrEmpty(mRegions))
                 {
-                    Button_Regions.Content = Lang.LRes.RegionsRange;
+                    Button_Regions.Content = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.RegionsRange);
                 }
                 else
                 {
@@ -273,7 +273,7 @@ namespace Editor.Application.Operate.Add
 
                 if (string.IsNullOrEmpty(mSchedule))
                 {
-                    Button_Schedule.Content = Lang.LRes.AdvancedSchedule;
+                    Button_Schedule.Content = Domain.Lang.LangModelHelper.GetUiLangByKey(Domain.CommEnum.LangKey.AdvancedSchedule);
                 }
                 else
                 {
