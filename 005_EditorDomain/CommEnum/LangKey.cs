@@ -12,6 +12,22 @@ namespace Editor.Domain.CommEnum
         Generic_CutFaild,
         Generic_PasteData,
         Generic_PasteSuccess,
-        Generic_PasteFaild
+        Generic_PasteFaild,
+        IsAllXTip,
+        DeleteMessage,
+        DeleteMessageDesc,
+        RestoreMessage,
+        RestoreMessageDesc,
+        AdvancedSchedule,
+        RegionsRange,
+        NegativeWord,
+        exclude_ip_address,
+        Plan_Create_ExcludeIpsTitle,
+        RelevantContentCount,
+        TabGroupPromptField,
+        TabIdeaPromptField,
+        TabKeywordPromptField,
+        TxtPromptSupportedFieldUnit,
+        FileFilterTxt
     }
 }

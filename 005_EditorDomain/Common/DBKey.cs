@@ -11,6 +11,7 @@ namespace Editor.Domain.Common
 
         public EDBType DBType { get; set; }
 
+        /// <summary> The kind of database the key names. </summary>
         public EDBType GetDBType()
         {
             return DBType;

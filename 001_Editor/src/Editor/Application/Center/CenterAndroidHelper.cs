@@ -15,13 +15,9 @@ using Editor.Domain.Config;
 using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
-using Editor.Domain.Sys;
 using Pro.Common;
-using Pro.ConfigFile;
 using Pro.ExControls.AttachedProperty;
 using Pro.ExControls.UserControls.Filter;
-using Pro.Extension;
-using Pro.LogHelper;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -1424,14 +1420,14 @@ namespace Editor.Application.Center
                     // held by tempItemSqlSorts then differs, and ClearDisplayTimer sees the sort
                     // change.
                     this.itemSqlSorts = new List<SqlSort>();
-                    ESqlOrder tempOrder = ESqlOrder.ASC;
+                    ESqlOrder tempOrder = ESqlOrder.Asc;
                     switch (sortDirection)
                     {
                         case ListSortDirection.Ascending:
-                            tempOrder = ESqlOrder.ASC;
+                            tempOrder = ESqlOrder.Asc;
                             break;
                         case ListSortDirection.Descending:
-                            tempOrder = ESqlOrder.DESC;
+                            tempOrder = ESqlOrder.Desc;
                             break;
                         default:
                             break;

@@ -16,7 +16,6 @@ using Editor.Domain.SQL.Model;
 using Pro.Common;
 using Pro.ExControls;
 using Pro.ExControls.UserControls;
-using Pro.ExControls.UserControls.Common;
 using Pro.ExControls.UserControls.Filter;
 using System;
 using System.Collections.Concurrent;
@@ -1200,17 +1199,17 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
                 else
                 {
                     this.m_Sorts = new List<SqlSort>();
-                    ESqlOrder order = ESqlOrder.ASC;
+                    ESqlOrder order = ESqlOrder.Asc;
                     switch (sortDirection)
                     {
                         case ListSortDirection.Ascending:
-                            order = ESqlOrder.ASC;
+                            order = ESqlOrder.Asc;
                             break;
                         case ListSortDirection.Descending:
-                            order = ESqlOrder.DESC;
+                            order = ESqlOrder.Desc;
                             break;
                         default:
-                            order = ESqlOrder.ASC;
+                            order = ESqlOrder.Asc;
                             break;
                     }
                     // Sorting by update date orders by ProUpdateIndex first and then by

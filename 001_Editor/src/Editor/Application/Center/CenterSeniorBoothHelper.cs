@@ -17,13 +17,11 @@ using Editor.Domain.SQL.Model;
 using Editor.Domain.SQL;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.CommEnum;
-using Editor.Domain.DBConfig;
 using Editor.Application.CustomControls;
 using Editor.BLL.EditorDB;
 using Editor.BLL;
 using Editor.Domain.EditorDB;
 using System.Collections.ObjectModel;
-using Editor.Domain.EditorDB.Table;
 using Editor.Domain.SQL.Enum;
 using System.ComponentModel;
 using System.Threading;
@@ -1640,17 +1638,17 @@ namespace Editor.Application.Center
                 else
                 {
                     _mGridSqlSorts = new List<SqlSort>();
-                    ESqlOrder order = ESqlOrder.UP;
+                    ESqlOrder order = ESqlOrder.Asc;
                     switch (sortDirection)
                     {
                         case ListSortDirection.Ascending:
-                            order = ESqlOrder.UP;
+                            order = ESqlOrder.Asc;
                             break;
                         case ListSortDirection.Descending:
-                            order = ESqlOrder.DOWN;
+                            order = ESqlOrder.Desc;
                             break;
                         default:
-                            order = ESqlOrder.UP;
+                            order = ESqlOrder.Asc;
                             break;
                     }
                     // A creation-time sort adds adduid in the same direction as a tie-breaker, so

@@ -18,14 +18,12 @@ using Editor.Domain.EditorDB;
 using Editor.Domain.SQL;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
-using Editor.Domain.SQL.Parts;
 using Editor.Application.AppSystem;
 using Pro.Common;
 using Editor.Domain.CommEnum;
 using Editor.Application.CustomControls.CustomDataGrid;
 using Editor.Application.Manager;
 using Editor.Application.Center.Convert;
-using Editor.Domain.Common.Help;
 using Editor.BLL.EditorDB;
 using System.Data.Common;
 using Editor.Application.Operate.ActionPanel;
@@ -1576,18 +1574,18 @@ namespace Editor.Application.Center
                 else
                 {
                     gridSorts = new List<SqlSort>();
-                    ESqlOrder order = ESqlOrder.ASC;
+                    ESqlOrder order = ESqlOrder.Asc;
 
                     switch (sortDirection)
                     {
                         case ListSortDirection.Ascending:
-                            order = ESqlOrder.ASC;
+                            order = ESqlOrder.Asc;
                             break;
                         case ListSortDirection.Descending:
-                            order = ESqlOrder.DESC;
+                            order = ESqlOrder.Desc;
                             break;
                         default:
-                            order = ESqlOrder.ASC;
+                            order = ESqlOrder.Asc;
                             break;
                     }
                     // The OnOff column has no single sort field; it sorts on IsPause then

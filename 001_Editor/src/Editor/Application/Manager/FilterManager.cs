@@ -4,35 +4,21 @@ using System.Collections.Generic;
 using System.Linq;
 using Editor.Domain;
 using Editor.Domain.CommEnum;
-using Editor.Domain.Common.Chart;
 using Editor.Domain.Common.Filter;
-using Editor.Domain.Common.Method;
 using Editor.Domain.Config;
-using Editor.Domain.Db;
-using Editor.Domain.EditorType;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
-using Editor.Domain.SyncWindows;
 using Editor.BLL.Factory;
-using Editor.Domain.EditorV40.WorkflowParam;
 using System.Runtime.Remoting.Messaging;
 using Pro.Common;
 using Editor.Domain;
 using Editor.BLL.EditorDB;
-using Editor.BLL.ReportSql;
-using Editor.Domain.Common.KeyWord;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Common.Report;
 using Editor.Domain.EditorDB;
-using Editor.Domain.EditorV40;
-using Editor.Domain.EditorV40.WorkflowParam;
-using Editor.Domain.EditorV50.Common.KeyWord;
-using Editor.Domain.EditorV50.ViewModel.Keyword;
-using Editor.Domain.PlanPower;
-using Editor.Domain.Report;
 using Editor.Domain.SQL;
 using Newtonsoft.Json.Linq;
 
@@ -353,7 +339,7 @@ namespace Editor.Application.Manager
             var sqlWhere = new SqlWhere
             {
                 Connection = ESqlConnectionSign.And,
-                Search = ESqlSearchSign.Unkown
+                Search = ESqlSearchSign.Base
             };
             try
             {
@@ -445,7 +431,7 @@ namespace Editor.Application.Manager
                 //重新赋值
                 tWhere.Wheres = new List<SqlWhere>();
                 tWhere.ColumnName = "";
-                tWhere.Search = ESqlSearchSign.Unkown;
+                tWhere.Search = ESqlSearchSign.Base;
                 tWhere.Connection = ESqlConnectionSign.And;
                 tWhere.Value = "";
                 //存在一个多关键词匹配问题
@@ -458,12 +444,12 @@ namespace Editor.Application.Manager
                     {
                         var otherTextWhere = new SqlWhere();
                         otherTextWhere.Wheres = new List<SqlWhere>();
-                        otherTextWhere.Search = ESqlSearchSign.Unkown;
+                        otherTextWhere.Search = ESqlSearchSign.Base;
                         otherTextWhere.Connection = ESqlConnectionSign.Or;
 
                         var otherTextWhere2 = new SqlWhere();
                         otherTextWhere2.Wheres = new List<SqlWhere>();
-                        otherTextWhere2.Search = ESqlSearchSign.Unkown;
+                        otherTextWhere2.Search = ESqlSearchSign.Base;
                         otherTextWhere2.Connection = ESqlConnectionSign.Or;
 
 
@@ -481,13 +467,13 @@ namespace Editor.Application.Manager
                             };
                             if (index < 500)
                             {
-                                otherTextWhere.Search = ESqlSearchSign.Unkown;
+                                otherTextWhere.Search = ESqlSearchSign.Base;
                                 otherTextWhere.Connection = ESqlConnectionSign.Or;
                                 otherTextWhere.Wheres.Add(itemWhere);
                             }
                             else
                             {
-                                otherTextWhere2.Search = ESqlSearchSign.Unkown;
+                                otherTextWhere2.Search = ESqlSearchSign.Base;
                                 otherTextWhere2.Connection = ESqlConnectionSign.Or;
                                 otherTextWhere2.Wheres.Add(itemWhere);
                             }
@@ -525,12 +511,12 @@ namespace Editor.Application.Manager
                     {
                         var otherTextWhere = new SqlWhere();
                         otherTextWhere.Wheres = new List<SqlWhere>();
-                        otherTextWhere.Search = ESqlSearchSign.Unkown;
+                        otherTextWhere.Search = ESqlSearchSign.Base;
                         otherTextWhere.Connection = ESqlConnectionSign.And;
 
                         var otherTextWhere2 = new SqlWhere();
                         otherTextWhere2.Wheres = new List<SqlWhere>();
-                        otherTextWhere2.Search = ESqlSearchSign.Unkown;
+                        otherTextWhere2.Search = ESqlSearchSign.Base;
                         otherTextWhere2.Connection = ESqlConnectionSign.And;
 
 
@@ -548,13 +534,13 @@ namespace Editor.Application.Manager
                             };
                             if (index < 500)
                             {
-                                otherTextWhere.Search = ESqlSearchSign.Unkown;
+                                otherTextWhere.Search = ESqlSearchSign.Base;
                                 otherTextWhere.Connection = ESqlConnectionSign.And;
                                 otherTextWhere.Wheres.Add(itemWhere);
                             }
                             else
                             {
-                                otherTextWhere2.Search = ESqlSearchSign.Unkown;
+                                otherTextWhere2.Search = ESqlSearchSign.Base;
                                 otherTextWhere2.Connection = ESqlConnectionSign.And;
                                 otherTextWhere2.Wheres.Add(itemWhere);
                             }
@@ -657,7 +643,7 @@ namespace Editor.Application.Manager
 
                 // This replaces the In/NotIn built by the caller with the two-branch structure.
                 tWhere.Connection = ESqlConnectionSign.And;
-                tWhere.Search = ESqlSearchSign.Unkown;
+                tWhere.Search = ESqlSearchSign.Base;
                 tWhere.Wheres = new List<SqlWhere> { firstWhere, secondWhere };
             }
             catch (Exception ex)
@@ -708,7 +694,7 @@ namespace Editor.Application.Manager
                 // table.
                 tWhere.Wheres = new List<SqlWhere> { rangeWhere };
                 tWhere.Connection = ESqlConnectionSign.And;
-                tWhere.Search = ESqlSearchSign.Unkown;
+                tWhere.Search = ESqlSearchSign.Base;
 
             }
             catch (Exception ex)

@@ -18,7 +18,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 
 using System.Windows.Threading;
-using Pro.Common.Logging;
 
 namespace Editor.Application.ImportExport.Export
 {
@@ -257,7 +256,7 @@ namespace Editor.Application.ImportExport.Export
                 tTask.Key = mKey;
 
                 string tSearch = this.textBox_Search.Text.Trim();
-                tTask.Search[TreeViewSearchType.Search] = tSearch;
+                tTask.Search[TreeViewSearchType.Text] = tSearch;
 
                 if (this.comboBox_Search.SelectedItem != null)
                 {
@@ -267,7 +266,7 @@ namespace Editor.Application.ImportExport.Export
                     switch (tSearchValue)
                     {
                         case 1://暂停
-                            tTask.Search[TreeViewSearchType.Condition] = EPause.否;
+                            tTask.Search[TreeViewSearchType.Pause] = EPause.Off;
                             break;
                         default:
                             break;

@@ -1,4 +1,3 @@
-using Pro.ExControls.LabControls;
 using Pro.ExControls.Windows;
 using System;
 using System.Windows.Controls;
@@ -14,7 +13,7 @@ using Editor.Domain.Config;
 
 
 using wc=System.Windows.Controls;
-using System.Runtime.CompilerServices;using Editor.Domain.Hinter;using System.Threading;using System.Windows;using System.Diagnostics;
+using System.Runtime.CompilerServices;using System.Threading;using System.Windows;using System.Diagnostics;
 
 namespace Editor.Application.ImportExport.Import
 {
@@ -92,8 +91,8 @@ namespace Editor.Application.ImportExport.Import
                 {
                     // Wait means the user never confirmed a selection, so the command is completed
                     // as unsuccessful.
-                    case ETaskStatus.Wait: this.mCommand.Complate(false); break;
-                    case ETaskStatus.Running:
+                    case ETaskStatus.None: this.mCommand.Complate(false); break;
+                    case ETaskStatus.Run:
                         if (!this.mCommand.IsCancel)
                         {
                             if (MessageDialog.Show("提示", "否立即停止导入操作？", System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
@@ -554,7 +553,7 @@ namespace Editor.Application.ImportExport.Import
                     this.aProgressBar.Value = 2;
                     this.MyImportWork.Visibility = Visibility.Visible;
                     this.MyImportSelect.Visibility = Visibility.Hidden;
-                    this.mTaskStatus = Editor.Domain.CommEnum.ETaskStatus.Running;
+                    this.mTaskStatus = Editor.Domain.CommEnum.ETaskStatus.Run;
                     // The status becomes Running before the task starts, so closing during the
                     // import asks for confirmation.
                     this.mCommand.AsynExcute(info);

@@ -158,7 +158,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -176,7 +176,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error("【Plan_Click】", ex);
+                LogHelper.Log.Print.Error("【Plan_Click】", ex);
             }
         }
 
@@ -218,11 +218,11 @@ namespace Editor.Application.Online.Download
 
                 // Only the ID column is read back, because the local query only needs to know
                 // which online plan IDs already exist in the local database.
-                var tColumns = new List<SqlColumn> { new SqlColumn { ColumnName = JW_Plan.FN_ID } };
+                var tColumns = new List<SqlColumn> { new SqlColumn { ColumnName = nameof(JW_Plan.ID) } };
 
                 var tWheres = new List<SqlWhere>();
                 var tSqlWhere = new SqlWhere();
-                tSqlWhere.ColumnName = JW_Plan.FN_ID;
+                tSqlWhere.ColumnName = nameof(JW_Plan.ID);
                 tSqlWhere.Connection = ESqlConnectionSign.And;
                 tSqlWhere.Search = ESqlSearchSign.In;
                 tSqlWhere.TableName = JW_Plan.TableName;
@@ -235,7 +235,7 @@ namespace Editor.Application.Online.Download
                 {
                     while (reader.Read())
                     {
-                        var tId = reader[JW_Plan.FN_ID].ToLong();
+                        var tId = reader[nameof(JW_Plan.ID)].ToLong();
                         dicLocalPlans[tId] = "";
                     }
                 }, tColumns.ToArray());
@@ -266,7 +266,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -323,7 +323,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -353,7 +353,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -428,7 +428,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -489,7 +489,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // A plan whose check throws is left out of the filtered list.
                 return false;
             }
@@ -503,7 +503,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -515,7 +515,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -610,7 +610,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -636,7 +636,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
 
             return tSV;
@@ -690,7 +690,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -725,7 +725,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 return null;
             }
         }
@@ -755,7 +755,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -785,7 +785,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -801,7 +801,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -847,7 +847,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -864,7 +864,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -876,7 +876,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -898,7 +898,7 @@ namespace Editor.Application.Online.Download
 
             if (this != null)
             {
-                _ = InvokeHelper.InvokeOnCheck(SelectAllCheck, tAction);
+                InvokeHelper.InvokeOnCheck(SelectAllCheck, tAction);
             }
         }
 
@@ -934,7 +934,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -962,7 +962,7 @@ namespace Editor.Application.Online.Download
             }
             catch (Exception ex)
             {
-                _ = LogHelper.Log.Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

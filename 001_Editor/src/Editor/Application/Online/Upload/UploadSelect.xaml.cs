@@ -90,7 +90,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -145,7 +145,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -167,7 +167,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -210,7 +210,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -271,7 +271,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -321,7 +321,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -356,7 +356,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -382,7 +382,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -425,8 +425,8 @@ namespace Editor.Application.Online.Upload
                 }
 
                 List<SqlColumn> sqlColumns = new List<SqlColumn>();
-                sqlColumns.Add(new SqlColumn { ColumnName = JW_Plan.CID, TableName = JW_Plan.TableName });
-                sqlColumns.Add(new SqlColumn { ColumnName = JW_Plan.CName, TableName = JW_Plan.TableName });
+                sqlColumns.Add(new SqlColumn { ColumnName = JW_Plan.Key_UUID, TableName = JW_Plan.TableName });
+                sqlColumns.Add(new SqlColumn { ColumnName = nameof(JW_Plan.Name), TableName = JW_Plan.TableName });
 
                 // Only the ID and name columns are requested. Each row is read inside the callback
                 // while the reader is still open.
@@ -437,11 +437,11 @@ namespace Editor.Application.Online.Upload
                         var plan = new UploadSelectView();
                         plan.DataType = EDataType.Plan;
                         plan.VDataType = EDataType.Plan.GetAttachBinderData();
-                        plan.Name = reader[JW_Plan.CName].ToString();
-                        plan.Uuid = (reader[JW_Plan.CID]).ToLong();
+                        plan.Name = reader[nameof(JW_Plan.Name)].ToString();
+                        plan.Uuid = (reader[JW_Plan.Key_UUID]).ToLong();
                         // Plans whose edit status is 无 are skipped, so only plans with edits can
                         // be chosen for upload.
-                        if (TreeEditStatusHelper.GetTreeStatus(_Key, EDataType.Plan, plan.Uuid) != ETagType.无)
+                        if (TreeEditStatusHelper.GetTreeStatus(_Key, EDataType.Plan, plan.Uuid) != ETagType.None)
                         {
                             psPlanList.Add(plan);
                         }
@@ -457,7 +457,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -505,7 +505,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -530,7 +530,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -575,7 +575,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -613,7 +613,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                Pro.Debug.PrintError(ex);
+                LogHelper.Log.Print.Error(ex);
                 // A row whose test throws is hidden rather than shown.
                 return false;
             }

@@ -6,12 +6,8 @@ using Editor.Domain.Common;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.Common.Report;
 using Editor.Domain.Common.Export;
-using Editor.Domain.Common.Take;
-using Editor.Domain.PlanLog;
 using Editor.Application.Operate.Advanced;
 using Editor.Application.Search;
-using Editor.Domain.Common.Tree;
-using Editor.Domain.Statistics;
 using Microsoft.Win32;
 using Pro.Common;
 using Pro.ExControls.Windows;
@@ -969,10 +965,10 @@ namespace Editor.Application.Operate.ActionPanel
                         // and logged below, and nothing is edited.
                         switch (URLEditModel.EditType)
                         {
-                            case EWordEditType.插入:
+                            case EWordEditType.Insert:
                                 WordEditCommand.WordIdeaInsert(Key, rSelect, (WordInsertEditModel)URLEditModel.EditModel);
                                 break;
-                            case EWordEditType.替换:
+                            case EWordEditType.Replace:
                                 WordEditCommand.WordIdeaReplace(Key, rSelect, (WordReplaceEditModel)URLEditModel.EditModel);
                                 break;
                             case EWordEditType.截取:

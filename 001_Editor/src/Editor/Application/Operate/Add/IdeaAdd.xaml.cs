@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Privonex.Debug;
 using Pro.ExControls.Windows;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Common;
@@ -223,7 +222,7 @@ namespace Editor.Application.Operate.Add
 
                 // Keywords are trimmed, so leading and trailing spaces do not change the result.
                 string KeyWords = textBox_Search.Text.Trim();
-                Task.Search[TreeViewSearchType.SearchWords] = KeyWords;
+                Task.Search[TreeViewSearchType.Text] = KeyWords;
                 // "All" adds no filter beyond the keywords.
                 if (radioButton_All.IsChecked == true)
                 {
@@ -232,7 +231,7 @@ namespace Editor.Application.Operate.Add
                 {
                     // Per the inline note, ExistStatus 0 with the Idea type selects the empty
                     // groups, meaning groups without ideas.
-                    Task.Search[TreeViewSearchType.SearchExist] = new TreeViewSearchExist()
+                    Task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,//刷新所有空目录使用
                         Type = EDataType.Idea
@@ -240,7 +239,7 @@ namespace Editor.Application.Operate.Add
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    Task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Online;
+                    Task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {
@@ -398,9 +397,9 @@ namespace Editor.Application.Operate.Add
 
                 //创意投放状态
                 CommonControlItem pauseItem = null;
-                // Stays NoSet when the combo box has no selected item; OnCreat selects index 0, so
+                // Stays Off when the combo box has no selected item; OnCreat selects index 0, so
                 // normally the first pause option is used.
-                EPause pause = EPause.NoSet;
+                EPause pause = EPause.Off;
                 pauseItem = ComboBox_Pause.SelectedItem as CommonControlItem;
                 if (pauseItem != null)
                 {

@@ -8,7 +8,6 @@ using Editor.BLL.Factory;
 using Editor.Domain.Common;
 using Editor.Domain.CommEnum;
 using Editor.Domain.EditorDB;
-using Editor.Domain.Model;
 using Editor.Domain.SQL.Model;
 using Privonex.MainSDK.Models;
 using Pro.Common;
@@ -160,7 +159,7 @@ namespace Editor.Application.Operate.EditPanel
                 string _ReplaceExcludeIpsMemoryStr = "";
                 if (returnData.ReplaceExcludeIps != null && returnData.ReplaceExcludeIps.Count > 0)
                 {
-                    _ReplaceExcludeIpsMemoryStr = MyJson.SerializeObject(returnData.ReplaceExcludeIps);
+                    _ReplaceExcludeIpsMemoryStr = Editor.Domain.Common.JsonHelper.SerializeObject(returnData.ReplaceExcludeIps);
                 }
                 // Only a changed serialized string is sent, so confirming without changes issues
                 // no edit.

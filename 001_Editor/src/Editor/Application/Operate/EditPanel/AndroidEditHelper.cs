@@ -63,7 +63,7 @@ namespace Editor.Application.Operate.EditPanel
         {
             // In the designer no timer or handlers are set up, and _Inited stays false, so
             // EditCheck rejects every edit.
-            if (JWTransformer.IsDesign()) return;
+            if (ExInterface.IsDesigner) return;
             try
             {
                 // Load requests go through a last-in-first-out timer, so rapid selection changes
@@ -145,7 +145,7 @@ namespace Editor.Application.Operate.EditPanel
         #region 下拉框:选项/取消选项时 执行参数修改
         private void SelectionChanged_Handle(object sender, SelectionChangedEventArgs e)
         {
-            if (JWTransformer.IsDesign()) return;
+            if (ExInterface.IsDesigner) return;
             try
             {
                 if (!EditCheck()) return;
@@ -165,7 +165,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     else
                     {
-                        EditCommand.Android_Edit(_CurSrcKey, _CurUuids, MAndroid.SMProperty.Pause, aPause);
+                        EditCommand.Android_Edit(_CurSrcKey, _CurUuids, nameof(MAndroid.Pause), aPause);
                     }
                 }
             }
@@ -179,7 +179,7 @@ namespace Editor.Application.Operate.EditPanel
         #region 基础框:数值改变时 执行参数修改
         private void ValueChanged_Handle(object sender, string value)
         {
-            if (JWTransformer.IsDesign()) return;
+            if (ExInterface.IsDesigner) return;
             try
             {
                 if (!EditCheck()) return;
@@ -242,7 +242,7 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     switch (aProperty)
                     {
-                        case MAndroid.SMProperty.AppnameH1:
+                        case nameof(MAndroid.AppnameH1):
                             {
                                 if (_CurChangeAndroid.AppnameH1 != aValue)
                                 {
@@ -251,7 +251,7 @@ namespace Editor.Application.Operate.EditPanel
                                 }
                             }
                             break;
-                        case MAndroid.SMProperty.AndroiddownloadUrl:
+                        case nameof(MAndroid.AndroiddownloadUrl):
                             {
                                 if (_CurChangeAndroid.AndroiddownloadUrl != aValue)
                                 {
@@ -260,7 +260,7 @@ namespace Editor.Application.Operate.EditPanel
                                 }
                             }
                             break;
-                        case MAndroid.SMProperty.AndroiddetailUrl:
+                        case nameof(MAndroid.AndroiddetailUrl):
                             {
                                 if (_CurChangeAndroid.AndroiddetailUrl != aValue)
                                 {
@@ -269,7 +269,7 @@ namespace Editor.Application.Operate.EditPanel
                                 }
                             }
                             break;
-                        case MAndroid.SMProperty.PicImg:
+                        case nameof(MAndroid.PicImg):
                             {
                                 if (_CurChangeAndroid.PicImg != aValue)
                                 {

@@ -2,7 +2,6 @@ using Editor.Application.CustomControls.SyteNor;
 using Editor.BLL.Factory;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
-using Editor.Domain.Properties;
 using Privonex.shenmaapi.Model;
 
 using Pro.Common;
@@ -172,7 +171,7 @@ namespace Editor.Application.Operate.TemplateControls
                     return;
                 }
 
-                List<PhoneLibRelation> list = MyJson.Deserialize<List<PhoneLibRelation>>(md.PhoneLibRelations);
+                List<PhoneLibRelation> list = Editor.Domain.Common.JsonHelper.Deserialize<List<PhoneLibRelation>>(md.PhoneLibRelations);
                 if (list != null && list.Count > 0)
                 {
                     PhoneLibRelation rla = list[0];

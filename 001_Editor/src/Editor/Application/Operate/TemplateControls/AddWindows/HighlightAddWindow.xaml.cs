@@ -13,7 +13,6 @@ using Editor.Domain.CommEnum;
 using Editor.Domain.Config;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Error;
-using Editor.Domain.Log;
 using log4net;
 using Pro.ExControls.Windows;
 
@@ -180,7 +179,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 else if (radioButton_Empty.IsChecked == true)
                 {
                     // The "empty" filter matches entries whose Unit existence status is 0.
-                    task.Search[TreeViewSearchType.ExistUnit] = new TreeViewSearchExist
+                    task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist
                     {
                         ExistStatus = 0,
                         Type = EDataType.Highlight
@@ -188,7 +187,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.OnLineStatus] = EOnlineStatus.Valid;
+                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {

@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Pro.Extension.StringExtend;
 using System.ComponentModel;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Common;
 using Editor.Domain.CommEnum;
-using Editor.Domain.Const;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Error;
-using Editor.Domain.Images;
-using Editor.Domain.Mission;
-using Editor.Domain.Track;
 using Pro.ExControls.Windows;
 using Editor.Application.Command;
 using System.Windows.Threading;
@@ -212,7 +207,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 string searchString = this.textBox_Search.Text.Trim();
                 // The trimmed text is always set, even when it is empty. The status filters below
                 // are combined with it, so the text and the radio choice both apply.
-                searchTask.Search[TreeViewSearchType.Macth] = searchString;
+                searchTask.Search[TreeViewSearchType.Text] = searchString;
 
                 //存在，未添加，无关
                 if (radioButton_All.IsChecked == true)

@@ -5,12 +5,10 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Pro.Common.Config;
 using Pro.ExControls.Windows;
 using Editor.Application.MainWindow;
 using Editor.Domain.Config;
 using Editor.Domain.CommEnum;
-using Editor.BLL.User;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Common;
 using Editor.Application.Command;
@@ -198,11 +196,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    a_Task.Search[TreeViewSearchType.OnlineType] = EOnlineStatus.Effect;
+                    a_Task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {
-                    a_Task.Search[TreeViewSearchType.Paused] = EPause.Paused;
+                    a_Task.Search[TreeViewSearchType.Pause] = EPause.Pause;
                 }
 
                 // Focus is captured before disabling, because a disabled TextBox loses keyboard

@@ -14,26 +14,8 @@ using Editor.Domain.Common;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Config;
 using Editor.Domain.Error;
-using Editor.Domain.HelperTask;
-using Editor.Domain.Info;
-using Editor.Domain.LoadSearch;
-using Editor.Domain.Static;
 using Editor.Domain.EditorDB;
-using Editor.Domain.Entity;
-using Editor.Domain.Helper;
-using Editor.Domain.RightMenuInfo;
-using Editor.Domain.SearchInfo;
-using Editor.Domain.UIConfig;
-using Editor.Domain.Template;
-using Editor.Bll.Bll;
-using Editor.Bll.Helper;
-using Editor.Bll.LoadSearch;
-using Editor.Bll.Match;
-using Editor.Bll.Query;
-using Editor.Bll.Script;
-using Editor.Bll.UILayout;
 using Editor.Bll.Validate.Template;
-using Editor.BLL.Common;
 using Editor.BLL.EditorDB;
 using Editor.Application.Command;
 
@@ -187,7 +169,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 TreeViewSearchTask task = new TreeViewSearchTask();
                 task.Key = myKey;
                 string text = textBox_Search.Text.Trim();
-                task.Search[TreeViewSearchType.KeyWord] = text;
+                task.Search[TreeViewSearchType.Text] = text;
                 // All adds no status condition, so only the keyword filters.
                 if (radioButton_All.IsChecked == true)
                 {
@@ -204,11 +186,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.ECanConnect;
+                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.Pause] = EPause.ECanUse;
+                    task.Search[TreeViewSearchType.Pause] = EPause.Off;
                 }
 
                 bool isFocus = textBox_Search.IsFocused;

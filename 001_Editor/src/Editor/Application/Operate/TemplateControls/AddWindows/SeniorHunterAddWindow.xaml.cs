@@ -4,7 +4,6 @@ using Editor.BLL.EditorDB;
 using Editor.Domain.Common;
 using System.Windows.Threading;
 using Editor.Application.MainWindow;
-using Editor.Domain.OtherDB;
 using Editor.Domain.Error;
 using Editor.BLL.Validate.Template;
 using Pro.ExControls.Windows;
@@ -13,7 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Editor.Application.Command;
 using Editor.Domain.CommEnum;
-using Editor.BLL.OtherDB;
 using Editor.Domain.Config;
 using Editor.Domain.EditorDB;
 using System.Windows.Input;
@@ -213,7 +211,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 TreeViewSearchTask task = new TreeViewSearchTask();
                 task.Key = _key;
                 string word = textBox_Search.Text.Trim();
-                task.Search[TreeViewSearchType.Title] = word;
+                task.Search[TreeViewSearchType.Name] = word;
                 // "All" adds no filter beyond the title. The other choices each add exactly one
                 // condition, because the radio buttons are exclusive.
                 if (radioButton_All.IsChecked == true)
@@ -230,7 +228,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.Show] = (EOnlineStatus.Effective);
+                    task.Search[TreeViewSearchType.OnlineStatus] = (EOnlineStatus.Effective);
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {

@@ -11,8 +11,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
     using Editor.Bll.Validate.Template;
     using Editor.BLL.EditorDB;
     using Editor.Domain.EditorDB;
-    using Privonex.Base.Common;
-    using Privonex.Base.Log;
     using Pro.ExControls.Windows;
     using System.Windows.Threading;
     using Editor.Domain.Config;
@@ -205,7 +203,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 task.Key = Key;
                 // The name is trimmed, so text made only of spaces searches with an empty name.
                 string x = textBox_Search.Text.Trim();
-                task.Search[TreeViewSearchType.TargetName] = x;
+                task.Search[TreeViewSearchType.Name] = x;
 
                 //状态检索
                 if (radioButton_All.IsChecked != true)
@@ -216,11 +214,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     else if (radioButton_Effective.IsChecked == true)
                     {
-                        task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.effective;
+                        task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Effective;
                     }
                     else if (radioButton_Pause.IsChecked == true)
                     {
-                        task.Search[TreeViewSearchType.Pause] = EPause.yes;
+                        task.Search[TreeViewSearchType.Pause] = EPause.Pause;
                     }
                 }
 
@@ -359,7 +357,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 //获取数据
                 MSeniorIos item = MyControl.GetDataModel();
                 //验证数据
-                Domain.Error.ValidResult result = SeniorIosValidate.Validate(Key, item);
+                Domain.Common.ValidResult result = SeniorIosValidate.Validate(Key, item);
                 // A null result counts as valid. Only a result flagged as an error blocks the
                 // save.
                 if (result != null && result.IsError)
