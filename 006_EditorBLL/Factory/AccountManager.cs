@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Privonex.MainSDK;
 using Privonex.MainSDK.Models;
+using Pro.PlatformShenma;
 
 namespace Editor.BLL.Factory
 {
@@ -18,6 +19,14 @@ namespace Editor.BLL.Factory
         public static Action GotoAccountManage;
 
         public static Action ReloadAccountList;
+
+        /// <summary>
+        /// Whether the account's client is signed in (the flag: whether the caller may ask the user
+        /// to sign in): Success for an account the signed-in user has, else not signed in. The host
+        /// may answer it through its sign-in window instead.
+        /// </summary>
+        public static Func<long, bool, CheckLoginResult> CheckClientLoginStatus = (aAccountId, aAskUser) =>
+            new CheckLoginResult { ResultType = GetAccountByID(aAccountId) != null ? LoginResultType.Success : LoginResultType.None };
 
         public static ResPermissions GetPermission()
         {

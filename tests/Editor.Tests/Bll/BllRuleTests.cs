@@ -170,6 +170,15 @@ namespace Editor.Tests.Bll
             }
         }
 
+        [Theory]
+        [InlineData(7, Pro.PlatformShenma.LoginResultType.Success)]
+        [InlineData(8, Pro.PlatformShenma.LoginResultType.None)]
+        public void CheckClientLoginStatus_SignsInOnlyTheUsersAccounts(long aAccountId, Pro.PlatformShenma.LoginResultType aExpected)
+        {
+            Privonex.MainSDK.AccountService.SaveAcc(new Privonex.MainSDK.Models.ResGetAccList { AccID = 7, AccName = "a" });
+            Assert.Equal(aExpected, AccountManager.CheckClientLoginStatus(aAccountId, false).ResultType);
+        }
+
         [Fact]
         public void NegativeWords_KeepOneUuidPerWord()
         {
