@@ -43,7 +43,7 @@ namespace Editor.Application.Command
                 // the application dispatcher. Index 1 is the paste tab.
                 InvokeHelper.Invoke(System.Windows.Application.Current, delegate ()
                 {
-                    MainWindow.GetWindow().TabControls.SelectedIndex = 1;
+                    Views.MainView.GetWindow().TabControls.SelectedIndex = 1;
                 });
                 // Only the key and ids are recorded, so the items are read when the paste runs.
                 // This happens after the tab switch, so an exception here leaves the paste tab
@@ -106,7 +106,7 @@ namespace Editor.Application.Command
 
                 InvokeHelper.Invoke(System.Windows.Application.Current, delegate ()
                 {
-                    MainWindow.GetWindow().TabControls.SelectedIndex = 1;
+                    Views.MainView.GetWindow().TabControls.SelectedIndex = 1;
                 });
                 CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, Domain.CommEnum.EDataType.SeniorBooth, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
@@ -158,7 +158,7 @@ namespace Editor.Application.Command
 
                 InvokeHelper.Invoke(System.Windows.Application.Current, delegate ()
                 {
-                    MainWindow.GetWindow().TabControls.SelectedIndex = 1;
+                    Views.MainView.GetWindow().TabControls.SelectedIndex = 1;
                 });
                 CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, Domain.CommEnum.EDataType.SeniorBanner, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");
@@ -214,7 +214,7 @@ namespace Editor.Application.Command
 
                 InvokeHelper.Invoke(System.Windows.Application.Current, delegate ()
                 {
-                    MainWindow.GetWindow().TabControls.SelectedIndex = 1;
+                    Views.MainView.GetWindow().TabControls.SelectedIndex = 1;
                 });
                 // Storing 剪切 makes a successful paste clear the data afterwards, unlike a copy.
                 CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, Domain.CommEnum.EDataType.SeniorAndroidMulti, aBKey, aSelectUuids);
@@ -267,7 +267,7 @@ namespace Editor.Application.Command
 
                 InvokeHelper.Invoke(System.Windows.Application.Current, delegate ()
                 {
-                    MainWindow.GetWindow().TabControls.SelectedIndex = 1;
+                    Views.MainView.GetWindow().TabControls.SelectedIndex = 1;
                 });
                 CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, Domain.CommEnum.EDataType.SeniorBooth, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "剪切完成");
@@ -319,7 +319,7 @@ namespace Editor.Application.Command
 
                 InvokeHelper.Invoke(System.Windows.Application.Current, delegate ()
                 {
-                    MainWindow.GetWindow().TabControls.SelectedIndex = 1;
+                    Views.MainView.GetWindow().TabControls.SelectedIndex = 1;
                 });
                 CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, Domain.CommEnum.EDataType.SeniorBanner, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "剪切完成");
@@ -591,7 +591,7 @@ namespace Editor.Application.Command
                 // task.
                 InvokeHelper.Invoke(System.Windows.Application.Current, delegate ()
                 {
-                    MainWindow.GetWindow().TabControls.SelectedIndex = 1;
+                    Views.MainView.GetWindow().TabControls.SelectedIndex = 1;
                 });
                 CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, Domain.CommEnum.EDataType.SeniorBooking, aBKey, aSelectUuids);
                 aTCommand.Complate(true, null, "复制完成");

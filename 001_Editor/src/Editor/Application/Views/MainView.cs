@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Controls;
 using Editor.Application.MainWindow;
 
 namespace Editor.Application.Views
@@ -13,6 +14,18 @@ namespace Editor.Application.Views
             Title = "Editor";
             WindowState = WindowState.Maximized;
             Content = new EditorWindow();
+        }
+
+        /// <summary> The main window of the running program. </summary>
+        public static MainView GetWindow()
+        {
+            return System.Windows.Application.Current.MainWindow as MainView;
+        }
+
+        /// <summary> The editor's tabs (the center grid's kinds). </summary>
+        public TabControl TabControls
+        {
+            get { return ((EditorWindow)Content).MyCenterGrid.MyEditorTabControl; }
         }
 
         /// <summary>

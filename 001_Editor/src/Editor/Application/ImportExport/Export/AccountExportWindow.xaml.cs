@@ -455,7 +455,7 @@ namespace Editor.Application.ImportExport.Export
                         this.LabelForAccount.Visibility = Visibility.Hidden;
                     });
                 }
-                else if (this.mSelectType == EExportSelectType.BasicData)
+                else if (this.mSelectType == EExportSelectType.BasicInfo)
                 {
                     InvokeHelper.Invoke(this, () =>
                     {

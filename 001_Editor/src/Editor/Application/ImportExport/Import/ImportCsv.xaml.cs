@@ -231,7 +231,7 @@ namespace Editor.Application.ImportExport.Import
                         csv.Configuration.Delimiter = delimiter;
                         csv.ReadHeader();
 
-                        string[] arr = csv.FieldHeaders;
+                        string[] arr = csv.Context.HeaderRecord;
                         if (arr != null && arr.Length > 0)
                         {
                             foreach (string column in arr)

@@ -19,6 +19,7 @@ namespace Editor.Application.ImportExport.Import {
     using Editor.Domain.EditorDB;
     using Editor.Domain.SQL.Enum;
     using Editor.Domain.SQL.Model;
+    using Privonex.MainSDK.Models;
 
     /// <summary>
     /// 计划导入
@@ -743,7 +744,7 @@ namespace Editor.Application.ImportExport.Import {
             try {
                 // Other platform types return null, which SetAccountList treats like an empty list
                 // and clears the combo box and grid.
-                if (aType != Editor.Domain.CommEnum.EPlatformType.KYApi) {
+                if (aType != Editor.Domain.CommEnum.EPlatformType.Shenma) {
                     return null;
                 }
                 //取账套列表
@@ -764,7 +765,7 @@ namespace Editor.Application.ImportExport.Import {
                         // Local accounts are listed only with the local-account permission; all
                         // other accounts are listed whatever the permission.
                         if (lCheckPermission || lAcc.ShenmaData.IsCloud != EAccountLib.Local) {
-                            lAccountList.Add(new MAccountSelect() { AccountName = lAcc.AccName, AccountID = lAcc.AccID, IsCloud = lAcc.ShenmaData.IsCloud });
+                            lAccountList.Add(new MAccountSelect() { AccountName = lAcc.AccName, AccountID = lAcc.AccID, IsCloud = lAcc.ShenmaData.IsCloud != EAccountLib.Local });
                         }
                     }
                 }
