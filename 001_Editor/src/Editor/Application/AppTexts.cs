@@ -106,6 +106,7 @@ namespace Editor.Application
         private static readonly Dictionary<string, string> mTexts = new Dictionary<string, string>
         {
             { "Common", "通用" },
+            { "SaveFile", "导出数据" },
             { "group_edit", "单元编辑" },
             { "task_throw_exception", "任务执行出错" },
             { "task_word_update_failed", "关键词修改失败" },

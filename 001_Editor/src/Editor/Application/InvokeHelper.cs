@@ -36,5 +36,13 @@ namespace Editor.Application
                 lDispatcher.Invoke(aAction, aPriority);
             }
         }
+
+        /// <summary>
+        /// Queues the action on the control's dispatcher and returns at once.
+        /// </summary>
+        public static void BeginInvoke(this DispatcherObject aObj, Action aAction, DispatcherPriority aPriority = DispatcherPriority.Normal)
+        {
+            GetDispatcher(aObj).BeginInvoke(aAction, aPriority);
+        }
     }
 }

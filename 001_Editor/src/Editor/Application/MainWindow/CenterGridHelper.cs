@@ -21,7 +21,7 @@ namespace Editor.Application.MainWindow {
     /// and DataTypeSenior remember the last sub-tab chosen in the two creative tab controls, so
     /// that type comes back when the user returns to the outer tab.
     /// </summary>
-    public class CenterGridHelper {
+    public partial class CenterGridHelper {
         private bool option_ShowController = true;
         private EDataType DataTypeCenter = EDataType.Account;
         /// <summary>
@@ -123,7 +123,7 @@ namespace Editor.Application.MainWindow {
             try {
                 // The Current date type means no report range. Reporting is switched off, both
                 // dates are set to now, and the report buttons and columns are hidden.
-                if (CenterGrid.DateFrame_ReportRange.SelectedDateType == Editor.Domain.CommEnum.EDateType.Current) {
+                if (CenterGrid.DateFrame_ReportRange.SelectedDateType == Pro.ExControls.Controls.Date.EReportDate.None) {
                     FilterManager.ReportFilter.IsShowReport = false;
                     FilterManager.ReportFilter.StartDate = System.DateTime.Now;
                     FilterManager.ReportFilter.EndDate = System.DateTime.Now;

@@ -42,7 +42,7 @@ namespace Editor.Application.MainWindow
             {
                 // Outside title-editing mode the bar is collapsed and no click handlers are
                 // attached, so the buttons do nothing.
-                if (EditorConfig.TreeSelectModel != TreeSelectModelEnum.EditTitle)
+                if (EditorConfig.TreeSelectModel != TreeSelectModel.Single)
                 {
                     //非名称模式，上方不需要导航栏
                     MyUI.Visibility = Visibility.Collapsed;

@@ -64,7 +64,7 @@ namespace Editor.Application.ImportExport.Export
                         // Suggested name is the account name, a localized text, then today's date
                         // in yyyyMMdd format. For example, the date part is 20240105 on 5 January
                         // 2024.
-                        vDialog.FileName = MainManager.CurrentUser.AccName + StringResTool.Gettext("SaveFile") + DateTime.Now.ToString("yyyyMMdd");
+                        vDialog.FileName = MainManager.CurrentUser.AccName + I18n.Translate("SaveFile") + DateTime.Now.ToString("yyyyMMdd");
                         vDialog.DefaultExt = ".xlsx";
                         vDialog.Filter = "Excel 97-2003 (*.xls)|*.xls";
                         vDialog.RestoreDirectory = true;

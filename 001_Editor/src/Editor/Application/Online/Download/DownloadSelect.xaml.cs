@@ -459,7 +459,7 @@ namespace Editor.Application.Online.Download
                         return true;
                     // 方案质量
                     case 1:
-                        if (a.OnlineStatus == EPlanOnlineStatus.Already)
+                        if (a.OnlineStatus == EOnlineStatus.Effective)
                         {
                             if (!string.IsNullOrEmpty(SearchModel.Text))
                             {

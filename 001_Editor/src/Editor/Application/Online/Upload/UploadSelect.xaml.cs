@@ -412,9 +412,9 @@ namespace Editor.Application.Online.Upload
 
                 var account = BAccount.GetByAccountID(_Key);
 
-                // The account row is listed first, and only when the account is tagged 使用.
+                // The account row is listed first, and only when the account has local edits.
                 // Choosing it sets HasAccount in the result instead of adding a uuid.
-                if (account != null && account.Tag == ETagType.使用)
+                if (account != null && account.LocalStatus != EditLocalStatus.Normal)
                 {
                     var accountView = new UploadSelectView();
                     accountView.DataType = EDataType.Account;

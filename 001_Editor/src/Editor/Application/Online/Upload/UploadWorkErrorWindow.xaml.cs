@@ -83,7 +83,7 @@ namespace Editor.Application.Online.Upload
             {
                 SaveFileDialog sfd = new SaveFileDialog();
                 sfd.InitialDirectory = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
-                sfd.FileName = CommEnumShow.EUploadDataType7.GetAttachShowData() + DateTime.Now.ToString("yyyyMMdd");
+                sfd.FileName = CommEnumShow.EUploadDataType7.GetAttachBinderData() + DateTime.Now.ToString("yyyyMMdd");
                 sfd.DefaultExt = ".csv";
                 sfd.Filter = "CSV (逗号分隔)(*.csv)|UTF-8中文乱码";
                 sfd.RestoreDirectory = true;
@@ -93,21 +93,21 @@ namespace Editor.Application.Online.Upload
                 {
                     // The export runs as a task command; the key and chosen file name given to
                     // ShowDialog arrive in ExportInvalidUserCsv as objects[0] and objects[1].
-                    var tempTask = CommandManager.CreateCommand(_key, CommEnumShow.EUploadDataType7.GetAttachShowData(),
+                    var tempTask = CommandManager.CreateCommand(_key, CommEnumShow.EUploadDataType7.GetAttachBinderData(),
                             ExportInvalidUserCsv, Domain.CommEnum.ETaskType.Export, true);
                     if (tempTask != null)
                     {
-                        var tempProgress = new CustomProgressBar.TaskProgressBar(tempTask, true, false, false);
+                        var tempProgress = new CustomControls.CustomProgressBar.TaskProgressBar(tempTask, true, false, false);
                         tempProgress.ShowDialog(_key, sfd.FileName);
                         // This message appears once the progress dialog returns, whether the
                         // export succeeded or was cancelled.
-                        MessageDialog.Show(CommEnumShow.EUploadDataType7.GetAttachShowData() + "已完成!");
+                        MessageDialog.Show(CommEnumShow.EUploadDataType7.GetAttachBinderData() + "已完成!");
                     }
                 }
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error("导出过程中出错:" + CommEnumShow.EUploadDataType7.GetAttachShowData(), ex);
+                LogHelper.Log.Print.Error("导出过程中出错:" + CommEnumShow.EUploadDataType7.GetAttachBinderData(), ex);
             }
         }
 
@@ -125,7 +125,7 @@ namespace Editor.Application.Online.Upload
                 // cancel message and creates no file.
                 if (aTask.IsCancel)
                 {
-                    aTask.Complate(null, null, CommEnumShow.EUploadDataType7.GetAttachShowData() + "已取消", 0);
+                    aTask.Complate(null, null, CommEnumShow.EUploadDataType7.GetAttachBinderData() + "已取消", 0);
                     return;
                 }
                 var tempKey = objects[0] as DBKey;
