@@ -24,6 +24,8 @@ namespace Editor.Application.ImportExport.Batch
             private DBKey m_DataBaseKey;
             private EDataType m_EDataType;
             internal EBatchStep m_ECurrentBatchStep;
+            /// <summary> The error of a batch transaction that failed for the whole window; null while none has. </summary>
+            internal System.Exception GlobalTransactionError;
             private StringReference m_SourceFileText;
 
             /// <summary>
