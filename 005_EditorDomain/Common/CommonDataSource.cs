@@ -11,7 +11,7 @@ namespace Editor.Domain.Common
     /// 下拉框的数据源: the choices of the combo boxes and header filters. The search sources are
     /// shared: the advanced search adds the saved searches of a kind to its list.
     /// </summary>
-    public static class CommonDataSource
+    public static partial class CommonDataSource
     {
         /// <summary> The item members the combo boxes show and select by. </summary>
         public const string DisplayMemberName = "Text";
