@@ -442,16 +442,16 @@ namespace Editor.Application.Manager
                     {
                         // Each platform maps to its own import flag. An unlisted platform keeps
                         // Result false and is treated as not allowed.
-                        case EPlatformType.QiHoo:
+                        case EPlatformType.QH360:
                             Result = Detail.ITQH;
                             break;
                         case EPlatformType.Baidu:
                             Result = Detail.ITBD;
                             break;
-                        case EPlatformType.ShenMa:
+                        case EPlatformType.Shenma:
                             Result = Detail.ITSM;
                             break;
-                        case EPlatformType.SoGou:
+                        case EPlatformType.Sogou:
                             Result = Detail.ITSG;
                             break;
                         default:

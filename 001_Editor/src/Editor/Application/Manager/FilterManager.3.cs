@@ -264,7 +264,7 @@ namespace Editor.Application.Manager
                 SqlWhere.Value = SearchItem.ValueList.ToArray();
 
                 if (SearchItem.Sign == ESqlSearchSign.In || SearchItem.Sign == ESqlSearchSign.NotIn)
-                    MulitySearch(ref SqlWhere, SearchItem);
+                    GetInSearch(ref SqlWhere, SearchItem);
                 return SqlWhere;
             }
             else
@@ -286,7 +286,7 @@ namespace Editor.Application.Manager
             SqlWhere.Value = SearchItem.ValueList[0].Trim();
             if (SearchItem.Sign == ESqlSearchSign.In || SearchItem.Sign == ESqlSearchSign.NotIn)
             {
-                MulitySearch(ref SqlWhere, SearchItem);
+                GetInSearch(ref SqlWhere, SearchItem);
             }
             // These two columns are rebuilt as date conditions. TSearch2 calls Convert.ToDateTime
             // with no catch, so a value that does not parse throws out of this method.
