@@ -1,6 +1,6 @@
 namespace Editor.Domain.CommEnum
 {
-    /// <summary> The report columns whose header filter takes a range: the keyword's values, the display date. </summary>
+    /// <summary> The header columns whose filter takes a range: the keyword range (SetKeywordRangeSql), the display date (SetDateRangeSql). </summary>
     public enum EPerformance
     {
         DKeyword,
