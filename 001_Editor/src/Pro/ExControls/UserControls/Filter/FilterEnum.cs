@@ -22,6 +22,11 @@ namespace Pro.ExControls.UserControls.Filter
         DateFilter = 4,
         QualityFilter = 5,
         TipFilter = 6,
-        EditStateFilter = 7
+        EditStateFilter = 7,
+        /// <summary>
+        /// The columns a header filter names (its name is the filter's column).
+        /// </summary>
+        OnOff, IsPause, Name, IdeaWords, EditTime, RCost, RClick, RImpression, RCtr, RCpc, Editor, Account, CampID,
+        RegionID, GroupID, CriID, AdID, Remark, EditState
     }
 }
