@@ -48,6 +48,8 @@ namespace Editor.Domain.CommEnum
         [AttachBinderData("详情页推广")]
         SeniorDetail,
         [AttachBinderData("高级订单型预约推广")]
-        SeniorBooking
+        SeniorBooking,
+        /// <summary> No kind yet (a window before its first kind is set). </summary>
+        None
     }
 }

@@ -106,6 +106,8 @@ namespace Editor.Application
         private static readonly Dictionary<string, string> mTexts = new Dictionary<string, string>
         {
             { "Common", "通用" },
+            { "RI_Advanced_AccountBudget_def_DayBudgetLimitNotNull", "每日预算（不能为空）" },
+            { "ServiceCharge", "消费" },
             { "group_edit", "单元编辑" },
             { "task_throw_exception", "任务执行出错" },
             { "task_word_update_failed", "关键词修改失败" },

@@ -421,7 +421,7 @@ public class AndroidActionHelper
           case EWordEditType.Delete:
             WordEditCommand.WordAndroidDelete(dbKey, selectedUuid, (WordDeleteEditModel) returnData.EditModel);
             break;
-          case EWordEditType.RecommendWordEdit:
+          case EWordEditType.Common:
             WordEditCommand.WordAndroidCommon(dbKey, selectedUuid, (WordCommonEditModel) returnData.EditModel);
             break;
         }

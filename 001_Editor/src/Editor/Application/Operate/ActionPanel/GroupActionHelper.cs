@@ -542,7 +542,7 @@ namespace Editor.Application.Operate.ActionPanel
                         case EWordEditType.Delete:
                             WordEditCommand.GroupWordDelete(key, uuids, (WordDeleteEditModel)data.EditModel);
                             break;
-                        case EWordEditType.CleanAndRewrite:
+                        case EWordEditType.Common:
                             WordEditCommand.GroupWordCommon(key, uuids, (WordCommonEditModel)data.EditModel);
                             break;
                         default:

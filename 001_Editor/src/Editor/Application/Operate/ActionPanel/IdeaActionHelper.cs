@@ -971,10 +971,10 @@ namespace Editor.Application.Operate.ActionPanel
                             case EWordEditType.Replace:
                                 WordEditCommand.WordIdeaReplace(Key, rSelect, (WordReplaceEditModel)URLEditModel.EditModel);
                                 break;
-                            case EWordEditType.截取:
+                            case EWordEditType.Delete:
                                 WordEditCommand.WordIdeaDelete(Key, rSelect, (WordDeleteEditModel)URLEditModel.EditModel);
                                 break;
-                            case EWordEditType.统一手动:
+                            case EWordEditType.Common:
                                 WordEditCommand.WordIdeaCommon(Key, rSelect, (WordCommonEditModel)URLEditModel.EditModel);
                                 break;
                             // Any other edit type is ignored without a message.

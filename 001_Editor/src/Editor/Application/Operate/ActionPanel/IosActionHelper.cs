@@ -655,7 +655,7 @@ namespace Editor.Application.Operate.ActionPanel
                         case EWordEditType.Delete:
                             WordEditCommand.WordDeleteIos(salt, uuids, (WordDeleteEditModel)wem.EditModel);
                             break;
-                        case EWordEditType.None:
+                        case EWordEditType.Common:
                             WordEditCommand.WordCommonIos(salt, uuids, (WordCommonEditModel)wem.EditModel);
                             break;
                     }

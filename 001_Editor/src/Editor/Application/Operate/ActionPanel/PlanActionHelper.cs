@@ -506,10 +506,10 @@ namespace Editor.Application.Operate.ActionPanel
                         // Insert edits expect a WordInsertEditModel.
                         WordEditCommand.PlanWordInsert(dbKey, selectUuids, (WordInsertEditModel)model.EditModel);
                         break;
-                    case EWordEditType.插入替换:
+                    case EWordEditType.Replace:
                         WordEditCommand.PlanWordReplace(dbKey, selectUuids, (WordReplaceEditModel)model.EditModel);
                         break;
-                    case EWordEditType.Replace:
+                    case EWordEditType.Common:
                         WordEditCommand.PlanWordCommon(dbKey, selectUuids, (WordCommonEditModel)model.EditModel);
                         break;
                     case EWordEditType.Delete:

@@ -524,7 +524,7 @@ namespace Editor.Application.Operate.ActionPanel
                             case EWordEditType.Insert: WordEditCommand.AndroidWordInsert(mKey, uuids, (WordInsertEditModel)result.EditModel); break;
                             case EWordEditType.Replace: WordEditCommand.AndroidWordReplace(mKey, uuids, (WordReplaceEditModel)result.EditModel); break;
                             case EWordEditType.Delete: WordEditCommand.AndroidWordDelete(mKey, uuids, (WordDeleteEditModel)result.EditModel); break;
-                            case EWordEditType.Snap: WordEditCommand.AndroidWordCommon(mKey, uuids, (WordCommonEditModel)result.EditModel); break;
+                            case EWordEditType.Common: WordEditCommand.AndroidWordCommon(mKey, uuids, (WordCommonEditModel)result.EditModel); break;
                             default: break;
                         }
                     }

@@ -13,6 +13,7 @@ using Editor.Application.Command;
 using Editor.Application.Operate.Advanced;
 using Editor.Application.Selector;
 using Editor.Domain.Common.Export;
+using Pro.Common;
 
 namespace Editor.Application.Operate.ActionPanel
 {

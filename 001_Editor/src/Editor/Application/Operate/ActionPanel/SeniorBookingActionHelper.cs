@@ -76,8 +76,8 @@ namespace Editor.Application.Operate.ActionPanel
                     _control.Button_Image.Click += _control_Image_Click;
                     _control.Button_Export.Click += _control_Export_Click;
 
-                    _control.comboBox_Search.SelectedValuePath = AppConst.Const_Value;
-                    _control.comboBox_Search.DisplayMemberPath = AppConst.Const_Binder;
+                    _control.comboBox_Search.SelectedValuePath = CommonDataSource.DisplayMemberShortPath;
+                    _control.comboBox_Search.DisplayMemberPath = CommonDataSource.DisplayMemberName;
                     _control.comboBox_Search.ItemsSource = CommonDataSource.SeniorBookingSearchSource;
 
                     _control.comboBox_Search.SelectedItem = 0;
@@ -706,8 +706,8 @@ namespace Editor.Application.Operate.ActionPanel
                 // fractional-second digits: 14 date-time digits plus 4. Repeated exports therefore
                 // get distinct default names.
                 aSaveWin.FileName = MainManager.CurrentUser.AccName + "临床客户层级信息_" + DateTime.Now.ToString("yyyyMMddHHmmssffff");
-                aSaveWin.DefaultExt = ExportFile.FilterExt;
-                aSaveWin.Filter = ExportFile.GetFlterString();
+                aSaveWin.DefaultExt = ExportResource.FileExtentionExcel;
+                aSaveWin.Filter = ExportResource.FileTypeExcel;
                 // RestoreDirectory puts the process working directory back after the dialog
                 // closes.
                 aSaveWin.RestoreDirectory = true;

@@ -556,10 +556,10 @@ namespace Editor.Application.Operate.ActionPanel
                         case EWordEditType.Replace:
                             WordEditCommand.SeniorCssWordReplace(key, selectuuidlist, (WordReplaceEditModel)model.EditModel);
                             break;
-                        case EWordEditType.Erase:
+                        case EWordEditType.Delete:
                             WordEditCommand.SeniorCssWordDelete(key, selectuuidlist, (WordDeleteEditModel)model.EditModel);
                             break;
-                        case EWordEditType.CLEAROTHER:
+                        case EWordEditType.Common:
                             WordEditCommand.SeniorCssWordCommon(key, selectuuidlist, (WordCommonEditModel)model.EditModel);
                             break;
                     }

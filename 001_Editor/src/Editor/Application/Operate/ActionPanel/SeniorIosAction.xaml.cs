@@ -7,9 +7,8 @@ namespace Editor.Application.Operate.ActionPanel
             // InitializeComponent must run first so comboBox_Search and RecordCount exist before
             // use.
             InitializeComponent();
-            // Search box and record counter share ArticleSource, so both follow the same list.
-            comboBox_Search.ItemsSource = Store2.StoreHelper.ArticleSource;
-            RecordCount.SetSource(Store2.StoreHelper.ArticleSource);
+            // The search box lists the same searches the helper binds.
+            comboBox_Search.ItemsSource = Editor.Domain.Common.CommonDataSource.SeniorIosSearchSource;
         }
     }
 }

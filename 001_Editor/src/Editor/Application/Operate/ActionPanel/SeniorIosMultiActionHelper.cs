@@ -70,8 +70,8 @@ namespace Editor.Application.Operate.ActionPanel
                 mainControl.Button_WordEdit.Click += Button_WordEdit_Click;
                 mainControl.Button_Image.Click += Button_Image_Click;
                 mainControl.Button_Export.Click += Button_Export_Click;
-                mainControl.comboBox_Search.SelectedValuePath = ReflectionUtil.GetPropertyName<CommonControlItem>((a) => a.Value);
-                mainControl.comboBox_Search.DisplayMemberPath = ReflectionUtil.GetPropertyName<CommonControlItem>((a) => a.DisplayName);
+                mainControl.comboBox_Search.SelectedValuePath = CommonDataSource.DisplayMemberShortPath;
+                mainControl.comboBox_Search.DisplayMemberPath = CommonDataSource.DisplayMemberName;
                 mainControl.comboBox_Search.ItemsSource = CommonDataSource.SeniorIosMultiSearchSource;
                 // ItemsSource holds CommonControlItem objects, so assigning an enum value here may
                 // match no item. The handler is attached afterwards, so this initial assignment
@@ -159,7 +159,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (_key == null)
                     return;
                 var indexs = MainManager.GetTreeSelectGroupIndex();
-                AddCommand.Invoke(_key, indexs);
+                AddCommand.ShowSeniorIosMultiAdd(_key, indexs);
 
             }
             catch (Exception e) { LogHelper.Log.Print.Error(e); }
@@ -314,7 +314,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // it first requires its own permission check.
                 if (DMessageDialog.Show("确认删除选中的IOS多文件创意?", "警告", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    DeleteCommand.Invoke(_key, _selected);
+                    DeleteCommand.DeleteSeniorIosMulti(_key, _selected);
                 }
             }
             catch (Exception e) { LogHelper.Log.Print.Error(e); }
@@ -355,7 +355,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 if (DMessageDialog.Show("确认恢复选中的IOS创意?", "警告", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.Invoke(_key, _selected);
+                    RestoreCommand.RestoreSeniorIosMulti(_key, _selected);
                 }
             }
             catch (Exception e) { LogHelper.Log.Print.Error(e); }
@@ -382,7 +382,7 @@ namespace Editor.Application.Operate.ActionPanel
                         return;
                 }
 
-                UploadCommand.Invoke(_key, _selected);
+                UploadCommand.UploadCreativeAccelerateLimit(_key, _selected);
             }
             catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
@@ -413,7 +413,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!_edit.ReturnResult)
                     return;
                 var _model = _edit.ReturnData;
-                URLEditCommand.Invoke(_key, _selected, _model);//批量编辑URL    
+                URLEditCommand.BSeniorIosMultiURLEdit(_key, _selected, _model);//批量编辑URL    
             }
             catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }
@@ -453,7 +453,7 @@ namespace Editor.Application.Operate.ActionPanel
                         case EWordEditType.Delete:
                             WordEditCommand.IosMultiWordDelete(_key, _selected, (WordDeleteEditModel)_model.EditModel);
                             break;
-                        case EWordEditType.TransformWord:
+                        case EWordEditType.Common:
                             WordEditCommand.IosMultiWordCommon(_key, _selected, (WordCommonEditModel)_model.EditModel);
                             break;
                     }
@@ -484,7 +484,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!_edit.ReturnResult)
                     return;
                 var _model = _edit.ReturnData;
-                ImageEditCommand.Invoke(_key, _selected, _model);//批量编辑图片    
+                ImageEditCommand.SeniorIosMultiImageEdit(_key, _selected, _model);//批量编辑图片    
             }
             catch (Exception e) { LogHelper.Log.Print.Error(e); }
         }

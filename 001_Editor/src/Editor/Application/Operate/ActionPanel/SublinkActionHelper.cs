@@ -688,13 +688,13 @@ namespace Editor.Application.Operate.ActionPanel
                 // unknown type reaches default and nothing is done.
                 switch (tWordEditModel?.EditType)
                 {
-                    case EWordEditType.Prefix:
+                    case EWordEditType.Insert:
                         WordEditCommand.WordInsertLink(tDBKey, tIndexs, (WordInsertEditModel)tWordEditModel.EditModel);
                         break;
                     case EWordEditType.Replace:
                         WordEditCommand.WordReplaceLink(tDBKey, tIndexs, (WordReplaceEditModel)tWordEditModel.EditModel);
                         break;
-                    case EWordEditType.Clear:
+                    case EWordEditType.Common:
                         WordEditCommand.WordCommon(tDBKey, tIndexs, (WordCommonEditModel)tWordEditModel.EditModel);
                         break;
                     case EWordEditType.Delete:
@@ -757,7 +757,7 @@ namespace Editor.Application.Operate.ActionPanel
                 tDlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 // The default file name is the account name, then the localized export name, then
                 // a timestamp in the form yyyyHHdd (year, hour, day).
-                tDlg.FileName = MainManager.CurrentUser.AccName + DataFace.BaseLang.SedSublinkExportFileName + DateTime.Now.ToString("yyyyHHdd");
+                tDlg.FileName = MainManager.CurrentUser.AccName + BaseLang.SedSublinkExportFileName + DateTime.Now.ToString("yyyyHHdd");
                 tDlg.DefaultExt = ".csv";
                 tDlg.Filter = "CSV (逗号分隔)(*.csv)|*.csv";
                 tDlg.RestoreDirectory = true;

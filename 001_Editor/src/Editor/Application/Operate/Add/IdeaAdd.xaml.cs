@@ -84,8 +84,8 @@ namespace Editor.Application.Operate.Add
                 Loaded += AdGroupAdd_Loaded;
 
                 //创意投放状态
-                ComboBox_Pause.SelectedValuePath = CommonText.Value;
-                ComboBox_Pause.DisplayMemberPath = CommonText.Name;
+                ComboBox_Pause.SelectedValuePath = CommonDataSource.DisplayMemberShortPath;
+                ComboBox_Pause.DisplayMemberPath = CommonDataSource.DisplayMemberName;
                 ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 ComboBox_Pause.SelectedIndex = 0;
 

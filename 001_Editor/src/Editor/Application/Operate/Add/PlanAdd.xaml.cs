@@ -229,7 +229,7 @@ namespace Editor.Application.Operate.Add
                 var data = win.ReturnData;
                 // A null ReplaceRegion keeps the previous regions instead of clearing them.
                 if (data.ReplaceRegion != null)
-                    mRegions = data.ReplaceRegion;
+                    mRegions = JsonHelper.SerializeObject(data.ReplaceRegion);
 
                 if (mRegions == "all")
                 {

@@ -147,7 +147,7 @@ namespace Editor.Application.Operate.Advanced
                 this.Label_Budget.Visibility = Visibility.Visible;
                 // The label text comes from the resource string, so the prompt follows the UI
                 // language.
-                this.Label_Budget.Content = RHelper.Instance.GetString("RI_Advanced_AccountBudget_def_DayBudgetLimitNotNull");
+                this.Label_Budget.Content = I18n.Translate("RI_Advanced_AccountBudget_def_DayBudgetLimitNotNull");
             }
             catch (Exception ex)
             {

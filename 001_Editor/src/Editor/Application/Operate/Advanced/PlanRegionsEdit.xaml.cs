@@ -864,7 +864,7 @@ namespace Editor.Application.Operate.Advanced
                     {
                         returnJsonObj = "[]";
                     }
-                    ReturnData.ReplaceRegion = returnJsonObj;
+                    ReturnData.ReplaceRegion = Editor.Domain.Common.JsonHelper.Deserialize<List<long>>(returnJsonObj);
                 }
                 else if (!returnJsonObj.Equals(""))
                 {
@@ -930,7 +930,7 @@ namespace Editor.Application.Operate.Advanced
                             returnJsonObj = "[-1]";
                         }
                         //替换提交
-                        ReturnData.ReplaceRegion = returnJsonObj;
+                        ReturnData.ReplaceRegion = Editor.Domain.Common.JsonHelper.Deserialize<List<long>>(returnJsonObj);
                     }
                 }
                 else
@@ -950,7 +950,7 @@ namespace Editor.Application.Operate.Advanced
                     else
                     {
                         ReturnData.EditType = PlanEditType.Replace;
-                        ReturnData.ReplaceRegion = returnJsonObj;
+                        ReturnData.ReplaceRegion = Editor.Domain.Common.JsonHelper.Deserialize<List<long>>(returnJsonObj);
                     }
                 }
                 return true;

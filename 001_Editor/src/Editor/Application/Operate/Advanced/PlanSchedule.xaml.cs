@@ -58,7 +58,7 @@ namespace Editor.Application.Operate.Advanced
                     {
                         // A failure here is only logged; the busy sign stays on and the dialog
                         // shows an empty grid.
-                        LogHelper.Log.Print.Error(Editor.Domain.Code.ExceptionHelper.GetExceptionDetailInfo(ex));
+                        LogHelper.Log.Print.Error(ex);
                     }
 
                 });

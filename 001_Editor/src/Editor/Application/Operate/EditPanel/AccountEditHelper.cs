@@ -165,7 +165,7 @@ namespace Editor.Application.Operate.EditPanel
                 // no edit.
                 if (_Account.ExcludeIps != _ReplaceExcludeIpsMemoryStr)
                 {
-                    EditCommand.Account_Edit(ID, EditableColumnPool.AccountExcludeIps, _ReplaceExcludeIpsMemoryStr);
+                    EditCommand.Account_Edit(ID, nameof(JW_Account.ExcludeIps), _ReplaceExcludeIpsMemoryStr);
                 }
             }
             catch (Exception ex)
@@ -192,7 +192,7 @@ namespace Editor.Application.Operate.EditPanel
                 // what is stored.
                 if (_Account.Regions != Regions)
                 {
-                    EditCommand.Account_Edit(ID, EditableColumnPool.AccountRegions, Regions);
+                    EditCommand.Account_Edit(ID, nameof(JW_Account.Regions), Regions);
                 }
             }
             catch (Exception ex)
@@ -218,7 +218,7 @@ namespace Editor.Application.Operate.EditPanel
                 // Exact double comparison; any difference, however small, issues an edit.
                 if (_Account.Budget != Budget)
                 {
-                    EditCommand.Account_Edit(ID, EditableColumnPool.AccountBudget, Budget);
+                    EditCommand.Account_Edit(ID, nameof(JW_Account.Budget), Budget);
                 }
             }
             catch (Exception ex)

@@ -791,7 +791,7 @@ namespace Editor.Application.Operate.EditPanel
 
                         // The word box is editable only for this tag type in single mode; multi
                         // mode always makes it editable.
-                        if (target.Tag == Domain.CommEnum.ETagType.网站代言)
+                        if (target.Tag == "网站代言")
                         {
                             myControl.TextBox_Word.IsReadOnly = false;
                         }

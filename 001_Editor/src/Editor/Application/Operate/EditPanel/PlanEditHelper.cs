@@ -257,9 +257,9 @@ namespace Editor.Application.Operate.EditPanel
                     if (result.EditType == Domain.Common.PlanEditType.Replace)
                     {
                         var tmp = result.ReplaceRegion;
-                        // Regions are compared directly with the stored string, while schedule and
-                        // IPs are compared as JSON.
-                        if (aEditData.Regions != tmp)
+                        // Regions are compared as the stored JSON text of the chosen list, while
+                        // schedule and IPs are compared as JSON.
+                        if (aEditData.Regions != JsonHelper.SerializeObject(tmp))
                             Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "地域（替换）", result);
                     }
                     else

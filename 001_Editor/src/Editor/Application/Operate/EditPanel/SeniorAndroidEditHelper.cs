@@ -28,7 +28,7 @@ namespace Editor.Application.Operate.EditPanel
         private SeniorAndroidEdit m_control;
 
         public Func<List<long>> GetSelectedUuid;
-        private readonly string not = MultiSelectCommon.NotMultiMode;
+        private readonly string not = "<多值>";
         private MSeniorAndroid m_source;
         private string m_targetHash = "";
         private MSeniorAndroid m_target;

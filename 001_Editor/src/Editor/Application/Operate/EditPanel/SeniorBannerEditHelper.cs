@@ -92,7 +92,7 @@ namespace Editor.Application.Operate.EditPanel
         {
             // In multi-selection this text is shown as the default text of each text box and as
             // the status text, because the records may differ.
-            _placeholderText = $"[{Editor.Domain.EditorDB.BillEditTemplate.cNULL}]";   //多选时需要使用该内容填充
+            _placeholderText = "[多值]";   //多选时需要使用该内容填充
             this._SeniorBannerEdit = aControl;
             InitControl();
         } 

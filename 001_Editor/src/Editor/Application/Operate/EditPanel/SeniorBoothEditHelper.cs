@@ -69,7 +69,6 @@ namespace Editor.Application.Operate.EditPanel
 
 		public SeniorBoothEditHelper(SeniorBoothEdit aControl)
 		{
-			BaseCommon.Touch();
 
 			_SelectedUuids = new List<Int64>();
 

@@ -29,7 +29,7 @@ namespace Editor.Application.Operate.EditPanel
         // 一个经过验证从数据库获取的 MSeniorDetail，但是任然可以有部分字段脏数据
         private MSeniorDetail OldModel;
         // 多选时显示的默认文字
-        private readonly string MultiString = SR.SOperate0001;
+        private readonly string MultiString = "<多值>";
         /// <summary>
         /// 是否已经执行过更改
         /// </summary>

@@ -533,12 +533,12 @@ namespace Editor.Application.Operate.EditPanel
 
                 List<string> errors = new List<string>();
 
-                if (record.ConflictsStatus != EStatus.Pass)
+                if (record.ConflictsStatus != 0)
                 {
                     errors.Add(Domain.Error.ErrorManager.GetValidationResult((long)record.ConflictsStatus).Message);
                 }
 
-                if (record.RepeatStatus != EStatus.Pass)
+                if (record.RepeatStatus != 0)
                 {
                     errors.Add(Domain.Error.ErrorManager.GetValidationResult((long)record.RepeatStatus).Message);
                 }

@@ -24,7 +24,7 @@ namespace Editor.Application.Operate.EditPanel
     {
         private SublinkEdit tool;
         public Func<List<long>> GetSelectedUuid;
-        private readonly string invalidValue = ConstString18.CommandLine_Empty;
+        private readonly string invalidValue = "<多值>";
         private MSublink mSelectedItem = null;
         private string lastValue = "";
         private MSublink mMultiItem = null;

@@ -53,7 +53,7 @@ namespace Editor.Application.Operate.Report
                 // added to the chart.
                 _LineSeries = new LineSeries
                 {
-                    Title = DomainLanguage.GetWord("ServiceCharge"),
+                    Title = I18n.Translate("ServiceCharge"),
                     Values = new ChartValues<double>(),
                     Stroke = _BorderBrush,
                     Fill = _FillBrush

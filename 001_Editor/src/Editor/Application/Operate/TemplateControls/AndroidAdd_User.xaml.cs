@@ -63,23 +63,23 @@ namespace Editor.Application.Operate.TemplateControls
                 //自动
                 if (TabItemAuto.IsSelected)
                 {
-                    MAndroidAuto aAutoModel = AndroidAuto1.GetDataModel();
+                    AndroidAutoModel aAutoModel = AndroidAuto1.GetDataModel();
                     // Both the app and its channel must be picked. The name and logo come from the
                     // app, and the detail and download links come from the channel.
-                    if (aAutoModel.AppVersion != null && aAutoModel.ChannelVersion != null)
+                    if (aAutoModel.App != null && aAutoModel.Package != null)
                     {
 
-                        aModel.AppnameH1 = aAutoModel.AppVersion.appName;
-                        aModel.AndroiddetailUrl = aAutoModel.ChannelVersion.channelDetail;
-                        aModel.AndroiddownloadUrl = aAutoModel.ChannelVersion.channelDownUrl;
-                        aModel.PicImg = aAutoModel.AppVersion.appLogo;
+                        aModel.AppnameH1 = aAutoModel.App.appName;
+                        aModel.AndroiddetailUrl = aAutoModel.Package.channelDetail;
+                        aModel.AndroiddownloadUrl = aAutoModel.Package.channelDownUrl;
+                        aModel.PicImg = aAutoModel.App.appLogo;
 
                         // A single relation with index 1 ties the material to the library app and
                         // channel. The manual path leaves AppLibRelations unset.
                         AppLibRelation relation = new AppLibRelation()
                         {
-                            appId = aAutoModel.AppVersion.appId,
-                            appSourceId = aAutoModel.ChannelVersion.channelId,
+                            appId = aAutoModel.App.appId,
+                            appSourceId = aAutoModel.Package.channelId,
                             index = 1
                         };
                         List<AppLibRelation> aList = new List<AppLibRelation>() { relation };

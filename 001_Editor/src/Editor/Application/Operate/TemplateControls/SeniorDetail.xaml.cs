@@ -25,7 +25,6 @@ namespace Editor.Application.Operate.TemplateControls
 
         public SeniorDetail()
         {
-            Debug.MethodInvokeCallStack();
             mKey = new DBKey();
             this.InitializeComponent();
         }

@@ -292,7 +292,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                         qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(35148), MessageBoxButton.OK);
                     return;
                 }
-                var highlight = MyControl.si8W607ZTI();
+                var highlight = MyControl.GetDataModel();
                 var result = HighlightValidate.Validate(MyKey, highlight);
                 // A null validation result is treated as passing.
                 if (result != null

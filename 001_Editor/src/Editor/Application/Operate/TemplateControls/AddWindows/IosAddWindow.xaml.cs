@@ -184,7 +184,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                         //空的
                         MyAffairTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                         {
-                            ExistStatus = TreeSearchExistStatus.NotExist,
+                            ExistStatus = 0,
                             Type = EDataType.IOS,
                         };
                     }

@@ -281,7 +281,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     return;
                 }
 
-                MPhone phone = MyControl.GetPhone();
+                MPhone phone = MyControl.GetDataModel();
                 ValidResult result = PhoneValidate.Validate(mKey, phone);
                 // A null result counts as valid. An error result with no message still shows a
                 // dialog, with empty text.

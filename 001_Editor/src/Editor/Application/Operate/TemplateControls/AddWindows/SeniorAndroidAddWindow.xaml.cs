@@ -229,7 +229,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // Defaults are applied before the add command runs, and the same instance that was
                 // validated is changed and inserted.
                 var addNew = TaskInsert(_dbKey, aData);
-                AddCommand.Execute(_dbKey, _parents, addNew, CreateCopySuccess);
+                AddCommand.AddSeniorAndroid(_dbKey, _parents, addNew, CreateCopySuccess);
             });
         }
 

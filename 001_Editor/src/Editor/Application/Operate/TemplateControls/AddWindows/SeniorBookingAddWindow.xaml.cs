@@ -44,7 +44,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// </summary>
         public SeniorBookingAddWindow(DBKey aKey, List<long> aParents)
         {
-            IOperationTrace.InitOperationDetailed();
             //这句代码是必须的，让系统自动生成代码
             this.InitializeComponent();
 

@@ -285,7 +285,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // rejected before the model is read.
                 if (m_Parents == null || m_Parents.Count == 0)
                 {
-                    MessageDialog.Show(ErrorHelper.SelectNone, "请选择文件夹。", MessageBoxButton.OK);
+                    MessageDialog.Show("未选择文件夹", "请选择文件夹。", MessageBoxButton.OK);
                     return;
                 }
 

@@ -179,7 +179,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Empty.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = (int)ETextDisplay.Include, Type = EDataType.SeniorCss };
+                    task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = 0, Type = EDataType.SeniorCss };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {

@@ -289,7 +289,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // A null or empty selection stops the save with a tip, and the window stays open.
                 if (myParent == null || myParent.Count == 0)
                 {
-                    MessageDialog.Show(StringResource.tipname_SelectWordFolder, StringResource.tipname_Tip, MessageBoxButton.OK);
+                    MessageDialog.Show("请选择文件夹", "提示", MessageBoxButton.OK);
                     return;
                 }
                 MSeniorDetail Senior = this.MyControl.GetDataModel();

@@ -222,7 +222,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     // "Empty" matches groups that have no RegionWord children.
                     task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
-                        ExistStatus = TreeViewSearchExistType.NoExist,
+                        ExistStatus = 0,
                         Type = EDataType.SeniorHunter
                     };
                 }
