@@ -50,6 +50,15 @@ namespace Editor.Domain.CommEnum
         [AttachBinderData("高级订单型预约推广")]
         SeniorBooking,
         /// <summary> No kind yet (a window before its first kind is set). </summary>
-        None
+        None,
+        /// <summary> Every kind (a tree selection of any kind). </summary>
+        All,
+        /// <summary> The allowed regions (区域), as a copy/paste data kind. </summary>
+        OBJECT_TYPE_ALLOW_AREA,
+        // Kinds of a search value rather than of a row: the time filters and a header's date range.
+        Time,
+        CreateTime,
+        CutOffTime,
+        SQLDate
     }
 }

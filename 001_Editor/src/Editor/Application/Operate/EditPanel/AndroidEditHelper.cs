@@ -529,9 +529,9 @@ namespace Editor.Application.Operate.EditPanel
                         var aRepeat = ErrorManager.GetValidationResult((long)aMod.RepeatStatus);
                         aErrors.Add(aRepeat.Message);
                     }
-                    // LocalStatus holds a JSON list. Each item in it adds one message. A null or
-                    // empty list adds nothing.
-                    var aStatus = JsonHelper.Deserialize<List<LocalStatusModel>>(aMod.LocalStatus);
+                    // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                    // error list is stored, so this adds none.
+                    var aStatus = new List<LocalStatusModel>();
                     if (aStatus != null)
                     {
                         if (aStatus.Count > 0)

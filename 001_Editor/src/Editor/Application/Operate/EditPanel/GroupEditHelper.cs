@@ -609,9 +609,9 @@ namespace Editor.Application.Operate.EditPanel
                 }
 
                 var localStatusJson = a.LocalStatus;
-                // LocalStatus holds a JSON array of status entries; a null or empty result adds no
-                // messages.
-                var localstatus = JsonHelper.Deserialize<List<LocalStatusModel>>(localStatusJson);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                var localstatus = new List<LocalStatusModel>();
                 if (localstatus != null && localstatus.Count > 0)
                 {
                     foreach (var item in localstatus)

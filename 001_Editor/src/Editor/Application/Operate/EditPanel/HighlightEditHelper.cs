@@ -413,9 +413,9 @@ namespace Editor.Application.Operate.EditPanel
 				{
 					errors.Add(ErrorManager.GetValidationResult(aGroup.RepeatStatus).Message);
 				}
-				// LocalStatus holds a JSON list of local error codes; each code adds one message
-				// after the conflict and repeat messages.
-				List<LocalStatusModel> _smList = JsonHelper.Deserialize<List<LocalStatusModel>>(aGroup.LocalStatus);
+				// LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+				// error list is stored, so this adds none.
+				List<LocalStatusModel> _smList = new List<LocalStatusModel>();
 				if (_smList != null && _smList.Count > 0)
 				{
 					foreach (LocalStatusModel _modal in _smList)

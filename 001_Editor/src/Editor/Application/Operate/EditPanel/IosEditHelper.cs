@@ -529,7 +529,9 @@ namespace Editor.Application.Operate.EditPanel
                     mError.Add(ErrorManager.GetValidationResult(aModel.RepeatStatus).Message);
                 }
                 //本地规则验证
-                var mLocalStatus = aModel.LocalStatus.Deserialize<List<LocalStatusModel>>();
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                var mLocalStatus = new List<LocalStatusModel>();
                 if (mLocalStatus != null && mLocalStatus.Count > 0)
                 {
                     foreach (var item in mLocalStatus)

@@ -656,8 +656,7 @@ namespace Editor.Application.Operate.EditPanel
 
         /// <summary>
         /// A null keyword clears the list. Otherwise it collects the conflict, repeat and per-field
-        /// local errors, where a status of 0 means no error. LocalStatus is JSON text holding a
-        /// list of LocalStatusModel.
+        /// local errors, where a status of 0 means no error.
         /// </summary>
         private void CheckErrorMessage(MKeyword keyword)
         {
@@ -684,7 +683,9 @@ namespace Editor.Application.Operate.EditPanel
                 }
 
 
-                List<LocalStatusModel> localStatus = Editor.Domain.Common.JsonHelper.Deserialize<List<LocalStatusModel>>(keyword.LocalStatus);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                List<LocalStatusModel> localStatus = new List<LocalStatusModel>();
 
                 if (localStatus != null && localStatus.Count > 0)
                 {

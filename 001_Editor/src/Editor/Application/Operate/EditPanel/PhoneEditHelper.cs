@@ -493,9 +493,9 @@ namespace Editor.Application.Operate.EditPanel
                 }
 
                 //本地状态
-                List<LocalStatusModel> locals = JsonHelper.Deserialize<List<LocalStatusModel>>(a.LocalStatus);
-                // LocalStatus holds a JSON list of codes. Each code adds one message, and a null
-                // or empty result adds none.
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                List<LocalStatusModel> locals = new List<LocalStatusModel>();
                 if (locals != null && locals.Count > 0)
                 {
                     foreach (LocalStatusModel local in locals)

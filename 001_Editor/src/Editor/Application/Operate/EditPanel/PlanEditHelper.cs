@@ -823,9 +823,9 @@ namespace Editor.Application.Operate.EditPanel
                 #endregion
 
                 #region 本地验证
-                // Local validation errors are stored as a JSON list in LocalStatus. Conflict and
-                // repeat statuses count as errors only when they are non-zero.
-                var aStatus = JsonHelper.Deserialize<List<LocalStatusModel>>(Entity.LocalStatus);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                var aStatus = new List<LocalStatusModel>();
                 if (aStatus != null && aStatus.Count > 0)
                 {
                     foreach (var item in aStatus)

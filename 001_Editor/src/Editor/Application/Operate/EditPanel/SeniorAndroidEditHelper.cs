@@ -564,9 +564,9 @@ namespace Editor.Application.Operate.EditPanel
                     {
                         errors.Add(ErrorManager.GetValidationResult(aSource.RepeatStatus).Message);
                     }
-                    // LocalStatus holds a JSON list. Each entry adds one message, and null or
-                    // empty lists add none.
-                    List<LocalStatusModel> localStatus = JsonHelper.Deserialize<System.Collections.Generic.List<Editor.Domain.Common.LocalStatusModel>>(aSource.LocalStatus);
+                    // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                    // error list is stored, so this adds none.
+                    List<LocalStatusModel> localStatus = new List<LocalStatusModel>();
                     if (localStatus != null && localStatus.Count > 0)
                     {
                         foreach (LocalStatusModel item in localStatus)

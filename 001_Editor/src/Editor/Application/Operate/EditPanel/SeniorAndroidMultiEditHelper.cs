@@ -934,9 +934,9 @@ namespace Editor.Application.Operate.EditPanel
                     errors.Add(ErrorManager.GetValidationResult(error.RepeatStatus).Message);
                 }
 
-                // LocalStatus holds a JSON array of status entries, and each entry adds one
-                // message. A null or empty array adds nothing.
-                List<LocalStatusModel> localStatusList = JsonHelper.Deserialize<List<LocalStatusModel>>(error.LocalStatus);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                List<LocalStatusModel> localStatusList = new List<LocalStatusModel>();
                 if (localStatusList != null && localStatusList.Count > 0)
                 {
                     foreach (var item in localStatusList)

@@ -964,8 +964,7 @@ namespace Editor.Application.Operate.EditPanel
                     return;
                 }
                 List<string> errors = new List<string>();
-                // A non-zero conflict or repeat status adds one message each, and every entry in
-                // the LocalStatus JSON adds one more.
+                // A non-zero conflict or repeat status adds one message each.
                 if (aTarget.ConflictsStatus != 0)
                 {
                     errors.Add(ErrorManager.GetValidationResult(aTarget.ConflictsStatus).Message);
@@ -974,8 +973,9 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     errors.Add(ErrorManager.GetValidationResult(aTarget.RepeatStatus).Message);
                 }
-                // LocalStatus is stored as JSON, and a null or empty result adds no messages.
-                List<LocalStatusModel> subItems = Domain.Common.JsonHelper.Deserialize<List<LocalStatusModel>>(aTarget.LocalStatus);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                List<LocalStatusModel> subItems = new List<LocalStatusModel>();
                 if (subItems != null && subItems.Count > 0)
                 {
                     foreach (LocalStatusModel item in subItems)

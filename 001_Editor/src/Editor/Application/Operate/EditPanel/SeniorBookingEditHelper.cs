@@ -767,9 +767,9 @@ namespace Editor.Application.Operate.EditPanel
                     errors.Add(Editor.Domain.Error.ErrorManager.GetValidationResult(a.RepeatStatus).Message);
                 }
 
-                // LocalStatus holds a JSON list of per-field statuses. Each entry contributes one
-                // message, keyed by its ErrorCode.
-                List<LocalStatusModel> inners = JsonHelper.Deserialize<List<LocalStatusModel>>(a.LocalStatus);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                List<LocalStatusModel> inners = new List<LocalStatusModel>();
                 if (inners != null && inners.Count > 0)
                 {
                     foreach (var item in inners)

@@ -807,9 +807,9 @@ namespace Editor.Application.Operate.EditPanel
 						errors.Add(ErrorManager.GetValidationResult((long)aModel.RepeatStatus).Message);
 					}
 
-					// LocalStatus holds a JSON list of entries with error codes. Null or empty
-					// gives no entries; each entry adds one message.
-					var temp = JsonHelper.Deserialize<List<LocalStatusModel>>(aModel.LocalStatus);
+					// LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+					// error list is stored, so this adds none.
+					var temp = new List<LocalStatusModel>();
 					if (temp != null && temp.Count > 0)
 					{
 						foreach (var tempVal in temp)

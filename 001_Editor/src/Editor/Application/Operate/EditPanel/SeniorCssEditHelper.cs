@@ -486,7 +486,9 @@ namespace Editor.Application.Operate.EditPanel
                         _result.Add(ErrorManager.GetValidationResult(data.RepeatStatus).Message);
                     }
                     // 判断本地状态
-                    var _LocalStatusList = JsonHelper.Deserialize<List<LocalStatusModel>>(data.LocalStatus);
+                    // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                    // error list is stored, so this adds none.
+                    var _LocalStatusList = new List<LocalStatusModel>();
                     if (_LocalStatusList != null && _LocalStatusList.Count > 0)
                     {
                         foreach (var item in _LocalStatusList)

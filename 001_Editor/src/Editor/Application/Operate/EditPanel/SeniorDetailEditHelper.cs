@@ -746,9 +746,9 @@ namespace Editor.Application.Operate.EditPanel
                     errors.Add(ErrorManager.GetValidationResult(model.RepeatStatus).Message);
                 }
 
-                // LocalStatus holds a JSON array of local error entries. Each entry adds one
-                // message, so duplicates are shown as many times as they appear.
-                List<LocalStatusModel> localerrorinfo = JsonHelper.Deserialize<List<LocalStatusModel>>(model.LocalStatus);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                List<LocalStatusModel> localerrorinfo = new List<LocalStatusModel>();
                 if (localerrorinfo != null && localerrorinfo.Count > 0)
                 {
                     foreach (var item in localerrorinfo)

@@ -1069,9 +1069,9 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     temp1.Add(Editor.Domain.Error.ErrorManager.GetValidationResult(aValue.RepeatStatus).Message);
                 }
-                // LocalStatus holds a JSON list of LocalStatusModel. An empty or missing list adds
-                // no messages, and every entry adds one message for its ErrorCode.
-                var temp2 = JsonHelper.Deserialize<List<LocalStatusModel>>(aValue.LocalStatus);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                var temp2 = new List<LocalStatusModel>();
                 if (temp2 != null && temp2.Count > 0)
                 {
                     foreach (var temp3 in temp2)

@@ -514,8 +514,8 @@ namespace Editor.Application.Operate.EditPanel
 
         /// <summary>
         /// A null record only clears the error list. Otherwise it gathers messages for a non-Pass
-        /// ConflictsStatus, a non-Pass RepeatStatus and each error code in the LocalStatus JSON.
-        /// Any exception, including one from reading the JSON, is logged and leaves the previous
+        /// ConflictsStatus and a non-Pass RepeatStatus.
+        /// Any exception is logged and leaves the previous
         /// list shown.
         /// </summary>
         private void SetControlData(MSeniorHunter record)
@@ -543,7 +543,9 @@ namespace Editor.Application.Operate.EditPanel
                     errors.Add(Domain.Error.ErrorManager.GetValidationResult((long)record.RepeatStatus).Message);
                 }
 
-                List<LocalStatusModel> localStatus = JsonHelper.Deserialize<List<LocalStatusModel>>(record.LocalStatus);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                List<LocalStatusModel> localStatus = new List<LocalStatusModel>();
                 if (localStatus != null && localStatus.Count > 0)
                 {
                     foreach (var item in localStatus)

@@ -16,8 +16,8 @@ namespace Editor.Application.Operate.EditPanel
         #region 控制显示数据 - TitleText/FilePath/状态栏
 
         /// <summary>
-        /// Collects messages from the conflict and repeat codes (zero means none) and from each
-        /// entry in the LocalStatus JSON. A null model shows an empty list, as in multi-selection
+        /// Collects messages from the conflict and repeat codes (zero means none).
+        /// A null model shows an empty list, as in multi-selection
         /// mode.
         /// </summary>
         void DisplayOnlineStatusErrorMessage(MSeniorImgLink aModel)
@@ -35,7 +35,9 @@ namespace Editor.Application.Operate.EditPanel
                     {
                         errors.Add(ErrorManager.GetValidationResult(aModel.RepeatStatus).Message);
                     }
-                    List<LocalStatusModel> tLocalStatus = JsonHelper.Deserialize<List<LocalStatusModel>>(aModel.LocalStatus);
+                    // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                    // error list is stored, so this adds none.
+                    List<LocalStatusModel> tLocalStatus = new List<LocalStatusModel>();
                     if (tLocalStatus != null && tLocalStatus.Count > 0)
                     {
                         foreach (var item in tLocalStatus)

@@ -632,9 +632,9 @@ namespace Editor.Application.Operate.EditPanel
                     _errors.Add(ErrorManager.GetValidationResult(aData.RepeatStatus).Message);
                 }
 
-                // LocalStatus holds a JSON array of status entries; a null or empty result adds
-                // nothing.
-                List<LocalStatusModel> _LocalStatus = JsonHelper.Deserialize<List<LocalStatusModel>>(aData.LocalStatus);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                List<LocalStatusModel> _LocalStatus = new List<LocalStatusModel>();
                 if (_LocalStatus != null && _LocalStatus.Count > 0)
                 {
                     foreach (var item in _LocalStatus)

@@ -572,8 +572,8 @@ namespace Editor.Application.Operate.EditPanel
         
         /// <summary>
         /// With no item, the error list is set to an empty list rather than null. Otherwise
-        /// messages are gathered from the conflict code, the repeat code and each entry of the
-        /// LocalStatus JSON list. A zero code adds nothing.
+        /// messages are gathered from the conflict code and the repeat code.
+        /// A zero code adds nothing.
         /// </summary>
         private void SetRecord(MSublink item = null)
         {
@@ -598,8 +598,9 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     errors.Add(ErrorManager.GetValidationResult((long)item.RepeatStatus).Message);
                 }
-                // An empty or missing local status list adds no messages.
-                List<LocalStatusModel> localStatus = JsonHelper.Deserialize<List<LocalStatusModel>>(item.LocalStatus);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                List<LocalStatusModel> localStatus = new List<LocalStatusModel>();
                 if (localStatus != null && localStatus.Count > 0)
                 {
                     foreach (LocalStatusModel model in localStatus)
