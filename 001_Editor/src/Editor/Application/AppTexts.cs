@@ -106,8 +106,6 @@ namespace Editor.Application
         private static readonly Dictionary<string, string> mTexts = new Dictionary<string, string>
         {
             { "Common", "通用" },
-            { "RI_Advanced_AccountBudget_def_DayBudgetLimitNotNull", "每日预算（不能为空）" },
-            { "ServiceCharge", "消费" },
             { "group_edit", "单元编辑" },
             { "task_throw_exception", "任务执行出错" },
             { "task_word_update_failed", "关键词修改失败" },
@@ -119,6 +117,8 @@ namespace Editor.Application
             { "Task_faild", "任务失败" },
             { "Task_complate", "任务完成" },
             { "Task_complate_fail", "任务完成，部分失败" },
+            { "RI_Advanced_AccountBudget_def_DayBudgetLimitNotNull", "每日预算（不能为空）" },
+            { "ServiceCharge", "消费" },
             { "NegativeWordView_UserWordCount", "已使用 {0} 个" },
             { "Word_ValidationOnly_Negative_Tips_PCSearch_Edit", "第{0}个否定关键词：" },
             { "Word_ValidationOnly_Negative_Tips_PPCSearch_Rows", "第{0}行第{1}个否定关键词：" },
