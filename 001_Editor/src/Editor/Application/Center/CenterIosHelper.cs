@@ -176,7 +176,7 @@ namespace Editor.Application.Center
                 // RoutedCommand and Executed handler, then points the KeyBinding at that same
                 // command with the configured key and modifiers. The key binding only works if its
                 // command matches the bound one.
-                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_CUT.GetHashCode());
+                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_CUT);
                 if (tHotkeyModel != null)
                 {
                     this.mControl.CommandBinding_Cut.Command = GridCutCmd;
@@ -186,7 +186,7 @@ namespace Editor.Application.Center
                     this.mControl.KeyBinding_Cut.Modifiers = tHotkeyModel.Modifier;
                     this.mControl.KeyBinding_Cut.Command = this.mControl.CommandBinding_Cut.Command;
                 }
-                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_COPY.GetHashCode());
+                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_COPY);
                 if (tHotkeyModel != null)
                 {
                     this.mControl.CommandBinding_Copy.Command = GridCopyCmd;
@@ -196,7 +196,7 @@ namespace Editor.Application.Center
                     this.mControl.KeyBinding_Copy.Modifiers = tHotkeyModel.Modifier;
                     this.mControl.KeyBinding_Copy.Command = this.mControl.CommandBinding_Copy.Command;
                 }
-                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_PASTE.GetHashCode());
+                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_PASTE);
                 if (tHotkeyModel != null)
                 {
                     this.mControl.CommandBinding_Paste.Command = GridPasteCmd;
@@ -206,7 +206,7 @@ namespace Editor.Application.Center
                     this.mControl.KeyBinding_Paste.Modifiers = tHotkeyModel.Modifier;
                     this.mControl.KeyBinding_Paste.Command = this.mControl.CommandBinding_Paste.Command;
                 }
-                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_DELETE.GetHashCode());
+                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_DELETE);
                 if (tHotkeyModel != null)
                 {
                     this.mControl.CommandBinding_Delete.Command = GridDeleteCmd;
@@ -217,7 +217,7 @@ namespace Editor.Application.Center
                     this.mControl.KeyBinding_Delete.Command = this.mControl.CommandBinding_Delete.Command;
                 }
 
-                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_READD.GetHashCode());
+                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_READD);
                 if (tHotkeyModel != null)
                 {
                     this.mControl.CommandBinding_ReAdd.Command = GridReAddCmd;
@@ -228,7 +228,7 @@ namespace Editor.Application.Center
                     this.mControl.KeyBinding_ReAdd.Command = this.mControl.CommandBinding_ReAdd.Command;
                 }
                 
-                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_RESTORE.GetHashCode());
+                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_RESTORE);
                 if (tHotkeyModel != null)
                 {
                     this.mControl.CommandBinding_Restore.Command = GridRestoreCmd;
@@ -239,7 +239,7 @@ namespace Editor.Application.Center
                     this.mControl.KeyBinding_Restore.Command = this.mControl.CommandBinding_Restore.Command;
                 }
 
-                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_SELECT_ALL.GetHashCode());
+                tHotkeyModel = HotkeyManager.GetHotkey(CenterEnum.EShortcutKey_Cpm_SELECT_ALL);
                 if (tHotkeyModel != null)
                 {
                     this.mControl.CommandBinding_Select_All.Command = GridSelectAllCmd;

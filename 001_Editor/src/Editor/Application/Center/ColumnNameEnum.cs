@@ -1,0 +1,22 @@
+namespace Editor.Application.Center
+{
+    /// <summary> Column keys of the iOS grid (the name is the key). </summary>
+    public static class ColumnNameEnum
+    {
+        public enum IOSColumnName
+        {
+            Status,
+            KeywordPause,
+            Keyword,
+            KeywordPrice,
+            GenericSearchRelevance,
+            ExactSearchRelevance,
+            GenomeScale,
+            BidLevel,
+            APPId,
+            Link,
+            AppName,
+            Name,
+        }
+    }
+}

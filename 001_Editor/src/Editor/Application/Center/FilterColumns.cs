@@ -1,0 +1,32 @@
+namespace Editor.Application.Center
+{
+    /// <summary> Keys of the senior booking grid's header filters and sorts (the name is the key). </summary>
+    public enum FilterColumns
+    {
+        Status,
+        PauseStatusState,
+        Name,
+        PlacementID,
+        PlacementId,
+        BookingDate,
+        Budget,
+        Cost,
+        Impression,
+        Click,
+        Interaction,
+        Criteo,
+        DspCriteo,
+        Platform,
+        Brand,
+        Product,
+        Campaign,
+        PlacementName,
+        Adgroup,
+        Creative,
+        Etl,
+        Tracking,
+        Account,
+        TagControl,
+        SearchCreateTime,
+    }
+}
