@@ -1,6 +1,6 @@
 namespace Editor.Application.Center
 {
-    /// <summary> The iOS grid's hotkey command names (as HotkeyManager holds them) and its tag filter key. </summary>
+    /// <summary> The iOS grid's hotkey command names (as HotkeyManager holds them). </summary>
     public static class CenterEnum
     {
         public const string EShortcutKey_Cpm_CUT = "剪切";
@@ -10,10 +10,5 @@ namespace Editor.Application.Center
         public const string EShortcutKey_Cpm_READD = "重新上传";
         public const string EShortcutKey_Cpm_RESTORE = "还原";
         public const string EShortcutKey_Cpm_SELECT_ALL = "全选";
-
-        public enum EFilterSign
-        {
-            Tag,
-        }
     }
 }

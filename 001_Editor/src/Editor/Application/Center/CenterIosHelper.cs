@@ -616,10 +616,9 @@ namespace Editor.Application.Center
                         case "标签":
                         case "ラベル":
                             this.mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(Domain.Common.CommonDataSource.TagSource);
-                            // The tag filter is keyed by the numeric value of EFilterSign.Tag as a
-                            // string, not by a column name. It is the only popup opened with the
-                            // last argument set to true.
-                            this.mPopupFilter.Popup(CenterEnum.EFilterSign.Tag.GetHashCode().ToString(), tColumnHeader, tToggleButton, FilterEnum.EditStateFilter, 0, true);
+                            // The tag filter searches the local status. It is the only popup
+                            // opened with the last argument set to true.
+                            this.mPopupFilter.Popup(nameof(JW_Ios.LocalStatus), tColumnHeader, tToggleButton, FilterEnum.EditStateFilter, 0, true);
                             break;
                     }
                 }

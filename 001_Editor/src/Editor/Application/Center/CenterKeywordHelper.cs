@@ -728,7 +728,7 @@ namespace Editor.Application.Center
                                     break;
                                 case "关键词标签":
                                     pf.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
-                                    pf.Popup(EnumEditStateHelper.EviStatus.Evidence.ToString(), head, button, FilterEnum.EditStateFilter, 0, true);
+                                    pf.Popup(nameof(JW_Keyword.LocalStatus), head, button, FilterEnum.EditStateFilter, 0, true);
                                     break;
                             }
                         }
@@ -1297,19 +1297,19 @@ namespace Editor.Application.Center
                             order = ESqlOrder.Asc;
                             break;
                     }
-                    // Sorting by keyword phrase actually sorts by the two type fields of the
-                    // keyword table in the same direction, not by the phrase column.
-                    if (sortMemberPath == EntityDBConverter.Entity_KeywordMachineBinding.TableName + "." + DBField.KeywordPhrase.Field)
+                    // Sorting by keyword phrase sorts by the keyword table's match type, then by
+                    // its word, in the same direction.
+                    if (sortMemberPath == JW_Keyword.TableName + "." + nameof(JW_Keyword.Word))
                     {
                         //还有匹配类型的排序
                         SqlSort match = new SqlSort();
-                        match.ColumnName = DBField.StandardType.Field;
+                        match.ColumnName = nameof(JW_Keyword.MatchType);
                         match.Order = order;
                         match.TableName = JW_Keyword.TableName;
                         this.searchSorts.Add(match);
 
                         SqlSort matchTarget = new SqlSort();
-                        matchTarget.ColumnName = DBField.WordType.Field;
+                        matchTarget.ColumnName = nameof(JW_Keyword.Word);
                         matchTarget.Order = order;
                         matchTarget.TableName = JW_Keyword.TableName;
                         this.searchSorts.Add(matchTarget);

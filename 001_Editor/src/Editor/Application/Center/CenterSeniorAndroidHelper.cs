@@ -564,9 +564,9 @@ namespace Editor.Application.Center
                                 this.mFilterHelper.FilterItemSource =
                                     Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(
                                         CommonDataSource.TagSource);
-                                // The tag column opens an edit-state filter with the Created state
-                                // as its initial value, unlike the other enum columns.
-                                this.mFilterHelper.Popup(AccountEditState.Created.ToString(), uuid, scr,
+                                // The tag column opens an edit-state filter on the local status,
+                                // unlike the other enum columns.
+                                this.mFilterHelper.Popup(nameof(Editor.Domain.EditorDB.JW_SeniorAndroid.LocalStatus), uuid, scr,
                                     FilterEnum.EditStateFilter, 0, true);
                             }
 
@@ -1011,7 +1011,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.RenameAccountName();
+                this.mActionHelper.Copy();
             }
             catch (Exception exp)
             {
@@ -1023,7 +1023,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.DelMultiCampaignOrAcount();
+                this.mActionHelper.DeleteReAdd();
             }
             catch (Exception exp)
             {
@@ -1485,13 +1485,13 @@ namespace Editor.Application.Center
                     if (uuid == "账户ID")
                     {
                         SqlSort aItem = new SqlSort();
-                        aItem.ColumnName = SpEditerDB.Field_BaiduCampaignId;
+                        aItem.ColumnName = nameof(Editor.Domain.EditorDB.JW_SeniorAndroid.PlanID);
                         aItem.Order = aSqlOrder;
                         aItem.TableName = Editor.Domain.EditorDB.JW_SeniorAndroid.TableName;
                         this.mWantSorts.Add(aItem);
 
                         SqlSort uitem = new SqlSort();
-                        uitem.ColumnName = SpEditerDB.Field_BaiduAccount;
+                        uitem.ColumnName = nameof(Editor.Domain.EditorDB.JW_SeniorAndroid.ID);
                         uitem.Order = aSqlOrder;
                         uitem.TableName = Editor.Domain.EditorDB.JW_SeniorAndroid.TableName;
                         this.mWantSorts.Add(uitem);
@@ -1644,7 +1644,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.PatchModify();
+                this.mActionHelper.Upload();
             }
             catch (Exception exp)
             {

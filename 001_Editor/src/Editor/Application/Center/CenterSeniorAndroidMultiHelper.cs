@@ -237,7 +237,7 @@ namespace Editor.Application.Center
                                     break;
                                 case "标签":
                                     mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.EditStateFilter, DecimalDigits: 0, multiSelect: true);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.EditStateFilter, DecimalDigits: 0, IsRight: true);
                                     break;
                             }
                         }

@@ -1862,7 +1862,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                _mActionHelper.Extraction();
+                _mActionHelper.Upload();
             }
             catch (Exception ex)
             {

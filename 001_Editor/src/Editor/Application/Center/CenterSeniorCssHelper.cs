@@ -1531,7 +1531,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.OperateDeleteOrAdd();
+                mActionPanelHelper.BatchDelete();
             }
             catch (Exception e)
             {
@@ -1584,7 +1584,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                mActionPanelHelper.ExportData();
+                mActionPanelHelper.Export();
             }
             catch (Exception e)
             {

@@ -1379,10 +1379,9 @@ namespace Editor.Application.Center
                                 case "标签":
                                     {
                                         mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
-                                        // The tag column passes the text of EEditState.Yes as its
-                                        // search name and is the only case that passes true as the
-                                        // last argument.
-                                        mPopupFilter.Popup($"{EEditState.Yes}", searchHeader, tb, FilterEnum.EditStateFilter, (int)(ShowFixedType.NonFixed), true);
+                                        // The tag column searches the local status and is the only
+                                        // case that passes true as the last argument.
+                                        mPopupFilter.Popup(nameof(JW_SeniorDetail.LocalStatus), searchHeader, tb, FilterEnum.EditStateFilter, (int)(ShowFixedType.NonFixed), true);
                                         break;
                                     }
                             }

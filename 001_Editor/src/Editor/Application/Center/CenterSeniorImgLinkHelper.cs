@@ -629,10 +629,9 @@ namespace Editor.Application.Center
 							break;
 						case "Tag":
 							this._CommPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
-							// The Tag column passes the tag filter mode, as a number string, as
-							// the filter name. Its last argument is true, unlike every other
-							// column.
-							_CommPopupFilter.Popup((int)TagFilterEnum.TagOnlyTag + "", ColumnHeader, ExcelFilter, FilterEnum.EditStateFilter, 0, true);
+							// The Tag column filters the local status. Its last argument is true,
+							// unlike every other column.
+							_CommPopupFilter.Popup(nameof(JW_SeniorImgLink.LocalStatus), ColumnHeader, ExcelFilter, FilterEnum.EditStateFilter, 0, true);
 							break;
 						default:
 							break;
@@ -1033,7 +1032,7 @@ namespace Editor.Application.Center
 		{
 			try
 			{
-				this._ActionHelper.ApplyRandomTime();
+				this._ActionHelper.view_DeleteReAdd_Click();
 			}
 			catch (Exception ex)
 			{

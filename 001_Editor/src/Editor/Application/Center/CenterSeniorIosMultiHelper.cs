@@ -241,7 +241,7 @@ namespace Editor.Application.Center
                                     break;
                                 case "标签":
                                     mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
-                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.EditStateFilter, DecimalDigits: 0, multiSelect: true);
+                                    mPopupFilter.Popup(columnName, header, tbtn, FilterEnum.EditStateFilter, DecimalDigits: 0, IsRight: true);
                                     break;
                             }
                         }
@@ -894,7 +894,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                this.mActionHelper.Import();
+                this.mActionHelper.Button_DeleteReAdd_Invoke();
             }
             catch (Exception aex)
             {

@@ -25,7 +25,7 @@ namespace Editor.Application.Center
         public const string ColumnTitle_GrId = "UUID";
         public const string ColumnTitle_FlowRate = "BroadRatio";
         public const string ColumnTitle_YoYearRate = "ExactRatio";
-        public const string Title_EditState = "Tag";
+        public const string Title_EditState = "LocalStatus";
 
         // {0} column, {1} first value, {2} second value; Filter_HeaderSearch: {1} the sign's text, {2} the values.
         public const string Filter_HeaderSearch_Empty = "{0} 为空";

@@ -14,7 +14,7 @@ namespace Editor.Application.Center
         public const string MainWindow_HotKey_DeleteReAdd_Center = "重新上传";
         public const string MainWindow_HotKey_Restore_Center = "还原";
 
-        public const string MainWindow_Filter_TuiGuangBiaoQian = "Tag";
+        public const string MainWindow_Filter_TuiGuangBiaoQian = "LocalStatus";
         // {0} column, {1} first value, {2} second value; HeadFormat: {1} the sign's text, {2} the values.
         public const string MainWindow_Filter_HeadNameFormat = "{0}：{1}";
         public const string MainWindow_Filter_HeadNameFormat2 = "{0}：{1} - {2}";

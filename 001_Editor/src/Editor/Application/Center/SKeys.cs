@@ -20,6 +20,6 @@ namespace Editor.Application.Center
         public const string SKeysDefaultEnumFilterCount = "OnlineStatus";
         public const string SKeysDefaultDateFilterCount = "LastUpdateTime";
         public const string SKeysDefaultDigitFilterCount = "ID";
-        public const string SKeysDefaultEditStateFilterCount = "Tag";
+        public const string SKeysDefaultEditStateFilterCount = "LocalStatus";
     }
 }

@@ -12,7 +12,7 @@ namespace Editor.Application.Center
         public const string CityLimit = "SectionB";
         public const string KeywordLimit = "SectionC";
         public const string IpLimit = "SectionD";
-        public const string TagID = "Tag";
+        public const string TagID = "LocalStatus";
         public const string ProCaption = "ShowUrl";
     }
 }
