@@ -18,10 +18,10 @@ namespace Editor.Application.Center
         public const string ColumnTitle_OnlineStatus = "OnlineStatus";
         public const string ColumnTitle_Pause = "Pause";
         public const string ColumnTitle__AdPlatform = "AdPlatformOS";
-        public const string ColumnTitle_Campaign_CoId = "PlanID";
+        public const string ColumnTitle_Campaign_CoId = "PlanUUID";
         public const string ColumnTitle_Group_UserID = "Name";
         public const string ColumnTitle_DeleteStatus = "LastUpdateTime";
-        public const string ColumnTitle_CoId = "PlanUUID";
+        public const string ColumnTitle_CoId = "PlanID";
         public const string ColumnTitle_GrId = "UUID";
         public const string ColumnTitle_FlowRate = "BroadRatio";
         public const string ColumnTitle_YoYearRate = "ExactRatio";
