@@ -18,7 +18,9 @@ namespace Editor.Domain.Common
 
         public static string ReadMatchIP()
         {
-            return @"^((25[0-5]|2[0-4]\d|1\d\d|[1-9]?\d)\.){3}(25[0-5]|2[0-4]\d|1\d\d|[1-9]?\d)$";
+            // An octet may be "*" and a mask may follow; the editor itself refuses a mask
+            // without a wildcard.
+            return @"^((25[0-5]|2[0-4]\d|1\d\d|[1-9]?\d|\*)\.){3}(25[0-5]|2[0-4]\d|1\d\d|[1-9]?\d|\*)(/(3[0-2]|[12]?\d))?$";
         }
 
         public static string ReadTemple()
