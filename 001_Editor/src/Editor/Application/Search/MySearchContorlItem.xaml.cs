@@ -1221,12 +1221,12 @@ namespace Editor.Application.Search
                                 if (item.GetType() == typeof(CheckBox))
                                 {
                                     CheckBox check = item as CheckBox;
-                                    // Every check box whose Tag text equals any saved value gets
+                                    // Every check box whose Tag value equals any saved value gets
                                     // ticked. Boxes that match nothing are left as they are, not
                                     // cleared.
                                     foreach (string value in a.ValueList)
                                     {
-                                        if (check.Tag.ToString().Equals(value))
+                                        if (SearchColumnSigns.Value(check.Tag).Equals(value))
                                         {
                                             check.IsChecked = true;
                                         }
@@ -1327,7 +1327,7 @@ namespace Editor.Application.Search
                                 CheckBox check = item as CheckBox;
                                 if ((bool)check.IsChecked)
                                 {
-                                    keys.Add(check.Tag.ToString());
+                                    keys.Add(SearchColumnSigns.Value(check.Tag));
                                 }
                             }
                         }

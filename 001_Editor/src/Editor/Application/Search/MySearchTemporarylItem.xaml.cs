@@ -1086,9 +1086,9 @@ namespace Editor.Application.Search
                                 CheckBox checkBox = item as CheckBox;
                                 foreach (var aItem in model.ValueList)
                                 {
-                                    // Checkboxes are matched by Tag text. Several saved values can
+                                    // Checkboxes are matched by their Tag's value. Several saved values can
                                     // check several boxes, and unmatched values are skipped.
-                                    if (checkBox.Tag.ToString().Equals(aItem))
+                                    if (SearchColumnSigns.Value(checkBox.Tag).Equals(aItem))
                                     {
                                         checkBox.IsChecked = true;
                                       
@@ -1187,7 +1187,7 @@ namespace Editor.Application.Search
                                 // never null for them.
                                 if (checkBox.IsChecked.Value)
                                 {
-                                    list.Add(checkBox.Tag.ToString());
+                                    list.Add(SearchColumnSigns.Value(checkBox.Tag));
                                 }
                             }
                         }

@@ -9,6 +9,12 @@ namespace Editor.Application.Search
     /// <summary> The comparisons each search column offers, by the kind of its value. </summary>
     internal static class SearchColumnSigns
     {
+        /// <summary> A check box's value as the search sends it: a choice's number (the tables keep the number). </summary>
+        public static string Value(object aTag)
+        {
+            return aTag is Enum ? Convert.ToInt64(aTag).ToString() : aTag.ToString();
+        }
+
         private static readonly ESqlSearchSign[] Compare = { ESqlSearchSign.Equal, ESqlSearchSign.NotEqual, ESqlSearchSign.Greater, ESqlSearchSign.GreaterContains, ESqlSearchSign.Less, ESqlSearchSign.LessContains };
 
         public static readonly Lazy<Dictionary<EAdSearchAll, ESqlSearchSign[]>> DicAdWheres = new Lazy<Dictionary<EAdSearchAll, ESqlSearchSign[]>>(() =>
