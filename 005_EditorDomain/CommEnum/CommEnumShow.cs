@@ -2,11 +2,11 @@ using Pro.Common;
 
 namespace Editor.Domain.CommEnum
 {
-    /// <summary> Names shown for lists the upload produces. </summary>
+    /// <summary> Texts shown for a task, by its name (GetAttachShowData). </summary>
     public enum CommEnumShow
     {
-        /// <summary> The upload's error list (its CSV export and task). </summary>
-        [AttachBinderData("上传错误")]
+        /// <summary> The upload's failed rows written to a CSV file. </summary>
+        [AttachBinderData("上传错误导出")]
         EUploadDataType7
     }
 }

@@ -29,7 +29,7 @@ namespace Editor.Application.Operate.EditPanel
         // 一个经过验证从数据库获取的 MSeniorDetail，但是任然可以有部分字段脏数据
         private MSeniorDetail OldModel;
         // 多选时显示的默认文字
-        private readonly string MultiString = SR.SOperate0001;
+        private readonly string MultiString = "<多值>";
         /// <summary>
         /// 是否已经执行过更改
         /// </summary>
@@ -746,9 +746,9 @@ namespace Editor.Application.Operate.EditPanel
                     errors.Add(ErrorManager.GetValidationResult(model.RepeatStatus).Message);
                 }
 
-                // LocalStatus holds a JSON array of local error entries. Each entry adds one
-                // message, so duplicates are shown as many times as they appear.
-                List<LocalStatusModel> localerrorinfo = JsonHelper.Deserialize<List<LocalStatusModel>>(model.LocalStatus);
+                // LocalStatus is the row's edit state (EditLocalStatus), not error codes: no local
+                // error list is stored, so this adds none.
+                List<LocalStatusModel> localerrorinfo = new List<LocalStatusModel>();
                 if (localerrorinfo != null && localerrorinfo.Count > 0)
                 {
                     foreach (var item in localerrorinfo)
