@@ -171,10 +171,10 @@ namespace Editor.Application.CustomControls.CustomTreeView
 
                 var planSelectColumn = new List<SqlColumn>()
                 {
-                    new SqlColumn(){ ColumnName="FID"},
-                    new SqlColumn(){ ColumnName="FUUID"},
-                    new SqlColumn(){ ColumnName="FName" },
-                    new SqlColumn(){ ColumnName="FPlanPause"}
+                    new SqlColumn(){ ColumnName="ID"},
+                    new SqlColumn(){ ColumnName="UUID"},
+                    new SqlColumn(){ ColumnName="Name" },
+                    new SqlColumn(){ ColumnName="Pause"}
                 };
 
                 // The two branches run side by side on the same connection. The first writes only
@@ -190,10 +190,10 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         //计划
                         while (reader.Read())
                         {
-                            var planUUID = MyConvert.ToLong(reader["FUUID"]);
-                            long planID = MyConvert.ToLong(reader["FID"]);
-                            string planName = reader["FName"].ToString();
-                            int planPause = MyConvert.ToInt(reader["FPlanPause"]);
+                            var planUUID = MyConvert.ToLong(reader["UUID"]);
+                            long planID = MyConvert.ToLong(reader["ID"]);
+                            string planName = reader["Name"].ToString();
+                            int planPause = MyConvert.ToInt(reader["Pause"]);
 
                             var indexModel = new TreeViewIndexData();
                             indexModel.Name = planName;
@@ -204,8 +204,8 @@ namespace Editor.Application.CustomControls.CustomTreeView
 
                             aIndexDatas.Add(indexModel);
 
-                            // Keyed by FUUID rather than FID. TreeViewTask later compares these
-                            // keys with the groups' FPlanIndex, so the two must use the same
+                            // Keyed by UUID rather than ID. TreeViewTask later compares these
+                            // keys with the groups' PlanUUID, so the two must use the same
                             // values.
                             aIndexRange.PlanSelfIndex[planUUID] = planUUID;
                         }
@@ -224,13 +224,13 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         if (WheresNew != null && WheresNew.Count > 0)
                         {
                             List<SqlColumn> sqlColumnNew = new List<SqlColumn>();  //索引（组中关联的计划）
-                            sqlColumnNew.Add(new SqlColumn() { ColumnName = "FPlanIndex" });
+                            sqlColumnNew.Add(new SqlColumn() { ColumnName = "PlanUUID" });
 
                             BGroup.GetDataReader(aConn, WheresNew, null, null, (reader) =>
                             {
                                 while (reader.Read())
                                 {
-                                    var planBriefIndex2 = MyConvert.ToLong(reader["FPlanIndex"]);
+                                    var planBriefIndex2 = MyConvert.ToLong(reader["PlanUUID"]);
                                     // Many groups can share one campaign. The check keeps one
                                     // entry per campaign index, so each campaign is fetched only
                                     // once below.
@@ -266,7 +266,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     List<SqlWhere> tPlanWheres = new List<SqlWhere>()
                     {
                         BLL.Factory.DalFactory.EditorDB.Plan.GetWhereContain(ESqlConnectionSign.And,
-                            "FUUID", aPlanSelfIndex)
+                            "UUID", aPlanSelfIndex)
                     };
 
 
@@ -277,10 +277,10 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     {
                         while (_Reader.Read())
                         {
-                            long _PlanUUID = MyConvert.ToLong(_Reader["FUUID"]);
-                            long _PlanID = MyConvert.ToLong(_Reader["FID"]);
-                            string _PlanName = _Reader["FName"].ToString();
-                            int _PlanPause = MyConvert.ToInt(_Reader["FPlanPause"]);
+                            long _PlanUUID = MyConvert.ToLong(_Reader["UUID"]);
+                            long _PlanID = MyConvert.ToLong(_Reader["ID"]);
+                            string _PlanName = _Reader["Name"].ToString();
+                            int _PlanPause = MyConvert.ToInt(_Reader["Pause"]);
 
                             TreeViewIndexData _NewData = new TreeViewIndexData();
                             _NewData.Name = _PlanName;
@@ -335,28 +335,28 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 List<SqlWhere> Wheres = new List<SqlWhere>();
 
                 SqlWhere AddWhere1 = BLL.Factory.DalFactory.EditorDB.Group.GetWhereContain(ESqlConnectionSign.And,
-                    "FPlanIndex", aPlanSelfIndex);
+                    "PlanUUID", aPlanSelfIndex);
                 Wheres.Add(AddWhere1);
                 var sqlColumn = new List<SqlColumn>()
                 {
-                    new SqlColumn(){ ColumnName="FID"},
-                    new SqlColumn(){ ColumnName="FUUID"},
-                    new SqlColumn(){ ColumnName="FPlanIndex" },
-                    new SqlColumn(){ ColumnName="FName" },
-                    new SqlColumn(){ ColumnName="FGroupPause" }
+                    new SqlColumn(){ ColumnName="ID"},
+                    new SqlColumn(){ ColumnName="UUID"},
+                    new SqlColumn(){ ColumnName="PlanUUID" },
+                    new SqlColumn(){ ColumnName="Name" },
+                    new SqlColumn(){ ColumnName="Pause" }
                 };
-                // Groups are bucketed by their parent campaign's FPlanIndex, so each campaign gets
+                // Groups are bucketed by their parent campaign's PlanUUID, so each campaign gets
                 // its children in one call instead of one call per group.
                 var DicPlanData = new Dictionary<long, List<TreeViewIndexData>>();
                 BGroup.GetDataReader(aConn, Wheres, null, null, (_Reader) =>
                 {
                     while (_Reader.Read())
                     {
-                        long _ParentPlanID = MyConvert.ToLong(_Reader["FPlanIndex"]);  //计划的"简略索引"
-                        long _GroupUUID = MyConvert.ToLong(_Reader["FUUID"]);
-                        long _GroupID = MyConvert.ToLong(_Reader["FID"]);
-                        string _GroupName = _Reader["FName"].ToString();
-                        int _GroupPause = MyConvert.ToInt(_Reader["FGroupPause"]);
+                        long _ParentPlanID = MyConvert.ToLong(_Reader["PlanUUID"]);  //计划的"简略索引"
+                        long _GroupUUID = MyConvert.ToLong(_Reader["UUID"]);
+                        long _GroupID = MyConvert.ToLong(_Reader["ID"]);
+                        string _GroupName = _Reader["Name"].ToString();
+                        int _GroupPause = MyConvert.ToInt(_Reader["Pause"]);
 
                         var aIndexModel = new TreeViewIndexData();
                         aIndexModel.Name = _GroupName;
@@ -412,29 +412,29 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 var aWheres = BGroup.GetGroupSearchWheres(Key);
 
                 var aWhereInPlan = BLL.Factory.DalFactory.EditorDB.Group.GetWhereContain(ESqlConnectionSign.And,
-                    "FPlanIndex", aPlanRelateIndex);
+                    "PlanUUID", aPlanRelateIndex);
                 // Adds a campaign filter to the group search conditions, so only matching groups
                 // under the related campaigns are returned.
                 aWheres.Add(aWhereInPlan);
 
                 var sqlColumn = new List<SqlColumn>()
                 {
-                    new SqlColumn(){ ColumnName="FID"},
-                    new SqlColumn(){ ColumnName="FUUID"},
-                    new SqlColumn(){ ColumnName="FPlanIndex" },
-                    new SqlColumn(){ ColumnName="FName" },
-                    new SqlColumn(){ ColumnName="FGroupPause" }
+                    new SqlColumn(){ ColumnName="ID"},
+                    new SqlColumn(){ ColumnName="UUID"},
+                    new SqlColumn(){ ColumnName="PlanUUID" },
+                    new SqlColumn(){ ColumnName="Name" },
+                    new SqlColumn(){ ColumnName="Pause" }
                 };
                 var DicPlanData = new Dictionary<long, List<TreeViewIndexData>>();
                 BGroup.GetDataReader(aConn, aWheres, null, null, (_Reader) =>
                 {
                     while (_Reader.Read())
                     {
-                        long _ParentPlanID = MyConvert.ToLong(_Reader["FPlanIndex"]);  //计划的"简略索引"
-                        long _GroupUUID = MyConvert.ToLong(_Reader["FUUID"]);
-                        long _GroupID = MyConvert.ToLong(_Reader["FID"]);
-                        string _GroupName = _Reader["FName"].ToString();
-                        int _GroupPause = MyConvert.ToInt(_Reader["FGroupPause"]);
+                        long _ParentPlanID = MyConvert.ToLong(_Reader["PlanUUID"]);  //计划的"简略索引"
+                        long _GroupUUID = MyConvert.ToLong(_Reader["UUID"]);
+                        long _GroupID = MyConvert.ToLong(_Reader["ID"]);
+                        string _GroupName = _Reader["Name"].ToString();
+                        int _GroupPause = MyConvert.ToInt(_Reader["Pause"]);
 
                         var aIndexModel = new TreeViewIndexData();
                         aIndexModel.Name = _GroupName;
