@@ -1,5 +1,5 @@
 using System.IO;
-using System.Text.Json;
+using Editor.Application.Manager;
 using Editor.Domain.Config;
 using Editor.Domain.Setting;
 using Xunit;
@@ -9,28 +9,26 @@ namespace Editor.Tests.Domain
     public class ConfigTests
     {
         [Fact]
-        public void UploadSettingSavedInTheSettingsFileLoadsBackAndRulesTheUpload()
+        public void UploadSettingSavedByTheSettingsManagerLoadsBack()
         {
             string lOld = EditorConfig.DataPath;
             EditorConfig.DataPath = Path.Combine(Path.GetTempPath(), "EditorDomainTests_" + Path.GetRandomFileName());
             try
             {
-                var lSaved = new UploadSetting { KeywordAddCount = 200, PlanUpdateCount = 3 };
                 Directory.CreateDirectory(EditorConfig.DataPath);
-                File.WriteAllText(EditorConfig.EditorSettingFilePath, JsonSerializer.Serialize(lSaved));
+                Assert.Null(EditorSettingManager.LoadUploadSetting());
 
-                OnlineConfig.Upload = JsonSerializer.Deserialize<UploadSetting>(File.ReadAllText(EditorConfig.EditorSettingFilePath));
+                EditorSettingManager.SaveUploadSetting(new UploadSetting { KeywordAddCount = 200, PlanUpdateCount = 3 });
+                UploadSetting lLoaded = EditorSettingManager.LoadUploadSetting();
 
-                Assert.StartsWith(EditorConfig.DataPath, EditorConfig.EditorSettingFilePath);
-                Assert.Equal(200, OnlineConfig.Upload.KeywordAddCount);
-                Assert.Equal(3, OnlineConfig.Upload.PlanUpdateCount);
-                Assert.Equal(new UploadSetting().GroupAddCount, OnlineConfig.Upload.GroupAddCount);
+                Assert.Equal(200, lLoaded.KeywordAddCount);
+                Assert.Equal(3, lLoaded.PlanUpdateCount);
+                Assert.Equal(new UploadSetting().GroupAddCount, lLoaded.GroupAddCount);
             }
             finally
             {
                 Directory.Delete(EditorConfig.DataPath, true);
                 EditorConfig.DataPath = lOld;
-                OnlineConfig.Upload = new UploadSetting();
             }
         }
     }
