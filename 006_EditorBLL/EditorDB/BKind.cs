@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Linq;
 using System.Reflection;
 using Editor.BLL.Factory;
+using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Report;
 using Editor.Domain.EditorDB;
@@ -198,6 +199,7 @@ namespace Editor.BLL.EditorDB
                 using (DbTransaction tTran = tConn.BeginTransaction())
                 {
                     aWork(tConn, tTran);
+                    if (aKey.DBType == EDBType.AccountDB) Exec(StateCommand(tConn), tTran);
                     tTran.Commit();
                 }
                 return true;
@@ -211,6 +213,32 @@ namespace Editor.BLL.EditorDB
             {
                 DalFactory.DBManager.DBLock.ReleaseWriter(aKey);
             }
+        }
+
+        /// <summary>
+        /// Sets each group's group_state and each plan's plan_state (the tree's edit marks, the plans
+        /// the upload list offers): its own edit status, else Modified where a row under it is edited, else 0.
+        /// </summary>
+        private static DbCommand StateCommand(DbConnection aConn)
+        {
+            string tRows = string.Join(" UNION ", Kinds.All.Where(k => k.Level == 2).Select(k => "SELECT GroupUUID FROM " + k.EntityType.GetField("TableName").GetValue(null) + " WHERE LocalStatus<>@Normal"));
+            DbCommand tComm = DalFactory.EditorDB.Group.GetCustomCommand(aConn,
+                "UPDATE " + JW_Group.TableName + " SET group_state=CASE WHEN LocalStatus<>@Normal THEN LocalStatus WHEN UUID IN (" + tRows + ") THEN @Modified ELSE @Normal END;"
+                + "UPDATE " + JW_Plan.TableName + " SET plan_state=CASE WHEN LocalStatus<>@Normal THEN LocalStatus WHEN UUID IN (SELECT PlanUUID FROM " + JW_Group.TableName + " WHERE group_state<>@Normal) THEN @Modified ELSE @Normal END;", null);
+            DalFactory.EditorDB.Group.SetParameter(tComm, "Normal", (long)EditLocalStatus.Normal);
+            DalFactory.EditorDB.Group.SetParameter(tComm, "Modified", (long)EditLocalStatus.Modified);
+            return tComm;
+        }
+
+        /// <summary>
+        /// The command that writes the whole row aUuid: the table's replace command; the group's
+        /// writes another schema's columns, so a group's row is removed and inserted anew.
+        /// </summary>
+        protected static DbCommand RowCommand(DbConnection aConn, DbTransaction aTran, long aUuid)
+        {
+            if (K.Level != 1) return D.GetReplaceCommand(aConn);
+            Exec(D.GetDeleteCommand(aConn, aUuid), aTran);
+            return D.GetInsertCommand(aConn);
         }
 
         protected static int Exec(DbCommand aComm, DbTransaction aTran)
@@ -270,6 +298,16 @@ namespace Editor.BLL.EditorDB
         /// <summary> Copies row aSUuid under the parent ids to a new uuid (the copy or the re-add); gives the new uuid. </summary>
         protected static long CopyRow(DbConnection aConn, DbTransaction aTran, long aSUuid, long[] aIds, bool aReAdd)
         {
+            if (K.Level == 1 && !aReAdd)
+            {
+                // The group's given copy command picks its source by SUUID, which no group row holds,
+                // and copies none: the group is read and added as a new row.
+                TModel tCopy = new TModel();
+                foreach (var v in Row(aConn, D, aSUuid)) Set(tCopy, v.Key, v.Value);
+                Set(tCopy, "ID", 0L);
+                AddRow(aConn, aTran, aIds[0], tCopy);
+                return Convert.ToInt64(Get(tCopy, "UUID"));
+            }
             long tNew = NewUuid(aConn);
             DbCommand tComm;
             if (K.Level == 0)
@@ -307,12 +345,13 @@ namespace Editor.BLL.EditorDB
         protected static void AddRow(DbConnection aConn, DbTransaction aTran, long aParent, TModel aModel)
         {
             long[] tIds = ParentIds(aConn, aParent);
-            Set(aModel, "UUID", NewUuid(aConn));
+            long tUuid = NewUuid(aConn);
+            Set(aModel, "UUID", tUuid);
             if (K.Level > 0) { Set(aModel, "PlanUUID", tIds[0]); Set(aModel, "PlanID", tIds[1]); }
             if (K.Level > 1) { Set(aModel, "GroupUUID", tIds[2]); Set(aModel, "GroupID", tIds[3]); }
             TEntity e = Copy<TEntity>(aModel);
             Set(e, "LocalStatus", EditLocalStatus.Added);
-            DbCommand tComm = D.GetReplaceCommand(aConn);
+            DbCommand tComm = RowCommand(aConn, aTran, tUuid);
             D.SetParameter(tComm, e);
             Exec(tComm, aTran);
         }
@@ -337,6 +376,9 @@ namespace Editor.BLL.EditorDB
         /// <summary> Restores the given rows, or every row when aUuids is null. </summary>
         public static bool Restore(TaskCommand aTask, DBKey aKey, List<long> aUuids)
         {
+            // The group's given restore command selects another schema's rows and restores none:
+            // deleted groups come back through the update command.
+            if (K.Level == 1) return EditRows(aTask, aKey, aUuids ?? GetIndex(aKey, null), EditLocalStatus.Modified, m => Convert.ToInt32(Get(m, "LocalStatus")) == (int)EditLocalStatus.Deleted).Result;
             if (aUuids == null) return Write(aKey, (c, t) => Exec(D.GetRestoreCommand(c, new List<SqlWhere>()), t));
             return ForEach(aTask, aKey, aUuids, (c, t, u) => Exec(D.GetRestoreCommand(c, u), t));
         }

@@ -1,5 +1,9 @@
 using System.Collections.Generic;
+using System.Data.Common;
+using System.Linq;
 using Editor.Domain.Common;
+using Editor.Domain.Common.Report;
+using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
 
@@ -27,6 +31,16 @@ namespace Editor.BLL.EditorDB
         public static SqlWhere GetIndexSearchWhere(List<long> aUuids) { return D.GetWhereContain(ESqlConnectionSign.And, "PlanUUID", aUuids); }
 
         public static List<SqlWhere> GetPlanSearchWheres(TreeViewSearchTask aTask) { return SearchWheres(aTask); }
+
+        /// <summary> The plan grid's command: the where on the plans of the tree (PlanUUID) picks the plans by their own UUID. </summary>
+        public static new DbCommand GridSelectIndexCommand(DBKey aKey, GridReportFilter aReportFilter, List<SqlWhere> aWheres, List<SqlSort> aSorts, SqlColumn aColumn)
+        {
+            List<SqlWhere> tWheres = aWheres?.Select(w => w.ColumnName != "PlanUUID" ? w : new SqlWhere
+            {
+                TableName = w.TableName, ColumnName = "UUID", Connection = w.Connection, Search = w.Search, Value = w.Value, ValueIsColumn = w.ValueIsColumn, Tag = w.Tag, Wheres = w.Wheres
+            }).ToList();
+            return BKind<MPlan, JW_Plan, BPlan>.GridSelectIndexCommand(aKey, aReportFilter, tWheres, aSorts, aColumn);
+        }
     }
 
     public partial class BGroup

@@ -265,7 +265,8 @@ namespace Editor.DalSQLite.EditorDB
         public DbCommand GetDeleteCommand(DbConnection aConn, long aUuid) => DeleteCommand(aConn, aUuid);
         public DbCommand GetDeleteReAddCommand(DbConnection aConn, long aSUUID, long aUUID) => DeleteReAddCommand(aConn, aSUUID, aUUID);
         public DbCommand GetInsertCommand(DbConnection aConn) => InsertCommand(aConn, "INSERT", ColumnsOf(typeof(JW_Plan)));
-        public DbCommand GetRepeatValidCommand(DbConnection aConn) => null;
+        /// <summary> The live plans of the name @Name but the plan @UUID; both are left to the caller. </summary>
+        public DbCommand GetRepeatValidCommand(DbConnection aConn) => Command(aConn, "SELECT * FROM " + JW_Plan.TableName + " WHERE LocalStatus<>@Deleted AND Name=@Name AND UUID<>@UUID", "Deleted", EditLocalStatus.Deleted);
         public DbCommand GetReplaceCommand(DbConnection aConn) => InsertCommand(aConn, "INSERT OR REPLACE", ColumnsOf(typeof(JW_Plan)));
         public DbCommand GetRestoreCommand(DbConnection aConn, List<SqlWhere> aWhere) => RestoreCommand(aConn, aWhere);
         public DbCommand GetRestoreCommand(DbConnection aConn, long aUuid) => RestoreCommand(aConn, aUuid);
