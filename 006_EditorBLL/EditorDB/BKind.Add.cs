@@ -64,7 +64,10 @@ namespace Editor.BLL.EditorDB
                     if (string.IsNullOrEmpty(tComm?.CommandText)) return false;
                     D.SetParameter(tComm, "Name", aText);
                     D.SetParameter(tComm, "UUID", tUuid);
-                    using (DbDataReader r = tComm.ExecuteReader()) return r.Read();
+                    // The group's given command also selects the row itself: only another row counts.
+                    using (DbDataReader r = tComm.ExecuteReader())
+                        while (r.Read()) if (!tUuid.Equals(r["UUID"])) return true;
+                    return false;
                 }
             });
         }

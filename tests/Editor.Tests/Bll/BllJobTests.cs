@@ -64,9 +64,9 @@ namespace Editor.Tests.Bll
         {
             MPlan tPlan = new MPlan { Name = aPlan };
             Assert.True(BPlan.Add(Task(aKey), aKey, tPlan));
-            MGroup tGroup = new MGroup { Name = aGroup };
-            Assert.True(BGroup.Add(Task(aKey), aKey, new List<long> { tPlan.UUID }, tGroup));
-            return (tPlan.UUID, tGroup.UUID);
+            List<long> tNew = null;
+            Assert.True(BGroup.Add(Task(aKey), aKey, new List<long> { tPlan.UUID }, new MGroup { Name = aGroup }, ref tNew));
+            return (tPlan.UUID, tNew.Single());
         }
 
         protected static List<MKeyword> Keywords(DBKey aKey, long aGroup)
@@ -83,7 +83,10 @@ namespace Editor.Tests.Bll
         [Fact]
         public void Add_PutsTheRowsUnderTheirParentsAsAdded()
         {
-            var (_, tGroup) = PlanAndGroup(mKey);
+            var (tPlan, tGroup) = PlanAndGroup(mKey);
+            MGroup tRow = BGroup.GetByIndex(mKey, tGroup);
+            Assert.Equal(("G", tPlan, EditLocalStatus.Added, (long)EditLocalStatus.Added), (tRow.Name, tRow.PlanUUID, tRow.LocalStatus, tRow.group_state));
+            Assert.Equal("名称“P”已存在", BPlan.ToValid(mKey, new MPlan { Name = "P" }, null, false).Single().Message);
             Assert.True(BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "a", "b" }, new MKeyword()));
 
             Assert.Equal(new[] { "a", "b" }, Keywords(mKey, tGroup).Select(k => k.Name).OrderBy(n => n));
@@ -99,21 +102,41 @@ namespace Editor.Tests.Bll
         }
 
         [Fact]
+        public void PlanGrid_ShowsThePlansSelectedInTheTree()
+        {
+            var (tPlan, _) = PlanAndGroup(mKey);
+            PlanAndGroup(mKey, "P2", "G2");
+            SqlWhere tTree = BPlan.GetIndexSearchWhere(new List<long> { tPlan });
+            using (var tComm = BPlan.GridSelectIndexCommand(mKey, null, new List<SqlWhere> { tTree }, null, new SqlColumn { ColumnName = "UUID" }))
+            using (var tReader = tComm.ExecuteReader())
+            {
+                Assert.True(tReader.Read());
+                Assert.Equal(tPlan, tReader.GetInt64(0));
+                Assert.False(tReader.Read());
+            }
+        }
+
+        [Fact]
         public void DeleteAndRestore_MarkTheRowAndBringItBack()
         {
-            MPlan tPlan = new MPlan { Name = "P" };
-            BPlan.Add(Task(mKey), mKey, tPlan);
-            Assert.True(BPlan.Delete(Task(mKey), mKey, new List<long> { tPlan.UUID }));
-            Assert.Equal(EditLocalStatus.Deleted, BPlan.GetByIndex(mKey, tPlan.UUID).LocalStatus);
-            Assert.True(BPlan.Restore(Task(mKey), mKey, new List<long> { tPlan.UUID }));
-            Assert.NotEqual(EditLocalStatus.Deleted, BPlan.GetByIndex(mKey, tPlan.UUID).LocalStatus);
+            var (tPlan, tGroup) = PlanAndGroup(mKey);
+            Assert.True(BPlan.Delete(Task(mKey), mKey, new List<long> { tPlan }));
+            Assert.True(BGroup.Delete(Task(mKey), mKey, new List<long> { tGroup }));
+            Assert.Equal(EditLocalStatus.Deleted, BPlan.GetByIndex(mKey, tPlan).LocalStatus);
+            MGroup tRow = BGroup.GetByIndex(mKey, tGroup);
+            Assert.Equal(("G", tPlan, EditLocalStatus.Deleted, (long)EditLocalStatus.Deleted), (tRow.Name, tRow.PlanUUID, tRow.LocalStatus, tRow.group_state));
+
+            Assert.True(BPlan.Restore(Task(mKey), mKey, new List<long> { tPlan }));
+            Assert.True(BGroup.Restore(Task(mKey), mKey, new List<long> { tGroup }));
+            Assert.NotEqual(EditLocalStatus.Deleted, BPlan.GetByIndex(mKey, tPlan).LocalStatus);
+            Assert.NotEqual(EditLocalStatus.Deleted, BGroup.GetByIndex(mKey, tGroup).LocalStatus);
         }
 
         [Fact]
         public void CopyPaste_AddsACopyUnderTheTargetGroup()
         {
             var (_, tFrom) = PlanAndGroup(mKey);
-            var (_, tTo) = PlanAndGroup(mKey, "P2", "G2");
+            var (tPlan2, tTo) = PlanAndGroup(mKey, "P2", "G2");
             BKeyword.Add(Task(mKey), mKey, new List<long> { tFrom }, new List<string> { "k" }, new MKeyword());
             long tSource = Keywords(mKey, tFrom).Single().UUID;
 
@@ -123,6 +146,11 @@ namespace Editor.Tests.Bll
             MKeyword tCopy = Keywords(mKey, tTo).Single();
             Assert.Equal("k", tCopy.Name);
             Assert.NotEqual(tSource, tCopy.UUID);
+
+            CopyCutPasteModel tGroups = new CopyCutPasteModel { EditType = CopyCutPasteType.Copy, Key = mKey, Indexs = new List<long> { tFrom } };
+            Assert.True(BGroup.Paste(Task(mKey), mKey, new List<long> { tPlan2 }, tGroups));
+            MGroup tGroupCopy = BGroup.GetList(mKey, null).Single(g => g.PlanUUID == tPlan2 && g.Name == "G");
+            Assert.Equal("k", Keywords(mKey, tGroupCopy.UUID).Single().Name);
         }
 
         [Fact]
@@ -169,11 +197,13 @@ namespace Editor.Tests.Bll
             MPlan tUploaded = BPlan.GetByIndex(mKey, tPlan);
             Assert.Equal(EditLocalStatus.Normal, tUploaded.LocalStatus);
             Assert.NotEqual(0, tUploaded.ID);
+            Assert.Equal(0, tUploaded.plan_state);
 
             DalFactory.DBManager.DBConn.ClearDatabase(mKey);
             Assert.Equal(EDownloadResult.Success, new DownloadData(Task(mKey), new DownloadSelectInfo { IsAllAccount = true }).Download());
 
             Assert.Equal("P", BPlan.GetList(mKey, null).Single().Name);
+            Assert.Equal(("G", tPlan), BGroup.GetList(mKey, null).Select(g => (g.Name, g.PlanUUID)).Single());
             Assert.Equal("k", BKeyword.GetList(mKey, null).Single().Name);
         }
 

@@ -33,11 +33,15 @@ namespace Editor.Tests.Dal
             Directory.Delete(mFolder, true);
         }
 
-        /// <summary> The D* class, its write command, the key column, a column to change, whether its restore undoes a local delete. </summary>
-        public static TheoryData<Type, string, string, string, bool> Kinds => new TheoryData<Type, string, string, string, bool>
+        /// <summary>
+        /// The D* class, its write command, the key column, a column to change, whether its restore
+        /// undoes a local delete (null: its given restore SQL does not run; the BLL restores through the update).
+        /// </summary>
+        public static TheoryData<Type, string, string, string, bool?> Kinds => new TheoryData<Type, string, string, string, bool?>
         {
             { typeof(DAccount), "Replace", "UUID", "Balance", true },
             { typeof(DPlan), "Replace", "UUID", "Budget", true },
+            { typeof(DGroup), "Insert", "UUID", "Name", null },
             { typeof(DKeyword), "Replace", "UUID", "Word", true },
             { typeof(DIdea), "Replace", "UUID", "Title", true },
             { typeof(DIos), "Replace", "UUID", "IosdownloadUrl", true },
@@ -66,7 +70,7 @@ namespace Editor.Tests.Dal
 
         [Theory]
         [MemberData(nameof(Kinds))]
-        public void RowIsWrittenReadBackUpdatedRestoredAndDeleted(Type aDal, string aWrite, string aKey, string aChanged, bool aRestores)
+        public void RowIsWrittenReadBackUpdatedRestoredAndDeleted(Type aDal, string aWrite, string aKey, string aChanged, bool? aRestores)
         {
             dynamic dal = Activator.CreateInstance(aDal);
             Type entity = aDal.GetMethods().First(m => m.Name == "SetParameter" && m.GetParameters().Length == 2).GetParameters()[1].ParameterType;
@@ -99,12 +103,12 @@ namespace Editor.Tests.Dal
             Assert.Equal(1, updateCommand.ExecuteNonQuery());
             Assert.Equal(changed.ToString(), Read(one, aChanged).Single().ToString());
 
-            if (aDal.GetMethod("GetRestoreCommand", new[] { typeof(DbConnection), typeof(List<SqlWhere>) }) != null)
+            if (aRestores != null && aDal.GetMethod("GetRestoreCommand", new[] { typeof(DbConnection), typeof(List<SqlWhere>) }) != null)
             {
                 DbCommand restore = dal.GetRestoreCommand(conn, one);
                 dal.SetParameter(restore, update);
                 restore.ExecuteNonQuery();
-                if (aRestores)
+                if (aRestores == true)
                 {
                     Assert.Equal(new object[] { (long)EditLocalStatus.Modified, (long)EditLocalStatus.Deleted }, Read(both, "LocalStatus"));
                 }
