@@ -376,8 +376,8 @@ namespace Editor.BLL.EditorDB
         /// <summary> Restores the given rows, or every row when aUuids is null. </summary>
         public static bool Restore(TaskCommand aTask, DBKey aKey, List<long> aUuids)
         {
-            // The group's given restore command selects another schema's rows and restores none:
-            // deleted groups come back through the update command.
+            // The group's given restore command is a SELECT over another schema's tables whose bare
+            // "?" placeholders stay unbound (SQLite refuses it): deleted groups come back through the update command.
             if (K.Level == 1) return EditRows(aTask, aKey, aUuids ?? GetIndex(aKey, null), EditLocalStatus.Modified, m => Convert.ToInt32(Get(m, "LocalStatus")) == (int)EditLocalStatus.Deleted).Result;
             if (aUuids == null) return Write(aKey, (c, t) => Exec(D.GetRestoreCommand(c, new List<SqlWhere>()), t));
             return ForEach(aTask, aKey, aUuids, (c, t, u) => Exec(D.GetRestoreCommand(c, u), t));
