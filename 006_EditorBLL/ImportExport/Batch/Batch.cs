@@ -3,9 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using CsvHelper;
 using Editor.BLL.EditorDB;
 using Editor.BLL.Factory;
-using Editor.BLL.ImportExport.Import;
+using Editor.BLL.ImportExport.Batch;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Import;
@@ -13,8 +14,8 @@ using Editor.Domain.Common.Import;
 namespace Editor.BLL.ImportExport.Export
 {
     /// <summary>
-    /// Puts rows of one kind into the batch editor's text (the editor's CSV). Rows keep their
-    /// uuid, so the batch import edits them; rows brought in by Copy go without it and are added.
+    /// Puts rows of one kind into the batch editor's text: a line a row, in the columns the check
+    /// page reads (BatchColumnSource); rows brought in by Copy go without their plan and group names.
     /// </summary>
     public class ExportBatch
     {
@@ -39,9 +40,15 @@ namespace Editor.BLL.ImportExport.Export
             {
                 List<Dictionary<string, string>> tRows = mType == EDataType.Group
                     ? CsvRows.GroupRows(mKey, Kinds.Of(EDataType.Group).Rows(mKey, CsvRows.UUID, mUuids), null, false, false)
-                    : CsvRows.ItemRows(mKey, mType, mUuids, false, mSelectType != EBatchEditSelectType.Copy);
+                    : CsvRows.ItemRows(mKey, mType, mUuids, false);
+                string[] tColumns = BatchColumnSource.Columns(mType, mSelectType != EBatchEditSelectType.Copy);
                 StringWriter tWriter = new StringWriter();
-                CsvRows.Write(tWriter, tRows);
+                using (CsvWriter tCsv = new CsvWriter(tWriter))
+                    foreach (Dictionary<string, string> r in tRows)
+                    {
+                        foreach (string c in tColumns) tCsv.WriteField(r[c]);
+                        tCsv.NextRecord();
+                    }
                 aText = tWriter.ToString();
                 return mTask == null || !mTask.IsCancel;
             }
@@ -71,35 +78,15 @@ namespace Editor.BLL.ImportExport.Export
 
 namespace Editor.BLL.ImportExport.Batch
 {
-    /// <summary>
-    /// Takes the batch editor's text back: a row with a uuid rewrites that row's columns, one
-    /// without is added like an imported row. Failed rows are listed in aErrors.
-    /// </summary>
+    /// <summary> Brings a text file into the batch editor: its text goes to aText, for the check to read. </summary>
     public class BatchImportHelper
     {
-        public ImportResult Import(TaskCommand aTask, string aFile, ref StringBuilder aErrors)
+        public ImportResult Import(TaskCommand aTask, string aFile, ref StringBuilder aText)
         {
             try
             {
-                List<Dictionary<string, string>> tRows = CsvRows.Read(aFile);
-                List<Dictionary<string, string>> tNew = new List<Dictionary<string, string>>();
-                int tFailed = 0;
-                for (int i = 0; i < tRows.Count; i++)
-                {
-                    Dictionary<string, string> r = tRows[i];
-                    if (!r.TryGetValue(CsvRows.UUID, out string tUuid) || tUuid.Length == 0) { tNew.Add(r); continue; }
-                    IKind tKind = Kinds.Of((EDataType)Enum.Parse(typeof(EDataType), r[CsvRows.DataType], true));
-                    object tModel = tKind.NewModel();
-                    CsvRows.Fill(tModel, r);
-                    string[] tColumns = r.Keys.Where(c => c != CsvRows.UUID && c != "LocalStatus" && tModel.GetType().GetProperty(c) != null).ToArray();
-                    if (!tKind.Update(aTask, aTask.Key, long.Parse(tUuid), tModel, tColumns))
-                    {
-                        tFailed++;
-                        aErrors.AppendLine((i + 2) + ": " + tUuid);
-                    }
-                }
-                tFailed += new CsvImport(aTask, null).ImportRows(aTask, aTask.Key, tNew, aErrors);
-                return new ImportResult { Result = tFailed == 0, Message = aErrors.ToString() };
+                aText.Append(File.ReadAllText(aFile));
+                return new ImportResult { Result = true };
             }
             catch (Exception ex)
             {

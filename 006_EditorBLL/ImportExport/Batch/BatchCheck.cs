@@ -13,10 +13,11 @@ using Pro.Common;
 namespace Editor.BLL.ImportExport.Batch
 {
     /// <summary>
-    /// Checks the batch editor's text (the editor's CSV, its header on the first line that is not
-    /// blank). Each row of the batch's kind goes to the list of its kind, split by whether it names
-    /// a stored row by its uuid (rewritten) or not (added); any other row is ignored with the reason.
-    /// Rows chosen by selection must lie under the chosen plans or groups.
+    /// Checks the batch editor's text, a line a row in the columns of BatchColumnSource. Each row
+    /// goes to the list of its kind, split by whether a row of its name is stored where it lies
+    /// (rewritten) or not (added); rows the check cannot take are ignored with the reason. Rows
+    /// chosen by selection must lie under the chosen plans or groups; rows written for containers
+    /// carry no plan and group names and must name a stored row.
     /// </summary>
     public class BatchCheckSelect
     {
@@ -29,7 +30,7 @@ namespace Editor.BLL.ImportExport.Batch
             mInfo = aInfo;
         }
 
-        /// <summary> Result true when checked, null when cancelled, false when the text has no header. </summary>
+        /// <summary> Result true when checked, null when cancelled. </summary>
         public BatchEditCheckResult Check()
         {
             BatchEditCheckResult tResult = new BatchEditCheckResult
@@ -40,18 +41,16 @@ namespace Editor.BLL.ImportExport.Batch
                 DicGroupName = new Dictionary<long, string>()
             };
             string[] tLines = mInfo.Document ?? new string[0];
-            int tHead = Array.FindIndex(tLines, l => !string.IsNullOrEmpty(l));
-            if (tHead < 0) { tResult.Result = false; return tResult; }
-            BatchRows tRows = new BatchRows(mTask.Key, tLines[tHead]);
-            for (int i = tHead + 1; i < tLines.Length; i++)
+            BatchRows tRows = new BatchRows(mTask.Key, mInfo);
+            for (int i = 0; i < tLines.Length; i++)
             {
                 if (mTask.IsCancel) return tResult;
-                mTask.ReportValue(i, tLines.Length);
                 if (string.IsNullOrEmpty(tLines[i])) continue;
                 BatchEditCheckItem tItem = new BatchEditCheckItem { Line = i };
-                EBatchDataType tType = tRows.Check(tLines[i], mInfo.DataType, tItem, this is BatchCheckContain ? null : mInfo.SelectParent);
+                EBatchDataType tType = tRows.Check(tLines[i], tItem, mInfo.SelectParent);
                 if (!tResult.DicCheckItem.ContainsKey(tType)) tResult.DicCheckItem[tType] = new List<BatchEditCheckItem>();
                 tResult.DicCheckItem[tType].Add(tItem);
+                mTask.ReportValue(i + 1, tLines.Length, new List<EBatchDataType> { tType });
                 if (tType == EBatchDataType.IgnoreAll) continue;
                 tResult.DicPlanName[tItem.PlanUuid] = tRows.PlanName(tItem.PlanUuid);
                 tResult.DicGroupName[tItem.GroupUuid] = tRows.GroupName(tItem.GroupUuid);
@@ -69,8 +68,7 @@ namespace Editor.BLL.ImportExport.Batch
 
     /// <summary>
     /// Carries out a checked batch: rows naming a stored row rewrite its columns; the others are
-    /// added like imported rows, or with Replace rewrite the row of the same name in their group.
-    /// Each row done is reported with its list's kind.
+    /// added like imported rows. Each row done is reported with its list's kind.
     /// </summary>
     public class BatchWorkData
     {
@@ -87,7 +85,7 @@ namespace Editor.BLL.ImportExport.Batch
         public bool BatchWork()
         {
             string[] tLines = mResult.SelectInfo.Document;
-            BatchRows tRows = new BatchRows(mTask.Key, tLines.First(l => !string.IsNullOrEmpty(l)));
+            BatchRows tRows = new BatchRows(mTask.Key, mResult.SelectInfo);
             List<KeyValuePair<EBatchDataType, BatchEditCheckItem>> tItems = mResult.DicCheckItem.Where(d => d.Key != EBatchDataType.IgnoreAll && d.Key != EBatchDataType.None)
                 .SelectMany(d => d.Value.Select(i => new KeyValuePair<EBatchDataType, BatchEditCheckItem>(d.Key, i))).ToList();
             StringBuilder tErrors = new StringBuilder();
@@ -96,9 +94,10 @@ namespace Editor.BLL.ImportExport.Batch
             {
                 if (mTask.IsCancel) return false;
                 Dictionary<string, string> tRow = tRows.Row(tLines[tItem.Value.Line]);
-                long tUuid = tRows.Stored(tRow, mResult.SelectInfo.DataType, tItem.Value.GroupUuid, mResult.SelectInfo.Replace);
+                long tUuid = tRows.Stored(tRow, tItem.Value.PlanUuid, tItem.Value.GroupUuid);
+                // Added without the task: the import's own reports carry another tag than the work page reads.
                 if (tUuid == 0)
-                    tFailed += new CsvImport(mTask, null).ImportRows(mTask, mTask.Key, new List<Dictionary<string, string>> { tRow }, tErrors);
+                    tFailed += new CsvImport(mTask, null).ImportRows(null, mTask.Key, new List<Dictionary<string, string>> { tRow }, tErrors);
                 else if (!tRows.Update(mTask, mResult.SelectInfo.DataType, tUuid, tRow))
                     tFailed++;
                 mTask.ReportValue(++tDone, tItems.Count, tItem.Key);
@@ -107,24 +106,28 @@ namespace Editor.BLL.ImportExport.Batch
         }
     }
 
-    /// <summary> The rows of a batch text under its header, and the stored rows they name. </summary>
+    /// <summary> The rows of a batch text of one kind, and the stored rows they name. </summary>
     internal class BatchRows
     {
         private readonly DBKey mKey;
-        private readonly string[] mHeader;
+        private readonly EDataType mType;
+        private readonly bool mNames;
+        private readonly string[] mColumns;
         private readonly BatchCheckHelper mCells = new BatchCheckHelper();
 
-        internal BatchRows(DBKey aKey, string aHeader)
+        internal BatchRows(DBKey aKey, BatchEditSelectInfo aInfo)
         {
             mKey = aKey;
-            mHeader = mCells.GetBatchLine(aHeader).Select(h => h.Trim()).ToArray();
+            mType = aInfo.DataType;
+            mNames = aInfo.BatchType != EBatchEditSelectType.Copy;
+            mColumns = BatchColumnSource.Columns(mType, mNames);
         }
 
         internal Dictionary<string, string> Row(string aLine)
         {
             string[] tCells = mCells.GetBatchLine(aLine);
-            Dictionary<string, string> tRow = new Dictionary<string, string>();
-            for (int i = 0; i < mHeader.Length; i++) tRow[mHeader[i]] = mCells.GetText(tCells, i);
+            Dictionary<string, string> tRow = new Dictionary<string, string> { [CsvRows.DataType] = mType.ToString() };
+            for (int i = 0; i < mColumns.Length; i++) tRow[mColumns[i]] = mCells.GetText(tCells, i);
             return tRow;
         }
 
@@ -139,44 +142,42 @@ namespace Editor.BLL.ImportExport.Batch
         }
 
         /// <summary> The list aLine belongs to; sets aItem's plan and group, or its message when ignored. </summary>
-        internal EBatchDataType Check(string aLine, EDataType aType, BatchEditCheckItem aItem, List<long> aParents)
+        internal EBatchDataType Check(string aLine, BatchEditCheckItem aItem, List<long> aParents)
         {
             Dictionary<string, string> tRow = Row(aLine);
-            if (!tRow.TryGetValue(CsvRows.DataType, out string tKind) || !string.Equals(tKind, aType.ToString(), StringComparison.OrdinalIgnoreCase))
+            long tUuid;
+            if (mNames)
             {
-                aItem.Message = "不是" + aType.GetAttachBinderData() + "的行";
-                return EBatchDataType.IgnoreAll;
+                aItem.PlanUuid = Find(EDataType.Plan, null, tRow[CsvRows.PlanName], 0);
+                aItem.GroupUuid = aItem.PlanUuid == 0 || mType == EDataType.Plan ? 0 : Find(EDataType.Group, "PlanUUID", tRow[CsvRows.GroupName], aItem.PlanUuid);
+                if (aParents != null && mType != EDataType.Plan && !aParents.Contains(mType == EDataType.Group ? aItem.PlanUuid : aItem.GroupUuid))
+                {
+                    aItem.Message = "不在所选范围内";
+                    return EBatchDataType.IgnoreAll;
+                }
+                tUuid = Stored(tRow, aItem.PlanUuid, aItem.GroupUuid);
             }
-            bool tHasUuid = tRow.TryGetValue(CsvRows.UUID, out string tText) && tText.Length > 0;
-            if (tHasUuid)
+            else
             {
-                object tStored = long.TryParse(tText, out long tUuid) ? Stored(aType, tUuid) : null;
+                tUuid = Find(mType, null, tRow[BatchColumnSource.NameColumn(mType)], 0);
+                object tStored = tUuid == 0 ? null : Stored(mType, tUuid);
                 if (tStored == null)
                 {
                     aItem.Message = "数据不存在";
                     return EBatchDataType.IgnoreAll;
                 }
-                aItem.PlanUuid = aType == EDataType.Plan ? tUuid : Get(tStored, "PlanUUID");
-                aItem.GroupUuid = aType == EDataType.Group ? tUuid : Get(tStored, "GroupUUID");
-                if (aParents != null && !aParents.Contains(aType == EDataType.Group ? aItem.PlanUuid : aItem.GroupUuid) && aType != EDataType.Plan)
-                {
-                    aItem.Message = "不在所选范围内";
-                    return EBatchDataType.IgnoreAll;
-                }
+                aItem.PlanUuid = mType == EDataType.Plan ? tUuid : Get(tStored, "PlanUUID");
+                aItem.GroupUuid = mType == EDataType.Group ? tUuid : Get(tStored, "GroupUUID");
             }
-            else
-            {
-                aItem.PlanUuid = Find(EDataType.Plan, "Name", tRow[CsvRows.PlanName], 0);
-                aItem.GroupUuid = aItem.PlanUuid == 0 ? 0 : Find(EDataType.Group, "PlanUUID", tRow.TryGetValue(CsvRows.GroupName, out string tGroup) ? tGroup : "", aItem.PlanUuid);
-            }
-            switch (aType)
+            bool tHasUuid = tUuid != 0;
+            switch (mType)
             {
                 case EDataType.Plan: return EBatchDataType.PlanAll;
                 case EDataType.Group: return tHasUuid ? EBatchDataType.PlanIdAll : EBatchDataType.PlanNoneId;
                 case EDataType.Keyword: return tHasUuid ? EBatchDataType.PlanIdKeyword : EBatchDataType.PlanNoneIdKeyword;
                 case EDataType.Idea: return tHasUuid ? EBatchDataType.PlanIdIdea : EBatchDataType.PlanNoneIdIdea;
             }
-            aItem.Message = aType.GetAttachBinderData() + "不能批量编辑";
+            aItem.Message = mType.GetAttachBinderData() + "不能批量编辑";
             return EBatchDataType.IgnoreAll;
         }
 
@@ -197,14 +198,12 @@ namespace Editor.BLL.ImportExport.Batch
 
         internal string GroupName(long aUuid) { return aUuid == 0 ? "" : Name(Stored(EDataType.Group, aUuid)); }
 
-        /// <summary> The stored row aRow rewrites: its uuid, or with aReplace the row of its name in aGroup; 0 when it is added. </summary>
-        internal long Stored(Dictionary<string, string> aRow, EDataType aType, long aGroup, bool aReplace)
+        /// <summary> The stored row aRow rewrites: the row of its name under its plan or group; 0 when it is added. </summary>
+        internal long Stored(Dictionary<string, string> aRow, long aPlan, long aGroup)
         {
-            if (aRow.TryGetValue(CsvRows.UUID, out string tText) && tText.Length > 0) return long.Parse(tText);
-            if (!aReplace || aGroup == 0 || aType == EDataType.Plan || aType == EDataType.Group) return 0;
-            object tModel = Kinds.Of(aType).NewModel();
-            CsvRows.Fill(tModel, aRow);
-            return Find(aType, "GroupUUID", Name(tModel), aGroup);
+            if (mType == EDataType.Plan) return aPlan;
+            if (mType == EDataType.Group) return aGroup;
+            return aGroup == 0 ? 0 : Find(mType, "GroupUUID", aRow[BatchColumnSource.NameColumn(mType)], aGroup);
         }
 
         internal bool Update(TaskCommand aTask, EDataType aType, long aUuid, Dictionary<string, string> aRow)
@@ -212,9 +211,8 @@ namespace Editor.BLL.ImportExport.Batch
             IKind tKind = Kinds.Of(aType);
             object tModel = tKind.NewModel();
             CsvRows.Fill(tModel, aRow);
-            // A row matched by name (no uuid) leaves the stored value of an empty cell alone.
-            bool tSkipEmpty = !(aRow.TryGetValue(CsvRows.UUID, out string tText) && tText.Length > 0);
-            string[] tColumns = aRow.Keys.Where(c => c != CsvRows.UUID && c != "LocalStatus" && tModel.GetType().GetProperty(c) != null && !(tSkipEmpty && aRow[c].Length == 0)).ToArray();
+            // A row is matched by its name, so an empty cell leaves the stored value alone.
+            string[] tColumns = aRow.Keys.Where(c => tModel.GetType().GetProperty(c) != null && aRow[c].Length > 0).ToArray();
             return tKind.Update(aTask, mKey, aUuid, tModel, tColumns);
         }
     }

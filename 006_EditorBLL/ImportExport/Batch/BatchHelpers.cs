@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using CsvHelper;
+using Editor.BLL.EditorDB;
 using Editor.Domain.CommEnum;
 
 namespace Editor.BLL.ImportExport.Batch
@@ -15,14 +16,35 @@ namespace Editor.BLL.ImportExport.Batch
     }
 
     /// <summary>
-    /// The columns the batch text of each kind has: rows chosen by selection carry their uuid
-    /// (they are rewritten), rows written under containers do not (they are added).
+    /// The columns of a batch line of each kind, in the order the check page reads them: the plan
+    /// and group names the line lies under, its own name, then its values. Text written for
+    /// containers (rows copied from the grids) starts at the row's own name.
     /// </summary>
     public static class BatchColumnSource
     {
-        private static List<BatchColumnItem> Of(EDataType aType, bool aKeepUuid)
+        private static readonly Dictionary<EDataType, string[]> sColumns = new Dictionary<EDataType, string[]>
         {
-            return CsvRows.Columns(aType, aKeepUuid).Select(c => new BatchColumnItem { Title = c }).ToList();
+            [EDataType.Plan] = new[] { CsvRows.PlanName },
+            [EDataType.Group] = new[] { CsvRows.PlanName, CsvRows.GroupName, "Price", "AdPlatformOS", "Pause" },
+            [EDataType.Keyword] = new[] { CsvRows.PlanName, CsvRows.GroupName, "Name", "MatchType", "Price", "VisitUrl", "Pause" },
+            [EDataType.Idea] = new[] { CsvRows.PlanName, CsvRows.GroupName, "Title", "Desc1", "VisitUrl", "ShowUrl", "Pause" }
+        };
+
+        /// <summary> The columns of kind aType, with the names of the plan and group above it when aNames. </summary>
+        internal static string[] Columns(EDataType aType, bool aNames)
+        {
+            return sColumns[aType].Skip(aNames ? 0 : Kinds.Of(aType).Level).ToArray();
+        }
+
+        /// <summary> The column holding the row's own name. </summary>
+        internal static string NameColumn(EDataType aType)
+        {
+            return sColumns[aType][Kinds.Of(aType).Level];
+        }
+
+        private static List<BatchColumnItem> Of(EDataType aType, bool aNames)
+        {
+            return Columns(aType, aNames).Select(c => new BatchColumnItem { Title = c }).ToList();
         }
 
         public static List<BatchColumnItem> Select_Keyword_Source => Of(EDataType.Keyword, true);

@@ -18,56 +18,52 @@ namespace Editor.Tests.Bll
     [Collection("Bll")]
     public class BatchAndGuardTests : BllTestBase
     {
-        /// <summary> The batch text of the keyword "old" (header, its row), and the group's and keyword's uuids. </summary>
-        private (string[] lines, long group, long keyword) KeywordText()
+        /// <summary> The batch text of the keyword "old" as the grids' copy gives it, and the group's uuid. </summary>
+        private (string[] lines, long group) KeywordText()
         {
             var (_, tGroup) = PlanAndGroup(mKey);
             BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "old" }, new MKeyword());
-            long tUuid = Keywords(mKey, tGroup).Single().UUID;
             string tText = "";
-            Assert.True(new KeywordExportBatch(Task(mKey), mKey, new List<long> { tUuid }, EBatchEditSelectType.All).ExportToBatch(ref tText));
-            return (tText.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries), tGroup, tUuid);
+            Assert.True(new KeywordExportBatch(Task(mKey), mKey, new List<long> { Keywords(mKey, tGroup).Single().UUID }, EBatchEditSelectType.Copy).ExportToBatch(ref tText));
+            return (tText.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries), tGroup);
         }
 
         [Fact]
         public void Batch_ChecksTheLinesThenRewritesAndAdds()
         {
-            var (tLines, tGroup, tUuid) = KeywordText();
-            // A row without uuid under the group by name: added.
-            List<string> tHeader = tLines[0].Split(',').ToList();
-            string[] tCells = tLines[1].Split(',');
-            tCells[tHeader.IndexOf("UUID")] = "";
-            tCells[tHeader.IndexOf("Name")] = "added";
-            tCells[tHeader.IndexOf("PlanName")] = "P";
-            tCells[tHeader.IndexOf("GroupName")] = "G";
-            string tNew = string.Join(",", tCells);
+            var (tLines, tGroup) = KeywordText();
+            Assert.StartsWith("old,", tLines.Single());
+            // Plan, group, keyword, match type, price: "old" is stored in P/G (rewritten), "added" is not (added).
             BatchEditSelectInfo tInfo = new BatchEditSelectInfo
             {
                 BatchType = EBatchEditSelectType.All, DataType = EDataType.Keyword, SelectParent = new List<long> { tGroup },
-                Document = new[] { tLines[0], tLines[1].Replace(",old,", ",new,"), "", tNew, "Plan,x" }
+                Document = new[] { "P,G,old,,2.5", "", "P,G,added" }
             };
 
             BatchEditCheckResult tResult = new BatchCheckSelect(Task(mKey), null, tInfo).Check();
             Assert.True(tResult.Result);
-            Assert.Equal(1, tResult.DicCheckItem[EBatchDataType.PlanIdKeyword].Single().Line);
-            Assert.Equal(3, tResult.DicCheckItem[EBatchDataType.PlanNoneIdKeyword].Single().Line);
-            Assert.Equal(4, tResult.DicCheckItem[EBatchDataType.IgnoreAll].Single().Line);
+            Assert.Equal(0, tResult.DicCheckItem[EBatchDataType.PlanIdKeyword].Single().Line);
+            Assert.Equal(2, tResult.DicCheckItem[EBatchDataType.PlanNoneIdKeyword].Single().Line);
 
             Assert.True(new BatchWorkData(Task(mKey), tResult).BatchWork());
-            Assert.Equal(new[] { "added", "new" }, BKeyword.GetList(Editor.BLL.Factory.DalFactory.DBManager.DBConn.GetConn(mKey), null).Select(k => k.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "added:0", "old:2.5" }, Keywords(mKey, tGroup).Select(k => k.Name + ":" + k.Price).OrderBy(n => n));
         }
 
-        [Fact]
-        public void BatchSelect_IgnoresAStoredRowOutsideTheChosenGroups()
+        [Theory]
+        [InlineData(EBatchEditSelectType.All, "P,G,old", -1L, "不在所选范围内")]
+        [InlineData(EBatchEditSelectType.Copy, "none", 0L, "数据不存在")]
+        [InlineData(EBatchEditSelectType.Copy, null, -1L, null)]
+        public void BatchCheck_IgnoresRowsOutsideTheChosenGroupsOrNamingNoStoredRow(EBatchEditSelectType aType, string aLine, long aParent, string aMessage)
         {
-            var (tLines, _, _) = KeywordText();
+            var (tLines, tGroup) = KeywordText();
             BatchEditSelectInfo tInfo = new BatchEditSelectInfo
             {
-                BatchType = EBatchEditSelectType.All, DataType = EDataType.Keyword, SelectParent = new List<long> { -1 }, Document = tLines
+                BatchType = aType, DataType = EDataType.Keyword, SelectParent = new List<long> { aParent == 0 ? tGroup : aParent }, Document = aLine == null ? tLines : new[] { aLine }
             };
 
-            Assert.Equal("不在所选范围内", new BatchCheckSelect(Task(mKey), null, tInfo).Check().DicCheckItem[EBatchDataType.IgnoreAll].Single().Message);
-            Assert.True(new BatchCheckContain(Task(mKey), null, tInfo).Check().DicCheckItem.ContainsKey(EBatchDataType.PlanIdKeyword));
+            BatchEditCheckResult tResult = new BatchCheckContain(Task(mKey), null, tInfo).Check();
+            if (aMessage == null) Assert.Equal("P", tResult.DicPlanName[tResult.DicCheckItem[EBatchDataType.PlanIdKeyword].Single().PlanUuid]);
+            else Assert.Equal(aMessage, tResult.DicCheckItem[EBatchDataType.IgnoreAll].Single().Message);
         }
 
         [Theory]
