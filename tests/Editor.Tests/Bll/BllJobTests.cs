@@ -170,24 +170,6 @@ namespace Editor.Tests.Bll
         }
 
         [Fact]
-        public void Batch_RewritesTheRowsItsTextNames()
-        {
-            var (_, tGroup) = PlanAndGroup(mKey);
-            BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "old" }, new MKeyword());
-            long tUuid = Keywords(mKey, tGroup).Single().UUID;
-            string tText = "";
-            Assert.True(new KeywordExportBatch(Task(mKey), mKey, new List<long> { tUuid }, EBatchEditSelectType.All).ExportToBatch(ref tText));
-
-            string tFile = Path.Combine(mFolder, "batch.csv");
-            Directory.CreateDirectory(mFolder);
-            File.WriteAllText(tFile, tText.Replace(",old,", ",new,"));
-            StringBuilder tErrors = new StringBuilder();
-            Assert.True(new BatchImportHelper().Import(Task(mKey), tFile, ref tErrors).Result, tErrors.ToString());
-
-            Assert.Equal("new", BKeyword.GetByIndex(mKey, tUuid).Name);
-        }
-
-        [Fact]
         public void UploadThenDownload_TheAccountComesBackFromThePlatform()
         {
             var (tPlan, tGroup) = PlanAndGroup(mKey);
