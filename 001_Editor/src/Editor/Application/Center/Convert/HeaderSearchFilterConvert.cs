@@ -101,6 +101,10 @@ namespace Editor.Application.Center.Convert
         /// </summary>
         /// <param name="filtersign"></param>
         /// <returns></returns>
+        private static readonly Dictionary<FilterSign, Domain.SQL.Enum.ESqlSearchSign> SignNames = new Dictionary<FilterSign, Domain.SQL.Enum.ESqlSearchSign> { { FilterSign.Contain, Domain.SQL.Enum.ESqlSearchSign.In }, { FilterSign.NotContain, Domain.SQL.Enum.ESqlSearchSign.NotIn }, { FilterSign.Lesser, Domain.SQL.Enum.ESqlSearchSign.Less },
+            { FilterSign.GreaterEqual, Domain.SQL.Enum.ESqlSearchSign.GreaterContains }, { FilterSign.LesserEqual, Domain.SQL.Enum.ESqlSearchSign.LessContains }, { FilterSign.BetweenAnd, Domain.SQL.Enum.ESqlSearchSign.Between },
+            { FilterSign.UnEqual, Domain.SQL.Enum.ESqlSearchSign.NotEqual }, { FilterSign.NotNull, Domain.SQL.Enum.ESqlSearchSign.IsNotNull } };
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Domain.SQL.Enum.ESqlSearchSign HeaderSignToSearchSign(FilterSign filtersign)
         {
@@ -108,9 +112,8 @@ namespace Editor.Application.Center.Convert
             Domain.SQL.Enum.ESqlSearchSign qs = Domain.SQL.Enum.ESqlSearchSign.Like;
             try
             {
-                // Matches by enum member name, not numeric value, so both enums must keep
-                // identical names for each sign that is mapped.
-                qs = (Domain.SQL.Enum.ESqlSearchSign)Enum.Parse(typeof(Domain.SQL.Enum.ESqlSearchSign), filtersign.ToString());
+                // Matches by enum member name; the signs ESqlSearchSign spells otherwise are looked up in SignNames.
+                qs = SignNames.TryGetValue(filtersign, out var named) ? named : (Domain.SQL.Enum.ESqlSearchSign)Enum.Parse(typeof(Domain.SQL.Enum.ESqlSearchSign), filtersign.ToString());
             }
             catch (Exception ex)
             {
