@@ -1016,6 +1016,10 @@ namespace Editor.Application.Search
                         }
                         break;
                     default:
+                        // A saved item names the schema's table and column (MySearchModel: the column's DType and
+                        // Name), which the names above never are: the tab's column of that table and column is taken.
+                        foreach (SearchColumnItem c in this.ComboBox_columns.ItemsSource)
+                            if (c.Column.AttachSearchColumnData().DType == modelValue.TableName && c.Column.AttachSearchColumnData().Name == modelValue.ColumnName) { column = c.Column; break; }
                         break;
                 }
                 var bin = new List<hahaha>();
