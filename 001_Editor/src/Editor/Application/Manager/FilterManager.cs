@@ -420,9 +420,9 @@ namespace Editor.Application.Manager
         }
 
         /// <summary>
-        /// Each value is wrapped in a tab on both sides, so a match needs the value to be bounded
-        /// by tabs in the column text, not just to appear somewhere inside it. Contain values are
-        /// trimmed before wrapping; NotContain values are wrapped as given.
+        /// Each value is looked for anywhere in the column text (no column stores tab-bounded
+        /// values, so tabs around it matched nothing). Contain values are
+        /// trimmed; NotContain values are taken as given.
         /// </summary>
         private static void setMultTextSearch(SqlWhere tWhere, MHeaderSearchItem t)
         {
@@ -463,7 +463,7 @@ namespace Editor.Application.Manager
                                 ColumnName = t.SearchName,
                                 TableName = t.TableName,
                                 Search = ESqlSearchSign.Like,
-                                Value = "\t" + value.Trim() + "\t",
+                                Value = value.Trim(),
                             };
                             if (index < 500)
                             {
@@ -493,7 +493,7 @@ namespace Editor.Application.Manager
                                 ColumnName = t.SearchName,
                                 TableName = t.TableName,
                                 Search = ESqlSearchSign.Like,
-                                Value = "\t" + value.Trim() + "\t",
+                                Value = value.Trim(),
                             };
                             tWhere.Wheres.Add(itemWhere);
                         }
@@ -530,7 +530,7 @@ namespace Editor.Application.Manager
                                 ColumnName = t.SearchName,
                                 TableName = t.TableName,
                                 Search = ESqlSearchSign.NotLike,
-                                Value = "\t" + value + "\t",
+                                Value = value,
                             };
                             if (index < 500)
                             {
@@ -560,7 +560,7 @@ namespace Editor.Application.Manager
                                 ColumnName = t.SearchName,
                                 TableName = t.TableName,
                                 Search = ESqlSearchSign.NotLike,
-                                Value = "\t" + value + "\t",
+                                Value = value,
                             };
                             tWhere.Wheres.Add(itemWhere);
                         }
