@@ -964,11 +964,11 @@ namespace Editor.Application.Center
                         {
                             case "在线状态":
                                 Fliter_Filter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-                                Fliter_Filter.Popup("CheckBoxTreeFilter", colName, toggleButton, FilterEnum.EnumFilter, 2, false);
+                                Fliter_Filter.Popup(nameof(JW_Highlight.OnlineStatus), colName, toggleButton, FilterEnum.EnumFilter, 2, false);
                                 break;
                             case "暂停":
                                 Fliter_Filter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-                                Fliter_Filter.Popup("PauseFilter", colName, toggleButton, FilterEnum.EnumFilter, 2, false);
+                                Fliter_Filter.Popup(nameof(JW_Highlight.Pause), colName, toggleButton, FilterEnum.EnumFilter, 2, false);
                                 break;
                             case "登录用户":
                                 //加载检索规则和数据类型：日期-》时间组件；数字-》数值组件；文本-》文本输入；枚举、枚举组-》枚举
@@ -984,13 +984,13 @@ namespace Editor.Application.Center
                                 Fliter_Filter.Popup("StartTimeFilter", colName, toggleButton, FilterEnum.DateFilter, 2, false);
                                 break;
                             case "消耗":
-                                Fliter_Filter.Popup("CostFilter", colName, toggleButton, FilterEnum.DigitFilter, 2, false);
+                                Fliter_Filter.Popup(nameof(JW_HighlightRpt.Cost), colName, toggleButton, FilterEnum.DigitFilter, 2, false);
                                 break;
                             case "点击":
-                                Fliter_Filter.Popup("ClickFilter", colName, toggleButton, FilterEnum.DigitFilter, 0, false);
+                                Fliter_Filter.Popup(nameof(JW_HighlightRpt.Click), colName, toggleButton, FilterEnum.DigitFilter, 0, false);
                                 break;
                             case "展现":
-                                Fliter_Filter.Popup("ImpressionFilter", colName, toggleButton, FilterEnum.DigitFilter, 0, false);
+                                Fliter_Filter.Popup(nameof(JW_HighlightRpt.Impression), colName, toggleButton, FilterEnum.DigitFilter, 0, false);
                                 break;
                             case "点击率":
                                 Fliter_Filter.Popup("CTRFilter", colName, toggleButton, FilterEnum.DigitFilter, 0, false);
@@ -1001,7 +1001,7 @@ namespace Editor.Application.Center
                             case "高亮词":
                                 Fliter_Filter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
                                 //加载检索规则和数据类型：日期-》时间组件；数字-》数值组件；文本-》文本输入；枚举、枚举组-》枚举
-                                Fliter_Filter.Popup("HighlightFilter", colName, toggleButton, FilterEnum.EditStateFilter, 0, true); // 编辑状态过滤器（表格中为中文时的编辑状态过滤）
+                                Fliter_Filter.Popup(nameof(JW_Highlight.LocalStatus), colName, toggleButton, FilterEnum.EditStateFilter, 0, true); // 编辑状态过滤器（表格中为中文时的编辑状态过滤）
                                 break;
                             default:
                                 break;
@@ -1300,18 +1300,18 @@ namespace Editor.Application.Center
                                 order = ESqlOrder.Asc;
                                 break;
                         }
-                        // The CTR column is sorted by two columns, mAViews then mAClicks, both in
-                        // the same direction and both qualified with the highlight table name.
+                        // The CTR column is sorted by two report columns, Impression then Click,
+                        // both in the same direction and, as report columns, without a table name.
                         if (aIndex == "CTR")
                         {
                             SqlSort m1 = new SqlSort();
-                            m1.ColumnName = "mAViews";
-                            m1.Order = order; m1.TableName = JW_Highlight.TableName;
+                            m1.ColumnName = nameof(JW_HighlightRpt.Impression);
+                            m1.Order = order; m1.TableName = "";
                             _currentOrder.Add(m1);
                             SqlSort m2 = new SqlSort();
-                            m2.ColumnName = "mAClicks";
+                            m2.ColumnName = nameof(JW_HighlightRpt.Click);
                             m2.Order = order;
-                            m2.TableName = JW_Highlight.TableName;
+                            m2.TableName = "";
                             _currentOrder.Add(m2);
                         }
                         else

@@ -429,11 +429,11 @@ namespace Editor.Application.Center
 					{
 					case "创编状态":
 						popupFilter.FilterItemSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-						popupFilter.Popup("多选", @header, toggleButton, FilterEnum.EnumFilter, 2, false);
+						popupFilter.Popup(nameof(JW_Phone.OnlineStatus), @header, toggleButton, FilterEnum.EnumFilter, 2, false);
 						break;
 					case "开关状态":
 						popupFilter.FilterItemSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-						popupFilter.Popup("单选", @header, toggleButton, FilterEnum.EnumFilter, 2, false);
+						popupFilter.Popup(nameof(JW_Phone.Pause), @header, toggleButton, FilterEnum.EnumFilter, 2, false);
 						break;
 					case "关键词":
 						popupFilter.FilterSignSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
@@ -467,7 +467,7 @@ namespace Editor.Application.Center
 						break;
 					case "态度":
 						popupFilter.FilterItemSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
-						popupFilter.Popup("No".ToString(), @header, toggleButton, FilterEnum.EditStateFilter, 0, true);
+						popupFilter.Popup(nameof(JW_Phone.LocalStatus), @header, toggleButton, FilterEnum.EditStateFilter, 0, true);
 						break;
 					}
 				}

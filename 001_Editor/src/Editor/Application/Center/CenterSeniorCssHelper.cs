@@ -472,7 +472,8 @@ namespace Editor.Application.Center
                     var column = columnHeader.Column;
                     if (column == null) return;
 
-                    // Not used below; the header text is the key passed on to the filter.
+                    // Not used below; the header text picks the popup, which is given the
+                    // column's name in the style table or its report.
                     var tempColumnName = column.SortMemberPath.ToLower();
                     var tempColumnHeader = column.Header.ToString();
 
@@ -495,41 +496,41 @@ namespace Editor.Application.Center
                     {
                         case SeniorCssConfig.LanguageID:
                             mFilter.FilterItemSource = CommonDataSource.TemplateOnlineStatus.ControlItemToHeaderItem();
-                            mFilter.Popup("在线状态", tempColumnHeader, tempToggle,
+                            mFilter.Popup(SeniorCssConfig.LanguageID, tempColumnHeader, tempToggle,
                                 FilterEnum.EnumFilter, 2, false);
                             break;
                         case SeniorCssConfig.IsPause:
                             mFilter.FilterItemSource = CommonDataSource.PauseSource.ControlItemToHeaderItem();
-                            mFilter.Popup("状态", tempColumnHeader, tempToggle,
+                            mFilter.Popup(SeniorCssConfig.IsPause, tempColumnHeader, tempToggle,
                                 FilterEnum.EnumFilter, 2, false);
                             break;
                         case SeniorCssConfig.RulesMatch:
                             mFilter.FilterSignSource = CommonDataSource.HeaderSearchSign.SearchSignToHeaderSign();
-                            mFilter.Popup("推广时前", tempColumnHeader, tempToggle,
+                            mFilter.Popup(SeniorCssConfig.RulesMatch, tempColumnHeader, tempToggle,
                                 FilterEnum.TextFilter, 2, false);
                             break;
                         case SeniorCssConfig.TargetUrl:
                             mFilter.FilterSignSource = CommonDataSource.HeaderSearchSign.SearchSignToHeaderSign();
-                            mFilter.Popup("目标URL", tempColumnHeader, tempToggle,
+                            mFilter.Popup(SeniorCssConfig.TargetUrl, tempColumnHeader, tempToggle,
                                 FilterEnum.TextFilter, 2, false);
                             break;
                         case SeniorCssConfig.UploadDate:
-                            mFilter.Popup("上传日期", tempColumnHeader, tempToggle,
+                            mFilter.Popup(SeniorCssConfig.UploadDate, tempColumnHeader, tempToggle,
                                 FilterEnum.DateFilter, 2, false);
                             break;
 
                         // Report columns use numeric filters. Cost is shown with 2 decimals; the
                         // other report columns use 0.
                         case SeniorCssReportColumnConfig.RCost:
-                            mFilter.Popup("点击花费", tempColumnHeader, tempToggle,
+                            mFilter.Popup(nameof(JW_SeniorCssRpt.Cost), tempColumnHeader, tempToggle,
                                 FilterEnum.DigitFilter, 2, false);
                             break;
                         case SeniorCssReportColumnConfig.RClick:
-                            mFilter.Popup("点击数", tempColumnHeader, tempToggle,
+                            mFilter.Popup(nameof(JW_SeniorCssRpt.Click), tempColumnHeader, tempToggle,
                                 FilterEnum.DigitFilter, 0, false);
                             break;
                         case SeniorCssReportColumnConfig.RImpression:
-                            mFilter.Popup("展现数", tempColumnHeader, tempToggle,
+                            mFilter.Popup(nameof(JW_SeniorCssRpt.Impression), tempColumnHeader, tempToggle,
                                 FilterEnum.DigitFilter, 0, false);
                             break;
                         case SeniorCssReportColumnConfig.RCtr:
@@ -542,22 +543,22 @@ namespace Editor.Application.Center
                             break;
                         case SeniorCssConfig.RequestLimit:
                             mFilter.FilterSignSource = CommonDataSource.HeaderSearchSign.SearchSignToHeaderSign();
-                            mFilter.Popup("请求限制", tempColumnHeader, tempToggle,
+                            mFilter.Popup(SeniorCssConfig.RequestLimit, tempColumnHeader, tempToggle,
                                 FilterEnum.TextFilter, 2, false);
                             break;
                         case SeniorCssConfig.CityLimit:
                             mFilter.FilterSignSource = CommonDataSource.HeaderSearchSign.SearchSignToHeaderSign();
-                            mFilter.Popup("地区限制", tempColumnHeader, tempToggle,
+                            mFilter.Popup(SeniorCssConfig.CityLimit, tempColumnHeader, tempToggle,
                                 FilterEnum.TextFilter, 2, false);
                             break;
                         case SeniorCssConfig.KeywordLimit:
                             mFilter.FilterSignSource = CommonDataSource.HeaderSearchSign.SearchSignToHeaderSign();
-                            mFilter.Popup("关键字限制", tempColumnHeader, tempToggle,
+                            mFilter.Popup(SeniorCssConfig.KeywordLimit, tempColumnHeader, tempToggle,
                                 FilterEnum.TextFilter, 2, false);
                             break;
                         case SeniorCssConfig.IpLimit:
                             mFilter.FilterSignSource = CommonDataSource.HeaderSearchSign.SearchSignToHeaderSign();
-                            mFilter.Popup("ip限制", tempColumnHeader, tempToggle,
+                            mFilter.Popup(SeniorCssConfig.IpLimit, tempColumnHeader, tempToggle,
                                 FilterEnum.TextFilter, 2, false);
                             break;
                         // The tag filter is the only one opened with its final argument set to

@@ -871,31 +871,31 @@ namespace Editor.Application.Center
                     {
                         case "googleid":
                             mPopFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-                            mPopFilter.Popup("google_id", displayname, toggle, FilterEnum.EnumFilter, 2,false);
+                            mPopFilter.Popup(nameof(JW_SeniorGolden.OnlineStatus), displayname, toggle, FilterEnum.EnumFilter, 2,false);
                             break;
                         case "entitystatus":
                             mPopFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-                            mPopFilter.Popup("entity_status", displayname, toggle, FilterEnum.EnumFilter, 2,false);
+                            mPopFilter.Popup(nameof(JW_SeniorGolden.Pause), displayname, toggle, FilterEnum.EnumFilter, 2,false);
                             break;
                         case "campaignid":
                             mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            mPopFilter.Popup("campaign_id", displayname, toggle, FilterEnum.TextFilter, 2, false);
+                            mPopFilter.Popup(nameof(JW_SeniorGolden.PlanID), displayname, toggle, FilterEnum.TextFilter, 2, false);
                             break;
                         case "entityid":
                             mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            mPopFilter.Popup("entity_id", displayname, toggle, FilterEnum.TextFilter, 2, false);
+                            mPopFilter.Popup(nameof(JW_SeniorGolden.ID), displayname, toggle, FilterEnum.TextFilter, 2, false);
                             break;
                         case "createtime":
                             mPopFilter.Popup("create_time", displayname, toggle, FilterEnum.DateFilter, 2, false);
                             break;
                         case "totalcost":
-                            mPopFilter.Popup("total_cost", displayname, toggle, FilterEnum.DigitFilter, 2, false);
+                            mPopFilter.Popup(nameof(JW_SeniorGoldenRpt.Cost), displayname, toggle, FilterEnum.DigitFilter, 2, false);
                             break;
                         case "totalimpression":
-                            mPopFilter.Popup("total_impression", displayname, toggle, FilterEnum.DigitFilter, 0, false);
+                            mPopFilter.Popup(nameof(JW_SeniorGoldenRpt.Impression), displayname, toggle, FilterEnum.DigitFilter, 0, false);
                             break;
                         case "totalclick":
-                            mPopFilter.Popup("total_click", displayname, toggle, FilterEnum.DigitFilter, 0, false);
+                            mPopFilter.Popup(nameof(JW_SeniorGoldenRpt.Click), displayname, toggle, FilterEnum.DigitFilter, 0, false);
                             break;
                         case "totalctr":
                             mPopFilter.Popup("total_ctr", displayname, toggle, FilterEnum.DigitFilter, 0, false);
@@ -940,10 +940,10 @@ namespace Editor.Application.Center
                             mPopFilter.Popup("tracking_url", displayname, toggle, FilterEnum.TextFilter, 2, false);
                             break;
                         // Any header not listed, such as the edit-state column, gets the tag
-                        // filter keyed by the data type name instead of a column name.
+                        // filter on the edit state (LocalStatus).
                         default:
                             mPopFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
-                            mPopFilter.Popup(EDataType.SeniorGolden.ToString(), displayname, toggle, FilterEnum.EditStateFilter, 0,true);
+                            mPopFilter.Popup(nameof(JW_SeniorGolden.LocalStatus), displayname, toggle, FilterEnum.EditStateFilter, 0,true);
                             break;
 
                     }

@@ -534,7 +534,7 @@ namespace Editor.Application.Center
                         if (column == null) { return; }
 
                         // value is computed but not used below; the filter key passed to the popup
-                        // comes from FilterEnum.
+                        // is the column's name in the sublink table or its report.
                         var value = column.SortMemberPath.ToLower();
                         var Title = column.Header.ToString();
 
@@ -565,11 +565,11 @@ namespace Editor.Application.Center
                         {
                             case "在线":
                                 this.headPopup.FilterItemSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-                                this.headPopup.Popup(FilterEnum.OnOff.ToString(), Title, button, FilterEnum.EnumFilter, 2);
+                                this.headPopup.Popup(nameof(JW_Sublink.OnlineStatus), Title, button, FilterEnum.EnumFilter, 2);
                                 break;
                             case "运行":
                                 this.headPopup.FilterItemSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-                                this.headPopup.Popup(FilterEnum.IsPause.ToString(), Title, button, FilterEnum.EnumFilter, 2);
+                                this.headPopup.Popup(nameof(JW_Sublink.Pause), Title, button, FilterEnum.EnumFilter, 2);
                                 break;
                             case "名称":
                                 this.headPopup.FilterSignSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
@@ -581,16 +581,16 @@ namespace Editor.Application.Center
 
                                 break;
                             case "修改时间":
-                                this.headPopup.Popup(FilterEnum.EditTime.ToString(), Title, button, FilterEnum.DateFilter, 2);
+                                this.headPopup.Popup(nameof(JW_Sublink.LastUpdateTime), Title, button, FilterEnum.DateFilter, 2);
                                 break;
                             case "消费":
-                                this.headPopup.Popup(FilterEnum.RCost.ToString(), Title, button, FilterEnum.DigitFilter, 2);
+                                this.headPopup.Popup(nameof(JW_SublinkRpt.Cost), Title, button, FilterEnum.DigitFilter, 2);
                                 break;
                             case "点击":
-                                this.headPopup.Popup(FilterEnum.RClick.ToString(), Title, button, FilterEnum.DigitFilter, 0);
+                                this.headPopup.Popup(nameof(JW_SublinkRpt.Click), Title, button, FilterEnum.DigitFilter, 0);
                                 break;
                             case "展现":
-                                this.headPopup.Popup(FilterEnum.RImpression.ToString(), Title, button, FilterEnum.DigitFilter, 0);
+                                this.headPopup.Popup(nameof(JW_SublinkRpt.Impression), Title, button, FilterEnum.DigitFilter, 0);
                                 break;
                             case "CTR":
                                 this.headPopup.Popup(FilterEnum.RCtr.ToString(), Title, button, FilterEnum.DigitFilter, 0);
@@ -608,7 +608,7 @@ namespace Editor.Application.Center
                                 break;
                             case "计划ID":
                                 this.headPopup.FilterSignSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                this.headPopup.Popup(FilterEnum.CampID.ToString(), Title, button, FilterEnum.TextFilter, 2);
+                                this.headPopup.Popup(nameof(JW_Sublink.PlanID), Title, button, FilterEnum.TextFilter, 2);
                                 break;
                             case "区域ID":
                                 this.headPopup.FilterSignSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
@@ -632,7 +632,7 @@ namespace Editor.Application.Center
                                 break;
                             case "标签":
                                 this.headPopup.FilterItemSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
-                                this.headPopup.Popup(FilterEnum.EditState.ToString(), Title, button, FilterEnum.EditStateFilter, 0, true);
+                                this.headPopup.Popup(nameof(JW_Sublink.LocalStatus), Title, button, FilterEnum.EditStateFilter, 0, true);
                                 break;
                         }
                     }
@@ -1588,20 +1588,20 @@ namespace Editor.Application.Center
                             order = ESqlOrder.Asc;
                             break;
                     }
-                    // The OnOff column has no single sort field; it sorts on IsPause then
-                    // IsPauseSystem, both in the same direction on the sublink table.
+                    // The OnOff column has no single sort field; it sorts on Pause then
+                    // OnlineStatus, both in the same direction on the sublink table.
                     if (filedName == "OnOff")
                     {
                         SqlSort sort = new SqlSort()
                         {
-                            ColumnName = "IsPause",
+                            ColumnName = nameof(JW_Sublink.Pause),
                             Order = order,
                             TableName = JW_Sublink.TableName
                         };
                         gridSorts.Add(sort);
                         SqlSort sort2 = new SqlSort()
                         {
-                            ColumnName = "IsPauseSystem",
+                            ColumnName = nameof(JW_Sublink.OnlineStatus),
                             Order = order,
                             TableName = JW_Sublink.TableName
                         };
