@@ -404,7 +404,7 @@ namespace Editor.Application.Center
                                 m_PopupFilter.FilterItemSource =
                                     Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(
                                         CommonDataSource.PlanOnlineStatus);
-                                m_PopupFilter.Popup("m_strOnlineStatus", name, header, FilterEnum.EnumFilter);
+                                m_PopupFilter.Popup(nameof(JW_Plan.OnlineStatus), name, header, FilterEnum.EnumFilter);
                             }
                             break;
                         case "计划暂停":
@@ -412,7 +412,7 @@ namespace Editor.Application.Center
                                 m_PopupFilter.FilterItemSource =
                                     Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(
                                         CommonDataSource.PauseSource);
-                                m_PopupFilter.Popup("m_intPlanPause", name, header, FilterEnum.EnumFilter);
+                                m_PopupFilter.Popup(nameof(JW_Plan.Pause), name, header, FilterEnum.EnumFilter);
                             }
                             break;
                         case "投放展现率":
@@ -421,7 +421,7 @@ namespace Editor.Application.Center
                                 m_PopupFilter.FilterItemSource =
                                      Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(
                                          CommonDataSource.ShowProbSource);
-                                m_PopupFilter.Popup("m_intShowProb", name, header, FilterEnum.EnumFilter);
+                                m_PopupFilter.Popup(nameof(JW_Plan.ShowProb), name, header, FilterEnum.EnumFilter);
                             }
                             break;
                         case "搜索量(日)":
@@ -431,7 +431,7 @@ namespace Editor.Application.Center
                             break;
                         case "日消耗":
                             {
-                                m_PopupFilter.Popup("m_dbCost1day", name, header, FilterEnum.DigitFilter, 2);
+                                m_PopupFilter.Popup(nameof(JW_PlanRpt.Cost), name, header, FilterEnum.DigitFilter, 2);
                             }
                             break;
                         case "优化时间":
@@ -441,13 +441,13 @@ namespace Editor.Application.Center
                             break;
                         case "长尾词展现":
                             {
-                                m_PopupFilter.Popup("m_intImpression1day", name, header, FilterEnum.DigitFilter, 0);
+                                m_PopupFilter.Popup(nameof(JW_PlanRpt.Impression), name, header, FilterEnum.DigitFilter, 0);
                             }
                             break;
                         case "长尾词点击":
                             {
                                 //数字的精度（范围）
-                                m_PopupFilter.Popup("m_intClick1day", name, header, FilterEnum.DigitFilter, 0);
+                                m_PopupFilter.Popup(nameof(JW_PlanRpt.Click), name, header, FilterEnum.DigitFilter, 0);
                             }
                             break;
                         case "长尾词点击率":
@@ -468,7 +468,7 @@ namespace Editor.Application.Center
                                         CommonDataSource.TagSource);
                                 // The tag filter is the only popup here that passes the trailing
                                 // true flag.
-                                m_PopupFilter.Popup("m_tagIndex", name, header, FilterEnum.EditStateFilter, 0, true);
+                                m_PopupFilter.Popup(nameof(JW_Plan.LocalStatus), name, header, FilterEnum.EditStateFilter, 0, true);
                             }
                             break;
                     }
@@ -1213,7 +1213,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
                             break;
                     }
                     // Sorting by update date orders by ProUpdateIndex first and then by
-                    // m_dtUpdateDate, both in the clicked direction.
+                    // LastUpdateTime, both in the clicked direction.
                     if (SortMemberPath == "m_dtUpdateDate")
                     {
                         SqlSort s = new SqlSort();
@@ -1225,7 +1225,7 @@ Editor.Application.Center.Convert.HeaderSearchFilterConvert.HeaderItemToControlI
                         this.m_Sorts.Add(s);
 
                         SqlSort s2 = new SqlSort();
-                        s2.ColumnName = "m_dtUpdateDate";
+                        s2.ColumnName = nameof(JW_Plan.LastUpdateTime);
                         s2.Order = order;
                         s2.TableName = JW_Plan.TableName;
 

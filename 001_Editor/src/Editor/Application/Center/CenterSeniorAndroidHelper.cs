@@ -471,7 +471,7 @@ namespace Editor.Application.Center
                                 this.mFilterHelper.FilterItemSource =
                                     Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(
                                         CommonDataSource.TemplateOnlineStatus);
-                                this.mFilterHelper.Popup("账号状态", uuid, scr,
+                                this.mFilterHelper.Popup(nameof(Editor.Domain.EditorDB.JW_SeniorAndroid.OnlineStatus), uuid, scr,
                                     FilterEnum.EnumFilter, 2);
                             }
 
@@ -481,7 +481,7 @@ namespace Editor.Application.Center
                                 this.mFilterHelper.FilterItemSource =
                                     Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(
                                         CommonDataSource.PauseSource);
-                                this.mFilterHelper.Popup("推送状态", uuid, scr, FilterEnum.EnumFilter, 2);
+                                this.mFilterHelper.Popup(nameof(Editor.Domain.EditorDB.JW_SeniorAndroid.Pause), uuid, scr, FilterEnum.EnumFilter, 2);
                             }
                             break;
                         case "账户名称":

@@ -1315,11 +1315,11 @@ namespace Editor.Application.Center
 					{
 						case "状态":
 							this.mFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(Domain.Common.CommonDataSource.TemplateOnlineStatus);
-							this.mFilter.Popup("F_Status", aHeader, tButton, FilterEnum.EnumFilter, 2);
+							this.mFilter.Popup(nameof(JW_SeniorBanner.OnlineStatus), aHeader, tButton, FilterEnum.EnumFilter, 2);
 							break;
 						case "暂停":
 							this.mFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(Domain.Common.CommonDataSource.PauseSource);
-							this.mFilter.Popup("F_Pause", aHeader, tButton, FilterEnum.EnumFilter, 2);
+							this.mFilter.Popup(nameof(JW_SeniorBanner.Pause), aHeader, tButton, FilterEnum.EnumFilter, 2);
 							break;
 						case "删除":
 							this.mFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(Domain.Common.CommonDataSource.HeaderSearchSign);
@@ -1373,7 +1373,7 @@ namespace Editor.Application.Center
 							break;
 						case "设备":
 							this.mFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(Domain.Common.CommonDataSource.TagSource);
-							this.mFilter.Popup("N_VEquipment", aHeader, tButton, FilterEnum.EditStateFilter, 0, true);
+							this.mFilter.Popup(nameof(JW_SeniorBanner.LocalStatus), aHeader, tButton, FilterEnum.EditStateFilter, 0, true);
 							break;
 						default:
 							break;

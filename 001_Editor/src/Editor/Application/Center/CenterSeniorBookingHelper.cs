@@ -601,11 +601,11 @@ namespace Editor.Application.Center
                         // Enum filters get a fixed item list to pick from. Text filters get the
                         // comparison signs instead.
                         this.mPopupFilter.FilterItemSource = Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-                        this.mPopupFilter.Popup(FilterColumns.Status.ToString(), lHeaderName, lCheckBox, FilterEnum.EnumFilter, 2, false);
+                        this.mPopupFilter.Popup(nameof(JW_SeniorBooking.OnlineStatus), lHeaderName, lCheckBox, FilterEnum.EnumFilter, 2, false);
                         break;
                     case AppStrings.SeniorBooking_Grid_Column_UseId:
                         this.mPopupFilter.FilterItemSource = Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-                        this.mPopupFilter.Popup(FilterColumns.PauseStatusState.ToString(), lHeaderName, lCheckBox, FilterEnum.EnumFilter, 2, false);
+                        this.mPopupFilter.Popup(nameof(JW_SeniorBooking.Pause), lHeaderName, lCheckBox, FilterEnum.EnumFilter, 2, false);
                         break;
                     case AppStrings.SeniorBooking_Grid_Column_Name:
                         this.mPopupFilter.FilterSignSource = Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
@@ -685,7 +685,7 @@ namespace Editor.Application.Center
                         this.mPopupFilter.FilterItemSource = Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
                         // TagControl is the only column that opens an edit-state filter, and the
                         // only one passing true as the last argument.
-                        this.mPopupFilter.Popup(FilterColumns.TagControl.ToString(), lHeaderName, lCheckBox, FilterEnum.EditStateFilter, 0, true);
+                        this.mPopupFilter.Popup(nameof(JW_SeniorBooking.LocalStatus), lHeaderName, lCheckBox, FilterEnum.EditStateFilter, 0, true);
                         break;
                     default:
                         break;

@@ -1236,12 +1236,12 @@ namespace Editor.Application.Center
                         case 2924077720u:
                             // 枚举筛选
                             _mPopFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-                            _mPopFilter.Popup("EnumFilter", tHeaderName, button, FilterEnum.EnumFilter, 2, false);
+                            _mPopFilter.Popup(nameof(JW_SeniorBooth.OnlineStatus), tHeaderName, button, FilterEnum.EnumFilter, 2, false);
                             break;
                         case 790839849u:
                             // 枚举筛选
                             _mPopFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-                            _mPopFilter.Popup("EnumFilter", tHeaderName, button, FilterEnum.EnumFilter, 2, false);
+                            _mPopFilter.Popup(nameof(JW_SeniorBooth.Pause), tHeaderName, button, FilterEnum.EnumFilter, 2, false);
                             break;
                         case 3044113588u:
                             // 文本筛选
@@ -1344,7 +1344,7 @@ namespace Editor.Application.Center
                             _mPopFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
                             // The tag filter is the only kind opened with the last flag true and a
                             // zero second argument.
-                            _mPopFilter.Popup("EditStateFilter", tHeaderName, button, FilterEnum.EditStateFilter, 0, true);
+                            _mPopFilter.Popup(nameof(JW_SeniorBooth.LocalStatus), tHeaderName, button, FilterEnum.EditStateFilter, 0, true);
                             break;
                         // An unknown header hash opens no popup and leaves the toggle as it is.
                         default:

@@ -1282,13 +1282,13 @@ namespace Editor.Application.Center
                                 case "状态":
                                     {
                                         mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-                                        mPopupFilter.Popup("EnumStatus", searchHeader, tb, FilterEnum.EnumFilter, (int)(ShowFixedType.LeftUp), false);
+                                        mPopupFilter.Popup(nameof(JW_SeniorDetail.OnlineStatus), searchHeader, tb, FilterEnum.EnumFilter, (int)(ShowFixedType.LeftUp), false);
                                         break;
                                     }
                                 case "投放":
                                     {
                                         mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-                                        mPopupFilter.Popup("PauseSource", searchHeader, tb, FilterEnum.EnumFilter, (int)(ShowFixedType.LeftUp), false);
+                                        mPopupFilter.Popup(nameof(JW_SeniorDetail.Pause), searchHeader, tb, FilterEnum.EnumFilter, (int)(ShowFixedType.LeftUp), false);
                                         break;
                                     }
                                 case "关键词":

@@ -325,11 +325,11 @@ namespace Editor.Application.Center {
                 switch (aHeader) {
                     case "使用情况":
                         _PopupFilter.FilterItemSource = Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-                        _PopupFilter.Popup("我的命名", aHeader, btn, FilterEnum.EnumFilter, 2);
+                        _PopupFilter.Popup(nameof(JW_SeniorHunter.OnlineStatus), aHeader, btn, FilterEnum.EnumFilter, 2);
                         break;
                     case "推广暂停":
                         _PopupFilter.FilterItemSource = Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-                        _PopupFilter.Popup("暂停信息", aHeader, btn, FilterEnum.EnumFilter, 2);
+                        _PopupFilter.Popup(nameof(JW_SeniorHunter.Pause), aHeader, btn, FilterEnum.EnumFilter, 2);
                         break;
                     case "账户分组名":
                         _PopupFilter.FilterSignSource = Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);

@@ -563,11 +563,11 @@ namespace Editor.Application.Center
 					{
 						case "操作状态":
 							_CommPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.EnumFilter, 2, false);
+							_CommPopupFilter.Popup(nameof(JW_SeniorImgLink.OnlineStatus), ColumnHeader, ExcelFilter, FilterEnum.EnumFilter, 2, false);
 							break;
 						case "审核状态":
 							_CommPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.EnumFilter, 2, false);
+							_CommPopupFilter.Popup(nameof(JW_SeniorImgLink.Pause), ColumnHeader, ExcelFilter, FilterEnum.EnumFilter, 2, false);
 							break;
 						case "链接标题":
 							this._CommPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
@@ -584,10 +584,10 @@ namespace Editor.Application.Center
 							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.DigitFilter, 2, false);
 							break;
 						case "点击":
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.DigitFilter, 0, false);
+							_CommPopupFilter.Popup(nameof(JW_SeniorImgLinkRpt.Click), ColumnHeader, ExcelFilter, FilterEnum.DigitFilter, 0, false);
 							break;
 						case "展现":
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.DigitFilter, 0, false);
+							_CommPopupFilter.Popup(nameof(JW_SeniorImgLinkRpt.Impression), ColumnHeader, ExcelFilter, FilterEnum.DigitFilter, 0, false);
 							break;
 						case "点击率":
 							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.DigitFilter, 0, false);

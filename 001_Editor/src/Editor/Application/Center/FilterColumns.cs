@@ -3,8 +3,6 @@ namespace Editor.Application.Center
     /// <summary> Keys of the senior booking grid's header filters and sorts (the name is the key). </summary>
     public enum FilterColumns
     {
-        Status,
-        PauseStatusState,
         Name,
         PlacementID,
         PlacementId,
@@ -26,7 +24,6 @@ namespace Editor.Application.Center
         Etl,
         Tracking,
         Account,
-        TagControl,
         SearchCreateTime,
     }
 }
