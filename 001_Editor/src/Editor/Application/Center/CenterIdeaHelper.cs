@@ -591,7 +591,7 @@ namespace Editor.Application.Center
                         case "暂停":
                             {
                                 mFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-                                mFilter.Popup(SKeys.SKeysDefaultEnumFilterCount, title, btn, FilterEnum.EnumFilter,
+                                mFilter.Popup(nameof(JW_Idea.Pause), title, btn, FilterEnum.EnumFilter,
                                               2, false);
                             }
                             break;

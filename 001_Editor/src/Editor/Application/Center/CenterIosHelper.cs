@@ -547,13 +547,13 @@ namespace Editor.Application.Center
                             // filters fill FilterSignSource with the comparison signs. Setting the
                             // wrong source for a filter type leaves its popup without choices.
                             mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(Domain.Common.CommonDataSource.TemplateOnlineStatus);
-                            this.mPopupFilter.Popup(ColumnNameEnum.IOSColumnName.Status.ToString(), tColumnHeader, tToggleButton, FilterEnum.EnumFilter, 2, false);
+                            this.mPopupFilter.Popup(nameof(JW_Ios.OnlineStatus), tColumnHeader, tToggleButton, FilterEnum.EnumFilter, 2, false);
                             break;
                         case "Pause":
                         case "暂停状态":
                         case "一時停止ステータス":
                             mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(Domain.Common.CommonDataSource.PauseSource);
-                            this.mPopupFilter.Popup(ColumnNameEnum.IOSColumnName.KeywordPause.ToString(), tColumnHeader, tToggleButton, FilterEnum.EnumFilter, 2, false);
+                            this.mPopupFilter.Popup(nameof(JW_Ios.Pause), tColumnHeader, tToggleButton, FilterEnum.EnumFilter, 2, false);
                             break;
                         case "Id":
                         case "广告ID":
@@ -610,7 +610,7 @@ namespace Editor.Application.Center
                         case "链接":
                         case "リンク":
                             this.mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(Domain.Common.CommonDataSource.HeaderSearchSign);
-                            this.mPopupFilter.Popup(ColumnNameEnum.IOSColumnName.Link.ToString(), tColumnHeader, tToggleButton, FilterEnum.TextFilter, 2, false);
+                            this.mPopupFilter.Popup(nameof(JW_Ios.LinkUrl), tColumnHeader, tToggleButton, FilterEnum.TextFilter, 2, false);
                             break;
                         case "Tag":
                         case "标签":

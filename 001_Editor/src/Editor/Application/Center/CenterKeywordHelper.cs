@@ -684,17 +684,17 @@ namespace Editor.Application.Center
                             {
                                 case "关键词ID":
                                     pf.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                    pf.Popup("", head, button, FilterEnum.TextFilter, 2);
+                                    pf.Popup(nameof(JW_Keyword.ID), head, button, FilterEnum.TextFilter, 2);
                                     break;
                                 case "最高出价":
-                                    pf.Popup("", head, button, FilterEnum.DigitFilter, 2);
+                                    pf.Popup(nameof(JW_Keyword.Price), head, button, FilterEnum.DigitFilter, 2);
                                     break;
                                 case "建议出价":
                                     pf.Popup("", head, button, FilterEnum.DigitFilter, 2);
                                     break;
                                 case "在线状态":
                                     pf.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.KeywordOnlineStatus);
-                                    pf.Popup("", head, button, FilterEnum.EnumFilter, 2);
+                                    pf.Popup(nameof(JW_Keyword.OnlineStatus), head, button, FilterEnum.EnumFilter, 2);
                                     break;
                                 case "状态原因":
                                     pf.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
@@ -705,14 +705,14 @@ namespace Editor.Application.Center
                                     break;
                                 case "匹配模式":
                                     pf.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.MatchTypeSource);
-                                    pf.Popup("", head, button, FilterEnum.EnumFilter, 2);
+                                    pf.Popup(nameof(JW_Keyword.MatchType), head, button, FilterEnum.EnumFilter, 2);
                                     break;
                                 case "日限额":
                                     pf.Popup("", head, button, FilterEnum.DigitFilter, 2);
                                     break;
                                 case "组ID":
                                     pf.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                    pf.Popup("", head, button, FilterEnum.TextFilter, 2);
+                                    pf.Popup(nameof(JW_Keyword.GroupID), head, button, FilterEnum.TextFilter, 2);
                                     break;
                                 case "最高oCPC出价":
                                     pf.Popup("", head, button, FilterEnum.DigitFilter, 0);

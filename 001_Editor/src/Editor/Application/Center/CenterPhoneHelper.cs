@@ -444,26 +444,26 @@ namespace Editor.Application.Center
 						popupFilter.Popup("", @header, toggleButton, FilterEnum.TextFilter, 2, false);
 						break;
 					case "更新时间":
-						popupFilter.Popup("", @header, toggleButton, FilterEnum.DateFilter, 2, false);
+						popupFilter.Popup(nameof(JW_Phone.LastUpdateTime), @header, toggleButton, FilterEnum.DateFilter, 2, false);
 						break;
 					case "出价":
 						popupFilter.Popup("", @header, toggleButton, FilterEnum.DigitFilter, 2, false);
 						break;
 					case "消费":
-						popupFilter.Popup("", @header, toggleButton, FilterEnum.DigitFilter, 0, false);
+						popupFilter.Popup(nameof(JW_PhoneRpt.Cost), @header, toggleButton, FilterEnum.DigitFilter, 0, false);
 						break;
 					case "点击":
-						popupFilter.Popup("", @header, toggleButton, FilterEnum.DigitFilter, 0, false);
+						popupFilter.Popup(nameof(JW_PhoneRpt.Click), @header, toggleButton, FilterEnum.DigitFilter, 0, false);
 						break;
 					case "曝光":
-						popupFilter.Popup("", @header, toggleButton, FilterEnum.DigitFilter, 0, false);
+						popupFilter.Popup(nameof(JW_PhoneRpt.Impression), @header, toggleButton, FilterEnum.DigitFilter, 0, false);
 						break;
 					case "消费计费价CPC":
 						popupFilter.Popup("", @header, toggleButton, FilterEnum.DigitFilter, 0, false);
 						break;
 					case "URL":
 						popupFilter.FilterSignSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-						popupFilter.Popup("", @header, toggleButton, FilterEnum.TextFilter, 2, false);
+						popupFilter.Popup(nameof(JW_Phone.LinkUrl), @header, toggleButton, FilterEnum.TextFilter, 2, false);
 						break;
 					case "态度":
 						popupFilter.FilterItemSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);

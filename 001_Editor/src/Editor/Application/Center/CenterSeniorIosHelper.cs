@@ -564,13 +564,13 @@ namespace Editor.Application.Center
                         case "审核状态":
                             {
                                 mPopupHeader.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-                                mPopupHeader.Popup("精准筛选", sColumnHeader, sToggleButton, FilterEnum.EnumFilter, 2, false);
+                                mPopupHeader.Popup(nameof(Editor.Domain.EditorDB.JW_SeniorIos.OnlineStatus), sColumnHeader, sToggleButton, FilterEnum.EnumFilter, 2, false);
                                 break;
                             }
                         case "创意状态":
                             {
                                 mPopupHeader.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-                                mPopupHeader.Popup("精准筛选", sColumnHeader, sToggleButton, FilterEnum.EnumFilter, 2, false);
+                                mPopupHeader.Popup(nameof(Editor.Domain.EditorDB.JW_SeniorIos.Pause), sColumnHeader, sToggleButton, FilterEnum.EnumFilter, 2, false);
                                 break;
                             }
                         case "创意标题1":
@@ -584,7 +584,7 @@ namespace Editor.Application.Center
                             }
                         case "更改时间":
                             {
-                                mPopupHeader.Popup("精准筛选", sColumnHeader, sToggleButton, FilterEnum.DateFilter, 2, false);
+                                mPopupHeader.Popup(nameof(Editor.Domain.EditorDB.JW_SeniorIos.LastUpdateTime), sColumnHeader, sToggleButton, FilterEnum.DateFilter, 2, false);
                                 break;
                             }
                         case "质量度":
@@ -603,7 +603,7 @@ namespace Editor.Application.Center
                         case "编辑状态":
                             {
                                 mPopupHeader.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
-                                mPopupHeader.Popup("精准筛选", sColumnHeader, sToggleButton, FilterEnum.EditStateFilter, 0, true);
+                                mPopupHeader.Popup(nameof(Editor.Domain.EditorDB.JW_SeniorIos.LocalStatus), sColumnHeader, sToggleButton, FilterEnum.EditStateFilter, 0, true);
                                 break;
                             }
                         default:

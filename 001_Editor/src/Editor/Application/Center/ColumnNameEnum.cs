@@ -5,8 +5,6 @@ namespace Editor.Application.Center
     {
         public enum IOSColumnName
         {
-            Status,
-            KeywordPause,
             Keyword,
             KeywordPrice,
             GenericSearchRelevance,
@@ -14,7 +12,6 @@ namespace Editor.Application.Center
             GenomeScale,
             BidLevel,
             APPId,
-            Link,
             AppName,
             Name,
         }
