@@ -230,13 +230,30 @@ namespace Editor.BLL.EditorDB
             return tComm;
         }
 
+        /// <summary> Where a kind's given command does not run, the way taken instead. </summary>
+        [Flags]
+        protected enum EWay { Insert = 1, ReadAdd = 2, Update = 4 }
+
         /// <summary>
-        /// The command that writes the whole row aUuid: the table's replace command; the group's
-        /// writes another schema's columns, so a group's row is removed and inserted anew.
+        /// The kinds whose given commands do not run: Insert, the replace command writes another
+        /// schema's columns or binds positional "?" (the row is removed and inserted anew); ReadAdd,
+        /// the copy command fails (the row is read and added as new);
+        /// Update, the restore SQL is refused by SQLite (deleted rows come back through the update command).
         /// </summary>
+        private static readonly Dictionary<string, EWay> sWays = new Dictionary<string, EWay>
+        {
+            { "BGroup", EWay.Insert | EWay.ReadAdd | EWay.Update },
+            { "BSeniorAndroidMulti", EWay.Insert },
+            { "BSeniorCss", EWay.Update },
+            { "BSeniorImgLink", EWay.Update },
+        };
+
+        protected static bool By(EWay aWay) => sWays.TryGetValue(typeof(TKind).Name, out EWay w) && (w & aWay) != 0;
+
+        /// <summary> The command that writes the whole row aUuid: the table's replace command, or the insert after the old row is removed. </summary>
         protected static DbCommand RowCommand(DbConnection aConn, DbTransaction aTran, long aUuid)
         {
-            if (K.Level != 1) return D.GetReplaceCommand(aConn);
+            if (!By(EWay.Insert)) return D.GetReplaceCommand(aConn);
             Exec(D.GetDeleteCommand(aConn, aUuid), aTran);
             return D.GetInsertCommand(aConn);
         }
@@ -298,14 +315,12 @@ namespace Editor.BLL.EditorDB
         /// <summary> Copies row aSUuid under the parent ids to a new uuid (the copy or the re-add); gives the new uuid. </summary>
         protected static long CopyRow(DbConnection aConn, DbTransaction aTran, long aSUuid, long[] aIds, bool aReAdd)
         {
-            if (K.Level == 1 && !aReAdd)
+            if (!aReAdd && By(EWay.ReadAdd))
             {
-                // The group's given copy command picks its source by SUUID, which no group row holds,
-                // and copies none: the group is read and added as a new row.
                 TModel tCopy = new TModel();
                 foreach (var v in Row(aConn, D, aSUuid)) Set(tCopy, v.Key, v.Value);
                 Set(tCopy, "ID", 0L);
-                AddRow(aConn, aTran, aIds[0], tCopy);
+                AddRow(aConn, aTran, aIds[K.Level == 1 ? 0 : 2], tCopy);
                 return Convert.ToInt64(Get(tCopy, "UUID"));
             }
             long tNew = NewUuid(aConn);
@@ -376,9 +391,7 @@ namespace Editor.BLL.EditorDB
         /// <summary> Restores the given rows, or every row when aUuids is null. </summary>
         public static bool Restore(TaskCommand aTask, DBKey aKey, List<long> aUuids)
         {
-            // The group's given restore command is a SELECT over another schema's tables whose bare
-            // "?" placeholders stay unbound (SQLite refuses it): deleted groups come back through the update command.
-            if (K.Level == 1) return EditRows(aTask, aKey, aUuids ?? GetIndex(aKey, null), EditLocalStatus.Modified, m => Convert.ToInt32(Get(m, "LocalStatus")) == (int)EditLocalStatus.Deleted).Result;
+            if (By(EWay.Update)) return EditRows(aTask, aKey, aUuids ?? GetIndex(aKey, null), EditLocalStatus.Modified, m => Convert.ToInt32(Get(m, "LocalStatus")) == (int)EditLocalStatus.Deleted).Result;
             if (aUuids == null) return Write(aKey, (c, t) => Exec(D.GetRestoreCommand(c, new List<SqlWhere>()), t));
             return ForEach(aTask, aKey, aUuids, (c, t, u) => Exec(D.GetRestoreCommand(c, u), t));
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Editor.BLL.EditorDB;
 using Editor.BLL.EditorReport;
@@ -151,6 +152,40 @@ namespace Editor.Tests.Bll
             Assert.True(BGroup.Paste(Task(mKey), mKey, new List<long> { tPlan2 }, tGroups));
             MGroup tGroupCopy = BGroup.GetList(mKey, null).Single(g => g.PlanUUID == tPlan2 && g.Name == "G");
             Assert.Equal("k", Keywords(mKey, tGroupCopy.UUID).Single().Name);
+        }
+
+        /// <summary> The kinds whose given commands do not all run, with a column of their own. </summary>
+        public static TheoryData<Type, string> Kinds => new TheoryData<Type, string>
+        {
+            { typeof(BSeniorAndroidMulti), "Pic1Img" }
+        };
+
+        [Theory]
+        [MemberData(nameof(Kinds))]
+        public void EachKind_IsAddedEditedDeletedRestoredAndPasted(Type aKind, string aColumn)
+        {
+            var (_, tGroup) = PlanAndGroup(mKey);
+            var (_, tTo) = PlanAndGroup(mKey, "P2", "G2");
+            object Call(string aName, params object[] aArgs) => aKind.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)
+                .First(m => m.Name == aName && m.GetParameters().Length == aArgs.Length && m.GetParameters()[0].ParameterType == aArgs[0].GetType()).Invoke(null, aArgs);
+            dynamic Row(long aUuid) => Call("GetByIndex", mKey, aUuid);
+            dynamic tModel = Activator.CreateInstance(aKind.BaseType.GetGenericArguments()[0]);
+            tModel.GetType().GetProperty(aColumn).SetValue(tModel, "v");
+            List<long> tUuid = new List<long>();
+            Assert.True((bool)Call("Add", Task(mKey), mKey, new List<long> { tGroup }, tModel));
+            tUuid.Add((long)tModel.UUID);
+            Assert.Equal(("v", tGroup, EditLocalStatus.Added), ((string)Row(tUuid[0]).GetType().GetProperty(aColumn).GetValue(Row(tUuid[0])), (long)Row(tUuid[0]).GroupUUID, (EditLocalStatus)Row(tUuid[0]).LocalStatus));
+
+            Assert.True((bool)Call("EditDefault", Task(mKey), mKey, tUuid, "w", aColumn));
+            Assert.True((bool)Call("Delete", Task(mKey), mKey, tUuid));
+            Assert.Equal(EditLocalStatus.Deleted, (EditLocalStatus)Row(tUuid[0]).LocalStatus);
+            Assert.True((bool)Call("Restore", Task(mKey), mKey, tUuid));
+            Assert.NotEqual(EditLocalStatus.Deleted, (EditLocalStatus)Row(tUuid[0]).LocalStatus);
+
+            CopyCutPasteModel tClip = new CopyCutPasteModel { EditType = CopyCutPasteType.Copy, Key = mKey, Indexs = tUuid };
+            Assert.True((bool)Call("Paste", Task(mKey), mKey, new List<long> { tTo }, tClip));
+            dynamic tCopy = ((System.Collections.IEnumerable)Call("GetList", mKey, null, new Editor.Domain.SQL.Model.SqlColumn[0])).Cast<dynamic>().Single(r => r.GroupUUID == tTo);
+            Assert.Equal("w", tCopy.GetType().GetProperty(aColumn).GetValue(tCopy));
         }
 
         [Fact]
