@@ -52,9 +52,7 @@ namespace Editor.BLL.EditorDB
                     if (Level > 0) Set(e, "PlanUUID", LocalUuid(c, DalFactory.EditorDB.Plan, Convert.ToInt64(Get(e, "PlanID"))));
                     if (Level > 1) Set(e, "GroupUUID", LocalUuid(c, DalFactory.EditorDB.Group, Convert.ToInt64(Get(e, "GroupID"))));
                     Set(e, "LocalStatus", EditLocalStatus.Normal);
-                    DbCommand tComm = RowCommand(c, t, Convert.ToInt64(Get(e, "UUID")));
-                    D.SetParameter(tComm, e);
-                    Exec(tComm, t);
+                    WriteRow(c, t, e);
                 }
                 if (!aClearOther) return;
                 List<long> tIds = tOnline.Select(e => Convert.ToInt64(Get(e, "ID"))).ToList();

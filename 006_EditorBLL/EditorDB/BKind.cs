@@ -232,30 +232,47 @@ namespace Editor.BLL.EditorDB
 
         /// <summary> Where a kind's given command does not run, the way taken instead. </summary>
         [Flags]
-        protected enum EWay { Insert = 1, ReadAdd = 2, Update = 4 }
+        protected enum EWay { Insert = 1, Columns = 2, ReadAdd = 4, Update = 8, Where = 16 }
 
         /// <summary>
         /// The kinds whose given commands do not run: Insert, the replace command writes another
-        /// schema's columns or binds positional "?" (the row is removed and inserted anew); ReadAdd,
-        /// the copy command fails (the row is read and added as new);
-        /// Update, the restore SQL is refused by SQLite (deleted rows come back through the update command).
+        /// schema's columns or binds positional "?" (the row is removed and inserted anew); Columns,
+        /// the write command stores the UUID alone (the columns follow through the update command);
+        /// ReadAdd, the copy command fails (the row is read and added as new);
+        /// Update, the restore SQL is refused by SQLite (deleted rows come back through the update command);
+        /// Where, the update by uuid matches no row (rows are updated through the update by a where).
         /// </summary>
         private static readonly Dictionary<string, EWay> sWays = new Dictionary<string, EWay>
         {
             { "BGroup", EWay.Insert | EWay.ReadAdd | EWay.Update },
             { "BSeniorAndroidMulti", EWay.Insert },
-            { "BSeniorCss", EWay.Update },
+            { "BAndroid", EWay.Columns | EWay.Update },
+            { "BSeniorAndroid", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update },
+            { "BSeniorIos", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update },
+            { "BSeniorCss", EWay.Insert | EWay.Columns | EWay.Update | EWay.Where },
             { "BSeniorImgLink", EWay.Update },
         };
 
         protected static bool By(EWay aWay) => sWays.TryGetValue(typeof(TKind).Name, out EWay w) && (w & aWay) != 0;
 
-        /// <summary> The command that writes the whole row aUuid: the table's replace command, or the insert after the old row is removed. </summary>
-        protected static DbCommand RowCommand(DbConnection aConn, DbTransaction aTran, long aUuid)
+        /// <summary> Writes the whole row aRow: through the table's replace command, or the insert after the old row is removed. </summary>
+        protected static void WriteRow(DbConnection aConn, DbTransaction aTran, TEntity aRow)
         {
-            if (!By(EWay.Insert)) return D.GetReplaceCommand(aConn);
-            Exec(D.GetDeleteCommand(aConn, aUuid), aTran);
-            return D.GetInsertCommand(aConn);
+            long tUuid = Convert.ToInt64(Get(aRow, "UUID"));
+            if (By(EWay.Insert)) Exec(D.GetDeleteCommand(aConn, tUuid), aTran);
+            DbCommand tComm = By(EWay.Insert) ? D.GetInsertCommand(aConn) : D.GetReplaceCommand(aConn);
+            D.SetParameter(tComm, aRow);
+            Exec(tComm, aTran);
+            if (!By(EWay.Columns)) return;
+            string[] tColumns = Props(typeof(TEntity)).Keys.Where(c => c != "UUID").ToArray();
+            tComm = UpdateCommand(aConn, tUuid, tColumns);
+            D.SetParameter(tComm, aRow, tColumns);
+            Exec(tComm, aTran);
+        }
+
+        protected static DbCommand UpdateCommand(DbConnection aConn, long aUuid, string[] aColumns)
+        {
+            return By(EWay.Where) ? D.GetUpdateCommand(aConn, new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, "UUID", aUuid) }, aColumns) : D.GetUpdateCommand(aConn, aUuid, aColumns);
         }
 
         protected static int Exec(DbCommand aComm, DbTransaction aTran)
@@ -366,9 +383,7 @@ namespace Editor.BLL.EditorDB
             if (K.Level > 1) { Set(aModel, "GroupUUID", tIds[2]); Set(aModel, "GroupID", tIds[3]); }
             TEntity e = Copy<TEntity>(aModel);
             Set(e, "LocalStatus", EditLocalStatus.Added);
-            DbCommand tComm = RowCommand(aConn, aTran, tUuid);
-            D.SetParameter(tComm, e);
-            Exec(tComm, aTran);
+            WriteRow(aConn, aTran, e);
         }
 
         /// <summary> Marks the rows deleted (Restore brings them back; upload deletes them online). </summary>
@@ -429,7 +444,7 @@ namespace Editor.BLL.EditorDB
                     Set(e, "LocalStatus", tAdded && aStatus == EditLocalStatus.Modified ? EditLocalStatus.Added : aStatus);
                     tColumns = aColumns.Concat(new[] { "LocalStatus" }).ToArray();
                 }
-                DbCommand tComm = D.GetUpdateCommand(c, u, tColumns);
+                DbCommand tComm = UpdateCommand(c, u, tColumns);
                 D.SetParameter(tComm, e, tColumns);
                 Exec(tComm, t);
                 tCount++;

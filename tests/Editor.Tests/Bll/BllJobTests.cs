@@ -157,7 +157,8 @@ namespace Editor.Tests.Bll
         /// <summary> The kinds whose given commands do not all run, with a column of their own. </summary>
         public static TheoryData<Type, string> Kinds => new TheoryData<Type, string>
         {
-            { typeof(BSeniorAndroidMulti), "Pic1Img" }
+            { typeof(BSeniorAndroidMulti), "Pic1Img" }, { typeof(BAndroid), "AndroiddownloadUrl" }, { typeof(BSeniorAndroid), "AppnameH1" },
+            { typeof(BSeniorIos), "Title" }, { typeof(BSeniorCss), "Desc1Text" }
         };
 
         [Theory]
