@@ -232,12 +232,13 @@ namespace Editor.BLL.EditorDB
 
         /// <summary> Where a kind's given command does not run, the way taken instead. </summary>
         [Flags]
-        protected enum EWay { Insert = 1, Columns = 2, ReadAdd = 4, Update = 8, Where = 16 }
+        protected enum EWay { Insert = 1, Columns = 2, ById = 4, ReadAdd = 8, Update = 16, Where = 32 }
 
         /// <summary>
         /// The kinds whose given commands do not run: Insert, the replace command writes another
         /// schema's columns or binds positional "?" (the row is removed and inserted anew); Columns,
-        /// the write command stores the UUID alone (the columns follow through the update command);
+        /// the write command stores the UUID alone (the columns follow through the update command); ById,
+        /// it stores the ID alone (the row is found by a stand-in ID, the columns then follow);
         /// ReadAdd, the copy command fails (the row is read and added as new);
         /// Update, the restore SQL is refused by SQLite (deleted rows come back through the update command);
         /// Where, the update by uuid matches no row (rows are updated through the update by a where).
@@ -251,21 +252,31 @@ namespace Editor.BLL.EditorDB
             { "BSeniorIos", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update },
             { "BSeniorCss", EWay.Insert | EWay.Columns | EWay.Update | EWay.Where },
             { "BSeniorImgLink", EWay.Update },
+            { "BSeniorBanner", EWay.Insert | EWay.ById | EWay.ReadAdd | EWay.Update },
+            { "BSeniorBooking", EWay.Insert | EWay.ById | EWay.ReadAdd | EWay.Update },
+            { "BSeniorGolden", EWay.ById | EWay.ReadAdd | EWay.Update },
         };
 
         protected static bool By(EWay aWay) => sWays.TryGetValue(typeof(TKind).Name, out EWay w) && (w & aWay) != 0;
 
-        /// <summary> Writes the whole row aRow: through the table's replace command, or the insert after the old row is removed. </summary>
+        /// <summary>
+        /// Writes the whole row aRow: through the table's replace command, or the insert after the old
+        /// row is removed; where the write stores the UUID alone, the columns follow through the update;
+        /// where it stores the ID alone, the row is written under the ID -UUID and found by it.
+        /// </summary>
         protected static void WriteRow(DbConnection aConn, DbTransaction aTran, TEntity aRow)
         {
             long tUuid = Convert.ToInt64(Get(aRow, "UUID"));
-            if (By(EWay.Insert)) Exec(D.GetDeleteCommand(aConn, tUuid), aTran);
+            object tId = Get(aRow, "ID");
+            if (By(EWay.Insert | EWay.ById)) Exec(D.GetDeleteCommand(aConn, tUuid), aTran);
+            if (By(EWay.ById)) Set(aRow, "ID", -tUuid);
             DbCommand tComm = By(EWay.Insert) ? D.GetInsertCommand(aConn) : D.GetReplaceCommand(aConn);
             D.SetParameter(tComm, aRow);
             Exec(tComm, aTran);
-            if (!By(EWay.Columns)) return;
-            string[] tColumns = Props(typeof(TEntity)).Keys.Where(c => c != "UUID").ToArray();
-            tComm = UpdateCommand(aConn, tUuid, tColumns);
+            if (!By(EWay.Columns | EWay.ById)) return;
+            Set(aRow, "ID", tId);
+            string[] tColumns = Props(typeof(TEntity)).Keys.Where(c => By(EWay.ById) || c != "UUID").ToArray();
+            tComm = By(EWay.ById) ? D.GetUpdateCommand(aConn, new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, "ID", -tUuid) }, tColumns) : UpdateCommand(aConn, tUuid, tColumns);
             D.SetParameter(tComm, aRow, tColumns);
             Exec(tComm, aTran);
         }

@@ -158,7 +158,8 @@ namespace Editor.Tests.Bll
         public static TheoryData<Type, string> Kinds => new TheoryData<Type, string>
         {
             { typeof(BSeniorAndroidMulti), "Pic1Img" }, { typeof(BAndroid), "AndroiddownloadUrl" }, { typeof(BSeniorAndroid), "AppnameH1" },
-            { typeof(BSeniorIos), "Title" }, { typeof(BSeniorCss), "Desc1Text" }
+            { typeof(BSeniorIos), "Title" }, { typeof(BSeniorCss), "Desc1Text" }, { typeof(BSeniorBanner), "Title" },
+            { typeof(BSeniorBooking), "SubpathPrice1" }, { typeof(BSeniorGolden), "Tag" }
         };
 
         [Theory]
