@@ -232,16 +232,17 @@ namespace Editor.BLL.EditorDB
 
         /// <summary> Where a kind's given command does not run, the way taken instead. </summary>
         [Flags]
-        protected enum EWay { Insert = 1, Columns = 2, ById = 4, ReadAdd = 8, Update = 16, Where = 32 }
+        protected enum EWay { Insert = 1, Columns = 2, Bare = 4, ReadAdd = 8, Update = 16, Where = 32, Whole = 64 }
 
         /// <summary>
         /// The kinds whose given commands do not run: Insert, the replace command writes another
         /// schema's columns or binds positional "?" (the row is removed and inserted anew); Columns,
-        /// the write command stores the UUID alone (the columns follow through the update command); ById,
-        /// it stores the ID alone (the row is found by a stand-in ID, the columns then follow);
+        /// the write command stores the UUID alone (the columns follow through the update command); Bare,
+        /// it stores no UUID (the row is found as the one without, the columns then follow);
         /// ReadAdd, the copy command fails (the row is read and added as new);
         /// Update, the restore SQL is refused by SQLite (deleted rows come back through the update command);
-        /// Where, the update by uuid matches no row (rows are updated through the update by a where).
+        /// Where, the update by uuid matches no row (rows are updated through the update by a where);
+        /// Whole, the column-list binding knows the columns by other names (the whole row is bound).
         /// </summary>
         private static readonly Dictionary<string, EWay> sWays = new Dictionary<string, EWay>
         {
@@ -251,10 +252,14 @@ namespace Editor.BLL.EditorDB
             { "BSeniorAndroid", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update },
             { "BSeniorIos", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update },
             { "BSeniorCss", EWay.Insert | EWay.Columns | EWay.Update | EWay.Where },
-            { "BSeniorImgLink", EWay.Update },
-            { "BSeniorBanner", EWay.Insert | EWay.ById | EWay.ReadAdd | EWay.Update },
-            { "BSeniorBooking", EWay.Insert | EWay.ById | EWay.ReadAdd | EWay.Update },
-            { "BSeniorGolden", EWay.ById | EWay.ReadAdd | EWay.Update },
+            { "BSeniorBanner", EWay.Insert | EWay.Bare | EWay.ReadAdd | EWay.Update },
+            { "BSeniorBooking", EWay.Bare | EWay.ReadAdd | EWay.Update },
+            { "BSeniorGolden", EWay.Bare | EWay.ReadAdd | EWay.Update },
+            { "BSeniorBooth", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where },
+            { "BSeniorDetail", EWay.Bare | EWay.ReadAdd | EWay.Whole },
+            { "BSeniorImgLink", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where },
+            { "BSeniorIosMulti", EWay.Bare | EWay.ReadAdd | EWay.Update },
+            { "BSublink", EWay.Bare | EWay.Update },
         };
 
         protected static bool By(EWay aWay) => sWays.TryGetValue(typeof(TKind).Name, out EWay w) && (w & aWay) != 0;
@@ -262,23 +267,27 @@ namespace Editor.BLL.EditorDB
         /// <summary>
         /// Writes the whole row aRow: through the table's replace command, or the insert after the old
         /// row is removed; where the write stores the UUID alone, the columns follow through the update;
-        /// where it stores the ID alone, the row is written under the ID -UUID and found by it.
+        /// where it stores no UUID, the old row is removed and the new one, the only row without a UUID, takes them.
         /// </summary>
         protected static void WriteRow(DbConnection aConn, DbTransaction aTran, TEntity aRow)
         {
             long tUuid = Convert.ToInt64(Get(aRow, "UUID"));
-            object tId = Get(aRow, "ID");
-            if (By(EWay.Insert | EWay.ById)) Exec(D.GetDeleteCommand(aConn, tUuid), aTran);
-            if (By(EWay.ById)) Set(aRow, "ID", -tUuid);
+            if (By(EWay.Insert | EWay.Bare)) Exec(D.GetDeleteCommand(aConn, tUuid), aTran);
             DbCommand tComm = By(EWay.Insert) ? D.GetInsertCommand(aConn) : D.GetReplaceCommand(aConn);
             D.SetParameter(tComm, aRow);
             Exec(tComm, aTran);
-            if (!By(EWay.Columns | EWay.ById)) return;
-            Set(aRow, "ID", tId);
-            string[] tColumns = Props(typeof(TEntity)).Keys.Where(c => By(EWay.ById) || c != "UUID").ToArray();
-            tComm = By(EWay.ById) ? D.GetUpdateCommand(aConn, new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, "ID", -tUuid) }, tColumns) : UpdateCommand(aConn, tUuid, tColumns);
-            D.SetParameter(tComm, aRow, tColumns);
+            if (!By(EWay.Columns | EWay.Bare)) return;
+            string[] tColumns = Props(typeof(TEntity)).Keys.Where(c => By(EWay.Bare) || c != "UUID").ToArray();
+            tComm = By(EWay.Bare) ? D.GetUpdateCommand(aConn, new List<SqlWhere> { new SqlWhere { ColumnName = "UUID", Search = ESqlSearchSign.IsNull } }, tColumns) : UpdateCommand(aConn, tUuid, tColumns);
+            SetColumns(tComm, aRow, tColumns);
             Exec(tComm, aTran);
+        }
+
+        /// <summary> Binds the columns' values: by the column list, or the whole row where the kind's list binding knows other names. </summary>
+        protected static void SetColumns(DbCommand aComm, TEntity aRow, string[] aColumns)
+        {
+            if (By(EWay.Whole)) D.SetParameter(aComm, aRow);
+            else D.SetParameter(aComm, aRow, aColumns);
         }
 
         protected static DbCommand UpdateCommand(DbConnection aConn, long aUuid, string[] aColumns)
@@ -456,7 +465,7 @@ namespace Editor.BLL.EditorDB
                     tColumns = aColumns.Concat(new[] { "LocalStatus" }).ToArray();
                 }
                 DbCommand tComm = UpdateCommand(c, u, tColumns);
-                D.SetParameter(tComm, e, tColumns);
+                SetColumns(tComm, e, tColumns);
                 Exec(tComm, t);
                 tCount++;
             });

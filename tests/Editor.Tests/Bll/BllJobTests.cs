@@ -159,7 +159,8 @@ namespace Editor.Tests.Bll
         {
             { typeof(BSeniorAndroidMulti), "Pic1Img" }, { typeof(BAndroid), "AndroiddownloadUrl" }, { typeof(BSeniorAndroid), "AppnameH1" },
             { typeof(BSeniorIos), "Title" }, { typeof(BSeniorCss), "Desc1Text" }, { typeof(BSeniorBanner), "Title" },
-            { typeof(BSeniorBooking), "SubpathPrice1" }, { typeof(BSeniorGolden), "Tag" }
+            { typeof(BSeniorBooking), "SubpathPrice1" }, { typeof(BSeniorGolden), "Tag" }, { typeof(BSeniorBooth), "Title" },
+            { typeof(BSeniorDetail), "Title" }, { typeof(BSeniorImgLink), "SubpathUrl1" }, { typeof(BSeniorIosMulti), "Title" }, { typeof(BSublink), "SubpathText1" }
         };
 
         [Theory]
