@@ -165,30 +165,35 @@ namespace Editor.Tests.Bll
 
         [Theory]
         [MemberData(nameof(Kinds))]
-        public void EachKind_IsAddedEditedDeletedRestoredAndPasted(Type aKind, string aColumn)
+        public void EachKind_IsAddedEditedDeletedRestoredPastedAndDownloaded(Type aKind, string aColumn)
         {
             var (_, tGroup) = PlanAndGroup(mKey);
             var (_, tTo) = PlanAndGroup(mKey, "P2", "G2");
             object Call(string aName, params object[] aArgs) => aKind.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)
                 .First(m => m.Name == aName && m.GetParameters().Length == aArgs.Length && m.GetParameters()[0].ParameterType == aArgs[0].GetType()).Invoke(null, aArgs);
-            dynamic Row(long aUuid) => Call("GetByIndex", mKey, aUuid);
+            List<dynamic> Rows() => ((System.Collections.IEnumerable)Call("GetList", mKey, null, new SqlColumn[0])).Cast<dynamic>().ToList();
+            (string, long, EditLocalStatus) Row(dynamic r) => ((string)r.GetType().GetProperty(aColumn).GetValue(r), (long)r.GroupUUID, (EditLocalStatus)r.LocalStatus);
             dynamic tModel = Activator.CreateInstance(aKind.BaseType.GetGenericArguments()[0]);
+            foreach (string tMain in new[] { "Name", "Title" }) tModel.GetType().GetProperty(tMain)?.SetValue(tModel, "t");
             tModel.GetType().GetProperty(aColumn).SetValue(tModel, "v");
-            List<long> tUuid = new List<long>();
             Assert.True((bool)Call("Add", Task(mKey), mKey, new List<long> { tGroup }, tModel));
-            tUuid.Add((long)tModel.UUID);
-            Assert.Equal(("v", tGroup, EditLocalStatus.Added), ((string)Row(tUuid[0]).GetType().GetProperty(aColumn).GetValue(Row(tUuid[0])), (long)Row(tUuid[0]).GroupUUID, (EditLocalStatus)Row(tUuid[0]).LocalStatus));
+            List<long> tUuid = new List<long> { (long)tModel.UUID };
+            Assert.Equal(("v", tGroup, EditLocalStatus.Added), Row(Rows().Single()));
 
             Assert.True((bool)Call("EditDefault", Task(mKey), mKey, tUuid, "w", aColumn));
             Assert.True((bool)Call("Delete", Task(mKey), mKey, tUuid));
-            Assert.Equal(EditLocalStatus.Deleted, (EditLocalStatus)Row(tUuid[0]).LocalStatus);
+            Assert.Equal(("w", tGroup, EditLocalStatus.Deleted), Row(Rows().Single()));
             Assert.True((bool)Call("Restore", Task(mKey), mKey, tUuid));
-            Assert.NotEqual(EditLocalStatus.Deleted, (EditLocalStatus)Row(tUuid[0]).LocalStatus);
+            Assert.NotEqual(EditLocalStatus.Deleted, Row(Rows().Single()).Item3);
 
             CopyCutPasteModel tClip = new CopyCutPasteModel { EditType = CopyCutPasteType.Copy, Key = mKey, Indexs = tUuid };
             Assert.True((bool)Call("Paste", Task(mKey), mKey, new List<long> { tTo }, tClip));
-            dynamic tCopy = ((System.Collections.IEnumerable)Call("GetList", mKey, null, new Editor.Domain.SQL.Model.SqlColumn[0])).Cast<dynamic>().Single(r => r.GroupUUID == tTo);
-            Assert.Equal("w", tCopy.GetType().GetProperty(aColumn).GetValue(tCopy));
+            Assert.Equal(("w", tTo, EditLocalStatus.Added), Row(Rows().Single(r => r.UUID != tUuid[0])));
+
+            Assert.True(new UploadWorkHelper(Task(mKey), mKey, new UploadCheckData(Task(mKey), null, new UploadSelectResult()).Check(), null).Upload());
+            DalFactory.DBManager.DBConn.ClearDatabase(mKey);
+            Assert.Equal(EDownloadResult.Success, new DownloadData(Task(mKey), new DownloadSelectInfo { IsAllAccount = true }).Download());
+            Assert.Equal(new[] { ("w", tGroup, EditLocalStatus.Normal), ("w", tTo, EditLocalStatus.Normal) }, Rows().Select(r => Row(r)).OrderBy(r => r.Item2));
         }
 
         [Fact]
