@@ -92,7 +92,7 @@ namespace Editor.BLL.EditorDB
                 if (tStatus == EditLocalStatus.Deleted)
                 {
                     if (tId != 0) Check(aApi.Delete(PlatformKind, new[] { tId }));
-                    Exec(D.GetDeleteCommand(c, aUuid), t);
+                    Exec(DeleteCommand(c, aUuid), t);
                     return;
                 }
                 if (tStatus == EditLocalStatus.Normal) return;

@@ -232,34 +232,34 @@ namespace Editor.BLL.EditorDB
 
         /// <summary> Where a kind's given command does not run, the way taken instead. </summary>
         [Flags]
-        protected enum EWay { Insert = 1, Columns = 2, Bare = 4, ReadAdd = 8, Update = 16, Where = 32, Whole = 64 }
+        protected enum EWay { Insert = 1, Columns = 2, Bare = 4, ReadAdd = 8, Update = 16, Where = 32, Whole = 64, ReAdd = 128 }
 
         /// <summary>
         /// The kinds whose given commands do not run: Insert, the replace command writes another
         /// schema's columns or binds positional "?" (the row is removed and inserted anew); Columns,
         /// the write command stores the UUID alone (the columns follow through the update command); Bare,
         /// it stores no UUID (the row is found as the one without, the columns then follow);
-        /// ReadAdd, the copy command fails (the row is read and added as new);
+        /// ReadAdd/ReAdd, the copy/delete-re-add command fails (the row is read and added as new, for a re-add the old one then removed);
         /// Update, the restore SQL is refused by SQLite (deleted rows come back through the update command);
-        /// Where, the update by uuid matches no row (rows are updated through the update by a where);
+        /// Where, the update or delete by uuid matches no row (rows are updated and deleted through the commands by a where);
         /// Whole, the column-list binding knows the columns by other names (the whole row is bound).
         /// </summary>
         private static readonly Dictionary<string, EWay> sWays = new Dictionary<string, EWay>
         {
             { "BGroup", EWay.Insert | EWay.ReadAdd | EWay.Update },
             { "BSeniorAndroidMulti", EWay.Insert },
-            { "BAndroid", EWay.Columns | EWay.Update },
-            { "BSeniorAndroid", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update },
-            { "BSeniorIos", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update },
-            { "BSeniorCss", EWay.Insert | EWay.Columns | EWay.Update | EWay.Where },
-            { "BSeniorBanner", EWay.Insert | EWay.Bare | EWay.ReadAdd | EWay.Update },
-            { "BSeniorBooking", EWay.Bare | EWay.ReadAdd | EWay.Update },
-            { "BSeniorGolden", EWay.Bare | EWay.ReadAdd | EWay.Update },
-            { "BSeniorBooth", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where },
-            { "BSeniorDetail", EWay.Bare | EWay.ReadAdd | EWay.Whole },
+            { "BAndroid", EWay.Columns | EWay.Update | EWay.ReAdd },
+            { "BSeniorAndroid", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorIos", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorCss", EWay.Insert | EWay.Columns | EWay.Update | EWay.Where | EWay.ReAdd },
+            { "BSeniorBanner", EWay.Insert | EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorBooking", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorGolden", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorBooth", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where | EWay.ReAdd },
+            { "BSeniorDetail", EWay.Bare | EWay.ReadAdd | EWay.Whole | EWay.ReAdd | EWay.Where },
             { "BSeniorImgLink", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where },
-            { "BSeniorIosMulti", EWay.Bare | EWay.ReadAdd | EWay.Update },
-            { "BSublink", EWay.Bare | EWay.Update },
+            { "BSeniorIosMulti", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSublink", EWay.Bare | EWay.Update | EWay.ReAdd },
         };
 
         protected static bool By(EWay aWay) => sWays.TryGetValue(typeof(TKind).Name, out EWay w) && (w & aWay) != 0;
@@ -272,7 +272,7 @@ namespace Editor.BLL.EditorDB
         protected static void WriteRow(DbConnection aConn, DbTransaction aTran, TEntity aRow)
         {
             long tUuid = Convert.ToInt64(Get(aRow, "UUID"));
-            if (By(EWay.Insert | EWay.Bare)) Exec(D.GetDeleteCommand(aConn, tUuid), aTran);
+            if (By(EWay.Insert | EWay.Bare)) Exec(DeleteCommand(aConn, tUuid), aTran);
             DbCommand tComm = By(EWay.Insert) ? D.GetInsertCommand(aConn) : D.GetReplaceCommand(aConn);
             D.SetParameter(tComm, aRow);
             Exec(tComm, aTran);
@@ -292,8 +292,15 @@ namespace Editor.BLL.EditorDB
 
         protected static DbCommand UpdateCommand(DbConnection aConn, long aUuid, string[] aColumns)
         {
-            return By(EWay.Where) ? D.GetUpdateCommand(aConn, new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, "UUID", aUuid) }, aColumns) : D.GetUpdateCommand(aConn, aUuid, aColumns);
+            return By(EWay.Where) ? D.GetUpdateCommand(aConn, UuidWhere(aUuid), aColumns) : D.GetUpdateCommand(aConn, aUuid, aColumns);
         }
+
+        protected static DbCommand DeleteCommand(DbConnection aConn, long aUuid)
+        {
+            return By(EWay.Where) ? D.GetDeleteCommand(aConn, UuidWhere(aUuid)) : D.GetDeleteCommand(aConn, aUuid);
+        }
+
+        private static List<SqlWhere> UuidWhere(long aUuid) => new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, "UUID", aUuid) };
 
         protected static int Exec(DbCommand aComm, DbTransaction aTran)
         {
@@ -352,12 +359,13 @@ namespace Editor.BLL.EditorDB
         /// <summary> Copies row aSUuid under the parent ids to a new uuid (the copy or the re-add); gives the new uuid. </summary>
         protected static long CopyRow(DbConnection aConn, DbTransaction aTran, long aSUuid, long[] aIds, bool aReAdd)
         {
-            if (!aReAdd && By(EWay.ReadAdd))
+            if (By(aReAdd ? EWay.ReAdd : EWay.ReadAdd))
             {
                 TModel tCopy = new TModel();
                 foreach (var v in Row(aConn, D, aSUuid)) Set(tCopy, v.Key, v.Value);
                 Set(tCopy, "ID", 0L);
                 AddRow(aConn, aTran, aIds[K.Level == 1 ? 0 : 2], tCopy);
+                if (aReAdd) Exec(DeleteCommand(aConn, aSUuid), aTran);
                 return Convert.ToInt64(Get(tCopy, "UUID"));
             }
             long tNew = NewUuid(aConn);

@@ -165,7 +165,7 @@ namespace Editor.Tests.Bll
 
         [Theory]
         [MemberData(nameof(Kinds))]
-        public void EachKind_IsAddedEditedDeletedRestoredPastedAndDownloaded(Type aKind, string aColumn)
+        public void EachKind_IsAddedEditedDeletedRestoredPastedReAddedAndDownloaded(Type aKind, string aColumn)
         {
             var (_, tGroup) = PlanAndGroup(mKey);
             var (_, tTo) = PlanAndGroup(mKey, "P2", "G2");
@@ -188,7 +188,9 @@ namespace Editor.Tests.Bll
 
             CopyCutPasteModel tClip = new CopyCutPasteModel { EditType = CopyCutPasteType.Copy, Key = mKey, Indexs = tUuid };
             Assert.True((bool)Call("Paste", Task(mKey), mKey, new List<long> { tTo }, tClip));
-            Assert.Equal(("w", tTo, EditLocalStatus.Added), Row(Rows().Single(r => r.UUID != tUuid[0])));
+            long tCopy = Rows().Single(r => r.UUID != tUuid[0]).UUID;
+            Assert.True((bool)Call("DeleteReAdd", Task(mKey), mKey, new List<long> { tCopy }));
+            Assert.Equal(("w", tTo, EditLocalStatus.Added), Row(Rows().Single(r => r.UUID != tUuid[0] && r.UUID != tCopy)));
 
             Assert.True(new UploadWorkHelper(Task(mKey), mKey, new UploadCheckData(Task(mKey), null, new UploadSelectResult()).Check(), null).Upload());
             DalFactory.DBManager.DBConn.ClearDatabase(mKey);
