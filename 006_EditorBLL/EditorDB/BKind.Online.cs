@@ -70,9 +70,8 @@ namespace Editor.BLL.EditorDB
             {
                 foreach (TEntity e in tOnline)
                 {
-                    List<SqlWhere> tWheres = new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, "ID", Get(e, "ID")) };
-                    DbCommand tComm = D.GetUpdateCommand(c, tWheres, "OnlineStatus");
-                    D.SetParameter(tComm, e, "OnlineStatus");
+                    DbCommand tComm = UpdateCommand(c, LocalUuid(c, D, Convert.ToInt64(Get(e, "ID"))), new[] { "OnlineStatus" });
+                    SetColumns(tComm, e, new[] { "OnlineStatus" });
                     Exec(tComm, t);
                 }
             })) throw new InvalidOperationException(PlatformKind);

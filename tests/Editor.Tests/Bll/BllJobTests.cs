@@ -195,6 +195,7 @@ namespace Editor.Tests.Bll
             Assert.True(new UploadWorkHelper(Task(mKey), mKey, new UploadCheckData(Task(mKey), null, new UploadSelectResult()).Check(), null).Upload());
             DalFactory.DBManager.DBConn.ClearDatabase(mKey);
             Assert.Equal(EDownloadResult.Success, new DownloadData(Task(mKey), new DownloadSelectInfo { IsAllAccount = true }).Download());
+            Assert.Equal(EDownloadResult.Success, new Editor.BLL.Online.Download.DownloadQuality.DownloadQuality(Task(mKey), null).Download());
             Assert.Equal(new[] { ("w", tGroup, EditLocalStatus.Normal), ("w", tTo, EditLocalStatus.Normal) }, Rows().Select(r => Row(r)).OrderBy(r => r.Item2));
         }
 
