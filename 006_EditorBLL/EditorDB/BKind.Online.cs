@@ -52,9 +52,7 @@ namespace Editor.BLL.EditorDB
                     if (Level > 0) Set(e, "PlanUUID", LocalUuid(c, DalFactory.EditorDB.Plan, Convert.ToInt64(Get(e, "PlanID"))));
                     if (Level > 1) Set(e, "GroupUUID", LocalUuid(c, DalFactory.EditorDB.Group, Convert.ToInt64(Get(e, "GroupID"))));
                     Set(e, "LocalStatus", EditLocalStatus.Normal);
-                    DbCommand tComm = RowCommand(c, t, Convert.ToInt64(Get(e, "UUID")));
-                    D.SetParameter(tComm, e);
-                    Exec(tComm, t);
+                    WriteRow(c, t, e);
                 }
                 if (!aClearOther) return;
                 List<long> tIds = tOnline.Select(e => Convert.ToInt64(Get(e, "ID"))).ToList();
@@ -72,9 +70,8 @@ namespace Editor.BLL.EditorDB
             {
                 foreach (TEntity e in tOnline)
                 {
-                    List<SqlWhere> tWheres = new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, "ID", Get(e, "ID")) };
-                    DbCommand tComm = D.GetUpdateCommand(c, tWheres, "OnlineStatus");
-                    D.SetParameter(tComm, e, "OnlineStatus");
+                    DbCommand tComm = UpdateCommand(c, LocalUuid(c, D, Convert.ToInt64(Get(e, "ID"))), new[] { "OnlineStatus" });
+                    SetColumns(tComm, e, new[] { "OnlineStatus" });
                     Exec(tComm, t);
                 }
             })) throw new InvalidOperationException(PlatformKind);
@@ -94,7 +91,7 @@ namespace Editor.BLL.EditorDB
                 if (tStatus == EditLocalStatus.Deleted)
                 {
                     if (tId != 0) Check(aApi.Delete(PlatformKind, new[] { tId }));
-                    Exec(D.GetDeleteCommand(c, aUuid), t);
+                    Exec(DeleteCommand(c, aUuid), t);
                     return;
                 }
                 if (tStatus == EditLocalStatus.Normal) return;

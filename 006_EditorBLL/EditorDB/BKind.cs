@@ -230,16 +230,77 @@ namespace Editor.BLL.EditorDB
             return tComm;
         }
 
+        /// <summary> Where a kind's given command does not run, the way taken instead. </summary>
+        [Flags]
+        protected enum EWay { Insert = 1, Columns = 2, Bare = 4, ReadAdd = 8, Update = 16, Where = 32, Whole = 64, ReAdd = 128 }
+
         /// <summary>
-        /// The command that writes the whole row aUuid: the table's replace command; the group's
-        /// writes another schema's columns, so a group's row is removed and inserted anew.
+        /// The kinds whose given commands do not run: Insert, the replace command writes another
+        /// schema's columns or binds positional "?" (the row is removed and inserted anew); Columns,
+        /// the write command stores the UUID alone (the columns follow through the update command); Bare,
+        /// it stores no UUID (the row is found as the one without, the columns then follow);
+        /// ReadAdd/ReAdd, the copy/delete-re-add command fails (the row is read and added as new, for a re-add the old one then removed);
+        /// Update, the restore SQL is refused by SQLite (deleted rows come back through the update command);
+        /// Where, the update or delete by uuid matches no row (rows are updated and deleted through the commands by a where);
+        /// Whole, the column-list binding knows the columns by other names (the whole row is bound).
         /// </summary>
-        protected static DbCommand RowCommand(DbConnection aConn, DbTransaction aTran, long aUuid)
+        private static readonly Dictionary<string, EWay> sWays = new Dictionary<string, EWay>
         {
-            if (K.Level != 1) return D.GetReplaceCommand(aConn);
-            Exec(D.GetDeleteCommand(aConn, aUuid), aTran);
-            return D.GetInsertCommand(aConn);
+            { "BGroup", EWay.Insert | EWay.ReadAdd | EWay.Update },
+            { "BSeniorAndroidMulti", EWay.Insert },
+            { "BAndroid", EWay.Columns | EWay.Update | EWay.ReAdd },
+            { "BSeniorAndroid", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorIos", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorCss", EWay.Insert | EWay.Columns | EWay.Update | EWay.Where | EWay.ReAdd },
+            { "BSeniorBanner", EWay.Insert | EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorBooking", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorGolden", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorBooth", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where | EWay.ReAdd },
+            { "BSeniorDetail", EWay.Bare | EWay.ReadAdd | EWay.Whole | EWay.ReAdd | EWay.Where },
+            { "BSeniorImgLink", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where },
+            { "BSeniorIosMulti", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSublink", EWay.Bare | EWay.Update | EWay.ReAdd },
+        };
+
+        protected static bool By(EWay aWay) => sWays.TryGetValue(typeof(TKind).Name, out EWay w) && (w & aWay) != 0;
+
+        /// <summary>
+        /// Writes the whole row aRow: through the table's replace command, or the insert after the old
+        /// row is removed; where the write stores the UUID alone, the columns follow through the update;
+        /// where it stores no UUID, the old row is removed and the new one, the only row without a UUID, takes them.
+        /// </summary>
+        protected static void WriteRow(DbConnection aConn, DbTransaction aTran, TEntity aRow)
+        {
+            long tUuid = Convert.ToInt64(Get(aRow, "UUID"));
+            if (By(EWay.Insert | EWay.Bare)) Exec(DeleteCommand(aConn, tUuid), aTran);
+            DbCommand tComm = By(EWay.Insert) ? D.GetInsertCommand(aConn) : D.GetReplaceCommand(aConn);
+            D.SetParameter(tComm, aRow);
+            Exec(tComm, aTran);
+            if (!By(EWay.Columns | EWay.Bare)) return;
+            string[] tColumns = Props(typeof(TEntity)).Keys.Where(c => By(EWay.Bare) || c != "UUID").ToArray();
+            tComm = By(EWay.Bare) ? D.GetUpdateCommand(aConn, new List<SqlWhere> { new SqlWhere { ColumnName = "UUID", Search = ESqlSearchSign.IsNull } }, tColumns) : UpdateCommand(aConn, tUuid, tColumns);
+            SetColumns(tComm, aRow, tColumns);
+            Exec(tComm, aTran);
         }
+
+        /// <summary> Binds the columns' values: by the column list, or the whole row where the kind's list binding knows other names. </summary>
+        protected static void SetColumns(DbCommand aComm, TEntity aRow, string[] aColumns)
+        {
+            if (By(EWay.Whole)) D.SetParameter(aComm, aRow);
+            else D.SetParameter(aComm, aRow, aColumns);
+        }
+
+        protected static DbCommand UpdateCommand(DbConnection aConn, long aUuid, string[] aColumns)
+        {
+            return By(EWay.Where) ? D.GetUpdateCommand(aConn, UuidWhere(aUuid), aColumns) : D.GetUpdateCommand(aConn, aUuid, aColumns);
+        }
+
+        protected static DbCommand DeleteCommand(DbConnection aConn, long aUuid)
+        {
+            return By(EWay.Where) ? D.GetDeleteCommand(aConn, UuidWhere(aUuid)) : D.GetDeleteCommand(aConn, aUuid);
+        }
+
+        private static List<SqlWhere> UuidWhere(long aUuid) => new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, "UUID", aUuid) };
 
         protected static int Exec(DbCommand aComm, DbTransaction aTran)
         {
@@ -298,14 +359,13 @@ namespace Editor.BLL.EditorDB
         /// <summary> Copies row aSUuid under the parent ids to a new uuid (the copy or the re-add); gives the new uuid. </summary>
         protected static long CopyRow(DbConnection aConn, DbTransaction aTran, long aSUuid, long[] aIds, bool aReAdd)
         {
-            if (K.Level == 1 && !aReAdd)
+            if (By(aReAdd ? EWay.ReAdd : EWay.ReadAdd))
             {
-                // The group's given copy command picks its source by SUUID, which no group row holds,
-                // and copies none: the group is read and added as a new row.
                 TModel tCopy = new TModel();
                 foreach (var v in Row(aConn, D, aSUuid)) Set(tCopy, v.Key, v.Value);
                 Set(tCopy, "ID", 0L);
-                AddRow(aConn, aTran, aIds[0], tCopy);
+                AddRow(aConn, aTran, aIds[K.Level == 1 ? 0 : 2], tCopy);
+                if (aReAdd) Exec(DeleteCommand(aConn, aSUuid), aTran);
                 return Convert.ToInt64(Get(tCopy, "UUID"));
             }
             long tNew = NewUuid(aConn);
@@ -351,9 +411,7 @@ namespace Editor.BLL.EditorDB
             if (K.Level > 1) { Set(aModel, "GroupUUID", tIds[2]); Set(aModel, "GroupID", tIds[3]); }
             TEntity e = Copy<TEntity>(aModel);
             Set(e, "LocalStatus", EditLocalStatus.Added);
-            DbCommand tComm = RowCommand(aConn, aTran, tUuid);
-            D.SetParameter(tComm, e);
-            Exec(tComm, aTran);
+            WriteRow(aConn, aTran, e);
         }
 
         /// <summary> Marks the rows deleted (Restore brings them back; upload deletes them online). </summary>
@@ -376,9 +434,7 @@ namespace Editor.BLL.EditorDB
         /// <summary> Restores the given rows, or every row when aUuids is null. </summary>
         public static bool Restore(TaskCommand aTask, DBKey aKey, List<long> aUuids)
         {
-            // The group's given restore command is a SELECT over another schema's tables whose bare
-            // "?" placeholders stay unbound (SQLite refuses it): deleted groups come back through the update command.
-            if (K.Level == 1) return EditRows(aTask, aKey, aUuids ?? GetIndex(aKey, null), EditLocalStatus.Modified, m => Convert.ToInt32(Get(m, "LocalStatus")) == (int)EditLocalStatus.Deleted).Result;
+            if (By(EWay.Update)) return EditRows(aTask, aKey, aUuids ?? GetIndex(aKey, null), EditLocalStatus.Modified, m => Convert.ToInt32(Get(m, "LocalStatus")) == (int)EditLocalStatus.Deleted).Result;
             if (aUuids == null) return Write(aKey, (c, t) => Exec(D.GetRestoreCommand(c, new List<SqlWhere>()), t));
             return ForEach(aTask, aKey, aUuids, (c, t, u) => Exec(D.GetRestoreCommand(c, u), t));
         }
@@ -416,8 +472,8 @@ namespace Editor.BLL.EditorDB
                     Set(e, "LocalStatus", tAdded && aStatus == EditLocalStatus.Modified ? EditLocalStatus.Added : aStatus);
                     tColumns = aColumns.Concat(new[] { "LocalStatus" }).ToArray();
                 }
-                DbCommand tComm = D.GetUpdateCommand(c, u, tColumns);
-                D.SetParameter(tComm, e, tColumns);
+                DbCommand tComm = UpdateCommand(c, u, tColumns);
+                SetColumns(tComm, e, tColumns);
                 Exec(tComm, t);
                 tCount++;
             });

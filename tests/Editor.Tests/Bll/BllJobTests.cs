@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Editor.BLL.EditorDB;
 using Editor.BLL.EditorReport;
@@ -151,6 +152,51 @@ namespace Editor.Tests.Bll
             Assert.True(BGroup.Paste(Task(mKey), mKey, new List<long> { tPlan2 }, tGroups));
             MGroup tGroupCopy = BGroup.GetList(mKey, null).Single(g => g.PlanUUID == tPlan2 && g.Name == "G");
             Assert.Equal("k", Keywords(mKey, tGroupCopy.UUID).Single().Name);
+        }
+
+        /// <summary> The kinds whose given commands do not all run, with a column of their own. </summary>
+        public static TheoryData<Type, string> Kinds => new TheoryData<Type, string>
+        {
+            { typeof(BSeniorAndroidMulti), "Pic1Img" }, { typeof(BAndroid), "AndroiddownloadUrl" }, { typeof(BSeniorAndroid), "AppnameH1" },
+            { typeof(BSeniorIos), "Title" }, { typeof(BSeniorCss), "Desc1Text" }, { typeof(BSeniorBanner), "Title" },
+            { typeof(BSeniorBooking), "SubpathPrice1" }, { typeof(BSeniorGolden), "Tag" }, { typeof(BSeniorBooth), "Title" },
+            { typeof(BSeniorDetail), "Title" }, { typeof(BSeniorImgLink), "SubpathUrl1" }, { typeof(BSeniorIosMulti), "Title" }, { typeof(BSublink), "SubpathText1" }
+        };
+
+        [Theory]
+        [MemberData(nameof(Kinds))]
+        public void EachKind_IsAddedEditedDeletedRestoredPastedReAddedAndDownloaded(Type aKind, string aColumn)
+        {
+            var (_, tGroup) = PlanAndGroup(mKey);
+            var (_, tTo) = PlanAndGroup(mKey, "P2", "G2");
+            object Call(string aName, params object[] aArgs) => aKind.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)
+                .First(m => m.Name == aName && m.GetParameters().Length == aArgs.Length && m.GetParameters()[0].ParameterType == aArgs[0].GetType()).Invoke(null, aArgs);
+            List<dynamic> Rows() => ((System.Collections.IEnumerable)Call("GetList", mKey, null, new SqlColumn[0])).Cast<dynamic>().ToList();
+            (string, long, EditLocalStatus) Row(dynamic r) => ((string)r.GetType().GetProperty(aColumn).GetValue(r), (long)r.GroupUUID, (EditLocalStatus)r.LocalStatus);
+            dynamic tModel = Activator.CreateInstance(aKind.BaseType.GetGenericArguments()[0]);
+            foreach (string tMain in new[] { "Name", "Title" }) tModel.GetType().GetProperty(tMain)?.SetValue(tModel, "t");
+            tModel.GetType().GetProperty(aColumn).SetValue(tModel, "v");
+            Assert.True((bool)Call("Add", Task(mKey), mKey, new List<long> { tGroup }, tModel));
+            List<long> tUuid = new List<long> { (long)tModel.UUID };
+            Assert.Equal(("v", tGroup, EditLocalStatus.Added), Row(Rows().Single()));
+
+            Assert.True((bool)Call("EditDefault", Task(mKey), mKey, tUuid, "w", aColumn));
+            Assert.True((bool)Call("Delete", Task(mKey), mKey, tUuid));
+            Assert.Equal(("w", tGroup, EditLocalStatus.Deleted), Row(Rows().Single()));
+            Assert.True((bool)Call("Restore", Task(mKey), mKey, tUuid));
+            Assert.NotEqual(EditLocalStatus.Deleted, Row(Rows().Single()).Item3);
+
+            CopyCutPasteModel tClip = new CopyCutPasteModel { EditType = CopyCutPasteType.Copy, Key = mKey, Indexs = tUuid };
+            Assert.True((bool)Call("Paste", Task(mKey), mKey, new List<long> { tTo }, tClip));
+            long tCopy = Rows().Single(r => r.UUID != tUuid[0]).UUID;
+            Assert.True((bool)Call("DeleteReAdd", Task(mKey), mKey, new List<long> { tCopy }));
+            Assert.Equal(("w", tTo, EditLocalStatus.Added), Row(Rows().Single(r => r.UUID != tUuid[0] && r.UUID != tCopy)));
+
+            Assert.True(new UploadWorkHelper(Task(mKey), mKey, new UploadCheckData(Task(mKey), null, new UploadSelectResult()).Check(), null).Upload());
+            DalFactory.DBManager.DBConn.ClearDatabase(mKey);
+            Assert.Equal(EDownloadResult.Success, new DownloadData(Task(mKey), new DownloadSelectInfo { IsAllAccount = true }).Download());
+            Assert.Equal(EDownloadResult.Success, new Editor.BLL.Online.Download.DownloadQuality.DownloadQuality(Task(mKey), null).Download());
+            Assert.Equal(new[] { ("w", tGroup, EditLocalStatus.Normal), ("w", tTo, EditLocalStatus.Normal) }, Rows().Select(r => Row(r)).OrderBy(r => r.Item2));
         }
 
         [Fact]
