@@ -26,6 +26,8 @@ namespace Editor.Application
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ShowEditor()
         {
+            // The export-to-clipboard of copy hands its text to the window system's clipboard.
+            Editor.BLL.ImportExport.Export.ExportClipboard.SetClipboardText = aText => Dispatcher.Invoke(() => Clipboard.SetText(aText));
             MainView lWindow = new MainView();
             MainWindow = lWindow;
             lWindow.Closing += (s, e) => IsClosing = true;
