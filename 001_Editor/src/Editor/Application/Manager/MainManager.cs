@@ -57,6 +57,15 @@ namespace Editor.Application.Manager
         {
             Main = aControl;
             mHelper = new EditorWindowHelper(aControl);
+            // What an upload changed reaches the tree of the account shown: removed nodes go, edit states refresh.
+            TreeNodeFactory.Removed += (aKey, aUuids) =>
+            {
+                if (aKey.Equals(CurrentDBKey)) InvokeHelper.Invoke(Main, () => aUuids.ForEach(mHelper.ToRemoveNode));
+            };
+            TreeEditStatusFactory.Edited += (aKey, aEdited) =>
+            {
+                if (aKey.Equals(CurrentDBKey)) InvokeHelper.Invoke(Main, mHelper.ToTreeRefresh);
+            };
         }
 
         /// <summary>
