@@ -172,7 +172,8 @@ namespace Editor.BLL.EditorDB
         {
             DbConnection tConn = DalFactory.DBManager.DBConn.GetConn(aKey);
             return aReportFilter != null && aReportFilter.IsShowReport
-                ? D.GetSelectFullCommand(tConn, aReportFilter.StartDate, aReportFilter.EndDate, aWheres, aSorts, null, new[] { aColumn })
+                ? By(EWay.Full) ? D.FullCommand(tConn, aReportFilter.StartDate, aReportFilter.EndDate, aWheres, aSorts, null, new[] { aColumn })
+                : D.GetSelectFullCommand(tConn, aReportFilter.StartDate, aReportFilter.EndDate, aWheres, aSorts, null, new[] { aColumn })
                 : D.GetSelectCommand(tConn, aWheres, aSorts, null, new[] { aColumn });
         }
 
@@ -232,7 +233,7 @@ namespace Editor.BLL.EditorDB
 
         /// <summary> Where a kind's given command does not run, the way taken instead. </summary>
         [Flags]
-        protected enum EWay { Insert = 1, Columns = 2, Bare = 4, ReadAdd = 8, Update = 16, Where = 32, Whole = 64, ReAdd = 128 }
+        protected enum EWay { Insert = 1, Columns = 2, Bare = 4, ReadAdd = 8, Update = 16, Where = 32, Whole = 64, ReAdd = 128, Full = 256 }
 
         /// <summary>
         /// The kinds whose given commands do not run: Insert, the replace command writes another
@@ -242,23 +243,24 @@ namespace Editor.BLL.EditorDB
         /// ReadAdd/ReAdd, the copy/delete-re-add command fails (the row is read and added as new, for a re-add the old one then removed);
         /// Update, the restore SQL is refused by SQLite (deleted rows come back through the update command);
         /// Where, the update or delete by uuid matches no row (rows are updated and deleted through the commands by a where);
-        /// Whole, the column-list binding knows the columns by other names (the whole row is bound).
+        /// Whole, the column-list binding knows the columns by other names (the whole row is bound);
+        /// Full, the report query names another schema's columns or bad placeholders (the shared report join is used).
         /// </summary>
         private static readonly Dictionary<string, EWay> sWays = new Dictionary<string, EWay>
         {
             { "BGroup", EWay.Insert | EWay.ReadAdd | EWay.Update },
-            { "BSeniorAndroidMulti", EWay.Insert },
+            { "BSeniorAndroidMulti", EWay.Insert | EWay.Full },
             { "BAndroid", EWay.Columns | EWay.Update | EWay.ReAdd },
             { "BSeniorAndroid", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
             { "BSeniorIos", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
             { "BSeniorCss", EWay.Insert | EWay.Columns | EWay.Update | EWay.Where | EWay.ReAdd },
             { "BSeniorBanner", EWay.Insert | EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
-            { "BSeniorBooking", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorBooking", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd | EWay.Full },
             { "BSeniorGolden", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
-            { "BSeniorBooth", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where | EWay.ReAdd },
-            { "BSeniorDetail", EWay.Bare | EWay.ReadAdd | EWay.Whole | EWay.ReAdd | EWay.Where },
-            { "BSeniorImgLink", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where },
-            { "BSeniorIosMulti", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorBooth", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where | EWay.ReAdd | EWay.Full },
+            { "BSeniorDetail", EWay.Bare | EWay.ReadAdd | EWay.Whole | EWay.ReAdd | EWay.Where | EWay.Full },
+            { "BSeniorImgLink", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where | EWay.Full },
+            { "BSeniorIosMulti", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd | EWay.Full },
             { "BSublink", EWay.Bare | EWay.Update | EWay.ReAdd },
         };
 

@@ -180,7 +180,7 @@ namespace Editor.DalSQLite.Basic
         }
 
         /// <summary> The union rows with their report sums (impressions, clicks, cost) between two dates. </summary>
-        protected DbCommand FullCommand(DbConnection aConn, DateTime aStartDate, DateTime aEndDate, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, SqlColumn[] aColumns)
+        public DbCommand FullCommand(DbConnection aConn, DateTime aStartDate, DateTime aEndDate, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, SqlColumn[] aColumns)
         {
             string report = "(SELECT UUID,SUM(Impression) AS Impression,SUM(Click) AS Click,SUM(Cost) AS Cost FROM " + Table + "Rpt WHERE Date BETWEEN @Start AND @End GROUP BY UUID) R";
             DbCommand comm = SelectCommand(aConn, Columns(Table, aColumns) + Names() + ","

@@ -18,6 +18,7 @@ using Editor.Domain.Common;
 using Editor.Domain.Common.Download;
 using Editor.Domain.Common.Export;
 using Editor.Domain.Common.Import;
+using Editor.Domain.Common.Report;
 using Editor.Domain.Common.Upload;
 using Editor.Domain.EditorDB;
 using Editor.Domain.EditorReport;
@@ -165,7 +166,7 @@ namespace Editor.Tests.Bll
 
         [Theory]
         [MemberData(nameof(Kinds))]
-        public void EachKind_IsAddedEditedDeletedRestoredPastedReAddedAndDownloaded(Type aKind, string aColumn)
+        public void EachKind_IsAddedShownWithItsReportEditedDeletedRestoredPastedReAddedAndDownloaded(Type aKind, string aColumn)
         {
             var (_, tGroup) = PlanAndGroup(mKey);
             var (_, tTo) = PlanAndGroup(mKey, "P2", "G2");
@@ -179,6 +180,10 @@ namespace Editor.Tests.Bll
             Assert.True((bool)Call("Add", Task(mKey), mKey, new List<long> { tGroup }, tModel));
             List<long> tUuid = new List<long> { (long)tModel.UUID };
             Assert.Equal(("v", tGroup, EditLocalStatus.Added), Row(Rows().Single()));
+            GridReportFilter tReport = new GridReportFilter { IsShowReport = true, StartDate = DateTime.Today, EndDate = DateTime.Today };
+            var tConfig = (Editor.Domain.Config.GridConfig)typeof(Editor.Domain.Config.DataGridConfig).GetField(aKind.Name.Substring(1)).GetValue(null);
+            using (dynamic tGrid = Call("GridSelectIndexCommand", mKey, tReport, new List<SqlWhere>(), tConfig.DefaultSort, tConfig.IndexColumn))
+                Assert.Equal(tUuid[0], Convert.ToInt64(tGrid.ExecuteScalar()));
 
             Assert.True((bool)Call("EditDefault", Task(mKey), mKey, tUuid, "w", aColumn));
             Assert.True((bool)Call("Delete", Task(mKey), mKey, tUuid));
