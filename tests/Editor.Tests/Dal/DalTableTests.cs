@@ -118,8 +118,11 @@ namespace Editor.Tests.Dal
             Assert.Equal(new[] { Key(41) }, Read(both, aKey));
         }
 
-        /// <summary> Kinds whose given write commands fill none of the model's columns: the row goes in by hand. Whether the restore runs. </summary>
-        public static TheoryData<Type, string, bool> HandWritten => new TheoryData<Type, string, bool>
+        /// <summary>
+        /// Kinds whose given replace command stores none of the model's columns: the row, the only one
+        /// without a UUID, then takes every column through the update command. Whether the restore runs.
+        /// </summary>
+        public static TheoryData<Type, string, bool> Bare => new TheoryData<Type, string, bool>
         {
             { typeof(DSeniorBooth), "Title", true },
             { typeof(DSeniorImgLink), "SubpathUrl1", false },
@@ -128,13 +131,24 @@ namespace Editor.Tests.Dal
         };
 
         [Theory]
-        [MemberData(nameof(HandWritten))]
-        public void RowWrittenByHandIsReadBackUpdatedRestoredAndDeleted(Type aDal, string aChanged, bool aRestore)
+        [MemberData(nameof(Bare))]
+        public void RowWrittenWithoutUuidIsFilledReadBackUpdatedRestoredAndDeleted(Type aDal, string aChanged, bool aRestore)
         {
             dynamic dal = Activator.CreateInstance(aDal);
             Type entity = aDal.GetMethods().First(m => m.Name == "SetParameter" && m.GetParameters().Length == 2).GetParameters()[1].ParameterType;
             DbConnection conn = mManager.GetConn(new DBKey { Key = "1", DBType = EDBType.AccountDB });
-            dal.ExecuteNonQuery(conn, "INSERT INTO " + entity.GetField("TableName").GetValue(null) + "(UUID) VALUES(41),(42)");
+            string[] columns = entity.GetProperties().Select(p => p.Name).ToArray();
+            foreach (long n in new[] { 41L, 42L })
+            {
+                dynamic model = Activator.CreateInstance(entity);
+                entity.GetProperty("UUID").SetValue(model, n);
+                DbCommand write = dal.GetReplaceCommand(conn);
+                dal.SetParameter(write, model);
+                Assert.Equal(1, write.ExecuteNonQuery());
+                DbCommand fill = dal.GetUpdateCommand(conn, new List<SqlWhere> { new SqlWhere { ColumnName = "UUID", Search = ESqlSearchSign.IsNull } }, columns);
+                dal.SetParameter(fill, model, columns);
+                Assert.Equal(1, fill.ExecuteNonQuery());
+            }
             List<SqlWhere> one = new List<SqlWhere> { dal.GetWhereEqual(ESqlConnectionSign.And, "UUID", 42L) };
             List<object> Read(string aColumn) => Rows(dal.GetSelectCommand(conn, null, new List<SqlSort> { dal.GetSort("UUID", ESqlOrder.Desc) }, null, new SqlColumn[0]), aColumn);
             Assert.Equal(new object[] { 42L, 41L }, Read("UUID"));
