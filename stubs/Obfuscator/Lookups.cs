@@ -1,6 +1,8 @@
 // Stand-in for the obfuscator's runtime lookups: it decodes nothing. A string lookup answers an
-// empty string and a bool check answers false, the value under which the guarded code runs as
-// written; the logger lookup hands on to the project's logger.
+// empty string. The editor's bool check (Qhe4OfkU9eH) hides no string and no data, it only gates
+// code: it answers true, the value under which the given work runs in most of its sites (the work
+// sits inside `if (check)`); the data access's bool check answers false (its one caller is out of
+// the build). The logger lookup hands on to the project's logger.
 using Pro.Common.Log;
 
 namespace qUirGUKFYBLL0lwdRZ
@@ -15,7 +17,7 @@ namespace qUirGUKFYBLL0lwdRZ
 
         public static bool Qhe4OfkU9eH(int aIndex)
         {
-            return false;
+            return true;
         }
     }
 }

@@ -5,9 +5,9 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoPasteCss(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// When this check holds, the method returns at once, before the cancel test, and never
+			// Unless this check holds, the method returns at once, before the cancel test, and never
 			// calls Complate.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3896))
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3896))
 			{
 				return;
 			}
@@ -82,9 +82,9 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCopyAndroid(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// When this check holds, nothing is copied and the command is left uncompleted by this
+			// Unless this check holds, nothing is copied and the command is left uncompleted by this
 			// method.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3900))
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3900))
 			{
 				return;
 			}
@@ -137,8 +137,9 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCutAndroid(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The work runs unless the check holds, as in the copy workers.
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3904))
+			// The work below runs only when this check holds. Otherwise the method returns without
+			// calling Complate, so the command gets no result from this method.
+			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3904))
 			{
 				try
 				{
@@ -183,8 +184,9 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoPasteAndroid(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The paste runs unless the check holds, as in the copy workers.
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3908))
+			// The paste runs only when this check holds. Otherwise nothing is pasted and Complate
+			// is never called here.
+			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3908))
 			{
 				try
 				{
@@ -239,8 +241,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCopyImgLink(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// When this check holds, the copy is skipped entirely, including the Complate call.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3912))
+			// Unless this check holds, the copy is skipped entirely, including the Complate call.
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3912))
 			{
 				return;
 			}
@@ -284,8 +286,9 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCutImgLink(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The cut runs unless the check holds, as in the copy workers.
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3916))
+			// The cut runs only when this check holds. Otherwise the clipboard helper is left
+			// unchanged and the command is not completed here.
+			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3916))
 			{
 				try
 				{
@@ -328,8 +331,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoPasteImgLink(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// When this check holds, no paste happens and Complate is not called.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3920))
+			// Unless this check holds, no paste happens and Complate is not called.
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3920))
 			{
 				return;
 			}
@@ -383,8 +386,9 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCopyGolden(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// The copy runs unless the check holds, as in the other copy workers.
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3924))
+			// The copy runs only when this check holds. Otherwise SetData is skipped and Complate
+			// is never called from this method.
+			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3924))
 			{
 				try
 				{
@@ -426,8 +430,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoCutGolden(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			// When this check holds, the cut is skipped and the command is not completed here.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3928))
+			// Unless this check holds, the cut is skipped and the command is not completed here.
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3928))
 			{
 				return;
 			}
@@ -470,9 +474,8 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoPasteGolden(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3932))
+			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3932))
 			{
-				// The paste runs unless the check holds, as in the copy workers.
 				try
 				{
 					if (command.IsCancel)

@@ -80,7 +80,7 @@ namespace Editor.Application.Operate.EditPanel
 
 		void Initialize()
 		{
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1356))
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1356))
 			{
 				return;
 			}
@@ -198,7 +198,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// </summary>
 		void ComboBox_Pause_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1360))
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1360))
 			{
 				return;
 			}
@@ -270,7 +270,7 @@ namespace Editor.Application.Operate.EditPanel
 
 		void OnFocusTask(LIFOTaskState aTaskState)
 		{
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1364))
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1364))
 				return;
 			try
 			{
@@ -323,7 +323,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// </summary>
 		void LoadData(DBKey aDBKey)
 		{
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1368))
+			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1368))
 				return;
 			try
 			{
@@ -839,7 +839,7 @@ namespace Editor.Application.Operate.EditPanel
 			{
 				InvokeHelper.Invoke(mainControl, () =>
 				{
-					if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1380))
+					if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1380))
 					{
 						return;
 					}
@@ -1003,7 +1003,7 @@ namespace Editor.Application.Operate.EditPanel
 			{
 				InvokeHelper.Invoke(mainControl, () =>
 				{
-					if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(5724))
+					if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(5724))
 					{
 						return;
 					}

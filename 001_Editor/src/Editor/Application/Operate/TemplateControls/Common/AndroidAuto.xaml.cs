@@ -62,7 +62,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 			// Runs through InvokeHelper because Button_Refresh_Click calls this from a thread-pool
 			// thread.
 			InvokeHelper.Invoke(ComboBox_App, () => {
-				if(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(580)) {
+				if(!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(580)) {
 					return;
 				}
 
@@ -182,7 +182,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 		}
 
 		void ComboBox_App_SelectionChanged(object sender, SelectionChangedEventArgs e) {
-			if(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(576)) {
+			if(!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(576)) {
 				return;
 			}
 
