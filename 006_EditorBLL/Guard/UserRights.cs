@@ -6,7 +6,8 @@ namespace Editor.Domain.Common
 {
     /// <summary>
     /// The feature permissions of the signed-in user, from the account service: a paid user has
-    /// them, a Free user has none; export follows the product's export permission.
+    /// them while the term runs (as ExpiredCheck judges it: expired from the day after EDate), a
+    /// Free user has none; export follows the product's export permission.
     /// </summary>
     public static class FeatureControlMgr
     {
@@ -15,7 +16,7 @@ namespace Editor.Domain.Common
             get
             {
                 var lPermissions = AccountManager.GetPermission();
-                return lPermissions != null && lPermissions.UT != EUserType.Free;
+                return lPermissions != null && lPermissions.UT != EUserType.Free && lPermissions.CDate.Date <= lPermissions.EDate.Date;
             }
         }
 
