@@ -5,6 +5,11 @@ namespace Editor.Application.NoticeWindow
     /// </summary>
     public partial class AccountEmpty
     {
+        public AccountEmpty()
+        {
+            InitializeComponent();
+        }
+
         private void OnButtonOkClick(object sender, System.Windows.RoutedEventArgs e)
         {
             Close();
