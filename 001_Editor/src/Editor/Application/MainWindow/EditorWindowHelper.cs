@@ -34,6 +34,7 @@ namespace Editor.Application.MainWindow
         private BackTaskBar.BackTaskBarHelper mBackTaskBarHelper;
         private CenterGridHelper mCenterGridHelper;
         private NavigateTreeHelper mNavigateTreeHelper;
+        private NavigateBarHelper mNavigateBarHelper;
         private QuickActionHelper mQuickActionHelper;
         /// <summary>
         /// Account loads pass through this timer, which hands ToExcuteAccountTask one state at a
@@ -223,6 +224,7 @@ namespace Editor.Application.MainWindow
             try
             {
                 mNavigateTreeHelper = new NavigateTreeHelper(mEditorWindow.MyNavigationTree);
+                mNavigateBarHelper = new NavigateBarHelper(mEditorWindow.MyNavigateBar);
                 mAccountTitleHelper = new AccountTitleHelper(mEditorWindow.MyAccountTitle);
                 mCenterGridHelper = new CenterGridHelper(mEditorWindow.MyCenterGrid);
                 mQuickActionHelper = new QuickActionHelper(mEditorWindow.MyQuickAction);
@@ -233,6 +235,7 @@ namespace Editor.Application.MainWindow
 
                 mEditorWindow.IsVisibleChanged += new System.Windows.DependencyPropertyChangedEventHandler(mEditorWindow_IsVisibleChanged);
                 mEditorWindow.Ad_Lowerleft_Button_Close.Click += Ad_Lowerleft_Button_Close_Click;
+                mEditorWindow.Button_EditorSetting.Click += Button_EditorSetting_Click;
             }
             catch (Exception e)
             {
@@ -293,6 +296,38 @@ namespace Editor.Application.MainWindow
             }
         }
 
+        /// <summary>
+        /// 编辑器设置: the settings shown as saved, kept when confirmed.
+        /// </summary>
+        private void Button_EditorSetting_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                EditorSetting lSetting = new EditorSetting();
+                lSetting.LoadConfig();
+                Pro.ExControls.Windows.PopupWindow lWindow = new Pro.ExControls.Windows.PopupWindow
+                {
+                    Title = "编辑器设置", SizeToContent = SizeToContent.WidthAndHeight, ResizeMode = ResizeMode.NoResize,
+                    Owner = System.Windows.Application.Current.MainWindow, WindowStartupLocation = WindowStartupLocation.CenterOwner
+                };
+                System.Windows.Controls.Button lOk = new System.Windows.Controls.Button { Content = "确定", MinWidth = 80, Margin = new Thickness(10), HorizontalAlignment = HorizontalAlignment.Right };
+                lOk.Click += (s, a) => lWindow.DialogResult = true;
+                System.Windows.Controls.DockPanel lPanel = new System.Windows.Controls.DockPanel();
+                System.Windows.Controls.DockPanel.SetDock(lOk, System.Windows.Controls.Dock.Bottom);
+                lPanel.Children.Add(lOk);
+                lPanel.Children.Add(lSetting);
+                lWindow.Content = lPanel;
+                if (lWindow.ShowDialog() == true)
+                {
+                    lSetting.SaveConfig();
+                }
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Log.Print.Error("编辑器设置异常", ex);
+            }
+        }
+
         #endregion
 
         #region  * 公共方法
@@ -322,6 +357,7 @@ namespace Editor.Application.MainWindow
             {
                 mAccountTitleHelper.ToClear();
                 mNavigateTreeHelper.ToClearTree();
+                mNavigateBarHelper.ToClear();
                 mCenterGridHelper.ToClearCenter();
             }
             catch (Exception e)
@@ -481,6 +517,21 @@ namespace Editor.Application.MainWindow
         internal void ToBringIntoTree(long aIndex)
         {
             mNavigateTreeHelper.ToBringIntotem(aIndex);
+        }
+
+        /// <summary>
+        /// 导航栏: the account, plan and group above the tree node aIndex.
+        /// </summary>
+        internal void ToSetNavigateBar(long aIndex)
+        {
+            TreeViewIndexData lAccount = null, lPlan = null, lGroup = null;
+            for (TreeViewNode lNode = mNavigateTreeHelper.GetTreeNodeByIndex(aIndex); lNode != null; lNode = lNode.Parent)
+            {
+                if (lNode.Data.ItemType == EDataType.Account) lAccount = lNode.Data;
+                else if (lNode.Data.ItemType == EDataType.Plan) lPlan = lNode.Data;
+                else if (lNode.Data.ItemType == EDataType.Group) lGroup = lNode.Data;
+            }
+            mNavigateBarHelper.ToSetNavigateBar(lAccount?.Name ?? "", lAccount?.UUID ?? 0, lPlan?.Name ?? "", lPlan?.UUID ?? 0, lGroup?.Name ?? "", lGroup?.UUID ?? 0);
         }
 
         /// <summary>

@@ -665,9 +665,10 @@ namespace Editor.Application.MainWindow
         {
             try
             {
-                // Any selection change shows the tree's current key in the display center. The
-                // selected index itself is not used.
+                // Any selection change shows the tree's current key in the display center, and
+                // the selected node's account, plan and group in the navigate bar.
                 MainManager.ToDisplayCenter(_TreeViewHelper.TreeKey);
+                MainManager.ToSetNavigateBar(aSelectIndex);
             }
             catch (Exception ex)
             {

@@ -9,6 +9,7 @@ using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.Common.TaskQueue;
+using Editor.Domain.Config;
 using Editor.Domain.SQL.Model;
 using Editor.Domain.Setting;
 using Privonex.MainSDK;
@@ -42,12 +43,16 @@ namespace Editor.Application.Manager
         #region  * The start
 
         /// <summary>
-        /// Loads the settings the controls are built on (the hotkeys of aUserIndex) and starts
-        /// with no filter in force.
+        /// Loads the settings the controls are built on (the hotkeys of aUserIndex, the saved upload
+        /// sizes and validate switch; none saved keeps the defaults) and starts with no filter in force.
         /// </summary>
         public static void ToLoadConfig(string aUserIndex)
         {
             HotkeyManager.LoadConfig(aUserIndex);
+            UploadSetting lUpload = EditorSettingManager.LoadUploadSetting();
+            if (lUpload != null) OnlineConfig.Upload = lUpload;
+            EditorConfigSetting lConfig = EditorSettingManager.LoadEditorConfigSetting();
+            if (lConfig != null) EditorConfig.IgnoreRepeatCheck = EditorConfig.IgnoreValidate = lConfig.IgnoreValidate;
             FilterManager.MainFilter = new EditorFilter();
             FilterManager.ReportFilter = new Domain.Common.Report.GridReportFilter();
             FilterManager.SelecedMadSearch = new System.Collections.Concurrent.ConcurrentDictionary<EDataType, MAdSearch>();
@@ -238,6 +243,14 @@ namespace Editor.Application.Manager
         public static void ToSelectTreeItem(long aIndex)
         {
             mHelper.ToSelectTree(aIndex);
+        }
+
+        /// <summary>
+        /// Shows the account, plan and group of the tree node aIndex in the navigate bar.
+        /// </summary>
+        public static void ToSetNavigateBar(long aIndex)
+        {
+            mHelper.ToSetNavigateBar(aIndex);
         }
 
         #endregion
