@@ -210,7 +210,7 @@ namespace Editor.Application.Command
 					ExcludeIpsModel excludeIps = (ExcludeIpsModel)value;
 					result = BPlan.EditExcludeIps(aTask, aKey, aSelectedUuid, excludeIps);
 				}
-				else if (column == "AdPlatform_OS")
+				else if (column == "Schedule")
 				{
 					ScheduleEditModel schedule = (ScheduleEditModel)value;
 					result = BPlan.EditSchedule(aTask, aKey, aSelectedUuid, schedule);

@@ -28,7 +28,7 @@ namespace Editor.Application.Operate.EditPanel
 
         /// <summary>
         /// The plan being edited when exactly one is selected, or null otherwise. Handlers use its
-        /// null state to choose between "新-" commands and diff-and-send.
+        /// null state to choose between always sending and diff-and-send.
         /// </summary>
         private MPlan aEditData;
 
@@ -163,12 +163,12 @@ namespace Editor.Application.Operate.EditPanel
                     {
                         if (aEditData.ShowProb != iValue)
                         {
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "智能创意", iValue);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "ShowProb", iValue);
                         }
                     }
                     else
                     {
-                        Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "新-智能创意", iValue);
+                        Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "ShowProb", iValue);
                     }
                 }
             }
@@ -199,7 +199,7 @@ namespace Editor.Application.Operate.EditPanel
                 var result = win.ReturnData;
                 // With one plan, a replace edit is sent only if the serialized new lists differ
                 // from the stored JSON strings. A common-word edit is sent only if something is
-                // added or removed. With several plans, the result is always sent as a "新-" edit.
+                // added or removed. With several plans, the result is always sent.
                 if (aEditData != null)
                 {
                     if (result.EditType == NegativeWordEditType.Replace)
@@ -207,21 +207,21 @@ namespace Editor.Application.Operate.EditPanel
                         var tmpNeg = JsonHelper.SerializeObject(result.ReplaceNegative);
                         var tmpExactNeg = JsonHelper.SerializeObject(result.ReplaceExactNegative);
                         if (aEditData.Negative != tmpNeg || aEditData.ExactNegative != tmpExactNeg)
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "否定词（替换）", result);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "NegativeWordsJSON", result);
                     }
                     else
                     {
                         if (result.CommonExactNegativeAdd.Count > 0 || result.CommonExactNegativeDelete.Count > 0 ||
                             result.CommonNegativeAdd.Count > 0 || result.CommonNegativeDelete.Count > 0)
                         {
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "否定词（通用词）", result);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "NegativeWordsJSON", result);
 
                         }
                     }
                 }
                 else
                 {
-                    Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "新-否定词", result);
+                    Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "NegativeWordsJSON", result);
                 }
             }
             catch (Exception ex)
@@ -260,17 +260,17 @@ namespace Editor.Application.Operate.EditPanel
                         // Regions are compared as the stored JSON text of the chosen list, while
                         // schedule and IPs are compared as JSON.
                         if (aEditData.Regions != JsonHelper.SerializeObject(tmp))
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "地域（替换）", result);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "RegionsJSON", result);
                     }
                     else
                     {
                         if (result.CommonRegionAdd.Count != 0 || result.CommonRegionDelete.Count != 0)
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "地域（通用地域）", result);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "RegionsJSON", result);
                     }
                 }
                 else
                 {
-                    Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "新-地域", result);
+                    Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "RegionsJSON", result);
                 }
             }
             catch (Exception ex)
@@ -306,17 +306,17 @@ namespace Editor.Application.Operate.EditPanel
                     {
                         var tmp = JsonHelper.SerializeObject(result.ReplaceExcludeIps);
                         if (aEditData.ExcludeIps != tmp)
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "IP排除（替换）", result);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "ExcludeIps", result);
                     }
                     else
                     {
                         if (result.CommonExcludeIpsAdd.Count != 0 || result.CommonExcludeIpsDelete.Count != 0)
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "IP排除（通用地域）", result);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "ExcludeIps", result);
                     }
                 }
                 else
                 {
-                    Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "新-IP排除", result);
+                    Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "ExcludeIps", result);
                 }
             }
             catch (Exception ex)
@@ -348,21 +348,21 @@ namespace Editor.Application.Operate.EditPanel
                 var result = win.ReturnData;
                 if (aEditData != null)
                 {
-                    if (result.EditType == Domain.Common.PlanEditType.Replace)
+                    if (result.EditType != Domain.Common.PlanEditType.Add_And_Delete)
                     {
                         var tmp = JsonHelper.SerializeObject(result.ReplaceSchedule);
                         if (aEditData.Schedule != tmp)
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "日程（替换）", result);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "Schedule", result);
                     }
                     else
                     {
                         if (result.CommonScheduleAdd.Count != 0 || result.CommonScheduleDelete.Count != 0)
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "日程（通用日程）", result);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "Schedule", result);
                     }
                 }
                 else
                 {
-                    Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "新-日程", result);
+                    Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "Schedule", result);
                 }
             }
             catch (Exception ex)
@@ -386,12 +386,12 @@ namespace Editor.Application.Operate.EditPanel
                     {
                         if (aEditData.Pause != iValue)
                         {
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "暂停推广", iValue);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "Pause", iValue);
                         }
                     }
                     else
                     {
-                        Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "新-暂停推广", iValue);
+                        Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "Pause", iValue);
                     }
                 }
 
@@ -444,12 +444,12 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     if (aEditData.Budget != iValue)
                     {
-                        Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "预算", iValue);
+                        Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "Budget", iValue);
                     }
                 }
                 else
                 {
-                    Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "新-预算", iValue);
+                    Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "Budget", iValue);
                 }
             }
             catch (Exception ex)
@@ -472,9 +472,9 @@ namespace Editor.Application.Operate.EditPanel
         }
 
         /// <summary>
-        /// Picks the field by the sending control's ToString text. Single-plan edits expect
-        /// "Operation_Plan_Name" or "Operation_Plan_Budget", and multi-selection edits expect
-        /// "新-计划名称" or "新-预算". Any other text is ignored. The stored copy is updated before the
+        /// Picks the field by the sending box's tag, "Operation_Plan_Name" or
+        /// "Operation_Plan_Budget" (one plan or several), and sends it as the Name or Budget
+        /// column. Any other text is ignored. The stored copy is updated before the
         /// command is sent, so the same value entered again is not sent a second time.
         /// </summary>
         private void TextBox_ValueChanged(object Control, string NewValue)
@@ -499,7 +499,7 @@ namespace Editor.Application.Operate.EditPanel
                                 return;
 
                             aEditData.Name = aValue;
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, aSender, aValue);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "Name", aValue);
                             break;
 
                         case "Operation_Plan_Budget":
@@ -519,7 +519,7 @@ namespace Editor.Application.Operate.EditPanel
                                 return;
 
                             aEditData.Budget = aValueNew;
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, aSender, aValueNew);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "Budget", aValueNew);
                             break;
                     }
                 }
@@ -527,18 +527,18 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     switch (aSender)
                     {
-                        case "新-计划名称":
+                        case "Operation_Plan_Name":
 
                             if (aNewData.Name == aValue)
                                 return;
 
                             aNewData.Name = aValue;
 
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, aSender, aValue);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "Name", aValue);
 
                             break;
 
-                        case "新-预算":
+                        case "Operation_Plan_Budget":
                             double aValueNew = 0;
 
                             if (string.IsNullOrEmpty(aValue))
@@ -550,7 +550,7 @@ namespace Editor.Application.Operate.EditPanel
                                 return;
 
                             aNewData.Budget = aValueNew;
-                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, aSender, aValueNew);
+                            Command.EditCommand.Plan_Edit(CurrentDBKey, CurrentPlanUuid, "Budget", aValueNew);
                             break;
                     }
                 }
