@@ -115,9 +115,8 @@ namespace Editor.Application.Operate.EditPanel
                     else
                     {
                         // With several groups selected there is no single current value to compare
-                        // against, so the chosen value is always sent with the "Multi" column
-                        // name.
-                        EditCommand.Group_Edit(mDBKey, mSelectedUuids, "PauseMulti", mPause);
+                        // against, so the chosen value is always sent.
+                        EditCommand.Group_Edit(mDBKey, mSelectedUuids, "Pause", mPause);
                     }
                 }
             }
@@ -148,7 +147,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     else
                     {
-                        EditCommand.Group_Edit(mDBKey, mSelectedUuids, "AdPlatformOSMulti", mAdPlatformOS);
+                        EditCommand.Group_Edit(mDBKey, mSelectedUuids, "AdPlatformOS", mAdPlatformOS);
                     }
                 }
             }
@@ -190,7 +189,7 @@ namespace Editor.Application.Operate.EditPanel
 
                         if (mMGroup.Negative != mNegative || mMGroup.ExactNegative != mExactNegative)
                         {
-                            EditCommand.Group_Edit(mDBKey, mSelectedUuids, "NegativeWord", data);
+                            EditCommand.Group_Edit(mDBKey, mSelectedUuids, "NegativeWordsJSON", data);
                         }
                     }
                     else
@@ -200,13 +199,13 @@ namespace Editor.Application.Operate.EditPanel
                         if (data.CommonExactNegativeAdd.Count != 0 || data.CommonExactNegativeDelete.Count != 0 ||
                             data.CommonNegativeAdd.Count != 0 || data.CommonNegativeDelete.Count != 0)
                         {
-                            EditCommand.Group_Edit(mDBKey, mSelectedUuids, "NegativeWordMulti", data);
+                            EditCommand.Group_Edit(mDBKey, mSelectedUuids, "NegativeWordsJSON", data);
                         }
                     }
                 }
                 else
                 {
-                    EditCommand.Group_Edit(mDBKey, mSelectedUuids, "NegativeWordMulti", data);
+                    EditCommand.Group_Edit(mDBKey, mSelectedUuids, "NegativeWordsJSON", data);
                 }
             }
             catch (Exception ex)
@@ -248,14 +247,13 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     if (mMGroup.ExactRatio != data.ExactRatio || mMGroup.BroadRatio != data.BroadRatio || mMGroup.PhraseRatio != data.PhraseRatio)
                     {
-                        // Ratio edits always use "RatioMulti", with one group or several; a single
-                        // group is only sent when one of the three ratios changed.
-                        EditCommand.Group_Edit(mDBKey, mSelectedUuids, "RatioMulti", data);
+                        // A single group is only sent when one of the three ratios changed.
+                        EditCommand.Group_Edit(mDBKey, mSelectedUuids, "Ratio", data);
                     }
                 }
                 else
                 {
-                    EditCommand.Group_Edit(mDBKey, mSelectedUuids, "RatioMulti", data);
+                    EditCommand.Group_Edit(mDBKey, mSelectedUuids, "Ratio", data);
                 }
             }
             catch (Exception ex)

@@ -139,8 +139,7 @@ namespace Editor.Application.Operate.EditPanel
                 }
                 EPause value = (EPause)((_UC.ComboBox_Pause.SelectedItem as CommonControlItem).Value);
                 // One entry: only send when the value differs from the loaded model. Several
-                // entries: the field is "Pause_mul", always sent because the entries may hold
-                // different values.
+                // entries: always sent, because the entries may hold different values.
                 if (_OldModel != null)
                 {
                     if (_OldModel.Pause != value)
@@ -152,7 +151,7 @@ namespace Editor.Application.Operate.EditPanel
                 }
                 else
                 {
-                    EditCommand.Ios_Edit(_CurrentKey, _SelectedUuid, "Pause_mul", value);
+                    EditCommand.Ios_Edit(_CurrentKey, _SelectedUuid, "Pause", value);
                 }
             }
             catch (Exception ex)

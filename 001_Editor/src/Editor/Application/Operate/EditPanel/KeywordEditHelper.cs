@@ -149,7 +149,7 @@ namespace Editor.Application.Operate.EditPanel
                     {
                         // With several keywords selected there is no single current value to
                         // compare against, so every change is sent.
-                        EditCommand.Keyword_Edit(DBKey, SelectedUuid, "PauseMulti", ePause);
+                        EditCommand.Keyword_Edit(DBKey, SelectedUuid, "Pause", ePause);
                     }
 
                 }
@@ -184,7 +184,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     else
                     {
-                        EditCommand.Keyword_Edit(DBKey, SelectedUuid, "MatchTypeMulti", EMatchType);
+                        EditCommand.Keyword_Edit(DBKey, SelectedUuid, "MatchType", EMatchType);
                     }
 
                 }
@@ -246,7 +246,7 @@ namespace Editor.Application.Operate.EditPanel
                 }
                 else
                 {
-                    EditCommand.Keyword_Edit(DBKey, SelectedUuid, "PriceMulti", value);
+                    EditCommand.Keyword_Edit(DBKey, SelectedUuid, "Price", value);
                 }
 
             }
@@ -514,9 +514,9 @@ namespace Editor.Application.Operate.EditPanel
                             SetControlMulti();
                         }
                         CheckErrorMessage(null);
-                        // TempKeywordInfo null is the marker the edit handlers use to send the
-                        // "...Multi" field names instead of the single-keyword ones, so it must be
-                        // cleared whenever more than one keyword is selected.
+                        // TempKeywordInfo null is the marker the edit handlers use to send every
+                        // change without comparing against one keyword, so it must be cleared
+                        // whenever more than one keyword is selected.
                         TempKeywordInfo = null;
                         IsCanEdit = true;
                     }

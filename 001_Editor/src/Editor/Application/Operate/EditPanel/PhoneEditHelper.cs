@@ -140,7 +140,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     else
                     {
-                        EditCommand.Phone_Edit(this.mEditingDBKey, this.mSelectedUuid, "PauseAll", newValue);
+                        EditCommand.Phone_Edit(this.mEditingDBKey, this.mSelectedUuid, "Pause", newValue);
                     }
                 }
             }
@@ -180,7 +180,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     else
                     {
-                        EditCommand.Phone_Edit(this.mEditingDBKey, this.mSelectedUuid, "TelPhoneAll", newValue);
+                        EditCommand.Phone_Edit(this.mEditingDBKey, this.mSelectedUuid, "TelPhone", newValue);
                     }
                 }
             }
@@ -332,8 +332,7 @@ namespace Editor.Application.Operate.EditPanel
                         this.SetControlMulti();
                     }
                     // A null master source marks multi-row mode. The selection handlers then send
-                    // the "PauseAll" or "TelPhoneAll" edits instead of comparing against a single
-                    // record.
+                    // the edit for all rows instead of comparing against a single record.
                     this.mMasterSource = null;
                     this.mEditReady = true;
                 }

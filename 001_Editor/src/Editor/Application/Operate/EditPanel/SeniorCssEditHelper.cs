@@ -128,7 +128,7 @@ namespace Editor.Application.Operate.EditPanel
                         if (SelectData.Pause != _Value)
                             EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, "Pause", _Value);
                     }
-                    else { EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, "Pause.Multiple", _Value); }
+                    else { EditCommand.SeniorCss_Edit(SelectedKey, SelectedUuid, "Pause", _Value); }
                 }
             }
             catch (Exception ex) { LogHelper.Log.Print.Error(ex); }
@@ -245,8 +245,8 @@ namespace Editor.Application.Operate.EditPanel
                         SetControlMulti();
                     }
                     // SelectData is set to null in multi-select mode. The edit handlers use that
-                    // null to route changes to MultiSelect_Data and to the ".Multiple" pause
-                    // command.
+                    // null to route changes to MultiSelect_Data and to send the pause for all
+                    // rows.
                     SelectData = null;
                     // 设置标志位
                     IsCreate = true;

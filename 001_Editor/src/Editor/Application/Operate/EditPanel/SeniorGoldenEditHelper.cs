@@ -215,7 +215,7 @@ namespace Editor.Application.Operate.EditPanel
                     {
                         // In multi-select there is no model to compare with, so every user change
                         // of the combo box is sent for all selected ids.
-                        EditCommand.SeniorGolden_Edit(_dBKey, _selectedUuid, "c_Selection", temp1);
+                        EditCommand.SeniorGolden_Edit(_dBKey, _selectedUuid, "Pause", temp1);
                     }
                 }
             }
@@ -356,9 +356,8 @@ namespace Editor.Application.Operate.EditPanel
                         _compSeniorGolden = new MSeniorGolden();
                         SetControlMulti();
                     }
-                    // With no single model, ValueChanged compares against _compSeniorGolden.
-                    // SelectionChanged also sends the pause value under "c_Selection" instead of
-                    // "Pause" in this state.
+                    // With no single model, ValueChanged compares against _compSeniorGolden, and
+                    // SelectionChanged sends the pause value for every selected id.
                     _mSeniorGolden = null;
                     _hasLoad = true;
                 }

@@ -108,9 +108,8 @@ namespace Editor.Application.Operate.EditPanel
         }
 
         /// <summary>
-        /// The pause state uses two command names. It sends "Pause" for one record, and only when
-        /// the value differs from the loaded one. It sends "PauseMulti" for a multi selection,
-        /// always. Clearing SelectedItem to null sends nothing.
+        /// The pause state is sent as "Pause": for one record only when the value differs from the
+        /// loaded one, for a multi selection always. Clearing SelectedItem to null sends nothing.
         /// </summary>
         private void ComboBox_Pause_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -132,7 +131,7 @@ namespace Editor.Application.Operate.EditPanel
                     }
                     else
                     {
-                        EditCommand.SeniorHunter_Edit(dbKey, selectedUuid, "PauseMulti", vlu);
+                        EditCommand.SeniorHunter_Edit(dbKey, selectedUuid, "Pause", vlu);
                     }
                 }
             }
