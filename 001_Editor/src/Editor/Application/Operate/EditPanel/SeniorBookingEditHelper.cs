@@ -431,7 +431,7 @@ namespace Editor.Application.Operate.EditPanel
                 string keyStr = "";
                 if (sender != null)
                 {
-                    // The sender's ToString is matched against the control names below. A sender
+                    // The sender's ToString is matched against the column names below. A sender
                     // whose text matches none of them falls to the default branch and is ignored.
                     keyStr = sender.ToString();
                 }
@@ -442,7 +442,7 @@ namespace Editor.Application.Operate.EditPanel
                     // 状态反射
                     switch (keyStr)
                     {
-                        case "TextBox_Title":
+                        case "Title":
                             if (mSource.Title != newValue)
                             {
                                 // The cached value is updated before the command is sent. A
@@ -452,91 +452,91 @@ namespace Editor.Application.Operate.EditPanel
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_DescText":
+                        case "DescText":
                             if (mSource.DescText != newValue)
                             {
                                 mSource.DescText = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_TargetUrl":
+                        case "TargetUrl":
                             if (mSource.TargetUrl != newValue)
                             {
                                 mSource.TargetUrl = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_ShowUrl":
+                        case "ShowUrl":
                             if (mSource.ShowUrl != newValue)
                             {
                                 mSource.ShowUrl = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "ImageItem_PicImg":
+                        case "PicImg":
                             if (mSource.PicImg != newValue)
                             {
                                 mSource.PicImg = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathH11":
+                        case "SubpathH11":
                             if (mSource.SubpathH11 != newValue)
                             {
                                 mSource.SubpathH11 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathPrice1":
+                        case "SubpathPrice1":
                             if (mSource.SubpathPrice1 != newValue)
                             {
                                 mSource.SubpathPrice1 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathUrl1":
+                        case "SubpathUrl1":
                             if (mSource.SubpathUrl1 != newValue)
                             {
                                 mSource.SubpathUrl1 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathH12":
+                        case "SubpathH12":
                             if (mSource.SubpathH12 != newValue)
                             {
                                 mSource.SubpathH12 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathPrice2":
+                        case "SubpathPrice2":
                             if (mSource.SubpathPrice2 != newValue)
                             {
                                 mSource.SubpathPrice2 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathUrl2":
+                        case "SubpathUrl2":
                             if (mSource.SubpathUrl2 != newValue)
                             {
                                 mSource.SubpathUrl2 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathH13":
+                        case "SubpathH13":
                             if (mSource.SubpathH13 != newValue)
                             {
                                 mSource.SubpathH13 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathPrice3":
+                        case "SubpathPrice3":
                             if (mSource.SubpathPrice3 != newValue)
                             {
                                 mSource.SubpathPrice3 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathUrl3":
+                        case "SubpathUrl3":
                             if (mSource.SubpathUrl3 != newValue)
                             {
                                 mSource.SubpathUrl3 = newValue;
@@ -553,98 +553,98 @@ namespace Editor.Application.Operate.EditPanel
                     // 状态反射
                     switch (keyStr)
                     {
-                        case "TextBox_Title":
+                        case "Title":
                             if (mTarget.Title != newValue)
                             {
                                 mTarget.Title = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_DescText":
+                        case "DescText":
                             if (mTarget.DescText != newValue)
                             {
                                 mTarget.DescText = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_TargetUrl":
+                        case "TargetUrl":
                             if (mTarget.TargetUrl != newValue)
                             {
                                 mTarget.TargetUrl = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_ShowUrl":
+                        case "ShowUrl":
                             if (mTarget.ShowUrl != newValue)
                             {
                                 mTarget.ShowUrl = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "ImageItem_PicImg":
+                        case "PicImg":
                             if (mTarget.PicImg != newValue)
                             {
                                 mTarget.PicImg = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathH11":
+                        case "SubpathH11":
                             if (mTarget.SubpathH11 != newValue)
                             {
                                 mTarget.SubpathH11 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathPrice1":
+                        case "SubpathPrice1":
                             if (mTarget.SubpathPrice1 != newValue)
                             {
                                 mTarget.SubpathPrice1 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathUrl1":
+                        case "SubpathUrl1":
                             if (mTarget.SubpathUrl1 != newValue)
                             {
                                 mTarget.SubpathUrl1 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathH12":
+                        case "SubpathH12":
                             if (mTarget.SubpathH12 != newValue)
                             {
                                 mTarget.SubpathH12 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathPrice2":
+                        case "SubpathPrice2":
                             if (mTarget.SubpathPrice2 != newValue)
                             {
                                 mTarget.SubpathPrice2 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathUrl2":
+                        case "SubpathUrl2":
                             if (mTarget.SubpathUrl2 != newValue)
                             {
                                 mTarget.SubpathUrl2 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathH13":
+                        case "SubpathH13":
                             if (mTarget.SubpathH13 != newValue)
                             {
                                 mTarget.SubpathH13 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathPrice3":
+                        case "SubpathPrice3":
                             if (mTarget.SubpathPrice3 != newValue)
                             {
                                 mTarget.SubpathPrice3 = newValue;
                                 Editor.Application.Command.EditCommand.SeniorBooking_Edit(mDBKey, mSelectedUuid, keyStr, newValue);
                             }
                             break;
-                        case "TextBox_SubpathUrl3":
+                        case "SubpathUrl3":
                             if (mTarget.SubpathUrl3 != newValue)
                             {
                                 mTarget.SubpathUrl3 = newValue;

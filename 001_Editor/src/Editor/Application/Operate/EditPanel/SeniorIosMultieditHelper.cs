@@ -352,84 +352,84 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     switch (name)
                     {
-                        case "_control.TextBox_Title":
+                        case "Title":
                             if (this._Data.Title!= newValue)
                             {
                                 this._Data.Title = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_TargetUrl":
+                        case "TargetUrl":
                             if (this._Data.TargetUrl!= newValue)
                             {
                                 this._Data.TargetUrl = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_ShowUrl":
+                        case "ShowUrl":
                             if (this._Data.ShowUrl!= newValue)
                             {
                                 this._Data.ShowUrl = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_Appname1H1":
+                        case "Appname1H1":
                             if (this._Data.Appname1H1!= newValue)
                             {
                                 this._Data.Appname1H1 = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.ImageItem_Pic1Img":
+                        case "Pic1Img":
                             if (this._Data.Pic1Img!= newValue)
                             {
                                 this._Data.Pic1Img = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_IosdownloadUrl1":
+                        case "IosdownloadUrl1":
                             if (this._Data.IosdownloadUrl1!= newValue)
                             {
                                 this._Data.IosdownloadUrl1 = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_Appname2H1":
+                        case "Appname2H1":
                             if (this._Data.Appname2H1!= newValue)
                             {
                                 this._Data.Appname2H1 = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.ImageItem_Pic2Img":
+                        case "Pic2Img":
                             if (this._Data.Pic2Img!= newValue)
                             {
                                 this._Data.Pic2Img = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_IosdownloadUrl2":
+                        case "IosdownloadUrl2":
                             if (this._Data.IosdownloadUrl2!= newValue)
                             {
                                 this._Data.IosdownloadUrl2 = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_Appname3H1":
+                        case "Appname3H1":
                             if (this._Data.Appname3H1!= newValue)
                             {
                                 this._Data.Appname3H1 = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.ImageItem_Pic3Img":
+                        case "Pic3Img":
                             if (this._Data.Pic3Img!= newValue)
                             {
                                 this._Data.Pic3Img = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_IosdownloadUrl3":
+                        case "IosdownloadUrl3":
                             if (this._Data.IosdownloadUrl3!= newValue)
                             {
                                 this._Data.IosdownloadUrl3 = newValue;
@@ -444,84 +444,84 @@ namespace Editor.Application.Operate.EditPanel
                     // goes to every selected uuid.
                     switch (name)
                     {
-                        case "_control.TextBox_Title":
+                        case "Title":
                             if (this._MultiInfo.Title != newValue)
                             {
                                 this._MultiInfo.Title = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_TargetUrl":
+                        case "TargetUrl":
                             if (this._MultiInfo.TargetUrl != newValue)
                             {
                                 this._MultiInfo.TargetUrl = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_ShowUrl":
+                        case "ShowUrl":
                             if (this._MultiInfo.ShowUrl != newValue)
                             {
                                 this._MultiInfo.ShowUrl = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_Appname1H1":
+                        case "Appname1H1":
                             if (this._MultiInfo.Appname1H1 != newValue)
                             {
                                 this._MultiInfo.Appname1H1 = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.ImageItem_Pic1Img":
+                        case "Pic1Img":
                             if (this._MultiInfo.Pic1Img != newValue)
                             {
                                 this._MultiInfo.Pic1Img = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_IosdownloadUrl1":
+                        case "IosdownloadUrl1":
                             if (this._MultiInfo.IosdownloadUrl1 != newValue)
                             {
                                 this._MultiInfo.IosdownloadUrl1 = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_Appname2H1":
+                        case "Appname2H1":
                             if (this._MultiInfo.Appname2H1 != newValue)
                             {
                                 this._MultiInfo.Appname2H1 = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.ImageItem_Pic2Img":
+                        case "Pic2Img":
                             if (this._MultiInfo.Pic2Img != newValue)
                             {
                                 this._MultiInfo.Pic2Img = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_IosdownloadUrl2":
+                        case "IosdownloadUrl2":
                             if (this._MultiInfo.IosdownloadUrl2 != newValue)
                             {
                                 this._MultiInfo.IosdownloadUrl2 = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_Appname3H1":
+                        case "Appname3H1":
                             if (this._MultiInfo.Appname3H1 != newValue)
                             {
                                 this._MultiInfo.Appname3H1 = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.ImageItem_Pic3Img":
+                        case "Pic3Img":
                             if (this._MultiInfo.Pic3Img != newValue)
                             {
                                 this._MultiInfo.Pic3Img = newValue;
                                 EditCommand.SeniorIosMulti_Edit(this._DBKey, this._SelectedUuid, aColumn: name, aValue: newValue);
                             }
                             break;
-                        case "_control.TextBox_IosdownloadUrl3":
+                        case "IosdownloadUrl3":
                             if (this._MultiInfo.IosdownloadUrl3 != newValue)
                             {
                                 this._MultiInfo.IosdownloadUrl3 = newValue;
