@@ -17,8 +17,8 @@ namespace Editor.BLL.EditorDB
         /// <summary> The platform's rows of this kind under the plans (platform ids; null: all) replace the local ones. </summary>
         int Download(DBKey aKey, ShenmaApi aApi, List<long> aPlanIds, bool aClearOther);
 
-        /// <summary> Takes the platform's online status of this kind's rows into the local ones. </summary>
-        int DownloadStatus(DBKey aKey, ShenmaApi aApi);
+        /// <summary> Takes the platform's online status of this kind's rows under the plans (platform ids; null: all) into the local ones. </summary>
+        int DownloadStatus(DBKey aKey, ShenmaApi aApi, List<long> aPlanIds);
 
         /// <summary> Sends one changed row (one without a platform id gets one); gives its local status before, or throws with the platform's reason. </summary>
         EditLocalStatus Upload(DBKey aKey, ShenmaApi aApi, long aUuid);
@@ -39,10 +39,16 @@ namespace Editor.BLL.EditorDB
                 return r.Read() ? Convert.ToInt64(r["UUID"]) : 0;
         }
 
+        /// <summary> The platform's rows of this kind under the plans (platform ids; null: all). </summary>
+        private List<TEntity> Online(ShenmaApi aApi, List<long> aPlanIds)
+        {
+            return Platform.List<TEntity>(aApi, PlatformKind)
+                .Where(e => aPlanIds == null || aPlanIds.Contains(Convert.ToInt64(Get(e, Level == 0 ? "ID" : "PlanID")))).ToList();
+        }
+
         int IOnlineKind.Download(DBKey aKey, ShenmaApi aApi, List<long> aPlanIds, bool aClearOther)
         {
-            List<TEntity> tOnline = Platform.List<TEntity>(aApi, PlatformKind)
-                .Where(e => aPlanIds == null || aPlanIds.Contains(Convert.ToInt64(Get(e, Level == 0 ? "ID" : "PlanID")))).ToList();
+            List<TEntity> tOnline = Online(aApi, aPlanIds);
             if (!Write(aKey, (c, t) =>
             {
                 foreach (TEntity e in tOnline)
@@ -54,7 +60,7 @@ namespace Editor.BLL.EditorDB
                     Set(e, "LocalStatus", EditLocalStatus.Normal);
                     WriteRow(c, t, e);
                 }
-                if (!aClearOther) return;
+                if (!aClearOther || tOnline.Count == 0) return;
                 List<long> tIds = tOnline.Select(e => Convert.ToInt64(Get(e, "ID"))).ToList();
                 List<SqlWhere> tOthers = new List<SqlWhere> { D.GetWhereNotContain(ESqlConnectionSign.And, "ID", tIds) };
                 if (aPlanIds != null) tOthers.Add(D.GetWhereContain(ESqlConnectionSign.And, Level == 0 ? "ID" : "PlanID", aPlanIds));
@@ -63,9 +69,9 @@ namespace Editor.BLL.EditorDB
             return tOnline.Count;
         }
 
-        int IOnlineKind.DownloadStatus(DBKey aKey, ShenmaApi aApi)
+        int IOnlineKind.DownloadStatus(DBKey aKey, ShenmaApi aApi, List<long> aPlanIds)
         {
-            List<TEntity> tOnline = Platform.List<TEntity>(aApi, PlatformKind);
+            List<TEntity> tOnline = Online(aApi, aPlanIds);
             if (!Write(aKey, (c, t) =>
             {
                 foreach (TEntity e in tOnline)
@@ -81,6 +87,7 @@ namespace Editor.BLL.EditorDB
         EditLocalStatus IOnlineKind.Upload(DBKey aKey, ShenmaApi aApi, long aUuid)
         {
             EditLocalStatus tStatus = EditLocalStatus.Normal;
+            string tReason = null;
             if (!Write(aKey, (c, t) =>
             {
                 Dictionary<string, object> r = Row(c, D, aUuid);
@@ -112,7 +119,7 @@ namespace Editor.BLL.EditorDB
                     : Level == 1 ? D.GetUploadAddCommand(c, aUuid, tId, tPlanId)
                     : D.GetUploadAddCommand(c, aUuid, tId, tPlanId, tGroupId);
                 Exec(tComm, t);
-            })) throw new InvalidOperationException(PlatformKind + " " + aUuid);
+            }, ex => tReason = ex.Message)) throw new InvalidOperationException(tReason);
             return tStatus;
         }
 

@@ -189,9 +189,9 @@ namespace Editor.BLL.EditorDB
 
         /// <summary>
         /// Runs aWork in one transaction under the write lock; any fault rolls it all back, is
-        /// logged and gives false.
+        /// logged, handed to aFault and gives false.
         /// </summary>
-        protected static bool Write(DBKey aKey, Action<DbConnection, DbTransaction> aWork)
+        protected static bool Write(DBKey aKey, Action<DbConnection, DbTransaction> aWork, Action<Exception> aFault = null)
         {
             DalFactory.DBManager.DBLock.AcquireWriter(aKey);
             try
@@ -208,6 +208,7 @@ namespace Editor.BLL.EditorDB
             catch (Exception ex)
             {
                 LogFactory.GetLogger().Print.Error(ex);
+                aFault?.Invoke(ex);
                 return false;
             }
             finally

@@ -33,7 +33,7 @@ namespace Editor.BLL.Online.Download.DownloadData
             try
             {
                 ShenmaApi tApi = Platform.Api(mTask.Key);
-                List<long> tPlans = mSelect.IsAllAccount ? null : mSelect.PlanIDs;
+                List<long> tPlans = Plans(mSelect);
                 for (int i = 0; i < Kinds.All.Length; i++)
                 {
                     if (mTask.IsCancel) return EDownloadResult.Cancel;
@@ -48,19 +48,27 @@ namespace Editor.BLL.Online.Download.DownloadData
                 return EDownloadResult.SeriousError;
             }
         }
+
+        /// <summary> The chosen plans' platform ids, or null for the whole account. </summary>
+        internal static List<long> Plans(DownloadSelectInfo aSelect)
+        {
+            return aSelect == null || aSelect.IsAllAccount ? null : aSelect.PlanIDs;
+        }
     }
 }
 
 namespace Editor.BLL.Online.Download.DownloadQuality
 {
-    /// <summary> Brings down only the online status (quality) of the account's rows. </summary>
+    /// <summary> Brings down only the online status (quality) of the account's rows (or those of the chosen plans). </summary>
     public class DownloadQuality
     {
         private readonly TaskCommand mTask;
+        private readonly DownloadSelectInfo mSelect;
 
         public DownloadQuality(TaskCommand aTask, DownloadSelectInfo aSelect)
         {
             mTask = aTask;
+            mSelect = aSelect;
         }
 
         public EDownloadResult Download()
@@ -68,10 +76,11 @@ namespace Editor.BLL.Online.Download.DownloadQuality
             try
             {
                 ShenmaApi tApi = Platform.Api(mTask.Key);
+                List<long> tPlans = DownloadData.DownloadData.Plans(mSelect);
                 for (int i = 0; i < Kinds.All.Length; i++)
                 {
                     if (mTask.IsCancel) return EDownloadResult.Cancel;
-                    ((IOnlineKind)Kinds.All[i]).DownloadStatus(mTask.Key, tApi);
+                    ((IOnlineKind)Kinds.All[i]).DownloadStatus(mTask.Key, tApi, tPlans);
                     mTask.ReportValue(i + 1, Kinds.All.Length);
                 }
                 return EDownloadResult.Success;
@@ -98,9 +107,9 @@ namespace Editor.BLL.Online.Upload
     }
 
     /// <summary>
-    /// Finds what changed locally in the chosen plans (and the account's own row when chosen) and
-    /// checks it: rows that break a rule of their kind are reported and left out. The result
-    /// holds, by kind, the rows to send under each plan.
+    /// Finds what changed locally in the chosen plans (and the account's own row when chosen), or
+    /// among the chosen rows when a grid of another kind chose them, and checks it: rows that break
+    /// a rule of their kind are reported and left out. The result holds, by kind, the rows to send under each plan.
     /// </summary>
     public class UploadCheckData
     {
@@ -117,10 +126,11 @@ namespace Editor.BLL.Online.Upload
         {
             UploadCheckResult tResult = new UploadCheckResult();
             List<long> tPlans = mSelect?.UuidList;
-            foreach (IKind k in (mSelect != null && mSelect.HasAccount ? new IKind[] { new BAccount() } : new IKind[0]).Concat(Kinds.All))
+            bool tOwn = mSelect != null && mSelect.DataType > EDataType.Plan;
+            foreach (IKind k in (mSelect != null && mSelect.HasAccount ? new IKind[] { new BAccount() } : new IKind[0]).Concat(Kinds.All).Where(k => !tOwn || k.DataType == mSelect.DataType))
             {
                 EUploadDataType tType = (EUploadDataType)Enum.Parse(typeof(EUploadDataType), k.DataType.ToString());
-                List<object> tRows = k.Rows(mTask.Key, k.Level == 0 ? "UUID" : "PlanUUID", tPlans)
+                List<object> tRows = k.Rows(mTask.Key, k.Level == 0 || tOwn ? "UUID" : "PlanUUID", tPlans)
                     .Where(m => Convert.ToInt32(m.GetType().GetProperty("LocalStatus").GetValue(m)) != (int)EditLocalStatus.Normal).ToList();
                 for (int i = 0; i < tRows.Count; i++)
                 {
@@ -138,11 +148,17 @@ namespace Editor.BLL.Online.Upload
                     {
                         DataType = tType,
                         isError = tError != null && tError.IsError,
-                        ErrorData = tError != null && tError.IsError ? new UploadCheckErrorItem { DataType = tType.ToString(), Name = m.GetType().GetProperty("Name")?.GetValue(m) as string, Desc = tError.Message } : null
+                        ErrorData = tError != null && tError.IsError ? new UploadCheckErrorItem { DataType = tType.ToString(), Name = NameOf(m), Desc = tError.Message } : null
                     });
                 }
             }
             return tResult;
+        }
+
+        /// <summary> The row's name, for the error lists. </summary>
+        internal static string NameOf(object aRow)
+        {
+            return aRow?.GetType().GetProperty("Name")?.GetValue(aRow) as string;
         }
     }
 
@@ -170,6 +186,7 @@ namespace Editor.BLL.Online.Upload
         {
             ShenmaApi tApi = Platform.Api(mKey);
             bool tAllOk = true;
+            int tDone = 0, tTotal = mCheck.Result.Values.Sum(d => d.Values.Sum(l => l.Count));
             foreach (IKind k in new IKind[] { new BAccount() }.Concat(Kinds.All))
             {
                 EUploadDataType tType = (EUploadDataType)Enum.Parse(typeof(EUploadDataType), k.DataType.ToString());
@@ -187,9 +204,9 @@ namespace Editor.BLL.Online.Upload
                         {
                             tAllOk = false;
                             tItem.isError = true;
-                            tItem.ErrorData = new UploadWorkErrorItem { DataType = tType.ToString(), Desc = ex.Message };
+                            tItem.ErrorData = new UploadWorkErrorItem { DataType = tType.ToString(), Name = UploadCheckData.NameOf(k.Rows(mKey, "UUID", new List<long> { u }).FirstOrDefault()), Desc = ex.Message };
                         }
-                        mTask.ReportValue(0, 0, tItem);
+                        mTask.ReportValue(++tDone, tTotal, tItem);
                     }
             }
             return tAllOk;

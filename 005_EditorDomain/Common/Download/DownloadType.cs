@@ -1,11 +1,11 @@
 namespace Editor.Domain.Common.Download
 {
-    /// <summary> 下载方式 </summary>
+    /// <summary> 下载方式: the select download is the account download of the chosen plans, the template (status) download the quality download </summary>
     public enum DownloadType
     {
         Account,
-        SelectDownload,
-        TemplateDownload,
-        Quality
+        SelectDownload = Account,
+        Quality,
+        TemplateDownload = Quality
     }
 }
