@@ -229,6 +229,7 @@ namespace Editor.Application.ImportExport.Import
                     using (var csv = new CsvReader(sr))
                     {
                         csv.Configuration.Delimiter = delimiter;
+                        csv.Read();
                         csv.ReadHeader();
 
                         string[] arr = csv.Context.HeaderRecord;

@@ -312,7 +312,7 @@ namespace Editor.Application.ImportExport.Import
                 ImportSelectResult info = ps[0] as ImportSelectResult;
                 switch (info.ImportType)
                 {
-                    case EImportType.Csv:
+                    case EImportType.File:
                         switch (info.PlatformType)
                         {
                             case EPlatformType.QH360:
