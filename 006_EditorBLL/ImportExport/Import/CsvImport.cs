@@ -49,7 +49,10 @@ namespace Editor.BLL.ImportExport.Import
             return CsvRows.Read(mInfo.CsvPath, mInfo.CsvColumns?.Keys);
         }
 
-        /// <summary> Imports the rows and gives how many failed, their reasons in aErrors. </summary>
+        /// <summary>
+        /// Imports the rows and gives how many failed, their reasons in aErrors; a failed row is
+        /// reported with its line, data and reason, under its kind (None when that can't be read).
+        /// </summary>
         internal int ImportRows(TaskCommand aTask, DBKey aKey, List<Dictionary<string, string>> aRows, StringBuilder aErrors)
         {
             int tFailed = 0;
@@ -57,8 +60,9 @@ namespace Editor.BLL.ImportExport.Import
             {
                 if (aTask != null && aTask.IsCancel) break;
                 Dictionary<string, string> r = aRows[i];
-                EDataType tType = EDataType.Plan;
+                EDataType tType = EDataType.None;
                 bool tOk = false;
+                string tReason = null;
                 try
                 {
                     tType = (EDataType)Enum.Parse(typeof(EDataType), r[CsvRows.DataType], true);
@@ -66,10 +70,12 @@ namespace Editor.BLL.ImportExport.Import
                 }
                 catch (Exception ex)
                 {
+                    tReason = ex.Message;
                     aErrors.AppendLine((i + 2) + ": " + ex.Message);
                 }
                 if (!tOk) tFailed++;
-                aTask?.ReportValue(i + 1, aRows.Count, new ImportReportModel { DataType = tType, isError = !tOk });
+                ImportErrorModel tError = tOk ? null : new ImportErrorModel { Line = i + 2, Data = string.Join(",", r.Values), Desc = tReason };
+                aTask?.ReportValue(i + 1, aRows.Count, new ImportReportModel { DataType = tType, isError = !tOk, ErrorData = tError });
             }
             return tFailed;
         }
@@ -82,7 +88,7 @@ namespace Editor.BLL.ImportExport.Import
             if (aType == EDataType.Plan) return Plan(aTask, aKey, aRow[CsvRows.PlanName], tModel) != 0;
             if (aType == EDataType.Group) return Group(aTask, aKey, aRow[CsvRows.PlanName], aRow[CsvRows.GroupName], tModel) != 0;
             long tGroup = Group(aTask, aKey, aRow[CsvRows.PlanName], aRow[CsvRows.GroupName], null);
-            return tGroup != 0 && tKind.AddUnder(aTask, aKey, tGroup, new List<object> { tModel });
+            return tGroup != 0 && AddValid(aTask, aKey, tKind, tGroup, tModel);
         }
 
         /// <summary> The plan of that name, added (from aModel, or empty) when there is none. </summary>
@@ -109,7 +115,15 @@ namespace Editor.BLL.ImportExport.Import
             IKind tKind = Kinds.Of(aType);
             object tModel = aModel ?? tKind.NewModel();
             tModel.GetType().GetProperty("Name").SetValue(tModel, aName);
-            return tKind.AddUnder(aTask, aKey, aParent, new List<object> { tModel }) ? CsvRows.Uuid(tModel) : 0;
+            return AddValid(aTask, aKey, tKind, aParent, tModel) ? CsvRows.Uuid(tModel) : 0;
+        }
+
+        /// <summary> Adds aModel under aParent; a row the kind's rules refuse (as add checks them) throws with the rule's message. </summary>
+        private static bool AddValid(TaskCommand aTask, DBKey aKey, IKind aKind, long aParent, object aModel)
+        {
+            ValidResult tValid = aKind.Valid(aKey, aModel);
+            if (tValid.IsError) throw new InvalidOperationException(tValid.Message);
+            return aKind.AddUnder(aTask, aKey, aParent, new List<object> { aModel });
         }
     }
 
