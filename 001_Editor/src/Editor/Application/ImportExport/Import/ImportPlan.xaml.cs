@@ -69,6 +69,18 @@ namespace Editor.Application.ImportExport.Import {
         public SqlColumn IndexColumn;
 
         /// <summary>
+        /// 构造: the plan grid's columns, then the controls
+        /// </summary>
+        public ImportPlan() {
+            this.InitializeComponent();
+            this.mSelectMap = new ConcurrentDictionary<long, string>();
+            this.mSearchMap = new ConcurrentDictionary<long, string>();
+            this.GridShowColumns = DataGridConfig.Plan.GridShowColumns;
+            this.IndexColumn = DataGridConfig.Plan.IndexColumn;
+            this.InitControl();
+        }
+
+        /// <summary>
         /// 初始控件
         /// </summary>
         private void InitControl() {
