@@ -41,7 +41,10 @@ namespace Editor.BLL.ImportExport.Export
         }
     }
 
-    /// <summary> The whole account, or its chosen plans and groups, in the chosen kinds. </summary>
+    /// <summary>
+    /// The whole account, or its chosen plans and groups, in the chosen kinds: with groups chosen,
+    /// the plans go alone and the chosen groups with what lies under them.
+    /// </summary>
     public class AccountExport : ExportCsvBase
     {
         public AccountExport(TaskCommand aTask, DBKey aKey, ExportSelectModel aSelect) : base(aTask, aKey, aSelect.SelectUuids, aSelect) { }
@@ -50,8 +53,9 @@ namespace Editor.BLL.ImportExport.Export
         {
             return Export(() =>
             {
-                List<Dictionary<string, string>> tRows = CsvRows.PlanRows(mKey, mUuids, true, mSelect.NeedID, mSelect.DataTypes);
-                if (mSelect.SelectGroupUuids != null && mSelect.SelectGroupUuids.Count > 0)
+                bool tGroups = mSelect.SelectGroupUuids != null && mSelect.SelectGroupUuids.Count > 0;
+                List<Dictionary<string, string>> tRows = CsvRows.PlanRows(mKey, mUuids, !tGroups, mSelect.NeedID, mSelect.DataTypes);
+                if (tGroups)
                     tRows.AddRange(CsvRows.GroupRows(mKey, Kinds.Of(EDataType.Group).Rows(mKey, CsvRows.UUID, mSelect.SelectGroupUuids), null, true, mSelect.NeedID, mSelect.DataTypes));
                 return tRows;
             });
