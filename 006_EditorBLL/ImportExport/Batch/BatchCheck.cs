@@ -98,8 +98,10 @@ namespace Editor.BLL.ImportExport.Batch
                 // Added without the task: the import's own reports carry another tag than the work page reads.
                 if (tUuid == 0)
                     tFailed += new CsvImport(mTask, null).ImportRows(null, mTask.Key, new List<Dictionary<string, string>> { tRow }, tErrors);
-                else if (!tRows.Update(mTask, mResult.SelectInfo.DataType, tUuid, tRow))
-                    tFailed++;
+                else
+                    // A value the row's column can't take fails the row alone, as an added row's does.
+                    try { if (!tRows.Update(mTask, mResult.SelectInfo.DataType, tUuid, tRow)) tFailed++; }
+                    catch (Exception ex) { tErrors.AppendLine((tItem.Value.Line + 1) + ": " + ex.Message); tFailed++; }
                 mTask.ReportValue(++tDone, tItems.Count, tItem.Key);
             }
             return tFailed == 0;

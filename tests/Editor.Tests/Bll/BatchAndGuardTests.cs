@@ -33,19 +33,20 @@ namespace Editor.Tests.Bll
         {
             var (tLines, tGroup) = KeywordText();
             Assert.StartsWith("old,", tLines.Single());
-            // Plan, group, keyword, match type, price: "old" is stored in P/G (rewritten), "added" is not (added).
+            // Plan, group, keyword, match type, price: "old" is stored in P/G (rewritten), "added" is not (added);
+            // a price that is no number fails its row alone.
             BatchEditSelectInfo tInfo = new BatchEditSelectInfo
             {
                 BatchType = EBatchEditSelectType.All, DataType = EDataType.Keyword, SelectParent = new List<long> { tGroup },
-                Document = new[] { "P,G,old,,2.5", "", "P,G,added" }
+                Document = new[] { "P,G,old,,abc", "P,G,old,,2.5", "", "P,G,added" }
             };
 
             BatchEditCheckResult tResult = new BatchCheckSelect(Task(mKey), null, tInfo).Check();
             Assert.True(tResult.Result);
-            Assert.Equal(0, tResult.DicCheckItem[EBatchDataType.PlanIdKeyword].Single().Line);
-            Assert.Equal(2, tResult.DicCheckItem[EBatchDataType.PlanNoneIdKeyword].Single().Line);
+            Assert.Equal(new[] { 0, 1 }, tResult.DicCheckItem[EBatchDataType.PlanIdKeyword].Select(i => i.Line));
+            Assert.Equal(3, tResult.DicCheckItem[EBatchDataType.PlanNoneIdKeyword].Single().Line);
 
-            Assert.True(new BatchWorkData(Task(mKey), tResult).BatchWork());
+            Assert.False(new BatchWorkData(Task(mKey), tResult).BatchWork());
             Assert.Equal(new[] { "added:0", "old:2.5" }, Keywords(mKey, tGroup).Select(k => k.Name + ":" + k.Price).OrderBy(n => n));
         }
 

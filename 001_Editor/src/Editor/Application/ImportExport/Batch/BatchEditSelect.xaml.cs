@@ -291,7 +291,7 @@ namespace Editor.Application.ImportExport.Batch
 
                 CopyCutPasteModel copyModel = pars[0] as CopyCutPasteModel;
 
-                expBatch = new KeywordExportBatch(task, mKey, copyModel.Indexs, EBatchEditSelectType.Copy);
+                expBatch = new KeywordExportBatch(task, mKey, copyModel.Indexs, EBatchEditSelectType.All);
 
                 bool ok = expBatch.ExportToBatch(ref oBatchText);
                 task.Complate(ok, null, "", 0);
@@ -325,7 +325,7 @@ namespace Editor.Application.ImportExport.Batch
 
                 CopyCutPasteModel copyModel = pars[0] as CopyCutPasteModel;
 
-                expBatch = new IdeaExportBatch(task, mKey, copyModel.Indexs, EBatchEditSelectType.Copy);//Idea清单基础数据
+                expBatch = new IdeaExportBatch(task, mKey, copyModel.Indexs, EBatchEditSelectType.All);//Idea清单基础数据
 
                 bool ok = expBatch.ExportToBatch(ref oBatchText);
                 task.Complate(ok, null, "", 0);
@@ -359,7 +359,7 @@ namespace Editor.Application.ImportExport.Batch
 
                 CopyCutPasteModel copyModel = pars[0] as CopyCutPasteModel;
 
-                expBatch = new GroupExportBatch(task, mKey, copyModel.Indexs, EBatchEditSelectType.Copy);
+                expBatch = new GroupExportBatch(task, mKey, copyModel.Indexs, EBatchEditSelectType.All);
 
                 bool ok = expBatch.ExportToBatch(ref oBatchText);
                 task.Complate(ok, null, "", 0);
