@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
+using Editor.BLL.EditorDB;
 using Editor.BLL.Factory;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
@@ -28,19 +29,26 @@ namespace Editor.BLL.Report
         }
 
         /// <summary> The rows of one report kind in the days from aStart to aEnd replace those the database holds for them. </summary>
-        protected void Download<T>(dynamic aDal, string aKind, DateTime aStart, DateTime aEnd) where T : class
+        protected List<T> Download<T>(dynamic aDal, string aKind, DateTime aStart, DateTime aEnd) where T : class
         {
             List<T> tRows = Platform.List<T>(Platform.Api(mTask.Key), aKind)
                 .Where(r => { DateTime d = ((dynamic)r).Date; return d.Date >= aStart.Date && d.Date <= aEnd.Date; }).ToList();
-            DbConnection tConn = DalFactory.DBManager.DBConn.GetConn(mReportKey);
-            DalFactory.DBManager.DBLock.AcquireWriter(mReportKey);
+            Store(mReportKey, aDal, tRows, aStart, aEnd);
+            return tRows;
+        }
+
+        /// <summary> aRows replace the rows aKey's table (aDal) holds for the days from aStart to aEnd. </summary>
+        protected static void Store<T>(DBKey aKey, dynamic aDal, List<T> aRows, DateTime aStart, DateTime aEnd)
+        {
+            DbConnection tConn = DalFactory.DBManager.DBConn.GetConn(aKey);
+            DalFactory.DBManager.DBLock.AcquireWriter(aKey);
             try
             {
                 using (DbTransaction tTran = tConn.BeginTransaction())
                 {
-                    List<SqlWhere> tDays = new List<SqlWhere> { aDal.GetWhereBetweenAnd(ESqlConnectionSign.And, "Date", aStart.Date, aEnd.Date.AddDays(1).AddTicks(-1)) };
+                    List<SqlWhere> tDays = new List<SqlWhere> { aDal.GetWhereBetweenAnd(ESqlConnectionSign.And, "Date", aStart, aEnd) };
                     Exec(aDal.GetDeleteCommand(tConn, tDays), tTran);
-                    foreach (T r in tRows)
+                    foreach (T r in aRows)
                     {
                         DbCommand tComm = aDal.GetReplaceCommand(tConn);
                         aDal.SetParameter(tComm, (dynamic)r);
@@ -51,7 +59,7 @@ namespace Editor.BLL.Report
             }
             finally
             {
-                DalFactory.DBManager.DBLock.ReleaseWriter(mReportKey);
+                DalFactory.DBManager.DBLock.ReleaseWriter(aKey);
             }
         }
 
@@ -91,15 +99,24 @@ namespace Editor.BLL.Report
         }
     }
 
-    /// <summary> The editor's reports by keyword, region and search word; days already in are skipped unless forced. </summary>
+    /// <summary>
+    /// The editor's reports by keyword, region and search word; days already in are skipped unless
+    /// forced. The keywords' figures also go to the account database's keyword report, which the
+    /// grid's report columns read, under each keyword's local uuid (the platform keys them by its id).
+    /// </summary>
     public class BEditorReport : BReportDownload
     {
+        private static readonly Editor.DalInterface.EditorDB.IKeywordRpt sGridKeywordRpt = new Editor.DalSQLite.EditorDB.DKeywordRpt();
+
         public BEditorReport(TaskCommand aTask) : base(aTask) { }
 
         public void Download(DateTime aStart, DateTime aEnd, bool aForce)
         {
             if (!aForce && Done(aEnd)) return;
-            Download<JW_KeywordRpt>(DalFactory.EditorReport.KeywordRpt, "keywordRpt", aStart, aEnd);
+            List<JW_KeywordRpt> tKeywords = Download<JW_KeywordRpt>(DalFactory.EditorReport.KeywordRpt, "keywordRpt", aStart, aEnd);
+            Dictionary<long, long> tUuids = BKeyword.GetList(mTask.Key, null).Where(k => k.ID != 0).GroupBy(k => k.ID).ToDictionary(g => g.Key, g => g.First().UUID);
+            Store(mTask.Key, sGridKeywordRpt, tKeywords.Where(r => tUuids.ContainsKey(r.UUID)).Select(r => new Domain.EditorDB.JW_KeywordRpt
+                { UUID = tUuids[r.UUID], Date = r.Date, Impression = r.Impression, Click = r.Click, Cost = r.Cost }).ToList(), aStart, aEnd);
             Download<JW_RegionRpt>(DalFactory.EditorReport.RegionRpt, "regionRpt", aStart, aEnd);
             Download<JW_QuerywordRpt>(DalFactory.EditorReport.QuerywordRpt, "querywordRpt", aStart, aEnd);
             MarkDone(aEnd);

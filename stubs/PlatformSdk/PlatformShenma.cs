@@ -9,8 +9,9 @@ namespace Pro.PlatformShenma
         Success,
         auth0Success,
         TipInfo,
-        LoginSuccess,
-        LocalLogin
+        /// <summary> What some callers name a signed-in answer: the same value as Success. </summary>
+        LoginSuccess = Success,
+        LocalLogin = Success
     }
 
     public class CheckLoginResult

@@ -136,7 +136,7 @@ namespace Editor.DalSQLite.Basic
             return new SqlColumn { TableName = aTableName, ColumnName = aColumnName };
         }
 
-        public DbCommand GetCustomCommand(DbConnection aConn, string aSqlText, List<DbParameter> aParameters)
+        public virtual DbCommand GetCustomCommand(DbConnection aConn, string aSqlText, List<DbParameter> aParameters)
         {
             DbCommand comm = new SQLiteCommand { Connection = (SQLiteConnection)aConn, CommandText = aSqlText };
             if (aParameters != null) comm.Parameters.AddRange(aParameters.ToArray());
@@ -157,7 +157,8 @@ namespace Editor.DalSQLite.Basic
         public SqlWhere GetWhereNotContain(ESqlConnectionSign aConnectionSign, string aColumnName, string aTag) => GetWhere(Table, aColumnName, aConnectionSign, ESqlSearchSign.NotIn, null, false, aTag);
         public SqlWhere GetWhereLike(ESqlConnectionSign aConnectionSign, string aColumnName, string aValue) => Where(aConnectionSign, aColumnName, ESqlSearchSign.Like, aValue);
         public SqlWhere GetWhereNotLike(ESqlConnectionSign aConnectionSign, string aColumnName, string aValue) => Where(aConnectionSign, aColumnName, ESqlSearchSign.NotLike, aValue);
-        public SqlWhere GetWhereBetweenAnd(ESqlConnectionSign aConnectionSign, string aColumnName, DateTime aLeft, DateTime aRight) => Where(aConnectionSign, aColumnName, ESqlSearchSign.Between, new object[] { aLeft, aRight });
+        /// <summary> Whole days: from aLeft's midnight to the last moment of aRight's day, on the table's day column where it has one. </summary>
+        public SqlWhere GetWhereBetweenAnd(ESqlConnectionSign aConnectionSign, string aColumnName, DateTime aLeft, DateTime aRight) => Where(aConnectionSign, DayColumn ?? aColumnName, ESqlSearchSign.Between, Days(aLeft, aRight));
         public SqlWhere GetWhereBetweenAnd(ESqlConnectionSign aConnectionSign, string aColumnName, string aLeft, string aRight) => Where(aConnectionSign, aColumnName, ESqlSearchSign.Between, new object[] { aLeft, aRight });
         public SqlWhere GetWhereBetweenAnd(ESqlConnectionSign aConnectionSign, string aColumnName, long aLeft, long aRight) => Where(aConnectionSign, aColumnName, ESqlSearchSign.Between, new object[] { aLeft, aRight });
         public SqlWhere GetWhereBetweenAnd(ESqlConnectionSign aConnectionSign, string aColumnName, int aLeft, int aRight) => Where(aConnectionSign, aColumnName, ESqlSearchSign.Between, new object[] { aLeft, aRight });
@@ -167,6 +168,11 @@ namespace Editor.DalSQLite.Basic
         public SqlSort GetSort(string aColumnName, ESqlOrder aOrder) => GetSort(Table, aColumnName, aOrder);
         public SqlGroup GetGroup(string aColumnName) => GetGroup(Table, aColumnName);
         public SqlColumn[] GetColumns(params string[] aColumnName) => aColumnName.Select(c => GetColumn(Table, c)).ToArray();
+
+        /// <summary> The column that holds a row's day, which every filter between dates means (the report tables' Date); null where the caller names it. </summary>
+        protected virtual string DayColumn => null;
+
+        protected static object[] Days(DateTime aLeft, DateTime aRight) => new object[] { aLeft.Date, aRight.Date.AddDays(1).AddTicks(-1) };
 
         private SqlWhere Where(ESqlConnectionSign aSign, string aColumnName, ESqlSearchSign aSearch, object aValue) => GetWhere(Table, aColumnName, aSign, aSearch, aValue);
 
