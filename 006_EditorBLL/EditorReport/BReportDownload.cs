@@ -106,8 +106,6 @@ namespace Editor.BLL.Report
     /// </summary>
     public class BEditorReport : BReportDownload
     {
-        private static readonly Editor.DalInterface.EditorDB.IKeywordRpt sGridKeywordRpt = new Editor.DalSQLite.EditorDB.DKeywordRpt();
-
         public BEditorReport(TaskCommand aTask) : base(aTask) { }
 
         public void Download(DateTime aStart, DateTime aEnd, bool aForce)
@@ -115,7 +113,7 @@ namespace Editor.BLL.Report
             if (!aForce && Done(aEnd)) return;
             List<JW_KeywordRpt> tKeywords = Download<JW_KeywordRpt>(DalFactory.EditorReport.KeywordRpt, "keywordRpt", aStart, aEnd);
             Dictionary<long, long> tUuids = BKeyword.GetList(mTask.Key, null).Where(k => k.ID != 0).GroupBy(k => k.ID).ToDictionary(g => g.Key, g => g.First().UUID);
-            Store(mTask.Key, sGridKeywordRpt, tKeywords.Where(r => tUuids.ContainsKey(r.UUID)).Select(r => new Domain.EditorDB.JW_KeywordRpt
+            Store(mTask.Key, DalFactory.EditorDB.KeywordRpt, tKeywords.Where(r => tUuids.ContainsKey(r.UUID)).Select(r => new Domain.EditorDB.JW_KeywordRpt
                 { UUID = tUuids[r.UUID], Date = r.Date, Impression = r.Impression, Click = r.Click, Cost = r.Cost }).ToList(), aStart, aEnd);
             Download<JW_RegionRpt>(DalFactory.EditorReport.RegionRpt, "regionRpt", aStart, aEnd);
             Download<JW_QuerywordRpt>(DalFactory.EditorReport.QuerywordRpt, "querywordRpt", aStart, aEnd);

@@ -40,6 +40,7 @@ namespace Editor.BLL.Factory
             public static readonly ISeniorDetail SeniorDetail = new DSeniorDetail();
             public static readonly ISeniorBooking SeniorBooking = new DSeniorBooking();
             public static readonly INegativeWord NegativeWord = new DNegativeWord();
+            public static readonly IKeywordRpt KeywordRpt = new DKeywordRpt();
         }
 
         public static class EditorReport
