@@ -32,6 +32,7 @@ namespace Editor.Application.Search
         public MySearchTemplate()
         {
             InitializeComponent();
+            ClerTemplate = Button_Delete_M_Click;
         }
         /// <summary>
         /// 清空查询条件
