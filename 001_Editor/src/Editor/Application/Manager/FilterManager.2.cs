@@ -36,9 +36,10 @@ namespace Editor.Application.Manager
                 {
                     // This outer SqlWhere only groups the per-column conditions collected in its
                     // Wheres. It is given no table, column or value of its own. It is added to the
-                    // result only after at least one child has been put in.
+                    // result only after at least one child has been put in. It is And-joined to the
+                    // tree's and the other filters' conditions: rows must match them and the text.
                     SqlWhere where = new SqlWhere();
-                    where.Connection = ESqlConnectionSign.Or;
+                    where.Connection = ESqlConnectionSign.And;
                     where.Search = ESqlSearchSign.Equal;
                     where.Wheres = new List<SqlWhere>();
                     // SearchIsAccurate picks between the two strategies. When it is set, each
@@ -92,12 +93,12 @@ namespace Editor.Application.Manager
                                     return wheres;
                                 if (mtextSearch.SearchText.Count == 1)
                                 {
-                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Keyword.TableName, ColumnName = nameof(JW_Keyword.Name), Value = mtextSearch.SearchText[0], Connection = ESqlConnectionSign.Or, Search = ESqlSearchSign.Like });
+                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Keyword.TableName, ColumnName = nameof(JW_Keyword.Word), Value = mtextSearch.SearchText[0], Connection = ESqlConnectionSign.Or, Search = ESqlSearchSign.Like });
                                     wheres.Add(where);
                                 }
                                 if (mtextSearch.SearchText.Count > 1)
                                 {
-                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Keyword.TableName, ColumnName = nameof(JW_Keyword.Name), Value = mtextSearch.SearchText.ToArray(), Connection = ESqlConnectionSign.Or, Search = ESqlSearchSign.In });
+                                    where.Wheres.Add(new SqlWhere() { TableName = JW_Keyword.TableName, ColumnName = nameof(JW_Keyword.Word), Value = mtextSearch.SearchText.ToArray(), Connection = ESqlConnectionSign.Or, Search = ESqlSearchSign.In });
                                     wheres.Add(where);
                                 }
                                 break;
@@ -437,7 +438,7 @@ namespace Editor.Application.Manager
                             case CommEnum.EDataType.Keyword:
                                 if (mtextSearch.SearchText.Count != 0)
                                 {
-                                    changeFilterDefItem(ref where, JW_Keyword.TableName, nameof(JW_Keyword.Name), mtextSearch.SearchText);
+                                    changeFilterDefItem(ref where, JW_Keyword.TableName, nameof(JW_Keyword.Word), mtextSearch.SearchText);
                                     wheres.Add(where);
                                 }
                                 break;

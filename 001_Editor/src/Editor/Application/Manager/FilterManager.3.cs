@@ -1,6 +1,7 @@
 using Editor.Domain.Common.Filter;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Editor.Domain.SQL.Model;
 using Editor.Domain.CommEnum;
 using Editor.BLL;
@@ -253,15 +254,18 @@ namespace Editor.Application.Manager
                 switch (SearchItem.Sign)
                 {
                     case ESqlSearchSign.NotEqual:
-                        SqlWhere.Search = ESqlSearchSign.NotLike;
+                        SqlWhere.Search = ESqlSearchSign.NotIn;
                         break;
                     case ESqlSearchSign.Equal:
-                        SqlWhere.Search = ESqlSearchSign.Like;
+                        SqlWhere.Search = ESqlSearchSign.In;
                         break;
                 }
                 // With several values the whole array is passed on, and the values are not trimmed
                 // here, unlike the single-value path.
                 SqlWhere.Value = SearchItem.ValueList.ToArray();
+                // Contains / not contains: each value is looked for in the column, as the header filters do.
+                if (SearchItem.Sign == ESqlSearchSign.Like || SearchItem.Sign == ESqlSearchSign.NotLike)
+                    setMultTextSearch(SqlWhere, new MHeaderSearchItem { TableName = SqlWhere.TableName, SearchName = SqlWhere.ColumnName, SearchSign = SearchItem.Sign, ValueList = SearchItem.ValueList.Cast<object>().ToList() });
 
                 if (SearchItem.Sign == ESqlSearchSign.In || SearchItem.Sign == ESqlSearchSign.NotIn)
                     GetInSearch(ref SqlWhere, SearchItem);
@@ -275,10 +279,10 @@ namespace Editor.Application.Manager
             }
             switch (SearchItem.Sign)
             {
-                case ESqlSearchSign.NotLike:
+                case ESqlSearchSign.NotIn:
                     SqlWhere.Search = ESqlSearchSign.NotEqual;
                     break;
-                case ESqlSearchSign.Like:
+                case ESqlSearchSign.In:
                     SqlWhere.Search = ESqlSearchSign.Equal;
                     break;
             }

@@ -9,7 +9,6 @@ using Editor.Domain.Config;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
 using Editor.BLL.Factory;
-using System.Runtime.Remoting.Messaging;
 using Pro.Common;
 using Editor.Domain;
 using Editor.BLL.EditorDB;
@@ -306,9 +305,8 @@ namespace Editor.Application.Manager
                     return sqlWheres;
                 //根据不同的输入框类型进行设定
                 var ms = tHeaderSearch.Values.ToList();
-                // The Keyword grid never gets header conditions, and a grid with no stored header
-                // search gets none either.
-                if (ms == null || ms.Count == 0 || gridType == EDataType.Keyword)
+                // A grid with no stored header search gets no header conditions.
+                if (ms == null || ms.Count == 0)
                     return sqlWheres;
                 foreach (var m in ms)
                 {

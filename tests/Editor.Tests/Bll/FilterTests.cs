@@ -1,0 +1,123 @@
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Linq;
+using Editor.Application.Manager;
+using Editor.BLL.EditorDB;
+using Editor.Domain.CommEnum;
+using Editor.Domain.Common.Filter;
+using Editor.Domain.EditorDB;
+using Editor.Domain.SQL.Enum;
+using Editor.Domain.SQL.Model;
+using Xunit;
+
+namespace Editor.Application.Manager
+{
+    /// <summary> Stands in for the editor window's tree (WPF): the plans and groups selected in it. </summary>
+    internal static class MainManager
+    {
+        public static List<long> Plans = new List<long>();
+        public static List<long> GetTreeSelectPlanIndex() { return new List<long>(Plans); }
+        public static List<long> GetTreeSelectGroupIndex() { return new List<long>(); }
+        public static dynamic GetTreeNodeByIndex(long aIndex) { return null; }
+        public static void GetFilterIndex(out List<long> oPlans, out List<long> oGroups) { oPlans = GetTreeSelectPlanIndex(); oGroups = new List<long>(); }
+    }
+
+    public partial class FilterManager
+    {
+        public static void CloseAll() { }
+    }
+}
+
+namespace Editor.Application.Search
+{
+    /// <summary> Stands in for the advanced-search window's store of its temporary panels. </summary>
+    public class AdvancedSearchTool
+    {
+        public static ConcurrentDictionary<EDataType, MAdSearch> CustomTemplateTemporaryPanel = new ConcurrentDictionary<EDataType, MAdSearch>();
+    }
+}
+
+namespace Editor.Tests.Bll
+{
+    /// <summary> The grids' filters, as FilterManager joins them, through the grids' index queries. </summary>
+    [Collection("Bll")]
+    public class FilterTests : BllTestBase
+    {
+        public FilterTests()
+        {
+            FilterManager.MainFilter = new EditorFilter();
+            FilterManager.SelecedMadSearch = new ConcurrentDictionary<EDataType, MAdSearch>();
+            MainManager.Plans = new List<long>();
+        }
+
+        private static List<long> Grid(DbCommand aComm)
+        {
+            List<long> tRows = new List<long>();
+            using (aComm)
+            using (DbDataReader r = aComm.ExecuteReader())
+                while (r.Read()) tRows.Add(r.GetInt64(0));
+            return tRows;
+        }
+
+        private List<string> PlanGrid()
+        {
+            List<long> tRows = Grid(BPlan.GridSelectIndexCommand(mKey, null, FilterManager.GetFilterSql(EDataType.Plan), null, new SqlColumn { ColumnName = "UUID" }));
+            return BPlan.GetList(mKey, null).Where(p => tRows.Contains(p.UUID)).Select(p => p.Name).OrderBy(n => n).ToList();
+        }
+
+        private static MHeaderSearch Header(string aColumn, ESqlSearchSign aSign, object aValue)
+        {
+            return new MHeaderSearch { Uuid = aColumn, SearchItems = new List<MHeaderSearchItem> { new MHeaderSearchItem { TableName = JW_Keyword.TableName, SearchName = aColumn, SearchSign = aSign, ValueList = new List<object> { aValue } } } };
+        }
+
+        [Fact]
+        public void KeywordGrid_KeepsOnlyTheRowsItsHeaderFiltersMatch()
+        {
+            var (_, tGroup) = PlanAndGroup(mKey);
+            BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "cheap" }, new MKeyword { Price = 1, MatchType = EMatchType.Exact });
+            BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "broad" }, new MKeyword { Price = 3, MatchType = EMatchType.Broad });
+            BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "exact" }, new MKeyword { Price = 3, MatchType = EMatchType.Exact });
+            FilterManager.MainFilter.HeaderSearch[EDataType.Keyword] = new ConcurrentDictionary<string, MHeaderSearch>
+            {
+                ["Price"] = Header("Price", ESqlSearchSign.GreaterContains, 2.0),
+                ["MatchType"] = Header("MatchType", ESqlSearchSign.In, EMatchType.Exact)
+            };
+
+            List<long> tRows = Grid(BKeyword.GridSelectIndexCommand(mKey, null, FilterManager.GetFilterSql(EDataType.Keyword), null, new SqlColumn { ColumnName = "UUID" }));
+
+            Assert.Equal(Keywords(mKey, tGroup).Where(k => k.Price == 3 && k.MatchType == EMatchType.Exact).Select(k => k.UUID), tRows);
+        }
+
+        [Fact]
+        public void TextSearch_ListsTheSelectedPlansThatMatchTheText()
+        {
+            var (tSummer, _) = PlanAndGroup(mKey, "summer");
+            var (tCoats, _) = PlanAndGroup(mKey, "winter coats");
+            PlanAndGroup(mKey, "winter boots");
+            MainManager.Plans = new List<long> { tSummer, tCoats };
+            FilterManager.MainFilter.TextSearch[EDataType.Plan] = new MTextSearch { SearchText = new List<string> { "winter" } };
+
+            Assert.Equal(new[] { "winter coats" }, PlanGrid());
+        }
+
+        [Fact]
+        public void SavedTemplate_ContainsIsLikeAndSeveralEqualsIsIn()
+        {
+            foreach (string tName in new[] { "winter", "a", "b", "ab" }) PlanAndGroup(mKey, tName);
+            FilterManager.MainFilter.TemplateSearch[EDataType.Plan] = new MTemplateSearch { SearchType = ETemplateSearch.Custom };
+            List<string> Template(ESqlSearchSign aSign, params string[] aValues)
+            {
+                MSearchItem tItem = new MSearchItem { TableName = JW_Plan.TableName, ColumnName = nameof(JW_Plan.Name), Sign = aSign, ValueList = aValues.ToList() };
+                FilterManager.SelecedMadSearch[EDataType.Plan] = new MAdSearch { SearchsItems = new List<MSearchItem> { tItem } };
+                return PlanGrid();
+            }
+
+            Assert.Equal(new[] { "winter" }, Template(ESqlSearchSign.Like, "int"));
+            Assert.Equal(new[] { "a", "ab" }, Template(ESqlSearchSign.Like, "a", "zz"));
+            Assert.Equal(new[] { "a", "b" }, Template(ESqlSearchSign.Equal, "a", "b"));
+            Assert.Equal(new[] { "ab", "winter" }, Template(ESqlSearchSign.NotEqual, "a", "b"));
+            Assert.Equal(new[] { "winter" }, Template(ESqlSearchSign.NotLike, "a", "b"));
+        }
+    }
+}
