@@ -1,6 +1,9 @@
 using System.Collections.Generic;
+using Editor.BLL.Factory;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common.Filter;
+using Editor.Domain.EditorDB;
+using Editor.Domain.Setting;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
 
@@ -25,10 +28,28 @@ namespace Editor.Application.Manager
                     case ETemplateSearch.AddSearch:
                         return GetLateSqlWhereList(gridType);
                     case ETemplateSearch.重复关键词:
-                        return GetDelRepeatKeywordWhere(gridType);
+                        return GetRepeatKeywordWhere(gridType);
                 }
             }
             return new List<SqlWhere>();
+        }
+
+        /// <summary>
+        /// The duplicate-keyword check over the keyword table's own columns: the keywords that another
+        /// keyword of the same group repeats (same text, and the same match type when the setting
+        /// asks), grouped as BKeyword.DelKeywordByFilter groups them. The given SQL of
+        /// GetDelRepeatKeywordWhere names columns this table has not (CampaignId, AdgroupId, Keyword,
+        /// CellRowNo) and does not run on SQLite.
+        /// </summary>
+        private static List<SqlWhere> GetRepeatKeywordWhere(EDataType aType)
+        {
+            if (aType != EDataType.Keyword)
+                return new List<SqlWhere>();
+            DelRepeatKeywordSetting lSetting = EditorSettingManager.LoadDelRepeatKeywordSetting();
+            string t = JW_Keyword.TableName;
+            string lSame = "EXISTS (SELECT 1 FROM " + t + " k WHERE k.GroupUUID = " + t + ".GroupUUID AND k.Word = " + t + ".Word AND k.UUID <> " + t + ".UUID"
+                + (lSetting != null && lSetting.IsSameMode ? " AND k.MatchType = " + t + ".MatchType" : "") + ")";
+            return new List<SqlWhere> { DalFactory.EditorDB.Keyword.GetWhereCustom(ESqlConnectionSign.And, lSame) };
         }
 
         /// <summary>
