@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Data.SQLite;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
 
@@ -23,8 +24,11 @@ namespace Editor.DalSQLite.Basic
         {
             if (aWhere == null || aWhere.Count == 0) return;
             string text = aSql.ToString().ToUpperInvariant().TrimEnd();
-            int from = text.LastIndexOf(" FROM ");
-            bool hasWhere = text.IndexOf("WHERE ", from < 0 ? 0 : from) >= 0;
+            // The outer query's own FROM and WHERE: a bracketed sub-select (the report's joined figures) has its own.
+            string outer = text;
+            for (string s = null; s != outer; ) { s = outer; outer = Regex.Replace(outer, @"\([^()]*\)", ""); }
+            int from = outer.LastIndexOf(" FROM ");
+            bool hasWhere = outer.IndexOf("WHERE ", from < 0 ? 0 : from) >= 0;
             string conditions = Conditions(aWhere, aParameters);
             if (conditions.Length == 0) return;
             aSql.Append(text.EndsWith("WHERE") ? " (" : hasWhere ? " " + Sign(aWhere[0].Connection) + " (" : " WHERE (");

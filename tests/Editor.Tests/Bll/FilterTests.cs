@@ -6,6 +6,7 @@ using Editor.Application.Manager;
 using Editor.BLL.EditorDB;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common.Filter;
+using Editor.Domain.Common.Report;
 using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
@@ -71,8 +72,10 @@ namespace Editor.Tests.Bll
             return new MHeaderSearch { Uuid = aColumn, SearchItems = new List<MHeaderSearchItem> { new MHeaderSearchItem { TableName = JW_Keyword.TableName, SearchName = aColumn, SearchSign = aSign, ValueList = new List<object> { aValue } } } };
         }
 
-        [Fact]
-        public void KeywordGrid_KeepsOnlyTheRowsItsHeaderFiltersMatch()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void KeywordGrid_KeepsOnlyTheRowsItsHeaderFiltersMatch(bool aShowReport)
         {
             var (_, tGroup) = PlanAndGroup(mKey);
             BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "cheap" }, new MKeyword { Price = 1, MatchType = EMatchType.Exact });
@@ -84,7 +87,8 @@ namespace Editor.Tests.Bll
                 ["MatchType"] = Header("MatchType", ESqlSearchSign.In, EMatchType.Exact)
             };
 
-            List<long> tRows = Grid(BKeyword.GridSelectIndexCommand(mKey, null, FilterManager.GetFilterSql(EDataType.Keyword), null, new SqlColumn { ColumnName = "UUID" }));
+            GridReportFilter tReport = new GridReportFilter { IsShowReport = aShowReport, StartDate = System.DateTime.Today.AddDays(-7), EndDate = System.DateTime.Today };
+            List<long> tRows = Grid(BKeyword.GridSelectIndexCommand(mKey, tReport, FilterManager.GetFilterSql(EDataType.Keyword), null, Editor.Domain.Config.DataGridConfig.Keyword.IndexColumn));
 
             Assert.Equal(Keywords(mKey, tGroup).Where(k => k.Price == 3 && k.MatchType == EMatchType.Exact).Select(k => k.UUID), tRows);
         }
