@@ -45,7 +45,7 @@ namespace Editor.Application.Command
                 // Cutting only records the selection on the clipboard with the Cut type; nothing
                 // is removed here, and the entries are moved later by the paste handler for the
                 // same data type.
-                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorDetail, tempDBKey, tempSelectUuids);
+                CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorBooking, tempDBKey, tempSelectUuids);
                 progress.Complate(true, null);
             }
             catch (Exception ex)

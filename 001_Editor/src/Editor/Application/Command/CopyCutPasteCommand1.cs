@@ -64,7 +64,7 @@ namespace Editor.Application.Command
 		{
 			// Usage is recorded before the task is created, so it is counted even when
 			// CreateCommand returns null and no dialog opens.
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.Android);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.SeniorAndroid);
 			// The task is created as indeterminate, because copy reports no step count. The last
 			// argument is the same for every action in this file.
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117808), DoCopyAndroid, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
@@ -110,7 +110,7 @@ namespace Editor.Application.Command
 				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 				// The clipboard holds only the source key, the uuids, the data kind and the Copy
 				// mark. Paste later reads the rows from the source by these ids.
-				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.Android, dbKey, uuids);
+				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.SeniorAndroid, dbKey, uuids);
 				command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117832), 0);
 			}
 			catch (System.Exception ex)
@@ -123,7 +123,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void CutAndroid(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.Android);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.SeniorAndroid);
 			// Same pattern as CopyAndroid, but it targets DoCutAndroid and records the action as a
 			// cut.
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117848), DoCutAndroid, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
@@ -156,7 +156,7 @@ namespace Editor.Application.Command
 					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 					// A cut only marks the selection here. The source rows stay in place until a
 					// paste of this data succeeds.
-					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.Android, dbKey, uuids);
+					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.SeniorAndroid, dbKey, uuids);
 					command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117872), 0);
 				}
 				catch (System.Exception ex)
@@ -170,7 +170,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PasteAndroid(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aParentUuidList, Editor.Domain.Common.CopyCutPasteModel pasteModel)
 		{
-			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.Android);
+			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.SeniorAndroid);
 			// For paste, the second element is the list of target parent uuids, not the selected
 			// items.
 			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117888), DoPasteAndroid, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);

@@ -326,7 +326,7 @@ public class AndroidActionHelper
         List<long> selectedUuid = this.GetSelectedUuid();
         if (!CheckManager.SelectCheck(selectedUuid) || MessageDialog.Show("提示", "请确认您要还原当前搜索结果的数据吗?那么删除时间在此搜索结果的数据将被还原至失效前状态", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
           return;
-        RestoreCommand.Restore(dbKey, selectedUuid);
+        RestoreCommand.RestoreAndroid(dbKey, selectedUuid);
       }
       catch (Exception ex)
       {

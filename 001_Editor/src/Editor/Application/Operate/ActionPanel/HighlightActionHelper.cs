@@ -123,9 +123,9 @@ namespace Editor.Application.Operate.ActionPanel
 
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
 
-                // Only a non-empty keyword clipboard is pasted. Anything else, including a null
+                // Only a non-empty highlight clipboard is pasted. Anything else, including a null
                 // model, returns silently with no message.
-                if (model != null && model.DataType == EDataType.Keyword && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.Highlight && model.Indexs.Count > 0)
                 {
                     List<long> SingleSelecteds = MainManager.GetTreeSelectPlanIndex();
 
@@ -180,7 +180,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 CopyCutPasteModel model = CopyCutPasteHelper.GetModel();
 
-                if (model != null && model.DataType == EDataType.Keyword && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.Highlight && model.Indexs.Count > 0)
                 {
                     // Batch paste ignores the tree selection and always asks for the target
                     // groups, which may be several.
@@ -337,7 +337,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 if (MessageDialog.Show("确定从回收站恢复", "告知", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.Restore(key, uuids);
+                    RestoreCommand.RestoreHighlight(key, uuids);
                 }
             }
             catch (Exception ex)

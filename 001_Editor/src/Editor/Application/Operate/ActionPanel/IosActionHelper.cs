@@ -238,9 +238,9 @@ namespace Editor.Application.Operate.ActionPanel
                 }
 
                 var model = CopyCutPasteHelper.GetModel();
-                // Pasting goes ahead only when the clipboard model holds keywords and at least one
+                // Pasting goes ahead only when the clipboard model holds iOS ads and at least one
                 // index; otherwise the click does nothing, without a message.
-                if (model != null && model.DataType == EDataType.Keyword && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.IOS && model.Indexs.Count > 0)
                 {
                     List<long> planuuids = MainManager.GetTreeSelectPlanIndex();
                     List<long> groupuuids = MainManager.GetTreeSelectGroupIndex();
@@ -299,7 +299,7 @@ namespace Editor.Application.Operate.ActionPanel
                 var model = CopyCutPasteHelper.GetModel();
                 // Same clipboard rule as Paste, but the target groups are always chosen in a tree
                 // dialog, so one model can be pasted into several groups.
-                if (model != null && model.DataType == EDataType.Keyword && model.Indexs.Count > 0)
+                if (model != null && model.DataType == EDataType.IOS && model.Indexs.Count > 0)
                 {
                     TreeSelector gs = new TreeSelector(salt, EDataType.Group);
                     gs.ShowDialog();
@@ -506,7 +506,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // back.
                 if (MessageDialog.Show("是否还原回收站选中条目？", "询问", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.Restore(salt, uuids);
+                    RestoreCommand.RestoreIos(salt, uuids);
                 }
             }
             catch (Exception ex)

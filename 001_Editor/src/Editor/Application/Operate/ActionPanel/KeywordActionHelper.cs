@@ -600,7 +600,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // Restore, like delete, acts only after the user confirms.
                 if (Pro.ExControls.Windows.MessageDialog.Show("确定要还原选中的关键词吗？", "提示", System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
                 {
-                    Editor.Application.Command.RestoreCommand.Restore(Key, Uuids);
+                    Editor.Application.Command.RestoreCommand.RestoreKeyword(Key, Uuids);
                 }
             }
             catch (Exception e)

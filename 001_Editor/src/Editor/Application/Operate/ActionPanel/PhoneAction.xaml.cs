@@ -356,7 +356,7 @@ namespace Editor.Application.Operate.ActionPanel
                     LanguageHelper.Message_RestoreBegin + uuids.Count + LanguageHelper.Message_RestoreEnd,
                      MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.Restore(aKey, uuids);
+                    RestoreCommand.RestorePhone(aKey, uuids);
                 }
             }
             catch (Exception ex)

@@ -658,7 +658,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // Restore runs only after the user confirms.
                 if (MessageBoxResult.Yes == MessageDialog.Show(Domain.StringResources.RestoreAsking, Domain.StringResources.RestoreAskingDetail, MessageBoxButton.YesNo))
                 {
-                    RestoreCommand.Restore(key, uuids);
+                    RestoreCommand.RestoreSeniorAndroidMulti(key, uuids);
                 }
             }
             catch (Exception ex)

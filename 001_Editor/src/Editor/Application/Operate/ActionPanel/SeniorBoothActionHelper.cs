@@ -393,7 +393,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // anything.
                 if (MessageDialog.Show("", "", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    RestoreCommand.Restore(key, uuids);
+                    RestoreCommand.RestoreSeniorBooth(key, uuids);
                 }
             }
             catch (Exception err)

@@ -492,7 +492,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 if (MessageDialog.Show("Restore the selected items?", "Confirm", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    Command.RestoreCommand.Restore(key, selected);
+                    Command.RestoreCommand.RestoreSeniorGolden(key, selected);
                 }
             }
             catch (Exception ex)
