@@ -70,12 +70,12 @@ namespace Editor.BLL.EditorDB
         public static bool EditDefault(TaskCommand aTask, DBKey aKey, List<long> aUuids, PhoneLibItem aPhone)
         {
             string tRelations = JsonConvert.SerializeObject(new List<PhoneLibRelation> { new PhoneLibRelation { phoneId = aPhone.phoneId, index = 1 } });
-            return EditRows(aTask, aKey, aUuids, m => { Set(m, "Phone", aPhone.phone); Set(m, "PhoneLibRelations", tRelations); return true; }, "Phone", "PhoneLibRelations").Result;
+            return EditLib(aTask, aKey, aUuids, new List<string> { "TelPhone" }, aPhone.phone, "PhoneLibRelations", tRelations).Result;
         }
 
         public static AdvEditResult PhoneEdit(TaskCommand aTask, DBKey aKey, List<long> aUuids, PhoneEditModel aModel)
         {
-            return EditText(aTask, aKey, aUuids, aModel.Coloums, false, s => aModel.Phone ?? "");
+            return EditLib(aTask, aKey, aUuids, aModel.Coloums, aModel.Phone ?? "", "PhoneLibRelations", aModel.Relation);
         }
     }
 
@@ -85,17 +85,24 @@ namespace Editor.BLL.EditorDB
         public static bool EditDefault(TaskCommand aTask, DBKey aKey, List<long> aUuids, LogoLibItem aLogo)
         {
             string tRelations = JsonConvert.SerializeObject(new List<ImageLibRelation> { new ImageLibRelation { libId = aLogo.logoId, indexInMaterial = 1 } });
-            return EditRows(aTask, aKey, aUuids, m => { Set(m, "Logo", aLogo.logoUrl); Set(m, "ImageLibRelations", tRelations); return true; }, "Logo", "ImageLibRelations").Result;
+            return EditLib(aTask, aKey, aUuids, new List<string> { "LogoImg" }, aLogo.logoUrl, "ImageLibRelations", tRelations).Result;
         }
 
         public static AdvEditResult LogoEdit(TaskCommand aTask, DBKey aKey, List<long> aUuids, LogoEditModel aModel)
         {
-            return EditText(aTask, aKey, aUuids, aModel.Coloums, false, s => aModel.Source ?? "");
+            return EditLib(aTask, aKey, aUuids, aModel.Coloums, aModel.Source ?? "", "ImageLibRelations", aModel.Relation);
         }
     }
 
     public abstract partial class BKind<TModel, TEntity, TKind>
     {
+        /// <summary> Gives the rows' columns a library item's value, and the row its relation to the library item. </summary>
+        protected static AdvEditResult EditLib(TaskCommand aTask, DBKey aKey, List<long> aUuids, List<string> aColumns, string aValue, string aRelationColumn, string aRelation)
+        {
+            List<string> tCols = aColumns ?? new List<string>();
+            return EditRows(aTask, aKey, aUuids, m => { foreach (string c in tCols) Set(m, c, aValue); Set(m, aRelationColumn, aRelation); return true; }, tCols.Concat(new[] { aRelationColumn }).ToArray());
+        }
+
         public static AdvEditResult ImageEdit(TaskCommand aTask, DBKey aKey, List<long> aUuids, ImageEditModel aModel)
         {
             return EditText(aTask, aKey, aUuids, aModel.Coloums, false, s => aModel.ImagePath ?? "");

@@ -23,31 +23,48 @@ namespace Editor.BLL.EditorDB
             }
             return tWheres;
         }
+
+        /// <summary>
+        /// The tree's wheres (plans' or groups' uuids, on no table) on this table: the column naming this
+        /// table's own rows is its UUID, and each column is taken as this table's (so it holds where the
+        /// grid's command joins the plans and groups).
+        /// </summary>
+        protected static List<SqlWhere> TreeWheres(List<SqlWhere> aWheres)
+        {
+            string tOwn = K.Level == 0 ? "PlanUUID" : K.Level == 1 ? "GroupUUID" : null;
+            return aWheres?.Select(w => w.Wheres == null && (w.TableName != null || w.ColumnName != "PlanUUID" && w.ColumnName != "GroupUUID") ? w : new SqlWhere
+            {
+                TableName = w.Wheres != null ? w.TableName : (string)typeof(TEntity).GetField("TableName").GetValue(null), ColumnName = w.ColumnName == tOwn ? "UUID" : w.ColumnName,
+                Connection = w.Connection, Search = w.Search, Value = w.Value, ValueIsColumn = w.ValueIsColumn, Tag = w.Tag, Wheres = TreeWheres(w.Wheres)
+            }).ToList();
+        }
     }
 
     public partial class BPlan
     {
-        /// <summary> Rows of the given plans (for the plan grid, and the grids under plans). </summary>
-        public static SqlWhere GetIndexSearchWhere(List<long> aUuids) { return D.GetWhereContain(ESqlConnectionSign.And, "PlanUUID", aUuids); }
+        /// <summary> Rows of the given plans, on no table: each grid's command takes it on its own (TreeWheres). </summary>
+        public static SqlWhere GetIndexSearchWhere(List<long> aUuids) { return new SqlWhere { ColumnName = "PlanUUID", Connection = ESqlConnectionSign.And, Search = ESqlSearchSign.In, Value = aUuids }; }
 
         public static List<SqlWhere> GetPlanSearchWheres(TreeViewSearchTask aTask) { return SearchWheres(aTask); }
 
         /// <summary> The plan grid's command: the where on the plans of the tree (PlanUUID) picks the plans by their own UUID. </summary>
         public static new DbCommand GridSelectIndexCommand(DBKey aKey, GridReportFilter aReportFilter, List<SqlWhere> aWheres, List<SqlSort> aSorts, SqlColumn aColumn)
         {
-            List<SqlWhere> tWheres = aWheres?.Select(w => w.ColumnName != "PlanUUID" ? w : new SqlWhere
-            {
-                TableName = w.TableName, ColumnName = "UUID", Connection = w.Connection, Search = w.Search, Value = w.Value, ValueIsColumn = w.ValueIsColumn, Tag = w.Tag, Wheres = w.Wheres
-            }).ToList();
-            return BKind<MPlan, JW_Plan, BPlan>.GridSelectIndexCommand(aKey, aReportFilter, tWheres, aSorts, aColumn);
+            return BKind<MPlan, JW_Plan, BPlan>.GridSelectIndexCommand(aKey, aReportFilter, TreeWheres(aWheres), aSorts, aColumn);
         }
     }
 
     public partial class BGroup
     {
-        /// <summary> Rows of the given groups. </summary>
-        public static SqlWhere GetIndexSearchWhere(List<long> aUuids) { return D.GetWhereContain(ESqlConnectionSign.And, "GroupUUID", aUuids); }
+        /// <summary> Rows of the given groups, on no table, as the plans' (TreeWheres). </summary>
+        public static SqlWhere GetIndexSearchWhere(List<long> aUuids) { return new SqlWhere { ColumnName = "GroupUUID", Connection = ESqlConnectionSign.And, Search = ESqlSearchSign.In, Value = aUuids }; }
 
         public static List<SqlWhere> GetGroupSearchWheres(TreeViewSearchTask aTask) { return SearchWheres(aTask); }
+
+        /// <summary> The group grid's command: the where on the groups of the tree (GroupUUID) picks the groups by their own UUID. </summary>
+        public static new DbCommand GridSelectIndexCommand(DBKey aKey, GridReportFilter aReportFilter, List<SqlWhere> aWheres, List<SqlSort> aSorts, SqlColumn aColumn)
+        {
+            return BKind<MGroup, JW_Group, BGroup>.GridSelectIndexCommand(aKey, aReportFilter, TreeWheres(aWheres), aSorts, aColumn);
+        }
     }
 }

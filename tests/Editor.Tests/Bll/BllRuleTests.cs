@@ -68,7 +68,8 @@ namespace Editor.Tests.Bll
         [InlineData(PriceUnit.Percent, PriceStepDirection.Raise, 50, 2.5, 0, 2.5)]
         [InlineData(PriceUnit.Yuan, PriceStepDirection.Reduce, 1.5, 0, 0, 0.5)]
         [InlineData(PriceUnit.Yuan, PriceStepDirection.Reduce, 1.5, 0, 1, 1)]
-        public void PriceEdit_StepsByYuanOrPercentWithinTheLimit(PriceUnit aUnit, PriceStepDirection aDirection, double aValue, double aMax, double aMin, double aExpected)
+        [InlineData(default(PriceUnit), default(PriceStepDirection), 3, 0, 0, 3)]
+        public void PriceEdit_SetsOrStepsByYuanOrPercentWithinTheLimit(PriceUnit aUnit, PriceStepDirection aDirection, double aValue, double aMax, double aMin, double aExpected)
         {
             long tUuid = Keyword("k");
             BKeyword.EditPrice(Task(mKey), mKey, new List<long> { tUuid }, 2.0);

@@ -340,9 +340,10 @@ namespace Editor.Application.Operate.Add
         {
             try
             {
-                // The rule "RealTyKeyword:IsExist" is passed to BKeyword.ToValid as an exclusion.
+                // The template carries no word (each word is checked below), so the rules on the
+                // word, "RealTyKeyword:IsEmpty" and "RealTyKeyword:IsExist", are excluded.
                 // Only the first failure message is shown.
-                var mVaildList = BKeyword.ToValid(_Key, aKeyword, new List<string>() { "RealTyKeyword:IsExist" }, false);
+                var mVaildList = BKeyword.ToValid(_Key, aKeyword, new List<string>() { "RealTyKeyword:IsEmpty", "RealTyKeyword:IsExist" }, false);
                 if (mVaildList != null && mVaildList.Count > 0)
                 {
                     MessageDialog.Show(mVaildList[0].Message);
