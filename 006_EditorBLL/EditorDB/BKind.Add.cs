@@ -17,8 +17,8 @@ namespace Editor.BLL.EditorDB
                 if (p.PropertyType == typeof(string) && p.CanWrite && p.GetValue(aModel) == null) p.SetValue(aModel, "");
         }
 
-        /// <summary> The column a row is known by, the one its add form fills: a creative's title, a highlight's logo, else its name or word. </summary>
-        protected static string MainColumn => new[] { "Title", "LogoImg", "Name", "Word" }.FirstOrDefault(c => Props(typeof(TModel)).ContainsKey(c));
+        /// <summary> The column a row is known by, the one its add form fills: a keyword's word, a creative's title, a highlight's logo, else its name. </summary>
+        protected static string MainColumn => new[] { "Word", "Title", "LogoImg", "Name" }.FirstOrDefault(c => Props(typeof(TModel)).ContainsKey(c));
 
         /// <summary> Repeat holds what makes two rows under one parent the same: the row's main text. </summary>
         public static void UpdateRepeat(TModel aModel)

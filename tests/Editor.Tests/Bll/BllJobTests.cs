@@ -91,7 +91,7 @@ namespace Editor.Tests.Bll
             Assert.Equal("名称“P”已存在", BPlan.ToValid(mKey, new MPlan { Name = "P" }, null, false).Single().Message);
             Assert.True(BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "a", "b" }, new MKeyword()));
 
-            Assert.Equal(new[] { "a", "b" }, Keywords(mKey, tGroup).Select(k => k.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "a", "b" }, Keywords(mKey, tGroup).Select(k => k.Word).OrderBy(n => n));
             Assert.All(Keywords(mKey, tGroup), k => Assert.Equal(EditLocalStatus.Added, k.LocalStatus));
         }
 
@@ -146,13 +146,13 @@ namespace Editor.Tests.Bll
             Assert.True(BKeyword.Paste(Task(mKey), mKey, new List<long> { tTo }, tClip));
 
             MKeyword tCopy = Keywords(mKey, tTo).Single();
-            Assert.Equal("k", tCopy.Name);
+            Assert.Equal("k", tCopy.Word);
             Assert.NotEqual(tSource, tCopy.UUID);
 
             CopyCutPasteModel tGroups = new CopyCutPasteModel { EditType = CopyCutPasteType.Copy, Key = mKey, Indexs = new List<long> { tFrom } };
             Assert.True(BGroup.Paste(Task(mKey), mKey, new List<long> { tPlan2 }, tGroups));
             MGroup tGroupCopy = BGroup.GetList(mKey, null).Single(g => g.PlanUUID == tPlan2 && g.Name == "G");
-            Assert.Equal("k", Keywords(mKey, tGroupCopy.UUID).Single().Name);
+            Assert.Equal("k", Keywords(mKey, tGroupCopy.UUID).Single().Word);
         }
 
         /// <summary> The kinds whose given commands do not all run, with a column of their own. </summary>
@@ -237,7 +237,7 @@ namespace Editor.Tests.Bll
 
             Assert.Equal("P", BPlan.GetList(mKey, null).Single().Name);
             Assert.Equal(("G", tPlan), BGroup.GetList(mKey, null).Select(g => (g.Name, g.PlanUUID)).Single());
-            Assert.Equal("k", BKeyword.GetList(mKey, null).Single().Name);
+            Assert.Equal("k", BKeyword.GetList(mKey, null).Single().Word);
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace Editor.Tests.Bll
             return Keywords(mKey, tGroup).Single().UUID;
         }
 
-        private static readonly List<string> sName = new List<string> { "Name" };
+        private static readonly List<string> sWord = new List<string> { "Word" };
 
         [Theory]
         [InlineData(EWordReplaceOpt.Normal, "B", "x", "AxA")]
@@ -36,8 +36,8 @@ namespace Editor.Tests.Bll
         public void WordReplace_HonoursCaseAndWholeText(EWordReplaceOpt aOpt, string aFind, string aReplace, string aExpected)
         {
             long tUuid = Keyword("AbA");
-            BKeyword.WordReplace(Task(mKey), mKey, new List<long> { tUuid }, new WordReplaceEditModel { Coloums = sName, ROpt = aOpt, FindString = aFind, ReplaceString = aReplace });
-            Assert.Equal(aExpected, BKeyword.GetByIndex(mKey, tUuid).Name);
+            BKeyword.WordReplace(Task(mKey), mKey, new List<long> { tUuid }, new WordReplaceEditModel { Coloums = sWord, ROpt = aOpt, FindString = aFind, ReplaceString = aReplace });
+            Assert.Equal(aExpected, BKeyword.GetByIndex(mKey, tUuid).Word);
         }
 
         [Theory]
@@ -47,9 +47,9 @@ namespace Editor.Tests.Bll
         public void WordInsert_PutsTheTextWhereAsked(EWordInsertPost aPost, string aExpected)
         {
             long tUuid = Keyword("k");
-            AdvEditResult tResult = BKeyword.WordInsert(Task(mKey), mKey, new List<long> { tUuid }, new WordInsertEditModel { Coloums = sName, Post = aPost, InsertString = "-" });
+            AdvEditResult tResult = BKeyword.WordInsert(Task(mKey), mKey, new List<long> { tUuid }, new WordInsertEditModel { Coloums = sWord, Post = aPost, InsertString = "-" });
             Assert.Equal(1, tResult.SuccessCount);
-            Assert.Equal(aExpected, BKeyword.GetByIndex(mKey, tUuid).Name);
+            Assert.Equal(aExpected, BKeyword.GetByIndex(mKey, tUuid).Word);
         }
 
         [Theory]
@@ -59,8 +59,8 @@ namespace Editor.Tests.Bll
         public void URLEdit_ChangesOrAddsTheParameters(string aUrl, string aPairs, string aExpected)
         {
             long tUuid = Keyword(aUrl);
-            BKeyword.URLEdit(Task(mKey), mKey, new List<long> { tUuid }, new URLEditModel { Coloums = sName, URLOpt = EURLEditOpt.ParameterChange, URLString = aPairs });
-            Assert.Equal(aExpected, BKeyword.GetByIndex(mKey, tUuid).Name);
+            BKeyword.URLEdit(Task(mKey), mKey, new List<long> { tUuid }, new URLEditModel { Coloums = sWord, URLOpt = EURLEditOpt.ParameterChange, URLString = aPairs });
+            Assert.Equal(aExpected, BKeyword.GetByIndex(mKey, tUuid).Word);
         }
 
         [Theory]
@@ -122,7 +122,7 @@ namespace Editor.Tests.Bll
             var (_, tGroup) = PlanAndGroup(mKey);
             BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "k" }, new MKeyword());
             List<string> tExclude = aExclude == null ? null : new List<string> { aExclude };
-            List<ValidResult> tErrors = BKeyword.ToValid(mKey, new MKeyword { Name = aName, GroupUUID = tGroup }, tExclude, false);
+            List<ValidResult> tErrors = BKeyword.ToValid(mKey, new MKeyword { Word = aName, GroupUUID = tGroup }, tExclude, false);
             Assert.Equal(aMessage, tErrors.SingleOrDefault()?.Message);
         }
 

@@ -69,6 +69,18 @@ namespace Editor.Tests.Bll
         }
 
         [Fact]
+        public void KeywordText_IsTheWord_AddedEditedAndRepeatDeletedByIt()
+        {
+            var (_, tGroup) = PlanAndGroup(mKey);
+            BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "a", "b", "c" }, new MKeyword());
+            Assert.True(BKeyword.EditWord(Task(mKey), mKey, new List<long> { Keywords(mKey, tGroup).Single(k => k.Word == "c").UUID }, "a"));
+            List<SqlWhere> tWheres = null;
+            BKeyword.DelKeywordByFilter(Task(mKey), mKey, null, null, EDelRepeatKeywordType.Unknown, null, ref tWheres);
+
+            Assert.Equal(new[] { "a", "b" }, Keywords(mKey, tGroup).Where(k => k.LocalStatus != EditLocalStatus.Deleted).Select(k => k.Word).OrderBy(w => w));
+        }
+
+        [Fact]
         public void PhoneAndLogoPicks_WriteTheNumberAndTheLogo()
         {
             var (_, tGroup) = PlanAndGroup(mKey);
