@@ -170,6 +170,7 @@ namespace Editor.BLL.EditorDB
         /// </summary>
         public static DbCommand GridSelectIndexCommand(DBKey aKey, GridReportFilter aReportFilter, List<SqlWhere> aWheres, List<SqlSort> aSorts, SqlColumn aColumn)
         {
+            aWheres = TreeWheres(aWheres);
             DbConnection tConn = DalFactory.DBManager.DBConn.GetConn(aKey);
             return aReportFilter != null && aReportFilter.IsShowReport
                 ? By(EWay.Full) ? D.FullCommand(tConn, aReportFilter.StartDate, aReportFilter.EndDate, aWheres, aSorts, null, new[] { aColumn })

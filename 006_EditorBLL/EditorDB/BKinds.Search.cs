@@ -46,12 +46,6 @@ namespace Editor.BLL.EditorDB
         public static SqlWhere GetIndexSearchWhere(List<long> aUuids) { return new SqlWhere { ColumnName = "PlanUUID", Connection = ESqlConnectionSign.And, Search = ESqlSearchSign.In, Value = aUuids }; }
 
         public static List<SqlWhere> GetPlanSearchWheres(TreeViewSearchTask aTask) { return SearchWheres(aTask); }
-
-        /// <summary> The plan grid's command: the where on the plans of the tree (PlanUUID) picks the plans by their own UUID. </summary>
-        public static new DbCommand GridSelectIndexCommand(DBKey aKey, GridReportFilter aReportFilter, List<SqlWhere> aWheres, List<SqlSort> aSorts, SqlColumn aColumn)
-        {
-            return BKind<MPlan, JW_Plan, BPlan>.GridSelectIndexCommand(aKey, aReportFilter, TreeWheres(aWheres), aSorts, aColumn);
-        }
     }
 
     public partial class BGroup
@@ -60,11 +54,5 @@ namespace Editor.BLL.EditorDB
         public static SqlWhere GetIndexSearchWhere(List<long> aUuids) { return new SqlWhere { ColumnName = "GroupUUID", Connection = ESqlConnectionSign.And, Search = ESqlSearchSign.In, Value = aUuids }; }
 
         public static List<SqlWhere> GetGroupSearchWheres(TreeViewSearchTask aTask) { return SearchWheres(aTask); }
-
-        /// <summary> The group grid's command: the where on the groups of the tree (GroupUUID) picks the groups by their own UUID. </summary>
-        public static new DbCommand GridSelectIndexCommand(DBKey aKey, GridReportFilter aReportFilter, List<SqlWhere> aWheres, List<SqlSort> aSorts, SqlColumn aColumn)
-        {
-            return BKind<MGroup, JW_Group, BGroup>.GridSelectIndexCommand(aKey, aReportFilter, TreeWheres(aWheres), aSorts, aColumn);
-        }
     }
 }

@@ -58,9 +58,11 @@ namespace Editor.BLL.ImportExport
             }
         }
 
+        /// <summary> The row's own name: a keyword's word, else its name, else its title. </summary>
         internal static string Name(object aModel)
         {
-            return aModel?.GetType().GetProperty("Name")?.GetValue(aModel) as string;
+            object Text(string aColumn) => aModel?.GetType().GetProperty(aColumn)?.GetValue(aModel);
+            return (Text("Word") ?? Text("Name") ?? Text("Title")) as string;
         }
 
         internal static long Uuid(object aModel)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Editor.BLL.EditorDB;
 using Editor.BLL.Factory;
+using Editor.BLL.ImportExport;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Download;
@@ -148,17 +149,11 @@ namespace Editor.BLL.Online.Upload
                     {
                         DataType = tType,
                         isError = tError != null && tError.IsError,
-                        ErrorData = tError != null && tError.IsError ? new UploadCheckErrorItem { DataType = tType.ToString(), Name = NameOf(m), Desc = tError.Message } : null
+                        ErrorData = tError != null && tError.IsError ? new UploadCheckErrorItem { DataType = tType.ToString(), Name = CsvRows.Name(m), Desc = tError.Message } : null
                     });
                 }
             }
             return tResult;
-        }
-
-        /// <summary> The row's name, for the error lists. </summary>
-        internal static string NameOf(object aRow)
-        {
-            return aRow?.GetType().GetProperty("Name")?.GetValue(aRow) as string;
         }
     }
 
@@ -204,7 +199,7 @@ namespace Editor.BLL.Online.Upload
                         {
                             tAllOk = false;
                             tItem.isError = true;
-                            tItem.ErrorData = new UploadWorkErrorItem { DataType = tType.ToString(), Name = UploadCheckData.NameOf(k.Rows(mKey, "UUID", new List<long> { u }).FirstOrDefault()), Desc = ex.Message };
+                            tItem.ErrorData = new UploadWorkErrorItem { DataType = tType.ToString(), Name = CsvRows.Name(k.Rows(mKey, "UUID", new List<long> { u }).FirstOrDefault()), Desc = ex.Message };
                         }
                         mTask.ReportValue(++tDone, tTotal, tItem);
                     }

@@ -99,7 +99,7 @@ namespace Editor.DalSQLite.EditorDB
         public DbCommand GetDefaultTagCommand(DbConnection aConn, long aIndex) => DefaultTagCommand(aConn, new List<long> { aIndex });
         public DbCommand GetDeleteCommand(DbConnection aConn, long aUuid) => DeleteCommand(aConn, aUuid);
         public DbCommand GetDeleteReAddCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => DeleteReAddCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetRepeatValidCommand(DbConnection aConn, long aParentUUID) => RepeatValidCommand(aConn, "GroupUUID", aParentUUID, "Name");
+        public DbCommand GetRepeatValidCommand(DbConnection aConn, long aParentUUID) => RepeatValidCommand(aConn, "GroupUUID", aParentUUID, "Word");
         public DbCommand GetRestoreCommand(DbConnection aConn, List<SqlWhere> aWhere) => RestoreCommand(aConn, aWhere);
         public DbCommand GetRestoreCommand(DbConnection aConn, long aUuid) => RestoreCommand(aConn, aUuid);
         public DbCommand GetSelectFullCommand(DbConnection aConn, DateTime aStartDate, DateTime aEndDate, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => FullCommand(aConn, aStartDate, aEndDate, aWhere, aSorts, aGroups, aColumns);

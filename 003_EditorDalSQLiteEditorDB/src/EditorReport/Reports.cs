@@ -54,7 +54,7 @@ namespace Editor.DalSQLite.EditorReport
         {
             Match order = Regex.Match(aGiven, @"vw_KeywordDaily[\s\S]*ORDER BY (Click|Impression|Cost) DESC", RegexOptions.IgnoreCase);
             if (!order.Success || !AttachAccount(aConn)) return null;
-            return "SELECT SUM(R.Click) AS Click,SUM(R.Impression) AS Impression,P.Name AS PlanName,G.Name AS Groupname,K.Name AS Word,SUM(R.Cost) AS Cost"
+            return "SELECT SUM(R.Click) AS Click,SUM(R.Impression) AS Impression,P.Name AS PlanName,G.Name AS Groupname,K.Word AS Word,SUM(R.Cost) AS Cost"
                 + " FROM JW_KeywordRpt R LEFT JOIN Account.JW_Keyword K ON K.ID=R.UUID LEFT JOIN Account.JW_Plan P ON P.UUID=K.PlanUUID LEFT JOIN Account.JW_Group G ON G.UUID=K.GroupUUID"
                 + " WHERE R.Date BETWEEN @Start AND @End GROUP BY R.UUID ORDER BY " + order.Groups[1].Value + " DESC LIMIT @Count";
         }

@@ -193,7 +193,7 @@ namespace Editor.BLL.ImportExport.Batch
 
         private static string Name(object aModel)
         {
-            return CsvRows.Name(aModel) ?? aModel.GetType().GetProperty("Title")?.GetValue(aModel) as string;
+            return CsvRows.Name(aModel);
         }
 
         internal string PlanName(long aUuid) { return aUuid == 0 ? "" : Name(Stored(EDataType.Plan, aUuid)); }

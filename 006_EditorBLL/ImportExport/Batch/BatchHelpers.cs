@@ -26,7 +26,7 @@ namespace Editor.BLL.ImportExport.Batch
         {
             [EDataType.Plan] = new[] { CsvRows.PlanName },
             [EDataType.Group] = new[] { CsvRows.PlanName, CsvRows.GroupName, "Price", "AdPlatformOS", "Pause" },
-            [EDataType.Keyword] = new[] { CsvRows.PlanName, CsvRows.GroupName, "Name", "MatchType", "Price", "VisitUrl", "Pause" },
+            [EDataType.Keyword] = new[] { CsvRows.PlanName, CsvRows.GroupName, "Word", "MatchType", "Price", "VisitUrl", "Pause" },
             [EDataType.Idea] = new[] { CsvRows.PlanName, CsvRows.GroupName, "Title", "Desc1", "VisitUrl", "ShowUrl", "Pause" }
         };
 

@@ -47,7 +47,7 @@ namespace Editor.Tests.Bll
             Assert.Equal(3, tResult.DicCheckItem[EBatchDataType.PlanNoneIdKeyword].Single().Line);
 
             Assert.False(new BatchWorkData(Task(mKey), tResult).BatchWork());
-            Assert.Equal(new[] { "added:0", "old:2.5" }, Keywords(mKey, tGroup).Select(k => k.Name + ":" + k.Price).OrderBy(n => n));
+            Assert.Equal(new[] { "added:0", "old:2.5" }, Keywords(mKey, tGroup).Select(k => k.Word + ":" + k.Price).OrderBy(n => n));
         }
 
         [Theory]

@@ -48,7 +48,7 @@ namespace Editor.Tests.Bll
             List<long> Grid(SqlWhere aTree)
             {
                 List<long> tRows = new List<long>();
-                using (DbCommand c = (DbCommand)tGrid.Invoke(null, new object[] { mKey, new GridReportFilter(), new List<SqlWhere> { aTree }, tConfig.DefaultSort, tConfig.IndexColumn }))
+                using (DbCommand c = (DbCommand)tGrid.Invoke(null, new object[] { mKey, new GridReportFilter { IsShowReport = true, StartDate = DateTime.Today, EndDate = DateTime.Today }, new List<SqlWhere> { aTree }, tConfig.DefaultSort, tConfig.IndexColumn }))
                 using (DbDataReader r = c.ExecuteReader())
                     while (r.Read()) tRows.Add(Convert.ToInt64(r[0]));
                 return tRows;

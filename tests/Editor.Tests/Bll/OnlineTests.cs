@@ -33,7 +33,7 @@ namespace Editor.Tests.Bll
         {
             var (_, tGroup) = PlanAndGroup(mKey);
             BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "a", "b" }, new MKeyword());
-            long tChosen = Keywords(mKey, tGroup).Single(k => k.Name == "a").UUID;
+            long tChosen = Keywords(mKey, tGroup).Single(k => k.Word == "a").UUID;
 
             UploadCheckResult tCheck = new UploadCheckData(Task(mKey), null, new UploadSelectResult { DataType = EDataType.Keyword, UuidList = new List<long> { tChosen } }).Check();
 
