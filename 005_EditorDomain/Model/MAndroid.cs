@@ -22,6 +22,9 @@ namespace Editor.Domain.EditorDB
             }
         }
 
+        /// <summary> Its parents' names and report figures, as the grid shows them (GridLoadData fills it). </summary>
+        public MGridRow Grid { get; set; }
+
         /// <summary> The column each field of the edit panel is saved in. </summary>
         public static class DBProperty
         {

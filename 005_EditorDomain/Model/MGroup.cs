@@ -21,5 +21,8 @@ namespace Editor.Domain.EditorDB
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ProSelected)));
             }
         }
+
+        /// <summary> Its parents' names and report figures, as the grid shows them (GridLoadData fills it). </summary>
+        public MGridRow Grid { get; set; }
     }
 }

@@ -158,15 +158,28 @@ namespace Editor.BLL.EditorDB
             return GetList(aKey, new List<long> { aUuid }).FirstOrDefault();
         }
 
-        /// <summary> Rows of the grid for the given uuids, as models, in the order asked for. </summary>
+        /// <summary>
+        /// Rows of the grid for the given uuids, as models, in the order asked for; each with its Grid:
+        /// its parents' names and, with the report shown, its figures summed over the report's days.
+        /// </summary>
         public static List<object> GridLoadData(DBKey aKey, List<long> aUUIDs, GridReportFilter aReportFilter, params SqlColumn[] aColumns)
         {
-            return GetList(aKey, aUUIDs, aColumns).OrderBy(m => aUUIDs.IndexOf(Convert.ToInt64(Get(m, "UUID")))).Cast<object>().ToList();
+            List<TModel> tList = new List<TModel>();
+            Read(aKey, c =>
+            {
+                using (DbCommand tComm = aReportFilter != null && aReportFilter.IsShowReport
+                    ? D.FullCommand(c, aReportFilter.StartDate, aReportFilter.EndDate, UuidWheres(aUUIDs), null, null, aColumns)
+                    : D.UnionCommand(c, UuidWheres(aUUIDs), null, null, aColumns))
+                using (DbDataReader r = tComm.ExecuteReader())
+                    while (r.Read()) { TModel m = Map<TModel>(r); Set(m, "Grid", Map<MGridRow>(r)); tList.Add(m); }
+                return true;
+            });
+            return tList.OrderBy(m => aUUIDs.IndexOf(Convert.ToInt64(Get(m, "UUID")))).Cast<object>().ToList();
         }
 
         /// <summary>
-        /// The command that selects the grid's uuids under the filters and sorts; with the report
-        /// shown, over the rows joined with their figures of the report's days (so they sort by them).
+        /// The command that selects the grid's uuids under the filters and sorts, over the rows joined
+        /// with their parents' names and, with the report shown, their figures of the report's days (so they sort by them).
         /// </summary>
         public static DbCommand GridSelectIndexCommand(DBKey aKey, GridReportFilter aReportFilter, List<SqlWhere> aWheres, List<SqlSort> aSorts, SqlColumn aColumn)
         {
@@ -175,7 +188,7 @@ namespace Editor.BLL.EditorDB
             return aReportFilter != null && aReportFilter.IsShowReport
                 ? By(EWay.Full) ? D.FullCommand(tConn, aReportFilter.StartDate, aReportFilter.EndDate, aWheres, aSorts, null, new[] { aColumn })
                 : D.GetSelectFullCommand(tConn, aReportFilter.StartDate, aReportFilter.EndDate, aWheres, aSorts, null, new[] { aColumn })
-                : D.GetSelectCommand(tConn, aWheres, aSorts, null, new[] { aColumn });
+                : D.UnionCommand(tConn, aWheres, aSorts, null, new[] { aColumn });
         }
 
         /// <summary> The uuids among aUuids whose rows exist. </summary>

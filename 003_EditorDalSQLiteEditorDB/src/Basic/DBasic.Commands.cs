@@ -161,7 +161,7 @@ namespace Editor.DalSQLite.Basic
         }
 
         /// <summary> The rows with the names of their plan (PlanName) and group (GroupName) where they have them. </summary>
-        protected DbCommand UnionCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, SqlColumn[] aColumns)
+        public DbCommand UnionCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, SqlColumn[] aColumns)
         {
             return SelectCommand(aConn, Columns(Table, aColumns) + Names(), Joined(), aWhere, aSorts, aGroups);
         }
@@ -179,12 +179,12 @@ namespace Editor.DalSQLite.Basic
                 + (InGroup ? " LEFT JOIN " + JW_Group.TableName + " ON " + Table + ".GroupUUID=" + JW_Group.TableName + ".UUID" : "");
         }
 
-        /// <summary> The union rows with their report sums (impressions, clicks, cost) between two dates. </summary>
+        /// <summary> The union rows with their report sums (impressions, clicks, cost; click rate and cost per click) between two dates. </summary>
         public DbCommand FullCommand(DbConnection aConn, DateTime aStartDate, DateTime aEndDate, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, SqlColumn[] aColumns)
         {
             string report = "(SELECT UUID,SUM(Impression) AS Impression,SUM(Click) AS Click,SUM(Cost) AS Cost FROM " + Table + "Rpt WHERE Date BETWEEN @Start AND @End GROUP BY UUID) R";
             DbCommand comm = SelectCommand(aConn, Columns(Table, aColumns) + Names() + ","
-                + "IFNULL(R.Impression,0) AS Impression,IFNULL(R.Click,0) AS Click,IFNULL(R.Cost,0) AS Cost", Joined() + " LEFT JOIN " + report + " ON " + Table + ".UUID=R.UUID", aWhere, aSorts, aGroups);
+                + "IFNULL(R.Impression,0) AS Impression,IFNULL(R.Click,0) AS Click,IFNULL(R.Cost,0) AS Cost,IFNULL(R.Click*1.0/R.Impression,0) AS Ctr,IFNULL(R.Cost/R.Click,0) AS Cpc", Joined() + " LEFT JOIN " + report + " ON " + Table + ".UUID=R.UUID", aWhere, aSorts, aGroups);
             SetParameter(comm, "Start", aStartDate.Date);
             SetParameter(comm, "End", aEndDate.Date);
             return comm;
