@@ -271,7 +271,7 @@ namespace Editor.BLL.EditorDB
             { "BSeniorCss", EWay.Insert | EWay.Columns | EWay.Update | EWay.Where | EWay.ReAdd },
             { "BSeniorBanner", EWay.Insert | EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
             { "BSeniorBooking", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd | EWay.Full },
-            { "BSeniorGolden", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
+            { "BSeniorGolden", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.ReAdd | EWay.Full },
             { "BSeniorBooth", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where | EWay.ReAdd | EWay.Full },
             { "BSeniorDetail", EWay.Bare | EWay.ReadAdd | EWay.Whole | EWay.ReAdd | EWay.Where | EWay.Full },
             { "BSeniorImgLink", EWay.Bare | EWay.ReadAdd | EWay.Update | EWay.Where | EWay.Full },

@@ -5,7 +5,9 @@ using System.Linq;
 using Editor.BLL.EditorDB;
 using Editor.BLL.Factory;
 using Editor.Domain.Common.Report;
+using Editor.Domain.Config;
 using Editor.Domain.EditorDB;
+using Editor.Domain.SQL.Model;
 using Xunit;
 
 namespace Editor.Tests.Bll
@@ -31,6 +33,13 @@ namespace Editor.Tests.Bll
             GridReportFilter tRange = new GridReportFilter { IsShowReport = true, StartDate = new DateTime(2026, 1, 2), EndDate = new DateTime(2026, 1, 4) };
             MGridRow tGrid = ((MKeyword)BKeyword.GridLoadData(mKey, new List<long> { tUuid }, tRange).Single()).Grid;
             Assert.Equal(("P", "G", 50L, 5L, 5.0), (tGrid.PlanName, tGrid.GroupName, tGrid.Impression, tGrid.Click, tGrid.Cost));
+
+            // The index query sorts by the parents' names with the report hidden, by every report column with it shown (the golden grid's too).
+            foreach (var (tReport, tColumn) in new[] { (null, "GroupName"), (tRange, "Ctr"), (tRange, "Cpc") })
+                using (DbCommand tComm = BKeyword.GridSelectIndexCommand(mKey, tReport, new List<SqlWhere>(), new List<SqlSort> { new SqlSort { ColumnName = tColumn } }, DataGridConfig.Keyword.IndexColumn))
+                    Assert.Equal(tUuid, Convert.ToInt64(tComm.ExecuteScalar()));
+            using (DbCommand tComm = BSeniorGolden.GridSelectIndexCommand(mKey, tRange, new List<SqlWhere>(), new List<SqlSort> { new SqlSort { ColumnName = "Cost" } }, DataGridConfig.SeniorGolden.IndexColumn))
+                Assert.Null(tComm.ExecuteScalar());
         }
     }
 }
