@@ -151,9 +151,9 @@ namespace Editor.Application.Center
                             {
                                 return;
                             }
-                            // Lower-cased sort path is the column name used as the filter key and
+                            // The sort path, as written, is the column name used as the filter key and
                             // later as SearchName in FilterSure_Delegate.
-                            var columnName = column.SortMemberPath.ToLower();
+                            var columnName = column.SortMemberPath;
                             var header = column.Header.ToString();
 
                             ConcurrentDictionary<string, MHeaderSearch> dic = new ConcurrentDictionary<string, MHeaderSearch>();
