@@ -1289,15 +1289,14 @@ namespace Editor.Application.Center
                     {
                         _currentOrder = new List<SqlSort>();
                         ESqlOrder order = ESqlOrder.Desc;
-                        // Ascending maps to ESqlOrder.Desc and Descending maps to ESqlOrder.Asc.
                         // If there is no direction, order keeps its initial value of Desc.
                         switch (sortDirection)
                         {
                             case ListSortDirection.Ascending:
-                                order = ESqlOrder.Desc;
+                                order = ESqlOrder.Asc;
                                 break;
                             case ListSortDirection.Descending:
-                                order = ESqlOrder.Asc;
+                                order = ESqlOrder.Desc;
                                 break;
                         }
                         // The CTR column is sorted by two report columns, Impression then Click,
