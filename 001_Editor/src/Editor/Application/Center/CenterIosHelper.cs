@@ -559,10 +559,7 @@ namespace Editor.Application.Center
                         case "广告ID":
                         case "UUID":
                             mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(Domain.Common.CommonDataSource.HeaderSearchSign);
-                            // An empty key is passed for the id column and for the created-date
-                            // column. FilterButton_Click then receives that empty key as the
-                            // search name.
-                            this.mPopupFilter.Popup("", tColumnHeader, tToggleButton, FilterEnum.TextFilter, 2, false);
+                            this.mPopupFilter.Popup(nameof(JW_Ios.ID), tColumnHeader, tToggleButton, FilterEnum.TextFilter, 2, false);
                             break;
                         case "Keyword":
                         case "关键词":

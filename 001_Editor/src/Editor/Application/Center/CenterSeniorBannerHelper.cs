@@ -1327,11 +1327,11 @@ namespace Editor.Application.Center
 							break;
 						case "分组":
 							this.mFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(Domain.Common.CommonDataSource.HeaderSearchSign);
-							this.mFilter.Popup("L_GroupName", aHeader, tButton, FilterEnum.TextFilter, 2);
+							this.mFilter.Popup("GroupName", aHeader, tButton, FilterEnum.TextFilter, 2);
 							break;
 						case "名称":
 							this.mFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(Domain.Common.CommonDataSource.HeaderSearchSign);
-							this.mFilter.Popup("L_Text", aHeader, tButton, FilterEnum.TextFilter, 2);
+							this.mFilter.Popup(nameof(JW_SeniorBanner.Title), aHeader, tButton, FilterEnum.TextFilter, 2);
 							break;
 						case "创建时间":
 							this.mFilter.Popup("CreateTime", aHeader, tButton, FilterEnum.DateFilter, 2);
@@ -1369,7 +1369,7 @@ namespace Editor.Application.Center
 							break;
 						case "标签":
 							this.mFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(Domain.Common.CommonDataSource.HeaderSearchSign);
-							this.mFilter.Popup("N_TagText", aHeader, tButton, FilterEnum.TextFilter, 2);
+							this.mFilter.Popup(nameof(JW_SeniorBanner.Tag), aHeader, tButton, FilterEnum.TextFilter, 2);
 							break;
 						case "设备":
 							this.mFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(Domain.Common.CommonDataSource.TagSource);

@@ -1246,98 +1246,98 @@ namespace Editor.Application.Center
                         case 3044113588u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 1674675051u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 990848506u:
                             // 日期筛选
-                            _mPopFilter.Popup("DateFilter", tHeaderName, button, FilterEnum.DateFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.DateFilter, 2, false);
                             break;
                         case 4156988768u:
                             // 纯数字筛选
-                            _mPopFilter.Popup("DigitFilter", tHeaderName, button, FilterEnum.DigitFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.DigitFilter, 2, false);
                             break;
                         // These numeric columns pass 0 as the second argument where the others
                         // pass 2.
                         case 2609321693u:
                             // 纯数字筛选
-                            _mPopFilter.Popup("DigitFilter", tHeaderName, button, FilterEnum.DigitFilter, 0, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.DigitFilter, 0, false);
                             break;
                         case 1716387134u:
                             // 纯数字筛选
-                            _mPopFilter.Popup("DigitFilter", tHeaderName, button, FilterEnum.DigitFilter, 0, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.DigitFilter, 0, false);
                             break;
                         case 3382067675u:
                             // 纯数字筛选
-                            _mPopFilter.Popup("DigitFilter", tHeaderName, button, FilterEnum.DigitFilter, 0, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.DigitFilter, 0, false);
                             break;
                         case 807701678u:
                             // 纯数字筛选
-                            _mPopFilter.Popup("DigitFilter", tHeaderName, button, FilterEnum.DigitFilter, 0, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.DigitFilter, 0, false);
                             break;
                         case 283146202u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 1266414992u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 1398022425u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 571078921u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 1564441563u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 1293330340u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 2253498664u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 2856525178u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 766923049u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 617437207u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 948339013u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 3321761642u:
                             // 文本筛选
                             _mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                            _mPopFilter.Popup("TextFilter", tHeaderName, button, FilterEnum.TextFilter, 2, false);
+                            _mPopFilter.Popup(tColumn.SortMemberPath, tHeaderName, button, FilterEnum.TextFilter, 2, false);
                             break;
                         case 621580159u:
                             // 标签

@@ -534,11 +534,11 @@ namespace Editor.Application.Center
                                 FilterEnum.DigitFilter, 0, false);
                             break;
                         case SeniorCssReportColumnConfig.RCtr:
-                            mFilter.Popup("点击率", tempColumnHeader, tempToggle,
+                            mFilter.Popup("Ctr", tempColumnHeader, tempToggle,
                                 FilterEnum.DigitFilter, 0, false);
                             break;
                         case SeniorCssReportColumnConfig.RCpc:
-                            mFilter.Popup("平均出价", tempColumnHeader, tempToggle,
+                            mFilter.Popup("Cpc", tempColumnHeader, tempToggle,
                                 FilterEnum.DigitFilter, 0, false);
                             break;
                         case SeniorCssConfig.RequestLimit:

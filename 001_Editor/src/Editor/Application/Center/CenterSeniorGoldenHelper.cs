@@ -898,10 +898,10 @@ namespace Editor.Application.Center
                             mPopFilter.Popup(nameof(JW_SeniorGoldenRpt.Click), displayname, toggle, FilterEnum.DigitFilter, 0, false);
                             break;
                         case "totalctr":
-                            mPopFilter.Popup("total_ctr", displayname, toggle, FilterEnum.DigitFilter, 0, false);
+                            mPopFilter.Popup("Ctr", displayname, toggle, FilterEnum.DigitFilter, 0, false);
                             break;
                         case "totalcpc":
-                            mPopFilter.Popup("total_cpc", displayname, toggle, FilterEnum.DigitFilter, 0, false);
+                            mPopFilter.Popup("Cpc", displayname, toggle, FilterEnum.DigitFilter, 0, false);
                             break;
                         case "fgid":
                             mPopFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);

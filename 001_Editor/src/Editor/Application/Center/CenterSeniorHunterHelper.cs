@@ -352,7 +352,7 @@ namespace Editor.Application.Center {
                         _PopupFilter.Popup("投放网址", aHeader, btn, FilterEnum.DigitFilter, 0);
                         break;
                     case "平均出价":
-                        _PopupFilter.Popup("平均出价", aHeader, btn, FilterEnum.DigitFilter, 0);
+                        _PopupFilter.Popup("Cpc", aHeader, btn, FilterEnum.DigitFilter, 0);
                         break;
                     case "账户数":
                         _PopupFilter.Popup("账户数", aHeader, btn, FilterEnum.DigitFilter, 0);
@@ -363,11 +363,11 @@ namespace Editor.Application.Center {
                         break;
                     case "计划名":
                         _PopupFilter.FilterSignSource = Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                        _PopupFilter.Popup("计划名", aHeader, btn, FilterEnum.TextFilter, 2);
+                        _PopupFilter.Popup("PlanName", aHeader, btn, FilterEnum.TextFilter, 2);
                         break;
                     case "组名称":
                         _PopupFilter.FilterSignSource = Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                        _PopupFilter.Popup("组名称", aHeader, btn, FilterEnum.TextFilter, 2);
+                        _PopupFilter.Popup("GroupName", aHeader, btn, FilterEnum.TextFilter, 2);
                         break;
                     case "标签":
                         _PopupFilter.FilterItemSource = Convert.HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
