@@ -993,10 +993,10 @@ namespace Editor.Application.Center
                                 Fliter_Filter.Popup(nameof(JW_HighlightRpt.Impression), colName, toggleButton, FilterEnum.DigitFilter, 0, false);
                                 break;
                             case "点击率":
-                                Fliter_Filter.Popup("CTRFilter", colName, toggleButton, FilterEnum.DigitFilter, 0, false);
+                                Fliter_Filter.Popup("Ctr", colName, toggleButton, FilterEnum.DigitFilter, 0, false);
                                 break;
                             case "平均点击价格":
-                                Fliter_Filter.Popup("CPCFilter", colName, toggleButton, FilterEnum.DigitFilter, 0, false);
+                                Fliter_Filter.Popup("Cpc", colName, toggleButton, FilterEnum.DigitFilter, 0, false);
                                 break;
                             case "高亮词":
                                 Fliter_Filter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);

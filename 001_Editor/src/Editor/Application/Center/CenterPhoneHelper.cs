@@ -459,7 +459,7 @@ namespace Editor.Application.Center
 						popupFilter.Popup(nameof(JW_PhoneRpt.Impression), @header, toggleButton, FilterEnum.DigitFilter, 0, false);
 						break;
 					case "消费计费价CPC":
-						popupFilter.Popup("", @header, toggleButton, FilterEnum.DigitFilter, 0, false);
+						popupFilter.Popup("Cpc", @header, toggleButton, FilterEnum.DigitFilter, 0, false);
 						break;
 					case "URL":
 						popupFilter.FilterSignSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);

@@ -452,13 +452,13 @@ namespace Editor.Application.Center
                             break;
                         case "长尾词点击率":
                             {
-                                m_PopupFilter.Popup("m_dbCtr1day", name, header, FilterEnum.DigitFilter, 0);
+                                m_PopupFilter.Popup("Ctr", name, header, FilterEnum.DigitFilter, 0);
                             }
                             break;
                         case "平均点击价格":
                             {
                                 //数字的精度（范围）
-                                m_PopupFilter.Popup("m_dbCpc1day", name, header, FilterEnum.DigitFilter, 0);
+                                m_PopupFilter.Popup("Cpc", name, header, FilterEnum.DigitFilter, 0);
                             }
                             break;
                         case "标记":

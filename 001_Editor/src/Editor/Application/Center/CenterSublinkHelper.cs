@@ -593,10 +593,10 @@ namespace Editor.Application.Center
                                 this.headPopup.Popup(nameof(JW_SublinkRpt.Impression), Title, button, FilterEnum.DigitFilter, 0);
                                 break;
                             case "CTR":
-                                this.headPopup.Popup(FilterEnum.RCtr.ToString(), Title, button, FilterEnum.DigitFilter, 0);
+                                this.headPopup.Popup("Ctr", Title, button, FilterEnum.DigitFilter, 0);
                                 break;
                             case "CPC":
-                                this.headPopup.Popup(FilterEnum.RCpc.ToString(), Title, button, FilterEnum.DigitFilter, 0);
+                                this.headPopup.Popup("Cpc", Title, button, FilterEnum.DigitFilter, 0);
                                 break;
                             case "操作人":
                                 this.headPopup.FilterSignSource = Editor.Application.Center.Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
