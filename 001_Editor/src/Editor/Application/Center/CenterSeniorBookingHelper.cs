@@ -655,7 +655,7 @@ namespace Editor.Application.Center
                         break;
                     case AppStrings.SeniorBooking_Grid_Column_Campaign:
                         this.mPopupFilter.FilterSignSource = Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                        this.mPopupFilter.Popup(FilterColumns.Campaign.ToString(), lHeaderName, lCheckBox, FilterEnum.TextFilter, 2, false);
+                        this.mPopupFilter.Popup("PlanName", lHeaderName, lCheckBox, FilterEnum.TextFilter, 2, false);
                         break;
                     case AppStrings.SeniorBooking_Grid_Column_Placement:
                         this.mPopupFilter.FilterSignSource = Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
@@ -663,7 +663,7 @@ namespace Editor.Application.Center
                         break;
                     case AppStrings.SeniorBooking_Grid_Column_Adgroup:
                         this.mPopupFilter.FilterSignSource = Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                        this.mPopupFilter.Popup(FilterColumns.Adgroup.ToString(), lHeaderName, lCheckBox, FilterEnum.TextFilter, 2, false);
+                        this.mPopupFilter.Popup("GroupName", lHeaderName, lCheckBox, FilterEnum.TextFilter, 2, false);
                         break;
                     case AppStrings.SeniorBooking_Grid_Column_Creative:
                         this.mPopupFilter.FilterSignSource = Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);

@@ -1300,12 +1300,13 @@ namespace Editor.Application.Center
                                 case "推广名称":
                                     {
                                         mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                        mPopupFilter.Popup("KeyWordTopBudgetModel.UnitName", searchHeader, tb, FilterEnum.TextFilter, (int)(ShowFixedType.LeftUp), false);
+                                        mPopupFilter.Popup(nameof(JW_SeniorDetail.Name), searchHeader, tb, FilterEnum.TextFilter, (int)(ShowFixedType.LeftUp), false);
                                         break;
                                     }
                                 case "创意标题":
                                     {
-                                        mPopupFilter.Popup("CreativeMaster.Title", searchHeader, tb, FilterEnum.DateFilter, (int)(ShowFixedType.LeftUp), false);
+                                        mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
+                                        mPopupFilter.Popup(nameof(JW_SeniorDetail.Title), searchHeader, tb, FilterEnum.TextFilter, (int)(ShowFixedType.LeftUp), false);
                                         break;
                                     }
                                 case "计划日预算":
@@ -1361,13 +1362,13 @@ namespace Editor.Application.Center
                                 case "创意描述":
                                     {
                                         mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                        mPopupFilter.Popup("CreativeMaster.Description1", searchHeader, tb, FilterEnum.TextFilter, (int)(ShowFixedType.LeftUp), false);
+                                        mPopupFilter.Popup(nameof(JW_SeniorDetail.DescText), searchHeader, tb, FilterEnum.TextFilter, (int)(ShowFixedType.LeftUp), false);
                                         break;
                                     }
                                 case "访问URL":
                                     {
                                         mPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                        mPopupFilter.Popup("CreativeMaster.PathUrl", searchHeader, tb, FilterEnum.TextFilter, (int)(ShowFixedType.LeftUp), false);
+                                        mPopupFilter.Popup(nameof(JW_SeniorDetail.TargetUrl), searchHeader, tb, FilterEnum.TextFilter, (int)(ShowFixedType.LeftUp), false);
                                         break;
                                     }
                                 case "移动访问URL":

@@ -571,11 +571,11 @@ namespace Editor.Application.Center
 							break;
 						case "链接标题":
 							this._CommPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
+							_CommPopupFilter.Popup(nameof(JW_SeniorImgLink.Title), ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
 							break;
 						case "URL链接":
 							this._CommPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
+							_CommPopupFilter.Popup(nameof(JW_SeniorImgLink.Link), ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
 							break;
 						case "创建时间":
 							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.DateFilter, 2, false);
@@ -590,10 +590,10 @@ namespace Editor.Application.Center
 							_CommPopupFilter.Popup(nameof(JW_SeniorImgLinkRpt.Impression), ColumnHeader, ExcelFilter, FilterEnum.DigitFilter, 0, false);
 							break;
 						case "点击率":
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.DigitFilter, 0, false);
+							_CommPopupFilter.Popup("Ctr", ColumnHeader, ExcelFilter, FilterEnum.DigitFilter, 0, false);
 							break;
 						case "CPC":
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.DigitFilter, 0, false);
+							_CommPopupFilter.Popup("Cpc", ColumnHeader, ExcelFilter, FilterEnum.DigitFilter, 0, false);
 							break;
 						case "备注":
 							this._CommPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
@@ -605,19 +605,19 @@ namespace Editor.Application.Center
 							break;
 						case "活动标题":
 							this._CommPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
+							_CommPopupFilter.Popup(nameof(JW_SeniorImgLink.SubpathText1), ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
 							break;
 						case "头条标题":
 							this._CommPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
+							_CommPopupFilter.Popup(nameof(JW_SeniorImgLink.SubpathText2), ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
 							break;
 						case "活动链接":
 							this._CommPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
+							_CommPopupFilter.Popup(nameof(JW_SeniorImgLink.SubpathUrl1), ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
 							break;
 						case "头条链接":
 							this._CommPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-							_CommPopupFilter.Popup("EditStateFilter", ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
+							_CommPopupFilter.Popup(nameof(JW_SeniorImgLink.SubpathUrl2), ColumnHeader, ExcelFilter, FilterEnum.TextFilter, 2, false);
 							break;
 						case "素材名称":
 							this._CommPopupFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);

@@ -558,7 +558,7 @@ namespace Editor.Application.Center
                                 // header search sign list. Enum columns take their items from the
                                 // matching common data source instead.
                                 mPopupHeader.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                mPopupHeader.Popup("精准筛选", sColumnHeader, sToggleButton, FilterEnum.TextFilter, 2, false);
+                                mPopupHeader.Popup(sColumn.SortMemberPath, sColumnHeader, sToggleButton, FilterEnum.TextFilter, 2, false);
                                 break;
                             }
                         case "审核状态":
@@ -579,7 +579,7 @@ namespace Editor.Application.Center
                         case "移动URL":
                             {
                                 mPopupHeader.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                                mPopupHeader.Popup("文本搜索", sColumnHeader, sToggleButton, FilterEnum.TextFilter, 2, false);
+                                mPopupHeader.Popup(sColumn.SortMemberPath, sColumnHeader, sToggleButton, FilterEnum.TextFilter, 2, false);
                                 break;
                             }
                         case "更改时间":
@@ -597,7 +597,7 @@ namespace Editor.Application.Center
                         case "推广计划UUID":
                         case "广告账户UUID":
                             {
-                                mPopupHeader.Popup("精准筛选", sColumnHeader, sToggleButton, FilterEnum.DigitFilter, 0, false);
+                                mPopupHeader.Popup(sColumn.SortMemberPath, sColumnHeader, sToggleButton, FilterEnum.DigitFilter, 0, false);
                                 break;
                             }
                         case "编辑状态":
