@@ -75,9 +75,12 @@ namespace Editor.Tests.Bll
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void KeywordGrid_KeepsOnlyTheRowsItsHeaderFiltersMatch(bool aShowReport)
+        public void KeywordGrid_KeepsOnlyTheSelectedPlansRowsItsHeaderFiltersMatch(bool aShowReport)
         {
-            var (_, tGroup) = PlanAndGroup(mKey);
+            var (tPlan, tGroup) = PlanAndGroup(mKey);
+            var (_, tOther) = PlanAndGroup(mKey, "other");
+            BKeyword.Add(Task(mKey), mKey, new List<long> { tOther }, new List<string> { "elsewhere" }, new MKeyword { Price = 3, MatchType = EMatchType.Exact });
+            MainManager.Plans = new List<long> { tPlan };
             BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "cheap" }, new MKeyword { Price = 1, MatchType = EMatchType.Exact });
             BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "broad" }, new MKeyword { Price = 3, MatchType = EMatchType.Broad });
             BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "exact" }, new MKeyword { Price = 3, MatchType = EMatchType.Exact });

@@ -160,9 +160,6 @@ namespace Editor.Application.Manager
                         }
                         sqlWheres.Add(w1);
                         break;
-                    // The Keyword grid gets no tree condition in this mode.
-                    case EDataType.Keyword:
-                        break;
                     default:
                         //单元、创意，需要将所有所属于策划、组下的单元标识传入进行
                         //所以需要将匹配过滤的数据，按实际情况填补后，根据不同的数据类型进行对应的筛选组合
@@ -258,9 +255,6 @@ namespace Editor.Application.Manager
                             sqlWheres.Add(w1);
                         }
 
-                        break;
-                    // The Keyword grid gets no tree condition in this mode either.
-                    case EDataType.Keyword:
                         break;
                     default:
                         //单元、创意，需要将所有所属于策划、组下的单元标识传入进行
