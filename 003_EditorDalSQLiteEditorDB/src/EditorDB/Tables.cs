@@ -43,44 +43,16 @@ namespace Editor.DalSQLite.EditorDB
     {
     }
 
-    public partial class DHighlight : DTable<JW_Highlight>, IHighlight
+    public partial class DHighlight : DGroupTable<JW_Highlight>, IHighlight
     {
-        public DbCommand GetConflictValidCommand(DbConnection aConn, long aParentUUID) => null;
-        public DbCommand GetCopyCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => CopyCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, List<long> aIndexs) => DefaultTagCommand(aConn, aIndexs);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, long aIndex) => DefaultTagCommand(aConn, new List<long> { aIndex });
-        public DbCommand GetDeleteCommand(DbConnection aConn, long aUuid) => DeleteCommand(aConn, aUuid);
-        public DbCommand GetDeleteReAddCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => DeleteReAddCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetRepeatValidCommand(DbConnection aConn, long aParentUUID) => null;
-        public DbCommand GetRestoreCommand(DbConnection aConn, List<SqlWhere> aWhere) => RestoreCommand(aConn, aWhere);
-        public DbCommand GetRestoreCommand(DbConnection aConn, long aUuid) => RestoreCommand(aConn, aUuid);
-        public DbCommand GetSelectFullCommand(DbConnection aConn, DateTime aStartDate, DateTime aEndDate, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => FullCommand(aConn, aStartDate, aEndDate, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetSelectUnionCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => UnionCommand(aConn, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetUpdateCommand(DbConnection aConn, long aUuid, params string[] aColumns) => UpdateCommand(aConn, aUuid, aColumns);
-        public DbCommand GetUploadAddCommand(DbConnection aConn, long aUuid, long aID, long aPlanID, long aGroupID) => UploadAddCommand(aConn, aUuid, "ID", aID, "PlanID", aPlanID, "GroupID", aGroupID);
-        public DbCommand GetUploadUpdateCommand(DbConnection aConn, long aUuid) => UploadUpdateCommand(aConn, aUuid);
     }
 
     public partial class DHighlightRpt : DTable<JW_HighlightRpt>, IHighlightRpt
     {
     }
 
-    public partial class DIdea : DTable<JW_Idea>, IIdea
+    public partial class DIdea : DGroupTable<JW_Idea>, IIdea
     {
-        public DbCommand GetConflictValidCommand(DbConnection aConn, long aParentUUID) => null;
-        public DbCommand GetCopyCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => CopyCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, List<long> aIndexs) => DefaultTagCommand(aConn, aIndexs);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, long aIndex) => DefaultTagCommand(aConn, new List<long> { aIndex });
-        public DbCommand GetDeleteCommand(DbConnection aConn, long aUuid) => DeleteCommand(aConn, aUuid);
-        public DbCommand GetDeleteReAddCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => DeleteReAddCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetRepeatValidCommand(DbConnection aConn, long aParentUUID) => null;
-        public DbCommand GetRestoreCommand(DbConnection aConn, List<SqlWhere> aWhere) => RestoreCommand(aConn, aWhere);
-        public DbCommand GetRestoreCommand(DbConnection aConn, long aUuid) => RestoreCommand(aConn, aUuid);
-        public DbCommand GetSelectFullCommand(DbConnection aConn, DateTime aStartDate, DateTime aEndDate, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => FullCommand(aConn, aStartDate, aEndDate, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetSelectUnionCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => UnionCommand(aConn, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetUpdateCommand(DbConnection aConn, long aUuid, params string[] aColumns) => UpdateCommand(aConn, aUuid, aColumns);
-        public DbCommand GetUploadAddCommand(DbConnection aConn, long aUuid, long aID, long aPlanID, long aGroupID) => UploadAddCommand(aConn, aUuid, "ID", aID, "PlanID", aPlanID, "GroupID", aGroupID);
-        public DbCommand GetUploadUpdateCommand(DbConnection aConn, long aUuid) => UploadUpdateCommand(aConn, aUuid);
     }
 
     public partial class DIdeaRpt : DTable<JW_IdeaRpt>, IIdeaRpt
@@ -91,22 +63,9 @@ namespace Editor.DalSQLite.EditorDB
     {
     }
 
-    public partial class DKeyword : DTable<JW_Keyword>, IKeyword
+    public partial class DKeyword : DGroupTable<JW_Keyword>, IKeyword
     {
-        public DbCommand GetConflictValidCommand(DbConnection aConn, long aParentUUID) => null;
-        public DbCommand GetCopyCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => CopyCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, List<long> aIndexs) => DefaultTagCommand(aConn, aIndexs);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, long aIndex) => DefaultTagCommand(aConn, new List<long> { aIndex });
-        public DbCommand GetDeleteCommand(DbConnection aConn, long aUuid) => DeleteCommand(aConn, aUuid);
-        public DbCommand GetDeleteReAddCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => DeleteReAddCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetRepeatValidCommand(DbConnection aConn, long aParentUUID) => RepeatValidCommand(aConn, "GroupUUID", aParentUUID, "Word");
-        public DbCommand GetRestoreCommand(DbConnection aConn, List<SqlWhere> aWhere) => RestoreCommand(aConn, aWhere);
-        public DbCommand GetRestoreCommand(DbConnection aConn, long aUuid) => RestoreCommand(aConn, aUuid);
-        public DbCommand GetSelectFullCommand(DbConnection aConn, DateTime aStartDate, DateTime aEndDate, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => FullCommand(aConn, aStartDate, aEndDate, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetSelectUnionCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => UnionCommand(aConn, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetUpdateCommand(DbConnection aConn, long aUuid, params string[] aColumns) => UpdateCommand(aConn, aUuid, aColumns);
-        public DbCommand GetUploadAddCommand(DbConnection aConn, long aUuid, long aID, long aPlanID, long aGroupID) => UploadAddCommand(aConn, aUuid, "ID", aID, "PlanID", aPlanID, "GroupID", aGroupID);
-        public DbCommand GetUploadUpdateCommand(DbConnection aConn, long aUuid) => UploadUpdateCommand(aConn, aUuid);
+        public override DbCommand GetRepeatValidCommand(DbConnection aConn, long aParentUUID) => RepeatValidCommand(aConn, "GroupUUID", aParentUUID, "Word");
     }
 
     public partial class DKeywordRpt : DTable<JW_KeywordRpt>, IKeywordRpt
@@ -121,22 +80,8 @@ namespace Editor.DalSQLite.EditorDB
     {
     }
 
-    public partial class DPhone : DTable<JW_Phone>, IPhone
+    public partial class DPhone : DGroupTable<JW_Phone>, IPhone
     {
-        public DbCommand GetConflictValidCommand(DbConnection aConn, long aParentUUID) => null;
-        public DbCommand GetCopyCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => CopyCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, List<long> aIndexs) => DefaultTagCommand(aConn, aIndexs);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, long aIndex) => DefaultTagCommand(aConn, new List<long> { aIndex });
-        public DbCommand GetDeleteCommand(DbConnection aConn, long aUuid) => DeleteCommand(aConn, aUuid);
-        public DbCommand GetDeleteReAddCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => DeleteReAddCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetRepeatValidCommand(DbConnection aConn, long aParentUUID) => null;
-        public DbCommand GetRestoreCommand(DbConnection aConn, List<SqlWhere> aWhere) => RestoreCommand(aConn, aWhere);
-        public DbCommand GetRestoreCommand(DbConnection aConn, long aUuid) => RestoreCommand(aConn, aUuid);
-        public DbCommand GetSelectFullCommand(DbConnection aConn, DateTime aStartDate, DateTime aEndDate, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => FullCommand(aConn, aStartDate, aEndDate, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetSelectUnionCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => UnionCommand(aConn, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetUpdateCommand(DbConnection aConn, long aUuid, params string[] aColumns) => UpdateCommand(aConn, aUuid, aColumns);
-        public DbCommand GetUploadAddCommand(DbConnection aConn, long aUuid, long aID, long aPlanID, long aGroupID) => UploadAddCommand(aConn, aUuid, "ID", aID, "PlanID", aPlanID, "GroupID", aGroupID);
-        public DbCommand GetUploadUpdateCommand(DbConnection aConn, long aUuid) => UploadUpdateCommand(aConn, aUuid);
     }
 
     public partial class DPhoneRpt : DTable<JW_PhoneRpt>, IPhoneRpt
@@ -199,22 +144,8 @@ namespace Editor.DalSQLite.EditorDB
     {
     }
 
-    public partial class DSeniorHunter : DTable<JW_SeniorHunter>, ISeniorHunter
+    public partial class DSeniorHunter : DGroupTable<JW_SeniorHunter>, ISeniorHunter
     {
-        public DbCommand GetConflictValidCommand(DbConnection aConn, long aParentUUID) => null;
-        public DbCommand GetCopyCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => CopyCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, List<long> aIndexs) => DefaultTagCommand(aConn, aIndexs);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, long aIndex) => DefaultTagCommand(aConn, new List<long> { aIndex });
-        public DbCommand GetDeleteCommand(DbConnection aConn, long aUuid) => DeleteCommand(aConn, aUuid);
-        public DbCommand GetDeleteReAddCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => DeleteReAddCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetRepeatValidCommand(DbConnection aConn, long aParentUUID) => null;
-        public DbCommand GetRestoreCommand(DbConnection aConn, List<SqlWhere> aWhere) => RestoreCommand(aConn, aWhere);
-        public DbCommand GetRestoreCommand(DbConnection aConn, long aUuid) => RestoreCommand(aConn, aUuid);
-        public DbCommand GetSelectFullCommand(DbConnection aConn, DateTime aStartDate, DateTime aEndDate, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => FullCommand(aConn, aStartDate, aEndDate, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetSelectUnionCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => UnionCommand(aConn, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetUpdateCommand(DbConnection aConn, long aUuid, params string[] aColumns) => UpdateCommand(aConn, aUuid, aColumns);
-        public DbCommand GetUploadAddCommand(DbConnection aConn, long aUuid, long aID, long aPlanID, long aGroupID) => UploadAddCommand(aConn, aUuid, "ID", aID, "PlanID", aPlanID, "GroupID", aGroupID);
-        public DbCommand GetUploadUpdateCommand(DbConnection aConn, long aUuid) => UploadUpdateCommand(aConn, aUuid);
     }
 
     public partial class DSeniorHunterRpt : DTable<JW_SeniorHunterRpt>, ISeniorHunterRpt
@@ -237,21 +168,7 @@ namespace Editor.DalSQLite.EditorDB
     {
     }
 
-    public partial class DIos : DTable<JW_Ios>, IEditorDbCommandFactory
+    public partial class DIos : DGroupTable<JW_Ios>, IEditorDbCommandFactory
     {
-        public DbCommand GetConflictValidCommand(DbConnection aConn, long aParentUUID) => null;
-        public DbCommand GetCopyCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => CopyCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, List<long> aIndexs) => DefaultTagCommand(aConn, aIndexs);
-        public DbCommand GetDefaultTagCommand(DbConnection aConn, long aIndex) => DefaultTagCommand(aConn, new List<long> { aIndex });
-        public DbCommand GetDeleteCommand(DbConnection aConn, long aUuid) => DeleteCommand(aConn, aUuid);
-        public DbCommand GetDeleteReAddCommand(DbConnection aConn, long aSUUID, long aPlanUUID, long aPlanID, long aGroupUUID, long aGroupID, long aUUID) => DeleteReAddCommand(aConn, aSUUID, aUUID, "PlanUUID", aPlanUUID, "PlanID", aPlanID, "GroupUUID", aGroupUUID, "GroupID", aGroupID);
-        public DbCommand GetRepeatValidCommand(DbConnection aConn, long aParentUUID) => null;
-        public DbCommand GetRestoreCommand(DbConnection aConn, List<SqlWhere> aWhere) => RestoreCommand(aConn, aWhere);
-        public DbCommand GetRestoreCommand(DbConnection aConn, long aUuid) => RestoreCommand(aConn, aUuid);
-        public DbCommand GetSelectFullCommand(DbConnection aConn, DateTime aStartDate, DateTime aEndDate, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => FullCommand(aConn, aStartDate, aEndDate, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetSelectUnionCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns) => UnionCommand(aConn, aWhere, aSorts, aGroups, aColumns);
-        public DbCommand GetUpdateCommand(DbConnection aConn, long aUuid, params string[] aColumns) => UpdateCommand(aConn, aUuid, aColumns);
-        public DbCommand GetUploadAddCommand(DbConnection aConn, long aUuid, long aID, long aPlanID, long aGroupID) => UploadAddCommand(aConn, aUuid, "ID", aID, "PlanID", aPlanID, "GroupID", aGroupID);
-        public DbCommand GetUploadUpdateCommand(DbConnection aConn, long aUuid) => UploadUpdateCommand(aConn, aUuid);
     }
 }
