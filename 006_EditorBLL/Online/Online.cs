@@ -31,15 +31,21 @@ namespace Editor.BLL.Online.Download.DownloadData
 
         public EDownloadResult Download()
         {
+            List<long> tPlans = Plans(mSelect);
+            return Run(mTask, (aKind, aApi) => aKind.Download(mTask.Key, aApi, tPlans, mSelect.ClearOther));
+        }
+
+        /// <summary> Runs the step on each kind in turn, each reported to the task, until the task is cancelled. </summary>
+        internal static EDownloadResult Run(TaskCommand aTask, Action<IOnlineKind, ShenmaApi> aStep)
+        {
             try
             {
-                ShenmaApi tApi = Platform.Api(mTask.Key);
-                List<long> tPlans = Plans(mSelect);
+                ShenmaApi tApi = Platform.Api(aTask.Key);
                 for (int i = 0; i < Kinds.All.Length; i++)
                 {
-                    if (mTask.IsCancel) return EDownloadResult.Cancel;
-                    ((IOnlineKind)Kinds.All[i]).Download(mTask.Key, tApi, tPlans, mSelect.ClearOther);
-                    mTask.ReportValue(i + 1, Kinds.All.Length);
+                    if (aTask.IsCancel) return EDownloadResult.Cancel;
+                    aStep((IOnlineKind)Kinds.All[i], tApi);
+                    aTask.ReportValue(i + 1, Kinds.All.Length);
                 }
                 return EDownloadResult.Success;
             }
@@ -74,23 +80,8 @@ namespace Editor.BLL.Online.Download.DownloadQuality
 
         public EDownloadResult Download()
         {
-            try
-            {
-                ShenmaApi tApi = Platform.Api(mTask.Key);
-                List<long> tPlans = DownloadData.DownloadData.Plans(mSelect);
-                for (int i = 0; i < Kinds.All.Length; i++)
-                {
-                    if (mTask.IsCancel) return EDownloadResult.Cancel;
-                    ((IOnlineKind)Kinds.All[i]).DownloadStatus(mTask.Key, tApi, tPlans);
-                    mTask.ReportValue(i + 1, Kinds.All.Length);
-                }
-                return EDownloadResult.Success;
-            }
-            catch (Exception ex)
-            {
-                LogFactory.GetLogger().Print.Error(ex);
-                return EDownloadResult.SeriousError;
-            }
+            List<long> tPlans = DownloadData.DownloadData.Plans(mSelect);
+            return DownloadData.DownloadData.Run(mTask, (aKind, aApi) => aKind.DownloadStatus(mTask.Key, aApi, tPlans));
         }
     }
 }
