@@ -864,7 +864,7 @@ namespace Editor.Application.Operate.Advanced
                     {
                         returnJsonObj = "[]";
                     }
-                    ReturnData.ReplaceRegion = Editor.Domain.Common.JsonHelper.Deserialize<List<long>>(returnJsonObj);
+                    ReturnData.ReplaceRegion = returnJsonObj.Equals("[]") ? new List<long>() : accountRegion;
                 }
                 else if (!returnJsonObj.Equals(""))
                 {
