@@ -199,11 +199,12 @@ namespace Editor.DalSQLite.Basic
         {
             IEnumerable<string> names = aColumns != null && aColumns.Length > 0 ? aColumns
                 : Regex.Matches(aComm.CommandText, @"[@:$](\w+)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct()
-                    .Where(n => !aComm.Parameters.Cast<DbParameter>().Any(p => string.Equals(p.ParameterName.TrimStart('@', ':', '$'), n, StringComparison.OrdinalIgnoreCase))).ToList();
+                    .Where(n => IndexOf(aComm, n) < 0).ToList();
+            AddUnset(aComm);
             foreach (string name in names)
             {
                 PropertyInfo property = aModel.GetType().GetProperty(name.TrimStart('@'), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-                SetParameter(aComm, name, property?.GetValue(aModel));
+                SetValue(aComm, name, property?.GetValue(aModel));
             }
         }
     }

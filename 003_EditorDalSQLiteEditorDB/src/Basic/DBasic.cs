@@ -89,10 +89,22 @@ namespace Editor.DalSQLite.Basic
         /// </summary>
         public void SetParameter(DbCommand aComm, string aName, object aValue)
         {
+            AddUnset(aComm);
+            SetValue(aComm, aName, aValue);
+        }
+
+        /// <summary> Gives every name the command's text holds and the command does not a parameter, NULL. </summary>
+        private static void AddUnset(DbCommand aComm)
+        {
             foreach (Match m in Regex.Matches(aComm.CommandText, @"(?<![\w@:$])[@:$]([A-Za-z_]\w*)"))
             {
                 if (IndexOf(aComm, m.Groups[1].Value) < 0) aComm.Parameters.Add(new SQLiteParameter(m.Value, DBNull.Value));
             }
+        }
+
+        /// <summary> Sets the value of @aName, adding the parameter when the command has none of that name. </summary>
+        private static void SetValue(DbCommand aComm, string aName, object aValue)
+        {
             string name = aName.TrimStart('@', ':', '$');
             int index = IndexOf(aComm, name);
             if (index >= 0) aComm.Parameters[index].Value = ToDbValue(aValue);
