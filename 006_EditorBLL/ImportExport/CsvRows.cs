@@ -67,7 +67,13 @@ namespace Editor.BLL.ImportExport
 
         internal static long Uuid(object aModel)
         {
-            return Convert.ToInt64(aModel.GetType().GetProperty(UUID).GetValue(aModel));
+            return Long(aModel, UUID);
+        }
+
+        /// <summary> The model's uuid or id column of that name. </summary>
+        internal static long Long(object aModel, string aColumn)
+        {
+            return Convert.ToInt64(aModel.GetType().GetProperty(aColumn).GetValue(aModel));
         }
 
         /// <summary> Writes the rows, headed by the union of their columns in first-seen order. </summary>
@@ -151,7 +157,7 @@ namespace Editor.BLL.ImportExport
             List<Dictionary<string, string>> tRows = new List<Dictionary<string, string>>();
             foreach (object m in Kinds.Of(aType).Rows(aKey, UUID, aUuids))
             {
-                object g = Kinds.Of(EDataType.Group).Rows(aKey, UUID, new List<long> { Convert.ToInt64(m.GetType().GetProperty("GroupUUID").GetValue(m)) }).FirstOrDefault();
+                object g = Kinds.Of(EDataType.Group).Rows(aKey, UUID, new List<long> { Long(m, "GroupUUID") }).FirstOrDefault();
                 tRows.Add(Row(aType, g == null ? null : PlanOf(aKey, g), Name(g), m, aNeedID, aKeepUuid));
             }
             return tRows;
@@ -159,7 +165,7 @@ namespace Editor.BLL.ImportExport
 
         private static string PlanOf(DBKey aKey, object aGroup)
         {
-            return Name(Kinds.Of(EDataType.Plan).Rows(aKey, UUID, new List<long> { Convert.ToInt64(aGroup.GetType().GetProperty("PlanUUID").GetValue(aGroup)) }).FirstOrDefault());
+            return Name(Kinds.Of(EDataType.Plan).Rows(aKey, UUID, new List<long> { Long(aGroup, "PlanUUID") }).FirstOrDefault());
         }
     }
 }

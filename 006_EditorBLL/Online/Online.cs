@@ -131,10 +131,10 @@ namespace Editor.BLL.Online.Upload
                     ValidResult tError = Convert.ToInt32(m.GetType().GetProperty("LocalStatus").GetValue(m)) == (int)EditLocalStatus.Deleted ? null : k.Valid(mTask.Key, m);
                     if (tError == null || !tError.IsError)
                     {
-                        long tPlan = Convert.ToInt64(m.GetType().GetProperty(k.Level == 0 ? "UUID" : "PlanUUID").GetValue(m));
+                        long tPlan = CsvRows.Long(m, k.Level == 0 ? "UUID" : "PlanUUID");
                         if (!tResult.Result.ContainsKey(tType)) tResult.Result[tType] = new Dictionary<long, List<long>>();
                         if (!tResult.Result[tType].ContainsKey(tPlan)) tResult.Result[tType][tPlan] = new List<long>();
-                        tResult.Result[tType][tPlan].Add(Convert.ToInt64(m.GetType().GetProperty("UUID").GetValue(m)));
+                        tResult.Result[tType][tPlan].Add(CsvRows.Uuid(m));
                     }
                     mTask.ReportValue(i + 1, tRows.Count, new UploadCheckProgressItem
                     {
