@@ -151,6 +151,14 @@ namespace Editor.BLL.ImportExport
             return tRows;
         }
 
+        /// <summary> The rows of one kind chosen by uuid: plans and groups without what lies under them, items placed by their plan and group names. </summary>
+        internal static List<Dictionary<string, string>> KindRows(DBKey aKey, EDataType aType, List<long> aUuids, bool aNeedID)
+        {
+            return aType == EDataType.Plan ? PlanRows(aKey, aUuids, false, aNeedID)
+                : aType == EDataType.Group ? GroupRows(aKey, Kinds.Of(EDataType.Group).Rows(aKey, UUID, aUuids), null, false, aNeedID)
+                : ItemRows(aKey, aType, aUuids, aNeedID);
+        }
+
         /// <summary> The rows of items of one kind, placed by their plan and group names. </summary>
         internal static List<Dictionary<string, string>> ItemRows(DBKey aKey, EDataType aType, List<long> aUuids, bool aNeedID, bool aKeepUuid = false)
         {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using CsvHelper;
-using Editor.BLL.EditorDB;
 using Editor.BLL.Factory;
 using Editor.BLL.ImportExport.Batch;
 using Editor.Domain.CommEnum;
@@ -38,9 +37,7 @@ namespace Editor.BLL.ImportExport.Export
         {
             try
             {
-                List<Dictionary<string, string>> tRows = mType == EDataType.Group
-                    ? CsvRows.GroupRows(mKey, Kinds.Of(EDataType.Group).Rows(mKey, CsvRows.UUID, mUuids), null, false, false)
-                    : CsvRows.ItemRows(mKey, mType, mUuids, false);
+                List<Dictionary<string, string>> tRows = CsvRows.KindRows(mKey, mType, mUuids, false);
                 string[] tColumns = BatchColumnSource.Columns(mType, mSelectType != EBatchEditSelectType.Copy);
                 StringWriter tWriter = new StringWriter();
                 using (CsvWriter tCsv = new CsvWriter(tWriter))

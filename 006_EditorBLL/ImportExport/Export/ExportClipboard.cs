@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Editor.BLL.EditorDB;
 using Editor.BLL.Factory;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
@@ -37,9 +36,7 @@ namespace Editor.BLL.ImportExport.Export
             try
             {
                 bool tNeedID = mSelect != null && mSelect.NeedID;
-                List<Dictionary<string, string>> tRows = mType == EDataType.Plan ? CsvRows.PlanRows(mKey, mUuids, false, tNeedID)
-                    : mType == EDataType.Group ? CsvRows.GroupRows(mKey, Kinds.Of(EDataType.Group).Rows(mKey, CsvRows.UUID, mUuids), null, false, tNeedID)
-                    : CsvRows.ItemRows(mKey, mType, mUuids, tNeedID);
+                List<Dictionary<string, string>> tRows = CsvRows.KindRows(mKey, mType, mUuids, tNeedID);
                 StringWriter tText = new StringWriter();
                 CsvRows.Write(tText, tRows);
                 if (mTask != null && mTask.IsCancel) return false;
