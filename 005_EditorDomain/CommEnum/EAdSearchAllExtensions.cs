@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -65,7 +66,15 @@ namespace Editor.Domain.CommEnum
             new object[] { "", null, SearchColumnValueType.TextBox }
         };
 
+        /// <summary> Each member's column data, read from its name once: the search panels ask for it again and again. </summary>
+        private static readonly ConcurrentDictionary<EAdSearchAll, SearchColumnData> mData = new ConcurrentDictionary<EAdSearchAll, SearchColumnData>();
+
         public static SearchColumnData AttachSearchColumnData(this EAdSearchAll aColumn)
+        {
+            return mData.GetOrAdd(aColumn, Read);
+        }
+
+        private static SearchColumnData Read(EAdSearchAll aColumn)
         {
             string lName = aColumn.ToString();
             string lLower = lName.ToLowerInvariant();
