@@ -3,8 +3,5 @@ namespace Editor.Domain.EditorReport
     /// <summary> 地域日报: one region's day of the report, as the region report reads it. </summary>
     public class MRegionRpt : JW_RegionRpt
     {
-
-        // The fields the editor's panels and grids read and write.
-        public long RegionID { get; set; }
     }
 }
