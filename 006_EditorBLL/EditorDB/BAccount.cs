@@ -4,7 +4,6 @@ using Editor.BLL.Factory;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
-using Editor.Domain.SQL.Model;
 
 namespace Editor.BLL.EditorDB
 {
@@ -14,22 +13,18 @@ namespace Editor.BLL.EditorDB
         protected override object Dal => DalFactory.EditorDB.Account;
         protected override int Level => 0;
 
-        private static List<MAccount> All(DBKey aKey) { return Read(aKey, c => GetList(c, new List<SqlWhere>())); }
-
-        private static List<long> Uuids(DBKey aKey) { return All(aKey).Select(a => a.UUID).ToList(); }
-
         /// <summary> The row of that platform id, else the database's account row. </summary>
         public static MAccount GetByAccountID(DBKey aKey, long aAccountId)
         {
-            List<MAccount> tAll = All(aKey);
+            List<MAccount> tAll = GetList(aKey, null);
             return tAll.FirstOrDefault(a => a.ID == aAccountId) ?? tAll.FirstOrDefault();
         }
 
-        public static MAccount GetByAccountID(DBKey aKey) { return All(aKey).FirstOrDefault(); }
+        public static MAccount GetByAccountID(DBKey aKey) { return GetList(aKey, null).FirstOrDefault(); }
 
-        public static bool EditBudget(TaskCommand aTask, DBKey aKey, double aBudget) { return EditDefault(aTask, aKey, Uuids(aKey), aBudget, "Budget"); }
-        public static bool EditExcludeIps(TaskCommand aTask, DBKey aKey, string aExcludeIps) { return EditDefault(aTask, aKey, Uuids(aKey), aExcludeIps, "ExcludeIps"); }
-        public static bool EditRegions(TaskCommand aTask, DBKey aKey, string aRegions) { return EditDefault(aTask, aKey, Uuids(aKey), aRegions, "Regions"); }
+        public static bool EditBudget(TaskCommand aTask, DBKey aKey, double aBudget) { return EditDefault(aTask, aKey, GetIndex(aKey, null), aBudget, "Budget"); }
+        public static bool EditExcludeIps(TaskCommand aTask, DBKey aKey, string aExcludeIps) { return EditDefault(aTask, aKey, GetIndex(aKey, null), aExcludeIps, "ExcludeIps"); }
+        public static bool EditRegions(TaskCommand aTask, DBKey aKey, string aRegions) { return EditDefault(aTask, aKey, GetIndex(aKey, null), aRegions, "Regions"); }
 
         public static bool Restore(TaskCommand aTask, DBKey aKey) { return Restore(aTask, aKey, null); }
 
