@@ -16,10 +16,16 @@ namespace Editor.BLL.EditorDB
             return string.IsNullOrEmpty(s) ? new List<T>() : JsonConvert.DeserializeObject<List<T>>(s) ?? new List<T>();
         }
 
+        /// <summary> A list as JSON; an empty list is "". </summary>
+        protected static string Json<T>(List<T> aList)
+        {
+            return aList == null || aList.Count == 0 ? "" : JsonConvert.SerializeObject(aList);
+        }
+
         /// <summary> Stores a list as JSON; an empty list is stored as "". </summary>
         protected static void SetJsonList<T>(object aModel, string aColumn, List<T> aList)
         {
-            Set(aModel, aColumn, aList == null || aList.Count == 0 ? "" : JsonConvert.SerializeObject(aList));
+            Set(aModel, aColumn, Json(aList));
         }
 
         /// <summary>
@@ -37,12 +43,10 @@ namespace Editor.BLL.EditorDB
             }, aColumn).Result;
         }
 
-        /// <summary> What every row's JSON list column holds, as JSON ("" when nothing). </summary>
-        protected static string CommonList<T>(DBKey aKey, List<long> aUuids, string aColumn)
+        /// <summary> What every one of the rows' JSON list column holds. </summary>
+        protected static List<T> CommonList<T>(List<TModel> aRows, string aColumn)
         {
-            List<TModel> tRows = GetList(aKey, aUuids);
-            List<T> tCommon = tRows.Count == 0 ? new List<T>() : tRows.Select(m => JsonList<T>(m, aColumn)).Aggregate((a, b) => a.Intersect(b).ToList());
-            return tCommon.Count == 0 ? "" : JsonConvert.SerializeObject(tCommon);
+            return aRows.Count == 0 ? new List<T>() : aRows.Select(m => JsonList<T>(m, aColumn)).Aggregate((a, b) => a.Intersect(b).ToList());
         }
 
         /// <summary>
@@ -59,8 +63,9 @@ namespace Editor.BLL.EditorDB
         /// <summary> The negative and exact negative word uuids all the rows share. </summary>
         protected static void SameNegative(DBKey aKey, List<long> aUuids, ref List<long> aNegative, ref List<long> aExactNegative)
         {
-            aNegative = JsonConvert.DeserializeObject<List<long>>(CommonList<long>(aKey, aUuids, "Negative")) ?? new List<long>();
-            aExactNegative = JsonConvert.DeserializeObject<List<long>>(CommonList<long>(aKey, aUuids, "ExactNegative")) ?? new List<long>();
+            List<TModel> tRows = GetList(aKey, aUuids);
+            aNegative = CommonList<long>(tRows, "Negative");
+            aExactNegative = CommonList<long>(tRows, "ExactNegative");
         }
     }
 
@@ -81,10 +86,10 @@ namespace Editor.BLL.EditorDB
         }
 
         /// <summary> The regions all the plans share (JSON list of region ids). </summary>
-        public static string GetRegions(DBKey aKey, List<long> aUuids) { return CommonList<long>(aKey, aUuids, "Regions"); }
+        public static string GetRegions(DBKey aKey, List<long> aUuids) { return Json(CommonList<long>(GetList(aKey, aUuids), "Regions")); }
 
         /// <summary> The excluded IPs all the plans share (JSON list). </summary>
-        public static string GetExcludeIps(DBKey aKey, List<long> aUuids) { return CommonList<string>(aKey, aUuids, "ExcludeIps"); }
+        public static string GetExcludeIps(DBKey aKey, List<long> aUuids) { return Json(CommonList<string>(GetList(aKey, aUuids), "ExcludeIps")); }
 
         private static bool IsReplace(PlanEditType aType) { return aType == PlanEditType.Replace || aType == PlanEditType.MultiEdit; }
 
@@ -131,8 +136,7 @@ namespace Editor.BLL.EditorDB
             if (tAll.Count == 0) return "";
             Dictionary<int, bool[]> tCommon = tAll.Aggregate((a, b) => a.Where(d => b.ContainsKey(d.Key))
                 .ToDictionary(d => d.Key, d => d.Value.Select((v, h) => v && b[d.Key][h]).ToArray()));
-            List<PlanScheduleModel> tList = ToRanges(tCommon);
-            return tList.Count == 0 ? "" : JsonConvert.SerializeObject(tList);
+            return Json(ToRanges(tCommon));
         }
 
         /// <summary>
