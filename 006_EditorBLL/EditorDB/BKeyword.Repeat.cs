@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Editor.Domain.CommEnum;
@@ -24,7 +23,7 @@ namespace Editor.BLL.EditorDB
             bool tSameMode = aSetting != null && aSetting.IsSameMode;
             List<long> tRepeats = Read(aKey, c => GetList(c, tWheres))
                 .Where(k => k.LocalStatus != EditLocalStatus.Deleted)
-                .GroupBy(k => k.GroupUUID + "\n" + Convert.ToString(Get(k, MainColumn)) + "\n" + (tSameMode ? Convert.ToString(Get(k, "MatchType")) : ""))
+                .GroupBy(k => k.GroupUUID + "\n" + k.Word + "\n" + (tSameMode ? k.MatchType.ToString() : ""))
                 .SelectMany(g => g.OrderBy(k => k.UUID).Skip(1)).Select(k => k.UUID).ToList();
             return EditRows(aTask, aKey, tRepeats, EditLocalStatus.Deleted, m => true);
         }
