@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -34,6 +35,19 @@ namespace Editor.Tests.Bll
             Assert.Equal((EDataType.Group, 3, "Group,P,,", "名称不能为空"), (tFailed[0].DataType, tFailed[0].ErrorData.Line, tFailed[0].ErrorData.Data, tFailed[0].ErrorData.Desc));
             Assert.Equal((EDataType.None, 4), (tFailed[1].DataType, tFailed[1].ErrorData.Line));
             Assert.Equal(2, tFailed.Count);
+        }
+
+        [Fact]
+        public void AccountImport_BringsTheChosenPlanOfTheOtherAccountUnderItsImportName()
+        {
+            var (tPlan, _) = PlanAndGroup(mKey);
+            DBKey tOther = NewKey();
+            // As the import panel keys the account chosen in its list.
+            ImportPlanSelectModel tSelect = new ImportPlanSelectModel { Key = new DBKey { DBType = 0, Key = mKey.Key }, DicSelectPlans = new ConcurrentDictionary<long, string> { [tPlan] = "Q" } };
+            ImportResult tResult = new AccountImportShenma(Task(tOther), new ImportSelectResult { ImportType = EImportType.Account, PlatformType = EPlatformType.Shenma, PlanSelect = tSelect }).Import();
+
+            Assert.True(tResult.Result, tResult.Message);
+            Assert.Equal(("Q", "G"), (BPlan.GetList(tOther, null).Single().Name, BGroup.GetList(tOther, null).Single().Name));
         }
 
         [Fact]
