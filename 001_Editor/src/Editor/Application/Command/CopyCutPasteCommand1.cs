@@ -476,6 +476,8 @@ namespace Editor.Application.Command
 		{
 			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3932))
 			{
+				// The paste runs only when this check holds. Otherwise the method exits without
+				// touching the data or the command.
 				try
 				{
 					if (command.IsCancel)
