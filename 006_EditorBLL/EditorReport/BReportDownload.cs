@@ -100,9 +100,10 @@ namespace Editor.BLL.Report
     }
 
     /// <summary>
-    /// The editor's reports by keyword, region and search word; days already in are skipped unless
-    /// forced. The keywords' figures also go to the account database's keyword report, which the
-    /// grid's report columns read, under each keyword's local uuid (the platform keys them by its id).
+    /// The editor's reports by keyword, region and search word; unless forced, only the days from the
+    /// first to the last not yet in are fetched, and each of those is marked in. The keywords' figures
+    /// also go to the account database's keyword report, which the grid's report columns read, under
+    /// each keyword's local uuid (the platform keys them by its id).
     /// </summary>
     public class BEditorReport : BReportDownload
     {
@@ -110,14 +111,17 @@ namespace Editor.BLL.Report
 
         public void Download(DateTime aStart, DateTime aEnd, bool aForce)
         {
-            if (!aForce && Done(aEnd)) return;
+            List<DateTime> tDays = new List<DateTime>();
+            for (DateTime d = aStart.Date; d <= aEnd.Date; d = d.AddDays(1)) if (aForce || !Done(d)) tDays.Add(d);
+            if (tDays.Count == 0) return;
+            aStart = tDays.First(); aEnd = tDays.Last();
             List<JW_KeywordRpt> tKeywords = Download<JW_KeywordRpt>(DalFactory.EditorReport.KeywordRpt, "keywordRpt", aStart, aEnd);
             Dictionary<long, long> tUuids = BKeyword.GetList(mTask.Key, null).Where(k => k.ID != 0).GroupBy(k => k.ID).ToDictionary(g => g.Key, g => g.First().UUID);
             Store(mTask.Key, DalFactory.EditorDB.KeywordRpt, tKeywords.Where(r => tUuids.ContainsKey(r.UUID)).Select(r => new Domain.EditorDB.JW_KeywordRpt
                 { UUID = tUuids[r.UUID], Date = r.Date, Impression = r.Impression, Click = r.Click, Cost = r.Cost }).ToList(), aStart, aEnd);
             Download<JW_RegionRpt>(DalFactory.EditorReport.RegionRpt, "regionRpt", aStart, aEnd);
             Download<JW_QuerywordRpt>(DalFactory.EditorReport.QuerywordRpt, "querywordRpt", aStart, aEnd);
-            MarkDone(aEnd);
+            tDays.ForEach(MarkDone);
         }
     }
 }

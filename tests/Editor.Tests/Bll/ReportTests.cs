@@ -72,6 +72,16 @@ namespace Editor.Tests.Bll
         }
 
         [Fact]
+        public void EditorReport_FetchesTheDaysOfARangeNotYetInThoughItsLastDayIs()
+        {
+            ApiStore.Write(long.Parse(mKey.Key), "regionRpt", Enumerable.Range(1, 3).ToDictionary(d => (long)d, d => new JW_RegionRpt { UUID = d, Date = new DateTime(2026, 1, d), Click = d }));
+            // 昨天, then 近3天 ending the same day.
+            new BEditorReport(Task(mKey)).Download(new DateTime(2026, 1, 3), new DateTime(2026, 1, 3), false);
+            new BEditorReport(Task(mKey)).Download(new DateTime(2026, 1, 1), new DateTime(2026, 1, 3), false);
+            Assert.Equal(new long[] { 1, 2, 3 }, BRegionRpt.GetList(mReport, null).Select(r => r.Click).OrderBy(c => c));
+        }
+
+        [Fact]
         public void GridReport_ShowsTheKeywordFiguresDownloadedForTheRange()
         {
             KeywordClicksDownloaded();
