@@ -7,6 +7,7 @@ using Editor.BLL.Factory;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Import;
+using Editor.Domain.Config;
 
 namespace Editor.BLL.ImportExport.Import
 {
@@ -62,7 +63,7 @@ namespace Editor.BLL.ImportExport.Import
                 Dictionary<string, string> r = aRows[i];
                 EDataType tType = EDataType.None;
                 bool tOk = false;
-                string tReason = null;
+                string tReason = EditorConfig.OperateFail;
                 try
                 {
                     tType = (EDataType)Enum.Parse(typeof(EDataType), r[CsvRows.DataType], true);
