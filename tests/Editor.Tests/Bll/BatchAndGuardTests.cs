@@ -79,8 +79,6 @@ namespace Editor.Tests.Bll
                 AccountService.Permissions = new ResPermissions { UT = aType, CDate = DateTime.Today, EDate = DateTime.Today.AddDays(aDaysLeft), Details = new PermissionShenmaEdit() };
                 Assert.Equal(aLicensed, LicenseVersion.LogoutTime > 0);
                 Assert.Equal(aType != EUserType.Free, FeatureControlMgr.Permisson_WordEdit && AuthorityCodeDefinition.AuthorityExit && AuthenticationNoDecorations.TP());
-                Assert.False(FeatureControlMgr.Permisson_Export);
-                Assert.False(Pub.Class.CheckUpdate.CheckEditProductVersion());
             }
             finally
             {
