@@ -68,17 +68,18 @@ namespace Editor.Tests.Bll
         }
 
         [Theory]
-        [InlineData(EUserType.Free, 10, false)]
-        [InlineData(EUserType.Package, 0, false)]
-        [InlineData(EUserType.Package, 10, true)]
-        public void Guards_RefuseAnUnpaidUserOrAnEndedTerm(EUserType aType, int aDaysLeft, bool aLicensed)
+        [InlineData(EUserType.Free, 10, false, false)]
+        [InlineData(EUserType.Package, 0, false, true)]
+        [InlineData(EUserType.Package, -1, false, false)]
+        [InlineData(EUserType.Package, 10, true, true)]
+        public void Guards_RefuseAnUnpaidUserOrAnEndedTerm(EUserType aType, int aDaysLeft, bool aLicensed, bool aPaid)
         {
             ResPermissions tSaved = AccountService.Permissions;
             try
             {
                 AccountService.Permissions = new ResPermissions { UT = aType, CDate = DateTime.Today, EDate = DateTime.Today.AddDays(aDaysLeft), Details = new PermissionShenmaEdit() };
                 Assert.Equal(aLicensed, LicenseVersion.LogoutTime > 0);
-                Assert.Equal(aType != EUserType.Free, FeatureControlMgr.Permisson_WordEdit && AuthorityCodeDefinition.AuthorityExit && AuthenticationNoDecorations.TP());
+                Assert.Equal(new[] { aPaid, aPaid, aPaid }, new[] { FeatureControlMgr.Permisson_WordEdit, AuthorityCodeDefinition.AuthorityExit, AuthenticationNoDecorations.TP() });
             }
             finally
             {
