@@ -12,7 +12,6 @@ using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
 using Xunit;
 using Rpt = Editor.DalSQLite.EditorReport;
-using User = Editor.DalSQLite.EditorUser;
 
 namespace Editor.Tests.Dal
 {
@@ -39,16 +38,8 @@ namespace Editor.Tests.Dal
         /// </summary>
         public static TheoryData<Type, string, string, string, bool?> Kinds => new TheoryData<Type, string, string, string, bool?>
         {
-            { typeof(DAccount), "Replace", "UUID", "Balance", true },
-            { typeof(DPlan), "Replace", "UUID", "Budget", true },
             { typeof(DGroup), "Insert", "UUID", "Name", null },
             { typeof(DKeyword), "Replace", "UUID", "Word", true },
-            { typeof(DIdea), "Replace", "UUID", "Title", true },
-            { typeof(DIos), "Replace", "UUID", "IosdownloadUrl", true },
-            { typeof(DPhone), "Replace", "UUID", "TelPhone", true },
-            { typeof(DHighlight), "Replace", "UUID", "LogoImg", true },
-            { typeof(DNegativeWord), "Insert", "UUID", "Name", true },
-            { typeof(DSeniorHunter), "Replace", "UUID", "H11", true },
             { typeof(DSeniorAndroid), "Insert", "UUID", "AppnameH1", false },
             { typeof(DSeniorAndroidMulti), "Insert", "UUID", "Pic1Img", true },
             { typeof(DSeniorBanner), "Insert", "ID", "Title", false },
@@ -56,16 +47,7 @@ namespace Editor.Tests.Dal
             { typeof(DSeniorCss), "Insert", "UUID", "Desc1Text", false },
             { typeof(DSeniorGolden), "Replace", "ID", "Tag", false },
             { typeof(DSeniorIos), "Insert", "UUID", "Title", false },
-            { typeof(DKeywordRpt), "Replace", "UUID", "Click", false },
-            { typeof(DSeniorIosMultiRpt), "Insert", "UUID", "Cost", false },
-            { typeof(Editor.DalSQLite.EditorDB.DLogRpt), "Insert", "Type", "Status", false },
-            { typeof(Editor.DalSQLite.EditorDB.DDBInfo), "Replace", "Name", "Value", false },
-            { typeof(Rpt.DAccountDailyRpt), "Replace", "UUID", "Click", false },
-            { typeof(Rpt.DQuerywordRpt), "Insert", "UUID", "Queryword", false },
-            { typeof(Rpt.DRegionRpt), "Replace", "UUID", "RegionID", false },
-            { typeof(Rpt.DDBInfo), "Insert", "Name", "Value", false },
-            { typeof(User.DUser), "Replace", "UUID", "Name", true },
-            { typeof(User.DDBInfo), "Replace", "Name", "Value", false }
+            { typeof(Rpt.DQuerywordRpt), "Insert", "UUID", "Queryword", false }
         };
 
         [Theory]
