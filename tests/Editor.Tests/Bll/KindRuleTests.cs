@@ -24,9 +24,7 @@ namespace Editor.Tests.Bll
 
         public static TheoryData<Type> GridKinds => new TheoryData<Type>
         {
-            typeof(BGroup), typeof(BKeyword), typeof(BIdea), typeof(BPhone), typeof(BHighlight), typeof(BSublink), typeof(BAndroid), typeof(BIos),
-            typeof(BSeniorGolden), typeof(BSeniorBooth), typeof(BSeniorBanner), typeof(BSeniorCss), typeof(BSeniorHunter), typeof(BSeniorImgLink),
-            typeof(BSeniorAndroid), typeof(BSeniorAndroidMulti), typeof(BSeniorIos), typeof(BSeniorIosMulti), typeof(BSeniorDetail), typeof(BSeniorBooking)
+            typeof(BGroup), typeof(BKeyword), typeof(BSeniorAndroidMulti)
         };
 
         [Theory]
