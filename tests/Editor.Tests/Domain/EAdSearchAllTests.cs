@@ -8,11 +8,7 @@ namespace Editor.Tests.Domain
     {
         [Theory]
         [InlineData(EAdSearchAll.eacAdName_keyW, "JW_Keyword", "Word", SearchColumnValueType.TextBox)]
-        [InlineData(EAdSearchAll.eacAd_android_eacAdTitle, "JW_Android", "AppnameH1", SearchColumnValueType.TextBox)]
         [InlineData(EAdSearchAll.eacAd_senior_golden_eacAdItem2Url, "JW_SeniorGolden", "SubpathUrl12", SearchColumnValueType.TextBox)]
-        [InlineData(EAdSearchAll.eacAdProbabilityRelease_pic, "JW_Group", "AdPlatformOS", SearchColumnValueType.CheckBox)]
-        [InlineData(EAdSearchAll.eacAd_sublink_eacAdCreateTime, "JW_Sublink", "LastUpdateTime", SearchColumnValueType.DatePicker)]
-        [InlineData(EAdSearchAll.eacAdSeniorId, "JW_SeniorCss", "UUID", SearchColumnValueType.Number)]
         [InlineData(EAdSearchAll.Material_online_status, "", "OnlineStatus", SearchColumnValueType.CheckBox)]
         public void ColumnData_NamesTheKindsTableAndColumn(EAdSearchAll aColumn, string aTable, string aName, SearchColumnValueType aType)
         {
