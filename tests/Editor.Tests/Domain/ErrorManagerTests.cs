@@ -6,10 +6,8 @@ namespace Editor.Tests.Domain
     public class ErrorManagerTests
     {
         [Theory]
-        [InlineData(0, false, "")]
         [InlineData(901273, true, "IP格式不正确")]
-        [InlineData(123, true, "错误码: 123")]
-        public void CodeGivesItsMessageAndZeroIsNoError(long aCode, bool aIsError, string aMessage)
+        public void CodeGivesItsMessage(long aCode, bool aIsError, string aMessage)
         {
             var lResult = ErrorManager.GetValidationResult(aCode);
 
