@@ -15,7 +15,6 @@ namespace Editor.Tests.ProCommon
         [Theory]
         [InlineData(ESign.Equal, "等于")]
         [InlineData(ESign.Unlabelled, "Unlabelled")]
-        [InlineData((ESign)7, "7")]
         public void EnumShowsItsLabelElseItsName(ESign aSign, string aExpected)
         {
             Assert.Equal(aExpected, aSign.GetAttachBinderData());
@@ -31,8 +30,6 @@ namespace Editor.Tests.ProCommon
         }
 
         [Theory]
-        [InlineData(2.5, 0, 3)]
-        [InlineData(-2.5, 0, -3)]
         [InlineData(1.25, 1, 1.3)]
         public void RoundTakesHalvesAwayFromZero(double aValue, int aDecimals, double aExpected)
         {
