@@ -2,11 +2,14 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
+using System.Reflection;
 using Editor.Application.Manager;
 using Editor.BLL.EditorDB;
+using Editor.BLL.Online.Upload;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.Common.Report;
+using Editor.Domain.Common.Upload;
 using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
@@ -18,6 +21,7 @@ namespace Editor.Application.Manager
     internal static class MainManager
     {
         public static List<long> Plans = new List<long>();
+        public static Editor.Domain.Common.DBKey CurrentDBKey;
         public static List<long> GetTreeSelectPlanIndex() { return new List<long>(Plans); }
         public static List<long> GetTreeSelectGroupIndex() { return new List<long>(); }
         public static dynamic GetTreeNodeByIndex(long aIndex) { return null; }
@@ -106,6 +110,25 @@ namespace Editor.Tests.Bll
             FilterManager.MainFilter.TextSearch[EDataType.Plan] = new MTextSearch { SearchText = new List<string> { "winter" } };
 
             Assert.Equal(new[] { "winter coats" }, PlanGrid());
+        }
+
+        [Fact]
+        public void CheckWordFilter_ListsTheSelectedPlansWithAnEditStatus()
+        {
+            var (tKept, _) = PlanAndGroup(mKey, "uploaded");
+            Assert.True(new UploadWorkHelper(Task(mKey), mKey, new UploadCheckData(Task(mKey), null, new UploadSelectResult()).Check(), null).Upload());
+            var (tAdded, _) = PlanAndGroup(mKey, "added");
+            PlanAndGroup(mKey, "not selected");
+            MainManager.CurrentDBKey = mKey;
+            List<long> Listed(params long[] aSelected)
+            {
+                MainManager.Plans = aSelected.ToList();
+                var tWheres = (List<SqlWhere>)typeof(FilterManager).GetMethod("GetCheckWordSqlIgnoreDelWhereList", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { EDataType.Plan });
+                return Grid(BPlan.GridSelectIndexCommand(mKey, null, tWheres, null, new SqlColumn { ColumnName = "UUID" }));
+            }
+
+            Assert.Equal(new[] { tAdded }, Listed(tKept, tAdded));
+            Assert.Empty(Listed(tKept));
         }
 
         [Fact]

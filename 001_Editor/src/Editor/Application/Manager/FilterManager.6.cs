@@ -159,14 +159,14 @@ namespace Editor.Application.Manager
                         }
                         if (hasStatusPlanIndexList != null && hasStatusPlanIndexList.Count > 0)
                         {
-                            var planWhere = DalFactory.EditorDB.Plan.GetWhereContain(ESqlConnectionSign.And, nameof(JW_Plan.UUID),
+                            var planWhere = DalFactory.EditorDB.Plan.GetWhereContain(ESqlConnectionSign.And, "plan_id",
                                 hasStatusPlanIndexList);
                             sqlWhereList.Add(planWhere);
                         }
                         else
                         {
                             // 主要由于可能有计划选择而并未新增和删除
-                            var rootPlanWhere = DalFactory.EditorDB.Plan.GetWhereCustom(ESqlConnectionSign.And, "UUID=0");
+                            var rootPlanWhere = DalFactory.EditorDB.Plan.GetWhereCustom(ESqlConnectionSign.And, "plan_id=0");
                             sqlWhereList.Add(rootPlanWhere);
                         }
                     }
@@ -194,15 +194,15 @@ namespace Editor.Application.Manager
 
                         if (hasStatusGroupIndexList != null && hasStatusGroupIndexList.Count > 0)
                         {
-                            var groupWhere = DalFactory.EditorDB.Group.GetWhereContain(ESqlConnectionSign.And, nameof(JW_Group.UUID),
+                            var groupWhere = DalFactory.EditorDB.Group.GetWhereContain(ESqlConnectionSign.And, "group_id",
                                 hasStatusGroupIndexList);
                             sqlWhereList.Add(groupWhere);
                         }
                         else
                         {
                             // No selected group carried an edit status, so the filter is narrowed
-                            // to UUID=0 instead of being dropped.
-                            var rootGroupWhere = DalFactory.EditorDB.Group.GetWhereCustom(ESqlConnectionSign.And, "UUID=0");
+                            // to group_id=0 instead of being dropped.
+                            var rootGroupWhere = DalFactory.EditorDB.Group.GetWhereCustom(ESqlConnectionSign.And, "group_id=0");
                             sqlWhereList.Add(rootGroupWhere);
                         }
                     }
