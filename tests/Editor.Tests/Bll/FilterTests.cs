@@ -132,6 +132,21 @@ namespace Editor.Tests.Bll
         }
 
         [Fact]
+        public void RepeatKeywordTemplate_ListsNoRowAfterTheRepeatIsDeleted()
+        {
+            var (_, tGroup) = PlanAndGroup(mKey);
+            BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "shoes", "shoes" }, new MKeyword());
+            FilterManager.MainFilter.TemplateSearch[EDataType.Keyword] = new MTemplateSearch { SearchType = ETemplateSearch.重复关键词 };
+            List<long> Listed() => Grid(BKeyword.GridSelectIndexCommand(mKey, null, FilterManager.GetFilterSql(EDataType.Keyword), null, Editor.Domain.Config.DataGridConfig.Keyword.IndexColumn));
+            Assert.Equal(2, Listed().Count);
+
+            List<SqlWhere> tWheres = null;
+            BKeyword.DelKeywordByFilter(Task(mKey), mKey, null, FilterManager.GetFilterSql(EDataType.Keyword), EDelRepeatKeywordType.Unknown, null, ref tWheres);
+
+            Assert.Empty(Listed());
+        }
+
+        [Fact]
         public void SavedTemplate_ContainsIsLikeAndSeveralEqualsIsIn()
         {
             foreach (string tName in new[] { "winter", "a", "b", "ab" }) PlanAndGroup(mKey, tName);

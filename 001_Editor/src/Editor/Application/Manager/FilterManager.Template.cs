@@ -37,7 +37,7 @@ namespace Editor.Application.Manager
         /// <summary>
         /// The duplicate-keyword check over the keyword table's own columns: the keywords that another
         /// keyword of the same group repeats (same text, and the same match type when the setting
-        /// asks), grouped as BKeyword.DelKeywordByFilter groups them. The given SQL of
+        /// asks), neither of them deleted, grouped as BKeyword.DelKeywordByFilter groups them. The given SQL of
         /// GetDelRepeatKeywordWhere names columns this table has not (CampaignId, AdgroupId, Keyword,
         /// CellRowNo) and does not run on SQLite.
         /// </summary>
@@ -47,9 +47,10 @@ namespace Editor.Application.Manager
                 return new List<SqlWhere>();
             DelRepeatKeywordSetting lSetting = EditorSettingManager.LoadDelRepeatKeywordSetting();
             string t = JW_Keyword.TableName;
-            string lSame = "EXISTS (SELECT 1 FROM " + t + " k WHERE k.GroupUUID = " + t + ".GroupUUID AND k.Word = " + t + ".Word AND k.UUID <> " + t + ".UUID"
+            string lSame = "EXISTS (SELECT 1 FROM " + t + " k WHERE k.GroupUUID = " + t + ".GroupUUID AND k.Word = " + t + ".Word AND k.UUID <> " + t + ".UUID AND k.LocalStatus <> " + (int)EditLocalStatus.Deleted
                 + (lSetting != null && lSetting.IsSameMode ? " AND k.MatchType = " + t + ".MatchType" : "") + ")";
-            return new List<SqlWhere> { DalFactory.EditorDB.Keyword.GetWhereCustom(ESqlConnectionSign.And, lSame) };
+            return new List<SqlWhere> { DalFactory.EditorDB.Keyword.GetWhereCustom(ESqlConnectionSign.And, lSame),
+                DalFactory.EditorDB.Keyword.GetWhereNotEqual(ESqlConnectionSign.And, "LocalStatus", EditLocalStatus.Deleted) };
         }
 
         /// <summary>
