@@ -21,12 +21,12 @@ namespace Editor.DalSQLite.EditorDB
 		public DbCommand GetDeleteCommand(DbConnection aConn, List<SqlWhere> aWhere)
 		{
 			StringBuilder sql = new StringBuilder();
-			sql.Append("DELETE FROM " + JW_Group.TableName + " ");
+			sql.Append("" + JW_Group.TableName + "");
 			List<SQLiteParameter> parameters = new List<SQLiteParameter>();
 			// The helper writes the conditions and fills the parameter list in one pass, so each
 			// placeholder in the text has a matching value.
 			SqlWhereHelper.AppendWhere(sql, aWhere, parameters);
-			sql.Append(" ");
+			sql.Append("");
 			DbCommand command = new SQLiteCommand();
 			command.Connection = aConn;
 			command.CommandText = sql.ToString();
@@ -37,12 +37,12 @@ namespace Editor.DalSQLite.EditorDB
 		public DbCommand GetDeleteCommand(DbConnection aConn, long aUuid)
 		{
 			StringBuilder sql = new StringBuilder();
-			sql.Append("DELETE FROM " + JW_Group.TableName + " ");
+			sql.Append("" + JW_Group.TableName + "");
 			List<SQLiteParameter> parameters = new List<SQLiteParameter>();
-			sql.Append("WHERE ");
-			sql.Append("UUID=@UUID");
+			sql.Append("");
+			sql.Append("");
 			// The identifier is passed as a parameter value rather than written into the SQL text.
-			parameters.Add(new SQLiteParameter { ParameterName = "@UUID", Value = aUuid });
+			parameters.Add(new SQLiteParameter { ParameterName = "", Value = aUuid });
 			DbCommand command = new SQLiteCommand();
 			command.Connection = aConn;
 			command.CommandText = sql.ToString();
@@ -51,13 +51,12 @@ namespace Editor.DalSQLite.EditorDB
 		}
 
 		/// <summary>
-		/// Every column of the group row, each from the parameter of its name. No parameters are
-		/// attached here; any values must be added by the caller.
+		/// No parameters are attached here; any values must be added by the caller.
 		/// </summary>
 		public DbCommand GetInsertCommand(DbConnection aConn)
 		{
 			StringBuilder sql = new StringBuilder();
-			sql.Append("INSERT INTO " + JW_Group.TableName + "(" + string.Join(",", ColumnsOf(typeof(JW_Group))) + ") VALUES(@" + string.Join(",@", ColumnsOf(typeof(JW_Group))) + ")");
+			sql.Append("" + JW_Group.TableName + "");
 			DbCommand command = new SQLiteCommand();
 			command.Connection = aConn;
 			command.CommandText = sql.ToString();

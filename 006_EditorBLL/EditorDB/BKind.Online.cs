@@ -64,7 +64,7 @@ namespace Editor.BLL.EditorDB
                 List<long> tIds = tOnline.Select(e => Convert.ToInt64(Get(e, "ID"))).ToList();
                 List<SqlWhere> tOthers = new List<SqlWhere> { D.GetWhereNotContain(ESqlConnectionSign.And, "ID", tIds) };
                 if (aPlanIds != null) tOthers.Add(D.GetWhereContain(ESqlConnectionSign.And, Level == 0 ? "ID" : "PlanID", aPlanIds));
-                Exec(D.GetDeleteCommand(c, tOthers), t);
+                Exec(DeleteCommand(c, tOthers), t);
             })) throw new InvalidOperationException(PlatformKind);
             return tOnline.Count;
         }

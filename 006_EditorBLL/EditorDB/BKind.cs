@@ -248,7 +248,7 @@ namespace Editor.BLL.EditorDB
 
         /// <summary> Where a kind's given command does not run, the way taken instead. </summary>
         [Flags]
-        protected enum EWay { Insert = 1, Columns = 2, Bare = 4, ReadAdd = 8, Update = 16, Where = 32, Whole = 64, ReAdd = 128, Full = 256 }
+        protected enum EWay { Insert = 1, Columns = 2, Bare = 4, ReadAdd = 8, Update = 16, Where = 32, Whole = 64, ReAdd = 128, Full = 256, Blank = 512 }
 
         /// <summary>
         /// The kinds whose given commands do not run: Insert, the replace command writes another
@@ -259,11 +259,13 @@ namespace Editor.BLL.EditorDB
         /// Update, the restore SQL is refused by SQLite (deleted rows come back through the update command);
         /// Where, the update or delete by uuid matches no row (rows are updated and deleted through the commands by a where);
         /// Whole, the column-list binding knows the columns by other names (the whole row is bound);
-        /// Full, the report query names another schema's columns or bad placeholders (the shared report join is used).
+        /// Full, the report query names another schema's columns or bad placeholders (the shared report join is used);
+        /// Blank, the insert and delete commands hold no SQL (the row is inserted by the BLL's own command, and rows are
+        /// deleted as those the select command picks).
         /// </summary>
         private static readonly Dictionary<string, EWay> sWays = new Dictionary<string, EWay>
         {
-            { "BGroup", EWay.Insert | EWay.ReadAdd | EWay.Update },
+            { "BGroup", EWay.Insert | EWay.ReadAdd | EWay.Update | EWay.Blank },
             { "BSeniorAndroidMulti", EWay.Insert | EWay.Full },
             { "BAndroid", EWay.Columns | EWay.Update | EWay.ReAdd },
             { "BSeniorAndroid", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update | EWay.ReAdd },
@@ -290,7 +292,7 @@ namespace Editor.BLL.EditorDB
         {
             long tUuid = Convert.ToInt64(Get(aRow, "UUID"));
             if (By(EWay.Insert | EWay.Bare)) Exec(DeleteCommand(aConn, tUuid), aTran);
-            DbCommand tComm = By(EWay.Insert) ? D.GetInsertCommand(aConn) : D.GetReplaceCommand(aConn);
+            DbCommand tComm = By(EWay.Blank) ? InsertCommand(aConn) : By(EWay.Insert) ? D.GetInsertCommand(aConn) : D.GetReplaceCommand(aConn);
             D.SetParameter(tComm, aRow);
             Exec(tComm, aTran);
             if (!By(EWay.Columns | EWay.Bare)) return;
@@ -314,8 +316,27 @@ namespace Editor.BLL.EditorDB
 
         protected static DbCommand DeleteCommand(DbConnection aConn, long aUuid)
         {
-            return By(EWay.Where) ? D.GetDeleteCommand(aConn, UuidWhere(aUuid)) : D.GetDeleteCommand(aConn, aUuid);
+            return By(EWay.Where | EWay.Blank) ? DeleteCommand(aConn, UuidWhere(aUuid)) : D.GetDeleteCommand(aConn, aUuid);
         }
+
+        /// <summary> The BLL's own insert of every column, each from the parameter of its name. </summary>
+        private static DbCommand InsertCommand(DbConnection aConn)
+        {
+            string[] tAll = Props(typeof(TEntity)).Keys.ToArray();
+            return D.GetCustomCommand(aConn, "INSERT INTO " + Table + "(" + string.Join(",", tAll) + ") VALUES(@" + string.Join(",@", tAll) + ")", null);
+        }
+
+        /// <summary> Deletes the rows under the wheres: through the delete command, or where it is blank, those the select command picks. </summary>
+        protected static DbCommand DeleteCommand(DbConnection aConn, List<SqlWhere> aWheres)
+        {
+            if (!By(EWay.Blank)) return D.GetDeleteCommand(aConn, aWheres);
+            DbCommand tComm = D.GetSelectCommand(aConn, aWheres, null, null, (SqlColumn[])D.GetColumns("UUID"));
+            tComm.CommandText = "DELETE FROM " + Table + " WHERE UUID IN (" + tComm.CommandText + ")";
+            return tComm;
+        }
+
+        /// <summary> The table's name. </summary>
+        protected static string Table => (string)typeof(TEntity).GetField("TableName").GetValue(null);
 
         private static List<SqlWhere> UuidWhere(long aUuid) => new List<SqlWhere> { D.GetWhereEqual(ESqlConnectionSign.And, "UUID", aUuid) };
 

@@ -34,7 +34,7 @@ namespace Editor.BLL.EditorDB
             string tOwn = K.Level == 0 ? "PlanUUID" : K.Level == 1 ? "GroupUUID" : null;
             return aWheres?.Select(w => w.Wheres == null && (w.TableName != null || w.ColumnName != "PlanUUID" && w.ColumnName != "GroupUUID") ? w : new SqlWhere
             {
-                TableName = w.Wheres != null ? w.TableName : (string)typeof(TEntity).GetField("TableName").GetValue(null), ColumnName = w.ColumnName == tOwn ? "UUID" : w.ColumnName,
+                TableName = w.Wheres != null ? w.TableName : Table, ColumnName = w.ColumnName == tOwn ? "UUID" : w.ColumnName,
                 Connection = w.Connection, Search = w.Search, Value = w.Value, ValueIsColumn = w.ValueIsColumn, Tag = w.Tag, Wheres = TreeWheres(w.Wheres)
             }).ToList();
         }

@@ -2,9 +2,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Editor.BLL.EditorDB;
+using Editor.BLL.Online.Download.DownloadData;
 using Editor.BLL.Online.Upload;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
+using Editor.Domain.Common.Download;
 using Editor.Domain.Common.Upload;
 using Editor.Domain.EditorDB;
 using Privonex.shenmaapi;
@@ -57,6 +59,19 @@ namespace Editor.Tests.Bll
 
             Assert.Equal("k", tError.Name);
             Assert.Contains(tStore, tError.Desc);
+        }
+
+        [Fact]
+        public void DownloadClearingOthers_RewritesTheGroupsThePlatformHoldsAndDropsTheRest()
+        {
+            UploadAll();
+            MGroup tOnline = BGroup.GetList(mKey, null).Single();
+            List<long> tNew = null;
+            Assert.True(BGroup.Add(Task(mKey), mKey, new List<long> { tOnline.PlanUUID }, new MGroup { Name = "G2" }, ref tNew));
+
+            Assert.Equal(EDownloadResult.Success, new DownloadData(Task(mKey), new DownloadSelectInfo { IsAllAccount = true, ClearOther = true }).Download());
+
+            Assert.Equal((tOnline.UUID, "G"), BGroup.GetList(mKey, null).Select(g => (g.UUID, g.Name)).Single());
         }
 
         [Fact]
