@@ -80,6 +80,7 @@ namespace Editor.DalSQLite.EditorDB
             // AppendWhere writes the filter conditions into the SQL and adds their parameters to
             // ls, so the list already holds them before the fixed values below are added.
             Basic.SqlWhereHelper.AppendWhere(sb, aWhere, ls);
+            sb.Append(",EtagUpdate=@EtagUpdate ");
             // These four values reset the record to unsynced: IsSynced and EtagSrv are 0 and
             // EtagUpdate is empty. Any other placeholder in the SET list has to be bound by the
             // caller.
