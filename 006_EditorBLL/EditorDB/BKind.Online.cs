@@ -104,6 +104,7 @@ namespace Editor.BLL.EditorDB
                 if (tStatus == EditLocalStatus.Normal) return;
                 long tPlanId = Level > 0 ? L(Row(c, DalFactory.EditorDB.Plan, L(r, "PlanUUID")), "ID") : 0;
                 long tGroupId = Level > 1 ? L(Row(c, DalFactory.EditorDB.Group, L(r, "GroupUUID")), "ID") : 0;
+                if (Level > 0 && tPlanId == 0 || Level > 1 && tGroupId == 0) throw new InvalidOperationException("its plan or group is not on the platform yet");
                 bool tNew = tId == 0;
                 if (tNew)
                 {

@@ -18,15 +18,16 @@ namespace Editor.Tests.Bll
     [Collection("Bll")]
     public class OnlineTests : BllTestBase
     {
-        /// <summary> The whole account's changes (a plan, a group, a keyword "k"), uploaded; each row's report. </summary>
-        private List<(double done, double total, UploadWorkProgressItem item)> UploadAll()
+        /// <summary> The whole account's changes (a plan, a group, a keyword "k"), or with aGrid the keyword alone as its grid sends it, uploaded; each row's report. </summary>
+        private List<(double done, double total, UploadWorkProgressItem item)> UploadAll(bool aGrid = false)
         {
             var (_, tGroup) = PlanAndGroup(mKey);
             BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "k" }, new MKeyword());
             TaskCommand tTask = Task(mKey);
             var tReports = new List<(double, double, UploadWorkProgressItem)>();
             tTask.ReportValueEvent += (t, v, m, o) => tReports.Add((v, m, (UploadWorkProgressItem)o));
-            new UploadWorkHelper(tTask, mKey, new UploadCheckData(Task(mKey), null, new UploadSelectResult()).Check(), null).Upload();
+            UploadSelectResult tSelect = aGrid ? new UploadSelectResult { DataType = EDataType.Keyword, UuidList = Keywords(mKey, tGroup).Select(k => k.UUID).ToList() } : new UploadSelectResult();
+            new UploadWorkHelper(tTask, mKey, new UploadCheckData(Task(mKey), null, tSelect).Check(), null).Upload();
             return tReports;
         }
 
@@ -55,9 +56,9 @@ namespace Editor.Tests.Bll
             string tStore = Path.Combine(ApiStore.Folder, mKey.Key + ".json");
             Directory.CreateDirectory(tStore);
 
-            UploadWorkErrorItem tError = UploadAll().Select(r => r.item.ErrorData).Single(e => e.DataType == "Keyword");
+            UploadWorkErrorItem tError = UploadAll().Select(r => r.item.ErrorData).Single(e => e.DataType == "Plan");
 
-            Assert.Equal("k", tError.Name);
+            Assert.Equal("P", tError.Name);
             Assert.Contains(tStore, tError.Desc);
         }
 
@@ -72,6 +73,15 @@ namespace Editor.Tests.Bll
             Assert.Equal(EDownloadResult.Success, new DownloadData(Task(mKey), new DownloadSelectInfo { IsAllAccount = true, ClearOther = true }).Download());
 
             Assert.Equal((tOnline.UUID, "G"), BGroup.GetList(mKey, null).Select(g => (g.UUID, g.Name)).Single());
+        }
+
+        [Fact]
+        public void GridUpload_OfARowWhosePlanIsNotOnThePlatform_IsRefusedWithAReasonAndStaysLocal()
+        {
+            UploadWorkErrorItem tError = UploadAll(true).Single().item.ErrorData;
+            MKeyword tRow = BKeyword.GetList(mKey, null).Single();
+            Assert.Equal(("k", 0L, EditLocalStatus.Added), (tError.Name, tRow.ID, tRow.LocalStatus));
+            Assert.NotEmpty(tError.Desc);
         }
 
         [Fact]
