@@ -64,7 +64,7 @@ namespace Editor.BLL.EditorDB
                 List<long> tIds = tOnline.Select(e => Convert.ToInt64(Get(e, "ID"))).ToList();
                 List<SqlWhere> tOthers = new List<SqlWhere> { D.GetWhereNotContain(ESqlConnectionSign.And, "ID", tIds) };
                 if (aPlanIds != null) tOthers.Add(D.GetWhereContain(ESqlConnectionSign.And, Level == 0 ? "ID" : "PlanID", aPlanIds));
-                Exec(D.GetDeleteCommand(c, tOthers), t);
+                Exec(DeleteCommand(c, tOthers), t);
             })) throw new InvalidOperationException(PlatformKind);
             return tOnline.Count;
         }
@@ -104,6 +104,7 @@ namespace Editor.BLL.EditorDB
                 if (tStatus == EditLocalStatus.Normal) return;
                 long tPlanId = Level > 0 ? L(Row(c, DalFactory.EditorDB.Plan, L(r, "PlanUUID")), "ID") : 0;
                 long tGroupId = Level > 1 ? L(Row(c, DalFactory.EditorDB.Group, L(r, "GroupUUID")), "ID") : 0;
+                if (Level > 0 && tPlanId == 0 || Level > 1 && tGroupId == 0) throw new InvalidOperationException("its plan or group is not on the platform yet");
                 bool tNew = tId == 0;
                 if (tNew)
                 {

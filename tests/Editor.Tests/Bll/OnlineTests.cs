@@ -2,9 +2,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Editor.BLL.EditorDB;
+using Editor.BLL.Online.Download.DownloadData;
 using Editor.BLL.Online.Upload;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
+using Editor.Domain.Common.Download;
 using Editor.Domain.Common.Upload;
 using Editor.Domain.EditorDB;
 using Privonex.shenmaapi;
@@ -16,15 +18,16 @@ namespace Editor.Tests.Bll
     [Collection("Bll")]
     public class OnlineTests : BllTestBase
     {
-        /// <summary> The whole account's changes (a plan, a group, a keyword "k"), uploaded; each row's report. </summary>
-        private List<(double done, double total, UploadWorkProgressItem item)> UploadAll()
+        /// <summary> The whole account's changes (a plan, a group, a keyword "k"), or with aGrid the keyword alone as its grid sends it, uploaded; each row's report. </summary>
+        private List<(double done, double total, UploadWorkProgressItem item)> UploadAll(bool aGrid = false)
         {
             var (_, tGroup) = PlanAndGroup(mKey);
             BKeyword.Add(Task(mKey), mKey, new List<long> { tGroup }, new List<string> { "k" }, new MKeyword());
             TaskCommand tTask = Task(mKey);
             var tReports = new List<(double, double, UploadWorkProgressItem)>();
             tTask.ReportValueEvent += (t, v, m, o) => tReports.Add((v, m, (UploadWorkProgressItem)o));
-            new UploadWorkHelper(tTask, mKey, new UploadCheckData(Task(mKey), null, new UploadSelectResult()).Check(), null).Upload();
+            UploadSelectResult tSelect = aGrid ? new UploadSelectResult { DataType = EDataType.Keyword, UuidList = Keywords(mKey, tGroup).Select(k => k.UUID).ToList() } : new UploadSelectResult();
+            new UploadWorkHelper(tTask, mKey, new UploadCheckData(Task(mKey), null, tSelect).Check(), null).Upload();
             return tReports;
         }
 
@@ -53,10 +56,32 @@ namespace Editor.Tests.Bll
             string tStore = Path.Combine(ApiStore.Folder, mKey.Key + ".json");
             Directory.CreateDirectory(tStore);
 
-            UploadWorkErrorItem tError = UploadAll().Select(r => r.item.ErrorData).Single(e => e.DataType == "Keyword");
+            UploadWorkErrorItem tError = UploadAll().Select(r => r.item.ErrorData).Single(e => e.DataType == "Plan");
 
-            Assert.Equal("k", tError.Name);
+            Assert.Equal("P", tError.Name);
             Assert.Contains(tStore, tError.Desc);
+        }
+
+        [Fact]
+        public void DownloadClearingOthers_RewritesTheGroupsThePlatformHoldsAndDropsTheRest()
+        {
+            UploadAll();
+            MGroup tOnline = BGroup.GetList(mKey, null).Single();
+            List<long> tNew = null;
+            Assert.True(BGroup.Add(Task(mKey), mKey, new List<long> { tOnline.PlanUUID }, new MGroup { Name = "G2" }, ref tNew));
+
+            Assert.Equal(EDownloadResult.Success, new DownloadData(Task(mKey), new DownloadSelectInfo { IsAllAccount = true, ClearOther = true }).Download());
+
+            Assert.Equal((tOnline.UUID, "G"), BGroup.GetList(mKey, null).Select(g => (g.UUID, g.Name)).Single());
+        }
+
+        [Fact]
+        public void GridUpload_OfARowWhosePlanIsNotOnThePlatform_IsRefusedWithAReasonAndStaysLocal()
+        {
+            UploadWorkErrorItem tError = UploadAll(true).Single().item.ErrorData;
+            MKeyword tRow = BKeyword.GetList(mKey, null).Single();
+            Assert.Equal(("k", 0L, EditLocalStatus.Added), (tError.Name, tRow.ID, tRow.LocalStatus));
+            Assert.NotEmpty(tError.Desc);
         }
 
         [Fact]
