@@ -265,7 +265,7 @@ namespace Editor.BLL.EditorDB
         /// </summary>
         private static readonly Dictionary<string, EWay> sWays = new Dictionary<string, EWay>
         {
-            { "BGroup", EWay.Insert | EWay.ReadAdd | EWay.Update | EWay.Blank },
+            { "BGroup", EWay.Insert | EWay.ReadAdd | EWay.Update | EWay.ReAdd | EWay.Blank },
             { "BSeniorAndroidMulti", EWay.Insert | EWay.Full },
             { "BAndroid", EWay.Columns | EWay.Update | EWay.ReAdd },
             { "BSeniorAndroid", EWay.Insert | EWay.Columns | EWay.ReadAdd | EWay.Update | EWay.ReAdd },

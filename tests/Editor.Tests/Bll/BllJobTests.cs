@@ -132,6 +132,11 @@ namespace Editor.Tests.Bll
             Assert.True(BGroup.Restore(Task(mKey), mKey, new List<long> { tGroup }));
             Assert.NotEqual(EditLocalStatus.Deleted, BPlan.GetByIndex(mKey, tPlan).LocalStatus);
             Assert.NotEqual(EditLocalStatus.Deleted, BGroup.GetByIndex(mKey, tGroup).LocalStatus);
+
+            Assert.True(BGroup.DeleteReAdd(Task(mKey), mKey, new List<long> { tGroup }));
+            MGroup tReAdded = BGroup.GetList(mKey, null).Single();
+            Assert.Equal(("G", tPlan, EditLocalStatus.Added), (tReAdded.Name, tReAdded.PlanUUID, tReAdded.LocalStatus));
+            Assert.NotEqual(tGroup, tReAdded.UUID);
         }
 
         [Fact]

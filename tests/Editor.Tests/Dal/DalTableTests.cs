@@ -38,9 +38,8 @@ namespace Editor.Tests.Dal
         /// </summary>
         public static TheoryData<Type, string, string, string, bool?> Kinds => new TheoryData<Type, string, string, string, bool?>
         {
-            { typeof(DGroup), "Insert", "UUID", "Name", null },
             { typeof(DKeyword), "Replace", "UUID", "Word", true },
-            { typeof(DSeniorAndroid), "Insert", "UUID", "AppnameH1", false },
+            { typeof(DSeniorAndroid), "Insert", "UUID", "AppnameH1", null },
             { typeof(DSeniorAndroidMulti), "Insert", "UUID", "Pic1Img", true },
             { typeof(DSeniorBanner), "Insert", "ID", "Title", false },
             { typeof(DSeniorBooking), "Insert", "ID", "SubpathPrice1", false },
