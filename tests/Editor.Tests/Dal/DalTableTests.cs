@@ -55,10 +55,9 @@ namespace Editor.Tests.Dal
         {
             dynamic dal = Activator.CreateInstance(aDal);
             Type entity = aDal.GetMethods().First(m => m.Name == "SetParameter" && m.GetParameters().Length == 2).GetParameters()[1].ParameterType;
-            EDBType dbType = aDal.Namespace.EndsWith("EditorDB") ? EDBType.AccountDB : aDal.Namespace.EndsWith("EditorReport") ? EDBType.Report : EDBType.CSQL;
+            EDBType dbType = aDal.Namespace.EndsWith("EditorDB") ? EDBType.AccountDB : EDBType.Report;
             DbConnection conn = mManager.GetConn(new DBKey { Key = "1", DBType = dbType });
-            bool longKey = entity.GetProperty(aKey).PropertyType == typeof(long);
-            object Key(int n) => longKey ? (object)(long)n : "k" + n;
+            object Key(int n) => (long)n;
 
             foreach (int n in new[] { 41, 42 })
             {
