@@ -95,7 +95,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     if (node != null)
                     {
                         var post = -1;
-                        if (node.Data.ItemType == EDataType.Plan)
+                        if (node.Data.ItemType == EDataType.Account)
                         {
                             post = 0;
                         }
@@ -110,7 +110,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         // scroll value is set below.
                         UpdateData();
                         // The row position is always taken from the index here, after expansion,
-                        // for plans as well as other item types.
+                        // for the account row as well as other item types.
                         post = TreeIndex.GetPostFromIndex(index);
                         InvokeHelper.Invoke(MTree, () =>
                         {

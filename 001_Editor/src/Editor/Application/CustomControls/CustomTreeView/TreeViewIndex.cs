@@ -190,8 +190,8 @@ namespace Editor.Application.CustomControls.CustomTreeView
         /// <param name="data"></param>
         public void AddRoot(TreeViewIndexData data)
         {
-            // The root is the plan row, and an index holds only one: a non-empty index is cleared
-            // before the new root becomes both Head and tail.
+            // The root is the account row, and an index holds only one: a non-empty index is
+            // cleared before the new root becomes both Head and tail.
             if (App.IsClosing == false)
             {
                 try
@@ -243,8 +243,8 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     //树实例
                     switch (datas.ItemType)
                     {
-                        //分组
-                        case EDataType.Group:
+                        //计划
+                        case EDataType.Plan:
                             {
                                 // PlanList follows the same end as the node: tail inserts append,
                                 // head inserts go to position 0, so GetPostFromIndex counts rows
@@ -1507,8 +1507,8 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 {
                     if (node != null)
                     {
-                        // Only plan and group rows can collapse. Devices have no children.
-                        if (node.Data.ItemType == EDataType.Plan || node.Data.ItemType == EDataType.Group)
+                        // Only account and plan rows can collapse. Groups have no children.
+                        if (node.Data.ItemType == EDataType.Account || node.Data.ItemType == EDataType.Plan)
                         {
                             CollapseNode(node);
                         }
@@ -1552,7 +1552,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 {
                     if (node != null)
                     {
-                        if (node.Data.ItemType == EDataType.Plan || node.Data.ItemType == EDataType.Group)
+                        if (node.Data.ItemType == EDataType.Account || node.Data.ItemType == EDataType.Plan)
                         {
                             ExpandNode(node);
                         }
@@ -1620,11 +1620,11 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         return;
                     }
                     //有子树节点
-                    if (node.Data.ItemType == EDataType.Plan)
+                    if (node.Data.ItemType == EDataType.Account)
                     {
-                        // Collapsing the plan collapses every expanded group and then cuts the
-                        // list down to the plan row alone. Count becomes 1 however many rows were
-                        // visible before.
+                        // Collapsing the account row collapses every expanded plan and then cuts
+                        // the list down to the account row alone. Count becomes 1 however many
+                        // rows were visible before.
                         foreach (TreeViewNode s in ExpandStatus.Values)
                         {
                             CollapsedChild(s.Data.UUID);
@@ -1652,8 +1652,8 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         }
                         node.Child.Head.Previous = node;
                         node.Child.tail.Next = node.Next;
-                        // Only the direct children are subtracted. For example, collapsing a group
-                        // with 4 devices when Count is 12 leaves 8.
+                        // Only the direct children are subtracted. For example, collapsing a plan
+                        // with 4 groups when Count is 12 leaves 8.
                         Count -= node.Child.Count;
                     }
                 }
@@ -1705,12 +1705,12 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     }
                     node.Next = node.Child.Head;
 
-                    //计划才需要计算被折叠的节点
-                    if (node.Data.ItemType == EDataType.Plan)
+                    //账户才需要计算被折叠的节点
+                    if (node.Data.ItemType == EDataType.Account)
                     {
-                        // Expanding the plan adds the child counts of every node in ExpandStatus,
-                        // including the plan itself. For example, with 3 groups and one expanded
-                        // group holding 2 devices, Count grows from 1 to 6.
+                        // Expanding the account row adds the child counts of every node in
+                        // ExpandStatus, including the account row itself. For example, with 3 plans
+                        // and one expanded plan holding 2 groups, Count grows from 1 to 6.
                         foreach (TreeViewNode s in ExpandStatus.Values)
                         {
                             Count += s.Child.Count;
@@ -1718,8 +1718,8 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     }
                     else
                     {
-                        // Expanding a group adds only its direct children. For example, 5 visible
-                        // rows plus a group with 3 devices gives 8.
+                        // Expanding a plan adds only its direct children. For example, 5 visible
+                        // rows plus a plan with 3 groups gives 8.
                         Count += node.Child.Count;
                     }
                 }
@@ -1871,16 +1871,16 @@ namespace Editor.Application.CustomControls.CustomTreeView
             {
                 switch (node.Data.ItemType)
                 {
-                    case EDataType.Plan:
-                        // The plan is always treated as the first visible row.
+                    case EDataType.Account:
+                        // The account row is always treated as the first visible row.
                         result = 0;
                         break;
 
-                    case EDataType.Group:
+                    case EDataType.Plan:
 
                         //当前节点的前方有几个节点
                         int TempPost = 1;
-                        // The order of PlanList has to match the order of group rows in the list,
+                        // The order of PlanList has to match the order of plan rows in the list,
                         // which is why AddChildNode inserts into it at the same end as the node.
                         foreach (long s in PlanList)
                         {
@@ -1905,11 +1905,11 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         result = TempPost;
                         break;
 
-                    case EDataType.Keyword:
+                    case EDataType.Group:
 
-                        // A device's row is its group's row plus one, plus one for each device
-                        // sibling linked before it. For example, if the group is at 5 and the
-                        // device is the third child, it is at 8.
+                        // A group's row is its plan's row plus one, plus one for each group
+                        // sibling linked before it. For example, if the plan is at 5 and the
+                        // group is the third child, it is at 8.
                         int PlanPost = GetPostFromIndex(node.Parent.Data.UUID);
 
                         TreeViewNode p = node.Parent.Child.Head;
@@ -1919,9 +1919,9 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         //寻找当前节点前面有多少个节点
                         while (p != null)
                         {
-                            // The walk also stops at the first node that is not a device. This
-                            // marks the end of the group's child span in the shared list.
-                            if (p.Data.UUID == index || p.Data.ItemType != EDataType.Keyword)
+                            // The walk also stops at the first node that is not a group. This
+                            // marks the end of the plan's child span in the shared list.
+                            if (p.Data.UUID == index || p.Data.ItemType != EDataType.Group)
                             {
                                 break;
                             }
@@ -2046,15 +2046,15 @@ namespace Editor.Application.CustomControls.CustomTreeView
                             //在内存中移除树节点
                             switch (node.Data.ItemType)
                             {
-                                case EDataType.Plan:
+                                case EDataType.Account:
                                     RemovePlan(node);
                                     break;
 
-                                case EDataType.Group:
+                                case EDataType.Plan:
                                     RemoveGroup(node);
                                     break;
 
-                                case EDataType.Keyword:
+                                case EDataType.Group:
                                     RemoveDevice(node);
                                     break;
                             }
@@ -2123,8 +2123,8 @@ namespace Editor.Application.CustomControls.CustomTreeView
             {
                 if (removeNode != null)
                 {
-                    // Removing the plan empties the whole index, because every group and device
-                    // hangs under that one root.
+                    // Removing the account root empties the whole index, because every plan and
+                    // group hangs under that one root.
                     Clear();
                 }
             }
@@ -2169,7 +2169,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         }
                         else //父节点不止一个子节点
                         {
-                            // When the device is the head of its parent's span, the parent's
+                            // When the group is the head of its parent's span, the parent's
                             // Child.Head moves to the next row.
                             if (removeNode == removeNode.Parent.Child.Head)
                             {
@@ -2202,7 +2202,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                             removeNode = null;
                         }
                         // One visible row is removed only when the parent was expanded. A hidden
-                        // device never counted in Count.
+                        // group never counted in Count.
                         Count--;
                     }
                     else //父节点是折叠状态
@@ -2265,9 +2265,9 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     {
                         TreeViewNode childRemoveNode = null;
                         childRemoveNode = removeNode.Child.Head;
-                        // Device keys are removed from IndexDict first, while the group's child
+                        // Group keys are removed from IndexDict first, while the plan's child
                         // links are still intact enough to walk them.
-                        while (childRemoveNode != null && childRemoveNode.Data.ItemType == EDataType.Keyword)
+                        while (childRemoveNode != null && childRemoveNode.Data.ItemType == EDataType.Group)
                         {
                             TreeViewNode result = null;
                             IndexDict.TryRemove(childRemoveNode.Data.UUID, out result);
@@ -2276,9 +2276,9 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     }
                     if (removeNode.Parent.IsExpand) //父节点不是折叠状态，如果当前节点是展开状态，那么包含它和它下面的所有节点都应该移除掉
                     {
-                        // An expanded group with devices is removed together with its device rows,
-                        // so the visible list closes over the whole span from the group to its
-                        // last device.
+                        // An expanded plan with groups is removed together with its group rows,
+                        // so the visible list closes over the whole span from the plan to its
+                        // last group.
                         if (removeNode.IsExpand && removeNode.Child != null && removeNode.Child.Count > 0)
                         {
                             if (removeNode.Parent.Child.Count == 1) //只有一个子节点
@@ -2292,8 +2292,8 @@ namespace Editor.Application.CustomControls.CustomTreeView
                                 {
                                     removeNode.Child.tail.Next.Previous = removeNode.Previous;
                                 }
-                                // The group row and all its visible devices leave the list. For
-                                // example, with 3 devices, Count drops by 4.
+                                // The plan row and all its visible groups leave the list. For
+                                // example, with 3 groups, Count drops by 4.
                                 Count -= (removeNode.Child.Count + 1);
 
                                 removeNode.Parent.Child.Count--;
@@ -2333,7 +2333,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                                 Count -= (removeNode.Child.Count + 1);
 
                                 removeNode.Parent.Child.Count--;
-                                // The removed span's end links are cut, so the detached devices no
+                                // The removed span's end links are cut, so the detached groups no
                                 // longer point into the live list.
                                 removeNode.Child.Head.Previous = null;
                                 removeNode.Child.tail.Next = null;
@@ -2343,7 +2343,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         }
                         else
                         {
-                            // A collapsed group, or a group without children, occupies only its
+                            // A collapsed plan, or a plan without children, occupies only its
                             // own row.
                             if (removeNode.Parent.Child.Count == 1) //只有一个子节点
                             {
