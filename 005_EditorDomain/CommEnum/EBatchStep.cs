@@ -3,9 +3,8 @@ namespace Editor.Domain.CommEnum
     /// <summary> 批量编辑步骤 </summary>
     public enum EBatchStep
     {
-        Select,
-        Check,
         Edit,
+        Check,
         Work
     }
 }

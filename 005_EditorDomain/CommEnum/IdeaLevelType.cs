@@ -4,7 +4,7 @@ namespace Editor.Domain.CommEnum
     public enum IdeaLevelType
     {
         Expand,
-        HighLimit,
+        HighLimit = Expand,
         AdvLimit
     }
 }

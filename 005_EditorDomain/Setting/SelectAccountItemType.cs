@@ -4,7 +4,7 @@ namespace Editor.Domain.Setting
     public enum SelectAccountItemType
     {
         Account,
-        AgentName,
-        Remark
+        Remark,
+        AgentName
     }
 }

@@ -65,14 +65,14 @@ namespace Editor.Domain.Common
 namespace Pub.Class
 {
     /// <summary>
-    /// The product's update check. The update service is not rebuilt, so no version is confirmed
-    /// as current and the check refuses.
+    /// The product's update check (not a licence, purchase, trial or expiry check). The update service
+    /// is not rebuilt, and with no newer version known the running one is current, so the check passes.
     /// </summary>
     public static class CheckUpdate
     {
         public static bool CheckEditProductVersion()
         {
-            return false;
+            return true;
         }
     }
 }

@@ -13,6 +13,6 @@ namespace Editor.Application.Center
         public const string KeywordLimit = "SectionC";
         public const string IpLimit = "SectionD";
         public const string TagID = "LocalStatus";
-        public const string ProCaption = "ShowUrl";
+        public const string ProCaption = "ProCaption";
     }
 }

@@ -260,9 +260,8 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void ExecuteSeniorAndroidImageEdit(TaskCommand task, object[] obj)
         {
-            // This worker is gated the other way round: the edit runs only when the flag is not
-            // set, and a set flag leaves the task without an outcome.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4332))
+            // The edit runs only when this flag is set.
+            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4332))
             {
             }
             else
@@ -323,8 +322,8 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void ExecuteSeniorImgLinkImageEdit(TaskCommand task, object[] obj)
         {
-            // The edit runs only when this flag is not set.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4336))
+            // The edit runs only when this flag is set.
+            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4336))
             {
             }
             else
@@ -382,8 +381,8 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void ExecuteSeniorGoldenImageEdit(TaskCommand task, object[] obj)
         {
-            // The edit runs only when this flag is not set.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4340))
+            // The edit runs only when this flag is set.
+            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4340))
             {
             }
             else
@@ -441,8 +440,8 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void ExecuteSeniorAndroidMultiImageEdit(TaskCommand task, object[] obj)
         {
-            // The edit runs only when this flag is not set.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4344))
+            // The edit runs only when this flag is set.
+            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4344))
             {
             }
             else
@@ -670,8 +669,8 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void ExecuteSeniorBannerImageEdit(TaskCommand task, object[] obj)
         {
-            // The edit runs only when this flag is not set.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4352))
+            // The edit runs only when this flag is set.
+            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4352))
             {
             }
             else
@@ -729,8 +728,8 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void ExecuteSeniorBookingImageEdit(TaskCommand task, object[] obj)
         {
-            // The edit runs only when this flag is not set.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4356))
+            // The edit runs only when this flag is set.
+            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4356))
             {
             }
             else

@@ -283,10 +283,10 @@ namespace Editor.Application.Manager
                                 webwindow.Owner = System.Windows.Application.Current.MainWindow;
                                 webwindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                                 webwindow.ShowDialog();
-                                // The dialog's result replaces the expired flag. If the user
+                                // The dialog's result (true only on renewal) decides the expired flag. If the user
                                 // renews inside the window, the caller can see that the user is no
                                 // longer expired.
-                                _IsExpired = webwindow.ReturnResult;
+                                _IsExpired = !webwindow.ReturnResult;
                             }
                             catch (Exception ex)
                             {

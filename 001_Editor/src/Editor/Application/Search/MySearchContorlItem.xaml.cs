@@ -74,7 +74,7 @@ namespace Editor.Application.Search
             // The event handlers are wired in this branch before ItemsSource and SelectedIndex are
             // set, so selecting index 0 raises ComboBox_columns_SelectionChanged and builds the
             // comparison list and value editor for the first column.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(336))
+            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(336))
             {
             }
             else
@@ -116,7 +116,7 @@ namespace Editor.Application.Search
         //根据选中的列添加选择项
         private void AddCheckItems()
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(340))
+            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(340))
             {
             }
             else if (MyColumn.AttachSearchColumnData().ValueType == SearchColumnValueType.CheckBox)
@@ -1596,7 +1596,7 @@ namespace Editor.Application.Search
         /// <param name="e"></param>
         private void ComboBox_columns_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(356))
+            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(356))
             {
 
             }

@@ -115,7 +115,7 @@ namespace Editor.Application.Search
                 // This JSON snapshot is the baseline that Window_Closing compares against to
                 // decide whether to ask about unsaved changes. It is taken only after the panel is
                 // fully built.
-                _templateStr = Newtonsoft.Json.JsonConvert.SerializeObject(_tm.GetSearchTemplateData(eDataType));
+                _templateStr = Newtonsoft.Json.JsonConvert.SerializeObject(_tm.GetTemplates());
             }
             catch (Exception ex)
             {

@@ -151,7 +151,7 @@ namespace Editor.Application.ImportExport.Batch
                         this.ClearData();
 
                         this.mTaskStatus = ETaskStatus.End;
-                        this.OwnerWindow.SetStep(EBatchStep.Select);
+                        this.OwnerWindow.SetStep(EBatchStep.Edit);
                     }
                 }
                 else
@@ -159,7 +159,7 @@ namespace Editor.Application.ImportExport.Batch
                     this.ClearData();
 
                     this.mTaskStatus = ETaskStatus.End;
-                    this.OwnerWindow.SetStep(EBatchStep.Select);
+                    this.OwnerWindow.SetStep(EBatchStep.Edit);
                 }
             }
             catch (System.Exception e1)

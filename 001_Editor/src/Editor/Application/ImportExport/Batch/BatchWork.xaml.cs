@@ -114,9 +114,9 @@ namespace Editor.Application.ImportExport.Batch
                     //添加操作任务
                     MainManager.AddBackTask(m_WorkTask);
 
-                    // The account key is built from the chosen account id with the CSQL database
+                    // The account key is built from the chosen account id with the account database
                     // type, and that account's task is returned to the foreground if one exists.
-                    TaskCommand tAccountTask = CommandManager.GetCommand(new DBKey() { Key = lAccID.ToString(), DBType = EDBType.CSQL });
+                    TaskCommand tAccountTask = CommandManager.GetCommand(new DBKey() { Key = lAccID.ToString(), DBType = EDBType.AccountDB });
                     if (tAccountTask != null)
                     {
                         MainManager.ReturenBackTask(tAccountTask);
