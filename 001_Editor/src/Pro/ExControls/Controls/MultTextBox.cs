@@ -284,11 +284,10 @@ namespace Pro.ExControls.Controls
         {
             var mutlTextBox = d as MultTextBox;
 
-            // Each "\r\n" pair is removed before splitting, so two pasted lines separated by CRLF
-            // count as one line here, while lines separated by a bare '\r' or '\n' count
-            // separately. Example: "a\r\nb" gives 1, "a\nb" gives 2. Whitespace-only lines are
+            // Splitting on both '\r' and '\n' counts CRLF, LF and CR line endings alike, as
+            // GetLines does. Example: "a\r\nb" and "a\nb" both give 2. Whitespace-only lines are
             // counted, because entries are not trimmed.
-            int lineCount = mutlTextBox.Text.Replace("\r\n", "")
+            int lineCount = mutlTextBox.Text
                 .Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
             mutlTextBox._lineCount = lineCount;
 

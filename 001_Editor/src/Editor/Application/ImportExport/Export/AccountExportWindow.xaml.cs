@@ -112,7 +112,7 @@ namespace Editor.Application.ImportExport.Export
 
                 //绑定搜索类型
                 this.comboBox_Search.SelectedValuePath = "类型";
-                this.comboBox_Search.DisplayMemberPath = "名称";
+                this.comboBox_Search.DisplayMemberPath = "Text";
                 this.comboBox_Search.ItemsSource = CommonDataSource.ExportSearchSource;
                 // Each SelectedIndex is set before its SelectionChanged handler is attached, so
                 // the initial selection does not run a search or reset the level checkboxes during
@@ -122,7 +122,7 @@ namespace Editor.Application.ImportExport.Export
 
                 //绑定导出结构
                 this.Combox_ExportStructure.SelectedValuePath = "类型";
-                this.Combox_ExportStructure.DisplayMemberPath = "名称";
+                this.Combox_ExportStructure.DisplayMemberPath = "Text";
                 this.Combox_ExportStructure.ItemsSource = CommonDataSource.ExportStructureSource;
                 // The initial structure shown is entry 2 of ExportStructureSource, while
                 // mSelectType starts as AllSelect and the XAML shows LabelForAll. These stay
@@ -132,7 +132,7 @@ namespace Editor.Application.ImportExport.Export
 
                 //绑定文件类型
                 this.Combox_ExportType.SelectedValuePath = "类型";
-                this.Combox_ExportType.DisplayMemberPath = "名称";
+                this.Combox_ExportType.DisplayMemberPath = "Text";
                 this.Combox_ExportType.ItemsSource = CommonDataSource.ExportFileTypeSource;
                 this.Combox_ExportType.SelectedIndex = 0;
                 this.Combox_ExportType.SelectionChanged += new SelectionChangedEventHandler(Combox_ExportType_SelectionChanged);
@@ -261,12 +261,12 @@ namespace Editor.Application.ImportExport.Export
                 if (this.comboBox_Search.SelectedItem != null)
                 {
                     int tSearchValue = (int)(this.comboBox_Search.SelectedItem as CommonControlItem).Value;
-                    // Search type 1 adds a condition that shows only entries that are not paused;
+                    // Search type 1 adds a condition that shows only entries that are paused;
                     // every other value searches by text alone.
                     switch (tSearchValue)
                     {
                         case 1://暂停
-                            tTask.Search[TreeViewSearchType.Pause] = EPause.Off;
+                            tTask.Search[TreeViewSearchType.Pause] = EPause.Pause;
                             break;
                         default:
                             break;
@@ -339,11 +339,15 @@ namespace Editor.Application.ImportExport.Export
             List<EDataType> tResultValue = new List<EDataType>();
             try
             {
-                // High-level idea types picked in the sub dialog are added first; the sort below
-                // sets their final position.
+                // High-level and extended idea types picked in the sub dialogs are added first; the
+                // sort below sets their final position.
                 if (this.mAdvLimitDataType != null && this.mAdvLimitDataType.Count > 0)
                 {
                     tResultValue.AddRange(this.mAdvLimitDataType);
+                }
+                if (this.mIdeaLimitDataType != null && this.mIdeaLimitDataType.Count > 0)
+                {
+                    tResultValue.AddRange(this.mIdeaLimitDataType);
                 }
                 if (Level_Sublink.IsChecked == true) tResultValue.Add(EDataType.Sublink);
                 if (Level_Idea.IsChecked == true) tResultValue.Add(EDataType.Idea);
@@ -464,15 +468,15 @@ namespace Editor.Application.ImportExport.Export
 
                         this.LabelForBasic.Visibility = Visibility.Hidden;
 
-                        // In this branch only checkboxes named 创意 or 子链接 are kept and checked. All
+                        // In this branch only the 创意 and 子链接 checkboxes are kept and checked. All
                         // other checkboxes in the panel are unchecked and hidden.
                         foreach (var element in NormalIdeas.Children)
                         {
                             if (element is CheckBox)
                             {
                                 CheckBox cb = element as CheckBox;
-                                if (cb.Name.Equals("创意") ||
-                                    cb.Name.Equals("子链接"))
+                                if (cb.Name.Equals("Level_Idea") ||
+                                    cb.Name.Equals("Level_Sublink"))
                                 {
                                     cb.IsChecked = true;
                                 }

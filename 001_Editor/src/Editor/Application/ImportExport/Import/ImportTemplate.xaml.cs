@@ -57,10 +57,9 @@ namespace Editor.Application.ImportExport.Import
                     var tab = e.AddedItems[0] as TabItem;
                     if (tab != null)
                     {
-                        // The selected tab's Name is compared with a localized string, not with
-                        // NormalIdeas or SeniorIdeas. Any tab whose name doesn't match falls to
+                        // The selected tab's Name is compared with NormalIdeas; SeniorIdeas falls to
                         // the else branch, which clears the standard choices and selects Style.
-                        if (tab.Name.Equals(EditorLang.Get(EditorLang.IMPORT_EXPORT_QUALITY_OPTIMIZATION)))
+                        if (tab.Name.Equals("NormalIdeas"))
                         {
                             // These radio buttons sit in separate panels with no GroupName, so WPF
                             // doesn't uncheck one panel's button when the other panel's is

@@ -233,13 +233,13 @@ namespace Pro.ExControls.Controls.Date
 
         /// <summary>
         /// This is the shared commit path used by both the submit button and the quick-range
-        /// buttons. It copies the calendar dates into the properties, closes the drop-down,
-        /// refreshes the text and then raises SelectedDateChanged.
+        /// buttons. It copies the calendar dates into the properties, the earlier as the start,
+        /// closes the drop-down, refreshes the text and then raises SelectedDateChanged.
         /// </summary>
         private void btn_submit_Click_1(object sender, RoutedEventArgs e)
         {
-            SelectedEndDate = calendarEnd.SelectedDate;
-            SelectedStartDate = calendarStart.SelectedDate;
+            SelectedEndDate = calendarEnd.SelectedDate < calendarStart.SelectedDate ? calendarStart.SelectedDate : calendarEnd.SelectedDate;
+            SelectedStartDate = calendarEnd.SelectedDate < calendarStart.SelectedDate ? calendarEnd.SelectedDate : calendarStart.SelectedDate;
             mainButton.IsChecked = false;
             ShowDate();
             ShowDateWord();
@@ -290,8 +290,8 @@ namespace Pro.ExControls.Controls.Date
             }
             DateTime first = calendarStart.SelectedDate;
             DateTime last = calendarEnd.SelectedDate;
-            // The start and end dates are swapped only for display; SelectedStartDate and
-            // SelectedEndDate keep the order they were picked in.
+            // The calendars keep the order the dates were picked in, so the earlier is shown
+            // first, as btn_submit_Click_1 hands it on as SelectedStartDate.
             if (first > last)
             {
                 DateTime swap = first;
