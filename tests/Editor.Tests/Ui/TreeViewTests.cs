@@ -50,6 +50,15 @@ namespace Editor.Tests.Ui
             lIndex.Remove(1);
             Assert.Equal(new List<long> { -1, 2, 3 }, Rows(lIndex));
             Assert.Null(lIndex.GetNodeFromIndex(11));
+
+            // The last plan goes while the plan before it is open: the account's last child is now that plan, not its
+            // group, so the rows read back from the end (GetAt, GetRange past the middle) are right once the account reopens.
+            lIndex.ExpandChanged(2);
+            lIndex.Remove(3);
+            lIndex.ExpandChanged(-1);
+            lIndex.ExpandChanged(-1);
+            Assert.Equal(new List<long> { -1, 2 }, Rows(lIndex));
+            Assert.Equal(2, lIndex.GetAt(lIndex.Count - 1).Data.UUID);
         }
     }
 }

@@ -2318,7 +2318,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                                     {
                                         removeNode.Child.tail.Next.Previous = removeNode.Previous;
                                     }
-                                    removeNode.Parent.Child.tail = removeNode.Previous;
+                                    removeNode.Parent.Child.tail = removeNode.Previous.Parent == removeNode.Parent ? removeNode.Previous : removeNode.Previous.Parent;
 
                                     if (removeNode.Child.tail.Next == null || removeNode.Child.tail == tail)
                                     {
@@ -2375,7 +2375,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                                     {
                                         removeNode.Next.Previous = removeNode.Previous;
                                     }
-                                    removeNode.Parent.Child.tail = removeNode.Previous;
+                                    removeNode.Parent.Child.tail = removeNode.Previous.Parent == removeNode.Parent ? removeNode.Previous : removeNode.Previous.Parent;
 
                                     if (removeNode == tail)
                                     {
