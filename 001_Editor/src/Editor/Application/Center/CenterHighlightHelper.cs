@@ -698,8 +698,6 @@ namespace Editor.Application.Center
         {
             try
             {
-                // This hotkey handler calls RfoTJ, while the upload menu item calls Resume through
-                // ToResume.
                 actionHelper.Upload();
             }
             catch (Exception exp) { LogHelper.Log.Print.Error(exp); }

@@ -1710,7 +1710,6 @@ namespace Editor.Application.Center
         /// </summary>
         private void KeyBord_DeleteReAdd()
         {
-            // The menu re-add calls ReAddClick, while the hotkey calls ReAddSelected.
             try
             {
                 this.mActionPanelHelper.DeleteAdd();
@@ -1773,7 +1772,6 @@ namespace Editor.Application.Center
         {
             try
             {
-                // Upload calls ToReloadData on the action panel.
                 this.mActionPanelHelper.Upload();
             }
             catch (Exception ex)

@@ -1602,10 +1602,6 @@ namespace Editor.Application.Center
                 if (h != null)
                 {
                     this._control.CopyCommand.Command = CopyCommand;
-                    // Shortcuts call different action helper methods than the menu items of the
-                    // same name: copy calls another method, cut calls the menu copy method, delete
-                    // calls the menu cut method, and delete-and-re-add calls the menu delete
-                    // method.
                     this._control.CopyCommand.Executed += _Copy_Exec;
                     this._control.KeyBinding_Copy.Key = h.Key;
                     this._control.KeyBinding_Copy.Modifiers = h.Modifier;

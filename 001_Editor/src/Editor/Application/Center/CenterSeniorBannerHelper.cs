@@ -1115,7 +1115,7 @@ namespace Editor.Application.Center
 			string headerSearchStr = "";
 			switch (signer)
 			{
-				// SubOf and HEqual show the same "包含" label with only the first value. Range needs
+				// SubOf and Equal show the same "包含" label with only the first value. Between needs
 				// at least two values, and every other sign lists all values joined by "、". When
 				// the required count is not met, the label stays empty.
 				case ESqlSearchSign.SubOf:

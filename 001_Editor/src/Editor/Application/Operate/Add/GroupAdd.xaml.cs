@@ -105,14 +105,14 @@ namespace Editor.Application.Operate.Add
                 //其他属性相关
                 this.Loaded += GroupAdd_Loaded;
                 // SelectedValuePath and DisplayMemberPath are set before ItemsSource, so the items
-                // display by Name as soon as they bind.
+                // display by Text as soon as they bind.
                 ComboBox_Pause.SelectedValuePath = "Value";
-                ComboBox_Pause.DisplayMemberPath = "Name";
+                ComboBox_Pause.DisplayMemberPath = "Text";
                 ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 ComboBox_Pause.SelectedIndex = 0;
 
                 ComboBox_AdPlatformOS.SelectedValuePath = "Value";
-                ComboBox_AdPlatformOS.DisplayMemberPath = "Name";
+                ComboBox_AdPlatformOS.DisplayMemberPath = "Text";
                 ComboBox_AdPlatformOS.ItemsSource = CommonDataSource.AdPlatformOSSource;
                 // Index 6 picks an entry from CommonDataSource.AdPlatformOSSource by position, so
                 // it depends on the order of that list. If the list changes, this default changes

@@ -210,7 +210,7 @@ namespace Editor.Application.Operate.Add
                 var mStatus = radioButton_All.IsChecked;
                 // The radio buttons are checked in order: All adds no filter, Empty filters groups
                 // with no keywords, Effective filters on the Accept status and Pause filters on
-                // EPause.Off. Only the first checked one applies.
+                // EPause.Pause. Only the first checked one applies.
                 if (mStatus == true)
                 {
 
@@ -238,7 +238,7 @@ namespace Editor.Application.Operate.Add
                             mStatus = radioButton_Pause.IsChecked;
                             if (mStatus == true)
                             {
-                                mTask.Search[TreeViewSearchType.Pause] = EPause.Off;
+                                mTask.Search[TreeViewSearchType.Pause] = EPause.Pause;
                             }
                         }
                     }
@@ -418,10 +418,9 @@ namespace Editor.Application.Operate.Add
                 Words.Clear();
                 var mCacheWord = new ConcurrentDictionary<string, int>();
                 var mLines = TextBox_Word.TextArea.Document.Lines;
-                // Every digit anywhere in the line is stripped, along with tabs and CR/LF; spaces
-                // and other characters stay. For example "手机 3g\t12" becomes "手机 g". A line made
-                // only of digits ends up empty and is skipped.
-                var mPattern = @"((\d)*|\t|\r|\n)";
+                // Tabs and CR/LF are stripped; spaces, digits and other characters stay. For
+                // example "手机 3g\t12" becomes "手机 3g12".
+                var mPattern = @"(\t|\r|\n)";
                 mCacheWord.Clear();
                 for (int i = 0; i < mLines.Count; i++)
                 {
@@ -503,9 +502,9 @@ namespace Editor.Application.Operate.Add
                 Words.Clear();
                 var mCacheWord = new ConcurrentDictionary<string, int>();
                 var mLines = TextBox_Word.TextArea.Document.Lines;
-                // The same digit, tab and newline stripping as in Button_Save_Click. Both copies
+                // The same tab and newline stripping as in Button_Save_Click. Both copies
                 // must be changed together or the two buttons will accept different words.
-                var mPattern = @"((\d)*|\t|\r|\n)";
+                var mPattern = @"(\t|\r|\n)";
                 mCacheWord.Clear();
                 for (int i = 0; i < mLines.Count; i++)
                 {

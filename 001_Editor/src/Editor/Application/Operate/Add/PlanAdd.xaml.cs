@@ -69,13 +69,13 @@ namespace Editor.Application.Operate.Add
                 Button_SaveContinue.Click += Button_SaveContinue_Click;
 
                 ComboBox_Pause.SelectedValuePath = "Value";
-                ComboBox_Pause.DisplayMemberPath = "Display";
+                ComboBox_Pause.DisplayMemberPath = "Text";
                 ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 ComboBox_Pause.SelectedIndex = 0;
 
 
                 ComboBox_ShowProb.SelectedValuePath = "Value";
-                ComboBox_ShowProb.DisplayMemberPath = "Display";
+                ComboBox_ShowProb.DisplayMemberPath = "Text";
                 ComboBox_ShowProb.ItemsSource = CommonDataSource.ShowProbSource;
                 ComboBox_ShowProb.SelectedIndex = 0;
 
@@ -101,9 +101,7 @@ namespace Editor.Application.Operate.Add
         {
             try
             {
-                // The window passes "" rather than mExcludeIps, so the dialog opens without the
-                // earlier selection.
-                var win = new Editor.Application.Operate.Advanced.ExcludeIpsEdit(mDBKey, "");
+                var win = new Editor.Application.Operate.Advanced.ExcludeIpsEdit(mDBKey, mExcludeIps);
                 win.Owner = System.Windows.Application.Current.MainWindow;
                 win.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 win.ShowDialog();
@@ -402,10 +400,10 @@ namespace Editor.Application.Operate.Add
                 }
                 else
                 {
-                    // MyConvert turns text that cannot be parsed into a number. The "f0" round
-                    // trip then rounds to a whole number, e.g. "12.6" becomes 13.
+                    // MyConvert turns text that cannot be parsed into a number. The "f2" round
+                    // trip then keeps two decimals, e.g. "12.346" becomes 12.35.
                     budget = MyConvert.ToDouble(TextBox_Budget.GetTextTrim());
-                    budget = MyConvert.ToDouble(budget.ToString("f0"));
+                    budget = MyConvert.ToDouble(budget.ToString("f2"));
                 }
                 model.Budget = budget;
 

@@ -137,7 +137,7 @@ namespace Editor.Application.Operate.Advanced
                 Button_Cancel.Click += Cancel_Click;
                 Closing += new CancelEventHandler(Window_Closing);
                 ComboBox_Range.SelectedValuePath = "Value";
-                ComboBox_Range.DisplayMemberPath = "Name";
+                ComboBox_Range.DisplayMemberPath = "Text";
                 // Has no effect until ItemsSource is set; LoadImageEditChangeData sets the index
                 // again after loading.
                 ComboBox_Range.SelectedIndex = 0;                

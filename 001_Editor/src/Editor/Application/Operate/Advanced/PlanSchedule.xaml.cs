@@ -118,7 +118,7 @@ namespace Editor.Application.Operate.Advanced
             {
                 // The JSON is a list of day/start/end ranges; a null or empty result leaves the
                 // grid blank and my unchanged.
-                my = JsonHelper.Deserialize<List<PlanScheduleModel>>(sechedule);
+                my = JsonHelper.Deserialize<List<PlanScheduleModel>>(sechedule) ?? my;
                 if (my == null || my.Count == 0)
                     return;
 
@@ -288,10 +288,10 @@ namespace Editor.Application.Operate.Advanced
                     }
                 }
                 // An empty grid serializes to the same JSON as an empty list, so this branch
-                // catches a grid with no hours selected and sends a replace with an empty list;
-                // the later else branch is reached only if ret were null, which cannot happen
-                // here.
-                if (JsonHelper.SerializeObject(ret).Equals(JsonHelper.SerializeObject(new List<PlanScheduleModel>())))
+                // catches a grid with no hours selected and sends a replace with an empty list,
+                // unless several plans are edited with 覆盖 unticked: then the empty grid reaches
+                // the last else branch, which deletes only the hours the plans share.
+                if (JsonHelper.SerializeObject(ret).Equals(JsonHelper.SerializeObject(new List<PlanScheduleModel>())) && !(this.CheckBox_Replace.Visibility == Visibility.Visible && this.CheckBox_Replace.IsChecked.HasValue && this.CheckBox_Replace.IsChecked.Value == false))
                 {
                     this.ReturnData.EditType = PlanEditType.MultiEdit;
                     this.ReturnData.ReplaceSchedule = ret;
@@ -318,12 +318,13 @@ namespace Editor.Application.Operate.Advanced
                         {
 
                             var oldAll = BPlan.RevertScheduleToAllHour(this.my, false).Values.ToList();
+                            // Days the plans share no hours on are not visited by the loop below,
+                            // which walks the old days, so their ticked hours are all additions.
+                            this.ReturnData.CommonScheduleAdd = newAll.FindAll(x => !oldAll.Exists(y => y.weekDay == x.weekDay));
 
                             foreach (var item in oldAll)
                             {
-                                // Days present only in the edited schedule are never visited by
-                                // this loop, because it walks the old days; a day missing from the
-                                // new schedule is deleted whole.
+                                // A day missing from the new schedule is deleted whole.
                                 var current = newAll.Find(x => x.weekDay == item.weekDay);
                                 if (current == null)
                                 {

@@ -73,7 +73,7 @@ namespace Editor.Application.Operate.Advanced
                 // now only takes effect once ItemsSource is assigned, which is why
                 // SetComboBoxRange selects index 0 again.
                 this.ComboBox_Range.SelectedValuePath = "Name";
-                this.ComboBox_Range.DisplayMemberPath = "Key";
+                this.ComboBox_Range.DisplayMemberPath = "Text";
                 this.ComboBox_Range.SelectedIndex = 0;
             }
             catch (Exception ex)

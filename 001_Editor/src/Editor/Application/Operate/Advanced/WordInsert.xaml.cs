@@ -71,10 +71,10 @@ namespace Editor.Application.Operate.Advanced {
         /// </summary>
         private void InitWordInsert() {
             try {
-                // Items are CommonControlItem: Key is shown, and Value (the column list) is read
+                // Items are CommonControlItem: Text is shown, and Value (the column list) is read
                 // back in GetDataModel. Index 0 has no effect yet because no source is bound.
                 this.ComboBox_Range.SelectedValuePath = "Value";
-                this.ComboBox_Range.DisplayMemberPath = "Key";
+                this.ComboBox_Range.DisplayMemberPath = "Text";
                 this.ComboBox_Range.SelectedIndex = 0;
 
                 // 默认选择头部添加方式

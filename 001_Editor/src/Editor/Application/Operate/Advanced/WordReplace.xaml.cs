@@ -88,11 +88,11 @@ namespace Editor.Application.Operate.Advanced {
         /// </summary>
         private void InitWordReplace() {
             try {
-                // Key is displayed and Value holds the column list read by GetDataModel. Index 0
+                // Text is displayed and Value holds the column list read by GetDataModel. Index 0
                 // does nothing until a source is bound. Unlike WordInsert, there is no default
                 // option to set here.
                 this.ComboBox_Range.SelectedValuePath = "Value";
-                this.ComboBox_Range.DisplayMemberPath = "Key";
+                this.ComboBox_Range.DisplayMemberPath = "Text";
                 this.ComboBox_Range.SelectedIndex = 0;
             }
             catch (Exception e) {

@@ -190,7 +190,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.Pause] = EPause.Off;
+                    task.Search[TreeViewSearchType.Pause] = EPause.Pause;
                 }
 
                 bool isFocus = textBox_Search.IsFocused;

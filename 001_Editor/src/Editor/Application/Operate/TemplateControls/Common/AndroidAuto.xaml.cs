@@ -189,7 +189,9 @@ namespace Editor.Application.Operate.TemplateControls.Common
 			try {
 				if(ComboBox_App.SelectedItem != null) {
 					var channelPackages = (ComboBox_App.SelectedItem as Editor.Domain.Common.CommonControlItem).Value as AndroidAppLibItem;
-					// An app with no channel list leaves the channel combo unchanged.
+					// The channel list is cleared first, so an app with no channel list leaves
+					// the channel combo empty instead of showing the previous app's channels.
+					ComboBox_Channel.ItemsSource = null;
 					if(channelPackages.channelPackages != null) {
 						var channels = new ObservableCollection<Editor.Domain.Common.CommonControlItem>();
 						foreach(var item in channelPackages.channelPackages) {
