@@ -116,7 +116,7 @@ namespace Editor.Application.Online.Download
                 radioButton_DataAll.Checked += RadioButton_DataAll_Checked;
 
                 comboBox_Search.SelectedValuePath = "Value";
-                comboBox_Search.DisplayMemberPath = "Display";
+                comboBox_Search.DisplayMemberPath = "Text";
                 comboBox_Search.ItemsSource = CommonDataSource.DownloadSearchSource;
                 comboBox_Search.SelectedIndex = 0;
                 comboBox_Search.SelectionChanged += ComboBox_Search_SelectionChanged;

@@ -83,9 +83,9 @@ namespace Editor.Application.Operate.ActionPanel
                 _control.Button_Upload.Click += Button_Upload_OnClick;
                 _control.Button_WordEdit.Click += Button_WordEdit_OnClick;
                 // The data source items are read by property name: "Value" for the selected value
-                // and "Name" for the displayed text.
+                // and "Text" for the displayed text.
                 _control.comboBox_Search.SelectedValuePath = "Value";
-                _control.comboBox_Search.DisplayMemberPath = "Name";
+                _control.comboBox_Search.DisplayMemberPath = "Text";
                 _control.comboBox_Search.ItemsSource = CommonDataSource.GroupSearchSource;
                 // This assigns the integer 0 as the selected item object, not index 0, so the
                 // combo box does not start on the first entry; SelectedIndex is what the rest of

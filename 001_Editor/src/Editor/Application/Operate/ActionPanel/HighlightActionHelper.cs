@@ -18,7 +18,7 @@ using Editor.Application.Operate.Advanced;
 namespace Editor.Application.Operate.ActionPanel
 {
     /// <summary>
-    /// Wires the buttons and the saved-search combo box of a HighlightAction panel to keyword
+    /// Wires the buttons and the saved-search combo box of a HighlightAction panel to highlight
     /// operations. Every entry point catches and logs its own exceptions, so a failure in one
     /// action never reaches the UI thread's handler.
     /// </summary>
@@ -65,7 +65,7 @@ namespace Editor.Application.Operate.ActionPanel
                 MainControl.Button_Upload.Click += Button_Upload_Click;
                 MainControl.Button_LogoEdit.Click += Button_LogoEdit_Click;
                 MainControl.comboBox_Search.SelectedValuePath = "Value";
-                MainControl.comboBox_Search.DisplayMemberPath = "Key";
+                MainControl.comboBox_Search.DisplayMemberPath = "Text";
                 MainControl.comboBox_Search.ItemsSource = Editor.Domain.Common.CommonDataSource.HighlightSearchSource;
                 // This sets SelectedItem to the integer 0, not to an item of the source, so it
                 // selects nothing unless the source holds that value. It runs before the handler
@@ -390,7 +390,7 @@ namespace Editor.Application.Operate.ActionPanel
                 if (!CheckManager.SelectCheck(TheSelectedUuids)) { return; }
 
                 Editor.Application.Operate.Advanced.LogoEdit ww = Editor.Application.Operate.Advanced.LogoEdit.GetInstance();
-                ww.ToShowDialog(EDataType.Keyword, key);
+                ww.ToShowDialog(EDataType.Highlight, key);
                 if (!ww.ReturnResult) { return; }
 
                 LogoEditModel SuffixEditModel = ww.ReturnData;
@@ -418,7 +418,7 @@ namespace Editor.Application.Operate.ActionPanel
                     ETemplateSearch _ETemplateSearch = (ETemplateSearch)item.Value;
                     if (_ETemplateSearch == ETemplateSearch.All)
                     {
-                        FilterManager.CloseTemplateSearch(EDataType.Keyword);
+                        FilterManager.CloseTemplateSearch(EDataType.Highlight);
                     }
                     else if (_ETemplateSearch == ETemplateSearch.AdvancedSearch)
                     {
@@ -427,7 +427,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // _ViewAdd is never assigned in this class, so a null is passed to the
                         // dialog here.
                         AdvancedSearchTool tool = new AdvancedSearchTool();
-                        bool Result = tool.SetNewAdvancedWindows((TemplateSearchAdd)_ViewAdd, EDataType.Keyword);
+                        bool Result = tool.SetNewAdvancedWindows((TemplateSearchAdd)_ViewAdd, EDataType.Highlight);
                         // The box is put back to the previously applied entry, so "new search"
                         // never stays selected. The handler is detached first so this reset does
                         // not re-enter.
@@ -443,15 +443,15 @@ namespace Editor.Application.Operate.ActionPanel
                         if (item.AdSearch != null)
                         {
                             MAdSearch model;
-                            // Remove then add replaces the saved search stored for the keyword
+                            // Remove then add replaces the saved search stored for the highlight
                             // type. TryAdd alone would fail when an entry already exists.
-                            FilterManager.SelecedMadSearch.TryRemove((EDataType.Keyword), out model);
-                            FilterManager.SelecedMadSearch.TryAdd((EDataType.Keyword), item.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove((EDataType.Highlight), out model);
+                            FilterManager.SelecedMadSearch.TryAdd((EDataType.Highlight), item.AdSearch);
                             // A stored search shows under its own name rather than the enum's
                             // attached name.
                             name = item.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.Keyword, _ETemplateSearch, name);
+                        FilterManager.SetTemplateSearch(EDataType.Highlight, _ETemplateSearch, name);
                     }
 
                     if (key != null)

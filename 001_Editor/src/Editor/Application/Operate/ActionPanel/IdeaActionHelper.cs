@@ -104,11 +104,11 @@ namespace Editor.Application.Operate.ActionPanel
                 _ActionControl.Button_Upload.Click += Button_Upload_Click;
                 _ActionControl.Button_URL.Click += Button_URL_Click;
                 _ActionControl.Button_WordEdit.Click += Button_WordEdit_Click;
-                // The combo items are read by their Value and Name members. The selection handler
+                // The combo items are read by their Value and Text members. The selection handler
                 // casts SelectedItem to CommonControlItem and reads its Value as an
                 // ETemplateSearch.
                 _ActionControl.comboBox_Search.SelectedValuePath = "Value";
-                _ActionControl.comboBox_Search.DisplayMemberPath = "Name";
+                _ActionControl.comboBox_Search.DisplayMemberPath = "Text";
                 _ActionControl.comboBox_Search.ItemsSource = CommonDataSource.IdeaSearchSource;
                 _ActionControl.comboBox_Search.SelectedItem = 0;
                 // Subscribe only after the combo is filled. Moving this line above ItemsSource

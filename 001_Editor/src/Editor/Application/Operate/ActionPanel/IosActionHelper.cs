@@ -23,7 +23,7 @@ using Pro.ExControls.Windows;
 namespace Editor.Application.Operate.ActionPanel
 {
     /// <summary>
-    /// Toolbar helper for the keyword grid. It wires the action buttons and the saved-search combo,
+    /// Toolbar helper for the iOS grid. It wires the action buttons and the saved-search combo,
     /// and runs every action as general check, then key, then selection and permission checks, then
     /// a dialog, then the command. The grid owner must assign GetKey, GetSelectedUuid and
     /// GetAllUuid before any button is clicked, since each action invokes them without a null
@@ -90,9 +90,9 @@ namespace Editor.Application.Operate.ActionPanel
                 control.Button_Image.Click += new RoutedEventHandler(Button_Image_OnClick);
 
                 // Items are read as CommonControlItem, with Value holding an ETemplateSearch and
-                // Name the display text.
+                // Text the display text.
                 this.control.comboBox_Search.SelectedValuePath = "Value";
-                this.control.comboBox_Search.DisplayMemberPath = "Name";
+                this.control.comboBox_Search.DisplayMemberPath = "Text";
                 this.control.comboBox_Search.ItemsSource = CommonDataSource.IosSearchSource;
                 // This sets SelectedItem to the integer 0, not the first entry by index; the
                 // handler is attached only afterwards, so this line never triggers a search
@@ -588,7 +588,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The edit dialog is a shared instance, so ReturnResult and ReturnData describe
                 // the most recent showing.
                 URLEdit ue = URLEdit.GetInstance();
-                ue.ToShowDialog(EDataType.Keyword);
+                ue.ToShowDialog(EDataType.IOS);
                 if (!ue.ReturnResult)
                 {
                     return;
@@ -633,7 +633,7 @@ namespace Editor.Application.Operate.ActionPanel
                     return;
                 }
                 WordEdit we = global::Editor.Application.Operate.Advanced.WordEdit.GetInstance();
-                we.ToShowDialog(EDataType.Keyword);
+                we.ToShowDialog(EDataType.IOS);
                 if (!we.ReturnResult)
                 {
                     return;
@@ -698,7 +698,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 ImageEdit we = ImageEdit.GetInstance();
                 // Unlike the URL and word dialogs, the image dialog receives the key as well.
-                we.ToShowDialog(EDataType.Keyword, salt);
+                we.ToShowDialog(EDataType.IOS, salt);
                 if (!we.ReturnResult)
                 {
                     return;
@@ -730,7 +730,7 @@ namespace Editor.Application.Operate.ActionPanel
                     ETemplateSearch searchType = (ETemplateSearch)cci.Value;
                     if (searchType == ETemplateSearch.All)
                     {
-                        FilterManager.CloseTemplateSearch(EDataType.Keyword);
+                        FilterManager.CloseTemplateSearch(EDataType.IOS);
                     }
                     else if (searchType == ETemplateSearch.AdvancedSearch)
                     {
@@ -740,7 +740,7 @@ namespace Editor.Application.Operate.ActionPanel
                         // fire.
                         this.control.comboBox_Search.SelectionChanged -= new SelectionChangedEventHandler(comboBox_Search_SelectionChanged);
                         AdvancedSearchTool adt = new AdvancedSearchTool();
-                        bool succ = adt.SetNewAdvancedWindows(spSearchAdd, EDataType.Keyword);
+                        bool succ = adt.SetNewAdvancedWindows(spSearchAdd, EDataType.IOS);
                         // Puts the combo back on the entry chosen before "add search" was picked,
                         // whether or not a new search was saved, so the add entry never stays
                         // selected.
@@ -761,14 +761,14 @@ namespace Editor.Application.Operate.ActionPanel
                         if (cci.AdSearch != null)
                         {
                             MAdSearch mas;
-                            // The saved search for keywords is replaced rather than added, so at
+                            // The saved search for iOS ads is replaced rather than added, so at
                             // most one entry per data type is held; TryRemove succeeds or fails
                             // quietly when none exists.
-                            FilterManager.SelecedMadSearch.TryRemove(EDataType.Keyword, out mas);
-                            FilterManager.SelecedMadSearch.TryAdd(EDataType.Keyword, cci.AdSearch);
+                            FilterManager.SelecedMadSearch.TryRemove(EDataType.IOS, out mas);
+                            FilterManager.SelecedMadSearch.TryAdd(EDataType.IOS, cci.AdSearch);
                             name = cci.AdSearch.Name;
                         }
-                        FilterManager.SetTemplateSearch(EDataType.Keyword, searchType, name);
+                        FilterManager.SetTemplateSearch(EDataType.IOS, searchType, name);
                     }
 
                     // salt was already checked for null at the top, so this test always passes

@@ -108,7 +108,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 //模板搜索绑定
                 control.comboBox_Search.SelectedValuePath = "Value";
-                control.comboBox_Search.DisplayMemberPath = "Name";
+                control.comboBox_Search.DisplayMemberPath = "Text";
                 control.comboBox_Search.ItemsSource = Editor.Domain.Common.CommonDataSource.KeywordSearchSource;
                 control.comboBox_Search.SelectedItem = 0;
                 control.comboBox_Search.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(comboBox_Search_SelectionChanged);

@@ -80,9 +80,9 @@ namespace Editor.Application.Operate.ActionPanel
                 _aControl.Button_Restore.Click += Button_Restore_Click;
                 _aControl.Button_Upload.Click += Button_Upload_Click;
                 _aControl.Button_PhoneEdit.Click += Button_PhoneEdit_Click;
-                // Items are bound by their Key and shown by their Name.
+                // Items are bound by their Key and shown by their Text.
                 _aControl.comboBox_Search.SelectedValuePath = "Key";
-                _aControl.comboBox_Search.DisplayMemberPath = "Name";
+                _aControl.comboBox_Search.DisplayMemberPath = "Text";
                 _aControl.comboBox_Search.ItemsSource = CommonDataSource.PhoneSearchSource;
                 // Assigned before SelectionChanged is attached so the initial selection does not
                 // run the handler.

@@ -104,11 +104,11 @@ namespace Editor.Application.Operate.ActionPanel
                 this.actionControl.Button_Image.Click += this.Image_Click;
                 this.actionControl.Button_Export.Click += this.Export_Click;
 
-                // The combo items expose Name and Value. Value is read back as an ETemplateSearch
+                // The combo items expose Text and Value. Value is read back as an ETemplateSearch
                 // in the selection handler, so the items in the source must carry values of that
                 // enum.
                 this.actionControl.comboBox_Search.SelectedValuePath = "Value";
-                this.actionControl.comboBox_Search.DisplayMemberPath = "Name";
+                this.actionControl.comboBox_Search.DisplayMemberPath = "Text";
                 this.actionControl.comboBox_Search.ItemsSource = CommonDataSource.SeniorAndroidMultiSearchSource;
                 this.actionControl.comboBox_Search.SelectedItem = 0;
                 // The handler is attached after ItemsSource and the initial selection are set, so

@@ -83,10 +83,10 @@ namespace Editor.Application.Operate.ActionPanel
                 this.control.Button_Image.Click += this.Button_Image_Click;
                 this.control.Button_Export.Click += this.Button_Export_Click;
 
-                // Items are bound by their Value (an ETemplateSearch) and shown by Caption; the
+                // Items are bound by their Value (an ETemplateSearch) and shown by Text; the
                 // selection handler casts SelectedItem to CommonControlItem and reads Value.
                 this.control.comboBox_Search.SelectedValuePath = "Value";
-                this.control.comboBox_Search.DisplayMemberPath = "Caption";
+                this.control.comboBox_Search.DisplayMemberPath = "Text";
                 this.control.comboBox_Search.ItemsSource = CommonDataSource.SeniorBannerSearchSource;
                 this.control.comboBox_Search.SelectedItem = 0;
                 // Subscribed after ItemsSource is set, so filling the list does not run the filter

@@ -82,7 +82,7 @@ namespace Editor.Application.Operate.ActionPanel
                 actionPanel.Button_Export.Click += this.button_Export_Click;
 
                 actionPanel.comboBox_Search.SelectedValuePath = "StringValue";
-                actionPanel.comboBox_Search.DisplayMemberPath = "StringName";
+                actionPanel.comboBox_Search.DisplayMemberPath = "Text";
                 actionPanel.comboBox_Search.ItemsSource = CommonDataSource.SeniorBoothSearchSource;
                 // This sets SelectedItem to the boxed int 0, not SelectedIndex. It is done before
                 // the SelectionChanged handler is attached, so the initial selection never

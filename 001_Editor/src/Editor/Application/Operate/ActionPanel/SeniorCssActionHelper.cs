@@ -97,7 +97,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 //搜索
                 CurAction.comboBox_Search.SelectedValuePath = "Value";
-                CurAction.comboBox_Search.DisplayMemberPath = "Name";
+                CurAction.comboBox_Search.DisplayMemberPath = "Text";
                 CurAction.comboBox_Search.ItemsSource = CommonDataSource.SeniorCssSearchSource;
                 CurAction.comboBox_Search.SelectedItem = 0;
                 // The handler is attached after ItemsSource and the initial selection are set, so

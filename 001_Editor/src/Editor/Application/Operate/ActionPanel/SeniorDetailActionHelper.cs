@@ -81,10 +81,10 @@ namespace Editor.Application.Operate.ActionPanel
                 SeniorDetailActionUI.Button_Image.Click += Button_ImageEdit_Click;
                 SeniorDetailActionUI.Button_Export.Click += Button_Export_Click;
 
-                // Items in the search source are bound by their Value and Name properties. The
+                // Items in the search source are bound by their Value and Text properties. The
                 // selection handler reads Value back as an ETemplateSearch.
                 SeniorDetailActionUI.comboBox_Search.SelectedValuePath = "Value";
-                SeniorDetailActionUI.comboBox_Search.DisplayMemberPath = "Name";
+                SeniorDetailActionUI.comboBox_Search.DisplayMemberPath = "Text";
                 SeniorDetailActionUI.comboBox_Search.ItemsSource = CommonDataSource.SeniorDetailSearchSource;
                 SeniorDetailActionUI.comboBox_Search.SelectedItem = 0;
                 // The handler is attached after ItemsSource and the initial selection are set, so

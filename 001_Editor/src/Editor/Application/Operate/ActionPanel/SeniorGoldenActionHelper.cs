@@ -82,7 +82,7 @@ namespace Editor.Application.Operate.ActionPanel
                 ActionControl.Button_Export.Click += ExportClickInvoke;
 
                 ActionControl.comboBox_Search.SelectedValuePath = "Value";
-                ActionControl.comboBox_Search.DisplayMemberPath = "Header";
+                ActionControl.comboBox_Search.DisplayMemberPath = "Text";
                 ActionControl.comboBox_Search.ItemsSource = Domain.Common.CommonDataSource.SeniorGoldenSearchSource;
                 this.ActionControl.comboBox_Search.SelectedItem = 0;
                 ActionControl.comboBox_Search.SelectionChanged += MadSearchCombox_SelectionChanged;

@@ -96,7 +96,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // The items are CommonControlItem objects. Their Value holds an ETemplateSearch,
                 // which the selection handler casts back.
                 View.comboBox_Search.SelectedValuePath = "Value";
-                View.comboBox_Search.DisplayMemberPath = "Name";
+                View.comboBox_Search.DisplayMemberPath = "Text";
                 View.comboBox_Search.ItemsSource = CommonDataSource.SeniorImgLinkSearchSource;
                 View.comboBox_Search.SelectedItem = 0;
                 // The handler is attached after ItemsSource is set, so filling the list does not

@@ -77,7 +77,7 @@ namespace Editor.Application.Operate.ActionPanel
 
                 // Search set
                 _SublinkAction.comboBox_Search.SelectedValuePath = "Value";
-                _SublinkAction.comboBox_Search.DisplayMemberPath = "Name";
+                _SublinkAction.comboBox_Search.DisplayMemberPath = "Text";
                 _SublinkAction.comboBox_Search.ItemsSource = CommonDataSource.SublinkSearchSource;
                 // This assigns the object 0 as SelectedItem rather than an index. SelectionChanged
                 // is attached on the next line, so this assignment does not run the filter
@@ -756,8 +756,8 @@ namespace Editor.Application.Operate.ActionPanel
                 Microsoft.Win32.SaveFileDialog tDlg = new Microsoft.Win32.SaveFileDialog();
                 tDlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 // The default file name is the account name, then the localized export name, then
-                // a timestamp in the form yyyyHHdd (year, hour, day).
-                tDlg.FileName = MainManager.CurrentUser.AccName + BaseLang.SedSublinkExportFileName + DateTime.Now.ToString("yyyyHHdd");
+                // a timestamp in the form yyyyMMddHHmmss.
+                tDlg.FileName = MainManager.CurrentUser.AccName + BaseLang.SedSublinkExportFileName + DateTime.Now.ToString("yyyyMMddHHmmss");
                 tDlg.DefaultExt = ".csv";
                 tDlg.Filter = "CSV (逗号分隔)(*.csv)|*.csv";
                 tDlg.RestoreDirectory = true;

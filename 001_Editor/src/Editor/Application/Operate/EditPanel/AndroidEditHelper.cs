@@ -104,10 +104,10 @@ namespace Editor.Application.Operate.EditPanel
                 #endregion 单击
 
                 #region 下拉框-是否暂停 信号接受初始化
-                // The items bind Name for display and Value for the EPause value. The selection
+                // The items bind Text for display and Value for the EPause value. The selection
                 // starts empty so that no pause value is implied before a load.
                 _UI.ComboBox_Pause.SelectedValuePath = "Value";
-                _UI.ComboBox_Pause.DisplayMemberPath = "Name";
+                _UI.ComboBox_Pause.DisplayMemberPath = "Text";
                 _UI.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 // This is set before the handler is attached, so the initial reset does not raise
                 // an edit.

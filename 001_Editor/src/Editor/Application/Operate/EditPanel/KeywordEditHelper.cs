@@ -73,7 +73,7 @@ namespace Editor.Application.Operate.EditPanel
                 // The handlers below cast SelectedItem to CommonControlItem and read Value, so the
                 // sources must be lists of CommonControlItem.
                 myControl.ComboBox_MatchType.SelectedValuePath = "Value";
-                myControl.ComboBox_MatchType.DisplayMemberPath = "Label";
+                myControl.ComboBox_MatchType.DisplayMemberPath = "Text";
                 myControl.ComboBox_MatchType.ItemsSource = Editor.Domain.Common.CommonDataSource.MatchTypeSource;
                 // The handlers are attached after the items are set, so filling the lists fires no
                 // edit. EditCheck would block it anyway, since IsCanEdit starts false.
@@ -81,7 +81,7 @@ namespace Editor.Application.Operate.EditPanel
                 myControl.ComboBox_MatchType.SelectionChanged += ComboBox_MatchType_SelectionChanged;
 
                 myControl.ComboBox_Pause.SelectedValuePath = "Value";
-                myControl.ComboBox_Pause.DisplayMemberPath = "Label";
+                myControl.ComboBox_Pause.DisplayMemberPath = "Text";
                 myControl.ComboBox_Pause.ItemsSource = Editor.Domain.Common.CommonDataSource.PauseSource;
                 myControl.ComboBox_Pause.SelectedItem = null;
                 myControl.ComboBox_Pause.SelectionChanged += ComboBox_Pause_SelectionChanged;

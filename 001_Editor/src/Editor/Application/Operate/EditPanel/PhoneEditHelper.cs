@@ -73,7 +73,7 @@ namespace Editor.Application.Operate.EditPanel
 
                 //编辑面板内容
                 this.mEditControl.ComboBox_Pause.SelectedValuePath = "value";
-                this.mEditControl.ComboBox_Pause.DisplayMemberPath = "text";
+                this.mEditControl.ComboBox_Pause.DisplayMemberPath = "Text";
                 this.mEditControl.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 // The handler is attached after the initial null selection, so setup does not
                 // raise an edit.
@@ -81,7 +81,7 @@ namespace Editor.Application.Operate.EditPanel
                 this.mEditControl.ComboBox_Pause.SelectionChanged += this.ComboBox_Pause_SelectionChanged;
 
                 this.mEditControl.ComboBox_TelPhone.SelectedValuePath = "value";
-                this.mEditControl.ComboBox_TelPhone.DisplayMemberPath = "text";
+                this.mEditControl.ComboBox_TelPhone.DisplayMemberPath = "Text";
                 this.mEditControl.ComboBox_TelPhone.SelectedItem = null;
                 this.mEditControl.ComboBox_TelPhone.SelectionChanged += this.ComboBox_TelPhone_SelectionChanged;
 

@@ -83,7 +83,7 @@ namespace Editor.Application.Operate.EditPanel
                 m_control.TextBox_AndroiddownloadUrl.ValueChanged = TextBox_ValueChanged;
                 m_control.MouseLeftButtonDown += SeniorAndroidEdit_MouseLeftButtonDown;
                 m_control.ComboBox_Pause.SelectedValuePath = "Value";
-                m_control.ComboBox_Pause.DisplayMemberPath = "Name";
+                m_control.ComboBox_Pause.DisplayMemberPath = "Text";
                 m_control.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 // The pause box starts with no selection. The handler is attached after this line,
                 // so setting it does not raise an edit.

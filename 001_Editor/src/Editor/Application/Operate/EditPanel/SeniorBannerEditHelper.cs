@@ -168,10 +168,10 @@ namespace Editor.Application.Operate.EditPanel
                     ChkContentDataChanged(sender, value);
                 });
                 this._SeniorBannerEdit.MouseLeftButtonDown += OnLeftMouseDown;
-                // The pause items are bound by their Value and Name members. SetControlData and
+                // The pause items are bound by their Value and Text members. SetControlData and
                 // the pause handler both read Value as EPause.
                 this._SeniorBannerEdit.ComboBox_Pause.SelectedValuePath = "Value";
-                this._SeniorBannerEdit.ComboBox_Pause.DisplayMemberPath = "Name";
+                this._SeniorBannerEdit.ComboBox_Pause.DisplayMemberPath = "Text";
                 this._SeniorBannerEdit.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 // The combo box starts with no selection, which the pause handler ignores.
                 this._SeniorBannerEdit.ComboBox_Pause.SelectedItem = null;

@@ -110,10 +110,10 @@ namespace Editor.Application.Operate.EditPanel
                 Control.TextBox_SubpathUrl3.ValueChanged = TextBox_ValueChanged;
                 Control.MouseLeftButtonDown += Control_MouseLeftButtonDown;
 
-                // Items expose Value and CategoryName. SetControlSingle selects an item by
+                // Items expose Value and Text. SetControlSingle selects an item by
                 // matching Value against the record's pause state.
                 Control.ComboBox_Pause.SelectedValuePath = "Value";
-                Control.ComboBox_Pause.DisplayMemberPath = "CategoryName";
+                Control.ComboBox_Pause.DisplayMemberPath = "Text";
                 Control.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 Control.ComboBox_Pause.SelectedItem = null;
                 Control.ComboBox_Pause.SelectionChanged += ComboBox_SelectionChanged;

@@ -74,7 +74,7 @@ namespace Editor.Application.Operate.EditPanel
 
                 // 设置控件的绑定源
                 View.ComboBox_Pause.SelectedValuePath = "Value";
-                View.ComboBox_Pause.DisplayMemberPath = "Name";
+                View.ComboBox_Pause.DisplayMemberPath = "Text";
                 View.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 View.ComboBox_Pause.SelectedItem = null;
                 // The handler is attached after ItemsSource and SelectedItem are set, so that

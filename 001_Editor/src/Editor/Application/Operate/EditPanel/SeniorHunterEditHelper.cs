@@ -73,7 +73,7 @@ namespace Editor.Application.Operate.EditPanel
                 _UIModel.MouseLeftButtonDown += _UIModel_MouseLeftButtonDown;
 
                 _UIModel.ComboBox_Pause.SelectedValuePath = "Value";
-                _UIModel.ComboBox_Pause.DisplayMemberPath = "Name";
+                _UIModel.ComboBox_Pause.DisplayMemberPath = "Text";
                 _UIModel.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 // Starts with no selection, so the panel shows no pause state until a record is
                 // loaded.

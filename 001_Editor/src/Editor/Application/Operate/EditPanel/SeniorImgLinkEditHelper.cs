@@ -88,7 +88,7 @@ namespace Editor.Application.Operate.EditPanel
 
                 //注意顺序
                 BindingPanel.ComboBox_Pause.SelectedValuePath = "Value";
-                BindingPanel.ComboBox_Pause.DisplayMemberPath = "Name";
+                BindingPanel.ComboBox_Pause.DisplayMemberPath = "Text";
                 BindingPanel.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 BindingPanel.ComboBox_Pause.SelectedItem = null;
                 BindingPanel.ComboBox_Pause.SelectionChanged += ComboBox_Pause_SelectionChanged;

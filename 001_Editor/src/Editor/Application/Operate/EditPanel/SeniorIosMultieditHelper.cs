@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.EditPanel
                 this._control.MouseLeftButtonDown += this.BlurControl;
 
                 this._control.ComboBox_Pause.SelectedValuePath = "Value";
-                this._control.ComboBox_Pause.DisplayMemberPath = "Content";
+                this._control.ComboBox_Pause.DisplayMemberPath = "Text";
                 this._control.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 this._control.ComboBox_Pause.SelectedItem = null;
                 this._control.ComboBox_Pause.SelectionChanged += this.ComboBoxSelectionChangedHandler;

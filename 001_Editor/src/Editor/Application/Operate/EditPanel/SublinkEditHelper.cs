@@ -82,7 +82,7 @@ namespace Editor.Application.Operate.EditPanel
                 this.tool.MouseLeftButtonDown += EditSublink_MouseLeftButtonDown;
                 
                 this.tool.ComboBox_Pause.SelectedValuePath = "Value";
-                this.tool.ComboBox_Pause.DisplayMemberPath = "Key";
+                this.tool.ComboBox_Pause.DisplayMemberPath = "Text";
                 this.tool.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
                 // The box starts with no selection, so no pause state is shown before a record
                 // loads.

@@ -61,7 +61,7 @@ namespace Editor.Application.Operate.Report
             try
             {
                 _control.ComboBox_ReportDate.SelectedValuePath = "Value";
-                _control.ComboBox_ReportDate.DisplayMemberPath = "DisplayName";
+                _control.ComboBox_ReportDate.DisplayMemberPath = "Text";
                 _control.ComboBox_ReportDate.ItemsSource = CommonDataSource.AccountReportDateSource;
                 // The first item is selected before SelectionChanged is subscribed, so building
                 // the helper does not start a report load.
