@@ -612,8 +612,8 @@ namespace Editor.Application.Selector
             if (this.ComboBox_SearchType.SelectedItem != null)
             {
                 SelectAccountComboxItem item = this.ComboBox_SearchType.SelectedItem as SelectAccountComboxItem;
-                // The combo item's Value is cast straight to SelectAccountItemType. The numbers
-                // used at 131, 132 and 317 must therefore line up with the enum members that the
+                // The combo item's Value is cast straight to SelectAccountItemType. The Values the
+                // combo's items are given above must therefore line up with the enum members that the
                 // filter switches on.
                 this.searchModel.ItemType = (SelectAccountItemType)item.Value;
                 this.searchModel.ItemText = item.Text;
