@@ -140,9 +140,10 @@ namespace Editor.Application.BackTaskBar
                         {
                             if (mReporter == null)
                             {
-                                // Due time 0 and period -1 make this a one-shot timer that fires
-                                // immediately. Reporter reschedules it each time.
-                                mReporter = new Timer(new TimerCallback(Reporter), null, 0, -1);
+                                // The timer is created idle, then armed as a one-shot timer that
+                                // fires immediately. Reporter reschedules it each time.
+                                mReporter = new Timer(new TimerCallback(Reporter), null, Timeout.Infinite, -1);
+                                mReporter.Change(0, -1);
                             }
                         }
                     }
