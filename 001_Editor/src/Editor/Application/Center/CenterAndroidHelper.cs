@@ -876,8 +876,8 @@ namespace Editor.Application.Center
             {
                 if (this.tempItemSqlSorts != null)
                 {
-                    // Removes report-column sorts in place from the shared list.
-                    this.tempItemSqlSorts.RemoveAll(s => DataGridConfig.Android.ReportColumns.Contains(s.ColumnName));
+                    // Builds a new list without report-column sorts, leaving the shared list untouched.
+                    this.tempItemSqlSorts = this.tempItemSqlSorts.Where(s => !DataGridConfig.Android.ReportColumns.Contains(s.ColumnName)).ToList();
                 }
                 // An empty sort list falls back to the default sort, so the query is never left
                 // without ordering.
@@ -885,6 +885,7 @@ namespace Editor.Application.Center
                 {
                     this.tempItemSqlSorts = DataGridConfig.Android.DefaultSort;
                 }
+                this.itemSqlSorts = this.tempItemSqlSorts;
 
                 // Only report-column header filters are closed. Filters on other columns stay in
                 // place.
