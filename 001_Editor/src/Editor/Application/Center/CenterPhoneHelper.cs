@@ -775,6 +775,10 @@ namespace Editor.Application.Center
 				if (_lastSorts == null || _lastSorts.Count == 0)
 				{
 					_lastSorts = DataGridConfig.Phone.DefaultSort;
+					if (_sorts == null || _sorts.Count == 0)
+					{
+						_sorts = _lastSorts;
+					}
 				}
 				if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.Phone) && FilterManager.MainFilter.HeaderSearch[EDataType.Phone] != null)
 				{
