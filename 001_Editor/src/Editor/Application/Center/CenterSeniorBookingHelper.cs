@@ -1286,17 +1286,17 @@ namespace Editor.Application.Center
             try
             {
                 // Sort Set Default
-                if (mLastSqlSorts != null)
+                if (this.mSorts != null)
                 {
                     // Only sorts on report columns are removed, and sorts on other columns are
                     // kept. An empty or null result falls back to the default sort, so a load
                     // never runs unsorted.
-                    mLastSqlSorts.RemoveAll(s => DataGridConfig.SeniorBooking.ReportColumns.Contains(s.ColumnName));
+                    this.mSorts = this.mSorts.Where(s => !DataGridConfig.SeniorBooking.ReportColumns.Contains(s.ColumnName)).ToList();
                 }
 
-                if (mLastSqlSorts == null || mLastSqlSorts.Count == 0)
+                if (this.mSorts == null || this.mSorts.Count == 0)
                 {
-                    mLastSqlSorts = DataGridConfig.SeniorBooking.DefaultSort;
+                    this.mSorts = DataGridConfig.SeniorBooking.DefaultSort;
                 }
 
                 //Clear HeaderSearch Report Cache
