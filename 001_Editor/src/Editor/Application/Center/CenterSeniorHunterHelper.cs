@@ -340,7 +340,8 @@ namespace Editor.Application.Center {
                         _PopupFilter.Popup("计划分组", aHeader, btn, FilterEnum.TextFilter, 2);
                         break;
                     case "关键词":
-                        _PopupFilter.Popup("网址", aHeader, btn, FilterEnum.DateFilter, 2);
+                        _PopupFilter.FilterSignSource = Convert.HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
+                        _PopupFilter.Popup("关键词", aHeader, btn, FilterEnum.TextFilter, 2);
                         break;
                     case "组状态":
                         _PopupFilter.Popup("进度", aHeader, btn, FilterEnum.DigitFilter, 2);
