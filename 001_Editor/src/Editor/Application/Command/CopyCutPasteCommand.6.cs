@@ -176,7 +176,7 @@ namespace Editor.Application.Command
             TrackingPaste(EDataType.SeniorHunter);
 
             //创建任务
-            TaskCommand command = CommandManager.CreateCommand(currentAccessory, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119168), PasteHunterWork, ETaskType.UpdateValue, true);
+            TaskCommand command = CommandManager.CreateCommand(currentAccessory, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119168), PasteIosMultiWork, ETaskType.UpdateValue, true);
             if (command != null)
             {
                 TaskProgressBar xform = new TaskProgressBar(command, true, false, false);
