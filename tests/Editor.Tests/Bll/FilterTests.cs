@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 using System.Reflection;
+using Editor.Application.CustomControls.CustomDataGrid;
 using Editor.Application.Manager;
 using Editor.BLL.EditorDB;
 using Editor.BLL.Online.Upload;
@@ -110,6 +111,20 @@ namespace Editor.Tests.Bll
             FilterManager.MainFilter.TextSearch[EDataType.Plan] = new MTextSearch { SearchText = new List<string> { "winter" } };
 
             Assert.Equal(new[] { "winter coats" }, PlanGrid());
+        }
+
+        [Fact]
+        public void TextSearch_WithOneOfFiveWordsChanged_IsAChangedFilter()
+        {
+            List<SqlWhere> Wheres(params string[] aWords)
+            {
+                FilterManager.MainFilter.TextSearch[EDataType.Plan] = new MTextSearch { SearchText = aWords.ToList(), SearchIsAccurate = true };
+                return FilterManager.GetFilterSql(EDataType.Plan);
+            }
+
+            List<SqlWhere> tBefore = Wheres("a", "b", "c", "d", "e");
+            Assert.True(DataGridCompare.CompareSqlWhere(tBefore, Wheres("e", "d", "c", "b", "a")));
+            Assert.False(DataGridCompare.CompareSqlWhere(tBefore, Wheres("a", "b", "c", "dd", "e")));
         }
 
         [Fact]

@@ -206,7 +206,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                                 string strA = GetValueFlag(a);
                                 string strB = GetValueFlag(b);
 
-                                if (strA != strB)
+                                if (strA != strB || !a.SequenceEqual(b))
                                 {
                                     return false;
                                 }
@@ -225,7 +225,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
 
                                 string strA = GetValueFlag(a);
                                 string strB = GetValueFlag(b);
-                                if (strA != strB)
+                                if (strA != strB || !a.SequenceEqual(b))
                                 {
                                     return false;
                                 }
@@ -244,7 +244,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
 
                                 string strA = GetValueFlag(a);
                                 string strB = GetValueFlag(b);
-                                if (strA != strB)
+                                if (strA != strB || !a.SequenceEqual(b))
                                 {
                                     return false;
                                 }
@@ -263,7 +263,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
 
                                 string strA = GetValueFlag(a);
                                 string strB = GetValueFlag(b);
-                                if (strA != strB)
+                                if (strA != strB || !a.SequenceEqual(b))
                                 {
                                     return false;
                                 }
