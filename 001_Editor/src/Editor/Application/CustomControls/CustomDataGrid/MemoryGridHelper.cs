@@ -137,9 +137,15 @@ namespace Editor.Application.CustomControls.CustomDataGrid
         {
             if (MGridBindingData != null)
             {
-                // Inserting at the front shifts every existing row position by one, including
-                // positions already held as selection keys.
+                // Inserting at the front shifts every existing row position by one, so the
+                // selection keys are moved by one as well.
                 MGridBindingData.Insert(0, aModel);
+                KeyValuePair<long, int>[] selected = MSelectIndex.ToArray();
+                MSelectIndex.Clear();
+                foreach (KeyValuePair<long, int> item in selected)
+                {
+                    MSelectIndex[item.Key + 1] = item.Value;
+                }
             }
         }
 
