@@ -129,11 +129,12 @@ namespace Editor.Application.CustomControls.CustomProgressBar
                 {
                     if (mReportTimer == null)
                     {
-                        // The timer is one-shot, with a due time of 0 and period Infinite, so the
-                        // first report fires at once. Timer_Elapsed re-arms it every mReportDelay
-                        // ms, so bursts of value reports collapse into at most one UI update per
-                        // interval.
-                        mReportTimer = new Timer(Timer_Elapsed, null, 0, Timeout.Infinite);
+                        // The timer is one-shot. It is created idle, stored, and then started with a
+                        // due time of 0 and period Infinite, so the first report fires at once.
+                        // Timer_Elapsed re-arms it every mReportDelay ms, so bursts of value
+                        // reports collapse into at most one UI update per interval.
+                        mReportTimer = new Timer(Timer_Elapsed, null, Timeout.Infinite, Timeout.Infinite);
+                        mReportTimer.Change(0, Timeout.Infinite);
                     }
                 }
             }
