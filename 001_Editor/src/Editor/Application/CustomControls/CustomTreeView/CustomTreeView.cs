@@ -699,9 +699,10 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         return;
                     if (records != null)
                     {
-                        ObservableCollection<object> sources = this.ItemsSource as ObservableCollection<object>;
+                        ObservableCollection<object> sources = null;
                         this.Dispatcher.Invoke((Delegate)new Action(() =>
                         {
+                            sources = this.ItemsSource as ObservableCollection<object>;
                             // On the first load the fetched collection itself becomes the source,
                             // and no resizing is needed.
                             if (this.ItemsSource == null)
@@ -727,8 +728,11 @@ namespace Editor.Application.CustomControls.CustomTreeView
                         {
                             this.TreeCopyItem(sources[index], records[index]);
                         }
-                        this.RefreshSelectItemState();
-                        this.RefreshExpandItemState();
+                        this.Dispatcher.Invoke((Delegate)new Action(() =>
+                        {
+                            this.RefreshSelectItemState();
+                            this.RefreshExpandItemState();
+                        }), new object[0]);
                     }
                 }
                 // Yields briefly and pumps pending UI work so the updated rows are drawn.
