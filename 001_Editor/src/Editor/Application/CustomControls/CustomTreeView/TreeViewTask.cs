@@ -301,7 +301,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     // related campaigns are interleaved by name rather than grouped by source.
                     aIndexDatas.Sort((x, y) => { return string.Compare(x.Name, y.Name); });
 
-                    if (TaskAddChild != null)
+                    if (TaskAddChilds != null)
                     {
                         // The parent key -1 is the UUID given to the account root in
                         // LoadTreeRootAccount, so campaigns attach directly under the account.
@@ -375,7 +375,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 },
                   sqlColumn.ToArray());
 
-                if (DicPlanData != null && DicPlanData.Count > 0 && TaskAddChild != null)
+                if (DicPlanData != null && DicPlanData.Count > 0 && TaskAddChilds != null)
                 {
                     foreach (var KEY in DicPlanData)
                     {
@@ -453,7 +453,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 },
                   sqlColumn.ToArray());
 
-                if (DicPlanData != null && DicPlanData.Count > 0 && TaskAddChild != null)
+                if (DicPlanData != null && DicPlanData.Count > 0 && TaskAddChilds != null)
                 {
                     foreach (var KEY in DicPlanData)
                     {
