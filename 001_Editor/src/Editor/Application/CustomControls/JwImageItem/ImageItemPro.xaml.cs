@@ -41,6 +41,11 @@ namespace Editor.Application.CustomControls.JwImageItem
         /// </summary>
         private string _resultImagePath = "";
 
+        /// <summary>
+        /// Number of background loads that have started and not yet finished.
+        /// </summary>
+        private int _pendingLoads = 0;
+
         #endregion
 
         #region 公共委托类型
@@ -264,12 +269,12 @@ namespace Editor.Application.CustomControls.JwImageItem
                     {
                         if (!String.IsNullOrEmpty(strFilter))
                             strFilter += ";";
-                        strFilter += "*." + s;
+                        strFilter += s;
                         if (!String.IsNullOrEmpty(str1))
                         {
                             str1 += ";";
                         }
-                        str1 += "*." + s;
+                        str1 += s;
                     }
                 }
                 if (String.IsNullOrEmpty(strFilter))
@@ -295,7 +300,7 @@ namespace Editor.Application.CustomControls.JwImageItem
                         System.IO.Directory.CreateDirectory(desPath);
                     }
                     String name = MyTools.NewGuid();
-                    String desPath2 = System.IO.Path.Combine(desPath, name);
+                    String desPath2 = System.IO.Path.Combine(desPath, name + System.IO.Path.GetExtension(str));
                     // Overwrite is on, so an existing file at the target name is replaced instead
                     // of raising an error.
                     System.IO.File.Copy(str, desPath2, true);
@@ -425,6 +430,7 @@ namespace Editor.Application.CustomControls.JwImageItem
             BitmapImage _Image = null;
             try
             {
+                Interlocked.Increment(ref _pendingLoads);
                 this.BusySign.Begin();
                 // The busy sign is started before loading. If the path is neither a web address
                 // nor an existing file, _Image stays null and the preview is set to an empty
@@ -442,15 +448,24 @@ namespace Editor.Application.CustomControls.JwImageItem
             {
                 // Several background loads may be running at once. Only the one whose path still
                 // equals _resultImagePath, the most recent request, updates the preview and ends
-                // the busy sign. Older loads finish and are dropped.
+                // the busy sign. Older loads are dropped; if none matches, the last one to finish
+                // ends the busy sign.
                 lock (this)//相同的只保留最后面的那个
                 {
+                    bool last = Interlocked.Decrement(ref _pendingLoads) <= 0;
                     if (aPath == _resultImagePath)
                     {
                         InvokeHelper.Invoke(this, () =>
                         {
                             this.BusySign.End();
                             this.Button_Image.Background = new ImageBrush(_Image);
+                        });
+                    }
+                    else if (last)
+                    {
+                        InvokeHelper.Invoke(this, () =>
+                        {
+                            this.BusySign.End();
                         });
                     }
                 }
