@@ -12,10 +12,9 @@ namespace Editor.Application.ExControls.UserControls.Filter
 
         private DelRepeatKeywordFilter mControl;
         /// <summary>
-        /// The list is static, so every helper instance shares it; building a new helper clears and
-        /// refills the items the other controls are showing.
+        /// Each helper instance keeps its own list of items for its control.
         /// </summary>
-        private static ObservableCollection<ListViewItem> mListViewItems = new ObservableCollection<ListViewItem>();
+        private ObservableCollection<ListViewItem> mListViewItems = new ObservableCollection<ListViewItem>();
 
         #endregion . Private Member .
 
