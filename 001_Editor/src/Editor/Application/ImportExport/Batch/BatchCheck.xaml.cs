@@ -277,8 +277,9 @@ namespace Editor.Application.ImportExport.Batch
             if (Pro.ExControls.Windows.LicenseControl.GetInstance().ControlManger.isVaild() == false) return;
             try
             {
-                // Only the two listed selection types set mCheckResult; any other leaves it as
-                // before and the completion call below may use a stale or null result.
+                // Only the two listed selection types set mCheckResult; any other leaves it null
+                // and the completion call below fails into the catch.
+                this.mCheckResult = null;
                 switch (this.mSelectInfo.BatchType)
                 {
                     case EBatchEditSelectType.All:
@@ -566,9 +567,10 @@ namespace Editor.Application.ImportExport.Batch
             {
                 // Re-arming in finally keeps the chain alive even when the refresh throws; without
                 // it a single failure would freeze the display until completion.
-                if (mCheckCommand.IsCancel == false && mCheckCommand.IsComplate == false)
+                var aTimer = progressTimer;
+                if (aTimer != null && mCheckCommand.IsCancel == false && mCheckCommand.IsComplate == false)
                 {
-                    progressTimer.Change(this.progressDelay, Timeout.Infinite);
+                    aTimer.Change(this.progressDelay, Timeout.Infinite);
                 }
 
             }
@@ -594,13 +596,20 @@ namespace Editor.Application.ImportExport.Batch
                     this.mCheckCommand.CompleteEvent -= mCheckCommand_CompleteEvent;
                     this.mCheckCommand.ReportValueEvent -= mCheckCommand_ReportValueEvent;
 
-                    // Force 100% regardless of the last reported value, since reports may stop
-                    // short of the total.
-                    this.mCompleteProgress = this.mTotalProgress;
-                    this.SetReportProgress();
-                    this.SetReportData();
-                    this.SetButtonVisible();
-                    this.SetCheckComplate();
+                    if (this.mCheckResult != null)
+                    {
+                        // Force 100% regardless of the last reported value, since reports may stop
+                        // short of the total.
+                        this.mCompleteProgress = this.mTotalProgress;
+                        this.SetReportProgress();
+                        this.SetReportData();
+                        this.SetButtonVisible();
+                        this.SetCheckComplate();
+                    }
+                    else
+                    {
+                        this.SetLableMessage(LanguagePack.BatchNew_Message_3);
+                    }
                     // Set to End last; the Closing and Previous handlers use this status to decide
                     // whether to ask before closing.
                     this.mTaskStatus = ETaskStatus.End;
@@ -666,7 +675,8 @@ namespace Editor.Application.ImportExport.Batch
                             {
                                 if (this.progressTimer == null)
                                 {
-                                    this.progressTimer = new System.Threading.Timer(ReportDataInTypeDelay, null, 0, Timeout.Infinite);
+                                    this.progressTimer = new System.Threading.Timer(ReportDataInTypeDelay, null, Timeout.Infinite, Timeout.Infinite);
+                                    this.progressTimer.Change(0, Timeout.Infinite);
                                 }
                             }
                         }
