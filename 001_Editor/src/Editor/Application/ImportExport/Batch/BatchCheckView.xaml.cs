@@ -170,7 +170,8 @@ namespace Editor.Application.ImportExport.Batch
                             mOnTimer1S.Change(mDelayCount, -1);
                         }
                     }
-                }, null, 0, -1);
+                }, null, Timeout.Infinite, -1);
+                mOnTimer1S.Change(0, -1);
                 //异步操作统计项目
                 System.Threading.ThreadPool.QueueUserWorkItem((sender) =>
                 {
@@ -960,9 +961,12 @@ namespace Editor.Application.ImportExport.Batch
                     {
                         TaskProgressBar xTaskProData = new TaskProgressBar(xTask, true, false, false);
                         xTaskProData.ShowDialog(mKey, xDialog.FileName);
-                        // ShowDialog blocks until the task ends, and this message is shown even
-                        // when the task ended by cancel or error.
-                        MessageDialog.Show(EResourceText.ExportCsvSuccess);
+                        // ShowDialog blocks until the task ends, and this message is shown only
+                        // when the task ended without cancel or error.
+                        if (!xTask.IsCancel)
+                        {
+                            MessageDialog.Show(EResourceText.ExportCsvSuccess);
+                        }
                     }
                 }
             }
