@@ -112,9 +112,12 @@ namespace Editor.Application.ImportExport.Import
                         TaskProgressBar progressWindow = new TaskProgressBar(command, true, false, false);
                         progressWindow.ShowDialog(this.aKey, dialog.FileName);
 
-                        // Shown after the progress dialog closes, whatever the outcome of the
-                        // export.
-                        MessageDialog.Show("导出数据成功，点击'导出CSV'打开路径！");
+                        // Shown after the progress dialog closes, only when the export was
+                        // neither cancelled nor failed.
+                        if (!command.IsCancel)
+                        {
+                            MessageDialog.Show("导出数据成功，点击'导出CSV'打开路径！");
+                        }
                     }
                 }
             }
