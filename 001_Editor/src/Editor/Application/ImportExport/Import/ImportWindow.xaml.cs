@@ -102,7 +102,10 @@ namespace Editor.Application.ImportExport.Import
                                 // result instead of being cancelled.
                                 if (mTaskStatus == ETaskStatus.End)
                                 {
-                                    this.mCommand.Complate(this.mTaskResult.Result);
+                                    if (!this.mCommand.IsComplate)
+                                    {
+                                        this.mCommand.Complate(this.mTaskResult.Result);
+                                    }
                                 }
                                 else
                                 {
@@ -128,7 +131,7 @@ namespace Editor.Application.ImportExport.Import
                             e.Cancel = true;
                         }
                         break;
-                    case ETaskStatus.End: this.mCommand.Complate(this.mTaskResult.Result); break;
+                    case ETaskStatus.End: if (!this.mCommand.IsComplate) { this.mCommand.Complate(this.mTaskResult.Result); } break;
                 }
             }
             catch (Exception ex)
@@ -385,8 +388,8 @@ namespace Editor.Application.ImportExport.Import
                 this.mTaskStatus = ETaskStatus.End;
                 this.MyImportWork.SetComplate();
                 // Runs on the UI thread. After a cancel, Work closes the window, since
-                // Window_Closing held it open. Otherwise it completes the command successfully
-                // here.
+                // Window_Closing held it open. Otherwise it completes the command with the import
+                // result here.
                 InvokeHelper.InvokeOnCheck(this, () =>
                 {
                     if (this.mCommand.IsCancel)
@@ -395,7 +398,7 @@ namespace Editor.Application.ImportExport.Import
                     }
                     else
                     {
-                        comm.Complate(true, null);
+                        comm.Complate(this.mTaskResult.Result, null);
                     }
                 });
             }
@@ -405,6 +408,7 @@ namespace Editor.Application.ImportExport.Import
                 // Any exception ends the task as cancelled and failed, so the timer stops
                 // rescheduling.
                 comm.IsCancel = true;
+                this.mTaskStatus = ETaskStatus.End;
                 comm.Complate(false, null);
             }
         }
@@ -503,7 +507,8 @@ namespace Editor.Application.ImportExport.Import
                     {
                         if (this.mTimer == null)
                         {
-                            this.mTimer = new Timer(OnTimer, null, 0, Timeout.Infinite);
+                            this.mTimer = new Timer(OnTimer, null, Timeout.Infinite, Timeout.Infinite);
+                            this.mTimer.Change(0, Timeout.Infinite);
                         }
                     }
                 }
