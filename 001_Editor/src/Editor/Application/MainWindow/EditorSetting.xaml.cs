@@ -154,7 +154,7 @@ namespace Editor.Application.MainWindow
                 count = MyConvert.ToInt(this.TextBox_TemplateUpdate.Text);
                 upSetting.TemplateUpdateCount = count;
                 count = MyConvert.ToInt(this.TextBox_TemplateDelete.Text);
-                upSetting.TemplateDeleteCount = count;
+                upSetting.TemplateDeleteCount = Math.Min(count, 15);
                 // The in-memory config is replaced before the save call. If persisting throws, the
                 // catch below logs it, but the new sizes still apply to this session.
                 OnlineConfig.Upload = upSetting;
