@@ -85,7 +85,7 @@ namespace Editor.Application.Manager
                                           "     else 2" +
                                           "    end)";
                             // " and 1<>0" is appended with no separator, and sortStr is appended
-                            // later the same way. Both must keep their leading space, or the
+                            // later after " or". Both must keep their leading space, or the
                             // pieces run together into one token.
                             stringWhere = stringWhere + " and 1<>0";
                             // This second expression is the same test with every result lowered by
@@ -104,10 +104,10 @@ namespace Editor.Application.Manager
                                              "     then 2 " +
                                              "     else 1" +
                                              "    end)";
-                            // The first expression and this one are joined with no connective
-                            // between "1<>0" and " 1=". Any change here must keep the concatenated
+                            // The first expression and this one are joined with " or " between
+                            // "1<>0" and " 1=". Any change here must keep the concatenated
                             // SQL valid.
-                            stringWhere = stringWhere + sortStr;
+                            stringWhere = stringWhere + " or" + sortStr;
                         }
                         else
                         {
@@ -179,7 +179,7 @@ namespace Editor.Application.Manager
                                              "     then 2 " +
                                              "     else 1" +
                                              "    end)";
-                            stringWhere1 = stringWhere1 + sortStr;
+                            stringWhere1 = stringWhere1 + " or" + sortStr;
                         }
                         else
                         {
@@ -245,7 +245,7 @@ namespace Editor.Application.Manager
                                              "     then 2 " +
                                              "     else 1" +
                                              "    end)";
-                            stringWhere2 = stringWhere2 + sortStr;
+                            stringWhere2 = stringWhere2 + " or" + sortStr;
                         }
                         else
                         {
