@@ -185,9 +185,9 @@ namespace Editor.Application.Online.Upload
         {
             try
             {
-                // Inactive priority lets the grid refresh yield to input and rendering while many
+                // Background priority lets the grid refresh yield to input and rendering while many
                 // reports arrive.
-                InvokeHelper.Invoke(textBlock_progress, RefreshCheckViews, DispatcherPriority.Inactive);
+                InvokeHelper.Invoke(textBlock_progress, RefreshCheckViews, DispatcherPriority.Background);
             }
             catch (Exception ex)
             {
