@@ -59,8 +59,7 @@ namespace Editor.Application.Online.Upload
 
         public UploadSelect()
         {
-            // The list is created once and kept for the lifetime of the control. Loading appends
-            // to it.
+            // The list is created here and replaced with a fresh one on each load.
             psPlanList = new ObservableCollection<UploadSelectView>();
             checkedDic = new ConcurrentDictionary<long, string>();
             searchModel = new UploadSearchModel();
@@ -409,6 +408,10 @@ namespace Editor.Application.Online.Upload
 
 
                 DBKey _Key = aKey as DBKey;
+
+                // Each load fills a new, unbound list so earlier rows are dropped.
+                psPlanList = new ObservableCollection<UploadSelectView>();
+                checkedDic.Clear();
 
                 var account = BAccount.GetByAccountID(_Key);
 
