@@ -1032,8 +1032,8 @@ namespace Editor.Application.Online.Upload
                 this.mTaskStatus = ETaskStatus.End;
                 this.MyUploadWork.SetComplate();
                 // If the task was cancelled, closing runs through UploadWindow_Closing, which now
-                // sees Compate. Otherwise the command is completed with true whatever mTaskResult
-                // says. The real outcome is kept in mTaskResult for Closing.
+                // sees Compate. Otherwise the command is completed with the real outcome held in
+                // mTaskResult, which is also kept for Closing.
                 InvokeHelper.InvokeOnCheck(this, new Action(() =>
                 {
                     if (this.mWorkTask.IsCancel)
@@ -1043,7 +1043,7 @@ namespace Editor.Application.Online.Upload
                     else
                     {
                         //任务结束则进行任务提交
-                        sender.Complate(true, null, "");
+                        sender.Complate(this.mTaskResult, null, "");
                     }
                 }));
                 #endregion
