@@ -157,7 +157,7 @@ public partial class UploadWork : UserControl
                     _uploadUserViewsDict[aDataType].SuccessCount = aSuccessCount;
                     _uploadUserViewsDict[aDataType].IgnoreCount = aIgnoreCount;
 
-                }, System.Windows.Threading.DispatcherPriority.Inactive);
+                }, System.Windows.Threading.DispatcherPriority.Normal);
         }
         catch (Exception ex)
         {
@@ -177,7 +177,7 @@ public partial class UploadWork : UserControl
     {
         try
         {
-            // Runs at Inactive priority like SetProgressData, so row creation and count updates
+            // Runs at Normal priority like SetProgressData, so row creation and count updates
             // for both methods go through the dispatcher in order.
             InvokeHelper.Invoke(textBlock_progress,
                () =>
@@ -207,7 +207,7 @@ public partial class UploadWork : UserControl
                    // values.
                    _uploadUserViewsDict[aDataType].TotalCount = aTotalCount;
 
-               }, System.Windows.Threading.DispatcherPriority.Inactive);
+               }, System.Windows.Threading.DispatcherPriority.Normal);
         }
         catch (Exception ex)
         {
