@@ -454,6 +454,12 @@ namespace Editor.Application.Operate.Advanced
                     ReturnData = "";
                     foreach (var item in AllRegion.Child)
                     {
+                        // An area with no provinces has no walk below it: a ticked one gives its own code.
+                        if (item.IsChecked == true && (item.Child == null || item.Child.Count == 0))
+                        {
+                            rst.Add(item.Areacode);
+                            continue;
+                        }
                         List<long> lt = new List<long>();
                         lt = Travel(item);
                         if (lt != null && lt.Count > 0)
