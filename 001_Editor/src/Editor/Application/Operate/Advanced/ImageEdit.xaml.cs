@@ -76,6 +76,7 @@ namespace Editor.Application.Operate.Advanced
             try
             {
                 mDbKey = aKey;
+                mImagePath = null;
                 // Reset before showing so a caller reading ReturnResult after the dialog closes
                 // never sees the outcome of an earlier opening.
                 ReturnResult = false;
