@@ -219,9 +219,8 @@ namespace Editor.Application.Operate.Advanced
         {
             try
             {
-                // The load assigns editor text while the window may still be opening; skipping
-                // before Loaded means the count and dictionary are only built from events after
-                // that point.
+                // The load assigns editor text while the window may still be opening; events
+                // before Loaded are skipped and the Loaded handler rebuilds from the current text.
                 if (this.IsLoaded == false) return;
                 IList<ICSharpCode.AvalonEdit.Document.DocumentLine> Lines = this.TextEditor_ExactNegative.TextArea.Document.Lines;
                 string pattern = "";
@@ -316,6 +315,11 @@ namespace Editor.Application.Operate.Advanced
                 btnSure.Click += new RoutedEventHandler(btnSure_Click);
                 TextEditor_Negative.TextChanged += new EventHandler(TextEditor_Negative_TextChanged);
                 TextEditor_ExactNegative.TextChanged += new EventHandler(TextEditor_ExactNegative_TextChanged);
+                this.Loaded += (s, args) =>
+                {
+                    TextEditor_Negative_TextChanged(TextEditor_Negative, EventArgs.Empty);
+                    TextEditor_ExactNegative_TextChanged(TextEditor_ExactNegative, EventArgs.Empty);
+                };
                 Record_Negative.RecordCountTextStr = "";
                 Record_ExactNegative.RecordCountTextStr = "";
                 this.backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(doWork_ProgressChanged); //参数更改情况  
