@@ -832,6 +832,10 @@ namespace Editor.Application.Operate.Advanced
                     foreach (var item in _AllRegions.Child)
                     {
                         List<long> _itemLeaf = new List<long>();
+                        if (item.IsChecked == true && (item.Child == null || item.Child.Count == 0))
+                        {
+                            regionLeaf.Add(item.Areacode);
+                        }
                         _itemLeaf = GetRegionLeaf(item);
                         if (_itemLeaf != null && _itemLeaf.Count > 0)
                         {
