@@ -367,9 +367,9 @@ namespace Editor.Application.Operate.EditPanel
 		public void ToClear()
 		{
 			m_DBkey = null;
-			// Clears the list in place, which also empties any list the selection callback
-			// returned and that is held here.
-			m_SelectedUuid.Clear();
+			// Replaces the list rather than clearing it, so a list returned by the selection
+			// callback is left as it was.
+			m_SelectedUuid = new List<long>();
 			m_originGroup = null;
 			m_strNodes = "";
 			m_Group = null;
@@ -487,8 +487,8 @@ namespace Editor.Application.Operate.EditPanel
 							// current library.
 							FreshControl();
 
-							// Iterates ItemsSource, which is null when no logos were loaded; the
-							// exception is caught and logged below.
+							// Iterates ItemsSource only when logos were loaded; it is null otherwise.
+							if (_control.ComboBox_LogoImg.ItemsSource != null)
 							foreach (CommonControlItem item in _control.ComboBox_LogoImg.ItemsSource)
 							{
 								LogoLibItem _logo = (LogoLibItem)item.Value;
