@@ -254,9 +254,12 @@ namespace Editor.Application.Operate.Report
 
                 lock (_control)
                 {
-                    // Setting the dates to now makes any earlier range differ in CheckReload, so
-                    // the next selection loads again. A ToDay range has the same date and still
-                    // matches.
+                    // Setting the key back to one with no Key value makes any account differ in
+                    // CheckReload, so the next selection loads again, a ToDay range included.
+                    _ReportKey = new Domain.Common.DBKey()
+                    {
+                        DBType = Domain.CommEnum.EDBType.Report
+                    };
                     _StartDate = DateTime.Now;
                     _EndDate = DateTime.Now;
 
