@@ -210,7 +210,7 @@ namespace Editor.Application.Operate.Report
                 DbConnection tCon = BLL.Factory.DalFactory.DBManager.DBConn.GetConn(aReportKey);
                 List<SqlWhere> tWheres = new List<SqlWhere>();
                 SqlWhere tTempWhere = BLL.Factory.DalFactory.EditorReport.AccountDailyRpt
-                                                            .GetWhereBetweenAnd(ESqlConnectionSign.And, "ExtensionAccount", aStartDate, aEndDate);
+                                                            .GetWhereBetweenAnd(ESqlConnectionSign.And, MAccountDailyRpt.Field.Date, aStartDate, aEndDate);
                 tWheres.Add(tTempWhere);
 
                 List<MAccountDailyRpt> tTestSources = BLL.EditorReport.BAccountDailyRpt.GetList(tCon, tWheres, null, null);
