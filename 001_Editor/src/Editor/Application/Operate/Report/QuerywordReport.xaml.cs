@@ -127,8 +127,8 @@ namespace Editor.Application.Operate.Report
             {
                 List<Editor.Domain.Common.Report.QuerywordReportModel> listResult = new List<Editor.Domain.Common.Report.QuerywordReportModel>();
                 var dbConn = Editor.BLL.Factory.DalFactory.DBManager.DBConn.GetConn(aReportKey);
-                string sql = @"select CAST(SUM(TB.Cost) as DECIMAL(10,2)) as Cost,TA.Keyword as Queryword from JW_KeywordRpt TA  WITH(NOLOCK)  
-INNER JOIN JW_QueryRpt TB WITH(NOLOCK) ON TA.KeywordID=TB.KeywordID 
+                string sql = @"select CAST(SUM(TB.Cost) as DECIMAL(10,2)) as Cost,TA.Keyword as Queryword from JW_KeywordRpt TA  
+INNER JOIN JW_QueryRpt TB ON TA.KeywordID=TB.KeywordID 
 WHERE TB.CDate BETWEEN '" + GetDateTimeBeginStr(aStartDate) + @"' AND '" + GetDateTimeEndStr(aEndDate) + @"' 
 GROUP BY TA.Keyword  
 ORDER BY SUM(TB.Cost) DESC LIMIT " + Editor.Domain.Config.EditorConfig.AccountReport_QuerywordCount + ";";
