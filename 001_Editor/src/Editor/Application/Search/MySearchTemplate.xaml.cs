@@ -91,6 +91,11 @@ namespace Editor.Application.Search
         {
             try
             {
+                MAdSearch previous = e.RemovedItems.Count > 0 ? e.RemovedItems[0] as MAdSearch : null;
+                if (previous != null)
+                {
+                    previous.SearchsItems = StraetItems();
+                }
                 MAdSearch search = Tempalte_ListView.SelectedItem as MAdSearch;
                 if (search != null)
                 {
