@@ -111,6 +111,7 @@ namespace Editor.Application.Selector
                     }
                 }
                 this.ListBox_Account.ItemsSource = this._accountList;
+                this.FilterAccounts();
             }
             catch (Exception exception)
             {
