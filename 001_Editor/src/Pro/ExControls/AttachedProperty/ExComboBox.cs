@@ -124,9 +124,9 @@ namespace Pro.ExControls.AttachedProperty
                 // natural length.
                 var width = Pro.Common.Tools.MyMeasure.MeasureTextWidth(GetDefaultText(target), target.FontSize, target.FontFamily.ToString());
 
-                // Starts 8 px from the left edge. Height comes from target.Height, so an unset
-                // (NaN) Height gives a viewport without a usable size.
-                vBrush.Viewport = new Rect(8, 0, width, target.Height);
+                // Starts 8 px from the left edge. Height comes from target.Height, or from
+                // ActualHeight when Height is unset (NaN).
+                vBrush.Viewport = new Rect(8, 0, width, double.IsNaN(target.Height) ? target.ActualHeight : target.Height);
                 target.Background = vBrush;
             }
             else
