@@ -53,9 +53,9 @@ namespace Pro.ExControls.Controls
             set
             {
                 this.SetValue(SelectedTextProperty, value);
-                // Needs the template applied: toggleButton is null until OnApplyTemplate runs, and
-                // an unset IsChecked throws on .Value.
-                if (toggleButton.IsChecked.Value)
+                // toggleButton is null until OnApplyTemplate runs, and IsChecked may be unset;
+                // both cases count as closed.
+                if (toggleButton != null && toggleButton.IsChecked == true)
                 {
                     // Marks a selection made in code while the drop-down is open, so the next
                     // button click closes it without overwriting that text.
