@@ -105,7 +105,7 @@ namespace Pro.ExControls.Controls.Date
             // do not line up.
             weekListView.ItemsSource = GetWeekList(this.FirstInWeek);
             dayListView.ItemsSource = GetDayList(this.SelectedDate);
-            InitSelectedDate(this.tmpView);
+            InitSelectedDate(this.SelectedDate);
             // The handler is attached after the initial selection is set up.
             dayListView.SelectionChanged += new SelectionChangedEventHandler(DayListView_SelectionChanged);
             // The title shows year and month only.
@@ -231,7 +231,7 @@ namespace Pro.ExControls.Controls.Date
             {
                 if (resDate.Date < StartDate.Value.Date)
                 {
-                    SelectedDate = StartDate.Value;
+                    SelectedDate = resDate = StartDate.Value;
                 }
                 else
                 {
