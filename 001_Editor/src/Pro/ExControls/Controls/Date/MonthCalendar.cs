@@ -436,22 +436,22 @@ namespace Pro.ExControls.Controls.Date
             {
                 Pre_Button.IsEnabled = current.Year > StartDate.Value.Year;
                 // Pre_Button is disabled when the browsed year is at or before StartDate's year.
-                // In that case each month is enabled only if it is not earlier than StartDate's
-                // month.
+                // In that case each month is enabled only if the browsed year is StartDate's year
+                // and the month is not earlier than StartDate's month.
                 if (!Pre_Button.IsEnabled)
                 {
-                    January_Radio.IsEnabled = StartDate.Value.Month <= 1 ? true : false;
-                    February_Radio.IsEnabled = StartDate.Value.Month <= 2 ? true : false;
-                    March_Radio.IsEnabled = StartDate.Value.Month <= 3 ? true : false;
-                    April_Radio.IsEnabled = StartDate.Value.Month <= 4 ? true : false;
-                    May_Radio.IsEnabled = StartDate.Value.Month <= 5 ? true : false;
-                    June_Radio.IsEnabled = StartDate.Value.Month <= 6 ? true : false;
-                    Jule_Radio.IsEnabled = StartDate.Value.Month <= 7 ? true : false;
-                    August_Radio.IsEnabled = StartDate.Value.Month <= 8 ? true : false;
-                    September_Radio.IsEnabled = StartDate.Value.Month <= 9 ? true : false;
-                    October_Radio.IsEnabled = StartDate.Value.Month <= 10 ? true : false;
-                    November_Radio.IsEnabled = StartDate.Value.Month <= 11 ? true : false;
-                    December_Radio.IsEnabled = StartDate.Value.Month <= 12 ? true : false;
+                    January_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 1 ? true : false;
+                    February_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 2 ? true : false;
+                    March_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 3 ? true : false;
+                    April_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 4 ? true : false;
+                    May_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 5 ? true : false;
+                    June_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 6 ? true : false;
+                    Jule_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 7 ? true : false;
+                    August_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 8 ? true : false;
+                    September_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 9 ? true : false;
+                    October_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 10 ? true : false;
+                    November_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 11 ? true : false;
+                    December_Radio.IsEnabled = current.Year == StartDate.Value.Year && StartDate.Value.Month <= 12 ? true : false;
                 }
                 else
                 {
@@ -478,38 +478,39 @@ namespace Pro.ExControls.Controls.Date
                 Next_Button.IsEnabled = current.Year < EndDate.Value.Year;
                 if (!Next_Button.IsEnabled)
                 {
-                    // && binds tighter than ?:, so this reads (enabled && month within EndDate) ?
-                    // true : false. ANDing with the state from the StartDate pass means a year
-                    // holding both limits disables months outside either one.
-                    January_Radio.IsEnabled = January_Radio.IsEnabled && EndDate.Value.Month >= 1 ? true : false;
-                    February_Radio.IsEnabled = February_Radio.IsEnabled && EndDate.Value.Month >= 2 ? true : false;
-                    March_Radio.IsEnabled = March_Radio.IsEnabled && EndDate.Value.Month >= 3 ? true : false;
-                    April_Radio.IsEnabled = April_Radio.IsEnabled && EndDate.Value.Month >= 4 ? true : false;
-                    May_Radio.IsEnabled = May_Radio.IsEnabled && EndDate.Value.Month >= 5 ? true : false;
-                    June_Radio.IsEnabled = June_Radio.IsEnabled && EndDate.Value.Month >= 6 ? true : false;
-                    Jule_Radio.IsEnabled = Jule_Radio.IsEnabled && EndDate.Value.Month >= 7 ? true : false;
-                    August_Radio.IsEnabled = August_Radio.IsEnabled && EndDate.Value.Month >= 8 ? true : false;
-                    September_Radio.IsEnabled = September_Radio.IsEnabled && EndDate.Value.Month >= 9 ? true : false;
-                    October_Radio.IsEnabled = October_Radio.IsEnabled && EndDate.Value.Month >= 10 ? true : false;
-                    November_Radio.IsEnabled = November_Radio.IsEnabled && EndDate.Value.Month >= 11 ? true : false;
-                    December_Radio.IsEnabled = December_Radio.IsEnabled && EndDate.Value.Month >= 12 ? true : false;
+                    // && binds tighter than ?:, so this reads (enabled && in EndDate's year && month
+                    // within EndDate) ? true : false. ANDing with the state from the StartDate pass
+                    // means a year holding both limits disables months outside either one.
+                    January_Radio.IsEnabled = January_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 1 ? true : false;
+                    February_Radio.IsEnabled = February_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 2 ? true : false;
+                    March_Radio.IsEnabled = March_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 3 ? true : false;
+                    April_Radio.IsEnabled = April_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 4 ? true : false;
+                    May_Radio.IsEnabled = May_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 5 ? true : false;
+                    June_Radio.IsEnabled = June_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 6 ? true : false;
+                    Jule_Radio.IsEnabled = Jule_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 7 ? true : false;
+                    August_Radio.IsEnabled = August_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 8 ? true : false;
+                    September_Radio.IsEnabled = September_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 9 ? true : false;
+                    October_Radio.IsEnabled = October_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 10 ? true : false;
+                    November_Radio.IsEnabled = November_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 11 ? true : false;
+                    December_Radio.IsEnabled = December_Radio.IsEnabled && current.Year == EndDate.Value.Year && EndDate.Value.Month >= 12 ? true : false;
                 }
                 else
                 {
-                    // In earlier years, only months after EndDate's month are forced on. Months up
-                    // to and including it keep their current state.
+                    // In earlier years after StartDate's year, only months after EndDate's month
+                    // are forced on. Months up to and including it keep their current state, and at
+                    // or before StartDate's year every month keeps the StartDate pass state.
                     January_Radio.IsEnabled = EndDate.Value.Month >= 1 ? January_Radio.IsEnabled : true;
-                    February_Radio.IsEnabled = EndDate.Value.Month >= 2 ? February_Radio.IsEnabled : true;
-                    March_Radio.IsEnabled = EndDate.Value.Month >= 3 ? March_Radio.IsEnabled : true;
-                    April_Radio.IsEnabled = EndDate.Value.Month >= 4 ? April_Radio.IsEnabled : true;
-                    May_Radio.IsEnabled = EndDate.Value.Month >= 5 ? May_Radio.IsEnabled : true;
-                    June_Radio.IsEnabled = EndDate.Value.Month >= 6 ? June_Radio.IsEnabled : true;
-                    Jule_Radio.IsEnabled = EndDate.Value.Month >= 7 ? Jule_Radio.IsEnabled : true;
-                    August_Radio.IsEnabled = EndDate.Value.Month >= 8 ? August_Radio.IsEnabled : true;
-                    September_Radio.IsEnabled = EndDate.Value.Month >= 9 ? September_Radio.IsEnabled : true;
-                    October_Radio.IsEnabled = EndDate.Value.Month >= 10 ? October_Radio.IsEnabled : true;
-                    November_Radio.IsEnabled = EndDate.Value.Month >= 11 ? November_Radio.IsEnabled : true;
-                    December_Radio.IsEnabled = EndDate.Value.Month >= 12 ? December_Radio.IsEnabled : true;
+                    February_Radio.IsEnabled = EndDate.Value.Month >= 2 || (StartDate.HasValue && current.Year <= StartDate.Value.Year) ? February_Radio.IsEnabled : true;
+                    March_Radio.IsEnabled = EndDate.Value.Month >= 3 || (StartDate.HasValue && current.Year <= StartDate.Value.Year) ? March_Radio.IsEnabled : true;
+                    April_Radio.IsEnabled = EndDate.Value.Month >= 4 || (StartDate.HasValue && current.Year <= StartDate.Value.Year) ? April_Radio.IsEnabled : true;
+                    May_Radio.IsEnabled = EndDate.Value.Month >= 5 || (StartDate.HasValue && current.Year <= StartDate.Value.Year) ? May_Radio.IsEnabled : true;
+                    June_Radio.IsEnabled = EndDate.Value.Month >= 6 || (StartDate.HasValue && current.Year <= StartDate.Value.Year) ? June_Radio.IsEnabled : true;
+                    Jule_Radio.IsEnabled = EndDate.Value.Month >= 7 || (StartDate.HasValue && current.Year <= StartDate.Value.Year) ? Jule_Radio.IsEnabled : true;
+                    August_Radio.IsEnabled = EndDate.Value.Month >= 8 || (StartDate.HasValue && current.Year <= StartDate.Value.Year) ? August_Radio.IsEnabled : true;
+                    September_Radio.IsEnabled = EndDate.Value.Month >= 9 || (StartDate.HasValue && current.Year <= StartDate.Value.Year) ? September_Radio.IsEnabled : true;
+                    October_Radio.IsEnabled = EndDate.Value.Month >= 10 || (StartDate.HasValue && current.Year <= StartDate.Value.Year) ? October_Radio.IsEnabled : true;
+                    November_Radio.IsEnabled = EndDate.Value.Month >= 11 || (StartDate.HasValue && current.Year <= StartDate.Value.Year) ? November_Radio.IsEnabled : true;
+                    December_Radio.IsEnabled = EndDate.Value.Month >= 12 || (StartDate.HasValue && current.Year <= StartDate.Value.Year) ? December_Radio.IsEnabled : true;
                 }
             }           
         }
