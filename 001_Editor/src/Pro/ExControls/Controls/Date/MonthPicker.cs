@@ -123,8 +123,11 @@ namespace Pro.ExControls.Controls.Date
             {
                 // The end is assigned before the start. Each assignment runs its own change
                 // callback, and that callback pushes the value back into the calendar.
-                SelectedEndDate = monthcalendar.SelectedEndDate;
-                SelectedStartDate = monthcalendar.SelectedStartDate;
+                if (monthcalendar != null)
+                {
+                    SelectedEndDate = monthcalendar.SelectedEndDate;
+                    SelectedStartDate = monthcalendar.SelectedStartDate;
+                }
                 yearMonthDisplay.Content = SelectedStartDate.ToString("yyyy-MM") + "+" + SelectedEndDate.ToString("yyyy-MM");
                 yearMonthDisplay.Checked += new RoutedEventHandler(yearMonthDisplay_Checked);
             }
@@ -158,9 +161,12 @@ namespace Pro.ExControls.Controls.Date
             SelectedEndDate = monthcalendar.SelectedEndDate;
             SelectedStartDate = monthcalendar.SelectedStartDate;
 
-            yearMonthDisplay.Content = SelectedStartDate.ToString("yyyy-MM") + "+" + SelectedEndDate.ToString("yyyy-MM");
-            // Unchecking makes the next open raise Checked again, which re-syncs the calendar.
-            yearMonthDisplay.IsChecked = false;
+            if (yearMonthDisplay != null)
+            {
+                yearMonthDisplay.Content = SelectedStartDate.ToString("yyyy-MM") + "+" + SelectedEndDate.ToString("yyyy-MM");
+                // Unchecking makes the next open raise Checked again, which re-syncs the calendar.
+                yearMonthDisplay.IsChecked = false;
+            }
             if (SelectedDateChanged != null)
             {
                 // The added and removed lists are always empty. Handlers must read
