@@ -268,8 +268,8 @@ namespace Pro.ExControls.Controls
         {
             MultTextSearch ps = d as MultTextSearch;
             // Each MultText change overwrites DefaultText with the count, e.g. "x\ny\n\nz" gives
-            // 3. A null MultText makes GetArr throw.
-            ps.DefaultText = string.Format(ps.FormatString, GetArr(ps.MultText).Length);
+            // 3. A null MultText counts as 0.
+            ps.DefaultText = string.Format(ps.FormatString, GetArr(ps.MultText ?? "").Length);
 
         }
 
