@@ -10,9 +10,9 @@ namespace Pro.ExControls.Converter
             string result = "";
             if (value != null && value.GetType() == typeof(DateTime))
             {
-                // The "hh" pattern is a 12-hour clock with no AM/PM marker, so 14:05 and 02:05
-                // both print as 02:05.
-                result = ((DateTime)value).ToString("yyyy-MM-dd hh:mm:ss");
+                // The "HH" pattern is a 24-hour clock, so 14:05 and 02:05
+                // print as 14:05 and 02:05.
+                result = ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss");
             }
             return result;
         }
