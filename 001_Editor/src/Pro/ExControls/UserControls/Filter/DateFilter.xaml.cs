@@ -19,20 +19,20 @@ namespace Pro.ExControls.UserControls.Filter
 
         /// <summary>
         /// Returns start and end in ascending order, swapping them if the user picked them
-        /// reversed. Returns null when no start date is set.
+        /// reversed. Returns null when no start date or no end date is set.
         /// </summary>
         public List<FilterItem> GetFilterDate()
         {
             List<FilterItem> filter = null;
-            if (DatePicker_StartDate.SelectedDate == null)
+            if (DatePicker_StartDate.SelectedDate == null || DatePicker_EndDate.SelectedDate == null)
             {
-                //只有结束日期
+                //缺少开始日期或结束日期
                 return filter;
             }
 
             filter = new List<FilterItem>();
 
-            // A missing end date while a start date is set makes .Value throw here.
+            // Both start and end dates are set here.
             if (DateTime.Compare(DatePicker_StartDate.SelectedDate.Value, DatePicker_EndDate.SelectedDate.Value) > 0)
             {
                 // Text keeps only the date with a fixed midnight time, for example 2 March becomes
