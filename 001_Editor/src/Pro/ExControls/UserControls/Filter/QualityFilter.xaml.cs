@@ -16,6 +16,7 @@ namespace Pro.ExControls.UserControls.Filter
 		/// Filled with fixed entries on Loaded; GetSelectedList reads only checked ones.
 		/// </summary>
 		private ObservableCollection<FilterItem> _QualitySource;
+		private bool _QualityFilled;
 		#endregion
 		#region Property 属性
 		public System.Collections.ObjectModel.ObservableCollection<FilterItem> QualitySource
@@ -43,10 +44,12 @@ namespace Pro.ExControls.UserControls.Filter
 		#region Private Event Method 私有事件方法
 		/// <summary>
 		/// Adds the eleven fixed quality entries, 0 to 10, each with Quality and Value equal. Runs
-		/// on every Loaded, so a reload would add them again.
+		/// only on the first Loaded; later Loaded events leave the list as it is.
 		/// </summary>
 		void QualityFilter_Loaded(object sender, RoutedEventArgs e)
 		{
+			if (this._QualityFilled) return;
+			this._QualityFilled = true;
 			this._QualitySource.Add(new FilterItem { Quality = 0, Value = 0, Text = "权利要求缺失" });
 			this._QualitySource.Add(new FilterItem { Quality = 1, Value = 1, Text = "描述缺失或质量差" });
 			this._QualitySource.Add(new FilterItem { Quality = 2, Value = 2, Text = "附图是否缺失" });
