@@ -10,8 +10,8 @@ namespace Pro.ExControls.Windows
     public class MessageDialog
     {
         /// <summary>
-        /// Holds only the most recent dialog; each Show call replaces it, so nested or re-entrant
-        /// calls overwrite the earlier window reference before that call reads its Result.
+        /// Holds only the most recent dialog; each Show call replaces it, while each call reads
+        /// the Result of its own window.
         /// </summary>
         static MessageWindow messageWindow;
 
@@ -22,7 +22,7 @@ namespace Pro.ExControls.Windows
         /// </summary>
         public static MessageBoxResult Show(String messageBoxText)
         {
-            messageWindow = new MessageWindow();
+            MessageWindow messageWindow = MessageDialog.messageWindow = new MessageWindow();
             messageWindow.Desc = messageBoxText;
             messageWindow.Title = "提示";
             messageWindow.ButtonType = MessageBoxButton.OK;
@@ -51,7 +51,7 @@ namespace Pro.ExControls.Windows
         /// </summary>
         public static MessageBoxResult Show(String messageBoxText, String caption)
         {
-            messageWindow = new MessageWindow();
+            MessageWindow messageWindow = MessageDialog.messageWindow = new MessageWindow();
             messageWindow.Desc = messageBoxText;
             messageWindow.Title = caption;
             messageWindow.ButtonType = MessageBoxButton.OK;
@@ -74,7 +74,7 @@ namespace Pro.ExControls.Windows
         /// </summary>
         public static MessageBoxResult Show(String messageBoxText, String caption, MessageBoxButton button)
         {
-            messageWindow = new MessageWindow();
+            MessageWindow messageWindow = MessageDialog.messageWindow = new MessageWindow();
             messageWindow.Desc = messageBoxText;
             messageWindow.Title = caption;
             messageWindow.ButtonType = button;
@@ -98,7 +98,7 @@ namespace Pro.ExControls.Windows
         /// </summary>
         public static MessageBoxResult Show(Window owner, String messageBoxText)
         {
-            messageWindow = new MessageWindow();
+            MessageWindow messageWindow = MessageDialog.messageWindow = new MessageWindow();
             messageWindow.Desc = messageBoxText;
             messageWindow.Title = "提示";
             messageWindow.ButtonType = MessageBoxButton.OK;
@@ -127,7 +127,7 @@ namespace Pro.ExControls.Windows
 
         public static MessageBoxResult Show(Window owner, String messageBoxText, String caption)
         {
-            messageWindow = new MessageWindow();
+            MessageWindow messageWindow = MessageDialog.messageWindow = new MessageWindow();
             messageWindow.Desc = messageBoxText;
             messageWindow.Title = caption;
             messageWindow.ButtonType = MessageBoxButton.OK;
@@ -156,7 +156,7 @@ namespace Pro.ExControls.Windows
         /// </summary>
         public static MessageBoxResult Show(Window owner, String messageBoxText, String caption, MessageBoxButton button)
         {
-            messageWindow = new MessageWindow();
+            MessageWindow messageWindow = MessageDialog.messageWindow = new MessageWindow();
             messageWindow.Desc = messageBoxText;
             messageWindow.Title = caption;
             messageWindow.ButtonType = button;
