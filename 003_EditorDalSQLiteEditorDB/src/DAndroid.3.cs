@@ -46,7 +46,7 @@ namespace Editor.DalSQLite.EditorDB {
             lsbCommandText.Append(" FROM " + JW_Android.TableName);
             lsbCommandText.Append(" ORDER BY commitId DESC ");
             lsbCommandText.Append("LIMIT 1");
-            lsbCommandText.Append(")");
+            lsbCommandText.Append("),");
             lsbCommandText.Remove(lsbCommandText.Length - 1, 1);
             // The condition clause from aWhere has to be appended here, between SET and RETURNING,
             // because SQLite requires RETURNING to be the last clause of the UPDATE.
@@ -103,7 +103,7 @@ namespace Editor.DalSQLite.EditorDB {
             lsbCommandText.Append(" FROM " + JW_Android.TableName);
             lsbCommandText.Append(" ORDER BY commitId DESC ");
             lsbCommandText.Append("LIMIT 1");
-            lsbCommandText.Append(")");
+            lsbCommandText.Append("),");
             lsbCommandText.Remove(lsbCommandText.Length - 1, 1);
             // Restores exactly the rows whose PUuid equals aUuid. If none match, the command
             // returns no rows.
