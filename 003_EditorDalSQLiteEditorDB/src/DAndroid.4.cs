@@ -147,23 +147,25 @@ namespace Editor.DalSQLite.EditorDB
             StringBuilder sql = new StringBuilder();
             List<SQLiteParameter> ioParameterList = new List<SQLiteParameter>();
 
+            string lIndexs = String.Join(",", aIndexs.Select((v, i) => "@LIndexs" + i));
             // The first statement sets Status 0 and CSBranch 1 on rows that match its UUID,
             // IsCSharp, ClassName and Text filters.
             sql.Append("            UPDATE "+ JW_Android.TableName +" SET Status="+ 0 +", CSBranch=1 ");
-            sql.Append("            WHERE UUID In ("+ 2 +")" );
+            sql.Append("            WHERE UUID In ("+ lIndexs +")" );
             sql.Append("            AND IsCSharp=0 ");
             sql.Append("            AND ClassName Like '%Button' AND Text=30001; ");
 
             // The second statement runs after the first in the same command and only touches rows
             // with Status 2 and IsCSharp 0.
             sql.Append("            UPDATE JW_Android SET IsCSharp=0 ");
-            sql.Append("            WHERE [UUID] In (@LIndexs) ");
+            sql.Append("            WHERE [UUID] In (" + lIndexs + ") ");
             sql.Append("            AND [Status] In (2) ");
             sql.Append("            AND IsCSharp=0 ");
 
-            // The element UUIDs are joined with commas into one parameter value; for example, 7, 8
-            // and 9 become "7,8,9".
-            ioParameterList.Add(new SQLiteParameter() { ParameterName = "LIndexs", Value = String.Join(",", aIndexs) });
+            // Each element UUID is bound to its own parameter; for example, 7, 8 and 9 bind to
+            // @LIndexs0, @LIndexs1 and @LIndexs2.
+            for (int i = 0; i < aIndexs.Count; i++)
+                ioParameterList.Add(new SQLiteParameter() { ParameterName = "LIndexs" + i, Value = aIndexs[i] });
             DbCommand objPanel = new SQLiteCommand();
             objPanel.Connection = aConn;
             objPanel.CommandText = sql.ToString();
