@@ -192,6 +192,11 @@ namespace Editor.DalSQLite.EditorDB
             sqlparaList.Add(new SQLiteParameter() { ParameterName = "@Locked", Value = 1 });
             // UpdatedOn is stamped when the command is built, not when it is run.
             sqlparaList.Add(new SQLiteParameter() { ParameterName = "@UpdatedOn", Value = MyTools.CurrentDateTime() });
+            sqlparaList.Add(new SQLiteParameter() { ParameterName = "@ModifyUser", Value = "" });
+            sqlparaList.Add(new SQLiteParameter() { ParameterName = "@ModifyUnit", Value = "" });
+            sqlparaList.Add(new SQLiteParameter() { ParameterName = "@ModifyUserUUID", Value = "" });
+            sqlparaList.Add(new SQLiteParameter() { ParameterName = "@ModifyUnitUUID", Value = "" });
+            sqlparaList.Add(new SQLiteParameter() { ParameterName = "@ModifyTime", Value = MyTools.CurrentDateTime() });
 
             DbCommand cmd = new SQLiteCommand();
             cmd.Connection = aConn;
