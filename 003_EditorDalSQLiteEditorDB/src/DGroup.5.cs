@@ -21,6 +21,8 @@ namespace Editor.DalSQLite.EditorDB
             List<SQLiteParameter> Ps = new List<SQLiteParameter>();
 
             sb.Append(@"DELETE FROM " + JW_Group.TableName + @" WHERE [SUUID] = ");
+            sb.Append(aSUUID);
+            sb.Append(@" AND [UUID] = @UUID; ");
 
             sb.Append(@"INSERT INTO ");
             sb.Append(@"[" + JW_Group.TableName + @"] (UUID,INDEX_,PLANUUID,PLANID,PARENTID,BASIC,USERDEFINETAG,PARKORSCRAP,MATERIALPARKORSCRAP,DATETIME)");
@@ -38,7 +40,7 @@ namespace Editor.DalSQLite.EditorDB
             sb.Append(@"@USERDEFINETAG,");
             sb.Append(@"@PARKORSCRAP,");
             sb.Append(@"@MATERIALPARKORSCRAP,");
-            sb.Append(@"@DATETIME) ");
+            sb.Append(@"@DATETIME); ");
 
             sb.Append(@"SELECT ");
             sb.Append(@"UUID,");
@@ -100,11 +102,11 @@ namespace Editor.DalSQLite.EditorDB
             // on both PARENTID and PLANID keeps a child from a different plan from counting for
             // its parent.
             sb.Append(@") ) group by [PARENTID], [PLANID]) AS [T] ON [T].[PARENTID] = [" + JW_Group.TableName + @"].[UUID] AND [T].[PLANID] = [" + JW_Group.TableName + @"].[PLANID]");
-            sb.Append(@" WHERE [A].[SUUID] = ");
+            sb.Append(@" WHERE [" + JW_Group.TableName + @"].[SUUID] = ");
             sb.Append(0);
-            sb.Append(@" AND [A].[BASIC] = 2 and [A].[PLANID] IN (");
+            sb.Append(@" AND [" + JW_Group.TableName + @"].[BASIC] = 2 and [" + JW_Group.TableName + @"].[PLANID] IN (");
             sb.Append(string.Join(",", aIndexs));
-            sb.Append(@")  HAVING [T].[CNT] >= 1 ");
+            sb.Append(@")  AND [T].[CNT] >= 1 ");
             sb.Append(@") [T0] ON [" + JW_Group.TableName + @"].[UUID] = [T0].[UUID] AND [" + JW_Group.TableName + @"].[SUUID] = [T0].[SUUID]");
 
             Ps.Add(new SQLiteParameter { ParameterName = "@PLANID", Value = string.Join(",", aIndexs) });
@@ -197,7 +199,7 @@ namespace Editor.DalSQLite.EditorDB
             sb.Append(@"            AND [" + JW_Group.TableName + @"].[PLANID] = @planid ");
             // The join with T already requires at least one child per group, so every surviving
             // row passes this cnt >= 1 test.
-            sb.Append(@"             HAVING [T].[cnt] >= 1) [T0] ");
+            sb.Append(@"             AND [T].[cnt] >= 1) [T0] ");
             // Matching on both UUID and SUUID ties each outer row to the SUUID 0 row chosen in T0.
             // Rows with the same UUID under other SUUIDs are left out.
             sb.Append(@"        ON [" + JW_Group.TableName + @"].[UUID] = [T0].[UUID] ");
