@@ -22,13 +22,13 @@ namespace Editor.DalSQLite.EditorDB
             // A single insert-select statement copies the source row in one step, so no read has
             // to happen first.
             sbSql.Append("insert into " + Domain.EditorDB.JW_SeniorAndroid.TableName);
-            sbSql.Append("(Uuid,State,PlanUuid,PlanID,");
+            sbSql.Append("(Uuid,State,SUuid,PlanUuid,PlanID,");
             sbSql.Append("GroupUuid,GroupID,ID,Level,OnlineStatus,SuitCode,LastUpdateTimestamp) ");
             sbSql.Append("select " + Domain.EditorDB.JW_SeniorAndroid.TableName + ".Uuid," + Domain.EditorDB.JW_SeniorAndroid.TableName + ".State," + aSUUID);
             // The selected values are placed by position, so their order must match the column
             // list above.
             sbSql.Append(",@aPlanUUID,@aPlanID,@aGroupUUID,@aGroupID,");
-            sbSql.Append(Domain.EditorDB.JW_SeniorAndroid.TableName + ".ID," + Domain.EditorDB.JW_SeniorAndroid.TableName + ",Level,@aOnlineStatus,@aSuitCode,@aLastUpdateTimestamp from " + Domain.EditorDB.JW_SeniorAndroid.TableName + "");
+            sbSql.Append(Domain.EditorDB.JW_SeniorAndroid.TableName + ".ID," + Domain.EditorDB.JW_SeniorAndroid.TableName + ".Level,@aOnlineStatus,@aSuitCode,@aLastUpdateTimestamp from " + Domain.EditorDB.JW_SeniorAndroid.TableName + "");
             // Only the row whose Uuid matches is copied. If no row matches, the insert adds
             // nothing.
             sbSql.Append(" where Uuid=@aUUID");
