@@ -25,7 +25,7 @@ namespace Editor.DalSQLite.EditorDB
             // The command text is assembled in two halves, the column list and then the parameter
             // list. Each parameter in the second half fills the column at the same position in the
             // first half.
-            StringBuilder SQLText = null;
+            StringBuilder SQLText = new StringBuilder();
             // The column list and the opening of the values clause are only written when SQL
             // storage is in use. The parameter half below is appended either way.
             if (OutManager.s_NoSQL)    //如果不要求SQL数据库操作
@@ -102,7 +102,7 @@ namespace Editor.DalSQLite.EditorDB
                 SQLText.Append("fstgminpos,");
                 SQLText.Append("fstgdsigm,");
                 SQLText.Append("fstgdel,");
-                SQLText.Append("8279addr,");             //主机恒流源参数
+                SQLText.Append("\"8279addr\",");             //主机恒流源参数
                 SQLText.Append("abmaxzy,");
                 SQLText.Append("abreal,");
                 SQLText.Append("abimgn,");
@@ -113,15 +113,15 @@ namespace Editor.DalSQLite.EditorDB
                 SQLText.Append("teststation,");           //检测设备指标
                 SQLText.Append("calistation,");            //测试站设备指标
 
-                // These columns are written as bare digit names. Their parameters below reuse the
+                // These columns have digit names, written in double quotes. Their parameters below reuse the
                 // same digits after the prefix, so the digits must be kept identical in both
                 // halves.
-                SQLText.Append("1001,");        //校准频率读取点1 时间
-                SQLText.Append("1002,");        //校准频率读取点2
-                SQLText.Append("1003,");        //校准频率读取点3
-                SQLText.Append("1004,");        //校准频率读取点4
-                SQLText.Append("1005,");        //校准频率读取点5
-                SQLText.Append("1006,");        //校准频率读取点6
+                SQLText.Append("\"1001\",");        //校准频率读取点1 时间
+                SQLText.Append("\"1002\",");        //校准频率读取点2
+                SQLText.Append("\"1003\",");        //校准频率读取点3
+                SQLText.Append("\"1004\",");        //校准频率读取点4
+                SQLText.Append("\"1005\",");        //校准频率读取点5
+                SQLText.Append("\"1006\",");        //校准频率读取点6
 
                 SQLText.Append("h1001,");        //校准频率读取点1
                 SQLText.Append("h1002,");        //校准频率读取点2
@@ -204,7 +204,7 @@ namespace Editor.DalSQLite.EditorDB
                 // The name 515 appears again in the combined entry further down. The values half
                 // repeats its parameter in the same two positions, so both halves stay the same
                 // length.
-                SQLText.Append("515,");
+                SQLText.Append("\"515\",");
 
                 ////////////////////////////////////////
                 // Magnl_xxxx and Phase_xxxx appear in pairs, must in the same order
@@ -218,63 +218,63 @@ namespace Editor.DalSQLite.EditorDB
 
                 // From here on, the digit-named columns come in pairs, starting with 608/609 and
                 // then 1614 up to 1643. Their parameters below follow the same pairwise order.
-                SQLText.Append("608,");
-                SQLText.Append("609,");
+                SQLText.Append("\"608\",");
+                SQLText.Append("\"609\",");
 
-                SQLText.Append("1614,");
-                SQLText.Append("1615,");
+                SQLText.Append("\"1614\",");
+                SQLText.Append("\"1615\",");
 
-                SQLText.Append("1616,");
-                SQLText.Append("1617,");
+                SQLText.Append("\"1616\",");
+                SQLText.Append("\"1617\",");
 
-                SQLText.Append("1618,");
-                SQLText.Append("1619,");
+                SQLText.Append("\"1618\",");
+                SQLText.Append("\"1619\",");
 
-                SQLText.Append("1620,");
-                SQLText.Append("1621,");
+                SQLText.Append("\"1620\",");
+                SQLText.Append("\"1621\",");
 
-                SQLText.Append("1622,");
-                SQLText.Append("1623,");
+                SQLText.Append("\"1622\",");
+                SQLText.Append("\"1623\",");
 
-                SQLText.Append("1624,");
-                SQLText.Append("1625,");
+                SQLText.Append("\"1624\",");
+                SQLText.Append("\"1625\",");
 
-                SQLText.Append("1626,");
-                SQLText.Append("1627,");
+                SQLText.Append("\"1626\",");
+                SQLText.Append("\"1627\",");
 
-                SQLText.Append("1628,");
-                SQLText.Append("1629,");
+                SQLText.Append("\"1628\",");
+                SQLText.Append("\"1629\",");
 
-                SQLText.Append("1630,");
-                SQLText.Append("1631,");
+                SQLText.Append("\"1630\",");
+                SQLText.Append("\"1631\",");
 
-                SQLText.Append("1632,");
-                SQLText.Append("1633,");
+                SQLText.Append("\"1632\",");
+                SQLText.Append("\"1633\",");
 
-                SQLText.Append("1634,");
-                SQLText.Append("1635,");
+                SQLText.Append("\"1634\",");
+                SQLText.Append("\"1635\",");
 
-                SQLText.Append("1636,");
-                SQLText.Append("1637,");
+                SQLText.Append("\"1636\",");
+                SQLText.Append("\"1637\",");
 
-                SQLText.Append("1638,");
-                SQLText.Append("1639,");
+                SQLText.Append("\"1638\",");
+                SQLText.Append("\"1639\",");
 
-                SQLText.Append("1640,");
-                SQLText.Append("1641,");
+                SQLText.Append("\"1640\",");
+                SQLText.Append("\"1641\",");
 
-                SQLText.Append("1642,");                //时钟定时器
-                SQLText.Append("1643,");                //信号源定时器
+                SQLText.Append("\"1642\",");                //时钟定时器
+                SQLText.Append("\"1643\",");                //信号源定时器
                 // Several names are packed into one append here, and some of them also appear
                 // earlier in the list. Each name counts as a separate position, so the values half
                 // lists one parameter per name, repeats included, in this exact sequence.
-                SQLText.Append("515,513,608,609,513,1614,1615,514,548,"); //信号源类型许可
+                SQLText.Append("\"515\",\"513\",\"608\",\"609\",\"513\",\"1614\",\"1615\",\"514\",\"548\","); //信号源类型许可
                 // This string continues the packed list from the previous line. It ends with a
                 // comma because more names follow.
-                SQLText.Append("549,546,1616,1617,547,1618,1619,1562,1563,1564,");//信号源(许可)配置
+                SQLText.Append("\"549\",\"546\",\"1616\",\"1617\",\"547\",\"1618\",\"1619\",\"1562\",\"1563\",\"1564\",");//信号源(许可)配置
                 // This line also ends with a comma because the extra columns on the next lines
                 // follow it.
-                SQLText.Append("1565,1566,1567,1612,1613,khjlevelgain,priantfwthreshold,"); //信号源许可 CYJS增加信号源门限
+                SQLText.Append("\"1565\",\"1566\",\"1567\",\"1612\",\"1613\",khjlevelgain,priantfwthreshold,"); //信号源许可 CYJS增加信号源门限
                 SQLText.Append("malwarestatus,"); //解密狗状态。
                 // This is the last column group, so it has no trailing comma. The closing
                 // parenthesis comes on the next line.
