@@ -52,8 +52,7 @@ namespace Editor.DalSQLite.EditorDB
             // A null or empty column list selects every column instead of the caller's columns.
             if (aColumns == null || aColumns.Length == 0)
             {
-                sql.Append(" * ");
-                sql.Append(" From " + JW_SeniorBooking.TableName + " as 表1 ");
+                sql.Append(" *, ");
             }
             else
             {
@@ -184,8 +183,7 @@ namespace Editor.DalSQLite.EditorDB
             sql2.Append("Select ");
             if (aColumns == null || aColumns.Length == 0)
             {
-                sql2.Append(" * ");
-                sql2.Append(" From " + JW_SeniorBooking.TableName + " as 表1 ");
+                sql2.Append(" *, ");
             }
             else
             {
