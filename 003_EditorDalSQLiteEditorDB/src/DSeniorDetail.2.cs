@@ -85,9 +85,8 @@ namespace Editor.DalSQLite.EditorDB
             // read as it stands from the source row named in the where clause.
             tSqlBuilder.Append(" select ");
             tSqlBuilder.Append("@UUID");
-            // ConfirmCount is read from the source row, so the copy starts with the source's
-            // count.
-            tSqlBuilder.Append(",ConfirmCount");
+            // ConfirmCount comes from a parameter, so the copy starts with a reset count.
+            tSqlBuilder.Append(",@ConfirmCount");
             tSqlBuilder.Append(",@PlanUUID");
             tSqlBuilder.Append(",@PlanID");
             tSqlBuilder.Append(",@GroupUUID");
@@ -136,8 +135,8 @@ namespace Editor.DalSQLite.EditorDB
             tSqlBuilder.Append(",BelongNailID");
 
 
-            // FirstBatch is the one value here, besides the new key, plan and group, that comes
-            // from a parameter rather than from the source row.
+            // FirstBatch, like the new key, confirm count, plan and group, comes from a parameter
+            // rather than from the source row.
             tSqlBuilder.Append(",@FirstBatch");
             tSqlBuilder.Append(" from ");
             tSqlBuilder.Append(JW_SeniorDetail.TableName);
