@@ -51,10 +51,10 @@ namespace Editor.DalSQLite.EditorDB
             Sql.Append(" ClientVersion,");
             Sql.Append(" ServerVersion) ");
             Sql.Append(" SELECT ");
-            // ROW_NUMBER starts at 1, so the copy gets @UUID + 1, not @UUID. For example, passing
-            // 500 stores 501. If several rows shared the source UUID, they would get 501, 502 and
+            // ROW_NUMBER starts at 1, so 1 is subtracted and the copy gets @UUID. For example, passing
+            // 500 stores 500. If several rows shared the source UUID, they would get 500, 501 and
             // so on, in UUID order.
-            Sql.Append(" @UUID + ROW_NUMBER() OVER (ORDER BY " + JW_SeniorGolden.TableName + ".UUID) AS UUID,");
+            Sql.Append(" @UUID + ROW_NUMBER() OVER (ORDER BY " + JW_SeniorGolden.TableName + ".UUID) - 1 AS UUID,");
             Sql.Append(" SCode,");
             Sql.Append(" AscBeiID,");
             Sql.Append(" PicPath,");

@@ -129,6 +129,19 @@ namespace Editor.Tests.Dal
         }
 
         [Fact]
+        public void CopiedSeniorGoldenRowTakesTheGivenUuid()
+        {
+            DbConnection conn = mManager.GetConn(sKey);
+            DSeniorGolden golden = new DSeniorGolden();
+            golden.ExecuteNonQuery(conn, "INSERT INTO JW_SeniorGolden(UUID, Remark) VALUES(5, 'source')");
+
+            golden.GetCopyCommand(conn, 5, 20, 200, 30, 300, 500).ExecuteNonQuery();
+
+            Assert.Equal(new object[] { 5L, 500L }, golden.GetDataTable(golden.GetSelectCommand(conn, null, new List<SqlSort> { golden.GetSort("UUID", ESqlOrder.Asc) }, null, golden.GetColumns("UUID")))
+                .Rows.Cast<System.Data.DataRow>().Select(r => r["UUID"]));
+        }
+
+        [Fact]
         public void UpdateNamingNoColumnsChangesNothing()
         {
             DbConnection conn = Keywords();
