@@ -219,7 +219,7 @@ namespace Editor.DalSQLite.EditorDB
             // Placeholder names come from the separate "32"-suffixed members, not from the column
             // names, so callers must add parameters under exactly these suffixed names.
             SB.Append(":" + JW_SeniorGolden.S_SeniorGoldenID32 + ",");
-            SB.Append(":" + JW_SeniorGolden.N_SeniorCode + ",");
+            SB.Append(":" + JW_SeniorGolden.N_SeniorCode32 + ",");
             SB.Append(":" + JW_SeniorGolden.S_SeniorNum32 + ",");
 
             SB.Append(":" + JW_SeniorGolden.S_Name32 + ",");
@@ -308,7 +308,7 @@ namespace Editor.DalSQLite.EditorDB
 
             SB.Append(":" + JW_SeniorGolden.S_OldOrgan32 + ",");
             SB.Append(":" + JW_SeniorGolden.D_OldBeginDate32 + ",");
-            SB.Append(":" + JW_SeniorGolden.D_OldEndDate2 + ",");
+            SB.Append(":" + JW_SeniorGolden.D_OldEndDate232 + ",");
 
             SB.Append(":" + JW_SeniorGolden.B_OldRegWhy32 + ",");
             SB.Append(":" + JW_SeniorGolden.D_CopEndDate32 + ",");

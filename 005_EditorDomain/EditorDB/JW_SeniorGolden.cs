@@ -203,6 +203,7 @@ namespace Editor.Domain.EditorDB
         public const string D_OldBeginDate32 = "D_OldBeginDate32";
         public const string D_OldEndDate = "D_OldEndDate";
         public const string D_OldEndDate2 = "D_OldEndDate2";
+        public const string D_OldEndDate232 = "D_OldEndDate232";
         public const string D_OldEndDate32 = "D_OldEndDate32";
         public const string D_RecTime = "D_RecTime";
         public const string D_RecTime32 = "D_RecTime32";
@@ -289,6 +290,7 @@ namespace Editor.Domain.EditorDB
         public const string N_Organ = "N_Organ";
         public const string N_Organ32 = "N_Organ32";
         public const string N_SeniorCode = "N_SeniorCode";
+        public const string N_SeniorCode32 = "N_SeniorCode32";
         public const string N_StateKeep = "N_StateKeep";
         public const string N_StateKeep32 = "N_StateKeep32";
         public const string S_AccLevelCode = "S_AccLevelCode";
