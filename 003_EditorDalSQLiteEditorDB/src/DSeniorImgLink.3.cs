@@ -54,7 +54,7 @@ namespace Editor.DalSQLite.EditorDB
                 var strBuilder = new StringBuilder();
                 var paramList = new List<SQLiteParameter>();
                 // This copies archived rows into the live table, but only rows whose id is not
-                // already live and whose remark matches no other archived row. Rows that fail
+                // already live and whose remark matches no live row. Rows that fail
                 // either test are skipped rather than raising a conflict.
                 strBuilder.Append(@"insert into " + JW_SeniorImgLink.TableName + @"	
 (
@@ -67,12 +67,13 @@ from " + JW_SeniorImgLink.TableArchiveName +
                         @"	
 	not exists(select 1 from " + JW_SeniorImgLink.TableName + @" where " + JW_SeniorImgLink.TableArchiveName +
                         @"." + JW_SeniorImgLink._uuidColumnName + "=" + JW_SeniorImgLink.TableName + @"." + JW_SeniorImgLink._uuidColumnName + @")
-	and not exists (select 1 from " + JW_SeniorImgLink.TableArchiveName + @" where " + JW_SeniorImgLink.TableName +
+	and not exists (select 1 from " + JW_SeniorImgLink.TableName + @" where " + JW_SeniorImgLink.TableName +
                         @"." + JW_SeniorImgLink._remarkColumnName + "=" + JW_SeniorImgLink.TableArchiveName +
                         @"." + JW_SeniorImgLink._remarkColumnName + ")");
                 strBuilder.Append(@"
 	and 
-	(");
+	(
+");
                 strBuilder.Remove(strBuilder.Length - 1, 1);
                 // The caller's conditions are appended after "and", and their values are added to
                 // paramList.
@@ -110,7 +111,7 @@ from " + JW_SeniorImgLink.TableArchiveName +
                         @"	
 	not exists(select 1 from " + JW_SeniorImgLink.TableName + @" where " + JW_SeniorImgLink.TableArchiveName +
                         @"." + JW_SeniorImgLink._uuidColumnName + "=" + JW_SeniorImgLink.TableName + @"." + JW_SeniorImgLink._uuidColumnName + @")
-	and not exists (select 1 from " + JW_SeniorImgLink.TableArchiveName + @" where " + JW_SeniorImgLink.TableName +
+	and not exists (select 1 from " + JW_SeniorImgLink.TableName + @" where " + JW_SeniorImgLink.TableName +
                         @"." + JW_SeniorImgLink._remarkColumnName + "=" + JW_SeniorImgLink.TableArchiveName +
                         @"." + JW_SeniorImgLink._remarkColumnName + ")");
                 strBuilder.Append(@"
