@@ -59,7 +59,7 @@ namespace Editor.DalSQLite.EditorDB
             lParameters.Add(new SQLiteParameter //还原的OldIsdelete参数
             {
                 ParameterName = "@OldIsdelete",
-                Value = 0
+                Value = 1
             });
             lParameters.Add(new SQLiteParameter //还原的Remark参数
             {
@@ -117,7 +117,7 @@ namespace Editor.DalSQLite.EditorDB
             lParameters.Add(new SQLiteParameter //oldisdelete
             {
                 ParameterName = "@OldIsDelete",
-                Value = 0
+                Value = 1
             });
             lParameters.Add(new SQLiteParameter //remark
             {
