@@ -90,7 +90,7 @@ namespace Editor.DalSQLite.EditorDB
             _op.Add(new SQLiteParameter() { ParameterName = "Version", Value = 0 });
             _op.Add(new SQLiteParameter() { ParameterName = "OnlineStatus", Value = EOnlineStatus.OnlineAdd });
             _op.Add(new SQLiteParameter() { ParameterName = "OperateState", Value = 1 });
-            _op.Add(new SQLiteParameter() { ParameterName = "LateUpdateTime", Value = 1 });
+            _op.Add(new SQLiteParameter() { ParameterName = "LateUpdateTime", Value = MyTools.CurrentDateTime() });
             _op.Add(new SQLiteParameter() { ParameterName = "LateUpdateUTCTime", Value = MyTools.CurrentDateTime() });
             #endregion
 
