@@ -33,12 +33,12 @@ namespace Editor.DalSQLite.EditorDB
             sb.Append(" , CreateTime ");
             sb.Append(" ) ");
             sb.Append(" SELECT ");
-            sb.Append(" TB1.UUID ");
-            sb.Append("  , ");
-            sb.Append(" TB1.ID ");
-            sb.Append("  , ");
             sb.Append(" @UUID ");
-            sb.Append(" , @ID ");
+            sb.Append("  , ");
+            sb.Append(" @ID ");
+            sb.Append("  , ");
+            sb.Append(" @PlanUUID ");
+            sb.Append(" , @PlanID ");
             sb.Append(" , @GroupUUID ");
             sb.Append(" , @GroupID ");
             sb.Append(" , @IndexID ");
@@ -91,22 +91,21 @@ namespace Editor.DalSQLite.EditorDB
             //IndexLabel
             sb.Append(" WHERE ");
             sb.Append(" IndexID in ");
-            sb.Append("(select element de your array from tbl)");
             sb.Append("(");
             sb.Append("SELECT TB1.IndexID FROM (");
             sb.Append(" SELECT SIOS.IndexID ");
             sb.Append(" FROM " + JW_SeniorIos.TableName + " SIOS");
             sb.Append(" WHERE SIOS.IndexID in ");
-            sb.Append("(@Indexs)");
+            sb.Append("(" + string.Join(",", aIndexs.Select((_, i) => "@Indexs" + i)) + ")");
             sb.Append(" ORDER BY SIOS.IndexID ");
 
-            sb.Append(") TB1");
+            sb.Append(") TB1)");
 
 
-            // The ids are joined into one comma-separated string, so [3, 5, 7] becomes "3,5,7". An
-            // empty list gives an empty string.
-            SQLiteParameter _parameter = new SQLiteParameter() { ParameterName = "@Indexs", Value = string.Join(",", aIndexs) };
-            _paramters.Add(_parameter);
+            // Each id is bound as its own parameter, so [3, 5, 7] becomes @Indexs0, @Indexs1, @Indexs2. An
+            // empty list gives an empty IN list.
+            for (int i = 0; i < aIndexs.Count; i++)
+                _paramters.Add(new SQLiteParameter() { ParameterName = "@Indexs" + i, Value = aIndexs[i] });
 
             DbCommand _temp = new SQLiteCommand();
             _temp.Connection = aConn;
