@@ -27,7 +27,7 @@ namespace Editor.DalSQLite.EditorDB
 
             {
                 #region 创建SQL和参数
-                // Every column named here needs a placeholder in the same position in the values
+                // Every column named here needs an entry in the same position in the select
                 // list below; adding or removing one on only one side shifts all later values into
                 // the wrong columns.
                 sbSQL.Append("insert into " + JW_SeniorIosMulti.TableName + "(");
@@ -65,43 +65,43 @@ namespace Editor.DalSQLite.EditorDB
                 sbSQL.Append("P_ACTIVEDAY,");
                 sbSQL.Append("P_CLEARN,");
                 sbSQL.Append("P_CLEARDT)");
-                // Placeholders follow the column list one for one, so keep both lists in the same
+                // Select entries follow the column list one for one, so keep both lists in the same
                 // order.
-                sbSQL.Append("values(");
+                sbSQL.Append("select ");
                 sbSQL.Append("@UUID,");
                 sbSQL.Append("@P_UUID,");
                 sbSQL.Append("@P_DEL,");
-                sbSQL.Append("@P_OPERID,");
-                sbSQL.Append("@P_OPERIP,");
-                sbSQL.Append("@P_SRCOPERID,");
-                sbSQL.Append("@P_SRCOPERNM,");
-                sbSQL.Append("@P_ORGCD,");
-                sbSQL.Append("@P_ORGNM,");
-                sbSQL.Append("@P_SRCUSERID,");
-                sbSQL.Append("@P_SRCDOCTORNM,");
+                sbSQL.Append("P_OPERID,");
+                sbSQL.Append("P_OPERIP,");
+                sbSQL.Append("P_SRCOPERID,");
+                sbSQL.Append("P_SRCOPERNM,");
+                sbSQL.Append("P_ORGCD,");
+                sbSQL.Append("P_ORGNM,");
+                sbSQL.Append("P_SRCUSERID,");
+                sbSQL.Append("P_SRCDOCTORNM,");
                 sbSQL.Append("@P_PLANUUID,");
                 sbSQL.Append("@P_PLANID,");
-                sbSQL.Append("@P_PLANNM,");
+                sbSQL.Append("P_PLANNM,");
                 sbSQL.Append("@P_GROUPUUID,");
                 sbSQL.Append("@P_GROUPID,");
-                sbSQL.Append("@P_GROUPNM,");
+                sbSQL.Append("P_GROUPNM,");
                 sbSQL.Append("@P_NO,");
-                sbSQL.Append("@P_OLDNO,");
-                sbSQL.Append("@P_IOS_DEVICECODE,");
-                sbSQL.Append("@P_IOS_DEVICENM,");
-                sbSQL.Append("@P_IOS_DATATRANSFERITEM,");
-                sbSQL.Append("@P_IOS_SOURCEPATH,");
-                sbSQL.Append("@P_IOS_TARGETPATH,");
-                sbSQL.Append("@P_IOS_TRUCYCLE,");
-                sbSQL.Append("@P_IOS_CUSTOMDIY,");
-                sbSQL.Append("@P_IOS_NOTE,");
-                sbSQL.Append("@P_IOS_STATISTICS,");
+                sbSQL.Append("P_OLDNO,");
+                sbSQL.Append("P_IOS_DEVICECODE,");
+                sbSQL.Append("P_IOS_DEVICENM,");
+                sbSQL.Append("P_IOS_DATATRANSFERITEM,");
+                sbSQL.Append("P_IOS_SOURCEPATH,");
+                sbSQL.Append("P_IOS_TARGETPATH,");
+                sbSQL.Append("P_IOS_TRUCYCLE,");
+                sbSQL.Append("P_IOS_CUSTOMDIY,");
+                sbSQL.Append("P_IOS_NOTE,");
+                sbSQL.Append("P_IOS_STATISTICS,");
                 sbSQL.Append("@P_STATUS,");
                 sbSQL.Append("@P_SEQNO,");
                 sbSQL.Append("@P_ONLINESTATUS,");
-                sbSQL.Append("@P_ACTIVEDAY,");
-                sbSQL.Append("@P_CLEARN,");
-                sbSQL.Append("@P_CLEARDT)");
+                sbSQL.Append("P_ACTIVEDAY,");
+                sbSQL.Append("P_CLEARN,");
+                sbSQL.Append("@P_CLEARDT from " + JW_SeniorIosMulti.TableName);
 
                 // The insert is guarded by two conditions on aSUUID: no row may already have
                 // P_UUID equal to aSUUID, and the matching UUID must equal the P_UUID stored on
