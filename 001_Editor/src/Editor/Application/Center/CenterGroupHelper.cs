@@ -946,6 +946,7 @@ namespace Editor.Application.Center
                 if (mRecordSort == null || mRecordSort.Count == 0)
                 {
                     mRecordSort = DataGridConfig.Group.DefaultSort;
+                    if (mRecordDefaultSort == null || mRecordDefaultSort.Count == 0) mRecordDefaultSort = mRecordSort;
                 }
                 //清空统计筛选
                 if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.Group) && FilterManager.MainFilter.HeaderSearch[EDataType.Group] != null)

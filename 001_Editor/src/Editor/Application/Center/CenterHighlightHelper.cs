@@ -596,6 +596,7 @@ namespace Editor.Application.Center
                     if (_reportDefaultOrder == null || _reportDefaultOrder.Count == 0)
                     {
                         _reportDefaultOrder = DataGridConfig.Highlight.DefaultSort;
+                        if (_currentOrder == null || _currentOrder.Count == 0) _currentOrder = _reportDefaultOrder;
                     }
 
                     //remove report filter header search

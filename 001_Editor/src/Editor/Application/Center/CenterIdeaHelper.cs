@@ -1161,6 +1161,7 @@ namespace Editor.Application.Center
                 if (_sqlIndexSort == null || _sqlIndexSort.Count == 0)
                 {
                     _sqlIndexSort = DataGridConfig.Idea.DefaultSort;
+                    if (_sqlNowSort == null || _sqlNowSort.Count == 0) _sqlNowSort = _sqlIndexSort;
                 }
                 if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.Idea))
                 {

@@ -677,6 +677,7 @@ namespace Editor.Application.Center
                 if (this.mSorts == null || this.mSorts.Count == 0)
                 {
                     this.mSorts = Editor.Domain.Config.DataGridConfig.Ios.DefaultSort;
+                    if (this.sSorts == null || this.sSorts.Count == 0) this.sSorts = this.mSorts;
                 }
 
                 // Also closes any header filter on a report column. Otherwise a hidden column

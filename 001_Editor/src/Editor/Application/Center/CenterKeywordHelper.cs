@@ -431,6 +431,7 @@ namespace Editor.Application.Center
                 if (oldSorts == null || oldSorts.Count == 0)
                 {
                     oldSorts = DataGridConfig.Keyword.DefaultSort;
+                    if (searchSorts == null || searchSorts.Count == 0) searchSorts = oldSorts;
                 }
                 // Header filters on report columns are also closed, since their values cannot be
                 // shown once the columns are collapsed.

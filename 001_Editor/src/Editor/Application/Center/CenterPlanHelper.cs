@@ -616,6 +616,7 @@ namespace Editor.Application.Center
                 // remains, the default plan sort is used, so the grid always has an order.
                 if (m_CurrentSorts != null) m_CurrentSorts.RemoveAll(s => DataGridConfig.Plan.ReportColumns.Contains(s.ColumnName));
                 if (m_CurrentSorts == null || m_CurrentSorts.Count == 0) m_CurrentSorts = DataGridConfig.Plan.DefaultSort;
+                if (m_Sorts == null || m_Sorts.Count == 0) m_Sorts = m_CurrentSorts;
 
                 // Report header filters are closed one by one through FilterManager, so each one
                 // is removed the same way as a label close.

@@ -946,6 +946,7 @@ namespace Editor.Application.Center
                 if (this.mSorts == null || this.mSorts.Count == 0)
                 {
                     this.mSorts = Editor.Domain.Config.DataGridConfig.SeniorAndroid.DefaultSort;
+                    if (mWantSorts == null || mWantSorts.Count == 0) mWantSorts = this.mSorts;
                 }
 
                 // Only the report columns that currently have a header filter are closed.

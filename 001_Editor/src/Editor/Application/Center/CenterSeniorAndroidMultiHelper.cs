@@ -787,6 +787,7 @@ namespace Editor.Application.Center
                 if (this.mDefaultSort == null || mDefaultSort.Count == 0)
                 {
                     this.mDefaultSort = DataGridConfig.SeniorAndroidMulti.DefaultSort;
+                    if (this.mSqlSorts == null || this.mSqlSorts.Count == 0) this.mSqlSorts = this.mDefaultSort;
                 }
 
                 // Only report columns that actually have a header filter are closed. Other header

@@ -880,6 +880,7 @@ namespace Editor.Application.Center
 				if (mSorts == null || mSorts.Count == 0)
 				{
 					mSorts = DataGridConfig.SeniorBanner.DefaultSort;
+					if (mUserSorts == null || mUserSorts.Count == 0) mUserSorts = mSorts;
 				}
 				// Only header filters that actually exist for report columns are closed. A missing
 				// entry for this data type is skipped.

@@ -941,6 +941,7 @@ namespace Editor.Application.Center
                 if (this._mCenterSorts == null || this._mCenterSorts.Count == 0)
                 {
                     this._mCenterSorts = DataGridConfig.SeniorBooth.DefaultSort;
+                    if (_mGridSqlSorts == null || _mGridSqlSorts.Count == 0) _mGridSqlSorts = this._mCenterSorts;
                 }
 
                 // Only report-column header searches are closed. Filters on other columns stay in

@@ -885,6 +885,7 @@ namespace Editor.Application.Center
                 if (this.mtempOrderByArray == null || this.mtempOrderByArray.Count == 0)
                 {
                     this.mtempOrderByArray = DataGridConfig.SeniorCss.DefaultSort;
+                    if (mOrderByArray == null || mOrderByArray.Count == 0) mOrderByArray = this.mtempOrderByArray;
                 }
 
                 if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.SeniorCss)

@@ -938,6 +938,7 @@ namespace Editor.Application.Center
                     if (mFilterSQLSort == null || mFilterSQLSort.Count == 0)
                     {
                         mFilterSQLSort = DataGridConfig.SeniorDetail.DefaultSort;
+                        if (mFilterSort == null || mFilterSort.Count == 0) mFilterSort = mFilterSQLSort;
                     }
                     // Only header filters on report columns are closed. Filters on other columns
                     // stay active.

@@ -1627,6 +1627,7 @@ namespace Editor.Application.Center
                 if (mRecordSorts == null || mRecordSorts.Count == 0)
                 {
                     mRecordSorts = DataGridConfig.SeniorGolden.DefaultSort;
+                    if (mSortColumn == null || mSortColumn.Count == 0) mSortColumn = mRecordSorts;
                 }
                 if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.SeniorGolden) && FilterManager.MainFilter.HeaderSearch[EDataType.SeniorGolden] != null)
                 {

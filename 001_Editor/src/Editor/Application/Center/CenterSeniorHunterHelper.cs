@@ -583,6 +583,7 @@ namespace Editor.Application.Center {
                 // loading always has an order.
                 if (mNewSqlSorts == null || mNewSqlSorts.Count == 0) {
                     mNewSqlSorts = DataGridConfig.SeniorHunter.DefaultSort;
+                    if (_SqlSorts == null || _SqlSorts.Count == 0) _SqlSorts = mNewSqlSorts;
                 }
                 // Only report-column filters that are actually present are closed.
                 if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.SeniorHunter) && FilterManager.MainFilter.HeaderSearch[EDataType.SeniorHunter] != null) {

@@ -1000,6 +1000,7 @@ namespace Editor.Application.Center
 				if (this._GridSorts == null || this._GridSorts.Count == 0)
 				{
 					this._GridSorts = DataGridConfig.SeniorImgLink.DefaultSort;
+					if (this._DataGridSorts == null || this._DataGridSorts.Count == 0) this._DataGridSorts = this._GridSorts;
 				}
 
 				// Header filters on report columns are closed as well, so hidden columns do not

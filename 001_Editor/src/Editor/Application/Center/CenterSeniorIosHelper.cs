@@ -964,6 +964,7 @@ namespace Editor.Application.Center
                 if (mSorts1 == null || mSorts1.Count == 0)
                 {
                     mSorts1 = Editor.Domain.Config.DataGridConfig.SeniorIos.DefaultSort;
+                    if (mSorts == null || mSorts.Count == 0) mSorts = mSorts1;
                 }
                 //清除表头的过率条件
                 if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.SeniorIos) && FilterManager.MainFilter.HeaderSearch[EDataType.SeniorIos] != null)

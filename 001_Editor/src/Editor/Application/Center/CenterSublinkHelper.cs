@@ -963,6 +963,7 @@ namespace Editor.Application.Center
                 if (_gridSorts == null || _gridSorts.Count == 0)
                 {
                     _gridSorts = DataGridConfig.Sublink.DefaultSort;
+                    if (gridSorts == null || gridSorts.Count == 0) gridSorts = _gridSorts;
                 }
                 //清空表头过滤
                 if (FilterManager.MainFilter.HeaderSearch.ContainsKey(EDataType.Sublink) && FilterManager.MainFilter.HeaderSearch[EDataType.Sublink] != null)
