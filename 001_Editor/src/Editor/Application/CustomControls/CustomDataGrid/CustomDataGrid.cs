@@ -1303,9 +1303,10 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                         // The existing collection is reused and only trimmed or extended, so row
                         // containers stay and the contents are refreshed below via GridCopyItem
                         // instead of rebinding ItemsSource.
-                        ObservableCollection<object> sources = this.ItemsSource as ObservableCollection<object>;
+                        ObservableCollection<object> sources = null;
                         this.Dispatcher.Invoke(new Action(() =>
                         {
+                            sources = this.ItemsSource as ObservableCollection<object>;
                             if (this.ItemsSource == null)
                             {
                                 this.ItemsSource = sp;
@@ -1376,7 +1377,7 @@ namespace Editor.Application.CustomControls.CustomDataGrid
                             // append above ensure when the same collection is in use.
                             if (GridCopyItem != null) GridCopyItem(sources[iX], sp[iX]);
                         }
-                        SelectBindingDataByDicIndexPost();
+                        this.Dispatcher.Invoke(new Action(SelectBindingDataByDicIndexPost));
                     }
                 }
                 // The short sleep and DoEvent let the UI thread handle pending input between
