@@ -431,7 +431,7 @@ namespace Editor.Application.ImportExport.Batch
             {
                 InvokeHelper.Invoke(this.textBlock_progress, () =>
                 {
-                    // Runs on the UI thread at Inactive priority; the lock guards against
+                    // Runs on the UI thread at Background priority; the lock guards against
                     // SetButtonVisible iterating the same collections.
                     lock (this.mCountDataViewPool)
                     {
@@ -470,7 +470,7 @@ namespace Editor.Application.ImportExport.Batch
                             }
                         }
                     }
-                }, DispatcherPriority.Inactive);
+                }, DispatcherPriority.Background);
             }
             catch (System.Exception e1)
             {
@@ -496,7 +496,7 @@ namespace Editor.Application.ImportExport.Batch
                             }
                         }
                     }
-                }, DispatcherPriority.Inactive);
+                }, DispatcherPriority.Background);
 
             }
             catch (System.Exception e1)

@@ -405,7 +405,7 @@ namespace Editor.Application.ImportExport.Batch
         {
             try
             {
-                // The list refresh is queued at Inactive priority, below the bar and label
+                // The list refresh is queued at Background priority, below the bar and label
                 // updates.
                 InvokeHelper.Invoke(textBlock_progress, delegate ()
                 {
@@ -423,7 +423,7 @@ namespace Editor.Application.ImportExport.Batch
                             m_LWorks[i].Progress = string.Format("{0}/{1}", tCount, m_LWorks[i].TotalCount);
                         }
                     }
-                }, System.Windows.Threading.DispatcherPriority.Inactive);
+                }, System.Windows.Threading.DispatcherPriority.Background);
             }
             catch (Exception ex)
             {

@@ -69,7 +69,7 @@ namespace Editor.Application.ImportExport.Import
                 // passed through the untyped SetValue delegate. The call blocks until the
                 // dispatcher runs it at Background priority.
                 pbBar.Dispatcher.Invoke(new System.Action<System.Windows.DependencyProperty, object>(pbBar.SetValue), System.Windows.Threading.DispatcherPriority.Background, System.Windows.Controls.Primitives.RangeBase.ValueProperty, radiovalue + 0d);
-                InvokeHelper.Invoke(this.textBlock_progress, () => { this.textBlock_progress.Text = radiovalue.ToString() + "%"; }, DispatcherPriority.Inactive);
+                InvokeHelper.Invoke(this.textBlock_progress, () => { this.textBlock_progress.Text = radiovalue.ToString() + "%"; }, DispatcherPriority.Background);
             }
             catch (Exception ex)
             {
@@ -97,7 +97,7 @@ namespace Editor.Application.ImportExport.Import
                 {
                     radiovalue = (int)(this._currentProgress / this._maxProgress * 100);
                 }
-                InvokeHelper.Invoke(this.textBlock_progress, () => { this.textBlock_progress.Text = radiovalue.ToString() + "%"; }, DispatcherPriority.Inactive);
+                InvokeHelper.Invoke(this.textBlock_progress, () => { this.textBlock_progress.Text = radiovalue.ToString() + "%"; }, DispatcherPriority.Background);
             }
             catch (Exception ex)
             {
@@ -153,7 +153,7 @@ namespace Editor.Application.ImportExport.Import
                     this._dict[aDataType].FailCount = aFailCount;
                     this._dict[aDataType].SuccessCount = aSuccessCount;
 
-                }, DispatcherPriority.Inactive);
+                }, DispatcherPriority.Background);
             }
             catch (Exception ex)
             {
