@@ -479,7 +479,7 @@ namespace Editor.Application.Operate.EditPanel
             // Clearing drops the key, uuids and both models, then empties the error list and the
             // controls. A later edit then fails EditCheck until the next load.
             _CurSrcKey = null;
-            _CurUuids.Clear();
+            _CurUuids = new List<long>();
             _CurAndroid = null;
             _LastSelected = "";
             _CurChangeAndroid = null;

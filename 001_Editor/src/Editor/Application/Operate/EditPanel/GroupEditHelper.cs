@@ -555,7 +555,7 @@ namespace Editor.Application.Operate.EditPanel
             mDBKey = null;
             // mSelectedUuids is cleared in place. This assumes it is not shared with the list
             // returned by GetSelectedUuid, or the caller's list is emptied too.
-            mSelectedUuids.Clear();
+            mSelectedUuids = new List<long>();
             mMGroup = null;
             mTempSelect = "";
             mMultiGroup = null;

@@ -474,7 +474,7 @@ namespace Editor.Application.Operate.EditPanel
             _CurrentKey = null;
             // Clears the list in place; that list may be the one returned by GetSelectedUuid, so
             // the caller's list is emptied as well.
-            _SelectedUuid.Clear();
+            _SelectedUuid = new List<long>();
             _OldModel = null;
             _MultiSelectedUuid = "";
             _OldModel_Mul = null;

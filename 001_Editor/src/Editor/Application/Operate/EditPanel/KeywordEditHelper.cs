@@ -623,7 +623,7 @@ namespace Editor.Application.Operate.EditPanel
         public void ToClear()
         {
             DBKey = null;
-            SelectedUuid.Clear();
+            SelectedUuid = new List<long>();
             TempKeywordInfo = null;
             TempSelectedUuidStr = "";
             TempKeywordInfoMulti = null;

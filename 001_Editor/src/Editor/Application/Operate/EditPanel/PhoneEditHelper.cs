@@ -430,7 +430,7 @@ namespace Editor.Application.Operate.EditPanel
             this.mEditingDBKey = null;
             // This clears the list in place. If the list came from GetSelectedUuid, that same
             // instance is emptied.
-            this.mSelectedUuid.Clear();
+            this.mSelectedUuid = new List<long>();
             this.mLastActiveItem = null;
             this.mLastSelectedUuid = "";
             this.mMasterSource = null;

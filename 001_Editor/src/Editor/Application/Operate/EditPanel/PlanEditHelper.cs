@@ -772,7 +772,7 @@ namespace Editor.Application.Operate.EditPanel
         public void ToClear()
         {
             CurrentDBKey = null;
-            CurrentPlanUuid.Clear();
+            CurrentPlanUuid = new List<long>();
             aEditData = null;
             aNewMulti = "";
             aNewData = null;

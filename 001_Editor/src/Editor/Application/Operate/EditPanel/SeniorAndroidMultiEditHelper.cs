@@ -870,7 +870,7 @@ namespace Editor.Application.Operate.EditPanel
             mParentKey = null;
             // The list is cleared in place. It is the instance returned by GetSelectedUuid, so the
             // caller's list is emptied as well.
-            mSelectedUuid.Clear();
+            mSelectedUuid = new List<long>();
             mTargetData = null;
             mSelectedIndex = "";
 

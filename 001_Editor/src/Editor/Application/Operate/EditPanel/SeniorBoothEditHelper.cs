@@ -747,7 +747,7 @@ namespace Editor.Application.Operate.EditPanel
 			// Resetting the key, the selection and both models makes EditCheck fail, and the next
 			// single or multi load starts from scratch.
 			_CurrentKey = null;
-			_SelectedUuids.Clear();
+			_SelectedUuids = new List<Int64>();
 			_TargetMode = null;
 			_Selectionindex = "";
 			_TargetModel = null;

@@ -685,7 +685,7 @@ namespace Editor.Application.Operate.EditPanel
             // Dropping the key and UUIDs makes EditCheck fail until the next load. ToClear itself
             // does not reset isChanged.
             mDBKey = null;
-            UUIDs.Clear();
+            UUIDs = new List<long>();
 
             OldModel = null;
             currentMultiText = "";

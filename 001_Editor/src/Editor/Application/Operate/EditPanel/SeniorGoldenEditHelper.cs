@@ -1014,7 +1014,7 @@ namespace Editor.Application.Operate.EditPanel
             _dBKey = null;
             // The list is emptied in place. This is the same instance that GetSelectedUuid
             // returned in the last query.
-            _selectedUuid.Clear();
+            _selectedUuid = new List<long>();
             _mSeniorGolden = null;
             // Resetting the summary makes the next multi-selection, even an identical one, reset
             // the boxes again.

@@ -479,7 +479,7 @@ namespace Editor.Application.Operate.EditPanel
         public void ToClear()
         {
             dbKey = null;
-            selectedUuid.Clear();
+            selectedUuid = new List<long>();
 
             oldGroup = null;
 

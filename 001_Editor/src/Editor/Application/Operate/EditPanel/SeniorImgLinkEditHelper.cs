@@ -548,7 +548,7 @@ namespace Editor.Application.Operate.EditPanel
         public void ToClear()
         {
             this.DBKey = null;
-            this.SelectedUuid.Clear();
+            this.SelectedUuid = new List<long>();
 
             m_Model = null;
             m_SelectedTitleString = "";

@@ -575,7 +575,7 @@ namespace Editor.Application.Operate.EditPanel
             _DBKey = null;
             // The list is cleared in place, so a list returned by GetSelectedUuid and still held
             // by the caller is emptied as well.
-            _SelectedUuid.Clear();
+            _SelectedUuid = new List<long>();
             _Data = null;
             _MultiSelectString = "";
             _MultiInfo = null;

@@ -547,7 +547,7 @@ namespace Editor.Application.Operate.EditPanel
             // Nulling the key and emptying the selection make EditCheck fail, so clearing the
             // controls below cannot produce edit commands.
             this.mDBKey = null;
-            this.mSelectedUuid.Clear();
+            this.mSelectedUuid = new List<long>();
             this.mSelectedItem = null;
             this.lastValue = "";
             this.mMultiItem = null;
