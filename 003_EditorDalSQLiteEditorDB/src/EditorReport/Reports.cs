@@ -15,7 +15,7 @@ namespace Editor.DalSQLite.EditorReport
 {
     /// <summary>
     /// A table of the report database. A row's day is its Date, whatever column a filter between
-    /// dates names (the account panels name ExtensionAccount, Cost, CDate); a panel's given text
+    /// dates names (the region panel names CDate); a panel's given text
     /// written for another database's tables and dialect is answered over this table: the range is
     /// the two days the text names, the row count the number after its "top" or "LIMIT".
     /// </summary>

@@ -167,7 +167,7 @@ namespace Editor.Application.Operate.Report
 
                 var _Conn = Factory.DalFactory.DBManager.DBConn.GetConn(aReportKey);
                 List<SqlWhere> _Wheres = new List<SqlWhere>();
-                SqlWhere _Where = Factory.DalFactory.EditorReport.AccountDailyRpt.GetWhereBetweenAnd(ESqlConnectionSign.And, "Cost", aStartDate, aEndDate);
+                SqlWhere _Where = Factory.DalFactory.EditorReport.AccountDailyRpt.GetWhereBetweenAnd(ESqlConnectionSign.And, MAccountDailyRpt.Field.Date, aStartDate, aEndDate);
                 _Wheres.Add(_Where);
 
                 var _AccountDailyRptList = Editor.BLL.EditorReport.BAccountDailyRpt.GetList(_Conn,
