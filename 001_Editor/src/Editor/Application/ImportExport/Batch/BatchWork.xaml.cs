@@ -655,10 +655,11 @@ namespace Editor.Application.ImportExport.Batch
                         {
                             if (m_ReportTimer == null)
                             {
-                                // The due time is 0 with period Infinite, so the timer fires once
-                                // right away. Later firings come only from the Change call in
+                                // The timer is stored before it is started with due time 0 and period
+                                // Infinite, so it fires once right away. Later firings come only from the Change call in
                                 // TimerCallBack's finally block.
-                                m_ReportTimer = new Timer(TimerCallBack, null, 0, Timeout.Infinite);
+                                m_ReportTimer = new Timer(TimerCallBack, null, Timeout.Infinite, Timeout.Infinite);
+                                m_ReportTimer.Change(0, Timeout.Infinite);
                             }
                         }
                     }

@@ -132,7 +132,8 @@ namespace Editor.Application.Online.Download
                 this.mCommand.ShowEvent += DownloadWork_ShowEvent;
                 this.mCommand.ReportValueEvent += DownloadWork_ReportValueEvent;
                 this.mCommand.ReportMessageEvent += DownloadWork_ReportMessageEvent;
-                this.mTimer = new Timer(this.TimerCallback, null, 0, -1);
+                this.mTimer = new Timer(this.TimerCallback, null, Timeout.Infinite, -1);
+                this.mTimer.Change(0, -1);
                 this.mTimerSW = new Stopwatch();
                 this.mTimerSW.Start();
             }
@@ -633,7 +634,8 @@ namespace Editor.Application.Online.Download
                     {
                         if (this.mDownloadStepTimer == null)
                         {
-                            this.mDownloadStepTimer = new Timer(UpdateDownloadWorkCallback, null, 0, -1);
+                            this.mDownloadStepTimer = new Timer(UpdateDownloadWorkCallback, null, Timeout.Infinite, -1);
+                            this.mDownloadStepTimer.Change(0, -1);
                         }
                     }
                 }
@@ -806,7 +808,8 @@ namespace Editor.Application.Online.Download
                         this.mCompleteTimerSW.Start();
                         // The countdown uses its own stopwatch, because the elapsed-time stopwatch
                         // has already been stopped.
-                        this.mCompleteTimer = new Timer(FormatCompleteCountDownCallback, null, 0, -1);
+                        this.mCompleteTimer = new Timer(FormatCompleteCountDownCallback, null, Timeout.Infinite, -1);
+                        this.mCompleteTimer.Change(0, -1);
                     }
                     else
                     {

@@ -488,7 +488,8 @@ namespace Editor.Application.Online.Upload
                                 // One-shot timer with a period of -1; it fires at once and
                                 // ReportTimer_Tick re-arms it itself, so a slow refresh never
                                 // overlaps the next tick.
-                                mReportTimer = new System.Threading.Timer(ReportTimer_Tick, null, 0, -1);
+                                mReportTimer = new System.Threading.Timer(ReportTimer_Tick, null, System.Threading.Timeout.Infinite, -1);
+                                mReportTimer.Change(0, -1);
                             }
                         }
                     }

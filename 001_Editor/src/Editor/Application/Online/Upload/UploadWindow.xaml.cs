@@ -838,10 +838,11 @@ namespace Editor.Application.Online.Upload
                     {
                         if (mProgressDelayTask == null)
                         {
-                            // The timer is created with due time 0 and period -1, so it fires once
-                            // at once and then only when rearmed. The double null check under the
+                            // The timer is stored before it is started with due time 0 and period
+                            // -1, so it fires once at once and then only when rearmed. The double null check under the
                             // lock means concurrent reports create only one timer.
-                            mProgressDelayTask = new Timer(this.ProgressDelayTaskExcute, null, 0, -1);
+                            mProgressDelayTask = new Timer(this.ProgressDelayTaskExcute, null, Timeout.Infinite, -1);
+                            mProgressDelayTask.Change(0, -1);
                         }
                     }
                 }
