@@ -115,9 +115,12 @@ namespace Editor.Application.Online.Upload
                             this._mDBKey,
                             saveFileDialog.FileName
                         });
-                        // Shown after the progress window closes, whether the export succeeded,
-                        // failed or was cancelled.
-                        MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78718));
+                        // Shown after the progress window closes, only when the export was
+                        // neither cancelled nor failed.
+                        if (!taskCommand.IsCancel)
+                        {
+                            MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78718));
+                        }
                     }
                 }
             }

@@ -99,9 +99,12 @@ namespace Editor.Application.Online.Upload
                     {
                         var tempProgress = new CustomControls.CustomProgressBar.TaskProgressBar(tempTask, true, false, false);
                         tempProgress.ShowDialog(_key, sfd.FileName);
-                        // This message appears once the progress dialog returns, whether the
-                        // export succeeded or was cancelled.
-                        MessageDialog.Show(CommEnumShow.EUploadDataType7.GetAttachShowData() + "已完成!");
+                        // This message appears once the progress dialog returns, only when the
+                        // export was neither cancelled nor failed.
+                        if (!tempTask.IsCancel)
+                        {
+                            MessageDialog.Show(CommEnumShow.EUploadDataType7.GetAttachShowData() + "已完成!");
+                        }
                     }
                 }
             }
