@@ -112,12 +112,13 @@ namespace Editor.DalSQLite.EditorDB
             // This step takes one remaining No row per plan_id through a bare GROUP BY, with no
             // min(). SQLite does not say which row of the group that will be.
             sqlStr.Append("UPDATE " + JW_Sublink.TableName + " SET " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.Req6 + " WHERE uuid IN(SELECT uuid FROM (SELECT * FROM jw_sublink WHERE " + nameof(JW_Sublink.IsDefault) + "=" + DrcHelper.DrcTypes.IsDefaultSublink.No + " AND id NOT IN(@AmPlanID)) a GROUP BY plan_id);");
-            // The excluded ids are joined into one comma-separated string, so [3, 7] becomes
-            // "3,7". An empty list gives an empty string.
-            paramList.Add(new SQLiteParameter() { ParameterName = "@AmPlanID", Value = String.Join(",", aIndexs) });
+            // Each excluded id is bound as its own parameter, so [3, 7] binds @AmPlanID0 and
+            // @AmPlanID1. An empty list gives an empty list.
+            for (int i = 0; i < aIndexs.Count; i++)
+                paramList.Add(new SQLiteParameter() { ParameterName = "@AmPlanID" + i, Value = aIndexs[i] });
             command.Connection = aConn;
-            // All the statements share the single @AmPlanID parameter.
-            command.CommandText = sqlStr.ToString();
+            // All the statements share the one list of @AmPlanID parameters.
+            command.CommandText = sqlStr.ToString().Replace("@AmPlanID", String.Join(",", aIndexs.Select((v, i) => "@AmPlanID" + i)));
             command.Parameters.AddRange(paramList.ToArray());
             return command;
         }
