@@ -2,8 +2,7 @@
 // empty string. The editor's bool check (Qhe4OfkU9eH) hides no string and no data, it only gates
 // code: it answers true, the value under which the given work runs in most of its sites (the work
 // sits inside `if (check)`); the data access's bool check answers false (its one caller is out of
-// the build). The logger lookup hands on to the project's logger.
-using Pro.Common.Log;
+// the build).
 
 namespace qUirGUKFYBLL0lwdRZ
 {
@@ -35,20 +34,6 @@ namespace XwGqFOVL9xU3m9rhZg
         public static bool RypBSrl6gN(int aIndex)
         {
             return false;
-        }
-    }
-}
-
-namespace XJO0OQw5rDQIbMqHPW
-{
-    /// <summary> The logger lookup (as LogUtils.Logger): the editor's log, "Editor" in log4net. </summary>
-    public static class Et0iqHgfqwNYjkvw1S
-    {
-        private static MyLogParent logger;
-
-        public static MyLogParent YGhmNnOpp()
-        {
-            return logger ?? (logger = new MyLogParent(MyLogParent.DefaultLogLevel, "Editor"));
         }
     }
 }

@@ -60,7 +60,7 @@ namespace Editor.Application.Command
                 // Any exception, including a null options object reaching the EditType check, is
                 // logged and still completes the task with a null result, so the progress dialog
                 // is not left waiting.
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119080));
             }
         }
@@ -130,7 +130,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119120));
             }
         }
@@ -161,7 +161,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119160));
             }
         }
@@ -217,7 +217,7 @@ namespace Editor.Application.Command
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119208));
             }
         }

@@ -54,7 +54,7 @@ namespace Editor.Application.Command
 			{
 				// Every exception is logged and still completes the command, so the progress
 				// dialog is not left waiting.
-				XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117800), 0);
 			}
 		}
@@ -115,7 +115,7 @@ namespace Editor.Application.Command
 			}
 			catch (System.Exception ex)
 			{
-				XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117840), 0);
 			}
 		}
@@ -161,7 +161,7 @@ namespace Editor.Application.Command
 				}
 				catch (System.Exception ex)
 				{
-					XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+					LogHelper.Log.Print.Error(ex);
 					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117880), 0);
 				}
 			}
@@ -220,7 +220,7 @@ namespace Editor.Application.Command
 				}
 				catch (System.Exception ex)
 				{
-					XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+					LogHelper.Log.Print.Error(ex);
 					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117928), 0);
 				}
 			}
@@ -266,7 +266,7 @@ namespace Editor.Application.Command
 			}
 			catch (System.Exception ex)
 			{
-				XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117968), 0);
 			}
 		}
@@ -310,7 +310,7 @@ namespace Editor.Application.Command
 				}
 				catch (System.Exception ex)
 				{
-					XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+					LogHelper.Log.Print.Error(ex);
 					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118008), 0);
 				}
 			}
@@ -366,7 +366,7 @@ namespace Editor.Application.Command
 			}
 			catch (System.Exception ex)
 			{
-				XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118056), 0);
 			}
 		}
@@ -409,7 +409,7 @@ namespace Editor.Application.Command
 				}
 				catch (System.Exception ex)
 				{
-					XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+					LogHelper.Log.Print.Error(ex);
 					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118096), 0);
 				}
 			}
@@ -454,7 +454,7 @@ namespace Editor.Application.Command
 			}
 			catch (System.Exception ex)
 			{
-				XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+				LogHelper.Log.Print.Error(ex);
 				command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118136), 0);
 			}
 		}
@@ -508,7 +508,7 @@ namespace Editor.Application.Command
 				}
 				catch (System.Exception ex)
 				{
-					XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+					LogHelper.Log.Print.Error(ex);
 					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118184), 0);
 				}
 			}

@@ -10,7 +10,6 @@ using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.SQL.Model;
-using LogHQ = XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S;
 using System.Windows.Threading;
 using static qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy;
 
@@ -114,7 +113,7 @@ namespace Editor.Application.MainWindow {
 
                 ShowReportControl(false);
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -142,7 +141,7 @@ namespace Editor.Application.MainWindow {
                     ReportCommand.Editor_Report(MainManager.CurrentDBKey, FilterManager.ReportFilter.StartDate, FilterManager.ReportFilter.EndDate, false);
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -153,7 +152,7 @@ namespace Editor.Application.MainWindow {
                 if (!CheckManager.GeneralCheck()) return;
                 ReportCommand.Editor_Report(MainManager.CurrentDBKey, FilterManager.ReportFilter.StartDate, FilterManager.ReportFilter.EndDate, true);
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -170,7 +169,7 @@ namespace Editor.Application.MainWindow {
                     case EDataType.Idea: CenterIdeaHelper.Handle_DataGridExport(); break;
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -215,7 +214,7 @@ namespace Editor.Application.MainWindow {
                     }
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -243,7 +242,7 @@ namespace Editor.Application.MainWindow {
                     }
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -289,7 +288,7 @@ namespace Editor.Application.MainWindow {
                     }
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -368,7 +367,7 @@ namespace Editor.Application.MainWindow {
                         break;
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -452,7 +451,7 @@ namespace Editor.Application.MainWindow {
                         break;
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -528,7 +527,7 @@ namespace Editor.Application.MainWindow {
                         break;
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -625,7 +624,7 @@ namespace Editor.Application.MainWindow {
                         break;
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -638,7 +637,7 @@ namespace Editor.Application.MainWindow {
                         break;
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -667,7 +666,7 @@ namespace Editor.Application.MainWindow {
                 CenterSeniorIosMultiHelper.SetNeedReload();
                 CenterSeniorHunterHelper.SetNeedReload();
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -758,7 +757,7 @@ namespace Editor.Application.MainWindow {
                         break;
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -771,7 +770,7 @@ namespace Editor.Application.MainWindow {
                     });
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -784,7 +783,7 @@ namespace Editor.Application.MainWindow {
                     });
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -797,7 +796,7 @@ namespace Editor.Application.MainWindow {
                     });
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -820,7 +819,7 @@ namespace Editor.Application.MainWindow {
                     else CenterGrid.StackPanel_ReportButton.Visibility = System.Windows.Visibility.Collapsed;
                 }, DispatcherPriority.Normal);
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -847,7 +846,7 @@ namespace Editor.Application.MainWindow {
                     option_ShowControllerChangedInvode();
                 }, DispatcherPriority.Normal);
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(jsp4OmhFN81(100090), ex);
+                LogHelper.Log.Print.Error(jsp4OmhFN81(100090), ex);
             }
         }
 
@@ -902,7 +901,7 @@ namespace Editor.Application.MainWindow {
                 CenterGrid.SeniorHunterPanel_AD.Visibility = aCompatibleVisibility;
                 CenterGrid.SeniorHunterPanel.Visibility = aNormalVisibility;
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(jsp4OmhFN81(100132), ex);
+                LogHelper.Log.Print.Error(jsp4OmhFN81(100132), ex);
             }
         }
 
@@ -990,10 +989,10 @@ namespace Editor.Application.MainWindow {
                             break;
                     }
                 } catch (Exception ex) {
-                    LogHQ.YGhmNnOpp().Print.Error(ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1175,7 +1174,7 @@ namespace Editor.Application.MainWindow {
                     }
                 }, DispatcherPriority.Normal);
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1271,7 +1270,7 @@ namespace Editor.Application.MainWindow {
                     }
                 }, DispatcherPriority.Normal);
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1373,7 +1372,7 @@ namespace Editor.Application.MainWindow {
                     }
                 }, DispatcherPriority.Normal);
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1492,7 +1491,7 @@ namespace Editor.Application.MainWindow {
                     }
                 }, DispatcherPriority.Normal);
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1739,7 +1738,7 @@ namespace Editor.Application.MainWindow {
                     }
                 }, DispatcherPriority.Normal);
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -1835,7 +1834,7 @@ namespace Editor.Application.MainWindow {
                     }
                 }, DispatcherPriority.Normal);
             } catch (Exception ex) {
-                LogHQ.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

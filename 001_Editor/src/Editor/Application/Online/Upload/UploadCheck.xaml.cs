@@ -14,7 +14,6 @@ using Editor.Domain.Common.Upload;
 using Editor.Domain.Config;
 using Pro.Common;
 using Pro.ExControls.Windows;
-using XJO0OQw5rDQIbMqHPW;
 using qUirGUKFYBLL0lwdRZ;
 
 namespace Editor.Application.Online.Upload
@@ -81,7 +80,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -103,7 +102,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -123,7 +122,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -140,7 +139,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
             finally
             {
@@ -176,7 +175,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -191,7 +190,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -205,7 +204,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -219,7 +218,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -242,7 +241,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -269,7 +268,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -288,7 +287,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -342,7 +341,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -366,7 +365,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -383,7 +382,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
                 // The task is marked cancelled before it is completed, so the report timer and
                 // Task_ReportValue stop acting on progress that arrives after the failure.
                 task.IsCancel = true;
@@ -419,7 +418,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -497,7 +496,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                XJO0OQw5rDQIbMqHPW.Et0iqHgfqwNYjkvw1S.YGhmNnOpp().Print.Error(ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
