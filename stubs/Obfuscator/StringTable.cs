@@ -2,9 +2,9 @@
 // A lookup answers an empty string, so the code that calls it runs as written.
 namespace StringTable
 {
-    public static class s37d80ytjVwoFKeThh
+    public static class Hidden
     {
-        public static string Kvvq49p2b(int aIndex)
+        public static string Text(int aIndex)
         {
             return string.Empty;
         }

@@ -59,7 +59,7 @@ namespace AssemblyLoading
                     nameBytes = System.Text.Encoding.Unicode.GetBytes(GetShortName(args.Name.Trim()));
                     // Resource name is a fixed prefix plus the Base64 MD5 hash of the short name
                     // encoded as UTF-16, so each library maps to one stable key.
-                    resourceName = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(156386) + Convert.ToBase64String(md5.ComputeHash(nameBytes));
+                    resourceName = Obfuscator.Hidden.Text(156386) + Convert.ToBase64String(md5.ComputeHash(nameBytes));
                     stream = Type.GetTypeFromHandle(Metadata.Handles.HandleResolver.GetTypeHandle(33555355)).Assembly.GetManifestResourceStream(resourceName);
                     if(stream != null)
                     {

@@ -28,7 +28,7 @@ namespace Report.DataInterface.Log
                 {
                     // Created on first read with the level current at that moment; setting
                     // LogLevel afterwards does not change an existing logger.
-                    dataInterfaceLog = new MyLogParent(LogLevel, StringTable.s37d80ytjVwoFKeThh.Kvvq49p2b(0));
+                    dataInterfaceLog = new MyLogParent(LogLevel, StringTable.Hidden.Text(0));
                 }
                 return dataInterfaceLog;
             }

@@ -177,7 +177,7 @@ namespace Editor.Application.Center
                 // With no configured hotkey, the menu item keeps no command and the key does
                 // nothing.
                 HotkeyModel mHotkey = null;
-                mHotkey = HotkeyManager.GetHotkey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134292));//全选
+                mHotkey = HotkeyManager.GetHotkey(Obfuscator.Hidden.Text(134292));//全选
                 if (mHotkey != null)
                 {
                     owner.MI_SelectAllCmd.Command = HotkeyCmd_SelectAll;
@@ -186,7 +186,7 @@ namespace Editor.Application.Center
                     owner.InputBinding_SelectAll.Modifiers = mHotkey.Modifier;
                     owner.InputBinding_SelectAll.Command = owner.MI_SelectAllCmd.Command;
                 }
-                mHotkey = HotkeyManager.GetHotkey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134314));
+                mHotkey = HotkeyManager.GetHotkey(Obfuscator.Hidden.Text(134314));
                 if (mHotkey != null)
                 {
                     owner.MI_AddCmd.Command = HotkeyCmd_Add;
@@ -195,7 +195,7 @@ namespace Editor.Application.Center
                     owner.InputBinding_Add.Modifiers = mHotkey.Modifier;
                     owner.InputBinding_Add.Command = owner.MI_AddCmd.Command;
                 }
-                mHotkey = HotkeyManager.GetHotkey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134324));//删除
+                mHotkey = HotkeyManager.GetHotkey(Obfuscator.Hidden.Text(134324));//删除
                 if (mHotkey != null)
                 {
                     owner.MI_DeleteCmd.Command = HotkeyCmd_Delete;
@@ -204,7 +204,7 @@ namespace Editor.Application.Center
                     owner.InputBinding_Delete.Modifiers = mHotkey.Modifier;
                     owner.InputBinding_Delete.Command = owner.MI_DeleteCmd.Command;
                 }
-                mHotkey = HotkeyManager.GetHotkey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134340));//还原
+                mHotkey = HotkeyManager.GetHotkey(Obfuscator.Hidden.Text(134340));//还原
                 if (mHotkey != null)
                 {
                     owner.MI_RestoreCmd.Command = HotkeyCmd_Restore;
@@ -213,7 +213,7 @@ namespace Editor.Application.Center
                     owner.InputBinding_Restore.Modifiers = mHotkey.Modifier;
                     owner.InputBinding_Restore.Command = owner.MI_RestoreCmd.Command;
                 }
-                mHotkey = HotkeyManager.GetHotkey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134358));//复制
+                mHotkey = HotkeyManager.GetHotkey(Obfuscator.Hidden.Text(134358));//复制
                 if (mHotkey != null)
                 {
                     owner.MI_CopyCmd.Command = HotkeyCmd_Copy;
@@ -222,7 +222,7 @@ namespace Editor.Application.Center
                     owner.InputBinding_Copy.Modifiers = mHotkey.Modifier;
                     owner.InputBinding_Copy.Command = owner.MI_CopyCmd.Command;
                 }
-                mHotkey = HotkeyManager.GetHotkey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134370));//粘贴
+                mHotkey = HotkeyManager.GetHotkey(Obfuscator.Hidden.Text(134370));//粘贴
                 if (mHotkey != null)
                 {
                     owner.MI_PasteCmd.Command = HotkeyCmd_Paste;
@@ -231,7 +231,7 @@ namespace Editor.Application.Center
                     owner.InputBinding_Paste.Modifiers = mHotkey.Modifier;
                     owner.InputBinding_Paste.Command = owner.MI_PasteCmd.Command;
                 }
-                mHotkey = HotkeyManager.GetHotkey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134384));//剪切
+                mHotkey = HotkeyManager.GetHotkey(Obfuscator.Hidden.Text(134384));//剪切
                 if (mHotkey != null)
                 {
                     owner.MI_CutCmd.Command = HotkeyCmd_Cut;
@@ -437,7 +437,7 @@ namespace Editor.Application.Center
                 ToggleButton tb = e.OriginalSource as ToggleButton;
                 // Only the header's filter toggle is handled here. Other toggles in the grid, such
                 // as check cells, raise the same routed event and end at this check.
-                if (tb != null && tb.Name == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134394))
+                if (tb != null && tb.Name == Obfuscator.Hidden.Text(134394))
                 {
                     DataGridColumnHeader dh = tb.Tag as DataGridColumnHeader;
                     if (dh == null)
@@ -466,70 +466,70 @@ namespace Editor.Application.Center
                     // The header text picks the filter kind: enum list, text, date or digit. The
                     // last Popup argument differs between headers and is passed through unchanged.
                     // A header with no matching branch opens no popup.
-                    if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134424))
+                    if (header == Obfuscator.Hidden.Text(134424))
                     {
                         this.offerFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TemplateOnlineStatus);
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134572), header, tb, FilterEnum.EnumFilter, 2);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134572), header, tb, FilterEnum.EnumFilter, 2);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134432))
+                    else if (header == Obfuscator.Hidden.Text(134432))
                     {
                         this.offerFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134600), header, tb, FilterEnum.EnumFilter, 2);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134600), header, tb, FilterEnum.EnumFilter, 2);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134446))
+                    else if (header == Obfuscator.Hidden.Text(134446))
                     {
                         this.offerFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134614), header, tb, FilterEnum.TextFilter, 2);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134614), header, tb, FilterEnum.TextFilter, 2);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134456))
+                    else if (header == Obfuscator.Hidden.Text(134456))
                     {
                         this.offerFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134628), header, tb, FilterEnum.TextFilter, 2);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134628), header, tb, FilterEnum.TextFilter, 2);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134468))
+                    else if (header == Obfuscator.Hidden.Text(134468))
                     {
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134642), header, tb, FilterEnum.DateFilter, 2);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134642), header, tb, FilterEnum.DateFilter, 2);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134480))
+                    else if (header == Obfuscator.Hidden.Text(134480))
                     {
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134674), header, tb, FilterEnum.DigitFilter, 2);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134674), header, tb, FilterEnum.DigitFilter, 2);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134488))
+                    else if (header == Obfuscator.Hidden.Text(134488))
                     {
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134688), header, tb, FilterEnum.DigitFilter, 0);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134688), header, tb, FilterEnum.DigitFilter, 0);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134496))
+                    else if (header == Obfuscator.Hidden.Text(134496))
                     {
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134704), header, tb, FilterEnum.DigitFilter, 0);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134704), header, tb, FilterEnum.DigitFilter, 0);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134504))
+                    else if (header == Obfuscator.Hidden.Text(134504))
                     {
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134730), header, tb, FilterEnum.DigitFilter, 0);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134730), header, tb, FilterEnum.DigitFilter, 0);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134516))
+                    else if (header == Obfuscator.Hidden.Text(134516))
                     {
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134742), header, tb, FilterEnum.DigitFilter, 0);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134742), header, tb, FilterEnum.DigitFilter, 0);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134526))
-                    {
-                        this.offerFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134754), header, tb, FilterEnum.TextFilter, 2);
-                    }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134540))
+                    else if (header == Obfuscator.Hidden.Text(134526))
                     {
                         this.offerFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134776), header, tb, FilterEnum.TextFilter, 2);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134754), header, tb, FilterEnum.TextFilter, 2);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134552))
+                    else if (header == Obfuscator.Hidden.Text(134540))
                     {
                         this.offerFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134816), header, tb, FilterEnum.TextFilter, 2);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134776), header, tb, FilterEnum.TextFilter, 2);
                     }
-                    else if (header == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134566))
+                    else if (header == Obfuscator.Hidden.Text(134552))
+                    {
+                        this.offerFilter.FilterSignSource = HeaderSearchFilterConvert.SearchSignToHeaderSign(CommonDataSource.HeaderSearchSign);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134816), header, tb, FilterEnum.TextFilter, 2);
+                    }
+                    else if (header == Obfuscator.Hidden.Text(134566))
                     {
                         this.offerFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.TagSource);
                         // Only this branch passes the extra true argument to Popup.
-                        this.offerFilter.Popup(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134852).ToString(), header, tb, FilterEnum.EditStateFilter, 0, true);
+                        this.offerFilter.Popup(Obfuscator.Hidden.Text(134852).ToString(), header, tb, FilterEnum.EditStateFilter, 0, true);
                     }
                 }
             }
@@ -1188,14 +1188,14 @@ namespace Editor.Application.Center
                 case ESqlSearchSign.Equal:
                     if (mItem.ValueList.Count >= 1)
                     {
-                        name = string.Format(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134862), aHeaderName, mItem.TextList[0]);
+                        name = string.Format(Obfuscator.Hidden.Text(134862), aHeaderName, mItem.TextList[0]);
                     }
                     break;
                 //包括
                 case ESqlSearchSign.Like:
                     if (mItem.ValueList.Count >= 1)
                     {
-                        name = string.Format(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134888), aHeaderName, mItem.TextList[0]);
+                        name = string.Format(Obfuscator.Hidden.Text(134888), aHeaderName, mItem.TextList[0]);
                     }
                     break;
                 //在区间
@@ -1204,7 +1204,7 @@ namespace Editor.Application.Center
                     // TextList[0] = 10 and TextList[1] = 20.
                     if (mItem.ValueList.Count > 1)
                     {
-                        name = string.Format(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134914), aHeaderName, mItem.TextList[0], mItem.TextList[1]);
+                        name = string.Format(Obfuscator.Hidden.Text(134914), aHeaderName, mItem.TextList[0], mItem.TextList[1]);
                     }
                     break;
                 default:
@@ -1212,8 +1212,8 @@ namespace Editor.Application.Center
                     {
                         // Any other sign joins all texts with the translated separator. For
                         // example, three picked items become one label listing all three.
-                        string text = string.Join(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134948), mItem.TextList.ToArray());
-                        name = string.Format(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134954), aHeaderName, searchSign.GetAttachBinderData(), text);
+                        string text = string.Join(Obfuscator.Hidden.Text(134948), mItem.TextList.ToArray());
+                        name = string.Format(Obfuscator.Hidden.Text(134954), aHeaderName, searchSign.GetAttachBinderData(), text);
                     }
                     break;
             }
@@ -1435,15 +1435,15 @@ namespace Editor.Application.Center
                     }
                     // This header sorts on two table columns in the same direction, in the order
                     // they are added.
-                    if (aPath == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(134978))
+                    if (aPath == Obfuscator.Hidden.Text(134978))
                     {
                         SqlSort item1 = new SqlSort();
-                        item1.ColumnName = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(135004);
+                        item1.ColumnName = Obfuscator.Hidden.Text(135004);
                         item1.Order = tempOrder;
                         item1.TableName = JW_Android.TableName;
                         this.itemSqlSorts.Add(item1);
                         SqlSort item2 = new SqlSort();
-                        item2.ColumnName = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(135030);
+                        item2.ColumnName = Obfuscator.Hidden.Text(135030);
                         item2.Order = tempOrder;
                         item2.TableName = JW_Android.TableName;
                         this.itemSqlSorts.Add(item2);

@@ -31,7 +31,7 @@ namespace Editor.Application.Command
         {
             // Every add records one click event under the add module. The label is a localized
             // prefix plus the data type's binder text.
-            TrackingManager.Click(EModuleCode.新增, 168L, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115412) + eDataType.GetAttachBinderData(), EDepth.无, "");
+            TrackingManager.Click(EModuleCode.新增, 168L, Obfuscator.Hidden.Text(115412) + eDataType.GetAttachBinderData(), EDepth.无, "");
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Editor.Application.Command
                 TrackingAdd(EDataType.Plan);
                 // The trailing true and the queue task type are passed the same way for every
                 // kind, so all adds share one task queue.
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115420), AddPlanWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115420), AddPlanWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     // The three flags are identical across every add here. Changing them for one
@@ -92,7 +92,7 @@ namespace Editor.Application.Command
                 // not rely on it always firing.
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115436));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115436));
                     return;
                 }
                 // The "as" casts turn a wrong or missing argument into null instead of throwing. A
@@ -113,7 +113,7 @@ namespace Editor.Application.Command
                     // Complete the task before invoking the callback, so the dialog's state is
                     // final when the caller reacts. A throwing callback then lands in the catch
                     // and completes the task a second time with a null result.
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115444));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115444));
                     if (callback != null)
                     {
                         // Plans report their own new id. Most other kinds report the parent ids
@@ -123,7 +123,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115452));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115452));
                     if (callback != null)
                     {
                         // Failure is signalled to the callback by null, never by an empty list.
@@ -136,7 +136,7 @@ namespace Editor.Application.Command
                 // Any exception, including one from the callback, is logged and the task is
                 // completed with a null result, so the dialog never stays open waiting.
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115460));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115460));
             }
         }
         #endregion
@@ -150,7 +150,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.Group);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115468), AddGroupWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115468), AddGroupWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -182,7 +182,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115484));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115484));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -199,7 +199,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115492));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115492));
                     if (callback != null)
                     {
                         callback(newIds);
@@ -207,7 +207,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115500));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115500));
                     if (callback != null)
                     {
                         callback(null);
@@ -217,7 +217,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115508));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115508));
             }
         }
         #endregion
@@ -231,7 +231,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.Idea);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115516), AddIdeaWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115516), AddIdeaWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -261,7 +261,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115532));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115532));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -273,7 +273,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115540));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115540));
                     if (callback != null)
                     {
                         // Success passes back the parent list that was given, not new idea ids.
@@ -283,7 +283,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115548));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115548));
                     if (callback != null)
                     {
                         callback(null);
@@ -293,7 +293,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115556));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115556));
             }
         }
         #endregion
@@ -308,7 +308,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.Keyword);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115564), AddKeywordWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115564), AddKeywordWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -341,7 +341,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115580));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115580));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -356,7 +356,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115588));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115588));
                     if (callback != null)
                     {
                         // As with ideas, the parent ids are reported, not the new keyword ids.
@@ -365,7 +365,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115596));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115596));
                     if (callback != null)
                     {
                         callback(null);
@@ -375,7 +375,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115604));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115604));
             }
         }
         #endregion
@@ -389,7 +389,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.Android);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115612), AddAndroidWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115612), AddAndroidWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -419,7 +419,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115628));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115628));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -431,7 +431,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115636));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115636));
                     if (callback != null)
                     {
                         callback(parents);
@@ -439,7 +439,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115644));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115644));
                     if (callback != null)
                     {
                         callback(null);
@@ -449,7 +449,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115652));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115652));
             }
         }
         #endregion
@@ -463,7 +463,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.IOS);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115660), AddIosWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115660), AddIosWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -493,7 +493,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115676));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115676));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -505,7 +505,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115684));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115684));
                     if (callback != null)
                     {
                         callback(parents);
@@ -513,7 +513,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115692));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115692));
                     if (callback != null)
                     {
                         callback(null);
@@ -523,7 +523,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115700));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115700));
             }
         }
         #endregion
@@ -537,7 +537,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.Phone);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115708), AddPhoneWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115708), AddPhoneWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -567,7 +567,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115724));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115724));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -579,7 +579,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115732));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115732));
                     if (callback != null)
                     {
                         callback(parents);
@@ -587,7 +587,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115740));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115740));
                     if (callback != null)
                     {
                         callback(null);
@@ -597,7 +597,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115748));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115748));
             }
         }
         #endregion
@@ -611,7 +611,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.Sublink);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115756), AddSublinkWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115756), AddSublinkWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -641,7 +641,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115772));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115772));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -653,7 +653,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115780));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115780));
                     if (callback != null)
                     {
                         callback(parents);
@@ -661,7 +661,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115788));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115788));
                     if (callback != null)
                     {
                         callback(null);
@@ -671,7 +671,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115796));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115796));
             }
         }
         #endregion
@@ -685,7 +685,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.Highlight);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115804), AddHighlightWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115804), AddHighlightWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -715,7 +715,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115820));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115820));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -727,7 +727,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115828));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115828));
                     if (callback != null)
                     {
                         callback(parents);
@@ -735,7 +735,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115836));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115836));
                     if (callback != null)
                     {
                         callback(null);
@@ -745,7 +745,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115844));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115844));
             }
         }
         #endregion
@@ -759,7 +759,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorCss);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115852), AddSeniorCssWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115852), AddSeniorCssWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -789,7 +789,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115868));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115868));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -801,7 +801,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115876));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115876));
                     if (callback != null)
                     {
                         callback(parents);
@@ -809,7 +809,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115884));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115884));
                     if (callback != null)
                     {
                         callback(null);
@@ -819,7 +819,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115892));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115892));
             }
         }
         #endregion
@@ -833,7 +833,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorAndroid);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115900), AddSeniorAndroidWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115900), AddSeniorAndroidWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -863,7 +863,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115916));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115916));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -875,7 +875,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115924));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115924));
                     if (callback != null)
                     {
                         callback(parents);
@@ -883,7 +883,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115932));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115932));
                     if (callback != null)
                     {
                         callback(null);
@@ -893,7 +893,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115940));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115940));
             }
         }
         #endregion
@@ -907,7 +907,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorImgLink);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115948), AddSeniorImgLinkWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115948), AddSeniorImgLinkWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -937,7 +937,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115964));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115964));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -949,7 +949,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115972));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(115972));
                     if (callback != null)
                     {
                         callback(parents);
@@ -957,7 +957,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115980));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(115980));
                     if (callback != null)
                     {
                         callback(null);
@@ -967,7 +967,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115988));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115988));
             }
         }
         #endregion
@@ -981,7 +981,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorGolden);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(115996), AddSeniorGoldenWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(115996), AddSeniorGoldenWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1011,7 +1011,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116012));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116012));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1023,7 +1023,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116020));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(116020));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1031,7 +1031,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116028));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(116028));
                     if (callback != null)
                     {
                         callback(null);
@@ -1041,7 +1041,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116036));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116036));
             }
         }
         #endregion
@@ -1055,7 +1055,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorAndroidMulti);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116044), AddSeniorAndroidMultiWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(116044), AddSeniorAndroidMultiWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1085,7 +1085,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116060));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116060));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1097,7 +1097,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116068));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(116068));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1105,7 +1105,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116076));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(116076));
                     if (callback != null)
                     {
                         callback(null);
@@ -1115,7 +1115,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116084));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116084));
             }
         }
         #endregion
@@ -1129,7 +1129,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorBooth);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116092), AddSeniorBoothWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(116092), AddSeniorBoothWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1159,7 +1159,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116108));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116108));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1171,7 +1171,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116116));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(116116));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1179,7 +1179,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116124));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(116124));
                     if (callback != null)
                     {
                         callback(null);
@@ -1189,7 +1189,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116132));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116132));
             }
         }
         #endregion
@@ -1203,7 +1203,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorBanner);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116140), AddSeniorBannerWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(116140), AddSeniorBannerWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1233,7 +1233,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116156));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116156));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1245,7 +1245,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116164));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(116164));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1253,7 +1253,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116172));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(116172));
                     if (callback != null)
                     {
                         callback(null);
@@ -1263,7 +1263,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116180));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116180));
             }
         }
         #endregion
@@ -1277,7 +1277,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorBooking);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116188), AddSeniorBookingWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(116188), AddSeniorBookingWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1307,7 +1307,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116204));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116204));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1319,7 +1319,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116212));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(116212));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1327,7 +1327,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116220));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(116220));
                     if (callback != null)
                     {
                         callback(null);
@@ -1337,7 +1337,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116228));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116228));
             }
         }
         #endregion
@@ -1351,7 +1351,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorDetail);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116236), AddSeniorDetailWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(116236), AddSeniorDetailWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1381,7 +1381,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116252));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116252));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1393,7 +1393,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116260));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(116260));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1401,7 +1401,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116268));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(116268));
                     if (callback != null)
                     {
                         callback(null);
@@ -1411,7 +1411,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116276));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116276));
             }
         }
         #endregion
@@ -1425,7 +1425,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorIos);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116284), AddSeniorIosWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(116284), AddSeniorIosWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1455,7 +1455,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116300));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116300));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1467,7 +1467,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116308));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(116308));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1475,7 +1475,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116316));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(116316));
                     if (callback != null)
                     {
                         callback(null);
@@ -1485,7 +1485,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116324));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116324));
             }
         }
         #endregion
@@ -1499,7 +1499,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorIosMulti);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116332), AddSeniorIosMultiWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(116332), AddSeniorIosMultiWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1529,7 +1529,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116348));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116348));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1541,7 +1541,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116356));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(116356));
                     if (callback != null)
                     {
                         callback(parents);
@@ -1549,7 +1549,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116364));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(116364));
                     if (callback != null)
                     {
                         callback(null);
@@ -1559,7 +1559,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116372));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116372));
             }
         }
         #endregion
@@ -1574,7 +1574,7 @@ namespace Editor.Application.Command
             try
             {
                 TrackingAdd(EDataType.SeniorGolden);
-                TaskCommand command = CommandManager.CreateCommand(key, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116380), AddSeniorHunterWork, ETaskType.任务队列, true);
+                TaskCommand command = CommandManager.CreateCommand(key, Obfuscator.Hidden.Text(116380), AddSeniorHunterWork, ETaskType.任务队列, true);
                 if (command != null)
                 {
                     TaskProgressBar progressBar = new TaskProgressBar(command, true, false, false);
@@ -1604,7 +1604,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116396));
+                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116396));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1616,7 +1616,7 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(key);
                 if (added)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116404));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(116404));
                     if (callback != null)
                     {
                         // Success reports the given parent ids. Null on failure is the same
@@ -1626,7 +1626,7 @@ namespace Editor.Application.Command
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116412));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(116412));
                     if (callback != null)
                     {
                         callback(null);
@@ -1636,7 +1636,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(116420));
+                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116420));
             }
         }
         #endregion

@@ -24,7 +24,7 @@ namespace Editor.Application.Command
                 // Completing with a null result marks the task as neither succeeded nor failed.
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119056));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(119056));
                     return;
                 }
 
@@ -48,11 +48,11 @@ namespace Editor.Application.Command
                     {
                         CopyCutPasteHelper.Clear();
                     }
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119064));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(119064));
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119072));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(119072));
                 }
             }
             catch (Exception ex)
@@ -61,7 +61,7 @@ namespace Editor.Application.Command
                 // logged and still completes the task with a null result, so the progress dialog
                 // is not left waiting.
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119080));
+                task.Complate(null, null, Obfuscator.Hidden.Text(119080));
             }
         }
 
@@ -75,7 +75,7 @@ namespace Editor.Application.Command
             TrackingCopy(EDataType.SeniorHunter);
 
             //创建任务
-            TaskCommand command = CommandManager.CreateCommand(currentAccessory, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119088), CopyIosMultiIcWork, ETaskType.UpdateValue, true);
+            TaskCommand command = CommandManager.CreateCommand(currentAccessory, Obfuscator.Hidden.Text(119088), CopyIosMultiIcWork, ETaskType.UpdateValue, true);
             // CreateCommand can return null. In that case no dialog is shown and no work runs.
             if (command != null)
             {
@@ -92,7 +92,7 @@ namespace Editor.Application.Command
             TrackingCut(EDataType.SeniorHunter);
 
             //创建任务
-            TaskCommand command = CommandManager.CreateCommand(currentAccessory, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119128), CutIosMultiIcWork, ETaskType.UpdateValue, true);
+            TaskCommand command = CommandManager.CreateCommand(currentAccessory, Obfuscator.Hidden.Text(119128), CutIosMultiIcWork, ETaskType.UpdateValue, true);
             if (command != null)
             {
                 TaskProgressBar xform = new TaskProgressBar(command, true, false, false);
@@ -107,7 +107,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119104));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(119104));
                     return;
                 }
 
@@ -126,12 +126,12 @@ namespace Editor.Application.Command
                 // removes nothing here; what happens to the source entries is decided at paste
                 // time through the options' EditType.
                 CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.SeniorHunter, xDBKey, xCopyUuids);
-                task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119112));
+                task.Complate(true, null, Obfuscator.Hidden.Text(119112));
             }
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119120));
+                task.Complate(null, null, Obfuscator.Hidden.Text(119120));
             }
         }
 
@@ -141,7 +141,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119144));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(119144));
                     return;
                 }
 
@@ -157,12 +157,12 @@ namespace Editor.Application.Command
                 // Storing Cut as the type is what makes a later successful paste clear the
                 // internal clipboard.
                 CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.SeniorHunter, xDBKey, xCopyUuids);
-                task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119152));
+                task.Complate(true, null, Obfuscator.Hidden.Text(119152));
             }
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119160));
+                task.Complate(null, null, Obfuscator.Hidden.Text(119160));
             }
         }
         #endregion
@@ -176,7 +176,7 @@ namespace Editor.Application.Command
             TrackingPaste(EDataType.SeniorHunter);
 
             //创建任务
-            TaskCommand command = CommandManager.CreateCommand(currentAccessory, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119168), PasteIosMultiWork, ETaskType.UpdateValue, true);
+            TaskCommand command = CommandManager.CreateCommand(currentAccessory, Obfuscator.Hidden.Text(119168), PasteIosMultiWork, ETaskType.UpdateValue, true);
             if (command != null)
             {
                 TaskProgressBar xform = new TaskProgressBar(command, true, false, false);
@@ -189,7 +189,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119184));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(119184));
                     return;
                 }
                 DBKey xDBkey = args[0] as DBKey;
@@ -208,17 +208,17 @@ namespace Editor.Application.Command
                         // This clear runs only for a cut whose paste succeeded.
                         CopyCutPasteHelper.Clear(); //清除剪切板
                     }
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119192));
+                    task.Complate(true, null, Obfuscator.Hidden.Text(119192));
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119200));
+                    task.Complate(false, null, Obfuscator.Hidden.Text(119200));
                 }
             }
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(119208));
+                task.Complate(null, null, Obfuscator.Hidden.Text(119208));
             }
         }
     }

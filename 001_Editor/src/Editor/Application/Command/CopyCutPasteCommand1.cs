@@ -7,7 +7,7 @@ namespace Editor.Application.Command
 		{
 			// Unless this check holds, the method returns at once, before the cancel test, and never
 			// calls Complate.
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3896))
+			if (!Obfuscator.Hidden.Check(3896))
 			{
 				return;
 			}
@@ -17,7 +17,7 @@ namespace Editor.Application.Command
 				// run as cancelled rather than succeeded or failed.
 				if (command.IsCancel)
 				{
-					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117776), 0);
+					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117776), 0);
 					return;
 				}
 				// The args must be in the order ShowDialog passed them: key, uuid list, model. The
@@ -43,11 +43,11 @@ namespace Editor.Application.Command
 					}
 					// true means success. The false branch below means the paste ran but reported
 					// failure, which differs from the null used for cancel and exceptions.
-					command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117784), 0);
+					command.Complate(true, (object)null, Obfuscator.Hidden.Text(117784), 0);
 				}
 				else
 				{
-					command.Complate(false, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117792), 0);
+					command.Complate(false, (object)null, Obfuscator.Hidden.Text(117792), 0);
 				}
 			}
 			catch (System.Exception ex)
@@ -55,7 +55,7 @@ namespace Editor.Application.Command
 				// Every exception is logged and still completes the command, so the progress
 				// dialog is not left waiting.
 				LogHelper.Log.Print.Error(ex);
-				command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117800), 0);
+				command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117800), 0);
 			}
 		}
 
@@ -67,7 +67,7 @@ namespace Editor.Application.Command
 			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.SeniorAndroid);
 			// The task is created as indeterminate, because copy reports no step count. The last
 			// argument is the same for every action in this file.
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117808), DoCopyAndroid, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(117808), DoCopyAndroid, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			// A null command means no task was created. In that case no dialog is shown and
 			// nothing is copied.
 			if (taskCommand != null)
@@ -84,7 +84,7 @@ namespace Editor.Application.Command
 		{
 			// Unless this check holds, nothing is copied and the command is left uncompleted by this
 			// method.
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3900))
+			if (!Obfuscator.Hidden.Check(3900))
 			{
 				return;
 			}
@@ -92,7 +92,7 @@ namespace Editor.Application.Command
 			{
 				if (command.IsCancel)
 				{
-					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117824), 0);
+					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117824), 0);
 					return;
 				}
 				Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -111,12 +111,12 @@ namespace Editor.Application.Command
 				// The clipboard holds only the source key, the uuids, the data kind and the Copy
 				// mark. Paste later reads the rows from the source by these ids.
 				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.SeniorAndroid, dbKey, uuids);
-				command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117832), 0);
+				command.Complate(true, (object)null, Obfuscator.Hidden.Text(117832), 0);
 			}
 			catch (System.Exception ex)
 			{
 				LogHelper.Log.Print.Error(ex);
-				command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117840), 0);
+				command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117840), 0);
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace Editor.Application.Command
 			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.SeniorAndroid);
 			// Same pattern as CopyAndroid, but it targets DoCutAndroid and records the action as a
 			// cut.
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117848), DoCutAndroid, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(117848), DoCutAndroid, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
 				Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar(taskCommand, true, false, false);
@@ -139,13 +139,13 @@ namespace Editor.Application.Command
 		{
 			// The work below runs only when this check holds. Otherwise the method returns without
 			// calling Complate, so the command gets no result from this method.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3904))
+			if (Obfuscator.Hidden.Check(3904))
 			{
 				try
 				{
 					if (command.IsCancel)
 					{
-						command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117864), 0);
+						command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117864), 0);
 						return;
 					}
 					Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -157,12 +157,12 @@ namespace Editor.Application.Command
 					// A cut only marks the selection here. The source rows stay in place until a
 					// paste of this data succeeds.
 					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.SeniorAndroid, dbKey, uuids);
-					command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117872), 0);
+					command.Complate(true, (object)null, Obfuscator.Hidden.Text(117872), 0);
 				}
 				catch (System.Exception ex)
 				{
 					LogHelper.Log.Print.Error(ex);
-					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117880), 0);
+					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117880), 0);
 				}
 			}
 		}
@@ -173,7 +173,7 @@ namespace Editor.Application.Command
 			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.SeniorAndroid);
 			// For paste, the second element is the list of target parent uuids, not the selected
 			// items.
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117888), DoPasteAndroid, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(117888), DoPasteAndroid, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
 				Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar(taskCommand, true, false, false);
@@ -186,13 +186,13 @@ namespace Editor.Application.Command
 		{
 			// The paste runs only when this check holds. Otherwise nothing is pasted and Complate
 			// is never called here.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3908))
+			if (Obfuscator.Hidden.Check(3908))
 			{
 				try
 				{
 					if (command.IsCancel)
 					{
-						command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117904), 0);
+						command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117904), 0);
 						return;
 					}
 					Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -211,17 +211,17 @@ namespace Editor.Application.Command
 						{
 							Editor.Domain.Common.CopyCutPasteHelper.Clear();
 						}
-						command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117912), 0);
+						command.Complate(true, (object)null, Obfuscator.Hidden.Text(117912), 0);
 					}
 					else
 					{
-						command.Complate(false, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117920), 0);
+						command.Complate(false, (object)null, Obfuscator.Hidden.Text(117920), 0);
 					}
 				}
 				catch (System.Exception ex)
 				{
 					LogHelper.Log.Print.Error(ex);
-					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117928), 0);
+					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117928), 0);
 				}
 			}
 		}
@@ -230,7 +230,7 @@ namespace Editor.Application.Command
 		internal static void CopyImgLink(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
 			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.SeniorImgLink);
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117936), DoCopyImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(117936), DoCopyImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
 				Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar(taskCommand, true, false, false);
@@ -242,7 +242,7 @@ namespace Editor.Application.Command
 		private static void DoCopyImgLink(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
 			// Unless this check holds, the copy is skipped entirely, including the Complate call.
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3912))
+			if (!Obfuscator.Hidden.Check(3912))
 			{
 				return;
 			}
@@ -250,7 +250,7 @@ namespace Editor.Application.Command
 			{
 				if (command.IsCancel)
 				{
-					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117952), 0);
+					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117952), 0);
 					return;
 				}
 				Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -262,12 +262,12 @@ namespace Editor.Application.Command
 				object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apw ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apw = Editor.Application.Command.CopyCutPasteCommand.mp.aph.are);
 				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.SeniorImgLink, dbKey, uuids);
-				command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117960), 0);
+				command.Complate(true, (object)null, Obfuscator.Hidden.Text(117960), 0);
 			}
 			catch (System.Exception ex)
 			{
 				LogHelper.Log.Print.Error(ex);
-				command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117968), 0);
+				command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117968), 0);
 			}
 		}
 
@@ -275,7 +275,7 @@ namespace Editor.Application.Command
 		internal static void CutImgLink(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
 			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.SeniorImgLink);
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117976), DoCutImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(117976), DoCutImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
 				Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar(taskCommand, true, false, false);
@@ -288,13 +288,13 @@ namespace Editor.Application.Command
 		{
 			// The cut runs only when this check holds. Otherwise the clipboard helper is left
 			// unchanged and the command is not completed here.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3916))
+			if (Obfuscator.Hidden.Check(3916))
 			{
 				try
 				{
 					if (command.IsCancel)
 					{
-						command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(117992), 0);
+						command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117992), 0);
 						return;
 					}
 					Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -306,12 +306,12 @@ namespace Editor.Application.Command
 					// The ImgLink data is marked as Cut. Pasting it later clears the clipboard on
 					// success.
 					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.SeniorImgLink, dbKey, uuids);
-					command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118000), 0);
+					command.Complate(true, (object)null, Obfuscator.Hidden.Text(118000), 0);
 				}
 				catch (System.Exception ex)
 				{
 					LogHelper.Log.Print.Error(ex);
-					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118008), 0);
+					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118008), 0);
 				}
 			}
 		}
@@ -320,7 +320,7 @@ namespace Editor.Application.Command
 		internal static void PasteImgLink(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aParentUuidList, Editor.Domain.Common.CopyCutPasteModel pasteModel)
 		{
 			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.SeniorImgLink);
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118016), DoPasteImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(118016), DoPasteImgLink, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
 				Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar(taskCommand, true, false, false);
@@ -332,7 +332,7 @@ namespace Editor.Application.Command
 		private static void DoPasteImgLink(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
 			// Unless this check holds, no paste happens and Complate is not called.
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3920))
+			if (!Obfuscator.Hidden.Check(3920))
 			{
 				return;
 			}
@@ -340,7 +340,7 @@ namespace Editor.Application.Command
 			{
 				if (command.IsCancel)
 				{
-					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118032), 0);
+					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118032), 0);
 					return;
 				}
 				Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -357,17 +357,17 @@ namespace Editor.Application.Command
 					{
 						Editor.Domain.Common.CopyCutPasteHelper.Clear();
 					}
-					command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118040), 0);
+					command.Complate(true, (object)null, Obfuscator.Hidden.Text(118040), 0);
 				}
 				else
 				{
-					command.Complate(false, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118048), 0);
+					command.Complate(false, (object)null, Obfuscator.Hidden.Text(118048), 0);
 				}
 			}
 			catch (System.Exception ex)
 			{
 				LogHelper.Log.Print.Error(ex);
-				command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118056), 0);
+				command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118056), 0);
 			}
 		}
 
@@ -375,7 +375,7 @@ namespace Editor.Application.Command
 		internal static void CopyGolden(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
 			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.SeniorGolden);
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118064), DoCopyGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(118064), DoCopyGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
 				Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar(taskCommand, true, false, false);
@@ -388,13 +388,13 @@ namespace Editor.Application.Command
 		{
 			// The copy runs only when this check holds. Otherwise SetData is skipped and Complate
 			// is never called from this method.
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3924))
+			if (Obfuscator.Hidden.Check(3924))
 			{
 				try
 				{
 					if (command.IsCancel)
 					{
-						command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118080), 0);
+						command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118080), 0);
 						return;
 					}
 					Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -405,12 +405,12 @@ namespace Editor.Application.Command
 					object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apy ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apy = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arg);
 					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.SeniorGolden, dbKey, uuids);
-					command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118088), 0);
+					command.Complate(true, (object)null, Obfuscator.Hidden.Text(118088), 0);
 				}
 				catch (System.Exception ex)
 				{
 					LogHelper.Log.Print.Error(ex);
-					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118096), 0);
+					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118096), 0);
 				}
 			}
 		}
@@ -419,7 +419,7 @@ namespace Editor.Application.Command
 		internal static void CutGolden(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aSelectUuids, Editor.Domain.Common.Export.ExportSelectModel selectModel)
 		{
 			Editor.Application.Command.CopyCutPasteCommand.TrackingCut(Editor.Domain.CommEnum.EDataType.SeniorGolden);
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118104), DoCutGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(118104), DoCutGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
 				Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar(taskCommand, true, false, false);
@@ -431,7 +431,7 @@ namespace Editor.Application.Command
 		private static void DoCutGolden(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
 			// Unless this check holds, the cut is skipped and the command is not completed here.
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3928))
+			if (!Obfuscator.Hidden.Check(3928))
 			{
 				return;
 			}
@@ -439,7 +439,7 @@ namespace Editor.Application.Command
 			{
 				if (command.IsCancel)
 				{
-					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118120), 0);
+					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118120), 0);
 					return;
 				}
 				Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -450,12 +450,12 @@ namespace Editor.Application.Command
 				object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apz ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apz = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arh);
 				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
 				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.SeniorGolden, dbKey, uuids);
-				command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118128), 0);
+				command.Complate(true, (object)null, Obfuscator.Hidden.Text(118128), 0);
 			}
 			catch (System.Exception ex)
 			{
 				LogHelper.Log.Print.Error(ex);
-				command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118136), 0);
+				command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118136), 0);
 			}
 		}
 
@@ -463,7 +463,7 @@ namespace Editor.Application.Command
 		internal static void PasteGolden(Editor.Domain.Common.DBKey dbKey, System.Collections.Generic.List<long> aParentUuidList, Editor.Domain.Common.CopyCutPasteModel pasteModel)
 		{
 			Editor.Application.Command.CopyCutPasteCommand.TrackingPaste(Editor.Domain.CommEnum.EDataType.SeniorGolden);
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118144), DoPasteGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(118144), DoPasteGolden, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
 				Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar(taskCommand, true, false, false);
@@ -474,7 +474,7 @@ namespace Editor.Application.Command
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DoPasteGolden(Editor.Domain.Common.TaskCommand command, object[] args)
 		{
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3932))
+			if (Obfuscator.Hidden.Check(3932))
 			{
 				// The paste runs only when this check holds. Otherwise the method exits without
 				// touching the data or the command.
@@ -482,7 +482,7 @@ namespace Editor.Application.Command
 				{
 					if (command.IsCancel)
 					{
-						command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118160), 0);
+						command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118160), 0);
 						return;
 					}
 					Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -499,17 +499,17 @@ namespace Editor.Application.Command
 						{
 							Editor.Domain.Common.CopyCutPasteHelper.Clear();
 						}
-						command.Complate(true, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118168), 0);
+						command.Complate(true, (object)null, Obfuscator.Hidden.Text(118168), 0);
 					}
 					else
 					{
-						command.Complate(false, (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118176), 0);
+						command.Complate(false, (object)null, Obfuscator.Hidden.Text(118176), 0);
 					}
 				}
 				catch (System.Exception ex)
 				{
 					LogHelper.Log.Print.Error(ex);
-					command.Complate(default(bool?), (object)null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118184), 0);
+					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118184), 0);
 				}
 			}
 		}
@@ -520,7 +520,7 @@ namespace Editor.Application.Command
 			Editor.Application.Command.CopyCutPasteCommand.TrackingCopy(Editor.Domain.CommEnum.EDataType.SeniorAndroidMulti);
 			// Unlike the other kinds, the worker for Shape copy is CopyBannerGroupMethod. It still receives
 			// args in the order key, uuids, model.
-			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(118192), CopyBannerGroupMethod, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
+			Editor.Domain.Common.TaskCommand taskCommand = Editor.Application.Manager.CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(118192), CopyBannerGroupMethod, Editor.Domain.CommEnum.ETaskType.ProgressBarIndeterminate, true);
 			if (taskCommand != null)
 			{
 				Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new Editor.Application.CustomControls.CustomProgressBar.TaskProgressBar(taskCommand, true, false, false);

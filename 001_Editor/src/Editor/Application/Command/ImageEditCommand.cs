@@ -30,7 +30,7 @@ namespace Editor.Application.Command
             // The click label is built by appending the bound data of the given style to a fixed
             // table string. Each style therefore shows up as its own entry in the usage
             // statistics.
-            Privonex.Tracking.TrackingManager.Click((Privonex.Tracking.model.EModuleCode)201, 168, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123574) + eDataType.GetAttachBinderData(), 0, "");
+            Privonex.Tracking.TrackingManager.Click((Privonex.Tracking.model.EModuleCode)201, 168, Obfuscator.Hidden.Text(123574) + eDataType.GetAttachBinderData(), 0, "");
         }
         /// <summary>
         /// 生成安卓图片编辑
@@ -43,7 +43,7 @@ namespace Editor.Application.Command
             TrackingAdd(EDataType.Android);
             // The worker is handed over as a delegate and is not called here. It only runs once
             // the progress dialog starts the task.
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123590), new TaskCommand.WorkEventHandler(ExecuteAndroidImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(123590), new TaskCommand.WorkEventHandler(ExecuteAndroidImageEdit), ETaskType.简单任务, true);
             // A null task means no task was created for this key, and the launcher then does
             // nothing more.
             if (task != null)
@@ -64,14 +64,14 @@ namespace Editor.Application.Command
         {
             // All the work sits inside this flag check. When the flag is not set, the worker
             // returns without reporting any outcome to the task.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4320))
+            if (Obfuscator.Hidden.Check(4320))
             {
                 try
                 {
                     // Cancellation is checked once, before any data is touched. A cancel that
                     // arrives after this point does not stop the edit here, though the edit call
                     // receives the task and can check it again.
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123606)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(123606)); return; }
                     // The arguments are unpacked with "as" casts, so a wrong type yields null
                     // rather than an exception at this point. Any failure that follows is caught
                     // by the handler below.
@@ -91,7 +91,7 @@ namespace Editor.Application.Command
                     // closes the task with the failure text and no check.
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123614));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(123614));
                         // The check runs after the task has been completed, so it happens after
                         // the success outcome has been handed to the dialog.
                         CheckManager.AdvEditResultCheck(res);
@@ -100,7 +100,7 @@ namespace Editor.Application.Command
                     {
                         // A false result is reported as an ordinary failure, separate from the
                         // null outcome used for cancel and for exceptions.
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123622));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(123622));
                     }
                 }
                 catch (Exception ex)
@@ -110,7 +110,7 @@ namespace Editor.Application.Command
                     LogHelper.Log.Print.Error(ex);
                     // A null result value is shared with the cancel path, and only the message
                     // text tells the two apart.
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123630));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(123630));
                 }
             }
         }
@@ -125,7 +125,7 @@ namespace Editor.Application.Command
             // worker.
             TrackingAdd(EDataType.IOS);
             // The iOS worker is bound here, with its own title string.
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123638), new TaskCommand.WorkEventHandler(ExecuteIosImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(123638), new TaskCommand.WorkEventHandler(ExecuteIosImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -141,13 +141,13 @@ namespace Editor.Application.Command
         {
             // The work runs only when this flag is set. Otherwise the worker ends without
             // completing the task.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4324))
+            if (Obfuscator.Hidden.Check(4324))
             {
                 try
                 {
                     // A cancel seen before the start ends the task with a null outcome and its own
                     // message.
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123654)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(123654)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -162,20 +162,20 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123662));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(123662));
                         // The result check follows only a successful completion.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123670));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(123670));
                     }
                 }
                 catch (Exception ex)
                 {
                     // Exceptions are logged and reported as a null outcome, never rethrown.
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123678));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(123678));
                 }
             }
         }
@@ -188,7 +188,7 @@ namespace Editor.Application.Command
         {
             // Logs the vertical premium style before the task is created.
             TrackingAdd(EDataType.SeniorCss);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123686), new TaskCommand.WorkEventHandler(ExecuteSeniorCssImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(123686), new TaskCommand.WorkEventHandler(ExecuteSeniorCssImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -203,11 +203,11 @@ namespace Editor.Application.Command
         private static void ExecuteSeniorCssImageEdit(TaskCommand task, object[] obj)
         {
             // The work runs only when this flag is set.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4328))
+            if (Obfuscator.Hidden.Check(4328))
             {
                 try
                 {
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123702)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(123702)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -221,19 +221,19 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123710));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(123710));
                         // The check runs only after a successful completion.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123718));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(123718));
                     }
                 }
                 catch (Exception ex)
                 {
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123726));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(123726));
                 }
             }
         }
@@ -246,7 +246,7 @@ namespace Editor.Application.Command
         {
             // Logs the large-screen style before the task is created.
             TrackingAdd(EDataType.SeniorAndroid);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123734), new TaskCommand.WorkEventHandler(ExecuteSeniorAndroidImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(123734), new TaskCommand.WorkEventHandler(ExecuteSeniorAndroidImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -261,7 +261,7 @@ namespace Editor.Application.Command
         private static void ExecuteSeniorAndroidImageEdit(TaskCommand task, object[] obj)
         {
             // The edit runs only when this flag is set.
-            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4332))
+            if (!Obfuscator.Hidden.Check(4332))
             {
             }
             else
@@ -269,7 +269,7 @@ namespace Editor.Application.Command
                 try
                 {
                     // The cancel check runs before any argument is read.
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123750)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(123750)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -283,19 +283,19 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123758));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(123758));
                         // The check follows only the success path.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123766));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(123766));
                     }
                 }
                 catch (Exception ex)
                 {
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123774));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(123774));
                 }
             }
         }
@@ -308,7 +308,7 @@ namespace Editor.Application.Command
         {
             // Logs the jump-link style before the task is created.
             TrackingAdd(EDataType.SeniorImgLink);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123782), new TaskCommand.WorkEventHandler(ExecuteSeniorImgLinkImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(123782), new TaskCommand.WorkEventHandler(ExecuteSeniorImgLinkImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -323,14 +323,14 @@ namespace Editor.Application.Command
         private static void ExecuteSeniorImgLinkImageEdit(TaskCommand task, object[] obj)
         {
             // The edit runs only when this flag is set.
-            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4336))
+            if (!Obfuscator.Hidden.Check(4336))
             {
             }
             else
             {
                 try
                 {
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123798)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(123798)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -342,19 +342,19 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123806));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(123806));
                         // The check runs only after success is reported.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123814));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(123814));
                     }
                 }
                 catch (Exception ex)
                 {
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123822));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(123822));
                 }
             }
         }
@@ -367,7 +367,7 @@ namespace Editor.Application.Command
         {
             // Logs the golden first-image style before the task is created.
             TrackingAdd(EDataType.SeniorGolden);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123830), new TaskCommand.WorkEventHandler(ExecuteSeniorGoldenImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(123830), new TaskCommand.WorkEventHandler(ExecuteSeniorGoldenImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -382,14 +382,14 @@ namespace Editor.Application.Command
         private static void ExecuteSeniorGoldenImageEdit(TaskCommand task, object[] obj)
         {
             // The edit runs only when this flag is set.
-            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4340))
+            if (!Obfuscator.Hidden.Check(4340))
             {
             }
             else
             {
                 try
                 {
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123846)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(123846)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -401,19 +401,19 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123854));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(123854));
                         // The check runs only after success is reported.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123862));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(123862));
                     }
                 }
                 catch (Exception ex)
                 {
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123870));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(123870));
                 }
             }
         }
@@ -426,7 +426,7 @@ namespace Editor.Application.Command
         {
             // Logs the four-image cube style before the task is created.
             TrackingAdd(EDataType.SeniorAndroidMulti);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123878), new TaskCommand.WorkEventHandler(ExecuteSeniorAndroidMultiImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(123878), new TaskCommand.WorkEventHandler(ExecuteSeniorAndroidMultiImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -441,14 +441,14 @@ namespace Editor.Application.Command
         private static void ExecuteSeniorAndroidMultiImageEdit(TaskCommand task, object[] obj)
         {
             // The edit runs only when this flag is set.
-            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4344))
+            if (!Obfuscator.Hidden.Check(4344))
             {
             }
             else
             {
                 try
                 {
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123894)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(123894)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -460,19 +460,19 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123902));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(123902));
                         // The check runs only after success is reported.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123910));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(123910));
                     }
                 }
                 catch (Exception ex)
                 {
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123918));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(123918));
                 }
             }
         }
@@ -485,7 +485,7 @@ namespace Editor.Application.Command
         {
             // Logs the search style before the task is created.
             TrackingAdd(EDataType.SeniorBooth);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123926), new TaskCommand.WorkEventHandler(ExecuteSeniorBoothImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(123926), new TaskCommand.WorkEventHandler(ExecuteSeniorBoothImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -500,11 +500,11 @@ namespace Editor.Application.Command
         private static void ExecuteSeniorBoothImageEdit(TaskCommand task, object[] obj)
         {
             // The edit runs only when this flag is set.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4348))
+            if (Obfuscator.Hidden.Check(4348))
             {
                 try
                 {
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123942)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(123942)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -516,19 +516,19 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123950));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(123950));
                         // The check runs only after success is reported.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123958));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(123958));
                     }
                 }
                 catch (Exception ex)
                 {
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123966));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(123966));
                 }
             }
         }
@@ -543,7 +543,7 @@ namespace Editor.Application.Command
             // table from its neighbours, so table ids do not follow the order of methods in this
             // file.
             TrackingAdd(EDataType.SeniorDetail);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124070), new TaskCommand.WorkEventHandler(ExecuteSeniorDetailImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(124070), new TaskCommand.WorkEventHandler(ExecuteSeniorDetailImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -558,11 +558,11 @@ namespace Editor.Application.Command
         private static void ExecuteSeniorDetailImageEdit(TaskCommand task, object[] obj)
         {
             // The edit runs only when this flag is set.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4360))
+            if (Obfuscator.Hidden.Check(4360))
             {
                 try
                 {
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124086)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(124086)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -574,19 +574,19 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124094));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(124094));
                         // The check runs only after success is reported.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124102));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(124102));
                     }
                 }
                 catch (Exception ex)
                 {
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124110));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(124110));
                 }
             }
         }
@@ -599,7 +599,7 @@ namespace Editor.Application.Command
         {
             // Logs the iOS cube style before the task is created.
             TrackingAdd(EDataType.SeniorIos);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124118), new TaskCommand.WorkEventHandler(ExecuteSeniorIosImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(124118), new TaskCommand.WorkEventHandler(ExecuteSeniorIosImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -614,11 +614,11 @@ namespace Editor.Application.Command
         private static void ExecuteSeniorIosImageEdit(TaskCommand task, object[] obj)
         {
             // The edit runs only when this flag is set.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4364))
+            if (Obfuscator.Hidden.Check(4364))
             {
                 try
                 {
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124134)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(124134)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -630,19 +630,19 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124142));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(124142));
                         // The check runs only after success is reported.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124150));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(124150));
                     }
                 }
                 catch (Exception ex)
                 {
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124158));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(124158));
                 }
             }
         }
@@ -655,7 +655,7 @@ namespace Editor.Application.Command
         {
             // Logs the banner style before the task is created.
             TrackingAdd(EDataType.SeniorBanner);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123974), new TaskCommand.WorkEventHandler(ExecuteSeniorBannerImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(123974), new TaskCommand.WorkEventHandler(ExecuteSeniorBannerImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -670,14 +670,14 @@ namespace Editor.Application.Command
         private static void ExecuteSeniorBannerImageEdit(TaskCommand task, object[] obj)
         {
             // The edit runs only when this flag is set.
-            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4352))
+            if (!Obfuscator.Hidden.Check(4352))
             {
             }
             else
             {
                 try
                 {
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123990)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(123990)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -689,19 +689,19 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(123998));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(123998));
                         // The check runs only after success is reported.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124006));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(124006));
                     }
                 }
                 catch (Exception ex)
                 {
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124014));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(124014));
                 }
             }
         }
@@ -714,7 +714,7 @@ namespace Editor.Application.Command
         {
             // Logs the booking style before the task is created.
             TrackingAdd(EDataType.SeniorBooking);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124022), new TaskCommand.WorkEventHandler(ExecuteSeniorBookingImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(124022), new TaskCommand.WorkEventHandler(ExecuteSeniorBookingImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -729,14 +729,14 @@ namespace Editor.Application.Command
         private static void ExecuteSeniorBookingImageEdit(TaskCommand task, object[] obj)
         {
             // The edit runs only when this flag is set.
-            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4356))
+            if (!Obfuscator.Hidden.Check(4356))
             {
             }
             else
             {
                 try
                 {
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124038)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(124038)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -748,19 +748,19 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124046));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(124046));
                         // The check runs only after success is reported.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124054));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(124054));
                     }
                 }
                 catch (Exception ex)
                 {
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124062));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(124062));
                 }
             }
         }
@@ -773,7 +773,7 @@ namespace Editor.Application.Command
         {
             // Logs the iOS four-image style before the task is created.
             TrackingAdd(EDataType.SeniorIosMulti);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124166), new TaskCommand.WorkEventHandler(ExecuteSeniorIosMultiImageEdit), ETaskType.简单任务, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(124166), new TaskCommand.WorkEventHandler(ExecuteSeniorIosMultiImageEdit), ETaskType.简单任务, true);
             if (task != null)
             {
                 TaskProgressBar t = new TaskProgressBar(task, true, false, false);
@@ -788,11 +788,11 @@ namespace Editor.Application.Command
         private static void ExecuteSeniorIosMultiImageEdit(TaskCommand task, object[] obj)
         {
             // The edit runs only when this flag is set.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4368))
+            if (Obfuscator.Hidden.Check(4368))
             {
                 try
                 {
-                    if (task.IsCancel) { task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124182)); return; }
+                    if (task.IsCancel) { task.Complate(null, null, Obfuscator.Hidden.Text(124182)); return; }
                     DBKey dbKey = obj[0] as DBKey;
                     List<long> aSelectedUuid = obj[1] as List<long>;
                     Editor.Domain.Common.ImageEditModel imageEditModel = obj[2] as Editor.Domain.Common.ImageEditModel;
@@ -804,13 +804,13 @@ namespace Editor.Application.Command
                     MainManager.ToDisplayTree(dbKey);
                     if (res.Result)
                     {
-                        task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124190));
+                        task.Complate(true, null, Obfuscator.Hidden.Text(124190));
                         // The check runs only after success is reported.
                         CheckManager.AdvEditResultCheck(res);
                     }
                     else
                     {
-                        task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124198));
+                        task.Complate(false, null, Obfuscator.Hidden.Text(124198));
                     }
                 }
                 catch (Exception ex)
@@ -818,7 +818,7 @@ namespace Editor.Application.Command
                     // Exceptions are logged and closed with a null outcome, the same as in every
                     // other worker.
                     LogHelper.Log.Print.Error(ex);
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(124206));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(124206));
                 }
             }
         }

@@ -9,13 +9,13 @@ namespace Editor.Application.Command
     public partial class WordEditCommand
     {
         /// <summary>
-        /// Worker for the mobile replace task. It runs only when qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4732) is
+        /// Worker for the mobile replace task. It runs only when Obfuscator.Hidden.Check(4732) is
         /// true. Otherwise it returns without calling Complate, so the command gets no completion
         /// status from this method. Each worker in this file has its own id for that check.
         /// </summary>
         private static void WordReplace_Mobl(TaskCommand aCommand, object[] aParams)
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4732))
+            if (Obfuscator.Hidden.Check(4732))
             {
                 try
                 {
@@ -102,7 +102,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordInsert_Mobl(TaskCommand aCommand, object[] aParams)
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4736))
+            if (Obfuscator.Hidden.Check(4736))
             {
                 try
                 {
@@ -165,7 +165,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordDelete_Mobl(TaskCommand aCommand, object[] aParams)
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4740))
+            if (Obfuscator.Hidden.Check(4740))
             {
                 try
                 {
@@ -227,7 +227,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordCommon_Mobl(TaskCommand aCommand, object[] aParams)
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4744))
+            if (Obfuscator.Hidden.Check(4744))
             {
                 try
                 {
@@ -289,7 +289,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordReplace_Booth(TaskCommand aCommand, object[] aParams)
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4748))
+            if (Obfuscator.Hidden.Check(4748))
             {
                 try
                 {
@@ -348,7 +348,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordInsert_Booth(TaskCommand aCommand, object[] aParams)
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4752))
+            if (Obfuscator.Hidden.Check(4752))
             {
                 try
                 {
@@ -407,7 +407,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordDelete_Booth(TaskCommand aCommand, object[] aParams)
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4756))
+            if (Obfuscator.Hidden.Check(4756))
             {
                 try
                 {
@@ -466,7 +466,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordCommon_Booth(TaskCommand aCommand, object[] aParams)
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4760))
+            if (Obfuscator.Hidden.Check(4760))
             {
                 try
                 {
@@ -528,7 +528,7 @@ namespace Editor.Application.Command
         /// </summary>
         private static void WordReplace_Banner(TaskCommand aCommand, object[] aParams)
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(4764))
+            if (Obfuscator.Hidden.Check(4764))
             {
                 try
                 {

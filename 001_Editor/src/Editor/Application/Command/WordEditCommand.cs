@@ -26,25 +26,25 @@ namespace Editor.Application.Command
         {
             // The same code is shared by plan, group and word-edit replaces. Only the EDataType
             // suffix in the text separates them.
-            TrackingManager.Click(EModuleCode.SysWordEdit, 170, (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126474) + eDataType.GetAttachBinderData()), EDepth.Normal, "");
+            TrackingManager.Click(EModuleCode.SysWordEdit, 170, (Obfuscator.Hidden.Text(126474) + eDataType.GetAttachBinderData()), EDepth.Normal, "");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void TrackingInsert(EDataType eDataType)
         {
-            TrackingManager.Click(EModuleCode.SysWordEdit, 0xab, (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126490) + eDataType.GetAttachBinderData()), EDepth.Normal, "");
+            TrackingManager.Click(EModuleCode.SysWordEdit, 0xab, (Obfuscator.Hidden.Text(126490) + eDataType.GetAttachBinderData()), EDepth.Normal, "");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void TrackingDelete(EDataType eDataType)
         {
-            TrackingManager.Click(EModuleCode.SysWordEdit, 0xac, (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126506) + eDataType.GetAttachBinderData()), EDepth.Normal, "");
+            TrackingManager.Click(EModuleCode.SysWordEdit, 0xac, (Obfuscator.Hidden.Text(126506) + eDataType.GetAttachBinderData()), EDepth.Normal, "");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void TrackingCommon(EDataType eDataType)
         {
-            TrackingManager.Click(EModuleCode.SysWordEdit, 0xad, (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126522) + eDataType.GetAttachBinderData()), EDepth.Normal, "");
+            TrackingManager.Click(EModuleCode.SysWordEdit, 0xad, (Obfuscator.Hidden.Text(126522) + eDataType.GetAttachBinderData()), EDepth.Normal, "");
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace Editor.Application.Command
                 // touched.
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126554), 0);
+                    task.Complate(null, null, Obfuscator.Hidden.Text(126554), 0);
                     return;
                 }
                 // The args arrive in the order the launcher passed to ShowDialog: key, selected
@@ -105,20 +105,20 @@ namespace Editor.Application.Command
                 // use null, so the dialog can tell the three outcomes apart.
                 if (result.Result)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126562), 0);
+                    task.Complate(true, null, Obfuscator.Hidden.Text(126562), 0);
                     // The result check runs only on success, and only after the task has been
                     // completed.
                     CheckManager.AdvEditResultCheck(result);
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126570), 0);
+                    task.Complate(false, null, Obfuscator.Hidden.Text(126570), 0);
                 }
             }
             catch (Exception exception)
             {
                 LogHelper.Log.Print.Error(exception);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126578), 0);
+                task.Complate(null, null, Obfuscator.Hidden.Text(126578), 0);
             }
         }
 
@@ -145,7 +145,7 @@ namespace Editor.Application.Command
                 // A pre-cancelled task completes with a null status before any args are read.
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126602), 0);
+                    task.Complate(null, null, Obfuscator.Hidden.Text(126602), 0);
                     return;
                 }
                 DBKey dBKey = args[0] as DBKey;
@@ -158,18 +158,18 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(dBKey);
                 if (result.Result)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126610), 0);
+                    task.Complate(true, null, Obfuscator.Hidden.Text(126610), 0);
                     CheckManager.AdvEditResultCheck(result);
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126618), 0);
+                    task.Complate(false, null, Obfuscator.Hidden.Text(126618), 0);
                 }
             }
             catch (Exception exception)
             {
                 LogHelper.Log.Print.Error(exception);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126626), 0);
+                task.Complate(null, null, Obfuscator.Hidden.Text(126626), 0);
             }
         }
 
@@ -196,7 +196,7 @@ namespace Editor.Application.Command
                 // A pre-cancelled task completes with a null status before any args are read.
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126650), 0);
+                    task.Complate(null, null, Obfuscator.Hidden.Text(126650), 0);
                     return;
                 }
                 DBKey dBKey = args[0] as DBKey;
@@ -209,18 +209,18 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(dBKey);
                 if (result.Result)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126658), 0);
+                    task.Complate(true, null, Obfuscator.Hidden.Text(126658), 0);
                     CheckManager.AdvEditResultCheck(result);
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126666), 0);
+                    task.Complate(false, null, Obfuscator.Hidden.Text(126666), 0);
                 }
             }
             catch (Exception exception)
             {
                 LogHelper.Log.Print.Error(exception);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126674), 0);
+                task.Complate(null, null, Obfuscator.Hidden.Text(126674), 0);
             }
         }
 
@@ -247,7 +247,7 @@ namespace Editor.Application.Command
                 // A pre-cancelled task completes with a null status before any args are read.
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126698), 0);
+                    task.Complate(null, null, Obfuscator.Hidden.Text(126698), 0);
                     return;
                 }
                 DBKey dBKey = args[0] as DBKey;
@@ -260,18 +260,18 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(dBKey);
                 if (result.Result)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126706), 0);
+                    task.Complate(true, null, Obfuscator.Hidden.Text(126706), 0);
                     CheckManager.AdvEditResultCheck(result);
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126714), 0);
+                    task.Complate(false, null, Obfuscator.Hidden.Text(126714), 0);
                 }
             }
             catch (Exception exception)
             {
                 LogHelper.Log.Print.Error(exception);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126722), 0);
+                task.Complate(null, null, Obfuscator.Hidden.Text(126722), 0);
             }
         }
 
@@ -299,7 +299,7 @@ namespace Editor.Application.Command
                 // A pre-cancelled task completes with a null status before any args are read.
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126746), 0);
+                    task.Complate(null, null, Obfuscator.Hidden.Text(126746), 0);
                     return;
                 }
                 DBKey dBKey = args[0] as DBKey;
@@ -312,18 +312,18 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(dBKey);
                 if (result.Result)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126754), 0);
+                    task.Complate(true, null, Obfuscator.Hidden.Text(126754), 0);
                     CheckManager.AdvEditResultCheck(result);
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126762), 0);
+                    task.Complate(false, null, Obfuscator.Hidden.Text(126762), 0);
                 }
             }
             catch (Exception exception)
             {
                 LogHelper.Log.Print.Error(exception);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126770), 0);
+                task.Complate(null, null, Obfuscator.Hidden.Text(126770), 0);
             }
         }
 
@@ -350,7 +350,7 @@ namespace Editor.Application.Command
                 // A pre-cancelled task completes with a null status before any args are read.
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126794), 0);
+                    task.Complate(null, null, Obfuscator.Hidden.Text(126794), 0);
                     return;
                 }
                 DBKey dBKey = args[0] as DBKey;
@@ -362,18 +362,18 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(dBKey);
                 if (result.Result)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126802), 0);
+                    task.Complate(true, null, Obfuscator.Hidden.Text(126802), 0);
                     CheckManager.AdvEditResultCheck(result);
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126810), 0);
+                    task.Complate(false, null, Obfuscator.Hidden.Text(126810), 0);
                 }
             }
             catch (Exception exception)
             {
                 LogHelper.Log.Print.Error(exception);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126818), 0);
+                task.Complate(null, null, Obfuscator.Hidden.Text(126818), 0);
             }
         }
 
@@ -400,7 +400,7 @@ namespace Editor.Application.Command
                 // A pre-cancelled task completes with a null status before any args are read.
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126842), 0);
+                    task.Complate(null, null, Obfuscator.Hidden.Text(126842), 0);
                     return;
                 }
                 DBKey dBKey = args[0] as DBKey;
@@ -412,18 +412,18 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(dBKey);
                 if (result.Result)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126850), 0);
+                    task.Complate(true, null, Obfuscator.Hidden.Text(126850), 0);
                     CheckManager.AdvEditResultCheck(result);
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126858), 0);
+                    task.Complate(false, null, Obfuscator.Hidden.Text(126858), 0);
                 }
             }
             catch (Exception exception)
             {
                 LogHelper.Log.Print.Error(exception);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126866), 0);
+                task.Complate(null, null, Obfuscator.Hidden.Text(126866), 0);
             }
         }
 
@@ -450,7 +450,7 @@ namespace Editor.Application.Command
                 // A pre-cancelled task completes with a null status before any args are read.
                 if (task.IsCancel)
                 {
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126890), 0);
+                    task.Complate(null, null, Obfuscator.Hidden.Text(126890), 0);
                     return;
                 }
                 DBKey dBKey = args[0] as DBKey;
@@ -462,18 +462,18 @@ namespace Editor.Application.Command
                 MainManager.ToDisplayTree(dBKey);
                 if (result.Result)
                 {
-                    task.Complate(true, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126898), 0);
+                    task.Complate(true, null, Obfuscator.Hidden.Text(126898), 0);
                     CheckManager.AdvEditResultCheck(result);
                 }
                 else
                 {
-                    task.Complate(false, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126906), 0);
+                    task.Complate(false, null, Obfuscator.Hidden.Text(126906), 0);
                 }
             }
             catch (Exception exception)
             {
                 LogHelper.Log.Print.Error(exception);
-                task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126914), 0);
+                task.Complate(null, null, Obfuscator.Hidden.Text(126914), 0);
             }
         }
 
@@ -486,7 +486,7 @@ namespace Editor.Application.Command
         internal static void WordEditReplace(DBKey dbKey, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
             TrackingReplace(EDataType.WordEdit);
-            TaskCommand task = CommandManager.CreateCommand(dbKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(126922), WordEditReplaceWork, ETaskType.Normal, true);
+            TaskCommand task = CommandManager.CreateCommand(dbKey, Obfuscator.Hidden.Text(126922), WordEditReplaceWork, ETaskType.Normal, true);
             // When no task is created, nothing runs after the tracking click.
             if (task != null)
             {

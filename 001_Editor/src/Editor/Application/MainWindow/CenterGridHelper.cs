@@ -11,7 +11,7 @@ using Editor.Domain.Common;
 using Editor.Domain.Common.Filter;
 using Editor.Domain.SQL.Model;
 using System.Windows.Threading;
-using static qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy;
+using static Obfuscator.Hidden;
 
 namespace Editor.Application.MainWindow {
     /// <summary>
@@ -182,29 +182,29 @@ namespace Editor.Application.MainWindow {
                     TabItem myTabItem = e.AddedItems[0] as TabItem;
                     if (myTabItem != null) {
                         string itemName = myTabItem.Name;
-                        if (itemName == jsp4OmhFN81(99206)) {
+                        if (itemName == Text(99206)) {
                             DataTypeSenior = EDataType.SeniorCss;
-                        } else if (itemName == jsp4OmhFN81(99242)) {
+                        } else if (itemName == Text(99242)) {
                             DataTypeSenior = EDataType.SeniorAndroid;
-                        } else if (itemName == jsp4OmhFN81(99286)) {
+                        } else if (itemName == Text(99286)) {
                             DataTypeSenior = EDataType.SeniorImgLink;
-                        } else if (itemName == jsp4OmhFN81(99330)) {
+                        } else if (itemName == Text(99330)) {
                             DataTypeSenior = EDataType.SeniorGolden;
-                        } else if (itemName == jsp4OmhFN81(99372)) {
+                        } else if (itemName == Text(99372)) {
                             DataTypeSenior = EDataType.SeniorAndroidMulti;
-                        } else if (itemName == jsp4OmhFN81(99426)) {
+                        } else if (itemName == Text(99426)) {
                             DataTypeSenior = EDataType.SeniorBooth;
-                        } else if (itemName == jsp4OmhFN81(99466)) {
+                        } else if (itemName == Text(99466)) {
                             DataTypeSenior = EDataType.SeniorBanner;
-                        } else if (itemName == jsp4OmhFN81(99508)) {
+                        } else if (itemName == Text(99508)) {
                             DataTypeSenior = EDataType.SeniorBooking;
-                        } else if (itemName == jsp4OmhFN81(99552)) {
+                        } else if (itemName == Text(99552)) {
                             DataTypeSenior = EDataType.SeniorDetail;
-                        } else if (itemName == jsp4OmhFN81(99594)) {
+                        } else if (itemName == Text(99594)) {
                             DataTypeSenior = EDataType.SeniorIos;
-                        } else if (itemName == jsp4OmhFN81(99630)) {
+                        } else if (itemName == Text(99630)) {
                             DataTypeSenior = EDataType.SeniorIosMulti;
-                        } else if (itemName == jsp4OmhFN81(99676)) {
+                        } else if (itemName == Text(99676)) {
                             DataTypeSenior = EDataType.SeniorHunter;
                         }
                         // Selecting a sub-tab makes its type current at once, without waiting for
@@ -225,15 +225,15 @@ namespace Editor.Application.MainWindow {
                     TabItem myTabItem = e.AddedItems[0] as TabItem;
                     if (myTabItem != null) {
                         string itemName = myTabItem.Name;
-                        if (itemName == jsp4OmhFN81(99718)) {
+                        if (itemName == Text(99718)) {
                             DataTypeSearch = EDataType.Android;
-                        } else if (itemName == jsp4OmhFN81(99750)) {
+                        } else if (itemName == Text(99750)) {
                             DataTypeSearch = EDataType.IOS;
-                        } else if (itemName == jsp4OmhFN81(99774)) {
+                        } else if (itemName == Text(99774)) {
                             DataTypeSearch = EDataType.Phone;
-                        } else if (itemName == jsp4OmhFN81(99802)) {
+                        } else if (itemName == Text(99802)) {
                             DataTypeSearch = EDataType.Sublink;
-                        } else if (itemName == jsp4OmhFN81(99834)) {
+                        } else if (itemName == Text(99834)) {
                             DataTypeSearch = EDataType.Highlight;
                         }
                         // Same rule as the advanced tabs: the remembered sub-type becomes current
@@ -255,21 +255,21 @@ namespace Editor.Application.MainWindow {
                     TabItem myTabItem = e.AddedItems[0] as TabItem;
                     if (myTabItem != null) {
                         string itemName = myTabItem.Name;
-                        if (itemName == jsp4OmhFN81(99870)) {
+                        if (itemName == Text(99870)) {
                             DataTypeCenter = EDataType.Account;
-                        } else if (itemName == jsp4OmhFN81(99902)) {
+                        } else if (itemName == Text(99902)) {
                             DataTypeCenter = EDataType.Plan;
-                        } else if (itemName == jsp4OmhFN81(99928)) {
+                        } else if (itemName == Text(99928)) {
                             DataTypeCenter = EDataType.Group;
-                        } else if (itemName == jsp4OmhFN81(99956)) {
+                        } else if (itemName == Text(99956)) {
                             DataTypeCenter = EDataType.Idea;
-                        } else if (itemName == jsp4OmhFN81(99982)) {
+                        } else if (itemName == Text(99982)) {
                             DataTypeCenter = EDataType.Keyword;
-                        } else if (itemName == jsp4OmhFN81(100014)) {
+                        } else if (itemName == Text(100014)) {
                             // Switching to the extended creative tab restores the sub-type last
                             // chosen there, or Android if none has been chosen yet.
                             DataTypeCenter = DataTypeSearch;
-                        } else if (itemName == jsp4OmhFN81(100052)) {
+                        } else if (itemName == Text(100052)) {
                             // Switching to the advanced creative tab restores the sub-type last
                             // chosen there, or SeniorAndroid if none has been chosen yet.
                             DataTypeCenter = DataTypeSenior;
@@ -846,7 +846,7 @@ namespace Editor.Application.MainWindow {
                     option_ShowControllerChangedInvode();
                 }, DispatcherPriority.Normal);
             } catch (Exception ex) {
-                LogHelper.Log.Print.Error(jsp4OmhFN81(100090), ex);
+                LogHelper.Log.Print.Error(Text(100090), ex);
             }
         }
 
@@ -901,7 +901,7 @@ namespace Editor.Application.MainWindow {
                 CenterGrid.SeniorHunterPanel_AD.Visibility = aCompatibleVisibility;
                 CenterGrid.SeniorHunterPanel.Visibility = aNormalVisibility;
             } catch (Exception ex) {
-                LogHelper.Log.Print.Error(jsp4OmhFN81(100132), ex);
+                LogHelper.Log.Print.Error(Text(100132), ex);
             }
         }
 

@@ -74,7 +74,7 @@ namespace Editor.Application.Search
             // The event handlers are wired in this branch before ItemsSource and SelectedIndex are
             // set, so selecting index 0 raises ComboBox_columns_SelectionChanged and builds the
             // comparison list and value editor for the first column.
-            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(336))
+            if (!Obfuscator.Hidden.Check(336))
             {
             }
             else
@@ -116,7 +116,7 @@ namespace Editor.Application.Search
         //根据选中的列添加选择项
         private void AddCheckItems()
         {
-            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(340))
+            if (!Obfuscator.Hidden.Check(340))
             {
             }
             else if (MyColumn.AttachSearchColumnData().ValueType == SearchColumnValueType.CheckBox)
@@ -287,7 +287,7 @@ namespace Editor.Application.Search
         /// </summary>
         private void InitSearchItems()
         {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(344))
+            if (Obfuscator.Hidden.Check(344))
             {
                 try
                 {
@@ -509,7 +509,7 @@ namespace Editor.Application.Search
             // Restores a saved condition into this row in three steps: map the saved table and
             // column names to a column, select that column and its comparison, then fill the value
             // editor.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(348))
+            if (Obfuscator.Hidden.Check(348))
             {
                 try
                 {
@@ -521,64 +521,64 @@ namespace Editor.Application.Search
 
                     // Each table branch returns at once when the saved condition belongs to
                     // another tab, so the row keeps its current column and values.
-                    if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14722))
+                    if (tableName == Obfuscator.Hidden.Text(14722))
                     {
                         // 计划
                         if (SelectedTab != EDataType.Plan)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15330))
+                        if (columnName == Obfuscator.Hidden.Text(15330))
                             _EAdsearchAll = EAdSearchAll.eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15344))
+                        else if (columnName == Obfuscator.Hidden.Text(15344))
                             _EAdsearchAll = EAdSearchAll.eacAdId;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15356))
+                        else if (columnName == Obfuscator.Hidden.Text(15356))
                             _EAdsearchAll = EAdSearchAll.eacAdName;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15372))
+                        else if (columnName == Obfuscator.Hidden.Text(15372))
                             _EAdsearchAll = EAdSearchAll.eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15400))
+                        else if (columnName == Obfuscator.Hidden.Text(15400))
                             _EAdsearchAll = EAdSearchAll.eacAdProgress;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14740))
+                    else if (tableName == Obfuscator.Hidden.Text(14740))
                     {
                         // 单元
                         if (SelectedTab != EDataType.Group)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15420))
+                        if (columnName == Obfuscator.Hidden.Text(15420))
                             _EAdsearchAll = EAdSearchAll.eacAdPauseStatus_pic;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15434))
+                        else if (columnName == Obfuscator.Hidden.Text(15434))
                             _EAdsearchAll = EAdSearchAll.eacAdId_pic;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15446))
+                        else if (columnName == Obfuscator.Hidden.Text(15446))
                             _EAdsearchAll = EAdSearchAll.eacAdDefaultStatus_pic;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15474))
+                        else if (columnName == Obfuscator.Hidden.Text(15474))
                             _EAdsearchAll = EAdSearchAll.eacAdName_pic;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15488))
+                        else if (columnName == Obfuscator.Hidden.Text(15488))
                             _EAdsearchAll = EAdSearchAll.eacAdProbabilityRelease_pic;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14760))
+                    else if (tableName == Obfuscator.Hidden.Text(14760))
                     {
                         // 创意
                         if (SelectedTab != EDataType.Idea)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15516))
+                        if (columnName == Obfuscator.Hidden.Text(15516))
                             _EAdsearchAll = EAdSearchAll.eacAdPauseStatus_idea;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15530))
+                        else if (columnName == Obfuscator.Hidden.Text(15530))
                             _EAdsearchAll = EAdSearchAll.eacAdId_idea;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15544))
+                        else if (columnName == Obfuscator.Hidden.Text(15544))
                             _EAdsearchAll = EAdSearchAll.eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15558))
+                        else if (columnName == Obfuscator.Hidden.Text(15558))
                             _EAdsearchAll = EAdSearchAll.eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15578))
+                        else if (columnName == Obfuscator.Hidden.Text(15578))
                             _EAdsearchAll = EAdSearchAll.eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15596))
+                        else if (columnName == Obfuscator.Hidden.Text(15596))
                             _EAdsearchAll = EAdSearchAll.eacAdDefaultStatus_idea;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15624))
+                        else if (columnName == Obfuscator.Hidden.Text(15624))
                             _EAdsearchAll = EAdSearchAll.eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15638))
+                        else if (columnName == Obfuscator.Hidden.Text(15638))
                         {
                             // The saved item's TableName is cleared after this match. The local
                             // tableName has already been read, so the lookup itself is not
@@ -587,568 +587,568 @@ namespace Editor.Application.Search
                             modelValue.TableName = "";
                         }
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14778))
+                    else if (tableName == Obfuscator.Hidden.Text(14778))
                     {
                         // 关键词
                         if (SelectedTab != EDataType.Keyword)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15652))
+                        if (columnName == Obfuscator.Hidden.Text(15652))
                             _EAdsearchAll = EAdSearchAll.eacAdPauseStatus_keyW;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15666))
+                        else if (columnName == Obfuscator.Hidden.Text(15666))
                             _EAdsearchAll = EAdSearchAll.eacAdId_keyW;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15678))
+                        else if (columnName == Obfuscator.Hidden.Text(15678))
                             _EAdsearchAll = EAdSearchAll.eacAdDefaultStatus_keyW;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15706))
+                        else if (columnName == Obfuscator.Hidden.Text(15706))
                             _EAdsearchAll = EAdSearchAll.eacAdName_keyW;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15720))
+                        else if (columnName == Obfuscator.Hidden.Text(15720))
                             _EAdsearchAll = EAdSearchAll.eacAdPrice;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15738))
+                        else if (columnName == Obfuscator.Hidden.Text(15738))
                             _EAdsearchAll = EAdSearchAll.eacAdMatchType;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15760))
+                        else if (columnName == Obfuscator.Hidden.Text(15760))
                             _EAdsearchAll = EAdSearchAll.eacAdMAXPrice;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15780))
+                        else if (columnName == Obfuscator.Hidden.Text(15780))
                             _EAdsearchAll = EAdSearchAll.eacAdMobilePrice;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15794))
+                        else if (columnName == Obfuscator.Hidden.Text(15794))
                             _EAdsearchAll = EAdSearchAll.eacAdPriceFactor;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14802))
+                    else if (tableName == Obfuscator.Hidden.Text(14802))
                     {
                         // android
                         if (SelectedTab != EDataType.Android)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15808))
+                        if (columnName == Obfuscator.Hidden.Text(15808))
                             _EAdsearchAll = EAdSearchAll.eacAdId_android;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15830))
+                        else if (columnName == Obfuscator.Hidden.Text(15830))
                             _EAdsearchAll = EAdSearchAll.eacAd_android_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15870))
+                        else if (columnName == Obfuscator.Hidden.Text(15870))
                             _EAdsearchAll = EAdSearchAll.eacAd_android_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15906))
+                        else if (columnName == Obfuscator.Hidden.Text(15906))
                             _EAdsearchAll = EAdSearchAll.eacAdDefaultStatus_android;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15934))
+                        else if (columnName == Obfuscator.Hidden.Text(15934))
                             _EAdsearchAll = EAdSearchAll.eacAdAndroidAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15948))
+                        else if (columnName == Obfuscator.Hidden.Text(15948))
                             _EAdsearchAll = EAdSearchAll.eacAd_android_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15962))
+                        else if (columnName == Obfuscator.Hidden.Text(15962))
                             _EAdsearchAll = EAdSearchAll.eacAd_android_eacAdDescription2;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14826))
+                    else if (tableName == Obfuscator.Hidden.Text(14826))
                     {
                         // ios
                         if (SelectedTab != EDataType.IOS)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15976))
+                        if (columnName == Obfuscator.Hidden.Text(15976))
                             _EAdsearchAll = EAdSearchAll.eacAdId_iphone;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15998))
+                        else if (columnName == Obfuscator.Hidden.Text(15998))
                             _EAdsearchAll = EAdSearchAll.eacAd_iphone_mobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16030))
+                        else if (columnName == Obfuscator.Hidden.Text(16030))
                             _EAdsearchAll = EAdSearchAll.eacAdDefaultStatus_iphone;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16058))
+                        else if (columnName == Obfuscator.Hidden.Text(16058))
                             _EAdsearchAll = EAdSearchAll.eacAdIphoneAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16072))
+                        else if (columnName == Obfuscator.Hidden.Text(16072))
                             _EAdsearchAll = EAdSearchAll.eacAd_iphone_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16086))
+                        else if (columnName == Obfuscator.Hidden.Text(16086))
                             _EAdsearchAll = EAdSearchAll.eacAd_iphone_eacAdDescription2;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14842))
+                    else if (tableName == Obfuscator.Hidden.Text(14842))
                     {
                         // 电话
                         if (SelectedTab != EDataType.Phone)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16100))
+                        if (columnName == Obfuscator.Hidden.Text(16100))
                             _EAdsearchAll = EAdSearchAll.eacAdId_phone;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16120))
+                        else if (columnName == Obfuscator.Hidden.Text(16120))
                             _EAdsearchAll = EAdSearchAll.eacAdDefaultStatus_phone;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16148))
+                        else if (columnName == Obfuscator.Hidden.Text(16148))
                             _EAdsearchAll = EAdSearchAll.eacAdPhoneAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16162))
+                        else if (columnName == Obfuscator.Hidden.Text(16162))
                             _EAdsearchAll = EAdSearchAll.eacAd_phone_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16176))
+                        else if (columnName == Obfuscator.Hidden.Text(16176))
                             _EAdsearchAll = EAdSearchAll.eacAd_phone_mobileTitle;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14862))
+                    else if (tableName == Obfuscator.Hidden.Text(14862))
                     {
                         // 子链推广
                         if (SelectedTab != EDataType.Sublink)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16190))
+                        if (columnName == Obfuscator.Hidden.Text(16190))
                             _EAdsearchAll = EAdSearchAll.eacAd_sublink_eacAdIdeaCount;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16218))
+                        else if (columnName == Obfuscator.Hidden.Text(16218))
                             _EAdsearchAll = EAdSearchAll.eacAd_zilian_eacAdShowProgress;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16244))
+                        else if (columnName == Obfuscator.Hidden.Text(16244))
                             _EAdsearchAll = EAdSearchAll.eacAd_sublink_eacAdKeywordAdvTag;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16272))
+                        else if (columnName == Obfuscator.Hidden.Text(16272))
                             _EAdsearchAll = EAdSearchAll.eacAd_sublink_eacAdPromotionHidine;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16298))
+                        else if (columnName == Obfuscator.Hidden.Text(16298))
                             _EAdsearchAll = EAdSearchAll.eacAd_sublink_eacAdCuploadflag;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16326))
+                        else if (columnName == Obfuscator.Hidden.Text(16326))
                             _EAdsearchAll = EAdSearchAll.eacAd_sublink_eacAdMatchType;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16352))
+                        else if (columnName == Obfuscator.Hidden.Text(16352))
                             _EAdsearchAll = EAdSearchAll.eacAd_sublink_eacAdMatchPromotionSource;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16380))
+                        else if (columnName == Obfuscator.Hidden.Text(16380))
                             _EAdsearchAll = EAdSearchAll.eacAd_sublink_eacAdCreateTime;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16406))
+                        else if (columnName == Obfuscator.Hidden.Text(16406))
                             _EAdsearchAll = EAdSearchAll.eacAd_sublink_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16434))
+                        else if (columnName == Obfuscator.Hidden.Text(16434))
                             _EAdsearchAll = EAdSearchAll.eacAd_sublink_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16448))
+                        else if (columnName == Obfuscator.Hidden.Text(16448))
                             _EAdsearchAll = EAdSearchAll.eacAd_sublink_eacAdImgLink;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16462))
+                        else if (columnName == Obfuscator.Hidden.Text(16462))
                             _EAdsearchAll = EAdSearchAll.eacAd_sublink_eacAdWirelessImgLink;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14886))
+                    else if (tableName == Obfuscator.Hidden.Text(14886))
                     {
                         // 特色属性推广-highLight
                         if (SelectedTab != EDataType.Highlight)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16476))
+                        if (columnName == Obfuscator.Hidden.Text(16476))
                             _EAdsearchAll = EAdSearchAll.highLight_eacAdStart;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16490))
+                        else if (columnName == Obfuscator.Hidden.Text(16490))
                             _EAdsearchAll = EAdSearchAll.highLight_eacAdEnd;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16504))
+                        else if (columnName == Obfuscator.Hidden.Text(16504))
                             _EAdsearchAll = EAdSearchAll.highLight_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16532))
+                        else if (columnName == Obfuscator.Hidden.Text(16532))
                             _EAdsearchAll = EAdSearchAll.highLight_eacAdPauseStatus;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14914))
+                    else if (tableName == Obfuscator.Hidden.Text(14914))
                     {
                         // 样式
                         if (SelectedTab != EDataType.SeniorCss)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16546))
+                        if (columnName == Obfuscator.Hidden.Text(16546))
                             _EAdsearchAll = EAdSearchAll.eacAdSeniorId;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16560))
+                        else if (columnName == Obfuscator.Hidden.Text(16560))
                             _EAdsearchAll = EAdSearchAll.eacAdSeniorCss;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16582))
+                        else if (columnName == Obfuscator.Hidden.Text(16582))
                             _EAdsearchAll = EAdSearchAll.eacAdSeniorExtensionCssStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16604))
+                        else if (columnName == Obfuscator.Hidden.Text(16604))
                             _EAdsearchAll = EAdSearchAll.eacAdSeniorExtensionCss;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16626))
+                        else if (columnName == Obfuscator.Hidden.Text(16626))
                             _EAdsearchAll = EAdSearchAll.eacAdSeniorLinkAdMUrl;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16644))
+                        else if (columnName == Obfuscator.Hidden.Text(16644))
                             _EAdsearchAll = EAdSearchAll.eacAdSeniorAdvTag;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16666))
+                        else if (columnName == Obfuscator.Hidden.Text(16666))
                             _EAdsearchAll = EAdSearchAll.eacAdSeniorDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16694))
+                        else if (columnName == Obfuscator.Hidden.Text(16694))
                             _EAdsearchAll = EAdSearchAll.eacAdSeniorPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16708))
+                        else if (columnName == Obfuscator.Hidden.Text(16708))
                             _EAdsearchAll = EAdSearchAll.eacAdSeniorIsInheritNav;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16722))
+                        else if (columnName == Obfuscator.Hidden.Text(16722))
                             _EAdsearchAll = EAdSearchAll.eacAdSeniorSkin;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14942))
+                    else if (tableName == Obfuscator.Hidden.Text(14942))
                     {
                         // android 移动创意方案
                         if (SelectedTab != EDataType.SeniorAndroid)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16736))
+                        if (columnName == Obfuscator.Hidden.Text(16736))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16750))
+                        else if (columnName == Obfuscator.Hidden.Text(16750))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16772))
+                        else if (columnName == Obfuscator.Hidden.Text(16772))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16798))
+                        else if (columnName == Obfuscator.Hidden.Text(16798))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16816))
+                        else if (columnName == Obfuscator.Hidden.Text(16816))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_eacAdAppName;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16838))
+                        else if (columnName == Obfuscator.Hidden.Text(16838))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_EAdProgress;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16878))
+                        else if (columnName == Obfuscator.Hidden.Text(16878))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16906))
+                        else if (columnName == Obfuscator.Hidden.Text(16906))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16920))
+                        else if (columnName == Obfuscator.Hidden.Text(16920))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_extensionModuleUse;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16934))
+                        else if (columnName == Obfuscator.Hidden.Text(16934))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_eacAdCreateTime;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(14978))
+                    else if (tableName == Obfuscator.Hidden.Text(14978))
                     {
                         // 图片链接
                         if (SelectedTab != EDataType.SeniorImgLink)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16948))
+                        if (columnName == Obfuscator.Hidden.Text(16948))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16962))
+                        else if (columnName == Obfuscator.Hidden.Text(16962))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(16982))
+                        else if (columnName == Obfuscator.Hidden.Text(16982))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17000))
+                        else if (columnName == Obfuscator.Hidden.Text(17000))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17022))
+                        else if (columnName == Obfuscator.Hidden.Text(17022))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_eacAdImgLink1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17050))
+                        else if (columnName == Obfuscator.Hidden.Text(17050))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_eacAdImgLink2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17076))
+                        else if (columnName == Obfuscator.Hidden.Text(17076))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_eacAdImgLink3;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17104))
+                        else if (columnName == Obfuscator.Hidden.Text(17104))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_EAdProgress;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17130))
+                        else if (columnName == Obfuscator.Hidden.Text(17130))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17158))
+                        else if (columnName == Obfuscator.Hidden.Text(17158))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17172))
+                        else if (columnName == Obfuscator.Hidden.Text(17172))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_extensionModuleUse;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17186))
+                        else if (columnName == Obfuscator.Hidden.Text(17186))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_imglink_eacAdCreateTime;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15014))
+                    else if (tableName == Obfuscator.Hidden.Text(15014))
                     {
                         // 黄金展位
                         if (SelectedTab != EDataType.SeniorGolden)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17200))
+                        if (columnName == Obfuscator.Hidden.Text(17200))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17214))
+                        else if (columnName == Obfuscator.Hidden.Text(17214))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17234))
+                        else if (columnName == Obfuscator.Hidden.Text(17234))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17252))
+                        else if (columnName == Obfuscator.Hidden.Text(17252))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17274))
+                        else if (columnName == Obfuscator.Hidden.Text(17274))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem1Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17284))
+                        else if (columnName == Obfuscator.Hidden.Text(17284))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem1Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17314))
+                        else if (columnName == Obfuscator.Hidden.Text(17314))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem2Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17342))
+                        else if (columnName == Obfuscator.Hidden.Text(17342))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem2Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17372))
+                        else if (columnName == Obfuscator.Hidden.Text(17372))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem3Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17400))
+                        else if (columnName == Obfuscator.Hidden.Text(17400))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem3Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17430))
+                        else if (columnName == Obfuscator.Hidden.Text(17430))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem4Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17458))
+                        else if (columnName == Obfuscator.Hidden.Text(17458))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem4Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17468))
+                        else if (columnName == Obfuscator.Hidden.Text(17468))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem5Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17498))
+                        else if (columnName == Obfuscator.Hidden.Text(17498))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem5Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17526))
+                        else if (columnName == Obfuscator.Hidden.Text(17526))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem6Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17556))
+                        else if (columnName == Obfuscator.Hidden.Text(17556))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem6Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17584))
+                        else if (columnName == Obfuscator.Hidden.Text(17584))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem7Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17614))
+                        else if (columnName == Obfuscator.Hidden.Text(17614))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem7Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17642))
+                        else if (columnName == Obfuscator.Hidden.Text(17642))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem8Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17652))
+                        else if (columnName == Obfuscator.Hidden.Text(17652))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem8Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17682))
+                        else if (columnName == Obfuscator.Hidden.Text(17682))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem9Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17710))
+                        else if (columnName == Obfuscator.Hidden.Text(17710))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem9Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17740))
+                        else if (columnName == Obfuscator.Hidden.Text(17740))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem10Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17768))
+                        else if (columnName == Obfuscator.Hidden.Text(17768))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdItem10Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17798))
+                        else if (columnName == Obfuscator.Hidden.Text(17798))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_EAdProgress;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17826))
+                        else if (columnName == Obfuscator.Hidden.Text(17826))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17854))
+                        else if (columnName == Obfuscator.Hidden.Text(17854))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17868))
+                        else if (columnName == Obfuscator.Hidden.Text(17868))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_extensionModuleUse;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17882))
+                        else if (columnName == Obfuscator.Hidden.Text(17882))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_golden_eacAdCreateTime;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15048))
+                    else if (tableName == Obfuscator.Hidden.Text(15048))
                     {
                         // android 多应用
                         if (SelectedTab != EDataType.SeniorAndroidMulti)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17896))
+                        if (columnName == Obfuscator.Hidden.Text(17896))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17910))
+                        else if (columnName == Obfuscator.Hidden.Text(17910))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17928))
+                        else if (columnName == Obfuscator.Hidden.Text(17928))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17950))
+                        else if (columnName == Obfuscator.Hidden.Text(17950))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(17974))
+                        else if (columnName == Obfuscator.Hidden.Text(17974))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_eacAdAppName1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18016))
+                        else if (columnName == Obfuscator.Hidden.Text(18016))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_eacAdAppName2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18040))
+                        else if (columnName == Obfuscator.Hidden.Text(18040))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_eacAdAppName3;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18082))
+                        else if (columnName == Obfuscator.Hidden.Text(18082))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_eacAdAppName4;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18106))
+                        else if (columnName == Obfuscator.Hidden.Text(18106))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_EAdProgress;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18148))
+                        else if (columnName == Obfuscator.Hidden.Text(18148))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18176))
+                        else if (columnName == Obfuscator.Hidden.Text(18176))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18190))
+                        else if (columnName == Obfuscator.Hidden.Text(18190))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_extensionModuleUse;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18204))
+                        else if (columnName == Obfuscator.Hidden.Text(18204))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_android_multi_eacAdCreateTime;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15094))
+                    else if (tableName == Obfuscator.Hidden.Text(15094))
                     {
                         // 展位创意方案
                         if (SelectedTab != EDataType.SeniorBooth)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18218))
+                        if (columnName == Obfuscator.Hidden.Text(18218))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18232))
+                        else if (columnName == Obfuscator.Hidden.Text(18232))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18250))
+                        else if (columnName == Obfuscator.Hidden.Text(18250))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18272))
+                        else if (columnName == Obfuscator.Hidden.Text(18272))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18296))
+                        else if (columnName == Obfuscator.Hidden.Text(18296))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdItem1Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18324))
+                        else if (columnName == Obfuscator.Hidden.Text(18324))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdItem1Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18350))
+                        else if (columnName == Obfuscator.Hidden.Text(18350))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdItem2Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18374))
+                        else if (columnName == Obfuscator.Hidden.Text(18374))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdItem2Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18402))
+                        else if (columnName == Obfuscator.Hidden.Text(18402))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdItem3Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18428))
+                        else if (columnName == Obfuscator.Hidden.Text(18428))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdItem3Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18452))
+                        else if (columnName == Obfuscator.Hidden.Text(18452))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_EAdProgress;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18480))
+                        else if (columnName == Obfuscator.Hidden.Text(18480))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_extensionModuleItemId;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18506))
+                        else if (columnName == Obfuscator.Hidden.Text(18506))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18534))
+                        else if (columnName == Obfuscator.Hidden.Text(18534))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18548))
+                        else if (columnName == Obfuscator.Hidden.Text(18548))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_extensionModuleUse;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18562))
+                        else if (columnName == Obfuscator.Hidden.Text(18562))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booth_eacAdCreateTime;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15126))
+                    else if (tableName == Obfuscator.Hidden.Text(15126))
                     {
                         // banner
                         if (SelectedTab != EDataType.SeniorBanner)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18576))
+                        if (columnName == Obfuscator.Hidden.Text(18576))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18590))
+                        else if (columnName == Obfuscator.Hidden.Text(18590))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18610))
+                        else if (columnName == Obfuscator.Hidden.Text(18610))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18628))
+                        else if (columnName == Obfuscator.Hidden.Text(18628))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18650))
+                        else if (columnName == Obfuscator.Hidden.Text(18650))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdImage1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18674))
+                        else if (columnName == Obfuscator.Hidden.Text(18674))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdImage2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18700))
+                        else if (columnName == Obfuscator.Hidden.Text(18700))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdImage3;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18724))
+                        else if (columnName == Obfuscator.Hidden.Text(18724))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdLink1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18750))
+                        else if (columnName == Obfuscator.Hidden.Text(18750))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdLink2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18774))
+                        else if (columnName == Obfuscator.Hidden.Text(18774))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_EAdProgress;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18800))
+                        else if (columnName == Obfuscator.Hidden.Text(18800))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18828))
+                        else if (columnName == Obfuscator.Hidden.Text(18828))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18842))
+                        else if (columnName == Obfuscator.Hidden.Text(18842))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_extensionModuleUse;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18856))
+                        else if (columnName == Obfuscator.Hidden.Text(18856))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_banner_eacAdCreateTime;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15160))
+                    else if (tableName == Obfuscator.Hidden.Text(15160))
                     {
                         // 预约
                         if (SelectedTab != EDataType.SeniorBooking)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18870))
+                        if (columnName == Obfuscator.Hidden.Text(18870))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18884))
+                        else if (columnName == Obfuscator.Hidden.Text(18884))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18904))
+                        else if (columnName == Obfuscator.Hidden.Text(18904))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18922))
+                        else if (columnName == Obfuscator.Hidden.Text(18922))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18944))
+                        else if (columnName == Obfuscator.Hidden.Text(18944))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdItem1Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18968))
+                        else if (columnName == Obfuscator.Hidden.Text(18968))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdItem1Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(18998))
+                        else if (columnName == Obfuscator.Hidden.Text(18998))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdItem2Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19024))
+                        else if (columnName == Obfuscator.Hidden.Text(19024))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdItem2Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19048))
+                        else if (columnName == Obfuscator.Hidden.Text(19048))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdItem3Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19078))
+                        else if (columnName == Obfuscator.Hidden.Text(19078))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdItem3Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19104))
+                        else if (columnName == Obfuscator.Hidden.Text(19104))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdItem4Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19128))
+                        else if (columnName == Obfuscator.Hidden.Text(19128))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdItem4Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19158))
+                        else if (columnName == Obfuscator.Hidden.Text(19158))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_EAdProgress;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19184))
+                        else if (columnName == Obfuscator.Hidden.Text(19184))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19212))
+                        else if (columnName == Obfuscator.Hidden.Text(19212))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19226))
+                        else if (columnName == Obfuscator.Hidden.Text(19226))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_extensionModuleUse;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19240))
+                        else if (columnName == Obfuscator.Hidden.Text(19240))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_booking_eacAdCreateTime;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15196))
+                    else if (tableName == Obfuscator.Hidden.Text(15196))
                     {
                         // 详情推广
                         if (SelectedTab != EDataType.SeniorDetail)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19254))
+                        if (columnName == Obfuscator.Hidden.Text(19254))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19268))
+                        else if (columnName == Obfuscator.Hidden.Text(19268))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19288))
+                        else if (columnName == Obfuscator.Hidden.Text(19288))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19306))
+                        else if (columnName == Obfuscator.Hidden.Text(19306))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19328))
+                        else if (columnName == Obfuscator.Hidden.Text(19328))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdItem1Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19352))
+                        else if (columnName == Obfuscator.Hidden.Text(19352))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdItem1Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19382))
+                        else if (columnName == Obfuscator.Hidden.Text(19382))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdItem2Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19406))
+                        else if (columnName == Obfuscator.Hidden.Text(19406))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdItem2Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19436))
+                        else if (columnName == Obfuscator.Hidden.Text(19436))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdItem3Title;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19460))
+                        else if (columnName == Obfuscator.Hidden.Text(19460))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdItem3Url;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19490))
+                        else if (columnName == Obfuscator.Hidden.Text(19490))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19518))
+                        else if (columnName == Obfuscator.Hidden.Text(19518))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19532))
+                        else if (columnName == Obfuscator.Hidden.Text(19532))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_extensionModuleUse;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19546))
+                        else if (columnName == Obfuscator.Hidden.Text(19546))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_detail_eacAdCreateTime;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15230))
+                    else if (tableName == Obfuscator.Hidden.Text(15230))
                     {
                         // 嵌入搜索
                         if (SelectedTab != EDataType.SeniorHunter)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19560))
+                        if (columnName == Obfuscator.Hidden.Text(19560))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_hunter_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19574))
+                        else if (columnName == Obfuscator.Hidden.Text(19574))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_hunter_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19594))
+                        else if (columnName == Obfuscator.Hidden.Text(19594))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_hunter_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19612))
+                        else if (columnName == Obfuscator.Hidden.Text(19612))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_hunter_eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19634))
+                        else if (columnName == Obfuscator.Hidden.Text(19634))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_hunter_EAdProgress;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19644))
+                        else if (columnName == Obfuscator.Hidden.Text(19644))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_hunter_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19672))
+                        else if (columnName == Obfuscator.Hidden.Text(19672))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_hunter_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19686))
+                        else if (columnName == Obfuscator.Hidden.Text(19686))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_hunter_extensionModuleUse;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19700))
+                        else if (columnName == Obfuscator.Hidden.Text(19700))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_hunter_eacAdCreateTime;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15264))
+                    else if (tableName == Obfuscator.Hidden.Text(15264))
                     {
                         // ios
                         if (SelectedTab != EDataType.SeniorIos)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19714))
+                        if (columnName == Obfuscator.Hidden.Text(19714))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19728))
+                        else if (columnName == Obfuscator.Hidden.Text(19728))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19750))
+                        else if (columnName == Obfuscator.Hidden.Text(19750))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19776))
+                        else if (columnName == Obfuscator.Hidden.Text(19776))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19794))
+                        else if (columnName == Obfuscator.Hidden.Text(19794))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_eacAdAppName;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19816))
+                        else if (columnName == Obfuscator.Hidden.Text(19816))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_EAdProgress;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19848))
+                        else if (columnName == Obfuscator.Hidden.Text(19848))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19876))
+                        else if (columnName == Obfuscator.Hidden.Text(19876))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19890))
+                        else if (columnName == Obfuscator.Hidden.Text(19890))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_extensionModuleUse;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19904))
+                        else if (columnName == Obfuscator.Hidden.Text(19904))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_eacAdCreateTime;
                     }
-                    else if (tableName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(15292))
+                    else if (tableName == Obfuscator.Hidden.Text(15292))
                     {
                         // ios 多应用
                         if (SelectedTab != EDataType.SeniorIosMulti)
                         {
                             return;
                         }
-                        if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19918))
+                        if (columnName == Obfuscator.Hidden.Text(19918))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_eacAdTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19932))
+                        else if (columnName == Obfuscator.Hidden.Text(19932))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_eacAdMobileTitle;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19950))
+                        else if (columnName == Obfuscator.Hidden.Text(19950))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_eacAdDescription1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19972))
+                        else if (columnName == Obfuscator.Hidden.Text(19972))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_eacAdDescription2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(19996))
+                        else if (columnName == Obfuscator.Hidden.Text(19996))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_eacAdAppName1;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20030))
+                        else if (columnName == Obfuscator.Hidden.Text(20030))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_eacAdAppName2;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20054))
+                        else if (columnName == Obfuscator.Hidden.Text(20054))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_eacAdAppName3;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20088))
+                        else if (columnName == Obfuscator.Hidden.Text(20088))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_eacAdAppName4;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20112))
+                        else if (columnName == Obfuscator.Hidden.Text(20112))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_EAdProgress;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20146))
+                        else if (columnName == Obfuscator.Hidden.Text(20146))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_eacAdDefaultStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20174))
+                        else if (columnName == Obfuscator.Hidden.Text(20174))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_eacAdPauseStatus;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20188))
+                        else if (columnName == Obfuscator.Hidden.Text(20188))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_extensionModuleUse;
-                        else if (columnName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20202))
+                        else if (columnName == Obfuscator.Hidden.Text(20202))
                             _EAdsearchAll = EAdSearchAll.eacAd_senior_ios_multi_eacAdCreateTime;
                     }
 
@@ -1209,7 +1209,7 @@ namespace Editor.Application.Search
         {
             // Puts saved values back into whichever editors the current column created, by value
             // type.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(352))
+            if (Obfuscator.Hidden.Check(352))
             {
                 try
                 {
@@ -1243,7 +1243,7 @@ namespace Editor.Application.Search
                                     // Only the first saved value is used. One marker value is
                                     // shown as an empty box; any other value is shown as it is.
                                     string value = a.ValueList[0];
-                                    if (value == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20216))
+                                    if (value == Obfuscator.Hidden.Text(20216))
                                     {
                                         box.Text = "";
                                     }
@@ -1269,7 +1269,7 @@ namespace Editor.Application.Search
                                     {
                                         if (!isOne)
                                         {
-                                            value += qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20222);
+                                            value += Obfuscator.Hidden.Text(20222);
                                         }
                                         else
                                         {
@@ -1297,7 +1297,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20230), ex);
+                    LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(20230), ex);
                 }
             }
 
@@ -1344,11 +1344,11 @@ namespace Editor.Application.Search
                                 // placeholder equals one particular text adds a second marker.
                                 if (box.Text == box.DefaultText)
                                 {
-                                    keys.Add(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20254));
+                                    keys.Add(Obfuscator.Hidden.Text(20254));
                                 }
-                                else if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20260) == box.DefaultText && box.Text == "")
+                                else if (Obfuscator.Hidden.Text(20260) == box.DefaultText && box.Text == "")
                                 {
-                                    keys.Add(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20274));
+                                    keys.Add(Obfuscator.Hidden.Text(20274));
                                 }
                                 else
                                 {
@@ -1373,7 +1373,7 @@ namespace Editor.Application.Search
                                 // MySearchModel never returns null for it.
                                 if (box.Text != box.DefaultText)
                                 {
-                                    string[] values = box.Text.Split(new string[] { qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20280) }, StringSplitOptions.RemoveEmptyEntries); ;
+                                    string[] values = box.Text.Split(new string[] { Obfuscator.Hidden.Text(20280) }, StringSplitOptions.RemoveEmptyEntries); ;
                                     for (int i = 0; i < values.Count(); i++)
                                     {
                                         string s = values[i];
@@ -1413,7 +1413,7 @@ namespace Editor.Application.Search
                                 // null for this row.
                                 if ((item as DatePicker).SelectedDate.HasValue)
                                 {
-                                    keys.Add((item as DatePicker).SelectedDate.Value.ToString(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20288)));
+                                    keys.Add((item as DatePicker).SelectedDate.Value.ToString(Obfuscator.Hidden.Text(20288)));
                                 }
                             }
                         }
@@ -1434,7 +1434,7 @@ namespace Editor.Application.Search
         {
             // Fills the collapsed summary from the current editor state. It is called each time
             // the row collapses, so the summary shows the values at that moment.
-            DisplayIndex.Content = MyIndex + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20312);
+            DisplayIndex.Content = MyIndex + Obfuscator.Hidden.Text(20312);
             DisplayName.Content = MyColumn.AttachSearchColumnData().Description;
             DisplayWhere.Content = get__WhereToString();
             DisplayValue.Text = get__Values();
@@ -1452,13 +1452,13 @@ namespace Editor.Application.Search
             // Turns two specific comparison display texts into other wording for the summary. Any
             // other text is shown as it is.
             string result = ComboBox_where.Text;
-            if (result == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20318))
+            if (result == Obfuscator.Hidden.Text(20318))
             {
-                return result = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20330);
+                return result = Obfuscator.Hidden.Text(20330);
             }
-            else if (result == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20338))
+            else if (result == Obfuscator.Hidden.Text(20338))
             {
-                return result = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20352);
+                return result = Obfuscator.Hidden.Text(20352);
             }
             return result;
         }
@@ -1517,7 +1517,7 @@ namespace Editor.Application.Search
                                 {
                                     if (!string.IsNullOrEmpty(result))
                                     {
-                                        result += qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20362);
+                                        result += Obfuscator.Hidden.Text(20362);
                                     }
                                     // The summary uses each ticked box's Content, its label, while
                                     // the filter uses its Tag.
@@ -1557,7 +1557,7 @@ namespace Editor.Application.Search
                                     // lines do not show in the summary. The entries are not
                                     // trimmed here, unlike in GetValueList.
                                     string[] values = box.Text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                                    result = string.Join(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20382), values);
+                                    result = string.Join(Obfuscator.Hidden.Text(20382), values);
                                 }
                                 else
                                 {
@@ -1596,7 +1596,7 @@ namespace Editor.Application.Search
         /// <param name="e"></param>
         private void ComboBox_columns_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(356))
+            if (!Obfuscator.Hidden.Check(356))
             {
 
             }
@@ -1652,13 +1652,13 @@ namespace Editor.Application.Search
                             // Two specific columns get their own placeholder text. GetValueList
                             // compares against the placeholder to decide whether the user typed
                             // anything.
-                            if (MyColumn.AttachSearchColumnData().Name == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20388) && MyColumn.AttachSearchColumnData().DType == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20404))
+                            if (MyColumn.AttachSearchColumnData().Name == Obfuscator.Hidden.Text(20388) && MyColumn.AttachSearchColumnData().DType == Obfuscator.Hidden.Text(20404))
                             {
-                                textDigital.DefaultText = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20422);
+                                textDigital.DefaultText = Obfuscator.Hidden.Text(20422);
                             }
-                            else if (MyColumn.AttachSearchColumnData().Name == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20436) && MyColumn.AttachSearchColumnData().DType == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20454))
+                            else if (MyColumn.AttachSearchColumnData().Name == Obfuscator.Hidden.Text(20436) && MyColumn.AttachSearchColumnData().DType == Obfuscator.Hidden.Text(20454))
                             {
-                                textDigital.DefaultText = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20478);
+                                textDigital.DefaultText = Obfuscator.Hidden.Text(20478);
                             }
                             textDigital.Height = 25;
                             StackPanelContent.Children.Add(textDigital);
@@ -1675,7 +1675,7 @@ namespace Editor.Application.Search
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(20494), ex);
+                    LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(20494), ex);
                 }
             }
         }

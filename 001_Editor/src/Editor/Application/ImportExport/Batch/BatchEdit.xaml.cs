@@ -46,13 +46,13 @@ namespace Editor.Application.ImportExport.Batch
                 // second pair.
                 if (this.mDataType == EDataType.Plan)
                 {
-                    this.TabItem_Select.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(157);
-                    this.TabItem_Contain.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(177);
+                    this.TabItem_Select.Header = (object)Obfuscator.Hidden.Text(157);
+                    this.TabItem_Contain.Header = (object)Obfuscator.Hidden.Text(177);
                 }
                 else
                 {
-                    this.TabItem_Select.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(193);
-                    this.TabItem_Contain.Header = (object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(221);
+                    this.TabItem_Select.Header = (object)Obfuscator.Hidden.Text(193);
+                    this.TabItem_Contain.Header = (object)Obfuscator.Hidden.Text(221);
                 }
                 this.MyBatchEditSelect.Load(this.mParentKey, this.mDataType, this.mOwnerWindow);
                 this.MyBatchEditContain.ResetDataType(this.mParentKey, this.mDataType, this.mOwnerWindow);
@@ -64,7 +64,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(245), ex);
+                LogHelper.Log.Print.Error((object)Obfuscator.Hidden.Text(245), ex);
             }
         }
 
@@ -93,14 +93,14 @@ namespace Editor.Application.ImportExport.Batch
                     // receives an empty parent list.
                     if (mPlanIndex == null || mPlanIndex.Count == 0)
                     {
-                        MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(273));
+                        MessageDialog.Show(Obfuscator.Hidden.Text(273));
                         return;
                     }
                     info.SelectParent = mPlanIndex;
                     //校验是否有不为空的行
                     if (this.MyBatchEditSelect.MyTextEditor.Text.Trim() == "")
                     {
-                        MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(297));
+                        MessageDialog.Show(Obfuscator.Hidden.Text(297));
                         return;
                     }
 
@@ -139,7 +139,7 @@ namespace Editor.Application.ImportExport.Batch
                     info.BatchType = EBatchEditSelectType.Copy;
                     if (this.MyBatchEditContain.MyTextEditor.Text.Trim() == "")
                     {
-                        MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(337));
+                        MessageDialog.Show(Obfuscator.Hidden.Text(337));
                         return;
                     }
 
@@ -172,7 +172,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(355), ex);
+                LogHelper.Log.Print.Error((object)Obfuscator.Hidden.Text(355), ex);
             }
         }
         private void MOwnerWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -192,7 +192,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(385), ex);
+                LogHelper.Log.Print.Error((object)Obfuscator.Hidden.Text(385), ex);
             }
         }
         private void Button_Edit_Cancel_Click(object sender, RoutedEventArgs e)
@@ -204,7 +204,7 @@ namespace Editor.Application.ImportExport.Batch
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(437), ex);
+                LogHelper.Log.Print.Error((object)Obfuscator.Hidden.Text(437), ex);
             }
         }
 

@@ -87,7 +87,7 @@ namespace Editor.Application.ImportExport.Import {
             // Every grid callback and the hotkey are wired inside this guard, so if the check
             // fails the panel stays inert: no account changes, search, select-all or row buttons
             // reach any handler.
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3112)) {
+            if (Obfuscator.Hidden.Check(3112)) {
                 try {
                     //表格显示队列
                     this.mDisplayQueue = new LIFOTaskQueue(this.BackDisplayCenter);
@@ -144,7 +144,7 @@ namespace Editor.Application.ImportExport.Import {
                     HotkeyModel lSelectAllkey = null;
                     // The hotkey is optional: when no model is returned, neither the command nor
                     // the key binding is set, and only the header checkbox can select all.
-                    lSelectAllkey = HotkeyManager.GetHotkey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(102936));
+                    lSelectAllkey = HotkeyManager.GetHotkey(Obfuscator.Hidden.Text(102936));
                     if (lSelectAllkey != null) {
                         this.CommandB_SelectAll.Command = this.mKeyCommand_SelectAll;
                         this.CommandB_SelectAll.Executed += this.SelectAll_Executed;
@@ -167,7 +167,7 @@ namespace Editor.Application.ImportExport.Import {
         /// </summary>
         /// <param name="aUuids"></param>
         private void GetPlans(List<long> aUuids) {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3116)) {
+            if (Obfuscator.Hidden.Check(3116)) {
                 try {
                     // With no account key there is nothing to query against, so the cache is left
                     // as it is rather than filled with empty names.
@@ -204,7 +204,7 @@ namespace Editor.Application.ImportExport.Import {
 
                 } catch (Exception ex) {
                     //写日志   
-                    LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(102958), ex);
+                    LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(102958), ex);
                 }
             }
         }
@@ -225,14 +225,14 @@ namespace Editor.Application.ImportExport.Import {
                     if (this.mSearchMap.ContainsKey(aUuid)) {
                         return this.mSearchMap[aUuid];
                     }
-                    LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(102986));
+                    LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(102986));
                     // Callers get an empty string rather than null, so a missing plan shows a
                     // blank name instead of failing the row.
                     return "";
                 }
             } catch (Exception ex) {
                 //写日志  
-                LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103022), ex);
+                LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(103022), ex);
                 return "";
             }
         }
@@ -298,7 +298,7 @@ namespace Editor.Application.ImportExport.Import {
         /// 按“全选”按钮执行的方法
         /// </summary>
         private void SelectAll() {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3120)) {
+            if (Obfuscator.Hidden.Check(3120)) {
                 try {
                     // This returns when the call came from SetSelectAllCheck and not from the user
                     // or the hotkey.
@@ -445,8 +445,8 @@ namespace Editor.Application.ImportExport.Import {
             try {
                 // The record and selection counts are reset through the same string-parsing
                 // setters that take the live counts.
-                this.SetRecordCount(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103048));
-                this.SetSelectCount(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103054));
+                this.SetRecordCount(Obfuscator.Hidden.Text(103048));
+                this.SetSelectCount(Obfuscator.Hidden.Text(103054));
                 this.SetSelectAllCheck(false);
                 // Import names are keyed by plan id and belong to one account, so they are dropped
                 // together with the name cache.
@@ -576,12 +576,12 @@ namespace Editor.Application.ImportExport.Import {
         /// <param name="b"></param>
         /// <returns></returns>
         private void MGrid_SetSelectValue(object aData, bool b) {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3124)) {
+            if (Obfuscator.Hidden.Check(3124)) {
                 try {
                     ImportPlanViewModel lResultView = aData as ImportPlanViewModel;
                     lResultView.ProSelected = b;
                     if (b) {
-                        lResultView.SelectStatus = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103060);
+                        lResultView.SelectStatus = Obfuscator.Hidden.Text(103060);
                         lResultView.ButtonVisibility = Visibility.Visible;
                         if (this.mSelectMap.ContainsKey(lResultView.UUID)) {
                             string lImport = this.mSelectMap[lResultView.UUID];
@@ -721,7 +721,7 @@ namespace Editor.Application.ImportExport.Import {
                     this.SetTextBlock_Message("");
                 } else {
                     this.mKey = null;
-                    this.SetTextBlock_Message(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103068));
+                    this.SetTextBlock_Message(Obfuscator.Hidden.Text(103068));
                 }
 
                 // The cache is cleared before the reload is queued, so names from the previous
@@ -794,7 +794,7 @@ namespace Editor.Application.ImportExport.Import {
         /// </summary>
         /// <param name="value"></param>
         private void BackDisplayCenter(LIFOTaskState value) {
-            if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(3128)) {
+            if (Obfuscator.Hidden.Check(3128)) {
                 try {
                     // A present parameter means load the grid for an account; a missing one falls
                     // through to the clear branch.
@@ -815,13 +815,13 @@ namespace Editor.Application.ImportExport.Import {
                             lExternalWheres = null;
                         } else {
                             SqlWhere lWhereMain = new SqlWhere();
-                            lWhereMain.ColumnName = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103090);
+                            lWhereMain.ColumnName = Obfuscator.Hidden.Text(103090);
                             lWhereMain.Connection = ESqlConnectionSign.And;
                             lWhereMain.Search = ESqlSearchSign.Like;
                             lWhereMain.TableName = ImportPlanViewModel.TableName;
                             // The search text is wrapped with fixed strings on both sides before
                             // it goes into the contains filter.
-                            lWhereMain.Value = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103102) + this.mSearch + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103108);
+                            lWhereMain.Value = Obfuscator.Hidden.Text(103102) + this.mSearch + Obfuscator.Hidden.Text(103108);
                             lExternalWheres.Add(lWhereMain);
                         }
 
@@ -865,7 +865,7 @@ namespace Editor.Application.ImportExport.Import {
                 InvokeHelper.Invoke(this, lMethod);
             } catch (Exception ex) {
                 //写日志    
-                LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103114), ex);
+                LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(103114), ex);
             }
         }
 

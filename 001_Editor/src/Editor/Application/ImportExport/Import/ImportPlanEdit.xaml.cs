@@ -67,7 +67,7 @@ namespace Editor.Application.ImportExport.Import
                 // popup open.
                 if (string.IsNullOrEmpty(now))
                 {
-                    Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103280));
+                    Pro.ExControls.Windows.MessageDialog.Show(Obfuscator.Hidden.Text(103280));
                     return;
                 }
 

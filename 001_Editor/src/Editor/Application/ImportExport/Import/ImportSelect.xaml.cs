@@ -122,32 +122,32 @@ namespace Editor.Application.ImportExport.Import
             {
                 case EPlatformType.Baidu:
                     {
-                        if (aCsvColumns.ContainsKey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103438))) return true;
-                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103454));
+                        if (aCsvColumns.ContainsKey(Obfuscator.Hidden.Text(103438))) return true;
+                        Pro.ExControls.Windows.MessageDialog.Show(Obfuscator.Hidden.Text(103454));
                         return false;
                     }
                 case EPlatformType.Shenma:
                     {
-                        if (aCsvColumns.ContainsKey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103484))) return true;
-                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103500));
+                        if (aCsvColumns.ContainsKey(Obfuscator.Hidden.Text(103484))) return true;
+                        Pro.ExControls.Windows.MessageDialog.Show(Obfuscator.Hidden.Text(103500));
                         return false;
                     }
                 case EPlatformType.BingPC:
                     {
-                        if (aCsvColumns.ContainsKey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103530))) return true;
-                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103546));
+                        if (aCsvColumns.ContainsKey(Obfuscator.Hidden.Text(103530))) return true;
+                        Pro.ExControls.Windows.MessageDialog.Show(Obfuscator.Hidden.Text(103546));
                         return false;
                     }
                 case EPlatformType.BingMobile:
                     {
-                        if (aCsvColumns.ContainsKey(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103576))) return true;
-                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103592));
+                        if (aCsvColumns.ContainsKey(Obfuscator.Hidden.Text(103576))) return true;
+                        Pro.ExControls.Windows.MessageDialog.Show(Obfuscator.Hidden.Text(103592));
                         return false;
                     }
                 // A platform without a key-column rule is always rejected for file import.
                 default:
                     {
-                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103622));
+                        Pro.ExControls.Windows.MessageDialog.Show(Obfuscator.Hidden.Text(103622));
                         return false;
                     }
             }
@@ -184,7 +184,7 @@ namespace Editor.Application.ImportExport.Import
                 {
                     if (string.IsNullOrEmpty(result.CsvPath))
                     {
-                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103656));
+                        Pro.ExControls.Windows.MessageDialog.Show(Obfuscator.Hidden.Text(103656));
                         return;
                     }
 
@@ -198,13 +198,13 @@ namespace Editor.Application.ImportExport.Import
                     }
                     catch (Exception ex)
                     {
-                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103678) + ex.Message);
+                        Pro.ExControls.Windows.MessageDialog.Show(Obfuscator.Hidden.Text(103678) + ex.Message);
                         return;
                     }
 
                     if (result.CsvColumns == null || result.CsvColumns.Count == 0)
                     {
-                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103696));
+                        Pro.ExControls.Windows.MessageDialog.Show(Obfuscator.Hidden.Text(103696));
                         return;
                     }
 
@@ -230,7 +230,7 @@ namespace Editor.Application.ImportExport.Import
                     // an empty dictionary all count as none.
                     if (result.PlanSelect == null || result.PlanSelect.DicSelectPlans == null || result.PlanSelect.DicSelectPlans.Count == 0)
                     {
-                        Pro.ExControls.Windows.MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(103716));
+                        Pro.ExControls.Windows.MessageDialog.Show(Obfuscator.Hidden.Text(103716));
                         return;
                     }
 

@@ -14,7 +14,6 @@ using Editor.Domain.Common.Upload;
 using Editor.Domain.Config;
 using Pro.Common;
 using Pro.ExControls.Windows;
-using qUirGUKFYBLL0lwdRZ;
 
 namespace Editor.Application.Online.Upload
 {
@@ -97,7 +96,7 @@ namespace Editor.Application.Online.Upload
                     {
                         textBlock_progress.FontSize = 25.0;
                     }
-                    textBlock_progress.Text = aValue + aib9kWEU9k7TIgyaqy.jsp4OmhFN81(155588);
+                    textBlock_progress.Text = aValue + Obfuscator.Hidden.Text(155588);
                 }, DispatcherPriority.Normal);
             }
             catch (Exception ex)
@@ -213,7 +212,7 @@ namespace Editor.Application.Online.Upload
         {
             try
             {
-                SetLableMessage(aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78352));
+                SetLableMessage(Obfuscator.Hidden.Text(78352));
                 InvokeHelper.Invoke(this, ApplyCheckCompleteState, DispatcherPriority.Normal);
             }
             catch (Exception ex)
@@ -260,7 +259,7 @@ namespace Editor.Application.Online.Upload
                 // Set before the task starts so that CancelCheck, called as soon as this returns,
                 // can already cancel it.
                 mTaskStatus = ETaskStatus.Run;
-                mTask = new TaskCommand(dbKey, aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78366), CheckWork, ETaskType.PreviousOfUpload, true);
+                mTask = new TaskCommand(dbKey, Obfuscator.Hidden.Text(78366), CheckWork, ETaskType.PreviousOfUpload, true);
                 mTask.CancelEvent += Task_Cancel;
                 mTask.CompleteEvent += Task_Complete;
                 mTask.ReportValueEvent += Task_ReportValue;
@@ -298,7 +297,7 @@ namespace Editor.Application.Online.Upload
             // found no items.
             if (mCheckResult == null || mCheckResult.Result.Count == 0)
             {
-                MessageDialog.Show(aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78386), aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78408), MessageBoxButton.OK);
+                MessageDialog.Show(Obfuscator.Hidden.Text(78386), Obfuscator.Hidden.Text(78408), MessageBoxButton.OK);
             }
             else if (UploadCheck_Upload != null)
             {
@@ -332,7 +331,7 @@ namespace Editor.Application.Online.Upload
                             list.AddRange(value.Errors);
                         }
                     }
-                    new UploadCheckErrorWindow(mDbKey, aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78416), list)
+                    new UploadCheckErrorWindow(mDbKey, Obfuscator.Hidden.Text(78416), list)
                     {
                         Owner = mOwner,
                         WindowStartupLocation = WindowStartupLocation.CenterOwner
@@ -355,7 +354,7 @@ namespace Editor.Application.Online.Upload
                 UploadCheckView uploadCheckView = (sender as FrameworkElement).DataContext as UploadCheckView;
                 if (mProgressResults.ContainsKey(uploadCheckView.DataType))
                 {
-                    string title = uploadCheckView.DataType.GetAttachBinderData() + aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78432);
+                    string title = uploadCheckView.DataType.GetAttachBinderData() + Obfuscator.Hidden.Text(78432);
                     new UploadCheckErrorWindow(mDbKey, title, mProgressResults[uploadCheckView.DataType].Errors)
                     {
                         Owner = mOwner,
@@ -393,7 +392,7 @@ namespace Editor.Application.Online.Upload
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Task_Cancel(TaskCommand task)
         {
-            SetLableMessage(aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78444));
+            SetLableMessage(Obfuscator.Hidden.Text(78444));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -92,9 +92,9 @@ namespace Editor.Application.Online.Upload
 
 
                 saveFileDialog.FileName =
-                    qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78586) + DateTime.Now.ToString(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78604));
-                saveFileDialog.DefaultExt = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78646);
-                saveFileDialog.Filter = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78658);
+                    Obfuscator.Hidden.Text(78586) + DateTime.Now.ToString(Obfuscator.Hidden.Text(78604));
+                saveFileDialog.DefaultExt = Obfuscator.Hidden.Text(78646);
+                saveFileDialog.Filter = Obfuscator.Hidden.Text(78658);
                 saveFileDialog.RestoreDirectory = true;
                 bool? nullable = saveFileDialog.ShowDialog();
 
@@ -103,7 +103,7 @@ namespace Editor.Application.Online.Upload
                 // goes on to export.
                 if (nullable.GetValueOrDefault() == true && nullable.HasValue)
                 {
-                    TaskCommand taskCommand = CommandManager.CreateCommand(this._mDBKey, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78690), new TaskCommand.WorkEventHandler(this.ExportCsvWork), ETaskType.ViewIndeterminate, true);
+                    TaskCommand taskCommand = CommandManager.CreateCommand(this._mDBKey, Obfuscator.Hidden.Text(78690), new TaskCommand.WorkEventHandler(this.ExportCsvWork), ETaskType.ViewIndeterminate, true);
                     // With no command created, nothing is exported and no notice is shown.
                     if (taskCommand != null)
                     {
@@ -119,14 +119,14 @@ namespace Editor.Application.Online.Upload
                         // neither cancelled nor failed.
                         if (!taskCommand.IsCancel)
                         {
-                            MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78718));
+                            MessageDialog.Show(Obfuscator.Hidden.Text(78718));
                         }
                     }
                 }
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78730), ex);
+                LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(78730), ex);
             }
         }
 
@@ -146,7 +146,7 @@ namespace Editor.Application.Online.Upload
                 {
                     // This Complate call sets no success flag, and the finally block completes the
                     // task again as failed.
-                    task.Complate(null, null, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78766), 0);
+                    task.Complate(null, null, Obfuscator.Hidden.Text(78766), 0);
                 }
                 else
                 {
@@ -165,9 +165,9 @@ namespace Editor.Application.Online.Upload
                         {
                             using (CsvWriter csvWriter = new CsvWriter(streamWriter))
                             {
-                                csvWriter.WriteField(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78774));
-                                csvWriter.WriteField(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78782));
-                                csvWriter.WriteField(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78790));
+                                csvWriter.WriteField(Obfuscator.Hidden.Text(78774));
+                                csvWriter.WriteField(Obfuscator.Hidden.Text(78782));
+                                csvWriter.WriteField(Obfuscator.Hidden.Text(78790));
                                 csvWriter.NextRecord();
                                 if (this._errorItems != null)
                                 {
@@ -196,7 +196,7 @@ namespace Editor.Application.Online.Upload
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(78798), ex);
+                LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(78798), ex);
                 // Marking the task as cancelled makes the finally block report failure instead of
                 // success.
                 task.IsCancel = true;

@@ -94,8 +94,8 @@ namespace Editor.Application.Operate.ActionPanel
                 mAction.Button_WordEdit.Click += Button_WordEdit_Click;
                 mAction.Button_Image.Click += Button_Image_Click;
                 mAction.Button_Export.Click += Button_Export_Click;
-                mAction.comboBox_Search.SelectedValuePath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75651);
-                mAction.comboBox_Search.DisplayMemberPath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75605);
+                mAction.comboBox_Search.SelectedValuePath = Obfuscator.Hidden.Text(75651);
+                mAction.comboBox_Search.DisplayMemberPath = Obfuscator.Hidden.Text(75605);
                 mAction.comboBox_Search.ItemsSource = CommonDataSource.SeniorIosSearchSource;
                 // This assigns the object 0 to SelectedItem, not an index. Because the handler is
                 // attached only on the next line, whatever this does cannot trigger a search
@@ -506,7 +506,7 @@ namespace Editor.Application.Operate.ActionPanel
                 }
                 // Permanent deletion runs only after an explicit Yes. Any other answer leaves the
                 // items alone.
-                if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75681), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75692), MessageBoxButton.YesNo))
+                if (MessageBoxResult.Yes == MessageDialog.Show(Obfuscator.Hidden.Text(75681), Obfuscator.Hidden.Text(75692), MessageBoxButton.YesNo))
                 {
                     DeleteCommand.DeleteSeniorIos(key, uuids);
                 }
@@ -569,7 +569,7 @@ namespace Editor.Application.Operate.ActionPanel
                 {
                     return;
                 }
-                if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75700), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75716), MessageBoxButton.YesNo))
+                if (MessageBoxResult.Yes == MessageDialog.Show(Obfuscator.Hidden.Text(75700), Obfuscator.Hidden.Text(75716), MessageBoxButton.YesNo))
                 {
                     RestoreCommand.RestoreSeniorIos(key, uuids);
                 }
@@ -599,7 +599,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // A No cancels the action instead of uploading nothing.
                 if (uuids == null || uuids.Count == 0)
                 {
-                    if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75724), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75762), MessageBoxButton.YesNo))
+                    if (MessageBoxResult.Yes == MessageDialog.Show(Obfuscator.Hidden.Text(75724), Obfuscator.Hidden.Text(75762), MessageBoxButton.YesNo))
                     {
                         uuids = GetAllUuid();
                     }
@@ -795,7 +795,7 @@ namespace Editor.Application.Operate.ActionPanel
                 // group only after confirmation.
                 if (uuids == null || uuids.Count == 0)
                 {
-                    if (MessageBoxResult.Yes == MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75770), qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75808), MessageBoxButton.YesNo))
+                    if (MessageBoxResult.Yes == MessageDialog.Show(Obfuscator.Hidden.Text(75770), Obfuscator.Hidden.Text(75808), MessageBoxButton.YesNo))
                     {
                         uuids = GetAllUuid();
                     }
@@ -808,9 +808,9 @@ namespace Editor.Application.Operate.ActionPanel
                 dlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 // The default file name is the account name, a fixed word and the current time, so
                 // repeated exports do not overwrite each other by default.
-                dlg.FileName = $"{MainManager.CurrentUser.AccName}{qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75816)}{DateTime.Now.ToString(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75822))}";
-                dlg.DefaultExt = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75852); ;
-                dlg.Filter = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(75864);
+                dlg.FileName = $"{MainManager.CurrentUser.AccName}{Obfuscator.Hidden.Text(75816)}{DateTime.Now.ToString(Obfuscator.Hidden.Text(75822))}";
+                dlg.DefaultExt = Obfuscator.Hidden.Text(75852); ;
+                dlg.Filter = Obfuscator.Hidden.Text(75864);
                 // RestoreDirectory makes the dialog put the process's current directory back after
                 // closing, so later relative paths are not affected.
                 dlg.RestoreDirectory = true;

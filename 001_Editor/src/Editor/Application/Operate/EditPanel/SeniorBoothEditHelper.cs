@@ -30,7 +30,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// <summary>
 		/// Placeholder shown in every field while several records are selected.
 		/// </summary>
-		private readonly string NothingWords = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50052);
+		private readonly string NothingWords = Obfuscator.Hidden.Text(50052);
 
 		/// <summary>
 		/// The loaded record when exactly one is selected; otherwise null.
@@ -80,7 +80,7 @@ namespace Editor.Application.Operate.EditPanel
 
 		void Initialize()
 		{
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1356))
+			if (!Obfuscator.Hidden.Check(1356))
 			{
 				return;
 			}
@@ -157,8 +157,8 @@ namespace Editor.Application.Operate.EditPanel
 				mainControl.MouseLeftButtonDown += new MouseButtonEventHandler(OnMouseLeftButtonDown);
 
 				// 暂停状态
-				mainControl.ComboBox_Pause.SelectedValuePath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50068);
-				mainControl.ComboBox_Pause.DisplayMemberPath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50082);
+				mainControl.ComboBox_Pause.SelectedValuePath = Obfuscator.Hidden.Text(50068);
+				mainControl.ComboBox_Pause.DisplayMemberPath = Obfuscator.Hidden.Text(50082);
 				mainControl.ComboBox_Pause.ItemsSource = CommonDataSource.PauseSource;
 				// The panel starts with no pause selected. A null selection never triggers an
 				// edit.
@@ -198,7 +198,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// </summary>
 		void ComboBox_Pause_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1360))
+			if (!Obfuscator.Hidden.Check(1360))
 			{
 				return;
 			}
@@ -218,13 +218,13 @@ namespace Editor.Application.Operate.EditPanel
 					{
 						if (_TargetMode.Pause != value)
 						{
-							EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50094), value);
+							EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, Obfuscator.Hidden.Text(50094), value);
 						}
 
 					}
 					else
 					{
-						EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50108), value);
+						EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, Obfuscator.Hidden.Text(50108), value);
 					}
 
 				}
@@ -270,7 +270,7 @@ namespace Editor.Application.Operate.EditPanel
 
 		void OnFocusTask(LIFOTaskState aTaskState)
 		{
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1364))
+			if (!Obfuscator.Hidden.Check(1364))
 				return;
 			try
 			{
@@ -323,7 +323,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// </summary>
 		void LoadData(DBKey aDBKey)
 		{
-			if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1368))
+			if (!Obfuscator.Hidden.Check(1368))
 				return;
 			try
 			{
@@ -409,14 +409,14 @@ namespace Editor.Application.Operate.EditPanel
 					// callers. An empty list throws at the default branch, the error is logged,
 					// and "" is returned.
 					case 1:
-						result = Count + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50122) + aSelectedUuid[0].ToString();
+						result = Count + Obfuscator.Hidden.Text(50122) + aSelectedUuid[0].ToString();
 						break;
 					case 2:
-						result = Count + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50128) + aSelectedUuid[0].ToString() + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50134) + aSelectedUuid[1].ToString();
+						result = Count + Obfuscator.Hidden.Text(50128) + aSelectedUuid[0].ToString() + Obfuscator.Hidden.Text(50134) + aSelectedUuid[1].ToString();
 						break;
 					default:
 						Int32 mid = Count / 2;
-						result = Count + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50140) + aSelectedUuid[0].ToString() + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50146) + aSelectedUuid[mid].ToString() + qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50152) + aSelectedUuid[Count - 1].ToString();
+						result = Count + Obfuscator.Hidden.Text(50140) + aSelectedUuid[0].ToString() + Obfuscator.Hidden.Text(50146) + aSelectedUuid[mid].ToString() + Obfuscator.Hidden.Text(50152) + aSelectedUuid[Count - 1].ToString();
 						break;
 				}
 			}
@@ -433,7 +433,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// </summary>
 		void OnEditChanged(object sender, string propertyName)
 		{
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1372))
+			if (Obfuscator.Hidden.Check(1372))
 			{
 				try
 				{
@@ -453,7 +453,7 @@ namespace Editor.Application.Operate.EditPanel
 					// field is always sent for the whole selection.
 					if (_TargetMode != null)
 					{
-						if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50158))
+						if (proName == Obfuscator.Hidden.Text(50158))
 						{
 							if (_TargetMode.Title != value)
 							{
@@ -463,7 +463,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50172))
+						else if (proName == Obfuscator.Hidden.Text(50172))
 						{
 							if (_TargetMode.TargetUrl != value)
 							{
@@ -471,7 +471,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50194))
+						else if (proName == Obfuscator.Hidden.Text(50194))
 						{
 							if (_TargetMode.ShowUrl != value)
 							{
@@ -479,7 +479,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50212))
+						else if (proName == Obfuscator.Hidden.Text(50212))
 						{
 							if (_TargetMode.SubpathH11 != value)
 							{
@@ -487,7 +487,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50236))
+						else if (proName == Obfuscator.Hidden.Text(50236))
 						{
 							if (_TargetMode.SubpathText1 != value)
 							{
@@ -495,7 +495,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50264))
+						else if (proName == Obfuscator.Hidden.Text(50264))
 						{
 							if (_TargetMode.Pic1Img != value)
 							{
@@ -503,7 +503,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50282))
+						else if (proName == Obfuscator.Hidden.Text(50282))
 						{
 							if (_TargetMode.SubpathUrl1 != value)
 							{
@@ -511,7 +511,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50308))
+						else if (proName == Obfuscator.Hidden.Text(50308))
 						{
 							if (_TargetMode.SubpathH12 != value)
 							{
@@ -519,7 +519,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50332))
+						else if (proName == Obfuscator.Hidden.Text(50332))
 						{
 							if (_TargetMode.SubpathText2 != value)
 							{
@@ -527,7 +527,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50360))
+						else if (proName == Obfuscator.Hidden.Text(50360))
 						{
 							if (_TargetMode.Pic2Img != value)
 							{
@@ -535,7 +535,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50378))
+						else if (proName == Obfuscator.Hidden.Text(50378))
 						{
 							if (_TargetMode.SubpathUrl2 != value)
 							{
@@ -543,7 +543,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50404))
+						else if (proName == Obfuscator.Hidden.Text(50404))
 						{
 							if (_TargetMode.SubpathH13 != value)
 							{
@@ -551,7 +551,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50428))
+						else if (proName == Obfuscator.Hidden.Text(50428))
 						{
 							if (_TargetMode.SubpathText3 != value)
 							{
@@ -559,7 +559,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50456))
+						else if (proName == Obfuscator.Hidden.Text(50456))
 						{
 							if (_TargetMode.Pic3Img != value)
 							{
@@ -567,7 +567,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50474))
+						else if (proName == Obfuscator.Hidden.Text(50474))
 						{
 							if (_TargetMode.SubpathUrl3 != value)
 							{
@@ -578,7 +578,7 @@ namespace Editor.Application.Operate.EditPanel
 					}
 					else
 					{
-						if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50500))
+						if (proName == Obfuscator.Hidden.Text(50500))
 						{
 							if (_TargetModel.Title != value)
 							{
@@ -586,7 +586,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50514))
+						else if (proName == Obfuscator.Hidden.Text(50514))
 						{
 							if (_TargetModel.TargetUrl != value)
 							{
@@ -594,7 +594,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50536))
+						else if (proName == Obfuscator.Hidden.Text(50536))
 						{
 							if (_TargetModel.ShowUrl != value)
 							{
@@ -602,7 +602,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50554))
+						else if (proName == Obfuscator.Hidden.Text(50554))
 						{
 							if (_TargetModel.SubpathH11 != value)
 							{
@@ -610,7 +610,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50578))
+						else if (proName == Obfuscator.Hidden.Text(50578))
 						{
 							if (_TargetModel.SubpathText1 != value)
 							{
@@ -618,7 +618,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50606))
+						else if (proName == Obfuscator.Hidden.Text(50606))
 						{
 							if (_TargetModel.Pic1Img != value)
 							{
@@ -626,7 +626,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50624))
+						else if (proName == Obfuscator.Hidden.Text(50624))
 						{
 							if (_TargetModel.SubpathUrl1 != value)
 							{
@@ -634,7 +634,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50650))
+						else if (proName == Obfuscator.Hidden.Text(50650))
 						{
 							if (_TargetModel.SubpathH12 != value)
 							{
@@ -642,7 +642,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50674))
+						else if (proName == Obfuscator.Hidden.Text(50674))
 						{
 							if (_TargetModel.SubpathText2 != value)
 							{
@@ -650,7 +650,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50702))
+						else if (proName == Obfuscator.Hidden.Text(50702))
 						{
 							if (_TargetModel.Pic2Img != value)
 							{
@@ -658,7 +658,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50720))
+						else if (proName == Obfuscator.Hidden.Text(50720))
 						{
 							if (_TargetModel.SubpathUrl2 != value)
 							{
@@ -666,7 +666,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50746))
+						else if (proName == Obfuscator.Hidden.Text(50746))
 						{
 							if (_TargetModel.SubpathH13 != value)
 							{
@@ -674,7 +674,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50770))
+						else if (proName == Obfuscator.Hidden.Text(50770))
 						{
 							if (_TargetModel.SubpathText3 != value)
 							{
@@ -682,7 +682,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50798))
+						else if (proName == Obfuscator.Hidden.Text(50798))
 						{
 							if (_TargetModel.Pic3Img != value)
 							{
@@ -690,7 +690,7 @@ namespace Editor.Application.Operate.EditPanel
 								EditCommand.SeniorBooth_Edit(_CurrentKey, _SelectedUuids, proName, value);
 							}
 						}
-						else if (proName == qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50816))
+						else if (proName == Obfuscator.Hidden.Text(50816))
 						{
 							if (_TargetModel.SubpathUrl3 != value)
 							{
@@ -702,7 +702,7 @@ namespace Editor.Application.Operate.EditPanel
 				}
 				catch (Exception E)
 				{
-					LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(50842), E);
+					LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(50842), E);
 				}
 			}
 		}
@@ -782,7 +782,7 @@ namespace Editor.Application.Operate.EditPanel
 		/// <param name="aModel"></param>
 		void GetErrorData(MSeniorBooth aModel)
 		{
-			if (qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1376))
+			if (Obfuscator.Hidden.Check(1376))
 			{
 				try
 				{
@@ -839,7 +839,7 @@ namespace Editor.Application.Operate.EditPanel
 			{
 				InvokeHelper.Invoke(mainControl, () =>
 				{
-					if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1380))
+					if (!Obfuscator.Hidden.Check(1380))
 					{
 						return;
 					}
@@ -920,7 +920,7 @@ namespace Editor.Application.Operate.EditPanel
 			{
 				InvokeHelper.Invoke(mainControl, () =>
 				{
-					if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(1384))
+					if (!Obfuscator.Hidden.Check(1384))
 					{
 						return;
 					}
@@ -1003,7 +1003,7 @@ namespace Editor.Application.Operate.EditPanel
 			{
 				InvokeHelper.Invoke(mainControl, () =>
 				{
-					if (!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(5724))
+					if (!Obfuscator.Hidden.Check(5724))
 					{
 						return;
 					}
@@ -1132,7 +1132,7 @@ namespace Editor.Application.Operate.EditPanel
 					}
 					catch (Exception E)
 					{
-						LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(154912), E);
+						LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(154912), E);
 					}
 				}, DispatcherPriority.Normal);
 			}

@@ -26,7 +26,7 @@ namespace Editor.Application.Operate.TemplateControls
 		}
 
 		public void InitControl(DBKey aKey, Window aOwner) {
-			if(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(564)) {
+			if(Obfuscator.Hidden.Check(564)) {
 				mKey = aKey;
 				mOwner = aOwner;
 
@@ -92,7 +92,7 @@ namespace Editor.Application.Operate.TemplateControls
 
 				return _Model;
 			} catch(Exception ex) {
-				LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31264), ex);
+				LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(31264), ex);
 				// Any failure while reading the boxes yields null rather than a partial model, so
 				// callers must check for null.
 				return null;

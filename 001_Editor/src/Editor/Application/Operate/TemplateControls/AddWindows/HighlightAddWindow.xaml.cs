@@ -288,8 +288,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 if (MyParents == null
                     || MyParents.Count == 0)
                 {
-                    MessageDialog.Show(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(35124),
-                        qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(35148), MessageBoxButton.OK);
+                    MessageDialog.Show(Obfuscator.Hidden.Text(35124),
+                        Obfuscator.Hidden.Text(35148), MessageBoxButton.OK);
                     return;
                 }
                 var highlight = MyControl.GetDataModel();

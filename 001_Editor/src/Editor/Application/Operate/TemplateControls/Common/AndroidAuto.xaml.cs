@@ -25,7 +25,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 		///  窗口初始化
 		/// </summary>
 		public void InitControl(DBKey aKey) {
-			if(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(568)) {
+			if(Obfuscator.Hidden.Check(568)) {
 				try {
 					// The key is stored before RefreshView runs, because the library lookup reads
 					// mKey.
@@ -38,11 +38,11 @@ namespace Editor.Application.Operate.TemplateControls.Common
 					TextBox_Detail.IsReadOnly = true;
 					Button_Refresh.Click += Button_Refresh_Click;
 
-					ComboBox_Channel.SelectedValuePath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31430);
-					ComboBox_Channel.DisplayMemberPath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31444);
+					ComboBox_Channel.SelectedValuePath = Obfuscator.Hidden.Text(31430);
+					ComboBox_Channel.DisplayMemberPath = Obfuscator.Hidden.Text(31444);
 
-					ComboBox_App.SelectedValuePath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31456);
-					ComboBox_App.DisplayMemberPath = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31470);
+					ComboBox_App.SelectedValuePath = Obfuscator.Hidden.Text(31456);
+					ComboBox_App.DisplayMemberPath = Obfuscator.Hidden.Text(31470);
 					// App selection refills the channel list, and channel selection fills the text
 					// fields, so both handlers are wired before the first RefreshView.
 					ComboBox_App.SelectionChanged += ComboBox_App_SelectionChanged;
@@ -50,7 +50,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 
 					RefreshView();
 				} catch(Exception ex) {
-					LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31482), ex);
+					LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(31482), ex);
 				}
 			}
 		}
@@ -62,7 +62,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 			// Runs through InvokeHelper because Button_Refresh_Click calls this from a thread-pool
 			// thread.
 			InvokeHelper.Invoke(ComboBox_App, () => {
-				if(!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(580)) {
+				if(!Obfuscator.Hidden.Check(580)) {
 					return;
 				}
 
@@ -89,7 +89,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 						ComboBox_App.SelectedIndex = 0;
 					}
 				} catch(Exception ex) {
-					LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31888), ex);
+					LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(31888), ex);
 				}
 			});
 		}
@@ -123,7 +123,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 				model.Package = channelModel;
 				return model;
 			} catch(Exception ex) {
-				LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31508), ex);
+				LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(31508), ex);
 				return null;
 			}
 		}
@@ -135,7 +135,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 				ComboBox_App.IsEnabled = false;
 				ComboBox_Channel.IsEnabled = false;
 				Button_Refresh.IsEnabled = false;
-				Button_Refresh.Content = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31536);
+				Button_Refresh.Content = Obfuscator.Hidden.Text(31536);
 
 				// Load runs off the UI thread; RefreshView then marshals its UI updates back.
 				ThreadPool.QueueUserWorkItem((arg) => {
@@ -151,17 +151,17 @@ namespace Editor.Application.Operate.TemplateControls.Common
 							ComboBox_App.IsEnabled = true;
 							ComboBox_Channel.IsEnabled = true;
 							Button_Refresh.IsEnabled = true;
-							Button_Refresh.Content = qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31912);
+							Button_Refresh.Content = Obfuscator.Hidden.Text(31912);
 						});
 					}
 				});
 			} catch(Exception ex) {
-				LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31552), ex);
+				LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(31552), ex);
 			}
 		}
 
 		void ComboBox_Channel_SelectionChanged(object sender, SelectionChangedEventArgs e) {
-			if(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(572)) {
+			if(Obfuscator.Hidden.Check(572)) {
 				try {
 					// Both lists must have a selection; while either is cleared during a refresh,
 					// the shown values are left as they are.
@@ -176,13 +176,13 @@ namespace Editor.Application.Operate.TemplateControls.Common
 						TextBox_Detail.Text = channel.channelDetail;
 					}
 				} catch(Exception ex) {
-					LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31596), ex);
+					LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(31596), ex);
 				}
 			}
 		}
 
 		void ComboBox_App_SelectionChanged(object sender, SelectionChangedEventArgs e) {
-			if(!qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.Qhe4OfkU9eH(576)) {
+			if(!Obfuscator.Hidden.Check(576)) {
 				return;
 			}
 
@@ -207,7 +207,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 					}
 				}
 			} catch(Exception ex) {
-				LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31666), ex);
+				LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(31666), ex);
 			}
 		}
 	}

@@ -52,7 +52,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 				HttpUrlItem_Download.InitControl(aKey, aOwner);
 				HttpUrlItem_Detail.InitControl(aKey, aOwner);
 			} catch(Exception ex) {
-				LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31928), ex);
+				LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(31928), ex);
 			}
 		}
 
@@ -69,7 +69,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
 					DetailUrl = HttpUrlItem_Detail.GetUrl()
 				};
 			} catch(Exception ex) {
-				LogHelper.Log.Print.Error(qUirGUKFYBLL0lwdRZ.aib9kWEU9k7TIgyaqy.jsp4OmhFN81(31954), ex);
+				LogHelper.Log.Print.Error(Obfuscator.Hidden.Text(31954), ex);
 				return null;
 			}
 		}
