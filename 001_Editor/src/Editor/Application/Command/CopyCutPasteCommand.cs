@@ -589,7 +589,7 @@ namespace Editor.Application.Command
             }
         }
 
-#if false // repeat of the Idea copy worker, cut and paste in CopyCutPasteCommand.2.cs (complate, CutIdea, PasteIdea), built there
+#if false // repeat of the Idea copy worker, cut and paste in CopyCutPasteCommand.AndroidIosIdea.cs (complate, CutIdea, PasteIdea), built there
         static void CreativeCopyWorkEvent(TaskCommand task, Object[] state)
         {
             // While the offline database path is active, this returns before the cancel check and

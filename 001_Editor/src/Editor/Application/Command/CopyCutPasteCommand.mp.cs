@@ -6,7 +6,7 @@ namespace Editor.Application.Command
     {
         /// <summary>
         /// What the compiler keeps for the empty UI callbacks ("() => { }", as SublinkWork_Copy
-        /// passes) of the copy and cut workers in CopyCutPasteCommand1.cs: one delegate a kind.
+        /// passes) of the copy and cut workers in CopyCutPasteCommand.AndroidGoldenImgLink.cs: one delegate a kind.
         /// </summary>
         private sealed class mp
         {

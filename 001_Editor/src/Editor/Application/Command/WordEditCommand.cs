@@ -477,7 +477,7 @@ namespace Editor.Application.Command
             }
         }
 
-#if false // repeat of WordKeywordReplace in WordEditCommand.2.cs, built there
+#if false // repeat of WordKeywordReplace in WordEditCommand.KeywordIdeaAndroid.cs, built there
         /// <summary>
         /// This method logs with EDataType.WordEdit and gets its command name from the string table
         /// instead of a literal.

@@ -14,7 +14,7 @@ namespace Editor.Application.Command
     /// </summary>
     public partial class WordEditCommand
     {
-#if false // repeat of the Android word edits in WordEditCommand.2.cs (WordAndroid*), built there
+#if false // repeat of the Android word edits in WordEditCommand.KeywordIdeaAndroid.cs (WordAndroid*), built there
         /// <summary>
         /// 插入的任务委托
         /// </summary>
