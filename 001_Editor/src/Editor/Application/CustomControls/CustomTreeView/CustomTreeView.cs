@@ -152,7 +152,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
             return default(T);
         }
@@ -169,7 +169,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
                 return default(T);
             }
         }
@@ -201,7 +201,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -213,7 +213,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -243,7 +243,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -261,7 +261,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -277,7 +277,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -289,7 +289,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -320,7 +320,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -362,7 +362,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -391,7 +391,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -405,7 +405,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
         {
             int resupost = 0;
 
-            InvokeHelper.InvokeOnCheck((DispatcherObject)this, () =>
+            InvokeHelper.InvokeOnCheck(this, () =>
             {
                 try
                 {
@@ -434,7 +434,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Log.Print.Error((object)ex);
+                    LogHelper.Log.Print.Error(ex);
                     resupost = 0;
                 }
             }, DispatcherPriority.Normal);
@@ -452,7 +452,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
                 return 0;
             }
         }
@@ -464,7 +464,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
         {
             bool resu = false;
 
-            InvokeHelper.InvokeOnCheck((DispatcherObject)this, () =>
+            InvokeHelper.InvokeOnCheck(this, () =>
             {
                 try
                 {
@@ -475,7 +475,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Log.Print.Error((object)ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }, DispatcherPriority.Normal);
 
@@ -488,7 +488,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
         private bool CheckMouseDown()
         {
             bool resu = false;
-            InvokeHelper.InvokeOnCheck((DispatcherObject)this, () =>
+            InvokeHelper.InvokeOnCheck(this, () =>
             {
                 try
                 {
@@ -499,7 +499,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Log.Print.Error((object)ex);
+                    LogHelper.Log.Print.Error(ex);
                 }
             }, DispatcherPriority.Normal);
 
@@ -550,7 +550,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -573,7 +573,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -595,7 +595,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -613,14 +613,14 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 this.startIndex = 0;
                 if (this.MScrollBar == null)
                     return;
-                InvokeHelper.Invoke((DispatcherObject)this, () =>
+                InvokeHelper.Invoke(this, () =>
                 {
                     MScrollBar.Value = 0.0;
                 }, DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -636,7 +636,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -649,7 +649,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -663,11 +663,11 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 // Every refresh bumps the generation counter, so any load still in flight sees
                 // that it is stale and drops its result.
                 ++this.dataRoomNo;
-                ThreadPool.QueueUserWorkItem(new WaitCallback(this.UpdateControlsValue), (object)this.dataRoomNo);
+                ThreadPool.QueueUserWorkItem(new WaitCallback(this.UpdateControlsValue), this.dataRoomNo);
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -700,14 +700,14 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     if (records != null)
                     {
                         ObservableCollection<object> sources = null;
-                        this.Dispatcher.Invoke((Delegate)new Action(() =>
+                        this.Dispatcher.Invoke(new Action(() =>
                         {
                             sources = this.ItemsSource as ObservableCollection<object>;
                             // On the first load the fetched collection itself becomes the source,
                             // and no resizing is needed.
                             if (this.ItemsSource == null)
                             {
-                                this.ItemsSource = (System.Collections.IEnumerable)records;
+                                this.ItemsSource = records;
                                 sources = (this.ItemsSource as ObservableCollection<object>);
                                 return;
                             }
@@ -721,18 +721,18 @@ namespace Editor.Application.CustomControls.CustomTreeView
                             if (a < 0)
                                 for (int index = sources.Count; index < records.Count; ++index)
                                     sources.Add(records[index]);
-                        }), new object[0]);
+                        }));
                         if (_state != this.dataRoomNo)
                             return;
                         for (int index = 0; index < records.Count; ++index)
                         {
                             this.TreeCopyItem(sources[index], records[index]);
                         }
-                        this.Dispatcher.Invoke((Delegate)new Action(() =>
+                        this.Dispatcher.Invoke(new Action(() =>
                         {
                             this.RefreshSelectItemState();
                             this.RefreshExpandItemState();
-                        }), new object[0]);
+                        }));
                     }
                 }
                 // Yields briefly and pumps pending UI work so the updated rows are drawn.
@@ -741,7 +741,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -751,7 +751,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             {
                 if (this.MScrollBar == null)
                     return;
-                InvokeHelper.Invoke((DispatcherObject)this.MScrollBar, (Action)(() =>
+                InvokeHelper.Invoke(this.MScrollBar, () =>
                 {
                     // Visible rows = floor((height - header) / RowHeight). For example, 260 px at
                     // 25 px per row gives 10 rows. The count is clamped at 0 for tiny sizes.
@@ -774,11 +774,11 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     if (MScrollBar.IsEnabled)
                         return;
                     MScrollBar.Value = 0.0;
-                }), DispatcherPriority.Normal);
+                }, DispatcherPriority.Normal);
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

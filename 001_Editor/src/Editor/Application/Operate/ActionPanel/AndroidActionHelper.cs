@@ -529,11 +529,11 @@ public class AndroidActionHelper
       {
         // Counts may be reported from a non-UI thread, so the text update is handed to the
         // control's dispatcher.
-        InvokeHelper.Invoke((DispatcherObject) this.Control, (Action) (() =>
+        InvokeHelper.Invoke(this.Control, () =>
         {
           this.Control.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
           this.Control.RecordCount.RecordCountTextStr = aRecordCount.ToString();
-        }), DispatcherPriority.Normal);
+        }, DispatcherPriority.Normal);
       }
       catch (Exception ex)
       {

@@ -955,11 +955,11 @@ namespace Editor.Application.Operate.ActionPanel
             {
                 // Can be called from a non-UI thread; InvokeHelper runs the text updates on the
                 // control's dispatcher.
-                InvokeHelper.Invoke(this.control, (Action)(() =>
+                InvokeHelper.Invoke(this.control, () =>
                 {
                     this.control.RecordCount.SelectedCountTextStr = aSelectCount.ToString();
                     this.control.RecordCount.RecordCountTextStr = aRecordCount.ToString();
-                }));
+                });
             }
             catch (Exception e)
             {

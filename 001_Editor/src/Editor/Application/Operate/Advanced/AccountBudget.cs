@@ -74,7 +74,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -134,7 +134,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -151,7 +151,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -163,7 +163,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
 
@@ -181,7 +181,7 @@ namespace Editor.Application.Operate.Advanced
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error((object)ex);
+                LogHelper.Log.Print.Error(ex);
             }
         }
     }

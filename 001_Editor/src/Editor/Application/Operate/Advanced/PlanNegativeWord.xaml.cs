@@ -397,10 +397,10 @@ namespace Editor.Application.Operate.Advanced
                     }
                     // Setting Text fires TextChanged, which rebuilds the dictionaries from the
                     // loaded words once the window is loaded.
-                    InvokeHelper.Invoke(this, (Action)(() =>
+                    InvokeHelper.Invoke(this, () =>
                     {
                         TextEditor_Negative.Text = _Negativesb.ToString();
-                    }), DispatcherPriority.Normal);
+                    }, DispatcherPriority.Normal);
                 }
                 if (this.sameExactNegativeList != null && this.sameExactNegativeList.Count > 0)
                 {
@@ -409,10 +409,10 @@ namespace Editor.Application.Operate.Advanced
                     {
                         _ExactNegativesb.AppendLine(Editor.BLL.Factory.NegativeWordFactory.GetNegativeWord(dbkey, item));
                     }
-                    InvokeHelper.Invoke(this, (Action)(() =>
+                    InvokeHelper.Invoke(this, () =>
                     {
                         TextEditor_ExactNegative.Text = _ExactNegativesb.ToString();
-                    }), DispatcherPriority.Normal);
+                    }, DispatcherPriority.Normal);
                 }
             }
             catch (Exception ex)
