@@ -109,8 +109,7 @@ namespace Editor.Application.Operate.Advanced
 
                     if (item.IsChecked == null)
                     {
-                        List<long> lst = new List<long>();
-                        lst = Travel(item);
+                        List<long> lst = Travel(item);
                         if (lst != null && lst.Count > 0)
                         {
                             rst.AddRange(lst);
@@ -194,8 +193,7 @@ namespace Editor.Application.Operate.Advanced
                     if (RegionDataSource.AreaProvinceDic.ContainsKey(item.areaname) && item.arealevel == 0)
                     {
                         _ProvinceName = RegionDataSource.AreaProvinceDic[item.areaname];
-                        List<Domain.Common.RegionItem> PL = new List<RegionItem>();
-                        PL = list.FindAll(c => _ProvinceName.Contains(c.areaname) && c.arealevel == 0);
+                        List<Domain.Common.RegionItem> PL = list.FindAll(c => _ProvinceName.Contains(c.areaname) && c.arealevel == 0);
                         if (PL != null && PL.Count > 0)
                         {
                             int row = 0;
@@ -460,8 +458,7 @@ namespace Editor.Application.Operate.Advanced
                             rst.Add(item.Areacode);
                             continue;
                         }
-                        List<long> lt = new List<long>();
-                        lt = Travel(item);
+                        List<long> lt = Travel(item);
                         if (lt != null && lt.Count > 0)
                         {
 

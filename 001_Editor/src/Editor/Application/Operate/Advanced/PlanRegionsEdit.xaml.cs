@@ -831,12 +831,11 @@ namespace Editor.Application.Operate.Advanced
                     // districts.
                     foreach (var item in _AllRegions.Child)
                     {
-                        List<long> _itemLeaf = new List<long>();
                         if (item.IsChecked == true && (item.Child == null || item.Child.Count == 0))
                         {
                             regionLeaf.Add(item.Areacode);
                         }
-                        _itemLeaf = GetRegionLeaf(item);
+                        List<long> _itemLeaf = GetRegionLeaf(item);
                         if (_itemLeaf != null && _itemLeaf.Count > 0)
                         {
                             regionLeaf.AddRange(_itemLeaf);
@@ -992,8 +991,7 @@ namespace Editor.Application.Operate.Advanced
                     }
                     if(c.IsChecked == null)
                     {
-                        var _regionChild = new List<long>();
-                        _regionChild = GetRegionLeaf(c);
+                        var _regionChild = GetRegionLeaf(c);
                         if (_regionChild != null && _regionChild.Count >0)
                         {
                             region.AddRange(_regionChild);
