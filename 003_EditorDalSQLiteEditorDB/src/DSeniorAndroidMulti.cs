@@ -34,7 +34,6 @@ namespace Editor.DalSQLite.EditorDB
             }
             else
             {
-                SQLText = new StringBuilder();
                 // SQLite treats "replace into" as delete-then-insert. A row that clashes with the
                 // new one on a primary key or unique constraint is removed first, so saving the
                 // same record again overwrites it instead of failing.
