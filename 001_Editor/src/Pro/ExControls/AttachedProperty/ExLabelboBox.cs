@@ -126,8 +126,8 @@ namespace Pro.ExControls.AttachedProperty
                     // rather than stretched.
                     double width = Pro.Common.Tools.MyMeasure.MeasureTextWidth(GetDefaultText(cmb), cmb.FontSize, cmb.FontFamily.ToString());
                     // Absolute viewport starts 8 units in from the left edge; height follows
-                    // cmb.Height, which is NaN when unset.
-                    bsh.Viewport = new Rect(8, 0, width, cmb.Height);                    
+                    // cmb.Height, or ActualHeight when Height is unset (NaN).
+                    bsh.Viewport = new Rect(8, 0, width, double.IsNaN(cmb.Height) ? cmb.ActualHeight : cmb.Height);                    
                     
                     cmb.Background = bsh;
                 }

@@ -105,9 +105,9 @@ namespace Pro.ExControls.AttachedProperty
                 Thickness margin = GetDefaultTextMargin(a);
                 //规定宽度为实际显示文本的宽度
                 var w = MyMeasure.MeasureTextWidth(GetDefaultText(a), a.FontSize, a.FontFamily.ToString());
-                // The box's Height is used, so a box sized only by layout, with Height NaN, gets a
-                // NaN viewport height.
-                visualBrush.Viewport = new Rect(margin.Left, margin.Top, w, a.Height);
+                // The box's Height is used, or its ActualHeight for a box sized only by layout, with
+                // Height NaN.
+                visualBrush.Viewport = new Rect(margin.Left, margin.Top, w, double.IsNaN(a.Height) ? a.ActualHeight : a.Height);
                 a.Background = visualBrush;
             }
             else
