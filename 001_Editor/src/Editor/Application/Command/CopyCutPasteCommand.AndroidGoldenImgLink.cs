@@ -43,7 +43,7 @@ namespace Editor.Application.Command
 					}
 					// true means success. The false branch below means the paste ran but reported
 					// failure, which differs from the null used for cancel and exceptions.
-					command.Complate(true, (object)null, Obfuscator.Hidden.Text(117784), 0);
+					command.Complate(true, null, Obfuscator.Hidden.Text(117784), 0);
 				}
 				else
 				{
@@ -101,17 +101,14 @@ namespace Editor.Application.Command
 				// the uuids are stored.
 				_ = args[2];
 				System.Windows.Application current = System.Windows.Application.Current;
-				// The delegate is built once and cached in a static field, so later copies reuse
-				// the same instance.
-				object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apu ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apu = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arc);
-				// The cached action runs through the WPF dispatcher. It completes before SetData,
+				// The empty action runs through the WPF dispatcher. It completes before SetData,
 				// because InvokeHelper.Invoke is given the Application to marshal onto the UI
 				// thread.
-				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+				InvokeHelper.Invoke(current, () => { }, System.Windows.Threading.DispatcherPriority.Normal);
 				// The clipboard holds only the source key, the uuids, the data kind and the Copy
 				// mark. Paste later reads the rows from the source by these ids.
 				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.SeniorAndroid, dbKey, uuids);
-				command.Complate(true, (object)null, Obfuscator.Hidden.Text(117832), 0);
+				command.Complate(true, null, Obfuscator.Hidden.Text(117832), 0);
 			}
 			catch (System.Exception ex)
 			{
@@ -152,12 +149,11 @@ namespace Editor.Application.Command
 					System.Collections.Generic.List<long> uuids = args[1] as System.Collections.Generic.List<long>;
 					_ = args[2];
 					System.Windows.Application current = System.Windows.Application.Current;
-					object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apv ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apv = Editor.Application.Command.CopyCutPasteCommand.mp.aph.ard);
-					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+					InvokeHelper.Invoke(current, () => { }, System.Windows.Threading.DispatcherPriority.Normal);
 					// A cut only marks the selection here. The source rows stay in place until a
 					// paste of this data succeeds.
 					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.SeniorAndroid, dbKey, uuids);
-					command.Complate(true, (object)null, Obfuscator.Hidden.Text(117872), 0);
+					command.Complate(true, null, Obfuscator.Hidden.Text(117872), 0);
 				}
 				catch (System.Exception ex)
 				{
@@ -211,7 +207,7 @@ namespace Editor.Application.Command
 						{
 							Editor.Domain.Common.CopyCutPasteHelper.Clear();
 						}
-						command.Complate(true, (object)null, Obfuscator.Hidden.Text(117912), 0);
+						command.Complate(true, null, Obfuscator.Hidden.Text(117912), 0);
 					}
 					else
 					{
@@ -257,12 +253,9 @@ namespace Editor.Application.Command
 				System.Collections.Generic.List<long> uuids = args[1] as System.Collections.Generic.List<long>;
 				_ = args[2];
 				System.Windows.Application current = System.Windows.Application.Current;
-				// Each data kind uses its own cached delegate field, so these fields must not be
-				// shared between kinds.
-				object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apw ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apw = Editor.Application.Command.CopyCutPasteCommand.mp.aph.are);
-				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+				InvokeHelper.Invoke(current, () => { }, System.Windows.Threading.DispatcherPriority.Normal);
 				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.SeniorImgLink, dbKey, uuids);
-				command.Complate(true, (object)null, Obfuscator.Hidden.Text(117960), 0);
+				command.Complate(true, null, Obfuscator.Hidden.Text(117960), 0);
 			}
 			catch (System.Exception ex)
 			{
@@ -301,12 +294,11 @@ namespace Editor.Application.Command
 					System.Collections.Generic.List<long> uuids = args[1] as System.Collections.Generic.List<long>;
 					_ = args[2];
 					System.Windows.Application current = System.Windows.Application.Current;
-					object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apx ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apx = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arf);
-					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+					InvokeHelper.Invoke(current, () => { }, System.Windows.Threading.DispatcherPriority.Normal);
 					// The ImgLink data is marked as Cut. Pasting it later clears the clipboard on
 					// success.
 					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.SeniorImgLink, dbKey, uuids);
-					command.Complate(true, (object)null, Obfuscator.Hidden.Text(118000), 0);
+					command.Complate(true, null, Obfuscator.Hidden.Text(118000), 0);
 				}
 				catch (System.Exception ex)
 				{
@@ -357,7 +349,7 @@ namespace Editor.Application.Command
 					{
 						Editor.Domain.Common.CopyCutPasteHelper.Clear();
 					}
-					command.Complate(true, (object)null, Obfuscator.Hidden.Text(118040), 0);
+					command.Complate(true, null, Obfuscator.Hidden.Text(118040), 0);
 				}
 				else
 				{
@@ -401,11 +393,9 @@ namespace Editor.Application.Command
 					System.Collections.Generic.List<long> uuids = args[1] as System.Collections.Generic.List<long>;
 					_ = args[2];
 					System.Windows.Application current = System.Windows.Application.Current;
-					// The delegate is built once and cached in its own field for the Golden copy.
-					object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apy ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apy = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arg);
-					InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+					InvokeHelper.Invoke(current, () => { }, System.Windows.Threading.DispatcherPriority.Normal);
 					Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Copy, Editor.Domain.CommEnum.EDataType.SeniorGolden, dbKey, uuids);
-					command.Complate(true, (object)null, Obfuscator.Hidden.Text(118088), 0);
+					command.Complate(true, null, Obfuscator.Hidden.Text(118088), 0);
 				}
 				catch (System.Exception ex)
 				{
@@ -446,11 +436,9 @@ namespace Editor.Application.Command
 				System.Collections.Generic.List<long> uuids = args[1] as System.Collections.Generic.List<long>;
 				_ = args[2];
 				System.Windows.Application current = System.Windows.Application.Current;
-				// The delegate is built once and cached in its own field for the Golden cut.
-				object obj = Editor.Application.Command.CopyCutPasteCommand.mp.apz ?? (Editor.Application.Command.CopyCutPasteCommand.mp.apz = Editor.Application.Command.CopyCutPasteCommand.mp.aph.arh);
-				InvokeHelper.Invoke(current, (System.Action)obj, System.Windows.Threading.DispatcherPriority.Normal);
+				InvokeHelper.Invoke(current, () => { }, System.Windows.Threading.DispatcherPriority.Normal);
 				Editor.Domain.Common.CopyCutPasteHelper.SetData(Editor.Domain.Common.CopyCutPasteType.Cut, Editor.Domain.CommEnum.EDataType.SeniorGolden, dbKey, uuids);
-				command.Complate(true, (object)null, Obfuscator.Hidden.Text(118128), 0);
+				command.Complate(true, null, Obfuscator.Hidden.Text(118128), 0);
 			}
 			catch (System.Exception ex)
 			{
@@ -499,7 +487,7 @@ namespace Editor.Application.Command
 						{
 							Editor.Domain.Common.CopyCutPasteHelper.Clear();
 						}
-						command.Complate(true, (object)null, Obfuscator.Hidden.Text(118168), 0);
+						command.Complate(true, null, Obfuscator.Hidden.Text(118168), 0);
 					}
 					else
 					{
