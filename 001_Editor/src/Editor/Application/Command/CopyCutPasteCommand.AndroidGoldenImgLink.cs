@@ -17,7 +17,7 @@ namespace Editor.Application.Command
 				// run as cancelled rather than succeeded or failed.
 				if (command.IsCancel)
 				{
-					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117776), 0);
+					command.Complate(null, null, Obfuscator.Hidden.Text(117776), 0);
 					return;
 				}
 				// The args must be in the order ShowDialog passed them: key, uuid list, model. The
@@ -47,7 +47,7 @@ namespace Editor.Application.Command
 				}
 				else
 				{
-					command.Complate(false, (object)null, Obfuscator.Hidden.Text(117792), 0);
+					command.Complate(false, null, Obfuscator.Hidden.Text(117792), 0);
 				}
 			}
 			catch (System.Exception ex)
@@ -55,7 +55,7 @@ namespace Editor.Application.Command
 				// Every exception is logged and still completes the command, so the progress
 				// dialog is not left waiting.
 				LogHelper.Log.Print.Error(ex);
-				command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117800), 0);
+				command.Complate(null, null, Obfuscator.Hidden.Text(117800), 0);
 			}
 		}
 
@@ -92,7 +92,7 @@ namespace Editor.Application.Command
 			{
 				if (command.IsCancel)
 				{
-					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117824), 0);
+					command.Complate(null, null, Obfuscator.Hidden.Text(117824), 0);
 					return;
 				}
 				Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -113,7 +113,7 @@ namespace Editor.Application.Command
 			catch (System.Exception ex)
 			{
 				LogHelper.Log.Print.Error(ex);
-				command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117840), 0);
+				command.Complate(null, null, Obfuscator.Hidden.Text(117840), 0);
 			}
 		}
 
@@ -142,7 +142,7 @@ namespace Editor.Application.Command
 				{
 					if (command.IsCancel)
 					{
-						command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117864), 0);
+						command.Complate(null, null, Obfuscator.Hidden.Text(117864), 0);
 						return;
 					}
 					Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -158,7 +158,7 @@ namespace Editor.Application.Command
 				catch (System.Exception ex)
 				{
 					LogHelper.Log.Print.Error(ex);
-					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117880), 0);
+					command.Complate(null, null, Obfuscator.Hidden.Text(117880), 0);
 				}
 			}
 		}
@@ -188,7 +188,7 @@ namespace Editor.Application.Command
 				{
 					if (command.IsCancel)
 					{
-						command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117904), 0);
+						command.Complate(null, null, Obfuscator.Hidden.Text(117904), 0);
 						return;
 					}
 					Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -211,13 +211,13 @@ namespace Editor.Application.Command
 					}
 					else
 					{
-						command.Complate(false, (object)null, Obfuscator.Hidden.Text(117920), 0);
+						command.Complate(false, null, Obfuscator.Hidden.Text(117920), 0);
 					}
 				}
 				catch (System.Exception ex)
 				{
 					LogHelper.Log.Print.Error(ex);
-					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117928), 0);
+					command.Complate(null, null, Obfuscator.Hidden.Text(117928), 0);
 				}
 			}
 		}
@@ -246,7 +246,7 @@ namespace Editor.Application.Command
 			{
 				if (command.IsCancel)
 				{
-					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117952), 0);
+					command.Complate(null, null, Obfuscator.Hidden.Text(117952), 0);
 					return;
 				}
 				Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -260,7 +260,7 @@ namespace Editor.Application.Command
 			catch (System.Exception ex)
 			{
 				LogHelper.Log.Print.Error(ex);
-				command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117968), 0);
+				command.Complate(null, null, Obfuscator.Hidden.Text(117968), 0);
 			}
 		}
 
@@ -287,7 +287,7 @@ namespace Editor.Application.Command
 				{
 					if (command.IsCancel)
 					{
-						command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(117992), 0);
+						command.Complate(null, null, Obfuscator.Hidden.Text(117992), 0);
 						return;
 					}
 					Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -303,7 +303,7 @@ namespace Editor.Application.Command
 				catch (System.Exception ex)
 				{
 					LogHelper.Log.Print.Error(ex);
-					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118008), 0);
+					command.Complate(null, null, Obfuscator.Hidden.Text(118008), 0);
 				}
 			}
 		}
@@ -332,7 +332,7 @@ namespace Editor.Application.Command
 			{
 				if (command.IsCancel)
 				{
-					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118032), 0);
+					command.Complate(null, null, Obfuscator.Hidden.Text(118032), 0);
 					return;
 				}
 				Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -353,13 +353,13 @@ namespace Editor.Application.Command
 				}
 				else
 				{
-					command.Complate(false, (object)null, Obfuscator.Hidden.Text(118048), 0);
+					command.Complate(false, null, Obfuscator.Hidden.Text(118048), 0);
 				}
 			}
 			catch (System.Exception ex)
 			{
 				LogHelper.Log.Print.Error(ex);
-				command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118056), 0);
+				command.Complate(null, null, Obfuscator.Hidden.Text(118056), 0);
 			}
 		}
 
@@ -386,7 +386,7 @@ namespace Editor.Application.Command
 				{
 					if (command.IsCancel)
 					{
-						command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118080), 0);
+						command.Complate(null, null, Obfuscator.Hidden.Text(118080), 0);
 						return;
 					}
 					Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -400,7 +400,7 @@ namespace Editor.Application.Command
 				catch (System.Exception ex)
 				{
 					LogHelper.Log.Print.Error(ex);
-					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118096), 0);
+					command.Complate(null, null, Obfuscator.Hidden.Text(118096), 0);
 				}
 			}
 		}
@@ -429,7 +429,7 @@ namespace Editor.Application.Command
 			{
 				if (command.IsCancel)
 				{
-					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118120), 0);
+					command.Complate(null, null, Obfuscator.Hidden.Text(118120), 0);
 					return;
 				}
 				Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -443,7 +443,7 @@ namespace Editor.Application.Command
 			catch (System.Exception ex)
 			{
 				LogHelper.Log.Print.Error(ex);
-				command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118136), 0);
+				command.Complate(null, null, Obfuscator.Hidden.Text(118136), 0);
 			}
 		}
 
@@ -470,7 +470,7 @@ namespace Editor.Application.Command
 				{
 					if (command.IsCancel)
 					{
-						command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118160), 0);
+						command.Complate(null, null, Obfuscator.Hidden.Text(118160), 0);
 						return;
 					}
 					Editor.Domain.Common.DBKey dbKey = args[0] as Editor.Domain.Common.DBKey;
@@ -491,13 +491,13 @@ namespace Editor.Application.Command
 					}
 					else
 					{
-						command.Complate(false, (object)null, Obfuscator.Hidden.Text(118176), 0);
+						command.Complate(false, null, Obfuscator.Hidden.Text(118176), 0);
 					}
 				}
 				catch (System.Exception ex)
 				{
 					LogHelper.Log.Print.Error(ex);
-					command.Complate(default(bool?), (object)null, Obfuscator.Hidden.Text(118184), 0);
+					command.Complate(null, null, Obfuscator.Hidden.Text(118184), 0);
 				}
 			}
 		}

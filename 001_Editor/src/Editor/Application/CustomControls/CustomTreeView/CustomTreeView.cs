@@ -255,7 +255,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
         {
             try
             {
-                this.SelectedItem = (object)null;
+                this.SelectedItem = null;
                 if (this.SelectedItems.Count > 0)
                     this.SelectedItems.Clear();
             }
