@@ -92,7 +92,7 @@ namespace Editor.Application.Command
                 // not rely on it always firing.
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115436));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115436));
                     return;
                 }
                 // The "as" casts turn a wrong or missing argument into null instead of throwing. A
@@ -136,7 +136,7 @@ namespace Editor.Application.Command
                 // Any exception, including one from the callback, is logged and the task is
                 // completed with a null result, so the dialog never stays open waiting.
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115460));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115460));
             }
         }
         #endregion
@@ -182,7 +182,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115484));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115484));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -217,7 +217,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115508));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115508));
             }
         }
         #endregion
@@ -261,7 +261,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115532));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115532));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -293,7 +293,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115556));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115556));
             }
         }
         #endregion
@@ -341,7 +341,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115580));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115580));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -375,7 +375,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115604));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115604));
             }
         }
         #endregion
@@ -419,7 +419,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115628));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115628));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -449,7 +449,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115652));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115652));
             }
         }
         #endregion
@@ -493,7 +493,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115676));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115676));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -523,7 +523,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115700));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115700));
             }
         }
         #endregion
@@ -567,7 +567,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115724));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115724));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -597,7 +597,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115748));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115748));
             }
         }
         #endregion
@@ -641,7 +641,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115772));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115772));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -671,7 +671,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115796));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115796));
             }
         }
         #endregion
@@ -715,7 +715,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115820));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115820));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -745,7 +745,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115844));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115844));
             }
         }
         #endregion
@@ -789,7 +789,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115868));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115868));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -819,7 +819,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115892));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115892));
             }
         }
         #endregion
@@ -863,7 +863,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115916));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115916));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -893,7 +893,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115940));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115940));
             }
         }
         #endregion
@@ -937,7 +937,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115964));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(115964));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -967,7 +967,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(115988));
+                task.Complate(null, null, Obfuscator.Hidden.Text(115988));
             }
         }
         #endregion
@@ -1011,7 +1011,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116012));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(116012));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1041,7 +1041,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116036));
+                task.Complate(null, null, Obfuscator.Hidden.Text(116036));
             }
         }
         #endregion
@@ -1085,7 +1085,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116060));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(116060));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1115,7 +1115,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116084));
+                task.Complate(null, null, Obfuscator.Hidden.Text(116084));
             }
         }
         #endregion
@@ -1159,7 +1159,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116108));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(116108));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1189,7 +1189,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116132));
+                task.Complate(null, null, Obfuscator.Hidden.Text(116132));
             }
         }
         #endregion
@@ -1233,7 +1233,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116156));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(116156));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1263,7 +1263,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116180));
+                task.Complate(null, null, Obfuscator.Hidden.Text(116180));
             }
         }
         #endregion
@@ -1307,7 +1307,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116204));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(116204));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1337,7 +1337,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116228));
+                task.Complate(null, null, Obfuscator.Hidden.Text(116228));
             }
         }
         #endregion
@@ -1381,7 +1381,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116252));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(116252));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1411,7 +1411,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116276));
+                task.Complate(null, null, Obfuscator.Hidden.Text(116276));
             }
         }
         #endregion
@@ -1455,7 +1455,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116300));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(116300));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1485,7 +1485,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116324));
+                task.Complate(null, null, Obfuscator.Hidden.Text(116324));
             }
         }
         #endregion
@@ -1529,7 +1529,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116348));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(116348));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1559,7 +1559,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116372));
+                task.Complate(null, null, Obfuscator.Hidden.Text(116372));
             }
         }
         #endregion
@@ -1604,7 +1604,7 @@ namespace Editor.Application.Command
             {
                 if (task.IsCancel)
                 {
-                    task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116396));
+                    task.Complate(null, null, Obfuscator.Hidden.Text(116396));
                     return;
                 }
                 DBKey key = args[0] as DBKey;
@@ -1636,7 +1636,7 @@ namespace Editor.Application.Command
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error(ex);
-                task.Complate(default(bool?), null, Obfuscator.Hidden.Text(116420));
+                task.Complate(null, null, Obfuscator.Hidden.Text(116420));
             }
         }
         #endregion
