@@ -584,12 +584,12 @@ namespace Editor.Application.Center
                             break;
 
                         case "暂停状态":
-                            mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.GroupOnlineStatus);
-                            mPopupFilter.Popup(CommonStr.ColumnTitle_OnlineStatus, ColumnTitle, aFind, FilterEnum.EnumFilter, 2, false);
-                            break;
-                        case "流通状态":
                             mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.PauseSource);
                             mPopupFilter.Popup(CommonStr.ColumnTitle_Pause, ColumnTitle, aFind, FilterEnum.EnumFilter, 2, false);
+                            break;
+                        case "流通状态":
+                            mPopupFilter.FilterItemSource = HeaderSearchFilterConvert.ControlItemToHeaderItem(CommonDataSource.GroupOnlineStatus);
+                            mPopupFilter.Popup(CommonStr.ColumnTitle_OnlineStatus, ColumnTitle, aFind, FilterEnum.EnumFilter, 2, false);
                             break;
 
                         case "投放平台":
