@@ -658,7 +658,7 @@ namespace Editor.Application.Center
         {
             try
             {
-                m_ActionHelper.Restore();
+                m_ActionHelper.DoPaste();
             }
             catch (Exception ex)
             {
