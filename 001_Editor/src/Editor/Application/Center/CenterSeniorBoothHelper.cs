@@ -257,7 +257,7 @@ namespace Editor.Application.Center
                 if (hotkey != null)
                 {
                     _mControl.Binding_CopyHotkey.Command = _mCommandCopyHotkey;
-                    _mControl.Binding_CopyHotkey.Executed += Cmd_Delete;
+                    _mControl.Binding_CopyHotkey.Executed += Cmd_Copy;
 
                     _mControl.Key_CopyHotkey.Key = hotkey.Key;
                     _mControl.Key_CopyHotkey.Modifiers = hotkey.Modifier;
