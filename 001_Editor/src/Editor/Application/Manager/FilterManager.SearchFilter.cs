@@ -292,9 +292,14 @@ namespace Editor.Application.Manager
             {
                 GetInSearch(ref SqlWhere, SearchItem);
             }
-            // These two columns are rebuilt as date conditions. TSearch2 calls Convert.ToDateTime
-            // with no catch, so a value that does not parse throws out of this method.
-            if (SqlWhere.ColumnName == "畅销程度_" || SqlWhere.ColumnName == "Gozen_Execution_")
+            // 畅销程度_ is rebuilt as a numeric condition, Gozen_Execution_ as a date condition.
+            // TSearch2 calls Convert.ToDateTime with no catch, so a value that does not parse
+            // throws out of this method.
+            if (SqlWhere.ColumnName == "畅销程度_")
+            {
+                Todaily(ref SqlWhere, SearchItem);
+            }
+            else if (SqlWhere.ColumnName == "Gozen_Execution_")
             {
                 TSearch2(ref SqlWhere, SearchItem);
             }
