@@ -255,13 +255,14 @@ namespace Editor.Application.Operate.Advanced
                         tempobj.Unchecked += Item_Checkbox_Unchecked;
                         tempobj.Tag = item.ToString();
                         tempobj.Style=normalstyle;
+                        this.IdeasContainer.Children.Add(tempobj);
                         // Preselection matches by member name, so an EDataType value checks an
-                        // item only when the names are equal.
+                        // item only when the names are equal. The box is in the container first,
+                        // so a select-all raised by the last preselected box counts it too.
                         if (chosedValue.ContainsKey(item.ToString()))
                         {
                             tempobj.IsChecked = true;
                         }
-                        this.IdeasContainer.Children.Add(tempobj);
                         j = j + 1;
                         if (j == 4)
                         {
@@ -286,11 +287,11 @@ namespace Editor.Application.Operate.Advanced
                         tempobj.Unchecked += Item_Checkbox_Unchecked;
                         tempobj.Tag = item.ToString();
                         tempobj.Style = normalstyle;
+                        this.IdeasContainer.Children.Add(tempobj);
                         if (chosedValue.ContainsKey(item.ToString()))
                         {
                             tempobj.IsChecked = true;
                         }
-                        this.IdeasContainer.Children.Add(tempobj);
                         j = j + 1;
                         if (j == 4)
                         {
