@@ -75,7 +75,7 @@ namespace Editor.Application.Operate.Advanced
             try
             {
 
-                ComboBox_Range.SelectedValuePath = "Key";
+                ComboBox_Range.SelectedValuePath = "Value";
                 ComboBox_Range.DisplayMemberPath = "Text";
                 // Selecting index 0 here has no effect until SetComboBoxRange supplies items,
                 // which then resets the index itself.

@@ -72,7 +72,7 @@ namespace Editor.Application.Operate.Advanced
                 // The combo box has no items yet; SetComboBoxRange fills it later. Setting index 0
                 // now only takes effect once ItemsSource is assigned, which is why
                 // SetComboBoxRange selects index 0 again.
-                this.ComboBox_Range.SelectedValuePath = "Name";
+                this.ComboBox_Range.SelectedValuePath = "Value";
                 this.ComboBox_Range.DisplayMemberPath = "Text";
                 this.ComboBox_Range.SelectedIndex = 0;
             }
