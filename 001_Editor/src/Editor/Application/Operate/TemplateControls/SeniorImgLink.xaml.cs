@@ -38,12 +38,12 @@ namespace Editor.Application.Operate.TemplateControls
 			this.mOwner = aOwner;
 			this.TextBox_Title.GetDBKey = () => mKey;
 			this.TextBox_Title.GetOwner = () => mOwner;
-			this.TextBox_Title.GetDBKey = () => mKey;
-			this.TextBox_Title.GetOwner = () => mOwner;
-			this.TextBox_Title.GetDBKey = () => mKey;
-			this.TextBox_Title.GetOwner = () => mOwner;
-			this.TextBox_Title.GetDBKey = () => mKey;
-			this.TextBox_Title.GetOwner = () => mOwner;
+			this.TextBox_DescText.GetDBKey = () => mKey;
+			this.TextBox_DescText.GetOwner = () => mOwner;
+			this.TextBox_SubpathText1.GetDBKey = () => mKey;
+			this.TextBox_SubpathText1.GetOwner = () => mOwner;
+			this.TextBox_SubpathText2.GetDBKey = () => mKey;
+			this.TextBox_SubpathText2.GetOwner = () => mOwner;
 			this.ImageItem_PicImg.GetDBKey = () => mKey;
 			this.HttpUrlItem_VisitUrl.InitControl(aKey, aOwner);
 			this.HttpUrlItem_VisitUrl1.InitControl(aKey, aOwner);
