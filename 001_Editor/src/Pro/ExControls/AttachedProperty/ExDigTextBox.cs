@@ -113,8 +113,9 @@ namespace Pro.ExControls.AttachedProperty
                 try
                 {
                     TextBox txt = sender as TextBox;
-                    // Enter is passed through so default actions bound to it still fire.
-                    if (e.Key == Key.Enter)
+                    // Enter and Tab are passed through so default actions bound to Enter still
+                    // fire and Tab still moves the focus on.
+                    if (e.Key == Key.Enter || e.Key == Key.Tab)
                     {
                         e.Handled = false;
                         return;
