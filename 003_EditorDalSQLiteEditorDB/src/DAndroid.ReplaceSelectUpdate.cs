@@ -63,8 +63,8 @@ namespace Editor.DalSQLite.EditorDB
                 aSb.Append(" FROM " + JW_Android.TableName + " WHERE 1 = 1 ");
 
                 Basic.SqlWhereHelper.AppendWhere(aSb, aWhere, aParams);
-                Basic.SqlWhereHelper.AppendSort(aSb, aSorts);
                 Basic.SqlWhereHelper.AppendGroup(aSb, aGroups);
+                Basic.SqlWhereHelper.AppendSort(aSb, aSorts);
                 aSb.Append("LIMIT 10000");
 
                 DbCommand aCmd = new SQLiteCommand();

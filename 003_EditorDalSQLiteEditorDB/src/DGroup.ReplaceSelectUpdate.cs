@@ -175,17 +175,17 @@ namespace Editor.DalSQLite.EditorDB
 
             #endregion
 
-            #region 拼写 ORDER
+            #region 拼写 GROUP
 
-            // The sort clause is appended before the group clause, so the finished text follows
+            // The group clause is appended before the sort clause, so the finished text follows
             // this order.
-            Basic.SqlWhereHelper.AppendSort(aCmdText, aSorts);
+            Basic.SqlWhereHelper.AppendGroup(aCmdText, aGroups);
 
             #endregion
 
-            #region 拼写 GROUP
+            #region 拼写 ORDER
 
-            Basic.SqlWhereHelper.AppendGroup(aCmdText, aGroups);
+            Basic.SqlWhereHelper.AppendSort(aCmdText, aSorts);
 
             #endregion
 

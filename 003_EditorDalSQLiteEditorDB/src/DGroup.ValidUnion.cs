@@ -292,8 +292,8 @@ namespace Editor.DalSQLite.EditorDB
             // SetWhere fills xParameterList while it appends conditions, so it has to run before
             // the parameters are copied onto the command below.
             Basic.SqlWhereHelper.AppendWhere(sql, aWhere, xParameterList);
-            Basic.SqlWhereHelper.AppendSort(sql, aSorts);
             Basic.SqlWhereHelper.AppendGroup(sql, aGroups);
+            Basic.SqlWhereHelper.AppendSort(sql, aSorts);
 
             sql.Append(";");
 

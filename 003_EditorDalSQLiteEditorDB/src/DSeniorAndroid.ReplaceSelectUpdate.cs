@@ -174,10 +174,10 @@ namespace Editor.DalSQLite.EditorDB
             // The WHERE helper fills aCmdParams with the filter values; they are attached to the
             // command further down.
             Basic.SqlWhereHelper.AppendWhere(aCmdText, aWhere, aCmdParams);   //Where
-            Basic.SqlWhereHelper.AppendSort(aCmdText, aSorts);                //Sort
-            // The helpers append in the order WHERE, ORDER BY, GROUP BY, and the resulting SQL
+            // The helpers append in the order WHERE, GROUP BY, ORDER BY, and the resulting SQL
             // keeps that order.
             Basic.SqlWhereHelper.AppendGroup(aCmdText, aGroups);              //Group
+            Basic.SqlWhereHelper.AppendSort(aCmdText, aSorts);                //Sort
 
             aCmdText.Append(";");
 

@@ -73,11 +73,11 @@ namespace Editor.DalSQLite.EditorDB
             strSQL.Append(" from " + JW_SeniorAndroidMulti.TableName + " inner join " + JW_Plan.TableName + " on " + JW_SeniorAndroidMulti.Key_RefPlanUUID + " = " + JW_Plan.TableName + "." + JW_Plan.Key_UUID
                 + " left join " + JW_Group.TableName + " on " + JW_Plan.TableName + "." + JW_Plan.Key_RefGroupUUID + " = " + JW_Group.TableName + "." + JW_Group.Key_UUID + " ");
 
-            // The where clause is written before order by and group by. The helpers append in this
+            // The where clause is written before group by and order by. The helpers append in this
             // call order, so moving these calls changes the SQL text.
             Basic.SqlWhereHelper.AppendWhere(strSQL, aWhere, ls);
-            Basic.SqlWhereHelper.AppendSort(strSQL, aSorts);
             Basic.SqlWhereHelper.AppendGroup(strSQL, aGroups);
+            Basic.SqlWhereHelper.AppendSort(strSQL, aSorts);
 
             strSQL.Append(";");
 
@@ -170,8 +170,8 @@ namespace Editor.DalSQLite.EditorDB
                 + " and " + JW_SeniorAndroidMulti.TableName + ".[遇号].[" + MyTools.Station_YTCF + "] = a.[" + MyTools.Station_YTCF + "] ");
 
             Basic.SqlWhereHelper.AppendWhere(strTempWhereBack, aWhere, ls);
-            Basic.SqlWhereHelper.AppendSort(strTempWhereBack, aSorts);
             Basic.SqlWhereHelper.AppendGroup(strTempWhereBack, aGroups);
+            Basic.SqlWhereHelper.AppendSort(strTempWhereBack, aSorts);
 
             strTempWhereBack.Append(";");
 

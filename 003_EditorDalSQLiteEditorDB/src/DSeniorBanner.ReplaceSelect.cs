@@ -132,10 +132,10 @@ namespace Editor.DalSQLite.EditorDB
 			}
 			sCommandText.Append(" from " + JW_SeniorBanner.TableName + " ");
 			Basic.SqlWhereHelper.AppendWhere(sCommandText, aWhere, sParams);
-			// Sorting is appended before grouping, so passing both sorts and groups yields ORDER
-			// BY ahead of GROUP BY.
-			Basic.SqlWhereHelper.AppendSort(sCommandText, aSorts);
+			// Grouping is appended before sorting, so passing both sorts and groups yields GROUP
+			// BY ahead of ORDER BY.
 			Basic.SqlWhereHelper.AppendGroup(sCommandText, aGroups);
+			Basic.SqlWhereHelper.AppendSort(sCommandText, aSorts);
 			sCommandText.Append(";");
 			// #endregion
 			DbCommand rCommand = new SQLiteCommand();

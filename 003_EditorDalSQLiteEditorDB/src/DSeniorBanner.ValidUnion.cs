@@ -265,10 +265,10 @@ namespace Editor.DalSQLite.EditorDB
             // parameters that the SQL text refers to.
             Basic.SqlWhereHelper.AppendWhere(lWhereStr, aWhere, lWheres);
 
-            // The sort and group clauses are appended in this order. The resulting clause order
+            // The group and sort clauses are appended in this order. The resulting clause order
             // comes entirely from these two calls.
-            Basic.SqlWhereHelper.AppendSort(lWhereStr, aSorts);
             Basic.SqlWhereHelper.AppendGroup(lWhereStr, aGroups);
+            Basic.SqlWhereHelper.AppendSort(lWhereStr, aSorts);
 
             lWhereStr.Append(@" ");
 

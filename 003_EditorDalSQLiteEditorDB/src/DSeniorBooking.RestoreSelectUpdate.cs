@@ -47,11 +47,11 @@ namespace Editor.DalSQLite.EditorDB
             //条件拼接
             Basic.SqlWhereHelper.AppendWhere(SqlSb, aWhere, ParamList);
 
-            //排序拼接
-            Basic.SqlWhereHelper.AppendSort(SqlSb, aSorts);
-
             //分组拼接
             Basic.SqlWhereHelper.AppendGroup(SqlSb, aGroups);
+
+            //排序拼接
+            Basic.SqlWhereHelper.AppendSort(SqlSb, aSorts);
 
             //最后 增加一个空格
             SqlSb.Append("");

@@ -93,8 +93,8 @@ namespace Editor.DalSQLite.EditorDB
             // Caller filters, sorting and grouping are compiled inside the parenthesis, before it
             // is closed, so they apply to the inner plan query.
             Basic.SqlWhereHelper.AppendWhere(sql, aWhere, parameters);
-            Basic.SqlWhereHelper.AppendSort(sql, aSorts);
             Basic.SqlWhereHelper.AppendGroup(sql, aGroups);
+            Basic.SqlWhereHelper.AppendSort(sql, aSorts);
             sql.Append(")");
 
             DbCommand aCommand = new SQLiteCommand();
@@ -233,8 +233,8 @@ namespace Editor.DalSQLite.EditorDB
             // Caller filters are compiled after the fixed conditions. Their parameters are added
             // after the date-range ones.
             Basic.SqlWhereHelper.AppendWhere(sql2, aWhere, parameters);
-            Basic.SqlWhereHelper.AppendSort(sql2,aSorts);
             Basic.SqlWhereHelper.AppendGroup(sql2,aGroups);
+            Basic.SqlWhereHelper.AppendSort(sql2,aSorts);
             sql2.Append("  ");
 
             DbCommand aCommand = new SQLiteCommand();

@@ -19,7 +19,7 @@ namespace Editor.DalSQLite.EditorDB
         /// <summary>
         /// Builds a SELECT over JW_SeniorBooth. With no columns it selects every column, and
         /// columns that carry a table name are qualified with it. The clauses are appended as
-        /// WHERE, then sort, then group, so CreateSqlSort and CreateSqlGroup write their text in
+        /// WHERE, then group, then sort, so CreateSqlGroup and CreateSqlSort write their text in
         /// that order.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -52,8 +52,8 @@ namespace Editor.DalSQLite.EditorDB
             // WHERE values go into vParams as parameters, so filter values never appear in the SQL
             // text.
             Basic.SqlWhereHelper.AppendWhere(vSql, aWhere, vParams);
-            Basic.SqlWhereHelper.AppendSort(vSql, aSorts);
             Basic.SqlWhereHelper.AppendGroup(vSql, aGroups);
+            Basic.SqlWhereHelper.AppendSort(vSql, aSorts);
             vSql.Append(";");
 
             DbCommand aCmd = new SQLiteCommand();

@@ -80,10 +80,10 @@ namespace Editor.DalSQLite.EditorDB
             // into vSqlParamList.
             Basic.SqlWhereHelper.AppendWhere(vSb, aWhere, vSqlParamList);
 
-            //添加排序条件
-            Basic.SqlWhereHelper.AppendSort(vSb, aSorts);
             //添加分组条件
             Basic.SqlWhereHelper.AppendGroup(vSb, aGroups);
+            //添加排序条件
+            Basic.SqlWhereHelper.AppendSort(vSb, aSorts);
             //添加截止符
             vSb.Append(";");
 
@@ -212,10 +212,10 @@ namespace Editor.DalSQLite.EditorDB
 
             Basic.SqlWhereHelper.AppendWhere(vSqls, aWhere, vSqlParamList);
 
-            //添加排序条件
-            Basic.SqlWhereHelper.AppendSort(vSqls, aSorts);
             //添加分组条件
             Basic.SqlWhereHelper.AppendGroup(vSqls, aGroups);
+            //添加排序条件
+            Basic.SqlWhereHelper.AppendSort(vSqls, aSorts);
             //添加截止符
             vSqls.Append(";");
 

@@ -130,8 +130,8 @@ namespace Editor.DalSQLite.EditorDB {
 			lSB.Append(" from " + JW_SeniorCss.TableName + " ");
 			//构建SQL语句
 			Basic.SqlWhereHelper.AppendWhere(lSB, aWhere, lParams);
-			Basic.SqlWhereHelper.AppendSort(lSB, aSorts);
 			Basic.SqlWhereHelper.AppendGroup(lSB, aGroups);
+			Basic.SqlWhereHelper.AppendSort(lSB, aSorts);
 			lSB.Append(";");
 
 			DbCommand lResult = new SQLiteCommand() {

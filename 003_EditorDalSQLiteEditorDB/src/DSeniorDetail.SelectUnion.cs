@@ -18,7 +18,7 @@ namespace Editor.DalSQLite.EditorDB
     {
         /// <summary>
         /// Builds a select over the detail table, left joined with its plan and group. Caller rules
-        /// are appended as where, then sort, then group, in that order, and their values are
+        /// are appended as where, then group, then sort, in that order, and their values are
         /// collected as parameters.
         /// </summary>
         public DbCommand GetSelectUnionCommand(DbConnection aConn, List<SqlWhere> aWhere, List<SqlSort> aSorts, List<SqlGroup> aGroups, params SqlColumn[] aColumns)
@@ -74,11 +74,11 @@ namespace Editor.DalSQLite.EditorDB
             //添加查询条件
             Basic.SqlWhereHelper.AppendWhere(sb, aWhere, pars);
 
-            //添加排序规则
-            Basic.SqlWhereHelper.AppendSort(sb, aSorts);
-
             //添加分组规则
             Basic.SqlWhereHelper.AppendGroup(sb, aGroups);
+
+            //添加排序规则
+            Basic.SqlWhereHelper.AppendSort(sb, aSorts);
             sb.Append(" ");
 
             //添加参数
@@ -192,11 +192,11 @@ namespace Editor.DalSQLite.EditorDB
             //添加查询条件
             Basic.SqlWhereHelper.AppendWhere(sb, aWhere, pars);
 
-            //添加排序规则
-            Basic.SqlWhereHelper.AppendSort(sb, aSorts);
-
             //添加分组规则
             Basic.SqlWhereHelper.AppendGroup(sb, aGroups);
+
+            //添加排序规则
+            Basic.SqlWhereHelper.AppendSort(sb, aSorts);
             sb.Append(" ");
 
             //添加参数

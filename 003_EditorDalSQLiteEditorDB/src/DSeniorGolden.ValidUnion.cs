@@ -84,8 +84,8 @@ namespace Editor.DalSQLite.EditorDB
             // Parameters produced by the condition are collected in vParams and attached to the
             // command below.
             Basic.SqlWhereHelper.AppendWhere(vCmd, aWhere, vParams);
-            Basic.SqlWhereHelper.AppendSort(vCmd, aSorts);
             Basic.SqlWhereHelper.AppendGroup(vCmd, aGroups);
+            Basic.SqlWhereHelper.AppendSort(vCmd, aSorts);
             vCmd.Append(";");
             var vResult = new SQLiteCommand();
             // The cast requires the connection to be a SQLiteConnection.
@@ -183,8 +183,8 @@ namespace Editor.DalSQLite.EditorDB
             vCmd.Append(" ON " + JW_SeniorGolden.TableName + ".UUID = R.UUID ");
 
             Basic.SqlWhereHelper.AppendWhere(vCmd, aWhere, vParams);
-            Basic.SqlWhereHelper.AppendSort(vCmd, aSorts);
             Basic.SqlWhereHelper.AppendGroup(vCmd, aGroups);
+            Basic.SqlWhereHelper.AppendSort(vCmd, aSorts);
             vCmd.Append(";");
             var vResult = new SQLiteCommand();
             vResult.Connection = (SQLiteConnection)aConn;

@@ -75,9 +75,9 @@ namespace Editor.DalSQLite.EditorDB
 			}
 			sql.Append(" FROM " + JW_SeniorImgLink.TableName + " ");
 			Basic.SqlWhereHelper.AppendWhere(sql, aWhere, parameters);
-			// The sort is appended before the grouping, so any GROUP BY text lands after ORDER BY.
-			Basic.SqlWhereHelper.AppendSort(sql, aSorts);
+			// The grouping is appended before the sort, so any GROUP BY text lands before ORDER BY.
             Basic.SqlWhereHelper.AppendGroup(sql, aGroups);
+			Basic.SqlWhereHelper.AppendSort(sql, aSorts);
 			sql.Append(";");
 			DbCommand cmd = new SQLiteCommand();
 			cmd.Connection = aConn;

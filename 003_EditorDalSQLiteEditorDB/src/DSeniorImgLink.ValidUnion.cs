@@ -75,11 +75,11 @@ namespace Editor.DalSQLite.EditorDB
             s.Append(" LEFT JOIN " + JW_Group.TableName + " ");
             s.Append(" ON  " + JW_SeniorImgLink.TableName + ".G_UUID" + "=" + JW_Group.TableName + ".UUID");
             
-            // WHERE, then ORDER BY, then GROUP BY clauses are appended in that order; ps collects
+            // WHERE, then GROUP BY, then ORDER BY clauses are appended in that order; ps collects
             // the parameters that ManageWhere produces.
             Basic.SqlWhereHelper.AppendWhere(s, aWhere, ps);
-            Basic.SqlWhereHelper.AppendSort(s, aSorts);
             Basic.SqlWhereHelper.AppendGroup(s, aGroups);
+            Basic.SqlWhereHelper.AppendSort(s, aSorts);
             
             // 加分号
             // 关联语句自动加 ; 
@@ -200,8 +200,8 @@ namespace Editor.DalSQLite.EditorDB
             // Caller conditions apply to the outer query and cannot reach PLAN_DT inside the
             // subquery, so the time range should come only from aStartDate and aEndDate.
             Basic.SqlWhereHelper.AppendWhere(s, aWhere, ps);
-            Basic.SqlWhereHelper.AppendSort(s, aSorts);
             Basic.SqlWhereHelper.AppendGroup(s, aGroups);
+            Basic.SqlWhereHelper.AppendSort(s, aSorts);
 
             s.Append(" ; ");
 

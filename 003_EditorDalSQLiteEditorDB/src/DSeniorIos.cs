@@ -99,8 +99,8 @@ namespace Editor.DalSQLite.EditorDB
 
 				// Filter values go into Plist as parameters and are attached to the command below.
 				Basic.SqlWhereHelper.AppendWhere(Sql, aWhere,Plist);
-				Basic.SqlWhereHelper.AppendSort(Sql, aSorts);
 				Basic.SqlWhereHelper.AppendGroup(Sql, aGroups);
+				Basic.SqlWhereHelper.AppendSort(Sql, aSorts);
 
 				Sql.Append(";");
 

@@ -50,10 +50,10 @@ namespace Editor.DalSQLite.EditorDB
             }
             lBuilder.Append(" FROM " + JW_SeniorIosMulti.TableName + " ");
             Basic.SqlWhereHelper.AppendWhere(lBuilder, aWhere, lDatas);
-            // Sort is appended before group, so ORDER BY precedes GROUP BY in the text; SQLite
-            // rejects that order, so non-empty sorts and groups must not both be passed.
-            Basic.SqlWhereHelper.AppendSort(lBuilder, aSorts);
+            // Group is appended before sort, so GROUP BY precedes ORDER BY in the text, as SQLite
+            // requires.
             Basic.SqlWhereHelper.AppendGroup(lBuilder, aGroups);
+            Basic.SqlWhereHelper.AppendSort(lBuilder, aSorts);
             lBuilder.Append(" ;");
 
             // The command is typed as the provider-neutral DbCommand; aConn must be a

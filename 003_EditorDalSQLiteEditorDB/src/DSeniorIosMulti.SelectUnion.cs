@@ -68,8 +68,8 @@ namespace Editor.DalSQLite.EditorDB
             lSqb.Append("LEFT JOIN " + JW_Group.TableName + " ON 1用YX45用半1===1X4班BY1 ");
 
             Basic.SqlWhereHelper.AppendWhere(lSqb, aWhere, lParams);
-            Basic.SqlWhereHelper.AppendSort(lSqb, aSorts);
             Basic.SqlWhereHelper.AppendGroup(lSqb, aGroups);
+            Basic.SqlWhereHelper.AppendSort(lSqb, aSorts);
             lSqb.Append(";");
 
             // The command is returned unopened and unexecuted. The caller runs and disposes it.
@@ -172,8 +172,8 @@ namespace Editor.DalSQLite.EditorDB
             lSqb.Append(")");
 
             Basic.SqlWhereHelper.AppendWhere(lSqb, aWhere, lParams);
-            Basic.SqlWhereHelper.AppendSort(lSqb, aSorts);
             Basic.SqlWhereHelper.AppendGroup(lSqb, aGroups);
+            Basic.SqlWhereHelper.AppendSort(lSqb, aSorts);
             lSqb.Append(";");
 
             DbCommand lCmd = new SQLiteCommand();

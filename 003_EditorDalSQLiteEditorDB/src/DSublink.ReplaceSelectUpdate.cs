@@ -228,10 +228,10 @@ builder.Remove(builder.Length-1,1);
 }
 builder.Append(" FROM "+JW_Sublink.TableName+" ");
 Basic.SqlWhereHelper.AppendWhere(builder, aWhere, param);
-// The ORDER BY text is appended before the GROUP BY text, so combining sorts with groups yields
+// The GROUP BY text is appended before the ORDER BY text, so combining sorts with groups yields
 // clauses in that order.
-Basic.SqlWhereHelper.AppendSort(builder, aSorts);
 Basic.SqlWhereHelper.AppendGroup(builder, aGroups);
+Basic.SqlWhereHelper.AppendSort(builder, aSorts);
 builder.Append(";");
 DbCommand command=new SQLiteCommand();
 command.Connection=aConn;

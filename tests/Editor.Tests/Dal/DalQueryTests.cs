@@ -142,6 +142,25 @@ namespace Editor.Tests.Dal
         }
 
         [Fact]
+        public void SelectsWithASortAndAGroupingRunAndGiveOneRowPerGroup()
+        {
+            DbConnection conn = mManager.GetConn(sKey);
+            mKeyword.ExecuteNonQuery(conn, "INSERT INTO JW_Group(UUID, PlanUUID) VALUES(1, 20), (2, 20), (3, 21)");
+            mKeyword.ExecuteNonQuery(conn, "INSERT INTO JW_SeniorAndroid(UUID, PlanUUID) VALUES(1, 20), (2, 20), (3, 21)");
+            mKeyword.ExecuteNonQuery(conn, "INSERT INTO JW_SeniorBooth(UUID, PlanUUID) VALUES(1, 20), (2, 20), (3, 21)");
+            List<object> Grouped(string aTable, Func<List<SqlSort>, List<SqlGroup>, SqlColumn, DbCommand> aSelect)
+            {
+                DbCommand select = aSelect(new List<SqlSort> { new SqlSort { TableName = aTable, ColumnName = "PlanUUID", Order = ESqlOrder.Desc } },
+                    new List<SqlGroup> { new SqlGroup { TableName = aTable, ColumnName = "PlanUUID" } }, new SqlColumn { TableName = aTable, ColumnName = "PlanUUID" });
+                return mKeyword.GetDataTable(select).Rows.Cast<System.Data.DataRow>().Select(r => r["PlanUUID"]).ToList();
+            }
+
+            Assert.Equal(new object[] { 21L, 20L }, Grouped(JW_Group.TableName, (s, g, c) => new DGroup().GetSelectCommand(conn, null, s, g, c)));
+            Assert.Equal(new object[] { 21L, 20L }, Grouped(JW_SeniorAndroid.TableName, (s, g, c) => new DSeniorAndroid().GetSelectCommand(conn, null, s, g, c)));
+            Assert.Equal(new object[] { 21L, 20L }, Grouped(JW_SeniorBooth.TableName, (s, g, c) => new DSeniorBooth().GetSelectUnionCommand(conn, null, s, g, c)));
+        }
+
+        [Fact]
         public void UpdateNamingNoColumnsChangesNothing()
         {
             DbConnection conn = Keywords();
