@@ -77,10 +77,10 @@ namespace Editor.DalSQLite.EditorDB
             sb.Append("CDN1=@CDN1,CDN2=@CDN2,DataSec1=@DataSec1,DataSec2=@DataSec2,");
             sb.Append("DataShort1=@DataShort1,DataShort2=@DataShort2 ");
             sb.Remove(sb.Length - 1, 1);//去掉,
+            sb.Append(",EtagUpdate=@EtagUpdate ");
             // AppendWhere writes the filter conditions into the SQL and adds their parameters to
             // ls, so the list already holds them before the fixed values below are added.
             Basic.SqlWhereHelper.AppendWhere(sb, aWhere, ls);
-            sb.Append(",EtagUpdate=@EtagUpdate ");
             // These four values reset the record to unsynced: IsSynced and EtagSrv are 0 and
             // EtagUpdate is empty. Any other placeholder in the SET list has to be bound by the
             // caller.
