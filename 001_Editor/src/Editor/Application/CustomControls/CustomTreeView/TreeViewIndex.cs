@@ -2399,7 +2399,8 @@ namespace Editor.Application.CustomControls.CustomTreeView
                     {
                         if (removeNode.Child != null && removeNode.Child.Count > 0)
                         {
-                            // A hidden child span still links on to the next row; cut it so Clear stops at the last child.
+                            // A hidden child span still links on to the next row; cut it so Clear stops at the
+                            // last child.
                             removeNode.Child.tail.Next = null;
                             removeNode.Child.Clear();
                         }
