@@ -553,8 +553,8 @@ namespace Editor.Application.Operate.EditPanel
         public void ToClear()
         {
             mDBKey = null;
-            // mSelectedUuids is cleared in place. This assumes it is not shared with the list
-            // returned by GetSelectedUuid, or the caller's list is emptied too.
+            // mSelectedUuids is replaced by a new empty list, so the list returned by
+            // GetSelectedUuid is left as it is.
             mSelectedUuids = new List<long>();
             mMGroup = null;
             mTempSelect = "";

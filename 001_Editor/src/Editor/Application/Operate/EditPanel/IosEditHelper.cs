@@ -472,8 +472,8 @@ namespace Editor.Application.Operate.EditPanel
         public void ToClear()
         {
             _CurrentKey = null;
-            // Clears the list in place; that list may be the one returned by GetSelectedUuid, so
-            // the caller's list is emptied as well.
+            // Takes a new empty list; the old one may be the one returned by GetSelectedUuid, so
+            // the caller's list is left as it is.
             _SelectedUuid = new List<long>();
             _OldModel = null;
             _MultiSelectedUuid = "";

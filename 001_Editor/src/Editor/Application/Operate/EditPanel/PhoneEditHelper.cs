@@ -428,8 +428,8 @@ namespace Editor.Application.Operate.EditPanel
         public void ToClear()
         {
             this.mEditingDBKey = null;
-            // This clears the list in place. If the list came from GetSelectedUuid, that same
-            // instance is emptied.
+            // This takes a new empty list. If the old list came from GetSelectedUuid, that same
+            // instance is left as it is.
             this.mSelectedUuid = new List<long>();
             this.mLastActiveItem = null;
             this.mLastSelectedUuid = "";

@@ -868,8 +868,8 @@ namespace Editor.Application.Operate.EditPanel
         {
             // The parent key is dropped too, so ControlGetDBKey returns null until the next load.
             mParentKey = null;
-            // The list is cleared in place. It is the instance returned by GetSelectedUuid, so the
-            // caller's list is emptied as well.
+            // A new empty list is taken. The old one is the instance returned by GetSelectedUuid, so
+            // the caller's list is left as it is.
             mSelectedUuid = new List<long>();
             mTargetData = null;
             mSelectedIndex = "";

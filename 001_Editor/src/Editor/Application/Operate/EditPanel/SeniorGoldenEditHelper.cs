@@ -1012,8 +1012,8 @@ namespace Editor.Application.Operate.EditPanel
             // The key is nulled first. Edits arriving while the panel is cleared are then rejected
             // by EditCheck.
             _dBKey = null;
-            // The list is emptied in place. This is the same instance that GetSelectedUuid
-            // returned in the last query.
+            // A new empty list is taken, so the instance that GetSelectedUuid returned in the
+            // last query is left as it is.
             _selectedUuid = new List<long>();
             _mSeniorGolden = null;
             // Resetting the summary makes the next multi-selection, even an identical one, reset

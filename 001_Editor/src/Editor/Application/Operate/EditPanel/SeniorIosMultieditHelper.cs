@@ -573,8 +573,8 @@ namespace Editor.Application.Operate.EditPanel
         public void ToClear()
         {
             _DBKey = null;
-            // The list is cleared in place, so a list returned by GetSelectedUuid and still held
-            // by the caller is emptied as well.
+            // A new empty list is taken, so a list returned by GetSelectedUuid and still held
+            // by the caller is left as it is.
             _SelectedUuid = new List<long>();
             _Data = null;
             _MultiSelectString = "";
