@@ -75,11 +75,11 @@ SELECT SUUID ");
             });
             tempParamList.Add(new SQLiteParameter() {
                 ParameterName = "@JW_PCode",
-                Value = 0L
+                Value = aPlanUUID
             });
             tempParamList.Add(new SQLiteParameter() {
                 ParameterName = "@JW_PID",
-                Value = aPlanUUID
+                Value = aPlanID
             });
             tempParamList.Add(new SQLiteParameter() {
                 ParameterName = "@JW_PlanID",

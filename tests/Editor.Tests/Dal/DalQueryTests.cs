@@ -142,6 +142,20 @@ namespace Editor.Tests.Dal
         }
 
         [Fact]
+        public void CopiedSeniorBookingRowTakesThePlansAndGroupsUuidAndId()
+        {
+            DbConnection conn = mManager.GetConn(sKey);
+            DSeniorBooking booking = new DSeniorBooking();
+            booking.ExecuteNonQuery(conn, "INSERT INTO JW_SeniorBooking(ID, SUUID) VALUES(5, 7)");
+
+            booking.GetCopyCommand(conn, 5, 20, 200, 30, 300, 500).ExecuteNonQuery();
+
+            DbCommand copy = booking.GetSelectCommand(conn, new List<SqlWhere> { booking.GetWhereEqual(ESqlConnectionSign.And, "JW_LogID", 500L) }, null, null,
+                booking.GetColumns("SUUID", "JW_PCode", "JW_PID", "JW_CCode", "JW_CID"));
+            Assert.Equal("7 20 200 30 300", string.Join(" ", booking.GetDataTable(copy).Rows.Cast<System.Data.DataRow>().Single().ItemArray));
+        }
+
+        [Fact]
         public void SelectsWithASortAndAGroupingRunAndGiveOneRowPerGroup()
         {
             DbConnection conn = mManager.GetConn(sKey);
