@@ -109,8 +109,8 @@ namespace Editor.DalSQLite.EditorDB
             strTempWhereFront = new StringBuilder();
             strTempWhereFront.Append(" select ");
             string txrqTableName = JW_SeniorAndroidMultiRpt.TableName + ".[遇号].[" + MyTools.CtrDate + "]";
-            string chufTableName = JW_SeniorAndroidMultiRpt.TableName + ".[遇号]" + "[" + MyTools.Station_YTCF + "]";
-            string daozTableName = JW_SeniorAndroidMultiRpt.TableName + ".[遇号]" + "[" + MyTools.Station_YTDZ + "]";
+            string chufTableName = JW_SeniorAndroidMultiRpt.TableName + ".[遇号]" + ".[" + MyTools.Station_YTCF + "]";
+            string daozTableName = JW_SeniorAndroidMultiRpt.TableName + ".[遇号]" + ".[" + MyTools.Station_YTDZ + "]";
             // Both columns below are whole minutes: the difference of two julianday values is in
             // days, so multiplying by 1440 turns it into minutes and the int cast truncates. For
             // example, 0.0625 days * 1440 gives 90. Each time is prefixed with the same date
