@@ -311,6 +311,7 @@ namespace Editor.Application.ImportExport.Batch
             catch (Exception ex)
             {
                 LogHelper.Log.Print.Error("BatchWork.WorkTask", ex);
+                arg1.Complate(false);
             }
 
         }
