@@ -233,6 +233,7 @@ namespace Editor.Application.BackTaskBar
                 // job.
                 if (Pro.ExControls.Windows.MessageDialog.Show(string.Format("帐号：{0}\n任务：{1}\n是否取消该任务？", mAccountName, mTaskName), "取消任务", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
+                    mCommand.Cancel();
                     ReturenTask(mCommand);
                 }
             }
