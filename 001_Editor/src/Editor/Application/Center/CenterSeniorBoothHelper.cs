@@ -305,7 +305,7 @@ namespace Editor.Application.Center
                 if (hotkey != null)
                 {
                     _mControl.Binding_Delete.Command = _mCommandSystemOption;
-                    _mControl.Binding_Delete.Executed += Cmd_Cut;
+                    _mControl.Binding_Delete.Executed += Cmd_Delete;
 
                     _mControl.Key_Delete.Key = hotkey.Key;
                     _mControl.Key_Delete.Modifiers = hotkey.Modifier;
