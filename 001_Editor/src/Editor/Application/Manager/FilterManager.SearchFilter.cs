@@ -440,12 +440,12 @@ namespace Editor.Application.Manager
         /// <param name="searchItem"></param>
         private static void TSearch2(ref SqlWhere ss, MSearchItem searchItem)
         {
-            // Throws when the first value is not a date. Td1 holds only the day, and Td2 holds the
-            // full timestamp. For example, an input at 14:30 gives Td1 as that day alone and Td2
-            // ending in 14:30:00. An input with no time gives a Td2 ending in 00:00:00.
+            // Throws when the first value is not a date. Td1 holds the day's start and Td2 the
+            // day's end. For example, an input of 2024-05-06 gives Td1 as "2024-05-06" and Td2
+            // as "2024-05-06 23:59:59", whatever time the input holds.
             var ftTime = Convert.ToDateTime(searchItem.ValueList[0]);
             var Td1 = ftTime.ToString("yyyy-MM-dd");
-            var Td2 = ftTime.ToString("yyyy-MM-dd HH:mm:ss");
+            var Td2 = Td1 + " 23:59:59";
             switch (searchItem.Sign)
             {
                 case ESqlSearchSign.NotEqual:
@@ -459,15 +459,15 @@ namespace Editor.Application.Manager
                     break;
                 case ESqlSearchSign.Equal:
                     var S01 = new SqlWhere();
-                    // Equal is built as two OR-connected children: the column is at or after Td1,
+                    // Equal is built as two AND-connected children: the column is at or after Td1,
                     // and the column is at or before Td2.
-                    S01.Connection = ESqlConnectionSign.Or;
+                    S01.Connection = ESqlConnectionSign.And;
                     S01.ColumnName = searchItem.ColumnName;
                     S01.Search = ESqlSearchSign.GreaterContains;
                     S01.Value = Td1;
 
                     var S02 = new SqlWhere();
-                    S02.Connection = ESqlConnectionSign.Or;
+                    S02.Connection = ESqlConnectionSign.And;
                     S02.ColumnName = searchItem.ColumnName;
                     S02.Search = ESqlSearchSign.LessContains;
                     S02.Value = Td2;
@@ -479,8 +479,8 @@ namespace Editor.Application.Manager
                     G01.Connection = ESqlConnectionSign.And;
                     G01.ColumnName = searchItem.ColumnName;
                     G01.Search = searchItem.Sign;
-                    // "At or after" compares with the day-only string, while "after" below
-                    // compares with the full timestamp.
+                    // "At or after" compares with the day's start, while "after" below
+                    // compares with the day's end.
                     G01.Value = Td1;
                     ss.Wheres = new List<SqlWhere>() { G01 };
 
@@ -499,8 +499,8 @@ namespace Editor.Application.Manager
                     L01.Connection = ESqlConnectionSign.And;
                     L01.ColumnName = searchItem.ColumnName;
                     L01.Search = searchItem.Sign;
-                    // "At or before" uses the full timestamp, while "before" below uses the
-                    // day-only string.
+                    // "At or before" uses the day's end, while "before" below uses the
+                    // day's start.
                     L01.Value = Td2;
                     ss.Wheres = new List<SqlWhere>() { L01 };
 
