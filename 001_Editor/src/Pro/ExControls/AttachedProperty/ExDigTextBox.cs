@@ -232,8 +232,10 @@ namespace Pro.ExControls.AttachedProperty
                     {
                         double temp = 0;
                         // Leading and trailing spaces are trimmed before parsing; unparseable text
-                        // is left as typed.
-                        if (Double.TryParse(txt.Text.Trim(), out temp))
+                        // is left as typed. The box takes only "." as the decimal point, so the
+                        // text is read and written in the invariant culture.
+                        if (Double.TryParse(txt.Text.Trim(), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands,
+                            System.Globalization.CultureInfo.InvariantCulture, out temp))
                         {
                             if (rount < 0)
                             {
@@ -241,7 +243,7 @@ namespace Pro.ExControls.AttachedProperty
                             }
                             // Fixed-point format gives exactly rount decimals, e.g. 3.14159 with
                             // Round 2 becomes "3.14" and 2 with Round 2 becomes "2.00".
-                            txt.Text = temp.ToString("F" + rount);
+                            txt.Text = temp.ToString("F" + rount, System.Globalization.CultureInfo.InvariantCulture);
                         }
                     }
                 }
