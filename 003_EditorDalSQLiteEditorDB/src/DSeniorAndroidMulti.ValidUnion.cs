@@ -63,11 +63,11 @@ namespace Editor.DalSQLite.EditorDB
                     }
                     else
                     {
-                        // Every listed column is followed by a comma, including the last one, so
-                        // the text depends on what follows the column list in the query.
                         strSQL.Append(" " + col.TableName + ".[" + col.ColumnName + "], ");
                     }
                 }
+                // No column follows the list, so the last column's comma is taken off.
+                strSQL.Remove(strSQL.Length - 2, 2);
             }
             #endregion
             strSQL.Append(" from " + JW_SeniorAndroidMulti.TableName + " inner join " + JW_Plan.TableName + " on " + JW_SeniorAndroidMulti.Key_RefPlanUUID + " = " + JW_Plan.TableName + "." + JW_Plan.Key_UUID
@@ -159,6 +159,7 @@ namespace Editor.DalSQLite.EditorDB
                         strTempWhereBack.Append(" " + col.TableName + ".[" + col.ColumnName + "], ");
                     }
                 }
+                strTempWhereBack.Remove(strTempWhereBack.Length - 2, 2);
             }
 
             strTempWhereBack.Append(" from " + JW_SeniorAndroidMulti.TableName + " inner join " + JW_Plan.TableName + " on " + JW_SeniorAndroidMulti.Key_RefPlanUUID + " = " + JW_Plan.TableName + "." + JW_Plan.Key_UUID
