@@ -37,9 +37,10 @@ namespace Editor.DalSQLite.EditorDB
             sb.Append("@PLANID,"); Ps.Add(new SQLiteParameter { ParameterName = "@PLANID", Value = aPlanID });
             sb.Append(@"@PARENTID,"); Ps.Add(new SQLiteParameter { ParameterName = "@PARENTID", Value = 1 });
             sb.Append(@"@BASIC,"); Ps.Add(new SQLiteParameter { ParameterName = "@BASIC", Value = 1 });
-            sb.Append(@"@USERDEFINETAG,");
-            sb.Append(@"@PARKORSCRAP,");
-            sb.Append(@"@MATERIALPARKORSCRAP,");
+            // The method is given no tag or park/scrap values, so the re-added entry has none.
+            sb.Append(@"@USERDEFINETAG,"); Ps.Add(new SQLiteParameter { ParameterName = "@USERDEFINETAG", Value = System.DBNull.Value });
+            sb.Append(@"@PARKORSCRAP,"); Ps.Add(new SQLiteParameter { ParameterName = "@PARKORSCRAP", Value = System.DBNull.Value });
+            sb.Append(@"@MATERIALPARKORSCRAP,"); Ps.Add(new SQLiteParameter { ParameterName = "@MATERIALPARKORSCRAP", Value = System.DBNull.Value });
             sb.Append(@"@DATETIME); ");
 
             sb.Append(@"SELECT ");

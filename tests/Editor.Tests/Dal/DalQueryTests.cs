@@ -156,6 +156,32 @@ namespace Editor.Tests.Dal
         }
 
         [Fact]
+        public void GroupReAddCommandWritesTheNewRowUnderItsPlan()
+        {
+            DbConnection conn = mManager.GetConn(sKey);
+            DGroup group = new DGroup();
+
+            group.GetDeleteReAddCommand(conn, 5, 20, 200, 9).ExecuteNonQuery();
+
+            DbCommand select = group.GetSelectCommand(conn, new List<SqlWhere> { group.GetWhereEqual(ESqlConnectionSign.And, "UUID", 9L) }, null, null,
+                group.GetColumns("PLANUUID", "PLANID", "BASIC"));
+            Assert.Equal("20 200 1", string.Join(" ", group.GetDataTable(select).Rows.Cast<System.Data.DataRow>().Single().ItemArray));
+        }
+
+        [Fact]
+        public void PhoneListSelectedWithItsPlanGivesTheNamedColumns()
+        {
+            DbConnection conn = mManager.GetConn(sKey);
+            DSeniorAndroidMulti multi = new DSeniorAndroidMulti();
+            multi.ExecuteNonQuery(conn, "INSERT INTO JW_Plan(UUID, Name) VALUES(20, 'p')");
+            multi.ExecuteNonQuery(conn, "INSERT INTO JW_SeniorAndroidMulti(UUID, RefPlanUUID) VALUES(5, 20), (6, 21)");
+
+            DbCommand select = multi.GetSelectUnionCommand(conn, null, null, null,
+                new SqlColumn { TableName = JW_SeniorAndroidMulti.TableName, ColumnName = "UUID" }, new SqlColumn { TableName = JW_Plan.TableName, ColumnName = "Name" });
+            Assert.Equal("5 p", string.Join(" ", multi.GetDataTable(select).Rows.Cast<System.Data.DataRow>().Single().ItemArray));
+        }
+
+        [Fact]
         public void SelectsWithASortAndAGroupingRunAndGiveOneRowPerGroup()
         {
             DbConnection conn = mManager.GetConn(sKey);
