@@ -186,9 +186,10 @@ namespace Editor.DalSQLite.EditorDB
             sb.Append(" on " + JW_SeniorDetail.TableName + ".GroupID=" + JW_Group.TableName + ".ID  ");
 
             // The subquery is joined with a comma, with no ON condition, so any link between
-            // report rows and detail rows has to come from the caller's aWhere rules.
+            // report rows and detail rows has to come from the caller's aWhere rules. It is named
+            // after the report table, as the detail table's own name is taken above.
             sb.Append(" ,(" + sSeniorDetail + ") ");
-            sb.Append("" + JW_SeniorDetail.TableName + " ");
+            sb.Append("" + JW_SeniorDetailRpt.TableName + " ");
             //添加查询条件
             Basic.SqlWhereHelper.AppendWhere(sb, aWhere, pars);
 
