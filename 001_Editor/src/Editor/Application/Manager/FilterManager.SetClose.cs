@@ -66,8 +66,9 @@ namespace Editor.Application.Manager
                     if (setting.IsSameMode)
                     {
                         // When both the mode flag and the phrase flag are set, the comparison also
-                        // requires an equal MatchType. The Tag-based branches can only return 4, 3
-                        // or 2, so "1=" is never true for the first expression.
+                        // requires an equal MatchType. The first expression's Tag-based branches
+                        // return 4, 3 or 2, so "1=" is never true for it; the second expression,
+                        // like the mode-only one below, returns 3, 2 or 1.
                         if (setting.IsSamePhrash)
                         {
                             //第三种
@@ -119,10 +120,10 @@ namespace Editor.Application.Manager
                                           ")" + @") 
       then 0 
      when (" + JW_Keyword.TableName + @".[" + tagName + @"]=2) 
-     then 4 
-     when (" + JW_Keyword.TableName + @".[" + tagName + @"]=1) 
      then 3 
-     else 2
+     when (" + JW_Keyword.TableName + @".[" + tagName + @"]=1) 
+     then 2 
+     else 1
     end)";
                         }
                     }
@@ -190,10 +191,10 @@ namespace Editor.Application.Manager
                                            ")" + @") 
       then 0 
      when (" + JW_Keyword.TableName + @".[" + tagName + @"]=2) 
-     then 4 
-     when (" + JW_Keyword.TableName + @".[" + tagName + @"]=1) 
      then 3 
-     else 2
+     when (" + JW_Keyword.TableName + @".[" + tagName + @"]=1) 
+     then 2 
+     else 1
     end)";
                         }
                     }
@@ -256,10 +257,10 @@ namespace Editor.Application.Manager
                                            ")" + @") 
       then 0 
      when (" + JW_Keyword.TableName + @".[" + tagName + @"]=2) 
-     then 4 
-     when (" + JW_Keyword.TableName + @".[" + tagName + @"]=1) 
      then 3 
-     else 2
+     when (" + JW_Keyword.TableName + @".[" + tagName + @"]=1) 
+     then 2 
+     else 1
     end)";
                         }
                     }
